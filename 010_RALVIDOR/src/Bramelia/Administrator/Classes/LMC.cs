@@ -1,3 +1,5 @@
+using RALVIDOR.Flowster.Administrator.GoogleTranslator;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,7 +9,6 @@ using System.Text;
 using System.Threading;
 using System.Xml.Linq;
 using System.Windows.Controls;
-using RALVIDOR.Flowster.Administrator.GoogleTranslator;
 
 namespace RALVIDOR.Flowster.Administrator.Classes
 {

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,11 +9,9 @@ using System.Security.Cryptography;
 using System.Text;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using Microsoft.Win32;
-using TalveNix.Common.Logger;
 using System.ServiceModel.Discovery;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using FOUNDMedia.Flowster.OS.Windows.Common.Logger;
 
 
 

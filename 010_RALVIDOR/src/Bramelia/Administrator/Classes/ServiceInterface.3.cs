@@ -1,10 +1,9 @@
+using RALVIDOR.Flowster.ClientsInterface;
+using RALVIDOR.Flowster.ExecutionAgent;
 using RALVIDOR.Classes.Logging;
 using RALVIDOR.Classes.Products;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.ExecutionController;
-using RALVIDOR.Flowster.ClientsInterface;
-using RALVIDOR.Flowster.ExecutionAgent;
-using RALVIDOR.Flowster.ExecutionAgent.PlatformLogs;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,7 +1,6 @@
-using RALVIDOR.Classes.Serialization;
+using RALVIDOR.Helpers.Cryptography;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
-using RALVIDOR.Flowster.Administrator.Classes.Cryptography;
-using RALVIDOR.Flowster.Administrator.Flowster_TransferManagement;
 using RALVIDOR.Flowster;
 using System;
 using System.Collections.Generic;
@@ -16,7 +15,6 @@ using System.Windows.Threading;
 using RALVIDOR.Classes.Products;
 using System.ServiceModel.Discovery;
 using System.Collections.ObjectModel;
-using Activity = RALVIDOR.Flowster.Administrator.AdministrationService.Activity;
 
 namespace RALVIDOR.Flowster.Administrator.Classes
 {

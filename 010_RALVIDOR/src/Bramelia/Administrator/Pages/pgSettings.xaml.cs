@@ -1,3 +1,4 @@
+using ActiveUp.Net.Security;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System.Text.RegularExpressions;
-using ActiveUp.Net.Security;
 using System.Security.Authentication;
 using ActiveUp.Net.Mail;
 using System.Net.Security;
@@ -25,7 +25,6 @@ using RALVIDOR.Classes;
 using System.Net.Sockets;
 using System.Net;
 using System.Runtime.Serialization;
-using NetTcpExecutionControllerService;
 using RALVIDOR.Flowster.Administrator.Dialogs;
 using System.Security.Cryptography.X509Certificates;
 using RALVIDOR.Classes.Products;
@@ -33,7 +32,6 @@ using System.Collections.ObjectModel;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
-using Microsoft.Exchange.WebServices.Autodiscover;
 
 namespace RALVIDOR.Flowster.Administrator.Pages
 {
@@ -539,11 +537,11 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                 ZipFile zip = new ZipFile(FileSavePath);
                 // Every entry goes to the archive root, so all entry names must stay distinct,
                 // because DotNetZip rejects a duplicate entry name.
-                zip.AddFileFromString("DBLogs.xml", "", databaseLogsString);
-                zip.AddFileFromString("FileLogs.xml", "", fileLogString);
-                zip.AddFileFromString("EventLogs.json", "", eventLog);
-                zip.AddFileFromString("ComponentStatus.xml", "", componentsStatusString);
-                zip.AddFileFromString("Tenants.xml", "", tenantsString);
+                zip.AddEntry("DBLogs.xml", databaseLogsString);
+                zip.AddEntry("FileLogs.xml", fileLogString);
+                zip.AddEntry("EventLogs.json", eventLog);
+                zip.AddEntry("ComponentStatus.xml", componentsStatusString);
+                zip.AddEntry("Tenants.xml", tenantsString);
 
                 String supportPAdmin = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                            "Flowster Solutions", "Flowster Studio", "Administrator", "Administrator.exe.config");
@@ -605,7 +603,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                     zip.AddFile(portalP, "");
 
                 }
-                zip.AddFileFromString("Info.txt", "", info.ToString());
+                zip.AddEntry("Info.txt", info.ToString());
                 zip.Save();
 
                 // close it

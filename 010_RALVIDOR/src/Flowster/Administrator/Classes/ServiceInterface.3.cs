@@ -507,7 +507,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
         /// Reads a setting for an explicit tenant, unlike GetSettingValue, which uses the current
         /// tenant.
         /// </summary>
-        internal static string GetSettingValueByTenantId(SETTING settingName, int tenantId)
+        internal static string GetSettingValueByTenantId(AdministrationService.SETTING settingName, int tenantId)
         {
             using (AdministrationClient service = openConnection())
             {
@@ -538,7 +538,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 return service.GetUserColor(GlobalData.Instance.loggedinDomain.ToLower() + @"\" + GlobalData.Instance.loggedinUser.ToLower(), GlobalData.Instance.tenantId);
             }
         }
-        internal static String GetSettingValue(SETTING settingName)
+        internal static String GetSettingValue(AdministrationService.SETTING settingName)
         {
             using (AdministrationClient service = openConnection())
             {
@@ -552,7 +552,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 return service.GetLDAPValue(domain, GlobalData.Instance.tenantId, GlobalData.Instance.tokenVal);
             }
         }
-        internal static bool SetSettingValue(SETTING settingName, String value)
+        internal static bool SetSettingValue(AdministrationService.SETTING settingName, String value)
         {
             using (AdministrationClient service = openConnection())
             {
@@ -564,7 +564,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
         /// Same as the overload above, but for an explicit tenant instead of
         /// GlobalData.Instance.tenantId.
         /// </summary>
-        internal static bool SetSettingValue(SETTING settingName, String value, int tenantId)
+        internal static bool SetSettingValue(AdministrationService.SETTING settingName, String value, int tenantId)
         {
             using (AdministrationClient service = openConnection())
             {
@@ -707,7 +707,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                     // fall through both branches and are ignored.
                     if (child.GetType() == typeof(GroupChild))
                     {
-                        if (((GroupChild)child).ChildType == GroupChildType.Group)
+                        if (((GroupChild)child).ChildType == AdministrationService.GroupChildType.Group)
                         {
                             GroupChild tmp = (GroupChild)child;
                             // Domain and local groups are resolved by the service with firstCall
@@ -715,7 +715,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                             if (IsUserInGroup(sAMAccount, tmp.Identifier, domain, true, tmp.Domain))
                                 return true;
                         }
-                        else if (((GroupChild)child).ChildType == GroupChildType.User)
+                        else if (((GroupChild)child).ChildType == AdministrationService.GroupChildType.User)
                         {
                             GroupChild tmp = (GroupChild)child;
                             // User and local-user entries match only when both account name and
@@ -723,13 +723,13 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                             if (tmp.Identifier.ToLower().Equals(sAMAccount.ToLower()) && tmp.Domain.ToLower().Equals(domain.ToLower()))
                                 return true;
                         }
-                        else if (((GroupChild)child).ChildType == GroupChildType.LocalUser)
+                        else if (((GroupChild)child).ChildType == AdministrationService.GroupChildType.LocalUser)
                         {
                             GroupChild tmp = (GroupChild)child;
                             if (tmp.Identifier.ToLower().Equals(sAMAccount.ToLower()) && tmp.Domain.ToLower().Equals(domain.ToLower()))
                                 return true;
                         }
-                        else if (((GroupChild)child).ChildType == GroupChildType.LocalGroup)
+                        else if (((GroupChild)child).ChildType == AdministrationService.GroupChildType.LocalGroup)
                         {
                             GroupChild tmp = (GroupChild)child;
                             if (IsUserInGroup(sAMAccount, tmp.Identifier, domain, true, tmp.Domain))

@@ -9,10 +9,8 @@ using vars = RALVIDOR.Flowster.Administrator.Properties.Settings;
 using System.Windows.Threading;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System.ServiceModel;
-using DiscoveryService;
 using System.Xml.Serialization;
 using System.Collections.ObjectModel;
-using RALVIDOR.Flowster.WFObjectsLibrary;
 using System.Security.Cryptography.X509Certificates;
 
 namespace RALVIDOR.Flowster.Administrator.Classes
@@ -104,7 +102,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
             using (AdministrationService.AdministrationClient service = openConnection())
             {
                 // Unlike most calls, this sends only the tenant ID and no session token.
-                string[] webMethods = service.GenerateWebMethods(workflow, xmlOutput, GlobalData.Instance.tenantId);
+                var webMethods = service.GenerateWebMethods(workflow, xmlOutput, GlobalData.Instance.tenantId);
 
                 // Wraps the returned array. A null array would make the ArrayList constructor
                 // throw ArgumentNullException.
@@ -322,7 +320,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 			{
 				if (child.GetType() == typeof(AdministrationService.GroupContainer))
 				{
-					if (((AdministrationService.GroupContainer)child).GroupType == RALVIDOR.Flowster.Administrator.AdministrationService.GroupContainer_GroupType.Admin)
+					if (((AdministrationService.GroupContainer)child).GroupType == RALVIDOR.Flowster.Administrator.AdministrationService.GroupTypeEnum.AdminGroup)
 						adminGroupsForUser.Add((AdministrationService.GroupContainer)child);
 				}
 			}
@@ -409,7 +407,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 			{
 				if (child.GetType() == typeof(AdministrationService.GroupContainer))
 				{
-					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupContainer_GroupType.Admin)
+					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupTypeEnum.AdminGroup)
 						adminGroupsForUser.Add((AdministrationService.GroupContainer)child);
 				}
 			}
@@ -646,7 +644,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 			{
 				if (child.GetType() == typeof(AdministrationService.GroupContainer))
 				{
-					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupContainer_GroupType.Admin)
+					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupTypeEnum.AdminGroup)
 						adminGroupsForUser.Add((AdministrationService.GroupContainer)child);
 				}
 			}
@@ -669,7 +667,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 			{
 				if (child.GetType() == typeof(AdministrationService.GroupContainer))
 				{
-					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupContainer_GroupType.Admin)
+					if (((AdministrationService.GroupContainer)child).GroupType == AdministrationService.GroupTypeEnum.AdminGroup)
 						adminGroupsForUser.Add((AdministrationService.GroupContainer)child);
 				}
 			}

@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 // are not collected, even when their GroupType is Execution.
                 if (item.GetType() == typeof(GroupContainer))
                 {
-                    if (((GroupContainer)item).GroupType == GroupContainer.GroupTypes.Execution)
+                    if (((GroupContainer)item).GroupType == GroupTypeEnum.ExecutionGroup)
                     {
                         myExecutionGroups.Add((GroupContainer)item);
                     }
@@ -179,7 +179,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
                 return client.getScriptFolders(GlobalData.Instance.tenantId, GlobalData.Instance.tokenVal).FirstOrDefault(a => a.ID == folderID);
             }
         }
-        public static ObservableCollection<CScriptFolder> GetScriptFolderTree(bool ShowActiveOnly)
+        public static ObservableCollection<CScriptFolder> GetScriptFolderTree(bool ShowActiveOnly = false)
         {
             // Super admins get every folder of the tenant. Everyone else gets the tree filtered by
             // their execution groups.
@@ -348,7 +348,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
             {
                 if (item.GetType() == typeof(GroupContainer))
                 {
-                    if (((GroupContainer)item).GroupType == GroupContainer.GroupTypes.Execution)
+                    if (((GroupContainer)item).GroupType == GroupTypeEnum.ExecutionGroup)
                     {
                         myExecutionGroups.Add((GroupContainer)item);
                     }

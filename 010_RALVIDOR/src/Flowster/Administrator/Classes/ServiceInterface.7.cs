@@ -1,4 +1,5 @@
-using Cryptography;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System;
@@ -13,16 +14,13 @@ using System.Text;
 using System.Xml;
 using RALVIDOR.Classes;
 using RALVIDOR.Classes.Products;
-using RALVIDOR.Flowster.Administrator.Enums;
 using RALVIDOR.Flowster.Administrator.UserControls;
-using RALVIDOR.Flowster.Administrator.Windows;
-using RALVIDOR.Flowster.Administrator.Windows.WF_Designer.ViewModels;
 
 namespace RALVIDOR.Flowster.Administrator.Classes
 {
   internal partial class ServiceInterface
   {
-    internal static bool cacherequestpending = false;
+    // cacherequestpending stands in ServiceInterface.2.cs.
     public static String DefaultConnectionEndpoint = String.Empty; 
     public static bool IgnoreGuid = false;
     public static string EndpointConnected = string.Empty;
@@ -31,7 +29,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
     /// Runs once, on first use of the class. An exception here surfaces as a
     /// TypeInitializationException on every later member access.
     /// </summary>
-    static private LoggingDetail log = new LoggingDetail { ComponentIP = LocalIPAddress(), ClientDiscoveryGuid = new RALVIDOR.Classes.ConfigManagerValueSetting()["PlatformGuid"].ToString() };
+    static private LoggingDetail log = new LoggingDetail { ComponentIP = LocalIPAddress(), ClientDiscoveryGuid = new RALVIDOR.Flowster.ActivityLibrary.Classes.ConfigManagerValueSetting()["PlatformGuid"].ToString() };
 
     internal static List<GroupUserBase> groupsForChild = new List<GroupUserBase>();
     internal static List<GroupUserBase> groupsForUser = new List<GroupUserBase>();

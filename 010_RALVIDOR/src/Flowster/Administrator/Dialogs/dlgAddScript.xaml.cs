@@ -1,3 +1,4 @@
+using static RALVIDOR.Flowster.Administrator.Classes.LMC;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,7 +9,7 @@ using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System.IO;
 using Microsoft.Win32;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using ICSharpCode.AvalonEdit.Highlighting;
 using System.Xml;
 using System.Reflection;
@@ -101,7 +102,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 List<GroupContainer> gcs = new List<GroupContainer>();
                 foreach (GroupUserBase gp in groups)
                 {
-                    if ((gp.GetType() == typeof(GroupContainer)) && (((GroupContainer)gp).GroupType == GroupTypeContainer.AdminRights))
+                    if ((gp.GetType() == typeof(GroupContainer)) && (((GroupContainer)gp).GroupType == GroupTypeEnum.AdminGroup))
                     {
                         gcs.Add((GroupContainer)gp);
                     }

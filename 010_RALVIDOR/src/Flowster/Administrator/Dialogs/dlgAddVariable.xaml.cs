@@ -1,3 +1,4 @@
+using static RALVIDOR.Flowster.Administrator.Classes.LMC;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -7,7 +8,7 @@ using Microsoft.Win32;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using System.CodeDom.Compiler;
 using System.Text.RegularExpressions;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {

@@ -11,9 +11,7 @@ using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using AutoCompleteTextBox.Editors;
-using AutoCompleteTextBox;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.HelpWindows;
@@ -417,7 +415,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             }
         }
 
-        private bool isCBKeyboardInteractive = false;
+        // isCBKeyboardInteractive stands in dlgEditParameters.3.cs with the other SSH flags.
 
         /// <summary>
         /// Keyboard-interactive login excludes certificates. Both certificate flags are reset and

@@ -21,7 +21,6 @@ using ICSharpCode.AvalonEdit.Highlighting;
 using System.Data.SqlClient;
 using System.Data;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.AdmininstratorClientServiceLib.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
 
 using RALVIDOR.Flowster.Administrator.AdministrationService;
@@ -37,13 +36,10 @@ using ICSharpCode.AvalonEdit.CodeCompletion;
 using RALVIDOR.Flowster.Administrator.Properties;
 
 
-using ICSharpCode.AvalonEdit.Rendering;
 using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Xml.Linq;
 
-using SSHNetzor.Classes;
-using MultiCombobox.Controls;
 
 using System.Security.Cryptography.X509Certificates;
 using System.ComponentModel.DataAnnotations;

@@ -1,5 +1,3 @@
-using RALVIDOR.Flowster.BusinessLogic;
-using RALVIDOR.Flowster.DataAccessLayer;
 using System.Activities;
 using System.Activities.Presentation.Model;
 using System.ComponentModel;
@@ -7,19 +5,14 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using RALVIDOR.Flowster;
-using RALVIDOR.Flowster.Custom;
-using RALVIDOR.Flowster.FileExchanger;
 using System.Net.Sockets;
 using System.Security.Cryptography;
-using ClientsInterface;
 using MahApps.Metro.Controls;
 using System.ServiceModel.Channels;
 using Microsoft.VisualBasic;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.Exchange.WebServices.Data;
 using RALVIDOR.Flowster.Administrator.Dialogs;
-using RALVIDOR.Flowster.Administrator.Helpers;
-using RALVIDOR.Flowster.Options_Pages;
 
 namespace RALVIDOR.Flowster.Administrator.Dialogs{
     /// <summary>
@@ -28,27 +21,16 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs{
     public partial class dlgEditParameters : MetroWindow,INotifyPropertyChanged
     {
          /// <summary>
-         /// These flags are static, so every instance of this dialog shares them and they keep
-         /// their values after a window closes.
+         /// SSH certificate and keyboard-interactive state of this dialog, read and set through
+         /// this. by the SSH data-source handlers.
          /// </summary>
-         private static string SSHCertificateContent = "";
-        private static bool _hasCertificate = false;
-        private static bool _hasCertificate1 = false;
-        private static bool _hasCertificate2 = false;
-        private static bool _hasCertificate3 = false;
-        private static bool isTxtKeyboardInteractive = false;
-        private static bool isCBKeyboardInteractive = false;
-
-        /// <summary>
-        /// Delta is positive when the wheel turns away from the user, so it is subtracted to scroll
-        /// up; one notch of 120 moves the offset by 60.
-        /// </summary>
-        private void ListViewScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
-        {
-            ((ScrollViewer)sender).ScrollToVerticalOffset(((ScrollViewer)sender).VerticalOffset - e.Delta * (.5));
-            // Marking the event handled keeps the built-in wheel scrolling from moving the list a
-            // second time.
-            e.Handled = true;
-        }
+         private string SSHCertificateContent = "";
+        private bool _hasCertificate = false;
+        private bool _hasCertificate1 = false;
+        private bool _hasCertificate2 = false;
+        private bool _hasCertificate3 = false;
+        private bool isTxtKeyboardInteractive = false;
+        private bool isCBKeyboardInteractive = false;
+        // ListViewScrollViewer_PreviewMouseWheel is built from its fuller piece, dlgEditParameters.11.xaml.cs.
     }
 }

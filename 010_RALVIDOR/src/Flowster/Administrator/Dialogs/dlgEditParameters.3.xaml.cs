@@ -13,13 +13,11 @@ using System.Windows.Input;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.UserControls;
-using RALVIDOR.Flowster.Administrator.VirtualManagement;
 using ICSharpCode.AvalonEdit.Highlighting;
 using ICSharpCode.AvalonEdit.Highlighting.Xshd;
 using MahApps.Metro.Controls;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
-using SSH;
 
 using System.Reflection;
 using System.Net.NetworkInformation;
@@ -29,7 +27,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Media.Effects;
 using System.Windows.Shell;
 using System.Windows.Media.Animation;
-using DataVisualization = System.Windows.Controls.DataVisualization;
 using System.Windows.Forms;
 using System.Windows.Automation;
 namespace RALVIDOR.Flowster.Administrator.Dialogs
@@ -577,7 +574,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             gridATB_txtPSUserCombo.Clear();
 
             GridCB_txtADFilter.Clear();
-            GridCB_txtADLDAP.Clear();
+            gridCB_txtADLDAP.Clear();
             gridStaticFlag.IsChecked = false;
             gridCB_txtCustomValue.Text = "";
             gridColumnsStatic.Text = "";

@@ -1,3 +1,6 @@
+// The data contracts this reference shares with the Administration reference are built once, there.
+using RALVIDOR.Flowster.Administrator.AdministrationService;
+
 namespace RALVIDOR.Flowster.Administrator.ExecutionController {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ExecutionController.IExecutionController")]
@@ -371,8 +374,8 @@ namespace RALVIDOR.Flowster.Administrator.ExecutionController {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.IO.FileSystemInfo))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.IO.FileInfo))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Constants.LicenseStatus))]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.Collections.Generic.List<RALVIDOR.Products.Flowster.dCenter.FeaturePack>))]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RALVIDOR.Products.Flowster.dCenter.FeaturePack))]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.Collections.Generic.List<RALVIDOR.Products.dCenter.FeaturePack>))]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RALVIDOR.Products.dCenter.FeaturePack))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.Collections.Generic.List<Agents_DTO>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Agents_DTO))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.Collections.Generic.List<Mapping_Tenant_Agent_DTO>))]
@@ -931,8 +934,8 @@ namespace RALVIDOR.Flowster.Administrator.ExecutionController {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.IO.FileSystemInfo))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.IO.FileInfo))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Constants.LicenseStatus))]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.Collections.Generic.List<RALVIDOR.Products.Flowster.dCenter.FeaturePack>))]
-        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RALVIDOR.Products.Flowster.dCenter.FeaturePack))]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.Collections.Generic.List<RALVIDOR.Products.dCenter.FeaturePack>))]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RALVIDOR.Products.dCenter.FeaturePack))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.Collections.Generic.List<Agents_DTO>))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Agents_DTO))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(System.Collections.Generic.List<Mapping_Tenant_Agent_DTO>))]

@@ -5,7 +5,6 @@ using System.Windows.Documents;
 using RALVIDOR.Flowster.Administrator.Classes;
 using System.Windows.Threading;
 using System.Reflection;
-using RALVIDOR.Flowster.Administrator.Classes.HelperClasses;
 using MahApps.Metro;
 using MahApps.Metro.Controls;
 
@@ -42,6 +41,6 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
         static bool isUpdating = true;
 
-        public delegate void PermissionRequest();
+        // PermissionRequest stands in pgWorkflows.xaml.cs, beside its event.
     }
 }

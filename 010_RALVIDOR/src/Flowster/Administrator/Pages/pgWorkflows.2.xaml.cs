@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
-using RALVIDOR.Flowster.Administrator.Windows;
 using System.Windows.Controls.Primitives;
 using System.Xaml;
 using System.ServiceModel;
@@ -14,14 +13,8 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Configuration;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
-using RALVIDOR.Flowster.Administrator.Pages.Dialogs;
-using RALVIDOR.Flowster.Administrator.Pages.Dialogs.WorkflowDialogs;
 using System.Xml.XPath;
 using System.Runtime.CompilerServices;
-using RALVIDOR.Flowster.Administrator.Pages.Workflows;
-using CodePlex.WPFSpark;
-using FONVisualBasicEditor.Utils;
-using RALVIDOR.Flowster.Administrator.AvalonEdit;
 using System.Windows.Threading;
 using System.Windows.Automation.Peers;
 using System.Windows.Automation.Provider;
@@ -199,9 +192,9 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
         internal static void AddSubDisps(WorkflowCategoryViewModel cat, List<WorkflowDisplayNameViewModel> displays)
         {
-            // Only displays whose Parent is this category are taken, and an id already present is
-            // skipped, so repeated calls add nothing twice.
-            foreach (var i in displays.Where(s => s.Parent != null && s.Parent.Base.ID_Category.Equals(cat.Base.ID_Category)))
+            // Only displays whose category (Base.Parent) is this category are taken, and an id
+            // already present is skipped, so repeated calls add nothing twice.
+            foreach (var i in displays.Where(s => s.Base.Parent != null && s.Base.Parent.ID_Category.Equals(cat.Base.ID_Category)))
             {
                 if (!cat.WorkflowDisplayNamesViewModel.Any(x => x.Base.ID_WorkflowDisplayName == i.Base.ID_WorkflowDisplayName))
                 {

@@ -1,12 +1,7 @@
-using ActiveUp.Net.Security;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.Administrator.Dialogs;
-using RALVIDOR.Flowster.Administrator.DTO;
-using RALVIDOR.Flowster.Administrator.Windows;
-using RALVIDOR.Flowster.Core;
 using Ionic.Zip;
-using MahApps.Metro.Controls.Dialogs;
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;
@@ -25,12 +20,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using Workflow = RALVIDOR.Flowster.Administrator.AdministrationService.Workflow;
-using WorkflowDataBinding = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowDataBinding;
-using WorkflowDataMap = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowDataMap;
-using WorkflowDataType = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowDataType;
-using WorkflowParameter = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowParameter;
-using WorkflowParameterType = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowParameterType;
 using WorkflowTimestamp = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowTimestamp;
 using WorkflowVersion = RALVIDOR.Flowster.Administrator.AdministrationService.WorkflowVersion;
 
@@ -310,13 +299,13 @@ namespace RALVIDOR.Flowster.Administrator.Pages
 
         private void btnEditApproval_Click(object sender, RoutedEventArgs e)
         {
-            WorkflowTimestampViewModel m_WorkflowTs = m_SelectedWorkflow;
+            WorkflowTimestampViewModel m_WorkflowTs = new WorkflowTimestampViewModel(m_SelectedWorkflow);
         }
 
         private void W_treeWorkflows_TreeViewItemExpanded(object sender, RoutedEventArgs e)
         {
             // Get the expanded item
-            if (this.isUpdating == false && e != null)
+            if (isUpdating == false && e != null)
             {
                 var treeViewItem = e.OriginalSource as TreeViewItem;
                 if (treeViewItem != null)
@@ -339,7 +328,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                                     // is held around Refresh so the expand and collapse events it
                                     // raises do not save the tree state.
                                     Application.Current.Dispatcher.Invoke((Action)(() => { this.xcedBusy.IsActive = true; UnselectTreeview(); this.lockedMapping = true; this.W_treeWorkflows.Items.Refresh(); this.lockedMapping = false; }));
-                                    this.ExpandCategory(category);
+                                    ExpandCategory(category);
                                 };
                                 oWorker.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs ee)
                                 {
