@@ -121,5 +121,10 @@ namespace RALVIDOR.Flowster.DTO
         public virtual WF_Parameter_Group_DTO WF_Parameter_Group { get; set; }
         [DataMember]
         public virtual ICollection<WF_Parameter_WMI_DataSource_DTO> WF_Parameter_WMI_DataSource { get; set; }
+        [DataMember]
+        /// <summary>
+        /// Temp Property used for restoring JSON web request inputScriptResult (as in 002's copy of this class)
+        /// </summary>
+        public string Dependents { get; set; }
     }
 }
