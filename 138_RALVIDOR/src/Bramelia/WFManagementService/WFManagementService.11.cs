@@ -1,8 +1,5 @@
-using RALVIDOR.Flowster.DAL.TenantLibrary.Repositories;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Category;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.ParametersManagementService.Library;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
@@ -22,13 +19,8 @@ using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Client;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Compatibility;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Project;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowTask;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
@@ -41,12 +33,6 @@ using System.Threading.Tasks;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Extensions;
-using RALVIDOR.Flowster.EventingManagementService.Library;
-using RALVIDOR.Flowster.TenantsManagementService.Library;
-using RALVIDOR.Flowster.PermissionsManagementService.Library;
-using RALVIDOR.Flowster.SchedulerManagementService.Library;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Removal;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

@@ -4,35 +4,21 @@ using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using System.Threading.Tasks;
-using RALVIDOR.FrameWork;
 
 
-using WFManagementService.DAL.Settings;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
 
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assets;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.AssetsStatus;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assignment;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Events;
 using Microsoft.AspNetCore.Http;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Clients;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ContractManagement;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using Converters = RALVIDOR.Flowster.RestApi.Infrastructure.ModelConverters;
 using System.Xml.Linq;
 
 
 
 using Newtonsoft.Json;
-using static RALVIDOR.Flowster.WFManagementService.Constants.Constants;
-using WFManagementService.Events.Api;
-using WFManagementService.Events;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

@@ -1,5 +1,4 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.AssetEventViewer;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
@@ -25,7 +24,6 @@ using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Helpers;
-using RALVIDOR.IO;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
@@ -35,7 +33,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
-using RALVIDOR.Flowster.WFManagementService.DTOs;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

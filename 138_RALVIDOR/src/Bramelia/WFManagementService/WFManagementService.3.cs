@@ -11,8 +11,6 @@ using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Services.Dtos;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Services.Responses;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.SettingService.Interfaces;
@@ -27,13 +25,8 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using WfExecutionTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.WfExecutionTypeEnum;
-using Person = RALVIDOR.Flowster.RestApi.Infrastructure.Models.IdM.Person;
 using Role = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Role;
-using RoleTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.RoleTypeEnum;
 using VoteTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.VoteTypeEnum;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalScreen;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.Workflow;
 #endregion
 
 namespace RALVIDOR.Flowster.WFManagementService

@@ -8,15 +8,6 @@ namespace RALVIDOR.Flowster.WFManagementService
 	using Microsoft.Extensions.Options;
 	using RestApi.Infrastructure;
 	using RestApi.Infrastructure.Models;
-	using RestApi.Infrastructure.Models.Applications;
-	using RestApi.Infrastructure.Models.Assets;
-	using RestApi.Infrastructure.Models.Clients;
-	using RestApi.Infrastructure.Models.Tenants;
-	using RestApi.Infrastructure.Models.Parameter;
-	using RestApi.Infrastructure.Models.Applications.ApplicationControl;
-	using RestApi.Infrastructure.Models.Applications.ApplicationRunControl;
-	using RestApi.Infrastructure.Models.Settings;
-	using RestApi.Infrastructure.Models.Users;
 	using RestApi.Infrastructure.Models.Workflow;
 
 	using DAL.DtoLibrary.Contexts;

@@ -14,7 +14,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
-using Mappers = RALVIDOR.Flowster.DAL.DtoLibrary.Mapper;
 #endregion
 namespace RALVIDOR.Flowster.WFManagementService
 {

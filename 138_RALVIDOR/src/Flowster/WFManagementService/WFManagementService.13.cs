@@ -4,14 +4,11 @@ using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.LoggingService.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.SettingService.Interfaces;
-using RALVIDOR.Flowster.UserManagementService.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using WorkflowStatus = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowStatus;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

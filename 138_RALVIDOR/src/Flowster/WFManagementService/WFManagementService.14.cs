@@ -1,13 +1,5 @@
-using RALVIDOR.Flowster.DAL.TenantLibrary.Models;
-using RALVIDOR.Flowster.LoggingService.Attributes;
-using RALVIDOR.Flowster.WFManagementService.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assets;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Clients;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Requests.Schedulers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,26 +9,19 @@ using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Models;
-using RALVIDOR.Flowster.WorkflowManagementService;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Requests.Reporting;
-using RALVIDOR.Flowster.UserManagementService.Extensions;
-using ActionAppType = RALVIDOR.Flowster.DAL.DtoLibrary.Database.ActionAppType;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {
-    public class WFManagementService : Interfaces.IWFManagementService
+    public partial class WFManagementService : Interfaces.IWFManagementService
     {
         // services
-        private RALVIDOR.Flowster.DAL.DtoLibrary.Contexts.FlowsterContext _flowsterContext;
-        private ILoggingService _loggingService;
 
         /// <summary>
         /// Returns timestamps whose workflow display name contains the given text, excluding those

@@ -8,7 +8,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Flowster.WFManagementService.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
@@ -18,14 +17,11 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Helpers;
 using Microsoft.Extensions.Options;
-using RALVIDOR.Flowster.Settings.Interfaces;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using Newtonsoft.Json;
 using Microsoft.EntityFrameworkCore.Query.Internal;
-using RALVIDOR.Helpers.Files;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ResourceModels;
 using System.Xml.Serialization;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService;
@@ -33,12 +29,8 @@ using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.LicenseManagementService;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using System.Text.RegularExpressions;
-using AssetConnectionRestPropertiesState = RALVIDOR.Flowster.DAL.DtoLibrary.Database.AssetConnectionRestPropertiesState;
 using System.Data;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
-using WfState = RALVIDOR.Flowster.WFManagementService.Models.WfState;
-using RALVIDOR.Flowster.RestApi.Infrastructure.DbModels;
 
 
 namespace RALVIDOR.Flowster.WFManagementService

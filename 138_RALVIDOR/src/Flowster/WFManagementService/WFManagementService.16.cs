@@ -14,10 +14,8 @@ namespace RALVIDOR.Flowster.WFManagementService
     /// <summary>
     /// Links approval workflows to all versions of an action workflow and removes those links.
     /// </summary>
-    public class WFManagementService :  IWFManagementService
+    public partial class WFManagementService :  IWFManagementService
     {
-        private FlowsterContext _flowsterContext;
-        private ILoggingService _loggingService;
         public async Task<bool> SetApprovalWorkflow(ApprovalMappingDto approvalMappingDto)
         {
             try

@@ -1,11 +1,7 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.JsonMapper;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Group;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Schedules;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;

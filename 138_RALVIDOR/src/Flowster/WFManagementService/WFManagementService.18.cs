@@ -5,7 +5,6 @@ using RALVIDOR.Flowster.LoggingService;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Contexts;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
@@ -15,9 +14,7 @@ using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Helper;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using TalveNix.FmQuery;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
@@ -34,12 +31,8 @@ using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.SettingService;
-using RALVIDOR.Flowster.WFManagementService.ClientQueryBuilder;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Models;
-using RALVIDOR.Flowster.WFManagementService.Classes;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Models.RequestModels;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

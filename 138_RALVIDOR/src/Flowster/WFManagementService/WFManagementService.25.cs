@@ -5,30 +5,21 @@ using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
-using RALVIDOR.Flowster.LanguageService.Interfaces;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Errors;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mapping;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Products;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameter;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Search;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Setting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.SchedulerService.Interfaces;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Review;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Tenant;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using System;
@@ -36,45 +27,30 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Options;
-using RestApi.Infrastructure.Models.Scheduling;
-using RALVIDOR.Flowster.TenantManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
-using RALVIDOR.Flowster.FileImportService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Base.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dam;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Clients;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Errors;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.HelpPortal;
 using RALVIDOR.Flowster.SettingService;
 using System.Collections.Concurrent;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.DAM;
-using RALVIDOR.Flowster.ReportingManagementService.Templates;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {
     /// <summary>
     /// Workflow management service
     /// </summary>
-    public class WFManagementService : IWFManagementService
+    public partial class WFManagementService : IWFManagementService
     {
         #region Private Fields
 
         /// <summary>
         /// Private Database Context
         /// </summary>
-        private FlowsterContext _flowsterContext;
 
         /// <summary>
         /// Private Logging Service
         /// </summary>
-        private ILoggingService _loggingService;
 
         #endregion
 

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using WFDtos = RALVIDOR.Flowster.DAL.DtoLibrary.Dtos.Wf;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

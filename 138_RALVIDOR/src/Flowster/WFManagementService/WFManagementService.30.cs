@@ -9,7 +9,6 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using Microsoft.Extensions.Options;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Flowster.UserManagementService.interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;

@@ -7,30 +7,21 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Activities;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RestApi.Utils;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Settings;
 using Microsoft.Extensions.Options;
 using System.Security.Cryptography;
-using RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.AspNetCore.Http;
-using DWREO.Utils.Base;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
-using NETCore.Encrypt;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
-using DWREO.Utils.Database;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
-using ExtensionModalMessageResultV3 = RALVIDOR.Flowster.WFManagementService.Interfaces.ExtensionModalMessageResultV3;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

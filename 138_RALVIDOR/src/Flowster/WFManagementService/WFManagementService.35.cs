@@ -17,7 +17,6 @@ namespace RALVIDOR.Flowster.WFManagementService
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
-    using RALVIDOR.Flowster.SettingsService.Interfaces;
     using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
     using RALVIDOR.Flowster.UserManagementService.Interfaces;
     using RALVIDOR.Flowster.WFManagementService.Interfaces;

@@ -7,13 +7,11 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.CompositeKeys;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Security;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 
 namespace RALVIDOR.Flowster.WFManagementService

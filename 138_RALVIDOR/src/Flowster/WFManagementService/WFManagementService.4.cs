@@ -1,12 +1,9 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Services;
-using LoggingService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RestApi.Infrastructure.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,14 +13,7 @@ using System.Security.Claims;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRules;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assets;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Language;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Preparation;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Report;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.WFManagementService.Events;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

@@ -23,7 +23,6 @@ namespace RALVIDOR.Flowster.WFManagementService
     using System.Xml.Serialization;
     using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
     using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
-    using DAL.DtoLibrary.Localizer;
     using RestApi.Infrastructure.Exceptions;
     using RestApi.Infrastructure.ViewModels;
 

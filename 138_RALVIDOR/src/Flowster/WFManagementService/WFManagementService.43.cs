@@ -8,11 +8,7 @@ using System;
 using System.Linq;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using Log = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Log;
-using Activity = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Activity;
-using Trigger = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Trigger;
 using Workflow = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Workflow;
-using Modules = RALVIDORDictionary.Namings.Assets.Modules;
-using RALVIDORDictionary.Namings.Webservices;
 
 
 namespace RALVIDOR.Flowster.WFManagementService

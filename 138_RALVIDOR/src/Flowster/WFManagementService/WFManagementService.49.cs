@@ -1,7 +1,6 @@
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.WFManagementService.Helper;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -13,37 +12,6 @@ namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
-        /// <summary>
-        /// The Logging Service IP (our swiss knife).
-        /// </summary>
-        private readonly ILoggingService.ILoggingService _loggingService;
-
-        /// <summary>
-        /// The some User Management IP. Needed for determine what Users and what Groups the current
-        /// User is belonging to. We need this for permission check issues while reading WF* rows.
-        /// </summary>
-        private readonly IUserManagementService _userManagementService;
-
-        /// <summary>
-        /// The Entity Framework Context for accessing our DB.
-        /// </summary>
-        private readonly FlowsterContext _flowsterContext;
-
-        /// <summary>
-        /// The Construct Of the WorkflowManager needs a Flowster Context, a Logging Service and a
-        /// User Management Service.
-        /// </summary>
-        /// <param name="flowsterContext">The Flowster EF Context to access the Flowster DB.</param>
-        /// <param name="loggingService">The Logging IP for our swiss knife.</param>
-        /// <param name="userManagementService">The User Management IP to see what User&Groups we've
-        /// got.</param>
-        public WFManagementService(FlowsterContext flowsterContext, ILoggingService.ILoggingService loggingService, IUserManagementService userManagementService)
-        {
-            this._flowsterContext = flowsterContext;
-            this._loggingService = loggingService;
-            this._userManagementService = userManagementService;
-        }
-
         /// <summary>
         /// Gets a list of workflow timestamps by version id.
         /// </summary>

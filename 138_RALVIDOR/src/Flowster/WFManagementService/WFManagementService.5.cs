@@ -3,9 +3,6 @@ using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Context;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ElnExport;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
@@ -20,9 +17,6 @@ namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
-        private FlowsterContext _flowsterContext;
-        private IApprovalManagementService _approvalManagementService;
-        private ILoggingService _loggingService;
         /// <summary>
         /// Returns true even when no pending, log or approval row matches the guid; false only when
         /// an exception reaches the outer catch.

@@ -1,18 +1,7 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Enums;
-using RALVIDOR.Flowster.EventingManagementService.Events;
-using RALVIDOR.Flowster.LanguageManagementService.Events;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
-using RALVIDOR.Flowster.SchedulerManagementService.Events;
-using RALVIDOR.Flowster.SettingService.Events;
-using RALVIDOR.Flowster.TenantsManagementService.Events;
-using RALVIDOR.Flowster.UserManagementService.Events;
-using RALVIDOR.Flowster.UserManagementService.Query;
-using RALVIDOR.Flowster.WebserviceManagementService.Events;
-using RALVIDOR.Flowster.ApprovalRolesManagementService.Query;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.PermissionsManagement;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
@@ -24,12 +13,7 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WFManagement;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Actions;
-using RALVIDOR.Flowster.WFManagementService.ActionsInterfacesImplementation;
-using RALVIDOR.Flowster.WFManagementService.Mappers;
-using RALVIDOR.Flowster.WFManagementService.ActionsLibrary;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

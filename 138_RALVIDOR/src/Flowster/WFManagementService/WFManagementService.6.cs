@@ -3,7 +3,6 @@ using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Models;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
@@ -13,7 +12,6 @@ using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approvals;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
@@ -42,11 +40,6 @@ namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
-        private IUserManagementService _userManagementService;
-        private IParametersManagementService _parametersManagementService;
-        private ILoggingService _loggingService;
-        private ILicenseManagementService _licenseManagementService;
-        private ISchedulerManagementService _schedulerManagementService;
 
         public async Task<Tuple<int, object>> StartTaskAsync(WorkflowDataVM startWorkflow, string userName, string userDomain, bool isFromPortal, bool isFromWebhook = false)
         { 

@@ -1,19 +1,10 @@
 using RALVIDOR.Helpers;
-using RALVIDOR.MultiThreading.Common;
-using RALVIDOR.Economos.DMTemplate.Common.Models;
-using RALVIDOR.Exceptions;
-using RALVIDOR.Flowster.DAL.VisionLibrary;
-using RALVIDOR.Flowster.DT.Common.Models;
-using RALVIDOR.Flowster.DT.Common.Models.Reporting;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assets;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authorization;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
@@ -23,64 +14,34 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
-using System.Linq.Dynamic.Core;
 using System.Text;
 using System.Threading.Tasks;
 using System.Timers;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
-using RALVIDOR.Flowster.AssetsManagementService.Attributes;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
-using RALVIDOR.Flowster.ClientsManagementService.Attributes;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Flowster.CompatibilityManagementService.Models;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Flowster.ParametersManagementService.Models;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
-using RALVIDOR.Flowster.PermissionsManagementService.Models;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
-using RALVIDOR.Flowster.SettingsService.Interfaces;
-using RALVIDOR.Flowster.SettingsService.Models;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Models;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Flowster.ModuleSource.Services.LicenseManagementService;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
-using RALVIDOR.Flowster.ModuleSource.Models.WebserviceManagement;
-using RALVIDOR.Flowster.FileVisionService.Interfaces;
-using RALVIDOR.Code.XmlUtility;
 using System.Xml.Serialization;
 using System.Text.RegularExpressions;
-using I_RALVIDOR.SharedModel;
-using I_RALVIDOR.SharedService.Interfaces;
-using RestApiInfrastructure = RALVIDOR.Flowster.RestApi.Infrastructure;
-using RALVIDOR.Economos.DM.Web.Data.Helpers;
 
+using RestApiInfrastructure = RALVIDOR.Flowster.RestApi.Infrastructure;
 namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
-        #region private members
-
-        private FlowsterContext _flowsterContext;
-
-        private IUserManagementService _userManagementService;
-
-        private IParametersManagementService _parametersManagementService;
-
-        private IApprovalManagementService _approvalManagementService;
-
-        private ILoggingService _loggingService;
-
-        #endregion private members
-
         /// <summary>
         /// Decodes a run's stored parameter bytes into name/value strings for the log view. Binary
         /// data is read directly and XML data goes through the legacy path. Any other failure is

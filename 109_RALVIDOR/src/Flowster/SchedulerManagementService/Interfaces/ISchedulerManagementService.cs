@@ -7,7 +7,6 @@ namespace RALVIDOR.Flowster.SchedulerManagementService.Interfaces
     using System;
     using System.Collections.Generic;
     using System.Threading.Tasks;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
     using RALVIDOR.Flowster.SchedulerManagementService.Helper;
     #endregion

@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.WFManagementService.Models;
-using RALVIDOR.Flowster.Utility.Common;
 using System.Data.Common;
 
 namespace RALVIDOR.Flowster.WFManagementService.Interfaces
