@@ -81,39 +81,6 @@ namespace RALVIDOR.Flowster.WFManagementService
         }
 
         /// <summary>
-        /// Gibt eine Liste von Info-Elementen für die Kategorie mit angegebener Kategorie-Id, in der vom Benutzer eingestellen Sprache zurück.
-        /// </summary>
-        /// <param name="id">Die Kategorie-Id, für die die Info-Elemente zurückgegeben werden sollen.</param>
-        public async Task<List<WorkflowInfoElementDto>> GetInfoElementsForCategory(int id)
-        {
-            List<WorkflowInfoElementDto> returnList;
-            try
-            {
-                var infoElementsDbObject = await _flowsterContext.InfoElement
-                                                                 .Where(x => x.CategoryId == id)
-                                                                 .AsNoTracking()
-                                                                 .Select(x => new WorkflowInfoElementDto(x))
-                                                                 .ToListAsync();
-                returnList = infoElementsDbObject;
-
-                // With no user language id, the info elements are returned as stored.
-                if (await _userManagementService.GetUserLanguageId() is { } userLanguageId)
-                {
-                    returnList = await _userManagementService.TranslateInfoElementsDto(returnList, userLanguageId);
-                }
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("GetInfoElementsForCategory()", ex);
-                // The failure is logged and then passed on to the caller, unlike the other lookups
-                // in this class, which return an empty or partial list.
-                throw ex;
-            }
-
-            return returnList;
-        }
-
-        /// <summary>
         /// Durchsucht die Snippets rekursiv nach Elementen, deren Name übereinstimmt und gibt die Liste zurück.
         /// </summary>
         /// <param name="matchingNames">Liste mit Namen die gesucht werden sollen.</param>

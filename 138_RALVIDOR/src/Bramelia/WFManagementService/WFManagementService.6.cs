@@ -636,59 +636,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             // unchanged value. Unlike the toggles, exceptions here are neither caught nor logged.
             return await _flowsterContext.SaveChangesAsync() > 0;
         }
-        /// <summary>
-        /// Method used to Set Test Mode
-        /// </summary>
-        /// <param name="timestampID">Represents the timestamp identifier</param>
-        /// <param name="source">Represents the source</param>
-        /// <param name="status">Represents true or false</param>
-        /// <returns>boolean</returns>
-        public async Task<bool> SetToogleTestMode(int timestampID, string source, bool status)
-        {
-            // toggle test mode 
-            try
-            {
-                var timestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
-                timestamp.SourceTest = source;
-                // The stamp is local server time. Because it changes on every call, the save
-                // normally writes at least one row.
-                timestamp.SourceTestStamp = DateTime.Now;
-                timestamp.IsTestMode = status;
-
-                _flowsterContext.Entry(timestamp).CurrentValues.GetValue<string>("SourceTest");
-
-                int ret = await _flowsterContext.SaveChangesAsync();
-                // False means the save wrote nothing or an error was logged, including an unknown
-                // id.
-                return ret > 0 ? true : false;
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException(string.Format("WFManagement.SetToogleTest({0})", timestampID), ex);
-                return false;
-            }
-        }
-
-        /// <summary>
-        /// Method used to Get Source Test Mode
-        /// </summary>
-        /// <param name="timestampID">Represents the timestamp identifier</param>
-        /// <returns>XElement</returns>
-        public async Task<XElement> GetSourceTestMode(int timestampID)
-        {
-            try
-            {
-                var timestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
-                // SourceTest must parse as XML with a single root. A parse failure is logged and
-                // returns null, the same as no test source, so ToggleTestModes then reseeds it.
-                return !string.IsNullOrWhiteSpace(timestamp.SourceTest) ? XElement.Parse(timestamp.SourceTest) : null;
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException(string.Format("WFManagement.GetSourceTest({0})", timestampID), ex);
-                return null;
-            }
-        }
 
         /// <summary>
         /// Method used to edit the workflow version

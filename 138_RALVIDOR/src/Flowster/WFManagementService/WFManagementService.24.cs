@@ -24,7 +24,7 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using static Microsoft.EntityFrameworkCore.DbLoggerCategory;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
-using static RALVIDOR.Globals.Global;
+using static RALVIDOR.Globals;
 using System.Text.RegularExpressions;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
@@ -357,7 +357,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             {
                 if (xmlDoc.GetElementsByTagName("EncryptedData")[0] != null && xmlDoc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
                 {
-                    Decrypt.RijndaelSymetricKeyDecrypt(xmlDoc, RALVIDOR.Globals.Global.GetString(msb));
+                    Decrypt.RijndaelSymetricKeyDecrypt(xmlDoc, RALVIDOR.Globals.GetString(msb));
                 }    
 
                 string xmlString = XElement.Load(new XmlNodeReader(xmlDoc)).ConvertFromXMLToString();

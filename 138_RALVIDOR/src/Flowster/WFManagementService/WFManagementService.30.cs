@@ -404,28 +404,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             return null;
         }
 
-        /// <summary>
-        /// Null is returned for a missing row, a failed query, or a row whose Status is itself
-        /// null.
-        /// </summary>
-        public async Task<string> GetWorkflowStatus(string wfGuid)
-        {
-            try
-            {
-
-                WfLog result = await _flowsterContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == wfGuid);
-                if (result != null)
-                {
-                    return result.Status;
-                }
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("Administration error: GetWFStatus: ", ex);
-            }
-            return null;
-        }
-
 
     }
 }

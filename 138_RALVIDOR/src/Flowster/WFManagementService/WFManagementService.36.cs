@@ -290,6 +290,22 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
         }
         /// <summary>
+        /// The direct child categories of a category, in their order, deleted ones left out.
+        /// </summary>
+        public async Task<List<WorkflowCategoryDto>> GetSubCatsFirstLevel(int id)
+        {
+            try
+            {
+                return (await _flowsterContext.Category.Where(c => c.ParentId == id && c.IsDeleted != true)
+                    .OrderBy(c => c.OrderIndex).ToListAsync()).Select(c => new WorkflowCategoryDto(c)).ToList();
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogException("GetSubCatsFirstLevel()", ex);
+                throw ex;
+            }
+        }
+        /// <summary>
         /// Pre-order and recursive: each child Id is followed by all of its descendants before the
         /// next sibling. For example, if category 1 has children 2 and 3, and 2 has child 4, the
         /// result is [2, 4, 3]. This runs one query per category visited.

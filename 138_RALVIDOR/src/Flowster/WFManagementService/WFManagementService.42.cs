@@ -10,7 +10,6 @@ using System.Text;
 using System.Threading.Tasks;
 using DtoDatabase = RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using Dtoc = RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
-using User = RALVIDOR.Flowster.DAL.DtoLibrary.Database.User;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
 using System.IO;

@@ -44,7 +44,7 @@ namespace RALVIDOR.Flowster.WFManagementService
     public partial class WFManagementService : IWFManagementService
     {
         #region GetWorkflowSnippets()
-        public async Task<List<WfSnippetDto>> GetWorkflowSnippets(List<string> 
+        public async Task<List<WfSnippetDto>> GetMatchingWorkflowSnippets(List<string> 
             matchingNames)
         {
             // This starts empty so that a failed query returns an empty list, which the caller

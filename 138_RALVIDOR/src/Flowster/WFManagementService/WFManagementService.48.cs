@@ -85,17 +85,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
         }
 
-        public async Task<string> GetWorkflowSource(int timestampId)
-        {
-            // Uses the same projection as the icon lookup but without the try. An unknown id
-            // throws straight to the caller.
-            return (await _flowsterContext.WfTimestamp.Select(a => new
-                {
-                    a.Id, a.Source
-                }).
-                FirstOrDefaultAsync(f => f.Id == timestampId)).Source;
-        }
-
         /// <summary>
         /// Returns the version's newest timestamp by TimeStamp, or null when the version has none.
         /// </summary>

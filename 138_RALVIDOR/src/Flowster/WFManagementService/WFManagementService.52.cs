@@ -26,7 +26,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         /// Returns true once the approval records are built, or false after logging any exception
         /// raised along the way; no exception leaves this method.
         /// </summary>
-        private async Task<bool> PrepareActivityApprovalProcess(int tenantId)
+        public async Task<bool> PrepareActivityApprovalProcess(int tenantId)
         {
             try
             {

@@ -18,7 +18,7 @@ namespace RALVIDOR.Flowster.WFManagementService.Interfaces
     /// double must never return a null Task. Awaiting null throws a NullReferenceException in the
     /// caller.
     /// </summary>
-    public interface IWFManagementService
+    public partial interface IWFManagementService
     {
         Task<bool> AssignGVsToTimestamp(int idWorkfowTimestamp);
 
@@ -209,9 +209,9 @@ namespace RALVIDOR.Flowster.WFManagementService.Interfaces
         Task<List<GroupChildDto>> GetUsersApprovalFromActivity(ActivityApprovalDetailDto activityApprovalDetail);
 
         /// <summary>
-        /// The named tuple lets callers read users and allUsers by name instead of Item1 and Item2.
+        /// The named tuple lets callers read userList and useEscalation by name instead of Item1 and Item2.
         /// </summary>
-        Task<(List<string> users, bool allUsers)> GetUsersForApprovalWithValues(ActivityApprovalDetailDto activityApprovalDetail);
+        Task<(List<string> userList, bool useEscalation)> GetUsersForApprovalWithValues(ActivityApprovalDetailDto activityApprovalDetail);
 
         Task<List<SystemInstancesTable>> GetDurableInstances(string wfGuid);
         Task<List<SystemInstancesTable>> GetAllDurableInstances(string wfGuid);
@@ -266,10 +266,10 @@ namespace RALVIDOR.Flowster.WFManagementService.Interfaces
         Task<List<WfSnippetDto>> GetWorkflowSnippets();
 
         /// <summary>
-        /// The four strings are unnamed value-tuple elements, so callers can reach them only by
-        /// position, as Item1 to Item4.
+        /// The four strings are named value-tuple elements; serialized, they are still Item1 to
+        /// Item4.
         /// </summary>
-        Task<List<(string, string, string, string)>> GetMissingWorkflowSnippets(int timestmapId);
+        Task<List<(string TempUri, string TempId, string TempName, string activityhtml)>> GetMissingWorkflowSnippets(int timestmapId);
 
         Task<bool> SetCategoryIndex(int categoryID, int orderIndex, int parentID);
 
@@ -416,9 +416,9 @@ namespace RALVIDOR.Flowster.WFManagementService.Interfaces
 
         Task<byte[]> GetCentralizedRepositoryFile(string name);
         /// <summary>
-        /// Elements are named, so callers can read name and lastModified directly.
+        /// Elements are named, so callers can read fileName and lastWrite directly.
         /// </summary>
-        Task<List<(string name, DateTime lastModified)>> GetCentralizedRepositoryFiles();
+        Task<List<(string fileName, DateTime lastWrite)>> GetCentralizedRepositoryFiles();
 
         Task<bool> ToggleViewAllUsersAsync(int timestampId, bool isViewAllUsers);
 

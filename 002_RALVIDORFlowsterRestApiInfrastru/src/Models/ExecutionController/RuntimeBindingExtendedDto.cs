@@ -1,0 +1,9 @@
+namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController
+{
+    /// <summary>
+    /// An execution agent endpoint as listed with its current status across tenants.
+    /// </summary>
+    public class RuntimeBindingExtendedDto : RuntimeBindingDto
+    {
+    }
+}
