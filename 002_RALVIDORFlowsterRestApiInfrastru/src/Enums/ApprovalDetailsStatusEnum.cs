@@ -16,5 +16,13 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
         denied = 2,
         [EnumMember]
         expired = 3,
+        // After the vote: the approved workflow was started, could not be started, or the
+        // approval failed (statuses the workflow service stores).
+        [EnumMember]
+        executed = 4,
+        [EnumMember]
+        notExecuted = 5,
+        [EnumMember]
+        error = 6,
     }
 }

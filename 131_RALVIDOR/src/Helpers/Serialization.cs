@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Newtonsoft.Json;
+using RALVIDOR.Exceptions;
 
 namespace RALVIDOR.Helpers
 {
@@ -21,7 +22,8 @@ namespace RALVIDOR.Helpers
         /// removeNewLines drops the line breaks of indented or hand-written text before parsing.
         /// JSON names match case-insensitively, so camelCase and PascalCase text both read
         /// (pascalCase is kept for the callers that pass it). Text that is not JSON (older XML
-        /// profiles) throws when throwExceptionIfXMLDeserialization is set, else gives default(T).
+        /// profiles) throws XMLSerializationDeprecatedException when throwExceptionIfXMLDeserialization
+        /// is set, else gives default(T); other text that is not JSON throws JsonReaderException.
         /// </summary>
         public static T DeserializeObject<T>(byte[] data, bool removeNewLines = false, bool pascalCase = false, bool throwExceptionIfXMLDeserialization = false)
         {
@@ -34,10 +36,12 @@ namespace RALVIDOR.Helpers
             {
                 return JsonConvert.DeserializeObject<T>(json);
             }
-            catch (JsonReaderException)
+            catch (JsonReaderException ex)
             {
-                if (throwExceptionIfXMLDeserialization || !json.TrimStart().StartsWith("<"))
+                if (!json.TrimStart().StartsWith("<"))
                     throw;
+                if (throwExceptionIfXMLDeserialization)
+                    throw new XMLSerializationDeprecatedException("The data is in the older XML form.", ex);
                 return default(T);
             }
         }

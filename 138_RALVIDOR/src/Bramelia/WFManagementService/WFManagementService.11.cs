@@ -54,7 +54,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                     // The return at the end of the loop body means only the first running log
                     // found is compared; with no running log the result is false.
-                    foreach (WfLog log in _flowsterContext.WfLog.Where(x => x.IdWfTimestamp == wfTimestamp.Id && x.WorkflowStatusId == (int)WorkflowStateEnum.Running))
+                    foreach (WfLog log in _flowsterContext.WfLog.Where(x => x.IdWfTimestamp == wfTimestamp.Id && x.WorkflowStatusId == (int)WorkflowStateEnum.Started))
                     {
                         ReportingDataDto reportingData = await GetReportingData(log.WfGuid, isJump: false, wfTimestamp.Id, doAppendStats: false, doAppendLogging: false, withReportingDatas: true);
                         

@@ -106,12 +106,12 @@ namespace RALVIDOR.Flowster.WFManagementService
                             var workflow =
                                  (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
 
-                            if (vote == VoteTypeEnum.Yes)
+                            if (vote == VoteTypeEnum.yes)
                             {
                                 // SequentialApproval is nullable, and null counts as false.
                                 await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                 role.Id, idGroupChild, details.Id, (int)ApprovalLogType.WfApprovalVote,
-                                ApprovalDetailsStatusEnum.Approved.ToString(), comment,
+                                ApprovalDetailsStatusEnum.approved.ToString(), comment,
                                 role.SequentialApproval == true, true,
                                 details.DaysValid, workflow?.ContinueExecution == true);
                             }
@@ -119,7 +119,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             {
                                 await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                     role.Id, idGroupChild, details.Id, (int)ApprovalLogType.WfApprovalVote,
-                                    ApprovalDetailsStatusEnum.Rejected.ToString(), comment,
+                                    ApprovalDetailsStatusEnum.denied.ToString(), comment,
                                     role.SequentialApproval == true, false,
                                     details.DaysValid, workflow?.ContinueExecution == true);
                             }
@@ -155,11 +155,11 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 await _flowsterContext.SaveChangesAsync();
 
                                 var workflow = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
-                                if (vote == VoteTypeEnum.Yes)
+                                if (vote == VoteTypeEnum.yes)
                                 {
                                     await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                         role.Id, idGroupChild, details.Id, (int)ApprovalLogType.WfApprovalVote,
-                                        ApprovalDetailsStatusEnum.Approved.ToString(), comment,
+                                        ApprovalDetailsStatusEnum.approved.ToString(), comment,
                                         role.SequentialApproval == true,
                                         true, details.DaysValid, workflow?.ContinueExecution == true);
                                 }
@@ -167,7 +167,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 {
                                     await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                         role.Id, idGroupChild, details.Id, (int)ApprovalLogType.WfApprovalVote,
-                                        ApprovalDetailsStatusEnum.Rejected.ToString(), comment,
+                                        ApprovalDetailsStatusEnum.denied.ToString(), comment,
                                         role.SequentialApproval == true, false,
                                         details.DaysValid, workflow?.ContinueExecution == true);
                                 }
@@ -225,11 +225,11 @@ namespace RALVIDOR.Flowster.WFManagementService
                             await _flowsterContext.SaveChangesAsync();
                         }
 
-                        if (vote == VoteTypeEnum.Yes)
+                        if (vote == VoteTypeEnum.yes)
                         {
                             await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                  role.Id, idGroupChild, details.Id, (int)ApprovalLogType.ActivityApprovalVote,
-                                 ApprovalDetailsStatusEnum.Approved.ToString(), comment,
+                                 ApprovalDetailsStatusEnum.approved.ToString(), comment,
                                  role.SequentialApproval == true, true,
                                  details.DaysValid, role.ContinueExecution);
                         }
@@ -237,7 +237,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         {
                             await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                  role.Id, idGroupChild, details.Id, (int)ApprovalLogType.ActivityApprovalVote,
-                                 ApprovalDetailsStatusEnum.Rejected.ToString(), comment,
+                                 ApprovalDetailsStatusEnum.denied.ToString(), comment,
                                  role.SequentialApproval == true, false,
                                  details.DaysValid, role.ContinueExecution);
                         }
@@ -267,7 +267,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         Comment = comment,
                         Abort = false,
                         ResumeWf = false,
-                        Approved = vote == VoteTypeEnum.Yes,
+                        Approved = vote == VoteTypeEnum.yes,
                     });
 
                 return true;
@@ -508,7 +508,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 {
                     // Password parameters never show their value. They are listed as ":Encrypted"
                     // even when no value was submitted.
-                    if (parameter.ControlTypeID == CustomControlTypeEnum.PasswordText)
+                    if (parameter.ControlTypeID == CustomControlTypeEnum.PasswordBox)
                     {
                         result.Add(parameter.DisplayName + ":Encrypted");
                     }

@@ -114,11 +114,11 @@ namespace RALVIDOR.Flowster.WFManagementService
 				WfLog log = await _flowsterContext.WfLog.FirstOrDefaultAsync((WfLog wl) => wl.WfGuid == wfGuid);
 				List<WorkflowStateEnum?> isNotPersisted = new List<WorkflowStateEnum?>
 				{
-					WorkflowStateEnum.Cancelled,
+					WorkflowStateEnum.Aborted,
 					WorkflowStateEnum.Completed,
-					WorkflowStateEnum.Starting,
+					WorkflowStateEnum.Enqueued,
 					WorkflowStateEnum.Started,
-					WorkflowStateEnum.DesignerNotifiedEndOfExecution
+					WorkflowStateEnum.Terminated
 				};
 				if (log != null)
 				{

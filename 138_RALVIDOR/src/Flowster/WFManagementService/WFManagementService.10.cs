@@ -46,9 +46,9 @@ namespace RALVIDOR.Flowster.WFManagementService
                 var approvalWithValuesInstancesIds = approvalWithValuesInstances.Select(x => x.Id.ToString()).ToList();
                 var notCancelledStates             = new List<WorkflowStateEnum?>()
                 {
-                    WorkflowStateEnum.InProgress,
-                    WorkflowStateEnum.Failed,
-                    WorkflowStateEnum.Paused,
+                    WorkflowStateEnum.Started,
+                    WorkflowStateEnum.UnhandledException,
+                    WorkflowStateEnum.Persisted,
                 };
 
                 var logs = await _flowsterContext.WfLog.AsNoTracking()

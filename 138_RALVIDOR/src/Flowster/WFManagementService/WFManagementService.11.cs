@@ -44,7 +44,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                            .ToListAsync();
 
         var approvalInstancesIds = approvalInstances.Select(x => x.Id.ToString()).ToList();
-        var typeIds = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Success, WorkflowStateEnum.Error, WorkflowStateEnum.InApprovalStep };
+        var typeIds = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Completed, WorkflowStateEnum.RuntimeError, WorkflowStateEnum.WaitingForApproval };
         var logs = await _flowsterContext.WfLog.Include(x => x.WfTimestamp)
                                                      .ThenInclude(x => x.WfVersion)
                                                      .ThenInclude(x => x.WfDisplayName)

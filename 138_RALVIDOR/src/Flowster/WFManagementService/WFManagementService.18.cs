@@ -14,6 +14,7 @@ using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
+using RALVIDOR.Flowster.WFManagementService.Helper;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;

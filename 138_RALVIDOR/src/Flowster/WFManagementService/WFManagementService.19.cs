@@ -8,6 +8,7 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
+using RALVIDOR.Flowster.WFManagementService.Helper;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

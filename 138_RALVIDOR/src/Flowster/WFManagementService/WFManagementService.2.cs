@@ -112,7 +112,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             // A single Decline vote denies the workflow, whatever the other votes are.
             foreach(var x in details.Votes)
             {
-                if(x.ApprovedVote == VoteTypeEnum.Decline)
+                if(x.ApprovedVote == VoteTypeEnum.no)
                 {
                     approvedWF = false;
                     break;
@@ -123,7 +123,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             {
                 if (!approvedWF)
                 {
-                    await _approvalManagementService.SetStatus(details, ApprovalDetailsStatusEnum.Denied);
+                    await _approvalManagementService.SetStatus(details, ApprovalDetailsStatusEnum.denied);
                     await _approvalManagementService.InsertTerminatedApproval(details, "denied", denyComment);
 
                     // The deny comment is appended only when non-empty, behind a translated label
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                 // Status is set to Executed before the email and the start. A failed start later
                 // marks it NotExecuted inside BuildRunningAction.
-                await _approvalManagementService.SetStatus(details, ApprovalDetailsStatusEnum.Executed);
+                await _approvalManagementService.SetStatus(details, ApprovalDetailsStatusEnum.executed);
                              
                 var wfName2 = await GetWorkflowNameByIdForUser(details.IdApprovalTimestamp, details.SubmittedByIdChild);
                 await _emailManagementService.SendMail(details.SubmitterEmail, await _languageManagementService.TranslateString("workflow_approval_request", details.SubmittedByIdChild), "Workflow '" + wfName2 + "' " + await _languageManagementService.TranslateString("has_been_approved", details.SubmittedByIdChild) + ". ");
@@ -153,7 +153,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 await _loggingService.LogException("CheckApprovedWorkflows()", ex);
                 // Any failure in this flow ends with NotExecuted, even after Denied was already
                 // set.
-                await _approvalManagementService.SetStatus(details, ApprovalDetailsStatusEnum.NotExecuted);
+                await _approvalManagementService.SetStatus(details, ApprovalDetailsStatusEnum.notExecuted);
             }
         }
 
@@ -221,7 +221,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 if (idGroup != -1)
                 {
                     extended = newRuntimesStatus.OrderByDescending(x => x.RuntimeBindingDto.LastScore).FirstOrDefault(x =>
-                        x.RuntimeBindingDto.IdRuntimeGroup == idGroup && x.RuntimeBindingDto.IdRuntimeType != (int)RuntimeTypeEnum.Microsoft);
+                        x.RuntimeBindingDto.IdRuntimeGroup == idGroup && x.RuntimeBindingDto.IdRuntimeType != (int)RuntimeTypeEnum.DCenter);
 
                     if (extended != null)
                     {
@@ -238,17 +238,17 @@ namespace RALVIDOR.Flowster.WFManagementService
                         // one held in extended.
                         result = newRuntimesStatus.OrderByDescending(x => x.RuntimeBindingDto.LastScore).FirstOrDefault(
                                 x => x.RuntimeBindingDto.IdRuntimeGroup == idGroup &&
-                                     x.RuntimeBindingDto.IdRuntimeType != (int)RuntimeTypeEnum.Microsoft)?.RuntimeBindingDto;
+                                     x.RuntimeBindingDto.IdRuntimeType != (int)RuntimeTypeEnum.DCenter)?.RuntimeBindingDto;
                         return result;
                     }
                 }
                 // Reached for -1 or when the group has no eligible runtime. Here the cutoff is
                 // stricter than in the group branch: a best score of 0 or below gives null.
-                extended = newRuntimesStatus.OrderByDescending(x => x.RuntimeBindingDto.LastScore).FirstOrDefault(r => r.RuntimeBindingDto.IdRuntimeType != (int)RuntimeTypeEnum.Microsoft);
+                extended = newRuntimesStatus.OrderByDescending(x => x.RuntimeBindingDto.LastScore).FirstOrDefault(r => r.RuntimeBindingDto.IdRuntimeType != (int)RuntimeTypeEnum.DCenter);
                 // When extended is null the same query below also yields null, so result ends up
                 // null either way.
                 bool noPositiveScore = extended == null ? false : extended.RuntimeBindingDto.LastScore <= 0;
-                result = noPositiveScore ? null : newRuntimesStatus.OrderByDescending(x => x.RuntimeBindingDto.LastScore).FirstOrDefault(r => r.RuntimeBindingDto.IdRuntimeType != (int)RuntimeTypeEnum.Microsoft)?.RuntimeBindingDto;
+                result = noPositiveScore ? null : newRuntimesStatus.OrderByDescending(x => x.RuntimeBindingDto.LastScore).FirstOrDefault(r => r.RuntimeBindingDto.IdRuntimeType != (int)RuntimeTypeEnum.DCenter)?.RuntimeBindingDto;
             }
             catch (Exception e)
             {
@@ -269,8 +269,8 @@ namespace RALVIDOR.Flowster.WFManagementService
                 // CleanedSource is used when present; otherwise the raw Source is converted to
                 // XML. Parameters are read from the database by approval id.
                 WorkflowStartParametersDto parameters = new WorkflowStartParametersDto() { IdGroupChild = details.SubmittedByIdChild, Type = details.Mapping.WF_Timestamp_Action.Type, TimestampId = details.Mapping.WF_Timestamp_Action.Id, WorkflowDisplayName = details.Mapping.WF_Timestamp_Action.Parent.Parent.DisplayName, GroupChildDisplayName = account.DisplayName, GroupChildIdentifier = account.Identifier, Source = details.Mapping.WF_Timestamp_Action.CleanedSource == null ? XMLExtension.ConvertToXML(details.Mapping.WF_Timestamp_Action.Source) : details.Mapping.WF_Timestamp_Action.CleanedSource, Comments = details.Comments, Parameters = await GetParametersFromDb(details.Id), Timestamp = DateTime.Now, ApprovalInfo = new RestApi.Infrastructure.Models.Workflow.ApprovalInfoParameters() { Id = details.Id }, IdRuntimeGroup = details.Mapping.WF_Timestamp_Action.IdRuntimeGroup };
-                parameters.RuntimeType = RuntimeTypeEnum.Standard;
-                if (parameters.RuntimeType == RuntimeTypeEnum.Highscale && !await _licenseManagementService.IsDCenterLicensed())
+                parameters.RuntimeType = RuntimeTypeEnum.Default;
+                if (parameters.RuntimeType == RuntimeTypeEnum.DCenter && !await _licenseManagementService.IsDCenterLicensed())
                 {
                     result.Add((int)ActionResultsEnum.NoLicense, "ErrorLicenseInfo");
                     return;
@@ -281,7 +281,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             {
                 // Any failure while preparing or starting the workflow marks the approval
                 // NotExecuted before logging.
-                await SetStatus(details, ApprovalDetailsStatusEnum.NotExecuted);
+                await SetStatus(details, ApprovalDetailsStatusEnum.notExecuted);
                 await _loggingService.LogException("BuildRunningAction()", e);
             }
         }
@@ -296,7 +296,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             {
                 ApprovalDetail appDetail = _flowsterContext.ApprovalDetail.Where(app_details => app_details.Id == approvalDetail.Id).FirstOrDefault();
                 appDetail.Status = newStatus.ToString();
-                if (newStatus == ApprovalDetailsStatusEnum.Executed)
+                if (newStatus == ApprovalDetailsStatusEnum.executed)
                 {
                     // ExecutedAt is set only for Executed and copied back to the DTO, so the
                     // caller sees the stored local time.

@@ -98,32 +98,32 @@ namespace RALVIDOR.Flowster.WFManagementService
                                     }
                                     else
                                     {
-                                        response.Reason = WorkflowStartLinkReason.UserNotApproved;
+                                        response.Reason = WorkflowStartLinkReason.NoRights;
                                     }
                                 }
                                 else
                                 {
-                                    response.Reason = WorkflowStartLinkReason.UserNotFound;
+                                    response.Reason = WorkflowStartLinkReason.NoUser;
                                 }
                             }
                             else
                             {
-                                response.Reason = WorkflowStartLinkReason.TimestampNotFound;
+                                response.Reason = WorkflowStartLinkReason.NoActiveTimestamp;
                             }
                         }
                         else
                         {
-                            response.Reason = WorkflowStartLinkReason.TimestampNotFound;
+                            response.Reason = WorkflowStartLinkReason.NoActiveTimestamp;
                         }
                     }
                     else
                     {
-                        response.Reason = WorkflowStartLinkReason.WorkflowNotFound;
+                        response.Reason = WorkflowStartLinkReason.NoVersion;
                     }
                 }
                 else
                 {
-                    response.Reason = WorkflowStartLinkReason.DisplayNameNotFound;
+                    response.Reason = WorkflowStartLinkReason.NoDisplayName;
                 }
             }
             catch (Exception e)

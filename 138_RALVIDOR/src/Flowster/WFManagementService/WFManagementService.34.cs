@@ -45,7 +45,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 // Enum.Parse throws on a null or unrecognised Voted value, and this loop is
                 // outside the try, so such a vote propagates to the caller instead of marking the
                 // approval Error.
-                if ((VoteTypeEnum)Enum.Parse(typeof(VoteTypeEnum), v.Voted) == VoteTypeEnum.Deny)
+                if ((VoteTypeEnum)Enum.Parse(typeof(VoteTypeEnum), v.Voted) == VoteTypeEnum.no)
                 {
                     allTrue = false;
                     break;
@@ -64,7 +64,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         !string.IsNullOrWhiteSpace(details.NotificationEmailSubject) ? details.NotificationEmailSubject :
                         "workflow_denied";
 
-                    await _approvalManagementService.ChangeStatusForApprovalFromActivity(details.WfGuid, ApprovalDetailsStatusEnum.Denied.ToString());
+                    await _approvalManagementService.ChangeStatusForApprovalFromActivity(details.WfGuid, ApprovalDetailsStatusEnum.denied.ToString());
 
                     if (!string.IsNullOrWhiteSpace(details.NotifyUser))
                     {
@@ -130,7 +130,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                     if (details.IdRole != null)
                     {
-                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.ActivityApprovalRole, details.WfGuid)).FirstOrDefault();
+                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
                         if (activityDetails != null && activityDetails.ContinueExecution)
                         {
                             // With ContinueExecution the workflow is resumed with Approved false,
@@ -154,7 +154,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         // ActivityApprovalRole row. For a role approval above, it comes from the
                         // persisted workflow.
                         var appRole = await _flowsterContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
-                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.ActivityApprovalUser, details.WfGuid)).FirstOrDefault();
+                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
                         if (appRole.ContinueExecution)
                         {
                             votingDetails.ResumeWf = true;
@@ -180,7 +180,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // The persisted workflow type follows whether the approval is role-based. The
                     // first match or null is passed on to SendApprovalVoteWithBookmark.
                     var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null,
-                        details.IdRole != null ? WorkflowTypeEnum.ActivityApprovalRole : WorkflowTypeEnum.ActivityApprovalUser,
+                        details.IdRole != null ? WorkflowTypeEnum.Approval : WorkflowTypeEnum.Approval,
                         details.WfGuid)).FirstOrDefault();
 
                     // While more votes are needed, the status stays as it is and no mails go out.
@@ -200,7 +200,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // afterwards lands in the catch, which turns the status into Error, and the
                     // resume below never runs.
                     await _approvalManagementService.ChangeStatusForApprovalFromActivity(details.WfGuid,
-                        ApprovalDetailsStatusEnum.Approved.ToString());
+                        ApprovalDetailsStatusEnum.approved.ToString());
 
                     if (!string.IsNullOrWhiteSpace(details.NotifyUser))
                     {
@@ -260,7 +260,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             catch
             {
                 await _approvalManagementService.ChangeStatusForApprovalFromActivity(details.WfGuid,
-                    ApprovalDetailsStatusEnum.Error.ToString());
+                    ApprovalDetailsStatusEnum.error.ToString());
             }
         }
 

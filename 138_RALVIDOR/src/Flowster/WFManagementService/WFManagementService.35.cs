@@ -124,7 +124,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                     break;
                                 }
                             }
-                            else if (item.ChildType == GroupChildTypeEnum.AdUser && userID == item.Id)
+                            else if (item.ChildType == GroupChildTypeEnum.User && userID == item.Id)
                             {
                                 if (!timestampsToAdd.Contains(timestamp.Id))
                                 {
@@ -163,7 +163,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                     }
                                 }
                             }
-                            else if (item.ChildType == GroupChildTypeEnum.AdGroup)
+                            else if (item.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool resultl = false;
                                 if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -220,7 +220,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                 break;
                                             }
                                         }
-                                        else if (child.ChildType == GroupChildTypeEnum.AdUser && userID == child.Id)
+                                        else if (child.ChildType == GroupChildTypeEnum.User && userID == child.Id)
                                         {
                                             if (!timestampsToAdd.Contains(timestamp.Id))
                                             {
@@ -258,7 +258,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                 }
                                             }
                                         }
-                                        else if (child.ChildType == GroupChildTypeEnum.AdGroup)
+                                        else if (child.ChildType == GroupChildTypeEnum.Group)
                                         {
                                             bool resultl = false;
                                             if (!cachedChecks.ContainsKey(username + child.Identifier + domain + child.Domain))
@@ -345,7 +345,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // The exact type is compared, so only GroupContainerDto instances whose
                     // GroupType is AdministrationGroup count. Subclasses of GroupContainerDto are
                     // not counted.
-                    if (group.GetType() == typeof(GroupContainerDto) && ((GroupContainerDto)group).GroupType == GroupTypeEnum.AdministrationGroup)
+                    if (group.GetType() == typeof(GroupContainerDto) && ((GroupContainerDto)group).GroupType == GroupTypeEnum.AdminGroup)
                     {
                         adminGroupsForUser.Add((GroupContainerDto)group);
                     }

@@ -49,7 +49,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // collected as admin groups.
                     if (group.GetType() == typeof(GroupContainerDto))
                     {
-                        if (((GroupContainerDto)group).GroupType == GroupTypeEnum.Admin)
+                        if (((GroupContainerDto)group).GroupType == GroupTypeEnum.AdminGroup)
                         {
                             adminGroupsForUser.Add((GroupContainerDto)group);
                         }
@@ -112,9 +112,9 @@ namespace RALVIDOR.Flowster.WFManagementService
                 {
                     if (item.ChildType == GroupChildTypeEnum.User && user.Id == item.Id)
                         return true;
-                    if (item.ChildType == GroupChildTypeEnum.Workflow && user.Id == item.Id)
+                    if (item.ChildType == GroupChildTypeEnum.LocalUser && user.Id == item.Id)
                         return true;
-                    if (item.ChildType == GroupChildTypeEnum.ADUser)
+                    if (item.ChildType == GroupChildTypeEnum.User)
                     {
                         bool cachedValue = false;
                         if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -129,7 +129,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         }
                         if (cachedValue) return true;
                     }
-                    if (item.ChildType == GroupChildTypeEnum.ADGroup)
+                    if (item.ChildType == GroupChildTypeEnum.Group)
                     {
                         bool cachedValue = false;
                         if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -158,9 +158,9 @@ namespace RALVIDOR.Flowster.WFManagementService
                         {
                             if (item.ChildType == GroupChildTypeEnum.User && user.Id == item.Id)
                                 return true;
-                            if (item.ChildType == GroupChildTypeEnum.Workflow && user.Id == item.Id)
+                            if (item.ChildType == GroupChildTypeEnum.LocalUser && user.Id == item.Id)
                                 return true;
-                            if (item.ChildType == GroupChildTypeEnum.ADUser)
+                            if (item.ChildType == GroupChildTypeEnum.User)
                             {
                                 bool cachedValue = false;
                                 if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -175,7 +175,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 }
                                 if (cachedValue) return true;
                             }
-                            if (item.ChildType == GroupChildTypeEnum.ADGroup)
+                            if (item.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool cachedValue = false;
                                 if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -219,7 +219,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         // other runtime type is passed over.
                         if (child.GetType() == typeof(GroupChildDto))
                         {
-                            if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.ADGroup)
+                            if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.Group)
                             {
                                 GroupChildDto group = child as GroupChildDto;
                                 if (await _userManagementService.IsUserInGroup(samAccount, group.Identifier, domain, true, group.Domain, null, null))
@@ -233,13 +233,13 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 if (user.Identifier.ToLower().Equals(samAccount.ToLower()) && user.Domain.ToLower().Equals(domain.ToLower()))
                                     return true;
                             }
-                            else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.Workflow)
+                            else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.LocalUser)
                             {
                                 GroupChildDto user = child as GroupChildDto;
                                 if (user.Identifier.ToLower().Equals(samAccount.ToLower()) && user.Domain.ToLower().Equals(domain.ToLower()))
                                     return true;
                             }
-                            else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.ADUser)
+                            else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.User)
                             {
                                 GroupChildDto user = child as GroupChildDto;
                                 if (await _userManagementService.IsUserInGroup(samAccount, user.Identifier, domain, true, user.Domain, null, null))
@@ -339,7 +339,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             List<Workflow> result = new List<Workflow>();
             try
             {
-                result = await _approvalManagementService.GetSpecialPersistedWorkflows(username, groupChildID, WorkflowTypeEnum.WorkflowFromThin, null);
+                result = await _approvalManagementService.GetSpecialPersistedWorkflows(username, groupChildID, WorkflowTypeEnum.WaitForMoreInput, null);
             }
             catch (Exception ex)
             {
@@ -356,7 +356,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             Workflow result = new Workflow();
             try
             {
-                List<Workflow> resultList = await _approvalManagementService.GetSpecialPersistedWorkflows(username, groupChildID, WorkflowTypeEnum.WorkflowFromThin, guid);
+                List<Workflow> resultList = await _approvalManagementService.GetSpecialPersistedWorkflows(username, groupChildID, WorkflowTypeEnum.WaitForMoreInput, guid);
                 result = resultList.FirstOrDefault();
             }
             catch (Exception ex)
@@ -374,7 +374,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             List<Workflow> result = new List<Workflow>();
             try
             {
-                result = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.WorkflowFromThin, null);
+                result = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.WaitForMoreInput, null);
             }
             catch (Exception ex)
             {

@@ -10,6 +10,7 @@ using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
+using RALVIDOR.Flowster.WFManagementService.Helper;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.Extensions.Options;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;

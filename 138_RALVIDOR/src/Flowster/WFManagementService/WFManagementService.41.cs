@@ -37,7 +37,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         {
             switch (model.ObjectType)
             {
-                case TranslationObjectType.category:
+                case TranslationObjectType.Category:
                     if (model.LanguageId.HasValue)
                         return await _flowsterContext.CategoryTranslations
                             .AsNoTracking()
@@ -48,7 +48,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             .AsNoTracking()
                             .Where(o => o.CategoryId == model.ObjectId)
                             .ToListAsync();
-                case TranslationObjectType.wf_display_name:
+                case TranslationObjectType.DisplayName:
                     if (model.LanguageId.HasValue)
                         return await _flowsterContext.WfDisplayNameTranslations
                             .AsNoTracking()
@@ -59,7 +59,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             .AsNoTracking()
                             .Where(o => o.WfDisplayNameId == model.ObjectId)
                             .ToListAsync();
-                case TranslationObjectType.wf_timestamp:
+                case TranslationObjectType.Timestamp:
                     if (model.LanguageId.HasValue)
                         return await _flowsterContext.WfTimestampTranslations
                             .AsNoTracking()
@@ -70,7 +70,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             .AsNoTracking()
                             .Where(o => o.WfTimestampId == model.ObjectId)
                             .ToListAsync();
-                case TranslationObjectType.wf_parameter_group:
+                case TranslationObjectType.ParameterGroup:
                     if (model.LanguageId.HasValue)
                         return await _flowsterContext.WfParameterGroupTranslations
                             .AsNoTracking()
@@ -81,7 +81,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             .AsNoTracking()
                             .Where(o => o.WfParameterGroupId == model.ObjectId)
                             .ToListAsync();
-                case TranslationObjectType.wf_parameter:
+                case TranslationObjectType.Parameter:
                     if (model.LanguageId.HasValue)
                         return await _flowsterContext.WfParameterTranslations
                             .AsNoTracking()
@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             .AsNoTracking()
                             .Where(o => o.WfParameterId == model.ObjectId)
                             .ToListAsync();
-                case TranslationObjectType.wf_parameter_config:
+                case TranslationObjectType.ParameterConfig:
                     if (model.LanguageId.HasValue)
                         return await _flowsterContext.WfParameterConfigTranslations
                             .AsNoTracking()
@@ -105,7 +105,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             .ToListAsync();
                 // Unlike the other cases, this query has no AsNoTracking, so the returned rows
                 // stay tracked by _flowsterContext.
-                case TranslationObjectType.info_entry:
+                case TranslationObjectType.InfoElement:
                     if (model.LanguageId.HasValue)
                         return await _flowsterContext.InfoElementTranslations
                             .Where(o => o.InfoElementId == model.ObjectId && o.LanguageId == model.LanguageId.Value)

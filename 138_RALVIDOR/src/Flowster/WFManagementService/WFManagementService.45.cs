@@ -18,7 +18,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             try
             {
                 return await _flowsterContext.WfLog
-                    .AnyAsync(wl => (int?) wl.WorkflowStatusId == (int?)WorkflowStateEnum.Running
+                    .AnyAsync(wl => (int?) wl.WorkflowStatusId == (int?)WorkflowStateEnum.Started
                                     && wl.IdWfTimestamp == wfTimestampId);
             }
             catch (Exception ex)

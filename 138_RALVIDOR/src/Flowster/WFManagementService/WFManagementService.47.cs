@@ -25,7 +25,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         {
             // A null or empty wfGuid covers every workflow. Only pending approval activities are
             // read.
-            var approvals = await _flowsterContext.ActivityApprovalDetail.Where(apd => (string.IsNullOrEmpty(wfGuid) || apd.WfGuid == wfGuid) && apd.Status == ApprovalDetailsStatusEnum.Pending.ToString() && apd.ActivityType == (int)ActivityType.ApprovalActivity).ToListAsync();
+            var approvals = await _flowsterContext.ActivityApprovalDetail.Where(apd => (string.IsNullOrEmpty(wfGuid) || apd.WfGuid == wfGuid) && apd.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString() && apd.ActivityType == (int)ActivityType.Approval).ToListAsync();
             var wfs = new List<Workflow>();
 
             // Both keys are always present, so callers can index either one even when nothing
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                     if (canUserVote || ((activityApprovalDetailDto.IdGroupChildSubmittedBy == idGroupChild || useriSAdmin || useriSWindowsAdmin) && !result[canUserVote].Any(r => r.Item1.Id == activityApprovalDetailDto.Id)))
                     {
-                        var wflist = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.pending, item.WfGuid);
+                        var wflist = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, item.WfGuid);
                         // A step with no pending workflow for its WfGuid goes into neither list.
                         if (wflist.Any())
                         {

@@ -113,24 +113,24 @@ namespace RALVIDOR.Flowster.WFManagementService
                             return "Completed";
                         case WorkflowStateEnum.Started:
                             return "Started";
-                        case WorkflowStateEnum.Exception:
+                        case WorkflowStateEnum.UnhandledException:
                             return "Exception";
                         case WorkflowStateEnum.Terminated:
                             return "Terminated";
                         case WorkflowStateEnum.Persisted:
-                        // These five engine states all report as "Persisted".
-                        case WorkflowStateEnum.Unloaded:
-                        case WorkflowStateEnum.Idle:
-                        case WorkflowStateEnum.Restarted:
-                        case WorkflowStateEnum.Deferred:
+                        // The persisted and waiting states all report as "Persisted".
+                        case WorkflowStateEnum.PersistedUntil:
+                        case WorkflowStateEnum.WaitingForEvent:
+                        case WorkflowStateEnum.WaitingForMoreInput:
+                        case WorkflowStateEnum.WaitingForApproval:
                             return "Persisted";
                         case WorkflowStateEnum.Aborted:
                             return "Aborted";
-                        case WorkflowStateEnum.ApprovalExpired:
+                        case WorkflowStateEnum.Expired:
                             return "Expired";
-                        case WorkflowStateEnum.ApprovalDenied:
+                        case WorkflowStateEnum.Denied:
                             return "Denied";
-                        case WorkflowStateEnum.Error:
+                        case WorkflowStateEnum.RuntimeError:
                             return "Error";
                     }
                 }

@@ -1,6 +1,7 @@
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.WFManagementService.Helper;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;

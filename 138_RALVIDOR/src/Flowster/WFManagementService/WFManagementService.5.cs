@@ -154,7 +154,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         param.Source = (await GetWorkflowTimestamp(wf.Id, true)).CleanedSource;
                         param.WorkflowDisplayName = wf.Parent.Parent.DisplayName;
                         param.TimestampId = wf.Id;
-                        param.RuntimeType = RestApi.Infrastructure.Enums.RuntimeTypeEnum.NonProgrammable;
+                        param.RuntimeType = RestApi.Infrastructure.Enums.RuntimeTypeEnum.Default;
                         param.IdLinuxRuntimeGroup = wf.IdLinuxRuntimeGroup; ;
                         param.IdRuntimeGroup = wf.IdRuntimeGroup;
                         param.IdExecutionAgent = -1;

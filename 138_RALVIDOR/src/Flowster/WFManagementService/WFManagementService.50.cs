@@ -38,7 +38,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             // The cast assumes every group from GetAllGroupsAsync is a GroupContainerDto; any
             // other type throws here, outside the try, so that exception reaches the caller
             // unlogged. Only groups of type User can grant blanket access.
-            var parentGroups = groups.Where(grp => ((GroupContainerDto) grp).GroupType == GroupTypeEnum.User);
+            var parentGroups = groups.Where(grp => ((GroupContainerDto) grp).GroupType == GroupTypeEnum.UserGroup);
             // This is decided once per call. When true, every default release of every version is
             // admitted without checking its own assignments.
             bool WfAccess = false;
@@ -61,7 +61,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         break;
                     }
 
-                    if (childGroup.ChildType == GroupChildTypeEnum.Ad && userID == childGroup.Id)
+                    if (childGroup.ChildType == GroupChildTypeEnum.User && userID == childGroup.Id)
                     {
                         WfAccess = true;
                         break;
@@ -69,7 +69,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                     // The ChildType test comes first so that the awaited directory lookup runs
                     // only for children of that type.
-                    if (childGroup.ChildType == GroupChildTypeEnum.AdUser &&
+                    if (childGroup.ChildType == GroupChildTypeEnum.User &&
                         await _userManagementService.IsUserInGroup(username, childGroup.Identifier,
                             domain, true, childGroup.Domain))
                     {
@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         break;
                     }
 
-                    if (childGroup.ChildType == GroupChildTypeEnum.AdServices &&
+                    if (childGroup.ChildType == GroupChildTypeEnum.Group &&
                         await _userManagementService.IsUserInGroup(username, childGroup.Identifier,
                             domain, true, childGroup.Domain))
                     {
@@ -147,7 +147,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                             break;
                                         }
                                     }
-                                    else if (group.ChildType == GroupChildTypeEnum.Ad && userID == group.Id)
+                                    else if (group.ChildType == GroupChildTypeEnum.User && userID == group.Id)
                                     {
                                         if (!usrTimestamps.Contains(timestamp))
                                         {
@@ -155,7 +155,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                             break;
                                         }
                                     }
-                                    else if (group.ChildType == GroupChildTypeEnum.AdUser &&
+                                    else if (group.ChildType == GroupChildTypeEnum.User &&
                                              await _userManagementService.IsUserInGroup(username, group.Identifier,
                                                  domain, true, group.Domain))
                                     {
@@ -165,7 +165,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                             break;
                                         }
                                     }
-                                    else if (group.ChildType == GroupChildTypeEnum.AdServices &&
+                                    else if (group.ChildType == GroupChildTypeEnum.Group &&
                                              await _userManagementService.IsUserInGroup(username,
                                                  group.Identifier,
                                                  domain, true, group.Domain) &&
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                     break;
                                                 }
                                             }
-                                            else if (group.ChildType == GroupChildTypeEnum.Ad && userID == gGroup.Id)
+                                            else if (group.ChildType == GroupChildTypeEnum.User && userID == gGroup.Id)
                                             {
                                                 if (!usrTimestamps.Contains(timestamp))
                                                 {
@@ -211,7 +211,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                     break;
                                                 }
                                             }
-                                            else if (group.ChildType == GroupChildTypeEnum.AdUser &&
+                                            else if (group.ChildType == GroupChildTypeEnum.User &&
                                                      await _userManagementService.IsUserInGroup(username,
                                                          group.Identifier,
                                                          domain, true, group.Domain))
@@ -223,7 +223,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                     break;
                                                 }
                                             }
-                                            else if (group.ChildType == GroupChildTypeEnum.AdServices &&
+                                            else if (group.ChildType == GroupChildTypeEnum.Group &&
                                                      await _userManagementService.IsUserInGroup(username,
                                                          group.Identifier,
                                                          domain, true, group.Domain) &&

@@ -240,7 +240,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 workflowStart.IdLinuxRuntimeGroup = selectedLinuxRuntimeGroup;
                 workflowStart.WorkflowDisplayName = timestamp.Parent.Parent.DisplayName;
                 workflowStart.TimestampId = timestamp.Id;
-                workflowStart.RuntimeType = RuntimeTypeEnum.SERVER_AND_DESKTOP;
+                workflowStart.RuntimeType = RuntimeTypeEnum.Default;
                 Dictionary<int, string> res = new Dictionary<int, string>();
 
                 int pendingWfId = -1;

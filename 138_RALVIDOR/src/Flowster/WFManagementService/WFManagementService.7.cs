@@ -42,7 +42,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         // Dropdown and listbox selections are joined with
                         // Constants.DefaultSeparator, so {"a","b"} becomes "a,b" only for other
                         // control types.
-                        var separator = param.ControlTypeID == CustomControlTypeEnum.DropDown || param.ControlTypeID == CustomControlTypeEnum.Listbox ? Constants.DefaultSeparator : ",";
+                        var separator = param.ControlTypeID == CustomControlTypeEnum.ComboBox || param.ControlTypeID == CustomControlTypeEnum.ComboBox ? Constants.DefaultSeparator : ",";
                         ParameterLogVM paramLog = new ParameterLogVM() { Name = item.Key, Value = String.Join(separator, selectedValues) };
                         paramLog.DisplayValue = String.Join(",", optionList.Where(x => selectedValues.Any(s => s == x.Value)).Select(x => x.DisplayValue));
 
@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             else
                                 paramLog.Value = DateTime.ParseExact(item.Value.ToString(), Constants.DefaultDateFormat, CultureInfo.InvariantCulture).ToString();
                         }
-                        if (param.ControlTypeID != CustomControlTypeEnum.Password)
+                        if (param.ControlTypeID != CustomControlTypeEnum.PasswordBox)
                         {
                             paramLog.DisplayValue = optionList.FirstOrDefault(x => x.Value == paramLog.Value)?.DisplayValue;
                         }

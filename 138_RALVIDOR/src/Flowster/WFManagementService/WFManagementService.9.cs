@@ -1,4 +1,5 @@
 using RALVIDOR.Helpers;
+using RALVIDOR.Exceptions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
@@ -55,7 +56,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             {
                 // Asking for an exception on XML content sends older XML-serialized parameters to
                 // the catch below instead of returning a result.
-                Dictionary<string, object> paramsFromRun = Serialization.DeserializeObject<Dictionary<string, object>>(binaryParameters, fixEncryptedStringBeforeBinaryDeserialization: false, printDebug: true, throwExceptionIfXMLDeserialization: true);
+                Dictionary<string, object> paramsFromRun = Serialization.DeserializeObject<Dictionary<string, object>>(binaryParameters, false, true, throwExceptionIfXMLDeserialization: true);
                 output = await GetOutputParametersLog(paramsFromRun, log);
             }
             catch (XMLSerializationDeprecatedException ex)

@@ -33,7 +33,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             // Only open details that carry a role are loaded. A user's votability is then checked
             // one detail at a time.
             List<ActivityApprovalDetail> activityApprovalDetails = await _flowsterContext.ActivityApprovalDetail
-                .Where(apd => apd.Status == ApprovalDetailsStatusEnum.Open.ToString()
+                .Where(apd => apd.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString()
                     && apd.IdRole.HasValue).ToListAsync();
 
 
@@ -137,7 +137,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             // At most one open detail with a role is taken for the given WfGuid.
             ActivityApprovalDetail activityApprovalDetail = await _flowsterContext.ActivityApprovalDetail
                 .FirstOrDefaultAsync(apd => apd.WfGuid == wfGuid &&
-                    apd.Status == ApprovalDetailsStatusEnum.Open.ToString()
+                    apd.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString()
                     && apd.IdRole.HasValue);
 
             ActivityApprovalDetail item = activityApprovalDetail;
@@ -226,13 +226,13 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 Timestamp = DateTime.Now,
                             };
 
-                            if (userVoteDetails.Vote == VoteTypeEnum.Approve)
+                            if (userVoteDetails.Vote == VoteTypeEnum.yes)
                             {
-                                await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.Approved.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), true, details.DaysValid);
+                                await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.approved.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), true, details.DaysValid);
                             }
                             else
                             {
-                                await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.Rejected.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), false, details.DaysValid);
+                                await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.denied.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), false, details.DaysValid);
                             }
                             _flowsterContext.Vote.Add(voted_DB);
                             // Changes are saved once per role. If a later role throws, the votes
@@ -273,13 +273,13 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                                 _flowsterContext.Vote.Add(vote);
 
-                                if (userVoteDetails.Vote == VoteTypeEnum.Approve)
+                                if (userVoteDetails.Vote == VoteTypeEnum.yes)
                                 {
-                                    await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.Approved.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), true, details.DaysValid);
+                                    await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.approved.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), true, details.DaysValid);
                                 }
                                 else
                                 {
-                                    await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.Rejected.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), false, details.DaysValid);
+                                    await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.denied.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), false, details.DaysValid);
                                 }
 
                                 await _flowsterContext.SaveChangesAsync();
