@@ -37,6 +37,10 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow
         public string User { get; set; }
         public string BlockingBookmarkName { get; set; }
         /// <summary>
+        /// The id of the approval element the workflow waits at (an activity approval role id).
+        /// </summary>
+        public string ElementGuidRender { get; set; }
+        /// <summary>
         /// The start parameters, serialized.
         /// </summary>
         public byte[] RunParameters { get; set; }

@@ -41,7 +41,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         wl.EndTimestamp.Value < untilDate // Completed or stopped with error
                         || (wl.StartTimestamp < untilDate
                             && !wl.EndTimestamp.HasValue
-                            && (wl.WorkflowStatusId == (int) WorkflowStateEnum.Aborted || wl.WorkflowStatusId == (int) WorkflowStateEnum.RuntimeError))) // Not completed and stopped with error OR cancelled
+                            && (wl.WorkflowStatusId == WorkflowStateEnum.Aborted || wl.WorkflowStatusId == WorkflowStateEnum.RuntimeError))) // Not completed and stopped with error OR cancelled
                     .ToListAsync();
 
                 // Everything keyed by a run's WfGuid is removed here, before the WfLog rows

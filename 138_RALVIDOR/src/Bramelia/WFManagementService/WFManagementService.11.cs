@@ -44,7 +44,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         /// parameters, so an exclusive-mode start can be refused. Non-exclusive timestamps always
         /// give false. Errors are logged and rethrown.
         /// </summary>
-        private async Task<bool> CheckExclusiveModeIsRunning(WorkflowTimestampDto wfTimestamp, WorkflowStartParametersDto wfStartParams)
+        public async Task<bool> ExclusiveModeCheck(WorkflowTimestampDto wfTimestamp, WorkflowStartParametersDto wfStartParams)
         {
             try
             {
@@ -54,11 +54,11 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                     // The return at the end of the loop body means only the first running log
                     // found is compared; with no running log the result is false.
-                    foreach (WfLog log in _flowsterContext.WfLog.Where(x => x.IdWfTimestamp == wfTimestamp.Id && x.WorkflowStatusId == (int)WorkflowStateEnum.Started))
+                    foreach (WfLog log in _flowsterContext.WfLog.Where(x => x.IdWfTimestamp == wfTimestamp.Id && x.WorkflowStatusId == WorkflowStateEnum.Started))
                     {
-                        ReportingDataDto reportingData = await GetReportingData(log.WfGuid, isJump: false, wfTimestamp.Id, doAppendStats: false, doAppendLogging: false, withReportingDatas: true);
+                        ReportingDataDto reportingData = await GetReportingData(log.WfGuid, false, wfTimestamp.Id);
                         
-                        var existingParameters = reportingData.Parameters.Where(a => a.outputValue != null).Select(a => new { key = a.id, value = a.outputValue });
+                        var existingParameters = reportingData.Parameters.Where(a => a.Value != null).Select(a => new { key = a.Name, value = a.Value });
 
                         // Flattens the new parameters to strings so they can be compared with the
                         // stored output values. A string array becomes one comma-joined value:
@@ -88,7 +88,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             parametersAreEqual = true;
                         }
 
-                        var parametersForms = reportingData.Parameters.Where(a => a.outputValue == null);
+                        var parametersForms = reportingData.Parameters.Where(a => a.Value == null);
                         var parametersDict = parameterDictionary.Where(a => a.Value == null);
                         if (parametersForms != null && parametersDict != null && reportingData.Parameters.Count() == parametersForms.Count() && parametersDict.Count() == parameterDictionary.Count)
                         {
@@ -160,7 +160,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 // loaded.
                 if (parentId > 0)
                 {
-                    lstWFNamesForCategory = lstWFNamesForCategory.Where(a => a.ParentWfDisplayNameId == parentId).ToList();
+                    lstWFNamesForCategory = lstWFNamesForCategory.Where(a => a.Parent.ParentId == parentId).ToList();
                 }
 
                 fullListofDisplayNames.AddRange(lstWFNamesForCategory);

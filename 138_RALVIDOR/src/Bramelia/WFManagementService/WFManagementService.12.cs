@@ -80,6 +80,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             return returnList;
         }
 
+#if LEFT_OUT // called nowhere; WorkflowBaseDto, SnippetReader, GetLocalWorkflowTimestamps, GetWfXamlFile exist nowhere
         /// <summary>
         /// Durchsucht die Snippets rekursiv nach Elementen, deren Name übereinstimmt und gibt die Liste zurück.
         /// </summary>
@@ -161,5 +162,6 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return snippets;
         }
+#endif
     }
 }

@@ -71,6 +71,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             return cat;
         }
 
+#if LEFT_OUT // called nowhere; the three-argument NewTaskOnApproval it calls exists nowhere
         /// <summary>
         /// New tasks on approval
         /// </summary>
@@ -82,5 +83,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             // This overload starts the lookup with an empty workflow list.
             return await NewTaskOnApproval(wfGuid, idGroupChild, new List<Workflow>());
         }
+#endif
     }
 }

@@ -89,7 +89,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             try
             {
                 var startedWorkflows = await _flowsterContext.WfLog
-                    .Where(wl => wl.IdGroupChild == idGroupChild && wl.WorkflowStatusId == (int)WorkflowStateEnum.Started)
+                    .Where(wl => wl.IdGroupChild == idGroupChild && wl.WorkflowStatusId == WorkflowStateEnum.Started)
                     .OrderByDescending(wl => wl.StartTimestamp)
                     .ToListAsync();
 

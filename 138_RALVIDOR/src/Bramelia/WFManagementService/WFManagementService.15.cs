@@ -9,6 +9,28 @@ namespace RALVIDOR.Flowster.WFManagementService
 
     public partial class WFManagementService : IWFManagementService
     {
+        public async Task<bool> IsWorkflowFromDesignerWaitingForResume(string wfGuid) {
+            try { 
+				PendingWorkflows pendingWorkflows = await _flowsterContext.PendingWorkflows.FirstOrDefaultAsync(x => x.WfGuid == wfGuid);
+
+				// A pending record flagged for resumption yields false even when a bookmark
+				// matches; no record, or the flag unset, falls through to the bookmark check.
+				if(pendingWorkflows?.RequiresResume == true)
+					return false;
+
+				// The persist and event bookmarks are matched by prefix, the rest anywhere in the
+				// text; no matching instance gives false.
+				return await _flowsterContext.InstancesTable.Where(x => x.Id.ToString().Equals(wfGuid)).AnyAsync(x =>
+						x.BlockingBookmarks.Contains("RALVIDORWaitingBookmark")
+						|| x.BlockingBookmarks.Contains("RALVIDORActivityApprovalWithValuesBookmark")
+						|| x.BlockingBookmarks.Contains("RALVIDORActivityApprovalBookmark")
+						|| x.BlockingBookmarks.StartsWith("RALVIDORPersistUntil")
+						|| x.BlockingBookmarks.StartsWith("RALVIDORWaitingForEvent"));
+			} catch (Exception ex) {
+				await _loggingService.LogException($"{nameof(IsWorkflowFromDesignerWaitingForResume)}()", ex);
+				throw;
+			}
+        }
 
         public async Task<bool> IsWorkflowTimestampActive(int timestampId) {
             try { 

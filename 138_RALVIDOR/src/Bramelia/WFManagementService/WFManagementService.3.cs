@@ -297,7 +297,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             var role = appDetail.IdRole.HasValue ? _approvalRolesManagementService.GetRoleById(appDetail.IdRole.Value) : null;
 
-            var portalUrl = await _settingsService.GetSettingValue(SettingEnum.PortalUri, 0, "");
+            var portalUrl = await _settingsService.GetSettingValue(SettingEnum.UserPortalUrl, 0, "");
 
             var submitter = await _userManagementService.GetUserById(appDetail.IdGroupChildSubmittedBy);
             // The subject is a key translated per recipient by TranslateString, with a fixed

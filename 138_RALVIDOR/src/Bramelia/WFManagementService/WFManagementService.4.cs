@@ -20,29 +20,13 @@ namespace RALVIDOR.Flowster.WFManagementService
         /// </summary>
         public async Task<bool> CheckActiveChange(int id)
         {
-            // A vote counts whether IsActive is true or false; only votes with IsActive unset are
-            // ignored.
+            // Every recorded vote (each has its voter) counts.
             var toupdate = await _flowsterContext.WfTimestampActiveVotes
                 .Include(t=>t.WfTimestamp)
                 .Where(t => t.WfTimestamp.Id == id)
-                .Where(t => t.IsActive != null).ToListAsync();
+                .Where(t => t.VoterSamaccount != null).ToListAsync();
 
             return toupdate.Any();
-        }
-
-        /// <summary>
-        /// Returns null both for an unknown id and for a version with no compiled source.
-        /// </summary>
-        public async Task<string> GetWorkflowSource(int timestampId)
-        {
-            WfTimestamp wt = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(w => w.Id == timestampId);
-
-            if (wt != null)
-            {
-                return wt.Compiled;
-            }
-
-            return null;
         }
 
         public async Task<WorkflowTimestampDto> GetWorkflowTimestamp(int timestampId, bool loadSource = true)

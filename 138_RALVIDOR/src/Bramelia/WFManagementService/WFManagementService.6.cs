@@ -612,8 +612,8 @@ namespace RALVIDOR.Flowster.WFManagementService
         {
             try
             {
-                var timestamp = await _flowsterContext.WfTimestamp.FirstOrDefaultAsync(e => e.Id == timestampID);
-                return timestamp.IsTestMode;
+                var testMode = await _flowsterContext.WfTestMode.AsNoTracking().FirstOrDefaultAsync(e => e.IdWfTimestamp == timestampID);
+                return testMode != null && testMode.TestModeEnabled;
             }
             catch (Exception ex)
             {

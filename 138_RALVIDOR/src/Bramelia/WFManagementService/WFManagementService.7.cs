@@ -45,7 +45,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 		{
 			try
 			{
-				WorkflowTimestampDto timestamp = await GetWorkflowTimestamp(wfId, withRuntime: true);
+				WorkflowTimestampDto timestamp = await GetWorkflowTimestamp(wfId, true);
 				int? langId = await _userManagementService.GetUserLanguageIdByUserId(userId);
 				if (langId.HasValue)
 				{

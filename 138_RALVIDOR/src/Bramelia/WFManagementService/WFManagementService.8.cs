@@ -105,59 +105,6 @@ namespace RALVIDOR.Flowster.WFManagementService
         }
 
         /// <summary>
-        /// True only when the instance is not completed and its last blocking bookmark points at a
-        /// definition activity whose type name is "DelayActivity". Every other path returns false.
-        /// </summary>
-        public async Task<bool> IsWorkflowFromDesignerWaitingForResume(string wfGuid)
-        {
-            var workflow = await _flowsterContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).FirstOrDefaultAsync();
-
-            if (!workflow.IsCompleted)
-            {
-                var definition = await _flowsterContext.DefinitionsTable.Where(d => d.Guid == workflow.DefinitionIdentity).FirstOrDefaultAsync();
-                var state = Global.Serializer.Deserialize<Dictionary<string, object>>(definition.Source);
-
-                if (state != null && !String.IsNullOrEmpty(workflow.BlockingBookmarks))
-                {
-                    var details = JsonConvert.DeserializeObject<List<BookmarkInfo>>(workflow.BlockingBookmarks);
-
-                    if (details != null)
-                    {
-                        // Only the most recent blocking bookmark is checked.
-                        var blockingStartActivity = details.Last();
-                        if (blockingStartActivity != null)
-                        {
-                            var guid = blockingStartActivity.ActivityId;
-
-                            // The definition source is a serialized dictionary. Its "Activities"
-                            // entries are dictionaries with "Id" and "Type"."name".
-                            Dictionary<string, object> activities = (Dictionary<string, object>)state["Activities"];
-
-                            foreach (var apval in activities)
-                            {
-                                Dictionary<string, object> ap = (Dictionary<string, object>)apval.Value;
-                                if ((string)ap["Id"] == guid)
-                                {
-                                    string typeName = ((Dictionary<string, object>)ap["Type"])["name"].ToString();
-                                    if (typeName != null)
-                                    {
-                                        var delay = (typeName == "DelayActivity");
-                                        return delay;
-                                    }
-                                    // The first activity with a matching Id ends the search,
-                                    // whatever its type.
-                                    break;
-                                }
-                            }
-                        }
-                    }
-                }
-            }
-
-            return false;
-        }
-
-        /// <summary>
         /// Returns the raw bookmark JSON of the instance. Gives an empty string, not null, when
         /// there is no instance or it has no bookmarks.
         /// </summary>

@@ -19,7 +19,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // Only the timestamp matching timestampId gets true, and only when isAutoStart
                     // is set. Every other timestamp of this display's versions is cleared, so
                     // passing false clears them all.
-                    listTimestamps.ForEach(ts => ts.IsAutoStart = (ts.Id == timestampId && isAutoStart));
+                    listTimestamps.ForEach(ts => ts.IsAutostart = (ts.Id == timestampId && isAutoStart));
                     await _flowsterContext.SaveChangesAsync();
                 }
                 return true;

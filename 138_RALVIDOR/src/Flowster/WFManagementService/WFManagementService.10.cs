@@ -15,6 +15,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
+#if LEFT_OUT // called nowhere; Workflow has no constructor from an instance row
         /// <summary>
         /// Returns running workflows blocked at the approval-with-values step, skipping those
         /// started from the designer.
@@ -106,5 +107,6 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return result;
         }
+#endif
     }
 }

@@ -121,15 +121,15 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 // identifier@domain; Group and AzureGroup show only their
                                 // identifier. Members of any other type are still added, with Name
                                 // and Type left unset.
-                                if (groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypes.Person
-                                    || groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypes.Identity)
+                                if (groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypeEnum.User
+                                    || groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypeEnum.LocalUser)
                                 {
                                     newUser.Name = groupChildMapping.GroupChild.DisplayName + " (" + groupChildMapping.GroupChild.Identifier +
                                                     "@" + groupChildMapping.GroupChild.Domain + ")";
                                     newUser.Type = "user";
                                 }
-                                else if (groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypes.Group
-                                            || groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypes.AzureGroup)
+                                else if (groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypeEnum.Group
+                                            || groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypeEnum.ExternalGroup)
                                 {
                                     newUser.Name = groupChildMapping.GroupChild.Identifier;
                                     newUser.Type = "group";

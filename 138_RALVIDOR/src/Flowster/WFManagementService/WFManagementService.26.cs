@@ -24,7 +24,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 			{
 				switch (moveObject.ObjectType)
 				{
-					case GenericMoveType.WorkflowForm:
+					case GenericMoveType.DisplayName:
 					case GenericMoveType.InfoElement:
 					{
 						// Get all infoelements and filenames in same category
@@ -49,7 +49,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 						});
 						// Get the item we are moving around in the hierarchy
 						dynamic currentItem;
-						if (moveObject.ObjectType == GenericMoveType.WorkflowForm)
+						if (moveObject.ObjectType == GenericMoveType.DisplayName)
 						{
 							// Ids can repeat across the two tables, so the type must match as
 							// well.

@@ -90,14 +90,14 @@ namespace RALVIDOR.Flowster.WFManagementService
                     res = await _flowsterContext.Category.AnyAsync(o => o.Name.ToLower() == categoryName.ToLower() && o.Id != categoryId.Value);
                     if (!res)
                         res = await _flowsterContext.CategoryTranslations.AnyAsync(o => o.TranslationValue.ToLower() == categoryName.ToLower()
-                                                                                     && o.CategoryId != categoryId.Value && o.TranslationFieldType == FieldTypes.WFCategoryName
+                                                                                     && o.CategoryId != categoryId.Value && o.TranslationFieldType == TranslationFieldTypes.Name
                                                                                      && o.LanguageId == languageId);
                     return res;
                 }
                 res = await _flowsterContext.Category.AnyAsync(o => o.Name.ToLower() == categoryName.ToLower());
                 if (!res)
                     res = await _flowsterContext.CategoryTranslations.AnyAsync(o => o.TranslationValue.ToLower() == categoryName.ToLower()
-                                                                                && o.TranslationFieldType == FieldTypes.WFCategoryName
+                                                                                && o.TranslationFieldType == TranslationFieldTypes.Name
                                                                                 && o.LanguageId == languageId);
                 return res;
             }

@@ -86,7 +86,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                         // null comment just removes the placeholder.
                                         var notifyUserDenyMessage = details.DeniedMessage.Replace("{denycomment}", votingDetails.Comment);
 
-                                        await _emailManagementService.SendMail(email, await _languageManagementService.TranslateString(denySubject, userId, TranslateTypesEnum.Workflow),
+                                        await _emailManagementService.SendMail(email, await _languageManagementService.TranslateString(denySubject, userId, TranslateTypesEnum.UpperFirstLetters),
                                             notifyUserDenyMessage);
                                     }
                                     else if (details.SendDefaultMails)
@@ -101,7 +101,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                             notifyUserDenyMessage = "Workflow '" + wfName + "' " + await _languageManagementService.TranslateString("has_been_denied", userId);
                                         }
 
-                                        await _emailManagementService.SendMail(email, await _languageManagementService.TranslateString(denySubject, userId, TranslateTypesEnum.Workflow),
+                                        await _emailManagementService.SendMail(email, await _languageManagementService.TranslateString(denySubject, userId, TranslateTypesEnum.UpperFirstLetters),
                                             notifyUserDenyMessage);
                                     }
                                 }
@@ -219,7 +219,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                         var notifyUserApprovedMessage = details.ApprovedMessage;
 
                                         await _emailManagementService.SendMail(email,
-                                            await _languageManagementService.TranslateString(approvedSubject, userId, TranslateTypesEnum.Workflow),
+                                            await _languageManagementService.TranslateString(approvedSubject, userId, TranslateTypesEnum.UpperFirstLetters),
                                             notifyUserApprovedMessage);
                                     }
                                     else if (details.SendDefaultMails)
@@ -228,7 +228,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                         var notifyUserApprovedMessage = "Workflow " + wfName + " " + await _languageManagementService.TranslateString("has_been_approved", userId) + ".";
 
                                         await _emailManagementService.SendMail(email,
-                                            await _languageManagementService.TranslateString(approvedSubject, userId, TranslateTypesEnum.Workflow),
+                                            await _languageManagementService.TranslateString(approvedSubject, userId, TranslateTypesEnum.UpperFirstLetters),
                                             notifyUserApprovedMessage);
                                     }
                                 }
@@ -298,7 +298,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 {
                     // Only approvals of type Pending are dismantled, and other approvals are left
                     // in place.
-                    if (appDetail.ActivityType == ActivityType.Pending)
+                    if (appDetail.ActivityType == ActivityType.WaitForMoreInput)
                     {
                         await _approvalManagementService.StopApprovalFromActivity(appDetail.Id);
                         // Cleanup runs only if the detail row still exists after

@@ -48,7 +48,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 List<Flowster.RestApi.Infrastructure.Models.Permissions.PermissionDto> permissionsForUser = new List<Flowster.RestApi.Infrastructure.Models.Permissions.PermissionDto>();
                 var isSuperAdmin = await _userManagementService.IsUserSuperAdmin(
                                                                     username,
-                                                                    domain);
+                                                                    domain, null);
 
                 // Every permission is fetched, and one is kept only when ParsePermissionRecursive
                 // accepts it for this user and the permission's group. The categories mapped to
@@ -79,7 +79,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 // The Include chain decides which related rows this query loads. Users, Groups and
                 // the Parent chain read below come from it, so a navigation dropped here would
                 // leave them unloaded.
-                var p2 = await _flowsterContext.WfTimestamp
+                var p2 = (await _flowsterContext.WfTimestamp
                     .Include(x => x.WfVersion)
                         .ThenInclude(x => x.WfDisplayName)
                             .ThenInclude(x => x.Category)
@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     .Include(x => x.WfCheckout)
                         .ThenInclude(x => x.GroupChild)
                     .Include(x => x.RoleMapping)
-                    .Where(timestamp => timestampIds.Contains(timestamp.Id)).ToAsyncEnumerable()
+                    .Where(timestamp => timestampIds.Contains(timestamp.Id)).ToListAsync())
                     .Select(timestamp =>
                     {
                         return new WorkflowTimestampDto(timestamp);
@@ -331,7 +331,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                 await _userManagementService.GetUserForSamAccountAsync(username, domain);
 
-                var isSuperAdmin = await _userManagementService.IsUserSuperAdmin(username, domain);
+                var isSuperAdmin = await _userManagementService.IsUserSuperAdmin(username, domain, null);
                 if (isSuperAdmin)
                 {
                     return true;

@@ -96,7 +96,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 // logs the exception and rethrows it.
                 var submitedBy = await _userManagementService.GetUserById(details.IdGroupChildSubmittedBy);
 
-                var approvalTimestamp = await CreateWorkflowTimestampDto(details.ApprovalMapping.WfTimestampApproval, includeShared: true);
+                var approvalTimestamp = await CreateWorkflowTimestampDto(details.ApprovalMapping.WfTimestampApproval, true);
                 var approvalRolesForTimestamp = await GetApprovalRolesForWfTimestamp(approvalTimestamp.Id);
 
                 //get all the votes

@@ -180,7 +180,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 sb.Append("Motherboard: " + info);
                 sb.Append(Environment.NewLine);
 
-                var installPath = await _settingsService.GetSettingValue(SettingEnum.INSTALL_LOCATION, 0);
+                var installPath = await _settingsService.GetSettingValue(SettingEnum.INSTALLPATH, 0);
 
                 string dirToZip = Path.Combine(installPath, "FlowsterSupportFiles");
                 // The staging folder is wiped and recreated on every run. This keeps files from an

@@ -410,7 +410,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             // Type stays null for every runtime type except TDM, which sets it to
                             // true. It is never set to false here.
                             bool? type = null;
-                            if (FlowsterEnumRuntimeType.TDM == (FlowsterEnumRuntimeType)runtimeType)
+                            if (runtimeType == 3)
                             {
                                 type = true;
                             }

@@ -15,6 +15,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
+#if LEFT_OUT // called nowhere; Workflow.WorkflowType.TYPE_APPROVAL_WITH_VALUES exists nowhere
         /// <summary>
         /// Builds a reviewer record for a run paused on an approval-with-values step. The group key
         /// pairs the blocked instance with its log, and the elements are that run's approval
@@ -51,7 +52,9 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return workflow;
         }
+#endif
 
+#if LEFT_OUT // called nowhere; Workflow.WorkflowType.TYPE_APPROVAL exists nowhere
         /// <summary>
         /// Builds the record for a plain approval step, with the same key, loading and ordering
         /// rules as the with-values case.
@@ -82,5 +85,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             };
             return workflow;
         }
+#endif
     }
 }

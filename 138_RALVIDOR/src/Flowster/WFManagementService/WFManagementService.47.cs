@@ -21,7 +21,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         /// but submitted or may see as an admin. Each entry pairs the step with its first pending
         /// workflow.
         /// </summary>
-        public async Task<Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>> GetTimestampsApprovalWithValues(string wfGuid, int idGroupChild)
+        public async Task<Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>> GetTimestampsApprovalWithValues(int idGroupChild, string wfGuid = null)
         {
             // A null or empty wfGuid covers every workflow. Only pending approval activities are
             // read.

@@ -85,6 +85,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
         }
 
+#if LEFT_OUT // called only by GetAllTimestamps; WfTimestamp has no VersionId/TimeStamp
         /// <summary>
         /// Returns the version's newest timestamp by TimeStamp, or null when the version has none.
         /// </summary>
@@ -97,6 +98,18 @@ namespace RALVIDOR.Flowster.WFManagementService
             return qry == null
                 ? (int?)null
                 : qry.Id;
+        }
+#endif
+
+        public async Task<string> GetWorkflowSource(int timestampId)
+        {
+            // Uses the same projection as the icon lookup but without the try. An unknown id
+            // throws straight to the caller.
+            return (await _flowsterContext.WfTimestamp.Select(a => new
+                {
+                    a.Id, a.Source
+                }).
+                FirstOrDefaultAsync(f => f.Id == timestampId)).Source;
         }
 
         public async Task<string> GetWorkflowStatus(string wfGuid)
@@ -146,6 +159,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             return string.Empty;
         }
 
+#if LEFT_OUT // called nowhere; see GetTimestampList
         public async Task<List<WorkflowTimestampDto>> GetAllTimestamps(bool hasSource, bool hasScreenshot, bool hasSkipParents, bool skipIcon, int versionId)
         {
             var id = await this.getLastWfTimestamp(versionId);
@@ -155,7 +169,9 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return await this.GetTimestampList(hasSource, hasScreenshot, hasSkipParents, skipIcon, id);
         }
+#endif
 
+#if LEFT_OUT // called only by GetAllTimestamps; WfTimestamp has no ParentId/VersionId chain
         private async Task<List<WorkflowTimestampDto>> GetTimestampList(bool hasSource, bool hasScreenshot, bool hasSkipParents, bool skipIcon, int? latestTimestamp)
         {
             try
@@ -198,5 +214,6 @@ namespace RALVIDOR.Flowster.WFManagementService
                 return new List<WorkflowTimestampDto>();
             }
         }
+#endif
     }
 }

@@ -131,7 +131,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             try
             {
                 //Try starting autostart workflow
-                var timestamps = await GetWorkflowTimestamps();
+                var timestamps = await GetWorkflowTimestamps(false);
                 var autostartWfsTimestamps = timestamps.Where(x => x.IsAutostart);
                 // An exception for any one workflow, for example a null Parent chain, ends the
                 // loop, so later auto-start workflows are not attempted in that call.

@@ -94,7 +94,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     {
                         // This is a linear search per child, so building takes time proportional
                         // to the square of the category count.
-                        WorkflowCategoryDto parent = categories.FirstOrDefault(c => c.Id == wf.ParentId);
+                        WorkflowCategoryDto parent = categories.FirstOrDefault(c => c.IdCategory == wf.ParentId);
                         if (parent != null)
                         {
                             parent.WorkflowSubCategories.Add(wf);
@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     }
                     else
                     {
-                        WorkflowCategoryDto parent = categories.FirstOrDefault(c => c.Id == wf.ParentId);
+                        WorkflowCategoryDto parent = categories.FirstOrDefault(c => c.IdCategory == wf.ParentId);
                         if (parent != null)
                         {
                             parent.WorkflowSubCategories.Add(wf);

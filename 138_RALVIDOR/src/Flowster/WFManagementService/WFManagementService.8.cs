@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             reportingDataDto.TaskTimestamp = timestamp.Timestamp.ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture);
             reportingDataDto.StartedBy = group.Domain + "\\" + group.Identifier;
             reportingDataDto.StartedAt = log.StartTimestamp.ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture);
-            reportingDataDto.OverallStatus = log.WorkflowStatusId.GetOverallStatus();
+            reportingDataDto.OverallStatus = EnumHelper.GetOverallStatus(log.WorkflowStatusId);
             reportingDataDto.WorkflowStatusId = log.WorkflowStatusId;
             // A null Nullable<DateTime>.ToString() gives an empty string, so an unfinished run
             // reports "".

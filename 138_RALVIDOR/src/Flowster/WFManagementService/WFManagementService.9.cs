@@ -324,180 +324,9 @@ namespace RALVIDOR.Flowster.WFManagementService
 
         #region Exclusive
 
-        /// <summary>
-        /// Check if there is no other workflow running with this name on exclusive mode
-        /// </summary>
-        /// <param name="wfTimestamp"></param>
-        /// <param name="wfStartParams"></param>
-        /// <returns></returns>
-        public async Task<bool> ExclusiveModeCheck(WorkflowTimestampDto wfTimestamp, WorkflowStartParametersDto wfStartParams)
-        {
-            var timestampId = wfTimestamp.Id;
-
-            var moduleId = _flowsterContext.WfTimestamp.Where(x => x.Id == timestampId).Select(x => x.ModuleId).FirstOrDefault();
-
-            // Tenant 0 skips the module authorization check entirely.
-            if (wfStartParams != null && wfStartParams.IdTenant != 0)
-            {
-                //foreach authorization, the module should be the same
-                var authorzationList = _flowsterContext.Authorization.Where(a => a.IdTenant == wfStartParams.IdTenant).Select(a => a.Module).ToList();
-
-                //if the module is in that authorization list
-                if (authorzationList.Contains(moduleId))
-                {
-                    //and if the module id from the wf is not a known module
-                    if (!Enum.TryParse(moduleId, out ModuleEnum parsedModuleId))
-                    {
-                        var module = _flowsterContext.Module.Where(m => m.ModuleId == moduleId).FirstOrDefault();
-                        if ((module != null) && !authorzationList.Contains(module.ModuleId))
-                        {
-                            return false;
-                        }
-                    }
-                }
-            }
-
-            //but prepare the query to see if something is already running
-            var test = _flowsterContext.WfLog.Where(wl =>
-                    wl.IdWfTimestamp == timestampId && wl.IdTenant == wfStartParams.IdTenant
-            );
-
-            if (wfStartParams.IsEntityTasks == true)
-            {
-                // Entity tasks narrow the check to the same user and entity. PreviousResults must
-                // be set when IsEntityTasks is true.
-                test = test.Where(x => x.IdGroupChild == wfStartParams.IdGroupChild && x.IdEntity == wfStartParams.PreviousResults.Id);
-            }
-
-            // Only level 1 adds a filter, narrowing to the same server. Every other value leaves
-            // the tenant-wide query built above unchanged.
-            switch (wfTimestamp.ExclusiveLevel)
-            {
-                case 1: // Local (If a timestamp is running don't start another one)
-                    test = test.Where(x => x.IdServer == wfStartParams.IdServer);
-                    break;
-
-                case 2: // Tenant (If a timestamp is running in the same tenant don't start another one)
-                        // No need to filter because it is already filtered by tenant
-                    break;
-
-                case 3:
-                    break;
-
-                case 4: // Off
-                    break;
-
-                default: // no case selected --> this is the same as Off
-                    break;
-            }
-
-            // Only existence matters. The projection limits the query to these columns rather than
-            // loading whole rows.
-            var wfNotFinished = await test.Select(x => new {
-                    x.Id,
-                    x.IdWfTimestamp,
-                    x.IdServer,
-                    x.IdTenant,
-                    x.StartTimestamp,
-                    x.EndTimestamp,
-                    x.BookmarkHash,
-                    x.Guid,
-                    x.IdGroupChild
-            }).FirstOrDefaultAsync();
-
-            // False means the start is blocked; true means the run may go ahead.
-            if (wfNotFinished != null)
-            {
-                return false;
-            }
-
-            return true;
-        }
-
         #endregion Exclusive
 
         #region ActivityApproval
-
-        /// <summary>
-        /// Gets persisted workflows of a specific user, including approval bookmarks and parameters
-        /// with parameters
-        /// </summary>
-        /// <param name="idGroupChild"></param>
-        /// <returns></returns>
-        public async Task<Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>> GetTimestampsApprovalWithValues(int idGroupChild, string wfGuid = null)
-        {
-            try
-            {
-                var pendingTaskTimestamps = await _approvalManagementService.GetSpecialPersistedWorkflows(null, idGroupChild,
-                    WorkflowTypeEnum.ApprovalBookmark, wfGuid);
-                var inProgressTaskTimestamps = _approvalManagementService.GetInProgressPendingWorkflows(idGroupChild);
-
-                // Only the true key carries data; the false entry is always null.
-                var output = new Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>
-                {
-                    { true, new List<Tuple<ActivityApprovalDetailDto, Workflow>>()},
-                    { false, null}
-                };
-
-                //pending approval
-                foreach (var ts in pendingTaskTimestamps.Where(ts => (ts.ActivityApprovalDetails?.Any()).GetValueOrDefault()))
-                {
-                    foreach (var appDetail in ts.ActivityApprovalDetails)
-                    {
-                        var selectedBookmarkWithValues = await GetSelectedBookmark(SelectedParams(appDetail.BookmarkHash),
-                            SelectedRole(appDetail.BookmarkHash));
-                        var wfTs = new Workflow()
-                        {
-                            Timestamp = ts,
-                            SelectedBookmarkWithValues = selectedBookmarkWithValues,
-                            StartedAt = appDetail.StartTimestamp,
-                            Activity = await GetActivityFromTs(ts)
-                        };
-
-                        // Approvals that need all role users or only one of them are parked in the
-                        // in-progress collection. The loop below iterates that same collection, so
-                        // they are rebuilt there from their timestamps. All other roles go
-                        // straight into the result.
-                        var container = wfTs.SelectedBookmarkWithValues.SelectedRole.Role.Equals(ApprovalConditionUsersEnum.AllApprovingRoleUsers) ||
-                                        wfTs.SelectedBookmarkWithValues.SelectedRole.Role.Equals(ApprovalConditionUsersEnum.OnlyOneAppRoleUser)
-                            ? inProgressTaskTimestamps
-                            : output[true];
-
-                        container.Add(new Tuple<ActivityApprovalDetailDto, Workflow>(appDetail, wfTs));
-                    }
-                }
-
-                //inProgress waiting for rest of users to approve
-                foreach (var it in inProgressTaskTimestamps)
-                {
-                    var ts = await GetWorkflowTimestamp(it.Item2.ActivityApprovalDetail.IdWfTimestamp);
-                    var wfTs = new Workflow()
-                    {
-                        Timestamp = ts,
-                        StartedAt = it.Item2.StartedAt,
-                        Activity = await GetActivityFromTs(ts),
-                        AssemblyData = await GetAssemblyDataFromTs(ts),
-                        SelectedBookmarkWithValues = new SelectedApprovingRolesDto()
-                        {
-                            ToActivity = it.Item2.ToActivity,
-                            SelectedRole = new ApprovingRoleDto()
-                            {
-                                CompletedRolesAndUsers = it.Item2.RolesAndUsers
-                            }
-                        }
-                    };
-
-                    output[true].Add(new Tuple<ActivityApprovalDetailDto, Workflow>(it.Item2.ActivityApprovalDetail, wfTs));
-                }
-
-                return output;
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("GetTimestampsApprovalWithValues()", ex);
-                throw ex;
-            }
-        }
 
         /// <summary>
         /// Receive a workflow by Guid if exists pendind by ActivityApproval
@@ -523,6 +352,84 @@ namespace RALVIDOR.Flowster.WFManagementService
             // Null covers both the case with no pending workflow for the guid and any logged
             // error. With several matches, the first is returned.
             return null;
+        }
+
+        /// <summary>
+        /// Gets the user and roles that has to notified and also deletes the invalid pending workflows for the activity approvals (checks the sequential users)
+        /// </summary>
+        /// <returns></returns>
+        public async Task<bool> PrepareActivityApprovalProcess(int tenantId)
+        {
+            try
+            {
+                //get a start list of users (that have to approve) for each activity approval bookmarks
+                var activityApprovals = await GetTimestampsApprovalWithValues(-1);
+
+                //go through each approval, build a list of users
+                foreach (var activityApproval in activityApprovals[true])
+                {
+                    //used for starting an sequential approval
+                    bool startSequentialApproval = false;
+                    // Ordering by Id happens in memory after ToList. The row with the lowest Id is
+                    // the one kept as the active sequential step.
+                    var sequentialPendingWorkflows = _flowsterContext.PendingWorkflows.Where(a => a.WfGuid == activityApproval.Item1.WfGuid).ToList().OrderBy(a => a.Id).ToList();
+                    // For sequential approval only the oldest pending row and the oldest approval
+                    // detail for the guid survive. The removals are saved at once, before the
+                    // block below and before users are read.
+                    if (activityApproval.Item1.SequentialApproval && sequentialPendingWorkflows != null && sequentialPendingWorkflows.Count >= 1)
+                    {
+                        //remove all pending except first
+                        for (int i = 1; i < sequentialPendingWorkflows.Count; i++)
+                        {
+                            _flowsterContext.PendingWorkflows.Remove(sequentialPendingWorkflows[i]);
+                        }
+                        //remove all activity approvals except first
+                        var activityApprovalDetails = _flowsterContext.ActivityApprovalDetail.Where(a => a.WfGuid == activityApproval.Item1.WfGuid).ToList().OrderBy(a => a.Id).ToList();
+                        for (int i = 1; i < activityApprovalDetails.Count; i++)
+                        {
+                            _flowsterContext.ActivityApprovalDetail.Remove(activityApprovalDetails[i]);
+                        }
+                        await _flowsterContext.SaveChangesAsync();
+                        startSequentialApproval = true;
+                    }
+
+                    // sequentialPendingWorkflows is not refreshed after the removals above, so its
+                    // Count is still the number of rows first read. This block runs only when the
+                    // query returned exactly one pending row, and then removes that row and the
+                    // first approval detail for the guid.
+                    if (sequentialPendingWorkflows.Count == 1 && activityApproval.Item1.ToActivity != null)
+                    {
+                        // First throws if no approval detail exists for the guid.
+                        _flowsterContext.ActivityApprovalDetail.Remove(_flowsterContext.ActivityApprovalDetail.Where(a => a.WfGuid == activityApproval.Item1.WfGuid).First());
+                        _flowsterContext.PendingWorkflows.Remove(sequentialPendingWorkflows.First());
+                        await _flowsterContext.SaveChangesAsync();
+                    }
+
+                    //get user and if needed notify sequential users
+                    var users = (await GetUsersApprovalFromActivity(activityApproval.Item1)).ToList();
+                    // The first user is the current sequential approver. It is stored as
+                    // Domain\Identifier, the same form NotifySequentialUserForApproval compares
+                    // against.
+                    var user = users.FirstOrDefault();
+                    // The notification and mail go out only when the sequential trimming above ran
+                    // in this pass.
+                    if (user != null && startSequentialApproval)
+                    {
+                        await UpdateNotifiedSequentialUser(activityApproval.Item1, user.Domain + "\\" + user.Identifier);
+
+                        // The mail uses the oldest pending row, the one kept by the trimming
+                        // above.
+                        await SendPendingApprovalMail(activityApproval.Item1, sequentialPendingWorkflows.First(), tenantId);
+                    }
+                }
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogException("PrepareActivityApprovalProcess()", ex);
+                throw ex;
+            }
         }
 
         /// <summary>

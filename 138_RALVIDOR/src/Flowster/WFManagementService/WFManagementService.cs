@@ -228,11 +228,11 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                             if (userVoteDetails.Vote == VoteTypeEnum.yes)
                             {
-                                await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.approved.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), true, details.DaysValid);
+                                await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.approved.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), true, details.DaysValid, null);
                             }
                             else
                             {
-                                await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.denied.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), false, details.DaysValid);
+                                await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.denied.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), false, details.DaysValid, null);
                             }
                             _flowsterContext.Vote.Add(voted_DB);
                             // Changes are saved once per role. If a later role throws, the votes
@@ -275,11 +275,11 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                                 if (userVoteDetails.Vote == VoteTypeEnum.yes)
                                 {
-                                    await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.approved.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), true, details.DaysValid);
+                                    await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.approved.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), true, details.DaysValid, null);
                                 }
                                 else
                                 {
-                                    await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.denied.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), false, details.DaysValid);
+                                    await _approvalManagementService.WriteApprovalLog(Guid.NewGuid(), role.Id, userVoteDetails.IdGroupChild, details.Id, 0, ApprovalDetailsStatusEnum.denied.ToString(), details.Comments, role.SequentialApproval.GetValueOrDefault(), false, details.DaysValid, null);
                                 }
 
                                 await _flowsterContext.SaveChangesAsync();
