@@ -1,12 +1,13 @@
 namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
 {
     /// <summary>
-    /// What a row of the approval log records (ApprovalLog.ApprovalType), numbered as the e-mail
-    /// token's approval types.
+    /// The kind of approval a row of the approval log records (ApprovalLog.ApprovalType): 0 is a
+    /// classic workflow approval, as the vote on an approval detail writes it.
     /// </summary>
     public enum ApprovalLogType
     {
         WfApprovalVote = 0,
-        ActivityApprovalVote = 1
+        ApprovalWithValues = 1,
+        ActivityApprovalVote = 2
     }
 }

@@ -22,6 +22,7 @@ namespace RALVIDOR.Flowster.WFManagementService
   {
     #region Get Approval Tab
 
+#if LEFT_OUT // called only by PrepareApprovalWithValuesProcess (left out); Workflow has none of the members it sets
     /// <summary>
     /// Returns one entry per instance-and-log pair for instances blocked at the approval bookmark.
     /// The inner joins drop any instance that has no matching log or approval detail.
@@ -100,6 +101,8 @@ namespace RALVIDOR.Flowster.WFManagementService
       return workflows;
 
     }
+#endif
+#if LEFT_OUT // foreign vocabulary: the dynamic approval form (ApprovalHelper, Incoming.Dynamic, ApprovalPivot, FormValueProvider, Concepts, locale keys) exists nowhere
     /// <summary>
     /// Builds the approval form for each workflow waiting at an approval step. Matched approval
     /// details are set to InProgress through ApprovalHelper before any form is assembled, so those
@@ -286,6 +289,7 @@ namespace RALVIDOR.Flowster.WFManagementService
       }
       return true;
     }
+#endif
 
     #endregion
 
@@ -463,205 +467,6 @@ namespace RALVIDOR.Flowster.WFManagementService
       return null;
     }
 
-
-    /// <summary>
-    /// -1 for parentId or id means "not given". With both unset, every active workflow category
-    /// that has a default, non-archived timestamp is returned at the top level.
-    /// </summary>
-    public async Task<List<WorkflowCategoryDto>> GetWorkflowsTree(int parentId = -1, int id = -1, bool ignoreTranslations = false)
-    {
-      var wCategories = new List<WorkflowCategoryDto>();
-      var wCategoriesByDefaultLanguage = new List<WorkflowCategoryDto>();
-
-
-      if (parentId == -1 && id == -1)
-      {
-        // Only default timestamps of non-archived versions whose IsLate is not true, in active
-        // workflow categories, are considered.
-        var workflows = await _flowsterContext.WfTimestamp.Include(wt => wt.WfVersion)
-        .ThenInclude(wv => wv.WfDisplayName)
-        .ThenInclude(wdn => wdn.Category)
-        .Where(
-          x => x.WfVersion.WfDisplayName.Category.IsWorkflowCategory
-          && x.WfVersion.IsArchived == false
-          && x.WfVersion.WfDisplayName.Category.Status == RALVIDOR.Flowster.DAL.DtoLibrary.Concepts.EntityStatusEnum.Active
-          && x.IsDefault == true
-          && x.WfVersion.IsLate != true
-          ).AsNoTracking()
-        .OrderBy(x => x.WfVersion.WfDisplayName.Category.DisplayOrder)
-        .ToListAsync();
-
-        var theCategories = await _flowsterContext.Category
-        .Include(x => x.WfDisplayName)
-        .Where(
-          x => x.IsWorkflowCategory
-          && x.Status == RALVIDOR.Flowster.DAL.DtoLibrary.Concepts.EntityStatusEnum.Active
-          && x.IsDeleted == false)
-        .AsNoTracking()
-        .OrderBy(x => x.DisplayOrder)
-        .ToListAsync();
-
-
-        wCategories = workflows.Select(y => y.WfVersion.WfDisplayName.Category).Distinct().GroupJoin(
-           theCategories,
-           a => a.Id,
-           b => b.Id,
-           (c, d) => new { c, d })
-           .Select(e => new WorkflowCategoryDto
-           {
-             Id = e.c.Id,
-             Name = e.c.Name,
-             DisplayOrder = e.c.DisplayOrder,
-             Status = e.c.Status,
-             Description = e.c.Description,
-             ParentId = e.c.ParentId,
-             Level = 1,
-             WorkflowTimestamps = workflows.Where(x =>
-                x.WfVersion.WfDisplayName.Id == e.c.WfDisplayName.FirstOrDefault().Id
-               && x.WfVersion.WfDisplayName.CategoryId == e.c.Id)
-            .Select(y => new WorkflowViewModel(y))
-            .ToList()
-           })
-          .ToList();
-      }
-      else
-      {
-        var workflows = await _flowsterContext.WfTimestamp.Include(wt => wt.WfVersion)
-        .ThenInclude(wv => wv.WfDisplayName)
-        .ThenInclude(wdn => wdn.Category)
-        .Where(
-          x => x.WfVersion.WfDisplayName.Category.IsWorkflowCategory
-          && x.WfVersion.IsArchived == false
-          && x.WfVersion.WfDisplayName.Category.Status == RALVIDOR.Flowster.DAL.DtoLibrary.Concepts.EntityStatusEnum.Active
-          && x.IsDefault == true
-          && x.WfVersion.IsLate != true
-          ).AsNoTracking()
-        .OrderBy(x => x.WfVersion.WfDisplayName.Category.DisplayOrder)
-        .ToListAsync();
-
-        var theCategories = await _flowsterContext.Category
-        .Include(x => x.WfDisplayName)
-        .Where(
-          x => x.IsWorkflowCategory
-          && x.Status == RALVIDOR.Flowster.DAL.DtoLibrary.Concepts.EntityStatusEnum.Active
-          && x.IsDeleted == false)
-        .AsNoTracking()
-        .OrderBy(x => x.DisplayOrder)
-        .ToListAsync();
-
-        var distinctWorkflows = workflows.Select(y => y.WfVersion.WfDisplayName.Category).Distinct();
-
-        var catParentGrouped =
-           from wc in distinctWorkflows
-           join c in theCategories on wc.Id equals c.Id into g
-           from t in g.DefaultIfEmpty()
-           where (t.ParentId == parentId) || ((id > -1) && t.Id == id)
-           group new WorkflowCategoryDto
-           {
-             Id = t.Id,
-             Name = t.Name,
-             ParentId = t.ParentId,
-             DisplayOrder = t.DisplayOrder,
-             Status = t.Status,
-             Description = t.Description,
-             Logo = t.Logo,
-             WorkflowTimestamps = workflows.Where(x =>
-                    x.WfVersion.WfDisplayName.Id == t.WfDisplayName.FirstOrDefault().Id
-                   && x.WfVersion.WfDisplayName.Category.Id == t.Id)
-                .Select(y => new WorkflowViewModel(y))
-                .ToList(),
-           } by new { catId = t.Id, ParentId = t.ParentId, DisplayOrder = t.DisplayOrder, Logo = t.Logo };
-
-        // Each group is expected to hold one category, so joining its values returns that single
-        // value unchanged. Two entries with DisplayOrder 1 and 2 would be joined to "12" and
-        // parsed as 12.
-        wCategories = catParentGrouped
-          .Select(p => new WorkflowCategoryDto
-          {
-            Id = p.Key.catId,
-            Name = string.Join("", p.Select(x => x.Name)),
-            DisplayOrder = int.Parse(string.Join("", p.Select(x => x.DisplayOrder))),
-            ParentId = int.Parse(string.Join("", p.Select(x => x.ParentId))),
-            Level = 1,
-            WorkflowTimestamps = p.SelectMany(x => x.WorkflowTimestamps).ToList().ToList(),
-            Description = string.Join("", p.Select(x => x.Description)),
-            Logo = string.Join("", p.Select(x => x.Logo)),
-
-          })
-          .ToList();
-      }
-
-      // Without a specific id, the list is rebuilt from all active, non-deleted workflow
-      // categories, so subcategories can be nested below.
-      if (id == -1)
-      {
-        var catChild =
-           from wc in _flowsterContext.Category.Include(x => x.WfDisplayName).Where(x => x.IsWorkflowCategory == true && x.IsDeleted == false && x.Status == RALVIDOR.Flowster.DAL.DtoLibrary.Concepts.EntityStatusEnum.Active)
-           group new WorkflowCategoryDto
-           {
-             Id = wc.Id,
-             Name = wc.Name,
-             ParentId = wc.ParentId,
-             DisplayOrder = wc.DisplayOrder,
-             Status = wc.Status,
-             Description = wc.Description,
-             Logo = wc.Logo,
-           }
-           by new { wc.Id, wc.Name, wc.ParentId, wc.DisplayOrder, wc.Status, wc.Description, wc.Logo };
-
-        // This is a cross join with wCategories.DefaultIfEmpty(). When wCategories is empty, c is
-        // null for every row, so all active categories are kept with empty timestamp lists.
-        // Otherwise only categories whose Id appears in wCategories are kept.
-        var merged = (from wc in catChild
-                      from c in wCategories.DefaultIfEmpty()
-                      where (((parentId == -1 ? true : (wc.Key.ParentId == parentId)))
-                              && ((c != null && c.Id == wc.Key.Id) || c == null))
-                      select new WorkflowCategoryDto
-                      {
-                        Id = wc.Key.Id,
-                        Name = wc.Key.Name,
-                        ParentId = wc.Key.ParentId,
-                        DisplayOrder = wc.Key.DisplayOrder,
-                        Status = wc.Key.Status,
-                        Description = wc.Key.Description,
-                        Logo = wc.Key.Logo,
-                        WorkflowTimestamps = c != null ? c.WorkflowTimestamps : new List<WorkflowViewModel>(),
-                        Level = 1
-                      }
-                        ).OrderBy(c => c.DisplayOrder).ToList();
-        wCategories = merged;
-
-      }
-
-
-      for (var i = 0; i < 9; i++)
-      {
-        // AddRange copies references, not objects. A child attached here keeps any children
-        // attached to it in the same pass, so nesting deeper than one level is built from the one
-        // flat list.
-        foreach (var workflowCategory in wCategories)
-        {
-          var subCategories = wCategories.Where(x => x.ParentId == workflowCategory.Id);
-
-          if (subCategories.Count() > 0)
-            workflowCategory.WorkflowSubCategories.AddRange(subCategories);
-        }
-
-        wCategories.ForEach(categoryDto =>
-        {
-          // Drops any entry equal to the category itself (same Id and ParentId), so a category is
-          // never listed as its own subcategory.
-          categoryDto.WorkflowSubCategories.RemoveAll(x => x.Id == categoryDto.Id && x.ParentId == categoryDto.ParentId);
-        });
-
-        // Only categories whose ParentId equals parentId stay at the top. With the default -1,
-        // only categories whose ParentId is -1 are returned as roots.
-        wCategories = wCategories.Where(o => o.ParentId == parentId).ToList();
-      }
-
-      AddCatLevel(wCategories, 0);
-      return wCategories;
-    }
 
     public void AddCatLevel(List<WorkflowCategoryDto> catList, int i)
     {

@@ -31,6 +31,7 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using System.Text.RegularExpressions;
 using System.Data;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 
 
 namespace RALVIDOR.Flowster.WFManagementService

@@ -14,6 +14,7 @@ using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Xml;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {

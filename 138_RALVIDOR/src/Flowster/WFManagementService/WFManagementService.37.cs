@@ -17,6 +17,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
+#if LEFT_OUT // DoImportParameterMaps, WorkflowParameterDto.IdParent and ParameterTestValueDto.ParameterName/IdParameter exist nowhere
         /// <summary>
         /// Applies the stored profile to the workflow version. Everything the profile carries is
         /// matched to the target by name, and existing items are left as they are. Returns false
@@ -224,5 +225,6 @@ namespace RALVIDOR.Flowster.WFManagementService
                 return false;
             }
         }
+#endif
     }
 }

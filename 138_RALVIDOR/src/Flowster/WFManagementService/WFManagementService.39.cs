@@ -252,7 +252,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         // Reset on every row so a classic approval does not inherit the activity
                         // name of the row before it.
                         denyAction = "";
-                        if (log.ApprovalType == (int)RALVIDOR.Flowster.TenantsManagementService.ApprovalType.ApprovalWithValues || log.ApprovalType == (int)RALVIDOR.Flowster.TenantsManagementService.ApprovalType.ApprovalWithActivity)
+                        if (log.ApprovalType == (int)RestApi.Infrastructure.Enums.ApprovalLogType.ApprovalWithValues || log.ApprovalType == (int)RestApi.Infrastructure.Enums.ApprovalLogType.ActivityApprovalVote)
                         {
                             var activityApprovalDetail = await GetActivityApprovalDetails(log.ApprovalDetailId);
                             denyAction = activityApprovalDetail != null ? activityApprovalDetail.ActivityDisplayName : "";
@@ -267,7 +267,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         
                         var log2 = new
                         {
-                            approval = (log.ApprovalType == (int)RALVIDOR.Flowster.TenantsManagementService.ApprovalType.ApprovalWithValues) ? "Approve with Values" : (log.ApprovalType == (int)RALVIDOR.Flowster.TenantsManagementService.ApprovalType.ApprovalWithActivity ? "Approve with activity" : "Classic Approval"),
+                            approval = (log.ApprovalType == (int)RestApi.Infrastructure.Enums.ApprovalLogType.ApprovalWithValues) ? "Approve with Values" : (log.ApprovalType == (int)RestApi.Infrastructure.Enums.ApprovalLogType.ActivityApprovalVote ? "Approve with activity" : "Classic Approval"),
                             denyaction = nbOfDays,
                             denycomment = log.DenyComment ?? "",
                             issequential = activityDisplayName,

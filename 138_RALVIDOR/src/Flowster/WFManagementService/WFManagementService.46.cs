@@ -105,6 +105,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         }
         #endregion
 
+#if LEFT_OUT // called nowhere; WfParameter has no Repeat/DataType/LinkedTo/Assembly/Class/Method/WebMethod columns
         /// <summary>
         /// Returns the PARAMETERS element only when every parameter group has at least one
         /// parameter. It returns null when there are no groups, when any group is empty, when the
@@ -214,5 +215,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
             return null;
         }
+#endif
     }
 }

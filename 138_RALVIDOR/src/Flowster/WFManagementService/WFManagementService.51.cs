@@ -37,7 +37,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         /// Returns categories as a tree whose roots have ParentId -1, with subcategories nested
         /// beneath them, except when id is -2.
         /// </summary>
-        public async Task<List<WorkflowCategoryDto>> GetWorkflows(int parentId = -1, int id = -2, bool ignoreTranslations = false)
+        public async Task<List<WorkflowCategoryDto>> GetWorkflowsTree(int parentId = -1, int id = -2, bool ignoreTranslations = false)
         {
             List<WorkflowCategoryDto> categories = new List<WorkflowCategoryDto>();
             List<WorkflowCategoryDto> categoriesTree = new List<WorkflowCategoryDto>();

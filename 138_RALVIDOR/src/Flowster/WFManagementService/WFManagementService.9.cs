@@ -338,7 +338,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             try
             {
                 var pendingWorkflows = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null,
-                   WorkflowTypeEnum.ApprovalBookmark, guid);
+                   WorkflowTypeEnum.Approval, guid);
 
                 if (pendingWorkflows.Any())
                 {
@@ -354,6 +354,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             return null;
         }
 
+#if LEFT_OUT // ActivityApprovalDetailDto.SequentialApproval/ToActivity and SendPendingApprovalMail exist nowhere; the other copy (WFManagementService.52.cs) is foreign too
         /// <summary>
         /// Gets the user and roles that has to notified and also deletes the invalid pending workflows for the activity approvals (checks the sequential users)
         /// </summary>
@@ -431,6 +432,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 throw ex;
             }
         }
+#endif
 
         /// <summary>
         /// Updates the notified sequential user for an activity approval
@@ -575,6 +577,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
         }
 
+#if LEFT_OUT // called only by the left-out approval builders of WFManagementService.43.cs; its Param type exists nowhere
         /// <summary>
         /// Extract the parameter ids from the provided bookmark, used on: SelectedBookmark
         /// </summary>
@@ -615,6 +618,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return serializedParams;
         }
+#endif
 
         /// <summary>
         /// Extract the serialized roles and days to continue, used on: SelectedBookmark

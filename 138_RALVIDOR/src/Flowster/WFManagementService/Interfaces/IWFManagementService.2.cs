@@ -107,7 +107,9 @@ namespace RALVIDOR.Flowster.WFManagementService.Interfaces
         Task<List<WfSnippetDto>> GetMatchingWorkflowSnippets(List<string> matchingNames);
 
         Task<bool> LoadProfileForWorkflow(int timestampId);
+#if LEFT_OUT // its implementation (WFManagementService.37.cs) builds on names that exist nowhere
         Task<bool> LoadProfileForWorkflowById(int profileId, int timestampId);
+#endif
 
         Task<List<Workflow>> GetWaitingForMoreInputParameters(string username, int groupChildID);
         Task<Workflow> GetWaitingForMoreInputParameter(string username, int groupChildID, string guid);
@@ -359,8 +361,12 @@ namespace RALVIDOR.Flowster.WFManagementService.Interfaces
 
         Task<byte[]> GetWorkflowTimestampScreenshot(int timestampId);
 
+#if LEFT_OUT // every copy builds on names that exist nowhere (see WFManagementService.9.cs and .52.cs)
         Task<bool> PrepareActivityApprovalProcess(int tenantId);
+#endif
+#if LEFT_OUT // its only implementation builds on the dynamic approval form, which exists nowhere (WFManagementService.11.cs)
         Task<bool> PrepareApprovalWithValuesProcess(int tenantId);
+#endif
 
         Task<bool> ChangeAutostartWorkflow(int displayId, int timestampId, bool isAutoStart);
 
