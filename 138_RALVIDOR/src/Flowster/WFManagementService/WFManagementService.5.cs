@@ -89,8 +89,8 @@ namespace RALVIDOR.Flowster.WFManagementService
                 {
                     await _flowsterContext.SaveChangesAsync();
                 }
-                // Only the last matching approval row is cancelled.
-                var elem = await _flowsterContext.ActivityApprovalDetail.LastOrDefaultAsync(x => x.WfGuid == guid);
+                // Only the last matching approval row (highest Id) is cancelled.
+                var elem = await _flowsterContext.ActivityApprovalDetail.Where(x => x.WfGuid == guid).OrderBy(x => x.Id).LastOrDefaultAsync();
                 if (elem != null)
                 {
                     await _approvalManagementService.StopApprovalFromActivity(elem.Id);
