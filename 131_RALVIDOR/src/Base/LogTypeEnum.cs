@@ -1,8 +1,8 @@
 namespace RALVIDOR.Base
 {
     /// <summary>
-    /// The kind of a log line, from the most to the least severe; the logging service drops lines
-    /// above its configured level (Logging:LogLevel:Default).
+    /// Log levels, most severe first: the logging service drops an entry whose level is above
+    /// the configured one.
     /// </summary>
     public enum LogTypeEnum
     {
