@@ -5,55 +5,14 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
-using RALVIDOR.Cached;
-using RALVIDOR.EFExtensions;
-using RALVIDOR.ExpressionParser;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.ParameterTypes;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Invitation;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateAction;
-using RALVIDOR.FileSystem;
-using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces.Entities;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateState;
-using RALVIDOR.Flowster.EventingManagementService.Interfaces.Entities.Result;
-using RALVIDOR.Flowster.LanguageManagementService.Interfaces.Entities.Result.Language;
-using RALVIDOR.Flowster.LoggingService.Interfaces.Entities.Result;
-using RALVIDOR.Flowster.ParametersManagementService.Interfaces.Entities.Result.PropertiesGroup;
-using RALVIDOR.Flowster.PermissionsManagementService.Interfaces.Entities.Result.Permissions;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.ChangeRequest;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Enums;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateProcess;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateWorkflow;
-using RALVIDOR.Flowster.WebserviceManagementService.Interfaces.Entities.Result.ApiAuthentication;
-using RALVIDOR.Flowster.WorkflowExpressionParserService.Interfaces.Entities.Expression;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
-using ExpressionParamType = RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateState.ExpressionParamType;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateCondition;
-using RALVIDOR.Flowster.WorkflowExpressionParserService;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using ListEntities = RALVIDOR.Flowster.CompatibilityManagementService.Interfaces.Entities.List;
-using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces.Entities.ActionTemplate.Responses;
-using RALVIDOR.Flowster.ParametersManagementService.Interfaces.Entities.Invitation;
-using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces.Enums;
-using RALVIDOR.Flowster.ParametersManagementService.Interfaces.Entities.Result;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.Demo;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateActionParameter;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateStateParameter;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateTransition;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateActionTrackingItem;
-using RALVIDOR.Flowster.WFManagementService.Interfaces.Entities.Result.TemplateConditionParameter;
-using RALVIDOR.Webhooks;
-using RALVIDOR.Webhooks.Constants;
-using RALVIDOR.Webhooks.Entities;
-using RALVIDOR.Flowster.LoggingService.Interfaces.Entities.Request;
-using RALVIDOR.Flowster.LoggingService.Interfaces.Entities;
-using RALVIDOR.Flowster.LoggingService.Interfaces.Enums.WorkflowDesignerBridge;
 using ActionParameter = RALVIDOR.Flowster.DAL.DtoLibrary.Database.ActionParameter;
-using WorkflowStateToLayout = RALVIDOR.Flowster.DAL.DtoLibrary.Database.WorkflowStateToLayout;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {
@@ -82,7 +41,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         wl.EndTimestamp.Value < untilDate // Completed or stopped with error
                         || (wl.StartTimestamp < untilDate
                             && !wl.EndTimestamp.HasValue
-                            && (wl.WorkflowStatusId == (int) WorkflowStateEnum.Cancelled || wl.WorkflowStatusId == (int) WorkflowStateEnum.Error))) // Not completed and stopped with error OR cancelled
+                            && (wl.WorkflowStatusId == WorkflowStateEnum.Aborted || wl.WorkflowStatusId == WorkflowStateEnum.RuntimeError))) // Not completed and stopped with error OR cancelled
                     .ToListAsync();
 
                 // Everything keyed by a run's WfGuid is removed here, before the WfLog rows

@@ -3,35 +3,18 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using DAL.TenantLibrary;
 using Microsoft.EntityFrameworkCore;
-using TalveNix;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Dto;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Engine;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Eventing;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Export;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Home;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Import;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.LicenseGrant;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Logging;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permission;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Report;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Response;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Scheduler;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowRun;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
@@ -42,13 +25,11 @@ using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.Extensions.Options;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DatabaseBase;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Security;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -99,39 +80,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             return returnList;
         }
 
-        /// <summary>
-        /// Gibt eine Liste von Info-Elementen für die Kategorie mit angegebener Kategorie-Id, in der vom Benutzer eingestellen Sprache zurück.
-        /// </summary>
-        /// <param name="id">Die Kategorie-Id, für die die Info-Elemente zurückgegeben werden sollen.</param>
-        public async Task<List<WorkflowInfoElementDto>> GetInfoElementsForCategory(int id)
-        {
-            List<WorkflowInfoElementDto> returnList;
-            try
-            {
-                var infoElementsDbObject = await _flowsterContext.InfoElement
-                                                                 .Where(x => x.CategoryId == id)
-                                                                 .AsNoTracking()
-                                                                 .Select(x => new WorkflowInfoElementDto(x))
-                                                                 .ToListAsync();
-                returnList = infoElementsDbObject;
-
-                // With no user language id, the info elements are returned as stored.
-                if (await _userManagementService.GetUserLanguageId() is { } userLanguageId)
-                {
-                    returnList = await _userManagementService.TranslateInfoElementsDto(returnList, userLanguageId);
-                }
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("GetInfoElementsForCategory()", ex);
-                // The failure is logged and then passed on to the caller, unlike the other lookups
-                // in this class, which return an empty or partial list.
-                throw ex;
-            }
-
-            return returnList;
-        }
-
+#if LEFT_OUT // called nowhere; WorkflowBaseDto, SnippetReader, GetLocalWorkflowTimestamps, GetWfXamlFile exist nowhere
         /// <summary>
         /// Durchsucht die Snippets rekursiv nach Elementen, deren Name übereinstimmt und gibt die Liste zurück.
         /// </summary>
@@ -213,5 +162,6 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return snippets;
         }
+#endif
     }
 }

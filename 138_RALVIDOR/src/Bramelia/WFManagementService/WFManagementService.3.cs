@@ -11,8 +11,6 @@ using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Services.Dtos;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Services.Responses;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.SettingService.Interfaces;
@@ -27,13 +25,8 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using WfExecutionTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.WfExecutionTypeEnum;
-using Person = RALVIDOR.Flowster.RestApi.Infrastructure.Models.IdM.Person;
 using Role = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Role;
-using RoleTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.RoleTypeEnum;
 using VoteTypeEnum = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.VoteTypeEnum;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalScreen;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.Workflow;
 #endregion
 
 namespace RALVIDOR.Flowster.WFManagementService
@@ -113,12 +106,12 @@ namespace RALVIDOR.Flowster.WFManagementService
                             var workflow =
                                  (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
 
-                            if (vote == VoteTypeEnum.Yes)
+                            if (vote == VoteTypeEnum.yes)
                             {
                                 // SequentialApproval is nullable, and null counts as false.
                                 await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                 role.Id, idGroupChild, details.Id, (int)ApprovalLogType.WfApprovalVote,
-                                ApprovalDetailsStatusEnum.Approved.ToString(), comment,
+                                ApprovalDetailsStatusEnum.approved.ToString(), comment,
                                 role.SequentialApproval == true, true,
                                 details.DaysValid, workflow?.ContinueExecution == true);
                             }
@@ -126,7 +119,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             {
                                 await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                     role.Id, idGroupChild, details.Id, (int)ApprovalLogType.WfApprovalVote,
-                                    ApprovalDetailsStatusEnum.Rejected.ToString(), comment,
+                                    ApprovalDetailsStatusEnum.denied.ToString(), comment,
                                     role.SequentialApproval == true, false,
                                     details.DaysValid, workflow?.ContinueExecution == true);
                             }
@@ -162,11 +155,11 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 await _flowsterContext.SaveChangesAsync();
 
                                 var workflow = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
-                                if (vote == VoteTypeEnum.Yes)
+                                if (vote == VoteTypeEnum.yes)
                                 {
                                     await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                         role.Id, idGroupChild, details.Id, (int)ApprovalLogType.WfApprovalVote,
-                                        ApprovalDetailsStatusEnum.Approved.ToString(), comment,
+                                        ApprovalDetailsStatusEnum.approved.ToString(), comment,
                                         role.SequentialApproval == true,
                                         true, details.DaysValid, workflow?.ContinueExecution == true);
                                 }
@@ -174,7 +167,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 {
                                     await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                         role.Id, idGroupChild, details.Id, (int)ApprovalLogType.WfApprovalVote,
-                                        ApprovalDetailsStatusEnum.Rejected.ToString(), comment,
+                                        ApprovalDetailsStatusEnum.denied.ToString(), comment,
                                         role.SequentialApproval == true, false,
                                         details.DaysValid, workflow?.ContinueExecution == true);
                                 }
@@ -232,11 +225,11 @@ namespace RALVIDOR.Flowster.WFManagementService
                             await _flowsterContext.SaveChangesAsync();
                         }
 
-                        if (vote == VoteTypeEnum.Yes)
+                        if (vote == VoteTypeEnum.yes)
                         {
                             await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                  role.Id, idGroupChild, details.Id, (int)ApprovalLogType.ActivityApprovalVote,
-                                 ApprovalDetailsStatusEnum.Approved.ToString(), comment,
+                                 ApprovalDetailsStatusEnum.approved.ToString(), comment,
                                  role.SequentialApproval == true, true,
                                  details.DaysValid, role.ContinueExecution);
                         }
@@ -244,7 +237,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         {
                             await _approvalManagementService.WriteApprovalLog(Guid.Parse(details.WfGuid),
                                  role.Id, idGroupChild, details.Id, (int)ApprovalLogType.ActivityApprovalVote,
-                                 ApprovalDetailsStatusEnum.Rejected.ToString(), comment,
+                                 ApprovalDetailsStatusEnum.denied.ToString(), comment,
                                  role.SequentialApproval == true, false,
                                  details.DaysValid, role.ContinueExecution);
                         }
@@ -274,7 +267,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         Comment = comment,
                         Abort = false,
                         ResumeWf = false,
-                        Approved = vote == VoteTypeEnum.Yes,
+                        Approved = vote == VoteTypeEnum.yes,
                     });
 
                 return true;
@@ -304,7 +297,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             var role = appDetail.IdRole.HasValue ? _approvalRolesManagementService.GetRoleById(appDetail.IdRole.Value) : null;
 
-            var portalUrl = await _settingsService.GetSettingValue(SettingEnum.PortalUri, 0, "");
+            var portalUrl = await _settingsService.GetSettingValue(SettingEnum.UserPortalUrl, 0, "");
 
             var submitter = await _userManagementService.GetUserById(appDetail.IdGroupChildSubmittedBy);
             // The subject is a key translated per recipient by TranslateString, with a fixed
@@ -515,7 +508,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 {
                     // Password parameters never show their value. They are listed as ":Encrypted"
                     // even when no value was submitted.
-                    if (parameter.ControlTypeID == CustomControlTypeEnum.PasswordText)
+                    if (parameter.ControlTypeID == CustomControlTypeEnum.PasswordBox)
                     {
                         result.Add(parameter.DisplayName + ":Encrypted");
                     }

@@ -12,13 +12,9 @@ using Microsoft.Extensions.Options;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameter;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.General;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.History;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 
@@ -49,7 +45,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 		{
 			try
 			{
-				WorkflowTimestampDto timestamp = await GetWorkflowTimestamp(wfId, withRuntime: true);
+				WorkflowTimestampDto timestamp = await GetWorkflowTimestamp(wfId, true);
 				int? langId = await _userManagementService.GetUserLanguageIdByUserId(userId);
 				if (langId.HasValue)
 				{
@@ -118,11 +114,11 @@ namespace RALVIDOR.Flowster.WFManagementService
 				WfLog log = await _flowsterContext.WfLog.FirstOrDefaultAsync((WfLog wl) => wl.WfGuid == wfGuid);
 				List<WorkflowStateEnum?> isNotPersisted = new List<WorkflowStateEnum?>
 				{
-					WorkflowStateEnum.Cancelled,
+					WorkflowStateEnum.Aborted,
 					WorkflowStateEnum.Completed,
-					WorkflowStateEnum.Starting,
+					WorkflowStateEnum.Enqueued,
 					WorkflowStateEnum.Started,
-					WorkflowStateEnum.DesignerNotifiedEndOfExecution
+					WorkflowStateEnum.Terminated
 				};
 				if (log != null)
 				{

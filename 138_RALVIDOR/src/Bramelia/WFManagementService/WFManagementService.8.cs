@@ -12,10 +12,8 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
-using RALVIDOR.Flowster.PermissionsManagementService.Classes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using System.Xml;
-using RALVIDOR.Flowster.MobileApp.Approvals;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
@@ -28,33 +26,15 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Helpers;
-using RALVIDOR.Helpers.Workflow;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.Report;
 using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.AssetsManagementService;
-using RALVIDOR.Flowster.MobileApp.Approvals.Admin;
 using RALVIDOR.Flowster.ReportingManagementService;
-using RALVIDOR.Flowster.RestApi.Infrastructure.SharedEnums;
-using RALVIDOR.Flowster.Classes;
-using RALVIDOR.Flowster.MobileApp.Admin;
-using ClientsManagementService.Interfaces;
-using LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
-using SchedulerManagementService.Interfaces;
-using RALVIDOR.Flowster.MailService;
-using RALVIDOR.DevTools.Tracing.Enums;
 using System.Xml.Serialization;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.License;
 using Microsoft.Extensions.Options;
-using RALVIDOR.Helpers.Settings;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
-using RALVIDOR.Helpers.Extensions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.SharedEnums.WorkflowSnippets;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
-using OutlookService;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approvals;
 using System.Globalization;
 
 
@@ -122,59 +102,6 @@ namespace RALVIDOR.Flowster.WFManagementService
                 await _loggingService.LogException("GetMissingWorkflowSnippets()", ex);
                 throw ex;
             }
-        }
-
-        /// <summary>
-        /// True only when the instance is not completed and its last blocking bookmark points at a
-        /// definition activity whose type name is "DelayActivity". Every other path returns false.
-        /// </summary>
-        public async Task<bool> IsWorkflowFromDesignerWaitingForResume(string wfGuid)
-        {
-            var workflow = await _flowsterContext.InstancesTable.Where(x => x.Id.ToString() == wfGuid).FirstOrDefaultAsync();
-
-            if (!workflow.IsCompleted)
-            {
-                var definition = await _flowsterContext.DefinitionsTable.Where(d => d.Guid == workflow.DefinitionIdentity).FirstOrDefaultAsync();
-                var state = Global.Serializer.Deserialize<Dictionary<string, object>>(definition.Source);
-
-                if (state != null && !String.IsNullOrEmpty(workflow.BlockingBookmarks))
-                {
-                    var details = JsonConvert.DeserializeObject<List<BookmarkInfo>>(workflow.BlockingBookmarks);
-
-                    if (details != null)
-                    {
-                        // Only the most recent blocking bookmark is checked.
-                        var blockingStartActivity = details.Last();
-                        if (blockingStartActivity != null)
-                        {
-                            var guid = blockingStartActivity.ActivityId;
-
-                            // The definition source is a serialized dictionary. Its "Activities"
-                            // entries are dictionaries with "Id" and "Type"."name".
-                            Dictionary<string, object> activities = (Dictionary<string, object>)state["Activities"];
-
-                            foreach (var apval in activities)
-                            {
-                                Dictionary<string, object> ap = (Dictionary<string, object>)apval.Value;
-                                if ((string)ap["Id"] == guid)
-                                {
-                                    string typeName = ((Dictionary<string, object>)ap["Type"])["name"].ToString();
-                                    if (typeName != null)
-                                    {
-                                        var delay = (typeName == "DelayActivity");
-                                        return delay;
-                                    }
-                                    // The first activity with a matching Id ends the search,
-                                    // whatever its type.
-                                    break;
-                                }
-                            }
-                        }
-                    }
-                }
-            }
-
-            return false;
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Flowster.WFManagementService.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
@@ -18,14 +17,11 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Helpers;
 using Microsoft.Extensions.Options;
-using RALVIDOR.Flowster.Settings.Interfaces;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using Newtonsoft.Json;
 using Microsoft.EntityFrameworkCore.Query.Internal;
-using RALVIDOR.Helpers.Files;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ResourceModels;
 using System.Xml.Serialization;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService;
@@ -33,12 +29,9 @@ using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.LicenseManagementService;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using System.Text.RegularExpressions;
-using AssetConnectionRestPropertiesState = RALVIDOR.Flowster.DAL.DtoLibrary.Database.AssetConnectionRestPropertiesState;
 using System.Data;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
-using WfState = RALVIDOR.Flowster.WFManagementService.Models.WfState;
-using RALVIDOR.Flowster.RestApi.Infrastructure.DbModels;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 
 
 namespace RALVIDOR.Flowster.WFManagementService
@@ -129,15 +122,15 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 // identifier@domain; Group and AzureGroup show only their
                                 // identifier. Members of any other type are still added, with Name
                                 // and Type left unset.
-                                if (groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypes.Person
-                                    || groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypes.Identity)
+                                if (groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypeEnum.User
+                                    || groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypeEnum.LocalUser)
                                 {
                                     newUser.Name = groupChildMapping.GroupChild.DisplayName + " (" + groupChildMapping.GroupChild.Identifier +
                                                     "@" + groupChildMapping.GroupChild.Domain + ")";
                                     newUser.Type = "user";
                                 }
-                                else if (groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypes.Group
-                                            || groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypes.AzureGroup)
+                                else if (groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypeEnum.Group
+                                            || groupChildMapping.GroupChild.IdGroupChildType == (int)GroupChildTypeEnum.ExternalGroup)
                                 {
                                     newUser.Name = groupChildMapping.GroupChild.Identifier;
                                     newUser.Type = "group";

@@ -4,7 +4,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
-using RALVIDOR.Flowster.RestApi.Infrastructure.JsonNet;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.AspNetCore.JsonPatch;
@@ -23,14 +22,9 @@ using System.Web;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using static RALVIDOR.Flowster.ParametersManagementService.Logic.PMSManipulation;
 using static Microsoft.EntityFrameworkCore.DbLoggerCategory;
-using RALVIDOR.Flowster.RestApi.FlowsterGlobal.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
-using static RALVIDOR.Globals.Global;
-using RALVIDOR.Flowster.RestApi.FlowsterGlobal;
-using RALVIDOR.Flowster.CManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Compatibility;
+using static RALVIDOR.Globals;
 using System.Text.RegularExpressions;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
@@ -41,13 +35,10 @@ using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using Microsoft.Extensions.Options;
-using RALVIDOR.Flowster.CManagementService;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
-using RALVIDOR.MachineCommunication;
 using RALVIDOR.Helpers.Cryptography;
 using static RALVIDOR.Helpers.Cryptography.Decrypt;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowCategory;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 
@@ -366,7 +357,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             {
                 if (xmlDoc.GetElementsByTagName("EncryptedData")[0] != null && xmlDoc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
                 {
-                    Decrypt.RijndaelSymetricKeyDecrypt(xmlDoc, RALVIDOR.Globals.Global.GetString(msb));
+                    Decrypt.RijndaelSymetricKeyDecrypt(xmlDoc, RALVIDOR.Globals.GetString(msb));
                 }    
 
                 string xmlString = XElement.Load(new XmlNodeReader(xmlDoc)).ConvertFromXMLToString();

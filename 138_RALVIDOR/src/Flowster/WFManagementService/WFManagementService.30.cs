@@ -9,7 +9,6 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using Microsoft.Extensions.Options;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Flowster.UserManagementService.interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
@@ -401,28 +400,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             catch (Exception ex)
             {
                 await _loggingService.LogException("Administration error: GetWFOutputs: ", ex);
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// Null is returned for a missing row, a failed query, or a row whose Status is itself
-        /// null.
-        /// </summary>
-        public async Task<string> GetWorkflowStatus(string wfGuid)
-        {
-            try
-            {
-
-                WfLog result = await _flowsterContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == wfGuid);
-                if (result != null)
-                {
-                    return result.Status;
-                }
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("Administration error: GetWFStatus: ", ex);
             }
             return null;
         }

@@ -1,30 +1,10 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions.Utility;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Categorisation;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.DynamicCondition;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Eventing;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Export;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Import;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Notification;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Notification.Element;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Notification.Element.Arguments;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters.Input;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters.Output;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting.Element;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting.Element.Arguments;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Search;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Service;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Contexts;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -118,32 +98,32 @@ namespace RALVIDOR.Flowster.WFManagementService
                                     }
                                     else
                                     {
-                                        response.Reason = WorkflowStartLinkReason.UserNotApproved;
+                                        response.Reason = WorkflowStartLinkReason.NoRights;
                                     }
                                 }
                                 else
                                 {
-                                    response.Reason = WorkflowStartLinkReason.UserNotFound;
+                                    response.Reason = WorkflowStartLinkReason.NoUser;
                                 }
                             }
                             else
                             {
-                                response.Reason = WorkflowStartLinkReason.TimestampNotFound;
+                                response.Reason = WorkflowStartLinkReason.NoActiveTimestamp;
                             }
                         }
                         else
                         {
-                            response.Reason = WorkflowStartLinkReason.TimestampNotFound;
+                            response.Reason = WorkflowStartLinkReason.NoActiveTimestamp;
                         }
                     }
                     else
                     {
-                        response.Reason = WorkflowStartLinkReason.WorkflowNotFound;
+                        response.Reason = WorkflowStartLinkReason.NoVersion;
                     }
                 }
                 else
                 {
-                    response.Reason = WorkflowStartLinkReason.DisplayNameNotFound;
+                    response.Reason = WorkflowStartLinkReason.NoDisplayName;
                 }
             }
             catch (Exception e)

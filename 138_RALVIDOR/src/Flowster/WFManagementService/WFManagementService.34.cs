@@ -7,30 +7,21 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Activities;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RestApi.Utils;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Settings;
 using Microsoft.Extensions.Options;
 using System.Security.Cryptography;
-using RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.AspNetCore.Http;
-using DWREO.Utils.Base;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
-using NETCore.Encrypt;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
-using DWREO.Utils.Database;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
-using ExtensionModalMessageResultV3 = RALVIDOR.Flowster.WFManagementService.Interfaces.ExtensionModalMessageResultV3;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {
@@ -54,7 +45,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 // Enum.Parse throws on a null or unrecognised Voted value, and this loop is
                 // outside the try, so such a vote propagates to the caller instead of marking the
                 // approval Error.
-                if ((VoteTypeEnum)Enum.Parse(typeof(VoteTypeEnum), v.Voted) == VoteTypeEnum.Deny)
+                if ((VoteTypeEnum)Enum.Parse(typeof(VoteTypeEnum), v.Voted) == VoteTypeEnum.no)
                 {
                     allTrue = false;
                     break;
@@ -73,7 +64,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         !string.IsNullOrWhiteSpace(details.NotificationEmailSubject) ? details.NotificationEmailSubject :
                         "workflow_denied";
 
-                    await _approvalManagementService.ChangeStatusForApprovalFromActivity(details.WfGuid, ApprovalDetailsStatusEnum.Denied.ToString());
+                    await _approvalManagementService.ChangeStatusForApprovalFromActivity(details.WfGuid, ApprovalDetailsStatusEnum.denied.ToString());
 
                     if (!string.IsNullOrWhiteSpace(details.NotifyUser))
                     {
@@ -95,7 +86,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                         // null comment just removes the placeholder.
                                         var notifyUserDenyMessage = details.DeniedMessage.Replace("{denycomment}", votingDetails.Comment);
 
-                                        await _emailManagementService.SendMail(email, await _languageManagementService.TranslateString(denySubject, userId, TranslateTypesEnum.Workflow),
+                                        await _emailManagementService.SendMail(email, await _languageManagementService.TranslateString(denySubject, userId, TranslateTypesEnum.UpperFirstLetters),
                                             notifyUserDenyMessage);
                                     }
                                     else if (details.SendDefaultMails)
@@ -110,7 +101,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                             notifyUserDenyMessage = "Workflow '" + wfName + "' " + await _languageManagementService.TranslateString("has_been_denied", userId);
                                         }
 
-                                        await _emailManagementService.SendMail(email, await _languageManagementService.TranslateString(denySubject, userId, TranslateTypesEnum.Workflow),
+                                        await _emailManagementService.SendMail(email, await _languageManagementService.TranslateString(denySubject, userId, TranslateTypesEnum.UpperFirstLetters),
                                             notifyUserDenyMessage);
                                     }
                                 }
@@ -139,7 +130,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                     if (details.IdRole != null)
                     {
-                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.ActivityApprovalRole, details.WfGuid)).FirstOrDefault();
+                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
                         if (activityDetails != null && activityDetails.ContinueExecution)
                         {
                             // With ContinueExecution the workflow is resumed with Approved false,
@@ -163,7 +154,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         // ActivityApprovalRole row. For a role approval above, it comes from the
                         // persisted workflow.
                         var appRole = await _flowsterContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
-                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.ActivityApprovalUser, details.WfGuid)).FirstOrDefault();
+                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
                         if (appRole.ContinueExecution)
                         {
                             votingDetails.ResumeWf = true;
@@ -189,7 +180,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // The persisted workflow type follows whether the approval is role-based. The
                     // first match or null is passed on to SendApprovalVoteWithBookmark.
                     var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null,
-                        details.IdRole != null ? WorkflowTypeEnum.ActivityApprovalRole : WorkflowTypeEnum.ActivityApprovalUser,
+                        details.IdRole != null ? WorkflowTypeEnum.Approval : WorkflowTypeEnum.Approval,
                         details.WfGuid)).FirstOrDefault();
 
                     // While more votes are needed, the status stays as it is and no mails go out.
@@ -209,7 +200,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // afterwards lands in the catch, which turns the status into Error, and the
                     // resume below never runs.
                     await _approvalManagementService.ChangeStatusForApprovalFromActivity(details.WfGuid,
-                        ApprovalDetailsStatusEnum.Approved.ToString());
+                        ApprovalDetailsStatusEnum.approved.ToString());
 
                     if (!string.IsNullOrWhiteSpace(details.NotifyUser))
                     {
@@ -228,7 +219,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                         var notifyUserApprovedMessage = details.ApprovedMessage;
 
                                         await _emailManagementService.SendMail(email,
-                                            await _languageManagementService.TranslateString(approvedSubject, userId, TranslateTypesEnum.Workflow),
+                                            await _languageManagementService.TranslateString(approvedSubject, userId, TranslateTypesEnum.UpperFirstLetters),
                                             notifyUserApprovedMessage);
                                     }
                                     else if (details.SendDefaultMails)
@@ -237,7 +228,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                         var notifyUserApprovedMessage = "Workflow " + wfName + " " + await _languageManagementService.TranslateString("has_been_approved", userId) + ".";
 
                                         await _emailManagementService.SendMail(email,
-                                            await _languageManagementService.TranslateString(approvedSubject, userId, TranslateTypesEnum.Workflow),
+                                            await _languageManagementService.TranslateString(approvedSubject, userId, TranslateTypesEnum.UpperFirstLetters),
                                             notifyUserApprovedMessage);
                                     }
                                 }
@@ -269,7 +260,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             catch
             {
                 await _approvalManagementService.ChangeStatusForApprovalFromActivity(details.WfGuid,
-                    ApprovalDetailsStatusEnum.Error.ToString());
+                    ApprovalDetailsStatusEnum.error.ToString());
             }
         }
 
@@ -307,7 +298,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 {
                     // Only approvals of type Pending are dismantled, and other approvals are left
                     // in place.
-                    if (appDetail.ActivityType == ActivityType.Pending)
+                    if (appDetail.ActivityType == ActivityType.WaitForMoreInput)
                     {
                         await _approvalManagementService.StopApprovalFromActivity(appDetail.Id);
                         // Cleanup runs only if the detail row still exists after

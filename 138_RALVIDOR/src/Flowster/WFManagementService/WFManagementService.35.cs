@@ -17,7 +17,6 @@ namespace RALVIDOR.Flowster.WFManagementService
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
-    using RALVIDOR.Flowster.SettingsService.Interfaces;
     using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
     using RALVIDOR.Flowster.UserManagementService.Interfaces;
     using RALVIDOR.Flowster.WFManagementService.Interfaces;
@@ -49,7 +48,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 List<Flowster.RestApi.Infrastructure.Models.Permissions.PermissionDto> permissionsForUser = new List<Flowster.RestApi.Infrastructure.Models.Permissions.PermissionDto>();
                 var isSuperAdmin = await _userManagementService.IsUserSuperAdmin(
                                                                     username,
-                                                                    domain);
+                                                                    domain, null);
 
                 // Every permission is fetched, and one is kept only when ParsePermissionRecursive
                 // accepts it for this user and the permission's group. The categories mapped to
@@ -80,7 +79,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 // The Include chain decides which related rows this query loads. Users, Groups and
                 // the Parent chain read below come from it, so a navigation dropped here would
                 // leave them unloaded.
-                var p2 = await _flowsterContext.WfTimestamp
+                var p2 = (await _flowsterContext.WfTimestamp
                     .Include(x => x.WfVersion)
                         .ThenInclude(x => x.WfDisplayName)
                             .ThenInclude(x => x.Category)
@@ -91,7 +90,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     .Include(x => x.WfCheckout)
                         .ThenInclude(x => x.GroupChild)
                     .Include(x => x.RoleMapping)
-                    .Where(timestamp => timestampIds.Contains(timestamp.Id)).ToAsyncEnumerable()
+                    .Where(timestamp => timestampIds.Contains(timestamp.Id)).ToListAsync())
                     .Select(timestamp =>
                     {
                         return new WorkflowTimestampDto(timestamp);
@@ -125,7 +124,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                     break;
                                 }
                             }
-                            else if (item.ChildType == GroupChildTypeEnum.AdUser && userID == item.Id)
+                            else if (item.ChildType == GroupChildTypeEnum.User && userID == item.Id)
                             {
                                 if (!timestampsToAdd.Contains(timestamp.Id))
                                 {
@@ -164,7 +163,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                     }
                                 }
                             }
-                            else if (item.ChildType == GroupChildTypeEnum.AdGroup)
+                            else if (item.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool resultl = false;
                                 if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -221,7 +220,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                 break;
                                             }
                                         }
-                                        else if (child.ChildType == GroupChildTypeEnum.AdUser && userID == child.Id)
+                                        else if (child.ChildType == GroupChildTypeEnum.User && userID == child.Id)
                                         {
                                             if (!timestampsToAdd.Contains(timestamp.Id))
                                             {
@@ -259,7 +258,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                 }
                                             }
                                         }
-                                        else if (child.ChildType == GroupChildTypeEnum.AdGroup)
+                                        else if (child.ChildType == GroupChildTypeEnum.Group)
                                         {
                                             bool resultl = false;
                                             if (!cachedChecks.ContainsKey(username + child.Identifier + domain + child.Domain))
@@ -332,7 +331,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                 await _userManagementService.GetUserForSamAccountAsync(username, domain);
 
-                var isSuperAdmin = await _userManagementService.IsUserSuperAdmin(username, domain);
+                var isSuperAdmin = await _userManagementService.IsUserSuperAdmin(username, domain, null);
                 if (isSuperAdmin)
                 {
                     return true;
@@ -346,7 +345,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // The exact type is compared, so only GroupContainerDto instances whose
                     // GroupType is AdministrationGroup count. Subclasses of GroupContainerDto are
                     // not counted.
-                    if (group.GetType() == typeof(GroupContainerDto) && ((GroupContainerDto)group).GroupType == GroupTypeEnum.AdministrationGroup)
+                    if (group.GetType() == typeof(GroupContainerDto) && ((GroupContainerDto)group).GroupType == GroupTypeEnum.AdminGroup)
                     {
                         adminGroupsForUser.Add((GroupContainerDto)group);
                     }

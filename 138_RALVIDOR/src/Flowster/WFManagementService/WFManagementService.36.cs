@@ -7,13 +7,11 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.CompositeKeys;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Security;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 
 namespace RALVIDOR.Flowster.WFManagementService
@@ -51,7 +49,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // collected as admin groups.
                     if (group.GetType() == typeof(GroupContainerDto))
                     {
-                        if (((GroupContainerDto)group).GroupType == GroupTypeEnum.Admin)
+                        if (((GroupContainerDto)group).GroupType == GroupTypeEnum.AdminGroup)
                         {
                             adminGroupsForUser.Add((GroupContainerDto)group);
                         }
@@ -114,9 +112,9 @@ namespace RALVIDOR.Flowster.WFManagementService
                 {
                     if (item.ChildType == GroupChildTypeEnum.User && user.Id == item.Id)
                         return true;
-                    if (item.ChildType == GroupChildTypeEnum.Workflow && user.Id == item.Id)
+                    if (item.ChildType == GroupChildTypeEnum.LocalUser && user.Id == item.Id)
                         return true;
-                    if (item.ChildType == GroupChildTypeEnum.ADUser)
+                    if (item.ChildType == GroupChildTypeEnum.User)
                     {
                         bool cachedValue = false;
                         if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -131,7 +129,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         }
                         if (cachedValue) return true;
                     }
-                    if (item.ChildType == GroupChildTypeEnum.ADGroup)
+                    if (item.ChildType == GroupChildTypeEnum.Group)
                     {
                         bool cachedValue = false;
                         if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -160,9 +158,9 @@ namespace RALVIDOR.Flowster.WFManagementService
                         {
                             if (item.ChildType == GroupChildTypeEnum.User && user.Id == item.Id)
                                 return true;
-                            if (item.ChildType == GroupChildTypeEnum.Workflow && user.Id == item.Id)
+                            if (item.ChildType == GroupChildTypeEnum.LocalUser && user.Id == item.Id)
                                 return true;
-                            if (item.ChildType == GroupChildTypeEnum.ADUser)
+                            if (item.ChildType == GroupChildTypeEnum.User)
                             {
                                 bool cachedValue = false;
                                 if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -177,7 +175,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 }
                                 if (cachedValue) return true;
                             }
-                            if (item.ChildType == GroupChildTypeEnum.ADGroup)
+                            if (item.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool cachedValue = false;
                                 if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -221,7 +219,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         // other runtime type is passed over.
                         if (child.GetType() == typeof(GroupChildDto))
                         {
-                            if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.ADGroup)
+                            if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.Group)
                             {
                                 GroupChildDto group = child as GroupChildDto;
                                 if (await _userManagementService.IsUserInGroup(samAccount, group.Identifier, domain, true, group.Domain, null, null))
@@ -235,13 +233,13 @@ namespace RALVIDOR.Flowster.WFManagementService
                                 if (user.Identifier.ToLower().Equals(samAccount.ToLower()) && user.Domain.ToLower().Equals(domain.ToLower()))
                                     return true;
                             }
-                            else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.Workflow)
+                            else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.LocalUser)
                             {
                                 GroupChildDto user = child as GroupChildDto;
                                 if (user.Identifier.ToLower().Equals(samAccount.ToLower()) && user.Domain.ToLower().Equals(domain.ToLower()))
                                     return true;
                             }
-                            else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.ADUser)
+                            else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.User)
                             {
                                 GroupChildDto user = child as GroupChildDto;
                                 if (await _userManagementService.IsUserInGroup(samAccount, user.Identifier, domain, true, user.Domain, null, null))
@@ -292,6 +290,22 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
         }
         /// <summary>
+        /// The direct child categories of a category, in their order, deleted ones left out.
+        /// </summary>
+        public async Task<List<WorkflowCategoryDto>> GetSubCatsFirstLevel(int id)
+        {
+            try
+            {
+                return (await _flowsterContext.Category.Where(c => c.ParentId == id && c.IsDeleted != true)
+                    .OrderBy(c => c.OrderIndex).ToListAsync()).Select(c => new WorkflowCategoryDto(c)).ToList();
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogException("GetSubCatsFirstLevel()", ex);
+                throw ex;
+            }
+        }
+        /// <summary>
         /// Pre-order and recursive: each child Id is followed by all of its descendants before the
         /// next sibling. For example, if category 1 has children 2 and 3, and 2 has child 4, the
         /// result is [2, 4, 3]. This runs one query per category visited.
@@ -325,7 +339,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             List<Workflow> result = new List<Workflow>();
             try
             {
-                result = await _approvalManagementService.GetSpecialPersistedWorkflows(username, groupChildID, WorkflowTypeEnum.WorkflowFromThin, null);
+                result = await _approvalManagementService.GetSpecialPersistedWorkflows(username, groupChildID, WorkflowTypeEnum.WaitForMoreInput, null);
             }
             catch (Exception ex)
             {
@@ -342,7 +356,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             Workflow result = new Workflow();
             try
             {
-                List<Workflow> resultList = await _approvalManagementService.GetSpecialPersistedWorkflows(username, groupChildID, WorkflowTypeEnum.WorkflowFromThin, guid);
+                List<Workflow> resultList = await _approvalManagementService.GetSpecialPersistedWorkflows(username, groupChildID, WorkflowTypeEnum.WaitForMoreInput, guid);
                 result = resultList.FirstOrDefault();
             }
             catch (Exception ex)
@@ -360,7 +374,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             List<Workflow> result = new List<Workflow>();
             try
             {
-                result = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.WorkflowFromThin, null);
+                result = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.WaitForMoreInput, null);
             }
             catch (Exception ex)
             {

@@ -10,19 +10,13 @@ using System.Text;
 using System.Threading.Tasks;
 using DtoDatabase = RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using Dtoc = RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
-using User = RALVIDOR.Flowster.DAL.DtoLibrary.Database.User;
-using Group = RALVIDOR.Flowster.DAL.DtoLibrary.Database.SecurityGroup;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
 using System.IO;
 using System.Xml.Serialization;
-using ColType = RALVIDOR.Flowster.DAL.DtoLibrary.Database.CollectionType;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.EventManagement;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.FlowsterInstances;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Categories;
 using RALVIDOR.Helpers.Cryptography;
 using Category = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Category;
-using RALVIDOR.Flowster.DAL.DtoLibrary.SP_Result;
 using System.Xml;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
@@ -416,7 +410,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                             // Type stays null for every runtime type except TDM, which sets it to
                             // true. It is never set to false here.
                             bool? type = null;
-                            if (FlowsterEnumRuntimeType.TDM == (FlowsterEnumRuntimeType)runtimeType)
+                            if (runtimeType == 3)
                             {
                                 type = true;
                             }

@@ -8,17 +8,14 @@ using System;
 using System.Linq;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using Log = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Log;
-using Activity = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Activity;
-using Trigger = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Trigger;
 using Workflow = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Workflow;
-using Modules = RALVIDORDictionary.Namings.Assets.Modules;
-using RALVIDORDictionary.Namings.Webservices;
 
 
 namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
+#if LEFT_OUT // called nowhere; Workflow.WorkflowType.TYPE_APPROVAL_WITH_VALUES exists nowhere
         /// <summary>
         /// Builds a reviewer record for a run paused on an approval-with-values step. The group key
         /// pairs the blocked instance with its log, and the elements are that run's approval
@@ -55,7 +52,9 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return workflow;
         }
+#endif
 
+#if LEFT_OUT // called nowhere; Workflow.WorkflowType.TYPE_APPROVAL exists nowhere
         /// <summary>
         /// Builds the record for a plain approval step, with the same key, loading and ordering
         /// rules as the with-values case.
@@ -86,5 +85,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             };
             return workflow;
         }
+#endif
     }
 }

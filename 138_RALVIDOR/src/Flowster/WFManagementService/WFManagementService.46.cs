@@ -6,10 +6,7 @@ using RALVIDOR.Flowster.ClientsManagementService;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DbOperationModels;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Helpers.Extensions;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
@@ -18,35 +15,15 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Code.Exceptions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Code.Exceptions.Request;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Code.Exceptions.Service;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DbOperationModels.Workflow;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels.Approvals;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels.Clients;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels.Language;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels.Licence;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels.Parameters;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels.Permissions;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels.Users;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoModels.Webservice;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Additional;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Language;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permission;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
-using RALVIDOR.Flowster.UserManagementService.Enums;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.UserManagementService.Models;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.WFManipulationServices;
-using TalveNix;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
@@ -60,16 +37,14 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Xml.Linq;
 using RALVIDOR.Flowster;
-using Timer = System.Timers.Timer;
-using static RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Constants.Constants;
-using RALVIDOR.Flowster.Approvals.Db;
 
+using Timer = System.Timers.Timer;
 namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
         #region GetWorkflowSnippets()
-        public async Task<List<WfSnippetDto>> GetWorkflowSnippets(List<string> 
+        public async Task<List<WfSnippetDto>> GetMatchingWorkflowSnippets(List<string> 
             matchingNames)
         {
             // This starts empty so that a failed query returns an empty list, which the caller
@@ -130,6 +105,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         }
         #endregion
 
+#if LEFT_OUT // called nowhere; WfParameter has no Repeat/DataType/LinkedTo/Assembly/Class/Method/WebMethod columns
         /// <summary>
         /// Returns the PARAMETERS element only when every parameter group has at least one
         /// parameter. It returns null when there are no groups, when any group is empty, when the
@@ -239,5 +215,6 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
             return null;
         }
+#endif
     }
 }

@@ -21,11 +21,11 @@ namespace RALVIDOR.Flowster.WFManagementService
         /// but submitted or may see as an admin. Each entry pairs the step with its first pending
         /// workflow.
         /// </summary>
-        public async Task<Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>> GetTimestampsApprovalWithValues(string wfGuid, int idGroupChild)
+        public async Task<Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>> GetTimestampsApprovalWithValues(int idGroupChild, string wfGuid = null)
         {
             // A null or empty wfGuid covers every workflow. Only pending approval activities are
             // read.
-            var approvals = await _flowsterContext.ActivityApprovalDetail.Where(apd => (string.IsNullOrEmpty(wfGuid) || apd.WfGuid == wfGuid) && apd.Status == ApprovalDetailsStatusEnum.Pending.ToString() && apd.ActivityType == (int)ActivityType.ApprovalActivity).ToListAsync();
+            var approvals = await _flowsterContext.ActivityApprovalDetail.Where(apd => (string.IsNullOrEmpty(wfGuid) || apd.WfGuid == wfGuid) && apd.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString() && apd.ActivityType == (int)ActivityType.Approval).ToListAsync();
             var wfs = new List<Workflow>();
 
             // Both keys are always present, so callers can index either one even when nothing
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                     if (canUserVote || ((activityApprovalDetailDto.IdGroupChildSubmittedBy == idGroupChild || useriSAdmin || useriSWindowsAdmin) && !result[canUserVote].Any(r => r.Item1.Id == activityApprovalDetailDto.Id)))
                     {
-                        var wflist = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.pending, item.WfGuid);
+                        var wflist = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, item.WfGuid);
                         // A step with no pending workflow for its WfGuid goes into neither list.
                         if (wflist.Any())
                         {

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DtoFlowster;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
@@ -21,21 +20,17 @@ using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using Microsoft.CSharp.RuntimeBinder;
-using RALVIDOR.Workflow;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Extensions;
-using RALVIDOR.Flowster.SchedulerService.WorkflowEngine;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.InboxTable;
 using System.Diagnostics.Eventing.Reader;
 using System.Security.Principal;
 using Formatting = Newtonsoft.Json.Formatting;
@@ -90,17 +85,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
         }
 
-        public async Task<string> GetWorkflowSource(int timestampId)
-        {
-            // Uses the same projection as the icon lookup but without the try. An unknown id
-            // throws straight to the caller.
-            return (await _flowsterContext.WfTimestamp.Select(a => new
-                {
-                    a.Id, a.Source
-                }).
-                FirstOrDefaultAsync(f => f.Id == timestampId)).Source;
-        }
-
+#if LEFT_OUT // called only by GetAllTimestamps; WfTimestamp has no VersionId/TimeStamp
         /// <summary>
         /// Returns the version's newest timestamp by TimeStamp, or null when the version has none.
         /// </summary>
@@ -113,6 +98,18 @@ namespace RALVIDOR.Flowster.WFManagementService
             return qry == null
                 ? (int?)null
                 : qry.Id;
+        }
+#endif
+
+        public async Task<string> GetWorkflowSource(int timestampId)
+        {
+            // Uses the same projection as the icon lookup but without the try. An unknown id
+            // throws straight to the caller.
+            return (await _flowsterContext.WfTimestamp.Select(a => new
+                {
+                    a.Id, a.Source
+                }).
+                FirstOrDefaultAsync(f => f.Id == timestampId)).Source;
         }
 
         public async Task<string> GetWorkflowStatus(string wfGuid)
@@ -129,24 +126,24 @@ namespace RALVIDOR.Flowster.WFManagementService
                             return "Completed";
                         case WorkflowStateEnum.Started:
                             return "Started";
-                        case WorkflowStateEnum.Exception:
+                        case WorkflowStateEnum.UnhandledException:
                             return "Exception";
                         case WorkflowStateEnum.Terminated:
                             return "Terminated";
                         case WorkflowStateEnum.Persisted:
-                        // These five engine states all report as "Persisted".
-                        case WorkflowStateEnum.Unloaded:
-                        case WorkflowStateEnum.Idle:
-                        case WorkflowStateEnum.Restarted:
-                        case WorkflowStateEnum.Deferred:
+                        // The persisted and waiting states all report as "Persisted".
+                        case WorkflowStateEnum.PersistedUntil:
+                        case WorkflowStateEnum.WaitingForEvent:
+                        case WorkflowStateEnum.WaitingForMoreInput:
+                        case WorkflowStateEnum.WaitingForApproval:
                             return "Persisted";
                         case WorkflowStateEnum.Aborted:
                             return "Aborted";
-                        case WorkflowStateEnum.ApprovalExpired:
+                        case WorkflowStateEnum.Expired:
                             return "Expired";
-                        case WorkflowStateEnum.ApprovalDenied:
+                        case WorkflowStateEnum.Denied:
                             return "Denied";
-                        case WorkflowStateEnum.Error:
+                        case WorkflowStateEnum.RuntimeError:
                             return "Error";
                     }
                 }
@@ -162,6 +159,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             return string.Empty;
         }
 
+#if LEFT_OUT // called nowhere; see GetTimestampList
         public async Task<List<WorkflowTimestampDto>> GetAllTimestamps(bool hasSource, bool hasScreenshot, bool hasSkipParents, bool skipIcon, int versionId)
         {
             var id = await this.getLastWfTimestamp(versionId);
@@ -171,7 +169,9 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return await this.GetTimestampList(hasSource, hasScreenshot, hasSkipParents, skipIcon, id);
         }
+#endif
 
+#if LEFT_OUT // called only by GetAllTimestamps; WfTimestamp has no ParentId/VersionId chain
         private async Task<List<WorkflowTimestampDto>> GetTimestampList(bool hasSource, bool hasScreenshot, bool hasSkipParents, bool skipIcon, int? latestTimestamp)
         {
             try
@@ -214,5 +214,6 @@ namespace RALVIDOR.Flowster.WFManagementService
                 return new List<WorkflowTimestampDto>();
             }
         }
+#endif
     }
 }

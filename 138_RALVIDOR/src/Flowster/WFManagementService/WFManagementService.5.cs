@@ -3,9 +3,6 @@ using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Context;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ElnExport;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
@@ -20,9 +17,6 @@ namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
-        private FlowsterContext _flowsterContext;
-        private IApprovalManagementService _approvalManagementService;
-        private ILoggingService _loggingService;
         /// <summary>
         /// Returns true even when no pending, log or approval row matches the guid; false only when
         /// an exception reaches the outer catch.
@@ -95,8 +89,8 @@ namespace RALVIDOR.Flowster.WFManagementService
                 {
                     await _flowsterContext.SaveChangesAsync();
                 }
-                // Only the last matching approval row is cancelled.
-                var elem = await _flowsterContext.ActivityApprovalDetail.LastOrDefaultAsync(x => x.WfGuid == guid);
+                // Only the last matching approval row (highest Id) is cancelled.
+                var elem = await _flowsterContext.ActivityApprovalDetail.Where(x => x.WfGuid == guid).OrderBy(x => x.Id).LastOrDefaultAsync();
                 if (elem != null)
                 {
                     await _approvalManagementService.StopApprovalFromActivity(elem.Id);
@@ -137,7 +131,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             try
             {
                 //Try starting autostart workflow
-                var timestamps = await GetWorkflowTimestamps();
+                var timestamps = await GetWorkflowTimestamps(false);
                 var autostartWfsTimestamps = timestamps.Where(x => x.IsAutostart);
                 // An exception for any one workflow, for example a null Parent chain, ends the
                 // loop, so later auto-start workflows are not attempted in that call.
@@ -160,7 +154,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         param.Source = (await GetWorkflowTimestamp(wf.Id, true)).CleanedSource;
                         param.WorkflowDisplayName = wf.Parent.Parent.DisplayName;
                         param.TimestampId = wf.Id;
-                        param.RuntimeType = RestApi.Infrastructure.Enums.RuntimeTypeEnum.NonProgrammable;
+                        param.RuntimeType = RestApi.Infrastructure.Enums.RuntimeTypeEnum.Default;
                         param.IdLinuxRuntimeGroup = wf.IdLinuxRuntimeGroup; ;
                         param.IdRuntimeGroup = wf.IdRuntimeGroup;
                         param.IdExecutionAgent = -1;

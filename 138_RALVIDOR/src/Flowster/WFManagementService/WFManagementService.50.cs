@@ -6,45 +6,23 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.Group;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
 using Microsoft.EntityFrameworkCore;
 using Category = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Category;
 using Group = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Group;
-using UserGroup = RALVIDOR.Flowster.DAL.DtoLibrary.Database.UserGroup;
 using WebAPIModel = RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.WFManagementService.Helpers;
 using Microsoft.EntityFrameworkCore.Storage;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
-using RALVIDOR.Flowster.WFManagementService.Exceptions;
-using WorkflowStepTypes = RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowStepTypes;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.Hierarchy;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RestApiInfrastructure = RALVIDOR.Flowster.RestApi.Infrastructure;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowStepParameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
-using WorkflowStepParameterTypes = RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowStepParameterTypes;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowStepParameters.Settings;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowStepParameters.Input;
 using Microsoft.Extensions.Logging;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Action;
-using Parameter = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Action.Parameter;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Configuration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Base;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using System.Net.Cache;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Compatibility;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Schedule;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Eventing;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Metadata;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Webservice;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowVersions;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Enums;
 
 namespace RALVIDOR.Flowster.WFManagementService
 {
@@ -60,7 +38,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             // The cast assumes every group from GetAllGroupsAsync is a GroupContainerDto; any
             // other type throws here, outside the try, so that exception reaches the caller
             // unlogged. Only groups of type User can grant blanket access.
-            var parentGroups = groups.Where(grp => ((GroupContainerDto) grp).GroupType == GroupTypeEnum.User);
+            var parentGroups = groups.Where(grp => ((GroupContainerDto) grp).GroupType == GroupTypeEnum.UserGroup);
             // This is decided once per call. When true, every default release of every version is
             // admitted without checking its own assignments.
             bool WfAccess = false;
@@ -83,7 +61,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         break;
                     }
 
-                    if (childGroup.ChildType == GroupChildTypeEnum.Ad && userID == childGroup.Id)
+                    if (childGroup.ChildType == GroupChildTypeEnum.User && userID == childGroup.Id)
                     {
                         WfAccess = true;
                         break;
@@ -91,7 +69,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
                     // The ChildType test comes first so that the awaited directory lookup runs
                     // only for children of that type.
-                    if (childGroup.ChildType == GroupChildTypeEnum.AdUser &&
+                    if (childGroup.ChildType == GroupChildTypeEnum.User &&
                         await _userManagementService.IsUserInGroup(username, childGroup.Identifier,
                             domain, true, childGroup.Domain))
                     {
@@ -99,7 +77,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         break;
                     }
 
-                    if (childGroup.ChildType == GroupChildTypeEnum.AdServices &&
+                    if (childGroup.ChildType == GroupChildTypeEnum.Group &&
                         await _userManagementService.IsUserInGroup(username, childGroup.Identifier,
                             domain, true, childGroup.Domain))
                     {
@@ -169,7 +147,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                             break;
                                         }
                                     }
-                                    else if (group.ChildType == GroupChildTypeEnum.Ad && userID == group.Id)
+                                    else if (group.ChildType == GroupChildTypeEnum.User && userID == group.Id)
                                     {
                                         if (!usrTimestamps.Contains(timestamp))
                                         {
@@ -177,7 +155,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                             break;
                                         }
                                     }
-                                    else if (group.ChildType == GroupChildTypeEnum.AdUser &&
+                                    else if (group.ChildType == GroupChildTypeEnum.User &&
                                              await _userManagementService.IsUserInGroup(username, group.Identifier,
                                                  domain, true, group.Domain))
                                     {
@@ -187,7 +165,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                             break;
                                         }
                                     }
-                                    else if (group.ChildType == GroupChildTypeEnum.AdServices &&
+                                    else if (group.ChildType == GroupChildTypeEnum.Group &&
                                              await _userManagementService.IsUserInGroup(username,
                                                  group.Identifier,
                                                  domain, true, group.Domain) &&
@@ -224,7 +202,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                     break;
                                                 }
                                             }
-                                            else if (group.ChildType == GroupChildTypeEnum.Ad && userID == gGroup.Id)
+                                            else if (group.ChildType == GroupChildTypeEnum.User && userID == gGroup.Id)
                                             {
                                                 if (!usrTimestamps.Contains(timestamp))
                                                 {
@@ -233,7 +211,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                     break;
                                                 }
                                             }
-                                            else if (group.ChildType == GroupChildTypeEnum.AdUser &&
+                                            else if (group.ChildType == GroupChildTypeEnum.User &&
                                                      await _userManagementService.IsUserInGroup(username,
                                                          group.Identifier,
                                                          domain, true, group.Domain))
@@ -245,7 +223,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                                                     break;
                                                 }
                                             }
-                                            else if (group.ChildType == GroupChildTypeEnum.AdServices &&
+                                            else if (group.ChildType == GroupChildTypeEnum.Group &&
                                                      await _userManagementService.IsUserInGroup(username,
                                                          group.Identifier,
                                                          domain, true, group.Domain) &&

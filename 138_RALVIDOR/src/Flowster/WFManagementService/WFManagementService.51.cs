@@ -1,45 +1,30 @@
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.CommonDtos;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DatabaseViews;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Dtos;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
-using RALVIDOR.Flowster.CommonMethodsService;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
-using RALVIDOR.Flowster.LicensingManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ApiSettings;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
-using RALVIDOR.Flowster.SettingsProvider;
-using RALVIDOR.Flowster.TenantManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
-using RALVIDOR.Flowster.WebserviceManagementService.Models;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
-using TalveNix.Common;
-using TalveNix.Common.TempInput;
-using TalveNix.Common.Helpers;
 using Microsoft.EntityFrameworkCore.Metadata;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.WebserviceManagementService.Common;
 using Microsoft.EntityFrameworkCore;
 using System.Data;
 
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Options;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.ClassReader;
 using Microsoft.Extensions.Options;
 
 namespace RALVIDOR.Flowster.WFManagementService
@@ -52,7 +37,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         /// Returns categories as a tree whose roots have ParentId -1, with subcategories nested
         /// beneath them, except when id is -2.
         /// </summary>
-        public async Task<List<WorkflowCategoryDto>> GetWorkflows(int parentId = -1, int id = -2, bool ignoreTranslations = false)
+        public async Task<List<WorkflowCategoryDto>> GetWorkflowsTree(int parentId = -1, int id = -2, bool ignoreTranslations = false)
         {
             List<WorkflowCategoryDto> categories = new List<WorkflowCategoryDto>();
             List<WorkflowCategoryDto> categoriesTree = new List<WorkflowCategoryDto>();
@@ -109,7 +94,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     {
                         // This is a linear search per child, so building takes time proportional
                         // to the square of the category count.
-                        WorkflowCategoryDto parent = categories.FirstOrDefault(c => c.Id == wf.ParentId);
+                        WorkflowCategoryDto parent = categories.FirstOrDefault(c => c.IdCategory == wf.ParentId);
                         if (parent != null)
                         {
                             parent.WorkflowSubCategories.Add(wf);
@@ -117,7 +102,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     }
                     else
                     {
-                        WorkflowCategoryDto parent = categories.FirstOrDefault(c => c.Id == wf.ParentId);
+                        WorkflowCategoryDto parent = categories.FirstOrDefault(c => c.IdCategory == wf.ParentId);
                         if (parent != null)
                         {
                             parent.WorkflowSubCategories.Add(wf);

@@ -7,31 +7,16 @@ namespace RALVIDOR.Flowster.WFManagementService
     using System.Threading.Tasks;
     using DAL.DtoLibrary.Contexts;
     using DAL.DtoLibrary.Database;
-    using Flowster.Common;
     using Flowster.CompatibilityManagementService.Interfaces;
     using Flowster.DAL.DtoLibrary.Database.Enums;
-    using Flowster.DAL.DtoLibrary.Dtos;
-    using Flowster.DAL.DtoLibrary.Enums;
-    using Flowster.DAL.DtoLibrary.Library;
-    using Flowster.DAL.DtoLibrary.Models.Workflow;
     using Flowster.LanguageManagementService.Interfaces;
     using Flowster.LicenseManagementService.Interfaces;
     using Flowster.LoggingService.Interfaces;
     using Flowster.PermissionsManagementService.Interfaces;
     using Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-    using Flowster.RestApi.Infrastructure.Models.Wf;
-    using Flowster.WFManagementService.Enums;
-    using Flowster.WFManagementService.Factories;
     using Flowster.WFManagementService.Interfaces;
-    using Flowster.WFManagementService.Library;
-    using Flowster.WFManagementService.Library.Helpers;
-    using TalveNix.Flowster.PackageLibrary;
-    using Kendo.Mvc.UI;
     using Microsoft.EntityFrameworkCore;
-    using Microsoft.Extensions.Logging.EventLog;
-    using Models.Workflow.Web;
     using Newtonsoft.Json;
-    using RestApi.Infrastructure.Models.Wf.Widget;
     using UserManagementService.Interfaces;
     using WebserviceManagementService.Interfaces;
 
@@ -41,7 +26,7 @@ namespace RALVIDOR.Flowster.WFManagementService
         /// Returns true once the approval records are built, or false after logging any exception
         /// raised along the way; no exception leaves this method.
         /// </summary>
-        private async Task<bool> PrepareActivityApprovalProcess(int tenantId)
+        public async Task<bool> PrepareActivityApprovalProcess(int tenantId)
         {
             try
             {

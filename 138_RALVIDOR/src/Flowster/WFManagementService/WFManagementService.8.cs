@@ -1,11 +1,6 @@
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.AssetManagementService;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WebserviceManagement;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ParameterManagementService;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.EmailManagementService;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
@@ -16,7 +11,6 @@ using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
-using RALVIDOR.Flowster.AssetManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
@@ -91,7 +85,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             reportingDataDto.TaskTimestamp = timestamp.Timestamp.ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture);
             reportingDataDto.StartedBy = group.Domain + "\\" + group.Identifier;
             reportingDataDto.StartedAt = log.StartTimestamp.ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture);
-            reportingDataDto.OverallStatus = log.WorkflowStatusId.GetOverallStatus();
+            reportingDataDto.OverallStatus = EnumHelper.GetOverallStatus(log.WorkflowStatusId);
             reportingDataDto.WorkflowStatusId = log.WorkflowStatusId;
             // A null Nullable<DateTime>.ToString() gives an empty string, so an unfinished run
             // reports "".

@@ -1,19 +1,11 @@
 using RALVIDOR.Helpers;
-using RALVIDOR.MultiThreading.Common;
-using RALVIDOR.Economos.DMTemplate.Common.Models;
 using RALVIDOR.Exceptions;
-using RALVIDOR.Flowster.DAL.VisionLibrary;
-using RALVIDOR.Flowster.DT.Common.Models;
-using RALVIDOR.Flowster.DT.Common.Models.Reporting;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assets;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authorization;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
@@ -23,64 +15,34 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
-using System.Linq.Dynamic.Core;
 using System.Text;
 using System.Threading.Tasks;
 using System.Timers;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
-using RALVIDOR.Flowster.AssetsManagementService.Attributes;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
-using RALVIDOR.Flowster.ClientsManagementService.Attributes;
 using RALVIDOR.Flowster.ClientsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Flowster.CompatibilityManagementService.Models;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Flowster.ParametersManagementService.Models;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
-using RALVIDOR.Flowster.PermissionsManagementService.Models;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
-using RALVIDOR.Flowster.SettingsService.Interfaces;
-using RALVIDOR.Flowster.SettingsService.Models;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.WFManagementService.Models;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Flowster.ModuleSource.Services.LicenseManagementService;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
-using RALVIDOR.Flowster.ModuleSource.Models.WebserviceManagement;
-using RALVIDOR.Flowster.FileVisionService.Interfaces;
-using RALVIDOR.Code.XmlUtility;
 using System.Xml.Serialization;
 using System.Text.RegularExpressions;
-using I_RALVIDOR.SharedModel;
-using I_RALVIDOR.SharedService.Interfaces;
-using RestApiInfrastructure = RALVIDOR.Flowster.RestApi.Infrastructure;
-using RALVIDOR.Economos.DM.Web.Data.Helpers;
 
+using RestApiInfrastructure = RALVIDOR.Flowster.RestApi.Infrastructure;
 namespace RALVIDOR.Flowster.WFManagementService
 {
     public partial class WFManagementService : IWFManagementService
     {
-        #region private members
-
-        private FlowsterContext _flowsterContext;
-
-        private IUserManagementService _userManagementService;
-
-        private IParametersManagementService _parametersManagementService;
-
-        private IApprovalManagementService _approvalManagementService;
-
-        private ILoggingService _loggingService;
-
-        #endregion private members
-
         /// <summary>
         /// Decodes a run's stored parameter bytes into name/value strings for the log view. Binary
         /// data is read directly and XML data goes through the legacy path. Any other failure is
@@ -94,7 +56,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             {
                 // Asking for an exception on XML content sends older XML-serialized parameters to
                 // the catch below instead of returning a result.
-                Dictionary<string, object> paramsFromRun = Serialization.DeserializeObject<Dictionary<string, object>>(binaryParameters, fixEncryptedStringBeforeBinaryDeserialization: false, printDebug: true, throwExceptionIfXMLDeserialization: true);
+                Dictionary<string, object> paramsFromRun = Serialization.DeserializeObject<Dictionary<string, object>>(binaryParameters, false, true, throwExceptionIfXMLDeserialization: true);
                 output = await GetOutputParametersLog(paramsFromRun, log);
             }
             catch (XMLSerializationDeprecatedException ex)
@@ -362,180 +324,9 @@ namespace RALVIDOR.Flowster.WFManagementService
 
         #region Exclusive
 
-        /// <summary>
-        /// Check if there is no other workflow running with this name on exclusive mode
-        /// </summary>
-        /// <param name="wfTimestamp"></param>
-        /// <param name="wfStartParams"></param>
-        /// <returns></returns>
-        public async Task<bool> ExclusiveModeCheck(WorkflowTimestampDto wfTimestamp, WorkflowStartParametersDto wfStartParams)
-        {
-            var timestampId = wfTimestamp.Id;
-
-            var moduleId = _flowsterContext.WfTimestamp.Where(x => x.Id == timestampId).Select(x => x.ModuleId).FirstOrDefault();
-
-            // Tenant 0 skips the module authorization check entirely.
-            if (wfStartParams != null && wfStartParams.IdTenant != 0)
-            {
-                //foreach authorization, the module should be the same
-                var authorzationList = _flowsterContext.Authorization.Where(a => a.IdTenant == wfStartParams.IdTenant).Select(a => a.Module).ToList();
-
-                //if the module is in that authorization list
-                if (authorzationList.Contains(moduleId))
-                {
-                    //and if the module id from the wf is not a known module
-                    if (!Enum.TryParse(moduleId, out ModuleEnum parsedModuleId))
-                    {
-                        var module = _flowsterContext.Module.Where(m => m.ModuleId == moduleId).FirstOrDefault();
-                        if ((module != null) && !authorzationList.Contains(module.ModuleId))
-                        {
-                            return false;
-                        }
-                    }
-                }
-            }
-
-            //but prepare the query to see if something is already running
-            var test = _flowsterContext.WfLog.Where(wl =>
-                    wl.IdWfTimestamp == timestampId && wl.IdTenant == wfStartParams.IdTenant
-            );
-
-            if (wfStartParams.IsEntityTasks == true)
-            {
-                // Entity tasks narrow the check to the same user and entity. PreviousResults must
-                // be set when IsEntityTasks is true.
-                test = test.Where(x => x.IdGroupChild == wfStartParams.IdGroupChild && x.IdEntity == wfStartParams.PreviousResults.Id);
-            }
-
-            // Only level 1 adds a filter, narrowing to the same server. Every other value leaves
-            // the tenant-wide query built above unchanged.
-            switch (wfTimestamp.ExclusiveLevel)
-            {
-                case 1: // Local (If a timestamp is running don't start another one)
-                    test = test.Where(x => x.IdServer == wfStartParams.IdServer);
-                    break;
-
-                case 2: // Tenant (If a timestamp is running in the same tenant don't start another one)
-                        // No need to filter because it is already filtered by tenant
-                    break;
-
-                case 3:
-                    break;
-
-                case 4: // Off
-                    break;
-
-                default: // no case selected --> this is the same as Off
-                    break;
-            }
-
-            // Only existence matters. The projection limits the query to these columns rather than
-            // loading whole rows.
-            var wfNotFinished = await test.Select(x => new {
-                    x.Id,
-                    x.IdWfTimestamp,
-                    x.IdServer,
-                    x.IdTenant,
-                    x.StartTimestamp,
-                    x.EndTimestamp,
-                    x.BookmarkHash,
-                    x.Guid,
-                    x.IdGroupChild
-            }).FirstOrDefaultAsync();
-
-            // False means the start is blocked; true means the run may go ahead.
-            if (wfNotFinished != null)
-            {
-                return false;
-            }
-
-            return true;
-        }
-
         #endregion Exclusive
 
         #region ActivityApproval
-
-        /// <summary>
-        /// Gets persisted workflows of a specific user, including approval bookmarks and parameters
-        /// with parameters
-        /// </summary>
-        /// <param name="idGroupChild"></param>
-        /// <returns></returns>
-        public async Task<Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>> GetTimestampsApprovalWithValues(int idGroupChild, string wfGuid = null)
-        {
-            try
-            {
-                var pendingTaskTimestamps = await _approvalManagementService.GetSpecialPersistedWorkflows(null, idGroupChild,
-                    WorkflowTypeEnum.ApprovalBookmark, wfGuid);
-                var inProgressTaskTimestamps = _approvalManagementService.GetInProgressPendingWorkflows(idGroupChild);
-
-                // Only the true key carries data; the false entry is always null.
-                var output = new Dictionary<bool, List<Tuple<ActivityApprovalDetailDto, Workflow>>>
-                {
-                    { true, new List<Tuple<ActivityApprovalDetailDto, Workflow>>()},
-                    { false, null}
-                };
-
-                //pending approval
-                foreach (var ts in pendingTaskTimestamps.Where(ts => (ts.ActivityApprovalDetails?.Any()).GetValueOrDefault()))
-                {
-                    foreach (var appDetail in ts.ActivityApprovalDetails)
-                    {
-                        var selectedBookmarkWithValues = await GetSelectedBookmark(SelectedParams(appDetail.BookmarkHash),
-                            SelectedRole(appDetail.BookmarkHash));
-                        var wfTs = new Workflow()
-                        {
-                            Timestamp = ts,
-                            SelectedBookmarkWithValues = selectedBookmarkWithValues,
-                            StartedAt = appDetail.StartTimestamp,
-                            Activity = await GetActivityFromTs(ts)
-                        };
-
-                        // Approvals that need all role users or only one of them are parked in the
-                        // in-progress collection. The loop below iterates that same collection, so
-                        // they are rebuilt there from their timestamps. All other roles go
-                        // straight into the result.
-                        var container = wfTs.SelectedBookmarkWithValues.SelectedRole.Role.Equals(ApprovalConditionUsersEnum.AllApprovingRoleUsers) ||
-                                        wfTs.SelectedBookmarkWithValues.SelectedRole.Role.Equals(ApprovalConditionUsersEnum.OnlyOneAppRoleUser)
-                            ? inProgressTaskTimestamps
-                            : output[true];
-
-                        container.Add(new Tuple<ActivityApprovalDetailDto, Workflow>(appDetail, wfTs));
-                    }
-                }
-
-                //inProgress waiting for rest of users to approve
-                foreach (var it in inProgressTaskTimestamps)
-                {
-                    var ts = await GetWorkflowTimestamp(it.Item2.ActivityApprovalDetail.IdWfTimestamp);
-                    var wfTs = new Workflow()
-                    {
-                        Timestamp = ts,
-                        StartedAt = it.Item2.StartedAt,
-                        Activity = await GetActivityFromTs(ts),
-                        AssemblyData = await GetAssemblyDataFromTs(ts),
-                        SelectedBookmarkWithValues = new SelectedApprovingRolesDto()
-                        {
-                            ToActivity = it.Item2.ToActivity,
-                            SelectedRole = new ApprovingRoleDto()
-                            {
-                                CompletedRolesAndUsers = it.Item2.RolesAndUsers
-                            }
-                        }
-                    };
-
-                    output[true].Add(new Tuple<ActivityApprovalDetailDto, Workflow>(it.Item2.ActivityApprovalDetail, wfTs));
-                }
-
-                return output;
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("GetTimestampsApprovalWithValues()", ex);
-                throw ex;
-            }
-        }
 
         /// <summary>
         /// Receive a workflow by Guid if exists pendind by ActivityApproval
@@ -547,7 +338,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             try
             {
                 var pendingWorkflows = await _approvalManagementService.GetSpecialPersistedWorkflows(null, null,
-                   WorkflowTypeEnum.ApprovalBookmark, guid);
+                   WorkflowTypeEnum.Approval, guid);
 
                 if (pendingWorkflows.Any())
                 {
@@ -563,6 +354,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             return null;
         }
 
+#if LEFT_OUT // ActivityApprovalDetailDto.SequentialApproval/ToActivity and SendPendingApprovalMail exist nowhere; the other copy (WFManagementService.52.cs) is foreign too
         /// <summary>
         /// Gets the user and roles that has to notified and also deletes the invalid pending workflows for the activity approvals (checks the sequential users)
         /// </summary>
@@ -640,6 +432,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 throw ex;
             }
         }
+#endif
 
         /// <summary>
         /// Updates the notified sequential user for an activity approval
@@ -784,6 +577,7 @@ namespace RALVIDOR.Flowster.WFManagementService
             }
         }
 
+#if LEFT_OUT // called only by the left-out approval builders of WFManagementService.43.cs; its Param type exists nowhere
         /// <summary>
         /// Extract the parameter ids from the provided bookmark, used on: SelectedBookmark
         /// </summary>
@@ -824,6 +618,7 @@ namespace RALVIDOR.Flowster.WFManagementService
 
             return serializedParams;
         }
+#endif
 
         /// <summary>
         /// Extract the serialized roles and days to continue, used on: SelectedBookmark

@@ -1,25 +1,14 @@
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.WFManagementService.Models;
-using RALVIDOR.Flowster.Utility.Common;
 using System.Data.Common;
 
 namespace RALVIDOR.Flowster.WFManagementService.Interfaces
 {
-    public interface IWFManagementService
+    public partial interface IWFManagementService
     {
-        Task<int> GetExecutionAgentsCount();
-        Task<int> GetWorkflowDisplayNameCount();
-    
-
         IQueryable<WfTimestamp> GetWfTimestampQuery();
         Task<byte[]> GetParametersFromDb(int idApprovalDetail);
-        /// <summary>
-        /// Returns -1 for an unknown category, 1 for a checkout, 2 for a schedule, and 0 when
-        /// neither blocks deletion.
-        /// </summary>
-        Task<int> CheckCategoryDeleted(int wfCategoryId, bool onlySchedule = false);
         
     }
 }
