@@ -6,7 +6,6 @@ using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using RALVIDOR.Flowster.HttpClientManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Attributes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Options;
 using Microsoft.EntityFrameworkCore;
