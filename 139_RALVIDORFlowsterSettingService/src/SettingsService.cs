@@ -18,6 +18,7 @@ using RALVIDOR.Flowster.SettingService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Setting;
 using RALVIDOR.Helpers;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.SettingService
 {
@@ -139,11 +140,11 @@ namespace RALVIDOR.Flowster.SettingService
         {
             try
             {
-                // These three Internal_ settings live in the master database and are matched by
+                // These three settings (LicenseBody, INSTALLPATH, InstallDate) live in the master database and are matched by
                 // lower-cased name. They are only updated when the master row already exists. With
                 // no such row, control falls through and the value is written to the tenant
                 // AppSetting table under the enum name.
-                if(settingName == SettingEnum.Internal_LicenseXMLBody){
+                if(settingName == SettingEnum.LicenseBody){
                     var masterAppSetting = _flowsterMasterContext.AppSetting.FirstOrDefault(a => a.Name.ToLower() == "licensebody");
 
                     if(masterAppSetting != null){
@@ -152,7 +153,7 @@ namespace RALVIDOR.Flowster.SettingService
                         return true;
                     }
 
-                } else if (settingName == SettingEnum.Internal_InstallPath){
+                } else if (settingName == SettingEnum.INSTALLPATH){
                     var masterAppSetting = _flowsterMasterContext.AppSetting.FirstOrDefault(a => a.Name.ToLower() == "installpath");
 
                     if(masterAppSetting != null){
@@ -161,7 +162,7 @@ namespace RALVIDOR.Flowster.SettingService
                         return true;
                     }
 
-                } else if (settingName == SettingEnum.Internal_InstallDate){
+                } else if (settingName == SettingEnum.InstallDate){
                     var masterAppSetting = _flowsterMasterContext.AppSetting.FirstOrDefault(a => a.Name.ToLower() == "installdate");
 
                     if(masterAppSetting != null){
@@ -238,13 +239,13 @@ namespace RALVIDOR.Flowster.SettingService
 
                 switch (settingName)
                 {
-                    case SettingEnum.Internal_LicenseXMLBody:
+                    case SettingEnum.LicenseBody:
                         var masterAppSetting = await _flowsterMasterContext.AppSetting.FirstOrDefaultAsync(a => a.Name.ToLower() == "licensebody");
 
                         if(masterAppSetting != null && !string.IsNullOrWhiteSpace(masterAppSetting.Value)){
 
                             // The license body is stored as given by SetSettingValue and decrypted
-                            // and validated only on read. Internal_LicenseBody below returns the
+                            // and validated only on read. LicenseBodyEncrypted below returns the
                             // same "licensebody" row without decryption. An empty or missing value
                             // falls through to the tenant lookup.
                             return Cryptography.Decrypt.DecryptAndValidateTripleDESLicense(masterAppSetting.Value, Globals.GetString(Globals.lsb));
@@ -252,7 +253,7 @@ namespace RALVIDOR.Flowster.SettingService
                         
                         break;
                         
-                    case SettingEnum.Internal_LicenseBody:
+                    case SettingEnum.LicenseBodyEncrypted:
                         var appSetting = await _flowsterMasterContext.AppSetting.FirstOrDefaultAsync(a => a.Name.ToLower() == "licensebody");
 
                         if (appSetting != null)
@@ -261,7 +262,7 @@ namespace RALVIDOR.Flowster.SettingService
                         }
                         break;
 
-                    case SettingEnum.Internal_InstallPath:
+                    case SettingEnum.INSTALLPATH:
                         var installPathAppSetting = await _flowsterMasterContext.AppSetting.FirstOrDefaultAsync(a => a.Name.ToLower() == "installpath");
 
                         if (installPathAppSetting != null)
@@ -270,7 +271,7 @@ namespace RALVIDOR.Flowster.SettingService
                         }
                         break;
 
-                    case SettingEnum.Internal_InstallDate:
+                    case SettingEnum.InstallDate:
                         var installDateAppSetting = await _flowsterMasterContext.AppSetting.FirstOrDefaultAsync(a => a.Name.ToLower() == "installdate");
 
                         if (installDateAppSetting != null)
@@ -296,7 +297,7 @@ namespace RALVIDOR.Flowster.SettingService
                 // A null domain also takes this branch, because IsNullOrEmpty treats it like an
                 // empty string. The result is the Ldap value of the first AD domain row, or null
                 // when the table is empty.
-                if (settingName == SettingEnum.RDS_LDAPLookupUrl && string.IsNullOrEmpty(domain))
+                if (settingName == SettingEnum.LDAP && string.IsNullOrEmpty(domain))
                 {
                     var qr = await ctx.AdDomains.FirstOrDefaultAsync();
                     setting = qr?.Ldap;
@@ -316,7 +317,7 @@ namespace RALVIDOR.Flowster.SettingService
 
                 // When no domain matches the name, the lookup continues to the generic AppSetting
                 // query by enum name.
-                if (settingName == SettingEnum.RDS_LDAPLookupUrl && domain != "")
+                if (settingName == SettingEnum.LDAP && domain != "")
                 {
                     var qv = await ctx.AdDomains.FirstOrDefaultAsync(a => a.Name.ToLower() == domain.ToLower());
 
@@ -1144,30 +1145,30 @@ namespace RALVIDOR.Flowster.SettingService
             {
                 // SetSettingValue returns only true or throws, so the response checks below never
                 // skip a step. The flag is stored as lower-case "true" or "false".
-                var response = await SetSettingValue(SettingEnum.LogClearing_ClearAutomatically, options.EnableAutomaticLogClearing.ToString().ToLower());
+                var response = await SetSettingValue(SettingEnum.clearLogs, options.EnableAutomaticLogClearing.ToString().ToLower());
 
                 if (options.EnableAutomaticLogClearing)
                 {
                     if (response)
-                        response = await SetSettingValue(SettingEnum.LogClearing_XValueOption, options.SelectedXValueOption);
+                        response = await SetSettingValue(SettingEnum.xOptionLogs, options.SelectedXValueOption);
 
                     if (response)
-                        response = await SetSettingValue(SettingEnum.LogClearing_XValue, options.XValue.ToString());
+                        response = await SetSettingValue(SettingEnum.xValueLogs, options.XValue.ToString());
 
                     // The last clearing date is reset in both branches, and its result does not
                     // affect the return value.
-                    await SetSettingValue(SettingEnum.LogClearing_LastClearingDate, "");
+                    await SetSettingValue(SettingEnum.lastDeleteLogs, "");
                 }
 
                 else
                 {
                     if (response)
-                        response = await SetSettingValue(SettingEnum.LogClearing_XValueOption, string.Empty);
+                        response = await SetSettingValue(SettingEnum.xOptionLogs, string.Empty);
 
                     if (response)
-                        response = await SetSettingValue(SettingEnum.LogClearing_XValue, string.Empty);
+                        response = await SetSettingValue(SettingEnum.xValueLogs, string.Empty);
 
-                    await SetSettingValue(SettingEnum.LogClearing_LastClearingDate, "");
+                    await SetSettingValue(SettingEnum.lastDeleteLogs, "");
                 }
 
                 return response;
@@ -1185,14 +1186,14 @@ namespace RALVIDOR.Flowster.SettingService
             {
                 var response = new AutomaticLogClearingOptionsVM();
 
-                response.SelectedXValueOption = await GetSettingValue(SettingEnum.LogClearing_XValueOption);
+                response.SelectedXValueOption = await GetSettingValue(SettingEnum.xOptionLogs);
 
-                var XValue = await GetSettingValue(SettingEnum.LogClearing_XValue);
+                var XValue = await GetSettingValue(SettingEnum.xValueLogs);
                 // An empty or missing XValue is reported as -1. A non-numeric value throws
                 // FormatException.
                 response.XValue = String.IsNullOrWhiteSpace(XValue) ? -1 :  int.Parse(XValue);
                 
-                var clearingSettingResult = await GetSettingValue(SettingEnum.LogClearing_ClearAutomatically);
+                var clearingSettingResult = await GetSettingValue(SettingEnum.clearLogs);
                 // A missing flag counts as disabled. Any other text must parse as a boolean.
                 response.EnableAutomaticLogClearing = !String.IsNullOrWhiteSpace(clearingSettingResult)  && bool.Parse(clearingSettingResult);
 
@@ -1435,7 +1436,7 @@ namespace RALVIDOR.Flowster.SettingService
                     var userTheme =
                         await
                             _flowsterContext.CustomTheme.FirstOrDefaultAsync(
-                                a => (a.UserId == theme.UserId) && (a.Type == (int) theme.Type));
+                                a => (a.UserId == theme.UserId) && (a.Type == (DAL.DtoLibrary.Database.Enums.CustomThemeType)(int) theme.Type));
 
                     if (userTheme != null)
                         return userTheme.Style;
@@ -1444,7 +1445,7 @@ namespace RALVIDOR.Flowster.SettingService
                 var theTheme =
                     await
                         _flowsterContext.CustomTheme.FirstOrDefaultAsync(
-                            a => (a.UserId == null) && (a.Type == (int) theme.Type));
+                            a => (a.UserId == null) && (a.Type == (DAL.DtoLibrary.Database.Enums.CustomThemeType)(int) theme.Type));
 
                 if (theTheme != null)
                     return theTheme.Style;
@@ -1469,7 +1470,7 @@ namespace RALVIDOR.Flowster.SettingService
                     var userTheme =
                         await
                             _flowsterContext.CustomTheme.FirstOrDefaultAsync(
-                                a => (a.UserId == theme.UserId) && (a.Type == (int) theme.Type));
+                                a => (a.UserId == theme.UserId) && (a.Type == (DAL.DtoLibrary.Database.Enums.CustomThemeType)(int) theme.Type));
 
                     if (userTheme != null)
                     {
@@ -1479,7 +1480,7 @@ namespace RALVIDOR.Flowster.SettingService
                     {
                         var tmpNewTheme = new CustomTheme();
                         tmpNewTheme.Style = theme.Style;
-                        tmpNewTheme.Type = theme.Type;
+                        tmpNewTheme.Type = (DAL.DtoLibrary.Database.Enums.CustomThemeType)theme.Type;
                         tmpNewTheme.UserId = theme.UserId;
 
                         await _flowsterContext.CustomTheme.AddAsync(tmpNewTheme);
@@ -1490,7 +1491,7 @@ namespace RALVIDOR.Flowster.SettingService
                     var theTheme =
                         await
                             _flowsterContext.CustomTheme.FirstOrDefaultAsync(
-                                a => (a.UserId == null) && (a.Type == (int) theme.Type));
+                                a => (a.UserId == null) && (a.Type == (DAL.DtoLibrary.Database.Enums.CustomThemeType)(int) theme.Type));
 
                     if (theTheme != null)
                     {
@@ -1500,7 +1501,7 @@ namespace RALVIDOR.Flowster.SettingService
                     {
                         var tmpNewTheme = new CustomTheme();
                         tmpNewTheme.Style = theme.Style;
-                        tmpNewTheme.Type = theme.Type;
+                        tmpNewTheme.Type = (DAL.DtoLibrary.Database.Enums.CustomThemeType)theme.Type;
 
                         await _flowsterContext.CustomTheme.AddAsync(tmpNewTheme);
                     }
@@ -1529,7 +1530,7 @@ namespace RALVIDOR.Flowster.SettingService
                     var userTheme =
                         await
                             _flowsterContext.CustomTheme.FirstOrDefaultAsync(
-                                a => (a.UserId == theme.UserId) && (a.Type == (int)theme.Type));
+                                a => (a.UserId == theme.UserId) && (a.Type == (DAL.DtoLibrary.Database.Enums.CustomThemeType)(int)theme.Type));
 
                     if (userTheme != null)
                         _flowsterContext.CustomTheme.Remove(userTheme);
@@ -1539,7 +1540,7 @@ namespace RALVIDOR.Flowster.SettingService
                     var theTheme =
                         await
                             _flowsterContext.CustomTheme.FirstOrDefaultAsync(
-                                a => (a.UserId == null) && (a.Type == (int)theme.Type));
+                                a => (a.UserId == null) && (a.Type == (DAL.DtoLibrary.Database.Enums.CustomThemeType)(int)theme.Type));
 
                     if (theTheme != null)
                         _flowsterContext.CustomTheme.Remove(theTheme);
@@ -1565,7 +1566,7 @@ namespace RALVIDOR.Flowster.SettingService
                     var userTheme =
                         await
                             _flowsterContext.CustomTheme.FirstOrDefaultAsync(
-                                a => (a.UserId == theme.UserId) && (a.Type == (int)theme.Type));
+                                a => (a.UserId == theme.UserId) && (a.Type == (DAL.DtoLibrary.Database.Enums.CustomThemeType)(int)theme.Type));
 
                     if (userTheme != null)
                         return true;
@@ -1574,7 +1575,7 @@ namespace RALVIDOR.Flowster.SettingService
                 var theTheme =
                     await
                         _flowsterContext.CustomTheme.FirstOrDefaultAsync(
-                            a => (a.UserId == null) && (a.Type == (int)theme.Type));
+                            a => (a.UserId == null) && (a.Type == (DAL.DtoLibrary.Database.Enums.CustomThemeType)(int)theme.Type));
 
                 if (theTheme != null)
                     return true;
@@ -1620,9 +1621,9 @@ namespace RALVIDOR.Flowster.SettingService
 
                 else
                 {
-                    // With no stored row, the redirect goes to Candidates and CategoryId stays
+                    // With no stored row, the redirect goes to Inbox and CategoryId stays
                     // unset.
-                    result.Location = RedirectLocation.Candidates; //Default setting
+                    result.Location = RedirectLocation.Inbox; //Default setting
                 }
 
 
@@ -1643,9 +1644,9 @@ namespace RALVIDOR.Flowster.SettingService
 
                 var value = "";
 
-                // A category is stored only for Jobs. For any other location, CategoryId is
+                // A category is stored only for Workflow. For any other location, CategoryId is
                 // dropped.
-                if (model.Location == RedirectLocation.Jobs && model.CategoryId != null)
+                if (model.Location == RedirectLocation.Workflow && model.CategoryId != null)
                 {
                     value = ((int) model.Location) + ";" + model.CategoryId.Value.ToString();
                 }

@@ -1,7 +1,7 @@
 namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
 {
     /// <summary>
-    /// Numbers run from 0 to 55 without gaps. Names mix styles, e.g. email_host and HttpsPort, so
+    /// Numbers run from 0 to 59 without gaps. Names mix styles, e.g. email_host and HttpsPort, so
     /// ToString() gives exactly these spellings.
     /// </summary>
     public enum SettingEnum
@@ -61,6 +61,10 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
         lastDeleteLogs = 52,
         loggingType = 53,
         loggingPath = 54,
-        AutoAssignSchedule = 55
+        AutoAssignSchedule = 55,
+        WebUi_ClientSecret = 56,
+        LicenseBackup = 57,
+        SyncTime = 58,
+        TrialInfo = 59
     }
 }

@@ -3,16 +3,18 @@ using System;
 namespace RALVIDOR.Exceptions
 {
     /// <summary>
-    /// An exception in a form that travels as JSON to the logging service and as XML into the
-    /// debug log files: type, message, stack trace and the chain of inner exceptions.
+    /// An exception as plain data, so that it can be written into XML log files and sent to the
+    /// logging service: its type, message and stack trace, and its inner exception in turn.
     /// </summary>
     [Serializable]
     public class SerializableException
     {
-        public string ExceptionType { get; set; }
+        public string Type { get; set; }
+
         public string Message { get; set; }
-        public string Source { get; set; }
+
         public string StackTrace { get; set; }
+
         public SerializableException InnerException { get; set; }
 
         public SerializableException()
@@ -23,9 +25,9 @@ namespace RALVIDOR.Exceptions
         {
             if (exception == null)
                 return;
-            ExceptionType = exception.GetType().FullName;
+
+            Type = exception.GetType().FullName;
             Message = exception.Message;
-            Source = exception.Source;
             StackTrace = exception.StackTrace;
             if (exception.InnerException != null)
                 InnerException = new SerializableException(exception.InnerException);
@@ -33,8 +35,12 @@ namespace RALVIDOR.Exceptions
 
         public override string ToString()
         {
-            return ExceptionType + ": " + Message + Environment.NewLine + StackTrace
-                + (InnerException != null ? Environment.NewLine + " ---> " + InnerException : string.Empty);
+            string text = Type + ": " + Message;
+            if (InnerException != null)
+                text += " ---> " + InnerException.ToString();
+            if (!string.IsNullOrEmpty(StackTrace))
+                text += Environment.NewLine + StackTrace;
+            return text;
         }
     }
 }

@@ -23,6 +23,31 @@ namespace RALVIDOR.Helpers.Cryptography
             }
         }
 
+        /// <summary>
+        /// A stored licence is two lines: the TripleDES-encrypted licence XML and its Base64
+        /// signature. The XML is returned only when the signature verifies against the licence
+        /// signing certificate; this tree holds no such certificate, so every licence is refused
+        /// (null) and the callers fall back to their unlicensed/trial rules.
+        /// </summary>
+        public static string DecryptAndValidateTripleDESLicense(string licence, SecureString key)
+        {
+            if (string.IsNullOrWhiteSpace(licence))
+                return null;
+            string[] lines = licence.Replace("\r", string.Empty).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            if (lines.Length < 2)
+                return null;
+            try
+            {
+                Convert.FromBase64String(lines[1]);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+            // No licence signing certificate: the signature cannot verify.
+            return null;
+        }
+
         public static string WithAES(string text, SecureString key)
         {
             if (string.IsNullOrEmpty(text))
