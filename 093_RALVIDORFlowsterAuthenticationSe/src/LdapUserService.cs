@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.AuthenticationService
                                     // Directory bind passwords are stored AES-encrypted and are
                                     // returned here in clear for binding. Machine-domain rows keep
                                     // the stored value untouched.
-                                    domain.Password =Cryptography.Decrypt.WithAES(domain.Password, Globals.GetString(Globals.lsb));
+                                    domain.Password = Decrypt.WithAES(domain.Password, Globals.GetString(Globals.lsb));
                                 }
 
                                 result.Add(domain);

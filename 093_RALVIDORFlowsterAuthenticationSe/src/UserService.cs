@@ -93,7 +93,7 @@ namespace RALVIDOR.Flowster.AuthenticationService
                                     // Only the tracked entity in this local context holds the
                                     // decrypted value. No changes are saved here, so the stored
                                     // password stays encrypted.
-                                    customUserPassword.Password = Cryptography.Decrypt.WithAES(customUserPassword.Password, Globals.GetString(Globals.lsb));
+                                    customUserPassword.Password = Decrypt.WithAES(customUserPassword.Password, Globals.GetString(Globals.lsb));
 
                                     return new Tuple<GroupChild,CustomUser>(found, customUserPassword);
                                 }

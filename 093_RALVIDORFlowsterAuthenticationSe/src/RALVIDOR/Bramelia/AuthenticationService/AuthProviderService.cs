@@ -57,7 +57,7 @@ namespace RALVIDOR.Flowster.AuthenticationService
                     await _context.SaveChangesAsync();
                 }
 
-                if (provider.ProviderType == DbAuthProviderType.OpenId)
+                if (provider.ProviderType == DbAuthProviderType.OpenID)
                 {
                     var openIdConfigure = await _context.OpenIdconfigure.FirstOrDefaultAsync(x => x.IdProvider == providerId);
 
@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.AuthenticationService
                 {
                     result = (AuthProviderDto)provider;
 
-                    if (provider.ProviderType == DbAuthProviderType.OpenId)
+                    if (provider.ProviderType == DbAuthProviderType.OpenID)
                     {
                         var openidConfigure = await _context.OpenIdconfigure.FirstOrDefaultAsync(x => x.IdProvider == providerId);
                         result.OpenIDConfiguration = openidConfigure;
@@ -178,7 +178,7 @@ namespace RALVIDOR.Flowster.AuthenticationService
 
             // For OpenId providers, OpenIDConfiguration must be set. The stored settings are
             // replaced, not edited.
-            if (provider.ProviderType == DtoAuthProviderType.OpenId)
+            if (provider.ProviderType == DtoAuthProviderType.OpenID)
             {
                 provider.OpenIDConfiguration.IdProvider = provider.Id;
                 var existingOpenIdConfigure = await _context.OpenIdconfigure.FirstOrDefaultAsync(x => x.IdProvider == provider.Id);
@@ -233,7 +233,7 @@ namespace RALVIDOR.Flowster.AuthenticationService
                 // Saving assigns provider.Id, which the OpenID settings need as their link.
                 await _context.SaveChangesAsync();
 
-                if (provider.ProviderType == DbAuthProviderType.OpenId)
+                if (provider.ProviderType == DbAuthProviderType.OpenID)
                 {
                     providerDto.OpenIDConfiguration.IdProvider = provider.Id;
                     _context.OpenIdconfigure.Add(providerDto.OpenIDConfiguration);
@@ -311,7 +311,7 @@ namespace RALVIDOR.Flowster.AuthenticationService
                     var selectedProvider = await context.AuthProvider.FirstOrDefaultAsync(p => p.Id == providerVM.Id);
                     provider = (AuthProviderDto)selectedProvider;
 
-                    if (provider.ProviderType == DtoAuthProviderType.OpenId)
+                    if (provider.ProviderType == DtoAuthProviderType.OpenID)
                     {
                         var openidConfigure = await context.OpenIdconfigure.FirstOrDefaultAsync(x => x.IdProvider == providerVM.Id);
                         provider.OpenIDConfiguration = openidConfigure;
