@@ -22,14 +22,9 @@ using RALVIDOR.Flowster.AuthenticationService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.FlowsterInstances;
 using System.Text.Encodings.Web;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.SnippetProject;
 using System.Net.Http;
-using RALVIDOR.Flowster.AuthenticationService.Services;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.SettingService.Interfaces;
-using RestApi.Infrastructure.Enums;
-using RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
@@ -475,7 +470,7 @@ namespace RALVIDOR.Flowster.TenantsManagementService
                     {
                         // If the setting cannot be read, the tenant is skipped without logging.
                         // Other failures are logged below and the tenant is skipped as well.
-                        centralizedRepo = await _settingService.GetSettingValue(SettingEnum.CentralizedRepositoryPath, tenant.Id, "");
+                        centralizedRepo = await _settingService.GetSettingValue(SettingEnum.CentralShare, tenant.Id, "");
                     }
                     catch
                     {
@@ -556,7 +551,7 @@ namespace RALVIDOR.Flowster.TenantsManagementService
                     string centralizedRepo = "";
                     try
                     {
-                        centralizedRepo = await _settingService.GetSettingValue(SettingEnum.CentralizedRepositoryPath, tenant.Id, "");
+                        centralizedRepo = await _settingService.GetSettingValue(SettingEnum.CentralShare, tenant.Id, "");
                     }
                     catch
                     {
@@ -1124,7 +1119,7 @@ namespace RALVIDOR.Flowster.TenantsManagementService
                 // Clears the cached connection strings so the deleted tenant is no longer listed.
                 ClearTenantsConStringsAndIdsCache();
 
-                return TenantDatabaseEnum.TenantDeleted;
+                return TenantDatabaseEnum.TenantDeletedSuccessfully;
             }
             catch (Exception ex)
             {
@@ -1147,7 +1142,7 @@ namespace RALVIDOR.Flowster.TenantsManagementService
                 // Name uniqueness is checked case-insensitively, before any connection attempt.
                 if (await TenantNameExists(newTenant.TenantName))
                 {
-                    return TenantDatabaseEnum.TenantExists;
+                    return TenantDatabaseEnum.TenantNameMustBeUnique;
                 }
                
                 // "flowsterRuntimeUser" needs no credentials. Every other option needs both a user
@@ -1164,7 +1159,7 @@ namespace RALVIDOR.Flowster.TenantsManagementService
                     }
                     else
                     {
-                        return TenantDatabaseEnum.CredentialsNotProvided;
+                        return TenantDatabaseEnum.SpecifyValidUsernameAndPassword;
                     }
                 }
 
@@ -1172,10 +1167,10 @@ namespace RALVIDOR.Flowster.TenantsManagementService
                 // and missing credentials return different results.
                 if (!(await _databaseOperationsService.TestSQLConfiguration(config)))
                 {
-                    return TenantDatabaseEnum.UnableToConnectToDatabase;
+                    return TenantDatabaseEnum.InvalidCredentials;
                 }
 
-                return TenantDatabaseEnum.Successful;
+                return TenantDatabaseEnum.Valid;
             }
             catch (Exception ex)
             {
@@ -1837,6 +1832,47 @@ namespace RALVIDOR.Flowster.TenantsManagementService
                 await _loggingService.LogException(nameof(GetAllGroupsAsync) + "()", ex);
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// Directory check behind IsUserInGroup: on a machine domain the local group decides; on an
+        /// AD domain the user's groups (memberOf, read through the domain's LDAP settings) are
+        /// compared with the group and the groups nested in it.
+        /// </summary>
+        private async Task<bool> IsUserInGroupNew(string userName, string groupName, string domain, string grpDomain)
+        {
+            if (grpDomain != null && grpDomain.ToLower() == "azure")
+            {
+                return false;
+            }
+
+            AdDomainDto ad = await _settingService.GetLDAPValue(grpDomain ?? domain);
+            ad.Password = string.IsNullOrEmpty(ad.Password) ? "" : Decrypt.WithAES(ad.Password, Globals.GetString(Globals.lsb));
+
+            if (ad.IsMachineDomain == true)
+            {
+                return _usersService.IsUserInLocalGroup((ad.FQDN, groupName, userName));
+            }
+
+            DirectorySearcher searcher = new DirectorySearcher(await _ldapConnectionService.GetDirectoryEntry(ad.LDAP, ad.Username, ad.Password));
+            searcher.Filter = "(sAMAccountName=" + EscapeLdapFilterValue(userName) + ")";
+            searcher.PropertiesToLoad.Add("memberOf");
+            SearchResult user = searcher.FindOne();
+            if (user == null)
+            {
+                return false;
+            }
+
+            List<string> groupDns = GetSubGroups(groupName, ad);
+            foreach (object memberOf in user.Properties["memberOf"])
+            {
+                string dn = memberOf.ToString();
+                if (groupDns.Contains(dn) || dn.StartsWith("CN=" + groupName + ",", StringComparison.OrdinalIgnoreCase) || dn.Equals(groupName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private bool InsertChildrenGroup(GroupUserBaseDto root, GroupUserBaseDto child)
