@@ -35,7 +35,9 @@ namespace Services.Tests
             var logging = dbs.Logging();
             var compatibility = new CompatibilityHttpClientService(Options.Create(new BaseAddresses { CompatibilityServiceBaseAddress = "http://127.0.0.1:" + ServiceDatabases.FreePort() }));
             return new TenantsManagementService(dbs.Master(), dbs.Tenant(), Settings(dbs), new DatabaseOperationsService(compatibility, logging), logging,
-                new UsersService(compatibility, logging), new LdapConnectionService(dbs.Master(), logging, dbs.Tenant()),
+                // The LDAP connection service (093) builds on System.DirectoryServices.AccountManagement,
+                // which Mono lacks: LDAP is joined only, and the tenant jobs don't call it.
+                new UsersService(compatibility, logging), null,
                 new MemoryCache(new MemoryCacheOptions()), new HttpContextAccessor());
         }
 
