@@ -35,7 +35,7 @@ namespace RALVIDOR.Flowster.LanguageManagementService
             _flowsterContext = flowsterContext;
         }
 
-        public async Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.firstLetterUpper)
+        public async Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.UpperFirstLetters)
         {
             // A blank or null key returns an empty string without any lookup.
             if (string.IsNullOrWhiteSpace(name)) {
@@ -67,11 +67,11 @@ namespace RALVIDOR.Flowster.LanguageManagementService
             var firstWord = false;
 
             foreach (var name2 in alfanumericStrings) {
-                if (typeLanguage == TranslateTypesEnum.firstLetterUpper) {
+                if (typeLanguage == TranslateTypesEnum.UpperFirstLetters) {
                     words.Add(await UppercaseFirst(name2));
-                } else if (typeLanguage == TranslateTypesEnum.upperAll) {
+                } else if (typeLanguage == TranslateTypesEnum.UpperAllLetters) {
                     words.Add(name2.ToUpper());
-                } else if (typeLanguage == TranslateTypesEnum.firstLetterCamelCase) {
+                } else if (typeLanguage == TranslateTypesEnum.OnlyFirst) {
                     if (!firstWord) {
                         firstWord = true;
                         words.Add(await UppercaseFirst(name2));
