@@ -4,7 +4,6 @@ using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using Microsoft.EntityFrameworkCore;
@@ -64,7 +63,7 @@ namespace RALVIDOR.Flowster.EmailManagementService
                     return false;
                 }
 
-                string email_protocol = await _settingsService.GetSettingValue(SettingEnum.EmailProtocol);  //email_protocol
+                string email_protocol = await _settingsService.GetSettingValue(SettingEnum.email_type);  //email_protocol
 
                 if (email_protocol == "0")
                 {
@@ -72,12 +71,12 @@ namespace RALVIDOR.Flowster.EmailManagementService
                     // mail to the PowerShell relay. bool.Parse accepts only "true" or "false",
                     // ignoring case and surrounding white space. Anything else throws, and the
                     // outer handler turns that into false.
-                    if (bool.Parse(await _settingsService.GetSettingValue(SettingEnum.EmailUseSSl)) == false)
+                    if (bool.Parse(await _settingsService.GetSettingValue(SettingEnum.email_ssl)) == false)
                     {
                         using (MailMessage mail = new MailMessage())
                         {
                             mail.To.Add(new MailAddress(address));
-                            mail.From = new MailAddress((await _settingsService.GetSettingValue(SettingEnum.EmailFromAddress)));
+                            mail.From = new MailAddress((await _settingsService.GetSettingValue(SettingEnum.email_fromAddress)));
                             mail.Subject = subject;
                             mail.BodyEncoding = System.Text.Encoding.UTF8;
                             mail.SubjectEncoding = System.Text.Encoding.UTF8;
@@ -89,17 +88,17 @@ namespace RALVIDOR.Flowster.EmailManagementService
 
                             using (SmtpClient smtp = new SmtpClient())
                             {
-                                smtp.Host = (await _settingsService.GetSettingValue(SettingEnum.EmailHost));
-                                var username = (await _settingsService.GetSettingValue(SettingEnum.EmailUserName));
+                                smtp.Host = (await _settingsService.GetSettingValue(SettingEnum.email_host));
+                                var username = (await _settingsService.GetSettingValue(SettingEnum.email_username));
                                 // The password is stored AES-encrypted and is decrypted just
                                 // before use.
-                                var password = Helpers.Cryptography.Decrypt.WithAES(await _settingsService.GetSettingValue(SettingEnum.EmailPassword), Globals.GetString(Globals.lsb)); //email_password
+                                var password = Helpers.Cryptography.Decrypt.WithAES(await _settingsService.GetSettingValue(SettingEnum.email_password), Globals.GetString(Globals.lsb)); //email_password
                                 smtp.Credentials = new NetworkCredential(username, password);
                                 // A non-numeric port throws here and the send returns false.
-                                smtp.Port = int.Parse((await _settingsService.GetSettingValue(SettingEnum.EmailPort)));//email_port
+                                smtp.Port = int.Parse((await _settingsService.GetSettingValue(SettingEnum.email_port)));//email_port
                                 // This branch is reached only when the setting parsed as false, so
                                 // EnableSsl is always false here.
-                                smtp.EnableSsl = bool.Parse((await _settingsService.GetSettingValue(SettingEnum.EmailUseSSl))); //email_ssl
+                                smtp.EnableSsl = bool.Parse((await _settingsService.GetSettingValue(SettingEnum.email_ssl))); //email_ssl
                                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
 
                                 smtp.Send(mail);
@@ -110,16 +109,16 @@ namespace RALVIDOR.Flowster.EmailManagementService
                     {
                         // An empty or non-numeric port is passed as null rather than failing the
                         // send, unlike the direct SMTP branch where int.Parse throws.
-                        var host = (await _settingsService.GetSettingValue(SettingEnum.EmailHost));
+                        var host = (await _settingsService.GetSettingValue(SettingEnum.email_host));
                         int? port = null;
                         int portTryParse;
-                        if (int.TryParse(await _settingsService.GetSettingValue(SettingEnum.EmailPort), out portTryParse)) //email port setting
+                        if (int.TryParse(await _settingsService.GetSettingValue(SettingEnum.email_port), out portTryParse)) //email port setting
                         {
                             port = portTryParse;
                         }
-                        var fromAddress = (await _settingsService.GetSettingValue(SettingEnum.EmailFromAddress));
-                        var username = (await _settingsService.GetSettingValue(SettingEnum.EmailUserName));
-                        var password = (await _settingsService.GetSettingValue(SettingEnum.EmailPassword));
+                        var fromAddress = (await _settingsService.GetSettingValue(SettingEnum.email_fromAddress));
+                        var username = (await _settingsService.GetSettingValue(SettingEnum.email_username));
+                        var password = (await _settingsService.GetSettingValue(SettingEnum.email_password));
 
 
                         // The relay's own result is returned as is.
@@ -139,14 +138,14 @@ namespace RALVIDOR.Flowster.EmailManagementService
                 else if (email_protocol == "1")
                 {
                     var service = new ExchangeService();
-                    String email_address = (await _settingsService.GetSettingValue(SettingEnum.EmailFromAddress));
-                    String email_EWS_URL = (await _settingsService.GetSettingValue(SettingEnum.EmailExchangeEWSServer));
-                    String txtMAPIDomainUsername = (await _settingsService.GetSettingValue(SettingEnum.EmailUserName));
-                    String txtMAPipass = Helpers.Cryptography.Decrypt.WithAES((await _settingsService.GetSettingValue(SettingEnum.EmailPassword)), Globals.GetString(Globals.lsb));
+                    String email_address = (await _settingsService.GetSettingValue(SettingEnum.email_fromAddress));
+                    String email_EWS_URL = (await _settingsService.GetSettingValue(SettingEnum.email_ews_url));
+                    String txtMAPIDomainUsername = (await _settingsService.GetSettingValue(SettingEnum.email_username));
+                    String txtMAPipass = Helpers.Cryptography.Decrypt.WithAES((await _settingsService.GetSettingValue(SettingEnum.email_password)), Globals.GetString(Globals.lsb));
                     // The version name is matched case-insensitively. Any other value, including a
                     // blank one, uses the library's default version. A null setting throws and
                     // ends in false.
-                    switch ((await _settingsService.GetSettingValue(SettingEnum.EmailExchangeVersionSend)).ToLower())
+                    switch ((await _settingsService.GetSettingValue(SettingEnum.email_exchange_version_send)).ToLower())
                     {
                         case "exchange2007_sp1":
                             service = new ExchangeService(ExchangeVersion.Exchange2007_SP1);
@@ -402,10 +401,10 @@ namespace RALVIDOR.Flowster.EmailManagementService
         {
             try
             {
-                var user = await _settingsService.GetSettingValue(SettingEnum.EmailExchangeUserNameContected); 
-                var pass = Helpers.Cryptography.Decrypt.WithAES((await _settingsService.GetSettingValue(SettingEnum.EmailExchangePasswordContected)), Globals.GetString(Globals.lsb)); 
+                var user = await _settingsService.GetSettingValue(SettingEnum.email_user_read); 
+                var pass = Helpers.Cryptography.Decrypt.WithAES((await _settingsService.GetSettingValue(SettingEnum.email_password_read)), Globals.GetString(Globals.lsb)); 
                 var mailAddress = (await _settingsService.GetSettingValue(SettingEnum.EmailInboxAddress));
-                var EWSURL = (await _settingsService.GetSettingValue(SettingEnum.EmailExchangeEWSServerContected));
+                var EWSURL = (await _settingsService.GetSettingValue(SettingEnum.email_ews_url_read));
 
                 ExchangeService service = null;
                 try
@@ -415,7 +414,7 @@ namespace RALVIDOR.Flowster.EmailManagementService
                         return false;
                     }
 
-                    switch ((await _settingsService.GetSettingValue(SettingEnum.EmailExchangeVersionContected)).ToLower())
+                    switch ((await _settingsService.GetSettingValue(SettingEnum.email_exchange_version_read)).ToLower())
                     {
                         case "exchange2007_sp1":
                             service = new ExchangeService(ExchangeVersion.Exchange2007_SP1);
@@ -501,12 +500,12 @@ namespace RALVIDOR.Flowster.EmailManagementService
         {
             try
             {
-                var user = await _settingsService.GetSettingValue(SettingEnum.EmailUserNameContected);
-                var pass = Helpers.Cryptography.Decrypt.WithAES((await _settingsService.GetSettingValue(SettingEnum.EmailPasswordContected)), Globals.GetString(Globals.lsb));
+                var user = await _settingsService.GetSettingValue(SettingEnum.email_username_imap_read);
+                var pass = Helpers.Cryptography.Decrypt.WithAES((await _settingsService.GetSettingValue(SettingEnum.email_password_imap_read)), Globals.GetString(Globals.lsb));
                 var mailAddress = (await _settingsService.GetSettingValue(SettingEnum.EmailInboxAddress));
-                var server = (await _settingsService.GetSettingValue(SettingEnum.EmailHostContected));
-                var port = await _settingsService.GetSettingValue(SettingEnum.EmailPortContected);
-                var ssl = await _settingsService.GetSettingValue(SettingEnum.EmailUseSSlContected);
+                var server = (await _settingsService.GetSettingValue(SettingEnum.email_host_imap_read));
+                var port = await _settingsService.GetSettingValue(SettingEnum.email_port_imap_read);
+                var ssl = await _settingsService.GetSettingValue(SettingEnum.email_ssl_imap_read);
 
                 ImapClient imapClient = new ImapClient(server, int.Parse(port), bool.Parse(ssl));
 
@@ -555,7 +554,7 @@ namespace RALVIDOR.Flowster.EmailManagementService
                 string filter = "";
                 // The strategy picks the directory attribute to match. Unknown values use
                 // proxyAddresses, the same as "exchange".
-                var strategy = await _settingsService.GetSettingValue(SettingEnum.EmailSearchStrategy);
+                var strategy = await _settingsService.GetSettingValue(SettingEnum.email_system);
                 strategy = strategy.ToLower();
                 // Escaping stops filter metacharacters in the address from changing the query. For
                 // example, "a*b@x" becomes "a\2ab@x".
@@ -660,7 +659,7 @@ namespace RALVIDOR.Flowster.EmailManagementService
                     using (DirectorySearcher search = new DirectorySearcher(directoryEntry, filter))
                     {
                         search.ReferralChasing = ReferralChasingOption.None;
-                        var strategy = (await _settingsService.GetSettingValue(SettingEnum.EmailSearchStrategy)).ToLower().Trim();
+                        var strategy = (await _settingsService.GetSettingValue(SettingEnum.email_system)).ToLower().Trim();
                         switch (strategy)
                         {
                             case "exchange":
@@ -790,7 +789,7 @@ namespace RALVIDOR.Flowster.EmailManagementService
                 {
                     var user = await _flowsterContext.GroupChild.FirstOrDefaultAsync(o => o.Identifier.ToLower() == model.UserIdentifier.ToLower()
                                                                                           && o.Domain.ToLower() == model.UserDomain.ToLower()
-                                                                                          && (o.GroupChildType.Type == GroupChildTypeEnum.User.ToString() || o.GroupChildType.Type == GroupChildTypeEnum.CustomUser.ToString() || o.GroupChildType.Type == GroupChildTypeEnum.ExternalUser.ToString()));
+                                                                                          && (o.GroupChildType.Type == GroupChildTypeEnum.User.ToString() || o.GroupChildType.Type == GroupChildTypeEnum.LocalUser.ToString() || o.GroupChildType.Type == GroupChildTypeEnum.ExternalUser.ToString()));
                     if (user != null)
                     {
                         userId = user.Id;

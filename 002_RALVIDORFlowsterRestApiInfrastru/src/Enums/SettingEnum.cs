@@ -1,7 +1,7 @@
 namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
 {
     /// <summary>
-    /// Numbers run from 0 to 59 without gaps. Names mix styles, e.g. email_host and HttpsPort, so
+    /// Numbers run from 0 to 60 without gaps. Names mix styles, e.g. email_host and HttpsPort, so
     /// ToString() gives exactly these spellings.
     /// </summary>
     public enum SettingEnum
@@ -65,6 +65,7 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
         WebUi_ClientSecret = 56,
         LicenseBackup = 57,
         SyncTime = 58,
-        TrialInfo = 59
+        TrialInfo = 59,
+        EmailInboxAddress = 60
     }
 }
