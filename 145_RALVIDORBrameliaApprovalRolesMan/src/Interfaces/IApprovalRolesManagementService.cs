@@ -42,6 +42,6 @@ namespace RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces
         /// Each entry carries an assignee id, its new order position and an assignment kind, so an
         /// id is read together with its AssignmentType.
         /// </summary>
-        Task<bool> UpdateOrderIndexForRoleAssignments(int roleId, List<(int UserId, int OrderIndex, RoleAssignmentEnum AssignmentType)> assignments);
+        Task<bool> UpdateOrderIndexForRoleAssignments(int roleId, List<(int id, int OrderIndex, RoleAssignmentEnum type)> assignments);
     }
 }

@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using RALVIDOR.Flowster.ApprovalRolesManagementService;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
+using Xunit;
+
+namespace Services.Tests
+{
+    public class ApprovalRolesTests
+    {
+        // The user management service (132) is built only as its interfaces so far; these jobs
+        // call it only for roles with members, so the roles here have none.
+        static ApprovalRolesManagementService Roles(ServiceDatabases dbs) =>
+            new ApprovalRolesManagementService(dbs.Tenant(), null, dbs.Logging());
+
+        [Fact]
+        public async Task A_role_granted_to_a_workflow_is_found_for_it_and_a_second_role_of_that_name_is_refused()
+        {
+            using (var dbs = new ServiceDatabases())
+            {
+                int timestampId;
+                using (var tenant = dbs.Tenant())
+                {
+                    var timestamp = new WfTimestamp
+                    {
+                        WfVersion = new WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new WfDisplayName { DisplayName = "Order laptop", IsDeleted = false, Category = new Category { Name = "IT", OrderIndex = 1 } } },
+                        Timestamp = new DateTime(2026, 1, 2), Filename = "OrderLaptop.xaml", Type = "workflow", Description = "Orders a laptop", Source = "<Activity />", IsDefault = true
+                    };
+                    tenant.WfTimestamp.Add(timestamp);
+                    tenant.SaveChanges();
+                    timestampId = timestamp.Id;
+                }
+
+                Assert.True(await Roles(dbs).AddNewRole(new ApprovalRoleDto { Name = "Managers", Description = "Line managers" }));
+                Assert.False(await Roles(dbs).AddNewRole(new ApprovalRoleDto { Name = "Managers", Description = "again" }));
+                var role = await Roles(dbs).GetRoleByName("Managers");
+                Assert.Equal("Line managers", role.Description);
+
+                Assert.True(await Roles(dbs).UpdateRoleMappingsForTimestampId(timestampId, new[] { role.Id }.ToList()));
+                Assert.Equal(role.Id, (await Roles(dbs).GetRoleMappingsByTimestampId(timestampId)).Single().IdRole);
+
+                Assert.True(await Roles(dbs).UpdateRoleMappingsForTimestampId(timestampId, new int[0].ToList()));
+                Assert.Empty(await Roles(dbs).GetRoleMappingsByTimestampId(timestampId));
+            }
+        }
+    }
+}
