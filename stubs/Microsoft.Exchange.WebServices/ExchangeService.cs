@@ -1,30 +1,26 @@
-// Stand-in for the Exchange Web Services managed API: an ExchangeService holds the server address
-// and credentials; Folder.Bind makes the round trip (a SOAP GetFolder request for a well-known
-// folder) and throws when the server does not answer it. Autodiscover tries the conventional
-// autodiscover host of the mail address's domain.
+// Stand-in for the EWS Managed API (Microsoft.Exchange.WebServices.Data/.Autodiscover): the
+// service, credentials, Folder.Bind and EmailMessage.SendAndSaveCopy as EWS SOAP requests to Url.
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Net;
+using System.Net.Http;
+using System.Security;
 using System.Text;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+
+namespace Microsoft.Exchange.WebServices.Autodiscover
+{
+    public delegate bool AutodiscoverRedirectionUrlValidationCallback(string redirectionUrl);
+}
 
 namespace Microsoft.Exchange.WebServices.Data
 {
-    public enum ExchangeVersion
-    {
-        Exchange2007_SP1,
-        Exchange2010,
-        Exchange2010_SP1,
-        Exchange2010_SP2,
-        Exchange2013,
-        Exchange2013_SP1
-    }
+    using Microsoft.Exchange.WebServices.Autodiscover;
 
-    public enum WellKnownFolderName
-    {
-        Inbox
-    }
+    public enum ExchangeVersion { Exchange2007_SP1, Exchange2010, Exchange2010_SP1, Exchange2010_SP2, Exchange2013, Exchange2013_SP1 }
 
-    public delegate bool AutodiscoverRedirectionUrlValidationCallback(string redirectionUrl);
+    public enum WellKnownFolderName { Inbox, SentItems, Drafts, DeletedItems }
 
     public abstract class ExchangeCredentials
     {
@@ -33,26 +29,26 @@ namespace Microsoft.Exchange.WebServices.Data
 
     public class WebCredentials : ExchangeCredentials
     {
-        private readonly NetworkCredential credential;
+        private readonly NetworkCredential _credential;
+        public WebCredentials(string username, string password) { _credential = new NetworkCredential(username, password); }
+        public WebCredentials(string username, string password, string domain) { _credential = new NetworkCredential(username, password, domain); }
+        internal override ICredentials Credentials => _credential;
+    }
 
-        public WebCredentials(string username, string password)
-        {
-            credential = new NetworkCredential(username, password);
-        }
+    public class ServiceRequestException : Exception
+    {
+        public ServiceRequestException(string message) : base(message) { }
+    }
 
-        internal override ICredentials Credentials { get { return credential; } }
+    public class AutodiscoverLocalException : Exception
+    {
+        public AutodiscoverLocalException(string message) : base(message) { }
     }
 
     public class ExchangeService
     {
-        public ExchangeService() : this(ExchangeVersion.Exchange2013_SP1)
-        {
-        }
-
-        public ExchangeService(ExchangeVersion requestedServerVersion)
-        {
-            RequestedServerVersion = requestedServerVersion;
-        }
+        public ExchangeService() : this(ExchangeVersion.Exchange2013_SP1) { }
+        public ExchangeService(ExchangeVersion requestedServerVersion) { RequestedServerVersion = requestedServerVersion; }
 
         public ExchangeVersion RequestedServerVersion { get; private set; }
         public ExchangeCredentials Credentials { get; set; }
@@ -61,66 +57,97 @@ namespace Microsoft.Exchange.WebServices.Data
         public bool PreAuthenticate { get; set; }
         public Uri Url { get; set; }
 
-        /// <summary>Sets Url to the EWS address on the autodiscover host of the address's domain, if the callback accepts it.</summary>
+        /// <summary>
+        /// Finds the EWS endpoint of the address's domain (https://autodiscover.domain/EWS/Exchange.asmx,
+        /// then https://domain/EWS/Exchange.asmx), accepting a candidate only when the callback allows it.
+        /// </summary>
         public void AutodiscoverUrl(string emailAddress, AutodiscoverRedirectionUrlValidationCallback validateRedirectionUrlCallback)
         {
-            int at = emailAddress == null ? -1 : emailAddress.IndexOf('@');
-            if (at < 0) throw new FormatException("Not an e-mail address: " + emailAddress);
-            string candidate = "https://autodiscover." + emailAddress.Substring(at + 1) + "/EWS/Exchange.asmx";
-            if (validateRedirectionUrlCallback != null && !validateRedirectionUrlCallback(candidate))
+            string domain = emailAddress.Substring(emailAddress.IndexOf('@') + 1);
+            foreach (var candidate in new[] { "https://autodiscover." + domain + "/EWS/Exchange.asmx", "https://" + domain + "/EWS/Exchange.asmx" })
             {
-                throw new InvalidOperationException("The autodiscover address was not accepted: " + candidate);
+                if (!validateRedirectionUrlCallback(candidate))
+                    continue;
+                Url = new Uri(candidate);
+                try
+                {
+                    Send("<m:GetFolder><m:FolderShape><t:BaseShape>IdOnly</t:BaseShape></m:FolderShape><m:FolderIds><t:DistinguishedFolderId Id=\"inbox\"/></m:FolderIds></m:GetFolder>").Wait();
+                    return;
+                }
+                catch (Exception)
+                {
+                    Url = null;
+                }
             }
-            Url = new Uri(candidate);
+            throw new AutodiscoverLocalException("The Autodiscover service couldn't be located.");
         }
 
-        internal string Post(string soapBody)
+        internal async Task<XDocument> Send(string body)
         {
-            if (Url == null) throw new InvalidOperationException("The service URL is not set.");
-            var request = (HttpWebRequest)WebRequest.Create(Url);
-            request.Method = "POST";
-            request.ContentType = "text/xml; charset=utf-8";
-            request.PreAuthenticate = PreAuthenticate;
-            if (UseDefaultCredentials) request.UseDefaultCredentials = true;
-            else if (Credentials != null) request.Credentials = Credentials.Credentials;
-            byte[] body = Encoding.UTF8.GetBytes(soapBody);
-            using (Stream stream = request.GetRequestStream())
+            if (Url == null)
+                throw new ServiceRequestException("The Url property on the ExchangeService object must be set.");
+            string envelope = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:t=\"http://schemas.microsoft.com/exchange/services/2006/types\" xmlns:m=\"http://schemas.microsoft.com/exchange/services/2006/messages\">"
+                + "<soap:Header><t:RequestServerVersion Version=\"" + RequestedServerVersion + "\"/></soap:Header><soap:Body>" + body + "</soap:Body></soap:Envelope>";
+            var handler = new HttpClientHandler { UseDefaultCredentials = UseDefaultCredentials, PreAuthenticate = PreAuthenticate };
+            if (!UseDefaultCredentials && Credentials != null)
+                handler.Credentials = Credentials.Credentials;
+            using (var client = new HttpClient(handler))
             {
-                stream.Write(body, 0, body.Length);
-            }
-            using (var response = (HttpWebResponse)request.GetResponse())
-            using (var reader = new StreamReader(response.GetResponseStream()))
-            {
-                return reader.ReadToEnd();
+                var response = await client.PostAsync(Url, new StringContent(envelope, Encoding.UTF8, "text/xml"));
+                string reply = await response.Content.ReadAsStringAsync();
+                if (!response.IsSuccessStatusCode)
+                    throw new ServiceRequestException("The request failed. " + (int)response.StatusCode + " " + response.ReasonPhrase);
+                var document = XDocument.Parse(reply);
+                foreach (var element in document.Descendants())
+                    if (element.Name.LocalName.EndsWith("ResponseMessage") && (string)element.Attribute("ResponseClass") == "Error")
+                        throw new ServiceRequestException((string)element.Element(XName.Get("MessageText", "http://schemas.microsoft.com/exchange/services/2006/messages")));
+                return document;
             }
         }
     }
 
     public class Folder
     {
-        private Folder(WellKnownFolderName name)
+        public WellKnownFolderName Name { get; private set; }
+
+        public static async Task<Folder> Bind(ExchangeService service, WellKnownFolderName name)
         {
-            WellKnownFolderName = name;
+            await service.Send("<m:GetFolder><m:FolderShape><t:BaseShape>IdOnly</t:BaseShape></m:FolderShape><m:FolderIds><t:DistinguishedFolderId Id=\"" + DistinguishedId(name) + "\"/></m:FolderIds></m:GetFolder>");
+            return new Folder { Name = name };
         }
 
-        public WellKnownFolderName WellKnownFolderName { get; private set; }
+        internal static string DistinguishedId(WellKnownFolderName name) =>
+            name == WellKnownFolderName.SentItems ? "sentitems" : name == WellKnownFolderName.Drafts ? "drafts" : name == WellKnownFolderName.DeletedItems ? "deleteditems" : "inbox";
+    }
 
-        public static Folder Bind(ExchangeService service, WellKnownFolderName name)
+    public class MessageBody
+    {
+        public string Text { get; set; }
+        public static implicit operator MessageBody(string text) => new MessageBody { Text = text };
+    }
+
+    public class EmailAddressCollection : List<string>
+    {
+    }
+
+    public class EmailMessage
+    {
+        private readonly ExchangeService _service;
+
+        public EmailMessage(ExchangeService service) { _service = service; }
+
+        public string Subject { get; set; }
+        public MessageBody Body { get; set; }
+        public EmailAddressCollection ToRecipients { get; } = new EmailAddressCollection();
+
+        public async Task SendAndSaveCopy()
         {
-            string folderId = name.ToString().ToLowerInvariant();
-            string soap =
-                "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +
-                "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" " +
-                "xmlns:t=\"http://schemas.microsoft.com/exchange/services/2006/types\" " +
-                "xmlns:m=\"http://schemas.microsoft.com/exchange/services/2006/messages\">" +
-                "<soap:Body><m:GetFolder><m:FolderShape><t:BaseShape>IdOnly</t:BaseShape></m:FolderShape>" +
-                "<m:FolderIds><t:DistinguishedFolderId Id=\"" + folderId + "\"/></m:FolderIds></m:GetFolder></soap:Body></soap:Envelope>";
-            string reply = service.Post(soap);
-            if (reply.IndexOf("ResponseClass=\"Success\"", StringComparison.Ordinal) < 0)
-            {
-                throw new InvalidOperationException("The server did not return the " + name + " folder.");
-            }
-            return new Folder(name);
+            var recipients = new StringBuilder();
+            foreach (var address in ToRecipients)
+                recipients.Append("<t:Mailbox><t:EmailAddress>" + SecurityElement.Escape(address) + "</t:EmailAddress></t:Mailbox>");
+            await _service.Send("<m:CreateItem MessageDisposition=\"SendAndSaveCopy\"><m:SavedItemFolderId><t:DistinguishedFolderId Id=\"sentitems\"/></m:SavedItemFolderId><m:Items><t:Message>"
+                + "<t:Subject>" + SecurityElement.Escape(Subject) + "</t:Subject><t:Body BodyType=\"HTML\">" + SecurityElement.Escape(Body?.Text) + "</t:Body>"
+                + "<t:ToRecipients>" + recipients + "</t:ToRecipients></t:Message></m:Items></m:CreateItem>");
         }
     }
 }
