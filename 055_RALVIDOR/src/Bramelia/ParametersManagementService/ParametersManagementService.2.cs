@@ -16,8 +16,6 @@ using System.Threading.Tasks;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using Microsoft.Extensions.Options;
 using NCalc;
-using WorkflowParameterOption = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WorkflowParameterOption;
-using WorkflowParameterCondition = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WorkflowParameterCondition;
 
 namespace RALVIDOR.Flowster.ParametersManagementService
 {

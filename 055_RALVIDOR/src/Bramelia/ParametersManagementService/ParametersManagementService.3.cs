@@ -138,7 +138,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             // carries plain text. string.Replace swaps every occurrence of m at
                             // once, so a repeated placeholder is done in one step. Later duplicate
                             // matches then find nothing left to replace.
-                            config.Value = config.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                            config.Value = config.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                         }
                     }
                     else
@@ -146,7 +146,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                         if (GV != null)
                         {
-                            config.Value = config.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                            config.Value = config.Value.Replace(m, (GV.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : GV.Value));
                         }
                     }
                 }
@@ -181,7 +181,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                         if (find != null)
                         {
-                            customValue.Value = customValue.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                            customValue.Value = customValue.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                         }
                     }
                     else
@@ -214,7 +214,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                         if (find != null)
                         {
-                            customValue.DisplayValue = customValue.DisplayValue.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                            customValue.DisplayValue = customValue.DisplayValue.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                         }
                     }
                     else
@@ -258,7 +258,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                 if (find != null)
                                 {
-                                    defaultValue = defaultValue.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                    defaultValue = defaultValue.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                 }
                             }
                             else
@@ -277,20 +277,25 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         parameter.DefaultValue = defaultValue;
                     }
 
-                    await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
+                    await tz.tu.ConfigureDatasources(param, parameter, tz.hasCustomView, tz.globalVars);
                     break;
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 case CustomControlTypeEnum.Listbox:
-                    await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
+                    await tz.tu.ConfigureDatasources(param, parameter, tz.hasCustomView, tz.globalVars);
                     break;
-                case CustomControlTypeEnum.DateTimePickerScript:
+#endif
+                case CustomControlTypeEnum.DateTimePicker:
                     await tz.tu.ConfigureDateTimePickerScriptDefaultValue(tz.globalVars, parameter);
                     break;
-                case CustomControlTypeEnum.TermsOfUseParameter:
+                case CustomControlTypeEnum.TermsOfUse:
                     await tz.tu.ConfigureTermsOfUseParameter(tz.globalVars, parameter);
                     break;
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 case CustomControlTypeEnum.ChosenListBox:
-                    await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
+                    await tz.tu.ConfigureDatasources(param, parameter, tz.hasCustomView, tz.globalVars);
                     break;
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 case CustomControlTypeEnum.CheckList:
                     foreach (var customValue in parameter.CustomValue)
                     {
@@ -305,14 +310,15 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         }
                     }
 
-                    await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
+                    await tz.tu.ConfigureDatasources(param, parameter, tz.hasCustomView, tz.globalVars);
                     break;
-                case CustomControlTypeEnum.PassWord:
+#endif
+                case CustomControlTypeEnum.PasswordBox:
                     // The stored default is ciphertext. It is decrypted, its placeholders are
                     // resolved, and it is encrypted again with the same key. The client therefore
                     // receives an encrypted value that already contains the substituted text.
                     // DefaultValue must not be null, or ToString throws.
-                    var v = Helpers.Cryptography.Decrypt.WithAES(parameter.DefaultValue.ToString(), RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb));
+                    var v = Helpers.Cryptography.Decrypt.WithAES(parameter.DefaultValue.ToString(), RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb));
 
                     foreach (var m in await tz.tu.ExtractFromStringWithChars(v, "%#", "#%"))
                     {
@@ -331,7 +337,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                             if (find != null)
                             {
-                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                v = v.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                             }
                         }
                         else
@@ -341,17 +347,18 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             {
                                 // Encrypted variables are decrypted before insertion, because the
                                 // whole string is re-encrypted once below.
-                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                v = v.Replace(m, (GV.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : GV.Value));
                             }
                         }
                     }
 
                     // v is reused by the LDAP case. Switch sections share one scope, so LDAP
                     // assigns it again before reading it.
-                    parameter.DefaultValue = Helpers.Cryptography.Encrypt.WithAES(v, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb));
+                    parameter.DefaultValue = Helpers.Cryptography.Encrypt.WithAES(v, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb));
                     break;
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 case CustomControlTypeEnum.DatagridComboBox:
-                    await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
+                    await tz.tu.ConfigureDatasources(param, parameter, tz.hasCustomView, tz.globalVars);
 
                     // The credential placeholders in these four settings are only resolved when
                     // there is no custom view. "ClientID" and "Client_ID" are separate keys, and
@@ -382,7 +389,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                     if (find != null)
                                     {
-                                        ccid.Value = ccid.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        ccid.Value = ccid.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                     }
                                 }
                                 else
@@ -390,7 +397,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                     var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                     if (GV != null)
                                     {
-                                        ccid.Value = ccid.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                        ccid.Value = ccid.Value.Replace(m, (GV.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : GV.Value));
                                     }
                                 }
                             }
@@ -417,7 +424,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                     if (find != null)
                                     {
-                                        accessToken.Value = accessToken.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        accessToken.Value = accessToken.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                     }
                                 }
                                 else
@@ -425,7 +432,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                     var find = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                     if (find != null)
                                     {
-                                        accessToken.Value = accessToken.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        accessToken.Value = accessToken.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                     }
                                 }
                             }
@@ -452,7 +459,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                     if (find != null)
                                     {
-                                        clientId.Value = clientId.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        clientId.Value = clientId.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                     }
                                 }
                                 else
@@ -460,7 +467,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                     var find = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                     if (find != null)
                                     {
-                                        clientId.Value = clientId.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        clientId.Value = clientId.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                     }
                                 }
                             }
@@ -487,7 +494,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                     if (find != null)
                                     {
-                                        clientSecret.Value = clientSecret.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        clientSecret.Value = clientSecret.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                     }
                                 }
                                 else
@@ -495,18 +502,21 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                     var find = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                     if (find != null)
                                     {
-                                        clientSecret.Value = clientSecret.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                        clientSecret.Value = clientSecret.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                     }
                                 }
                             }
                         }
                     }
                     break;
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 case CustomControlTypeEnum.SelectItem:
-                    await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
+                    await tz.tu.ConfigureDatasources(param, parameter, tz.hasCustomView, tz.globalVars);
                     break;
-                case CustomControlTypeEnum.LDAP:
-                    await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
+#endif
+                case CustomControlTypeEnum.ADPicker:
+                    await tz.tu.ConfigureDatasources(param, parameter, tz.hasCustomView, tz.globalVars);
 
                     // Matches are taken from the original param.Ldap, while replacements build up
                     // in v. Every match is therefore still found, even after earlier replacements
@@ -530,7 +540,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                             if (find != null)
                             {
-                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                v = v.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                             }
                         }
                         else
@@ -538,7 +548,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                             if (GV != null)
                             {
-                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                v = v.Replace(m, (GV.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : GV.Value));
                             }
                         }
                     }
@@ -566,7 +576,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                             if (find != null)
                             {
-                                v = v.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                v = v.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                             }
                         }
                         else
@@ -574,7 +584,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                             if (GV != null)
                             {
-                                v = v.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                v = v.Replace(m, (GV.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : GV.Value));
                             }
                         }
                     }
@@ -585,9 +595,9 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     parameter.Adfilter = param.Adfilter;
 
                     break;
-                case CustomControlTypeEnum.Matrix:
+                case CustomControlTypeEnum.Grid:
                     tz.tu.ConfigureGridScriptDefaultValue(tz.globalVars, parameter);
-                    await tz.tu.ConfigureDatasources(tz.globalVars, param, parameter, tz.hasCustomView);
+                    await tz.tu.ConfigureDatasources(param, parameter, tz.hasCustomView, tz.globalVars);
 
                     // This works on the config DTOs, whose values were already substituted when
                     // they were built. A second pass resolves placeholders that a substituted
@@ -612,7 +622,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                 if (find != null)
                                 {
-                                    matrixValue.Value = matrixValue.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                    matrixValue.Value = matrixValue.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                 }
                             }
                             else
@@ -620,7 +630,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                 if (GV != null)
                                 {
-                                    matrixValue.Value = matrixValue.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                    matrixValue.Value = matrixValue.Value.Replace(m, (GV.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : GV.Value));
                                 }
                             }
                         }
@@ -648,7 +658,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                 if (find != null)
                                 {
-                                    gridcolumnscfg.Value = gridcolumnscfg.Value.Replace(m, (find.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : find.Value));
+                                    gridcolumnscfg.Value = gridcolumnscfg.Value.Replace(m, (find.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(find.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : find.Value));
                                 }
                             }
                             else
@@ -656,13 +666,14 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 var GV = tz.globalVars.FirstOrDefault(p => p.Name == mm);
                                 if (GV != null)
                                 {
-                                    gridcolumnscfg.Value = gridcolumnscfg.Value.Replace(m, (GV.Type == GlobalVariableType.Encrypted ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.GetString(RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Globals.lsb)) : GV.Value));
+                                    gridcolumnscfg.Value = gridcolumnscfg.Value.Replace(m, (GV.Type == GlobalVariableType.Password ? Helpers.Cryptography.Decrypt.WithAES(GV.Value, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)) : GV.Value));
                                 }
                             }
                         }
                     }
                     break;
 
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 case CustomControlTypeEnum.DayPicker:
                     // When DisplayValues is set, the custom values built above are replaced
                     // wholesale by the list parsed from it. When it is blank or missing, they are
@@ -673,6 +684,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         parameter.CustomValue = ParameterHelper.ToDisplayValues(displayValues, parameter.Id);
                     }
                     break;
+#endif
 
                 case CustomControlTypeEnum.TimePicker:
                     await tz.tu.ConfigureTimePickerScriptDefaultValue(tz.globalVars, parameter);

@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Dto;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -9,14 +8,11 @@ using System.Web;
 using NCalc;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using static RALVIDOR.Flowster.ParametersManagementService.Looping;
 using Jint;
-using AssetsManagementService.Managers;
 using RALVIDOR.Flowster.LoggingService;
 using RALVIDOR.Flowster.CompatibilityManagementService;
 using RALVIDOR.Flowster.UserManagementService;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RestApi.Infrastructure;
 
 namespace RALVIDOR.Flowster.ParametersManagementService
 {
@@ -26,7 +22,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
         /// Fetches all parameter-groups from the database including group-translations.
         /// </summary>
         /// <returns>Returns <see cref="List{WorkflowParameterGroupDto}"/> </returns>
-        public async Task<List<WorkflowParameterGroupDto>> GetAllParameterGroups(int timestampId, bool showIcon)
+        public async Task<List<WorkflowParameterGroupDto>> GetWFParameterGroups(int timestampId, bool showIcon)
         {
             try
             {
@@ -73,6 +69,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
         /// </summary>
         /// <param name="parameterID"></param>
         /// <returns>Returns bool (true == success, false == no success)</returns>
+#if LEFT_OUT // called nowhere; WfParameter has no ParameterType or Value, FormParameterTypeEnum exists nowhere
         public async Task<bool> IncrementLoopParam(int parameterID)
         {
             try
@@ -93,5 +90,6 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 throw;
             }
         }
+#endif
     }
 }

@@ -83,6 +83,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 CustomControlTypeEnum customControlType = (CustomControlTypeEnum)Enum.Parse(typeof(CustomControlTypeEnum), wfParam.IdCustomControlType.ToString());
                 // HyperV parameters whose DataSourceType is not 5, 3 or 6 fall through to the
                 // generic lookup below.
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 if (customControlType == CustomControlTypeEnum.HyperVParams) //HyperV params
                 {
                     if (wfParam.DataSourceType == 5)
@@ -98,6 +99,8 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         return new KeyValuePair<string, string>(customControlType.ToString(), "XENServer");
                     }
                 }
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 if (customControlType == CustomControlTypeEnum.Database) //Database params
                 {
                     // A Database parameter without an "IsStandard" config row also falls through
@@ -117,6 +120,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         }
                     }
                 }
+#endif
                 DataSourceTypeEnum dataSourceType = (DataSourceTypeEnum)Enum.Parse(typeof(DataSourceTypeEnum), wfParam.DataSourceType.ToString());
                 return new KeyValuePair<string, string>(customControlType.ToString(), dataSourceType.ToString());
             }

@@ -36,7 +36,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
             {
                 // Each branch loads the single data source row for this parameter with
                 // FirstOrDefaultAsync. If no row exists, nothing in that branch changes.
-                if (wfParam.DataSourceType == DataSourceTypeEnum.ActiveDirectory)
+                if (wfParam.DataSourceType == DataSourceTypeEnum.AD)
                 {
                     WfParameterAdDataSource ad =
                         await _flowsterContext.WfParameterAdDataSource.FirstOrDefaultAsync(
@@ -50,7 +50,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         ad.LdapDisplayName = ParameterGVReplace.ReplaceGVName(ad.LdapDisplayName, oldName, newName);
                     }
                 }
-                else if (wfParam.DataSourceType == DataSourceTypeEnum.Javascript)
+                else if (wfParam.DataSourceType == DataSourceTypeEnum.JavaScript)
                 {
                     WfParameterJavaScriptDataSource js =
                         await _flowsterContext.WfParameterJavaScriptDataSource.FirstOrDefaultAsync(
@@ -58,10 +58,10 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                     if (js != null)
                     {
-                        js.Script = ParameterGVReplace.ReplaceGVName(js.Script, oldName, newName);
+                        js.Code = ParameterGVReplace.ReplaceGVName(js.Code, oldName, newName);
                     }
                 }
-                else if (wfParam.DataSourceType == DataSourceTypeEnum.Manual)
+                else if (wfParam.DataSourceType == DataSourceTypeEnum.None)
                 {
                     WfParameter wf =
                         await _flowsterContext.WfParameter.FirstOrDefaultAsync(
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         val.Value = val.Value == null ? null : ParameterGVReplace.ReplaceGVName(val.Value, oldName, newName);
                     }
                 }
-                else if (wfParam.DataSourceType == DataSourceTypeEnum.Powershell)
+                else if (wfParam.DataSourceType == DataSourceTypeEnum.PS)
                 {
                     WfParameterPowershell ps =
                         await _flowsterContext.WfParameterPowershell.FirstOrDefaultAsync(
@@ -118,10 +118,10 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                     if (py != null)
                     {
-                        py.Script = ParameterGVReplace.ReplaceGVName(py.Script, oldName, newName);
+                        py.Code = ParameterGVReplace.ReplaceGVName(py.Code, oldName, newName);
                     }
                 }
-                else if (wfParam.DataSourceType == DataSourceTypeEnum.Sql)
+                else if (wfParam.DataSourceType == DataSourceTypeEnum.SQL)
                 {
                     WfParameterSqlDataSource sql =
                         await _flowsterContext.WfParameterSqlDataSource.FirstOrDefaultAsync(
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         vmHost.Server = ParameterGVReplace.ReplaceGVName(vmHost.Server, oldName, newName);
                     }
                 }
-                else if (wfParam.DataSourceType == DataSourceTypeEnum.VMware)
+                else if (wfParam.DataSourceType == DataSourceTypeEnum.VM)
                 {
                     WfParameterVmpickerDataSource vm =
                         await _flowsterContext.WfParameterVmpickerDataSource.FirstOrDefaultAsync(
@@ -227,6 +227,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 // The message text is rewritten in two places, the in-memory configuration of the
                 // loaded parameter and the stored "Message" config row. If that row does not
                 // exist, only the in-memory copy changes.
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 if (wfParam.ControlTypeID == CustomControlTypeEnum.Information)
                 {
                     string valueToDo = ParameterHelper.GetValueFromConfig(wfParam, "Message", false);
@@ -242,10 +243,12 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         paramConfig.Value = valueToDo;
                     }
                 }
+#endif
 
                 // Yes/no and script controls share the "Script" config key, so one block serves
                 // both. The parameter returned by SetValueToConfig replaces wfParam before the row
                 // lookup, which uses wfParam.Id.
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 if (wfParam.ControlTypeID == CustomControlTypeEnum.Yesno || wfParam.ControlTypeID == CustomControlTypeEnum.Script)
                 {
                     string valueToDo = ParameterHelper.GetValueFromConfig(wfParam, "Script", false);
@@ -261,11 +264,12 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         paramConfig.Value = valueToDo;
                     }
                 }
+#endif
 
                 // The list content is treated like the message and script blocks: it is read from
                 // the configuration, rewritten, written back to it, and then copied into the
                 // stored config row if one exists.
-                if (wfParam.ControlTypeID == CustomControlTypeEnum.DropDownList)
+                if (wfParam.ControlTypeID == CustomControlTypeEnum.ComboBox)
                 {
                     string valueToDo = ParameterHelper.GetValueFromConfig(wfParam, "DropDownListContent", false);
 

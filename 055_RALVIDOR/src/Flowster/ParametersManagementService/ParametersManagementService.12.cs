@@ -7,14 +7,11 @@ using Microsoft.EntityFrameworkCore;
 
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Extensions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Sql;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Flowster.Lib.WebApi;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Newtonsoft.Json;
@@ -26,8 +23,6 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 {
     public partial class ParametersManagementService : IParametersManagementService
     {
-        private FlowsterContext _flowsterContext = null;
-        private ILoggingService _loggingService = null;
 
 
         #region [ Parameters ]
@@ -199,9 +194,9 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             wfParam.Description = paramInfo.Help;
                             if (paramInfo.WfParameterTranslations != null && paramInfo.WfParameterTranslations.Count() > 0)
                             {
-                                var origValues = await _flowsterContext.WfParameterTranslations.Where(o => o.WfParameterId == paramInfo.Id && o.TranslationFieldType == TranslationFieldTypes.Help).ToListAsync();
+                                var origValues = await _flowsterContext.WfParameterTranslations.Where(o => o.WfParameterId == paramInfo.Id && o.TranslationFieldType == TranslationFieldTypes.Description).ToListAsync();
                                 _flowsterContext.RemoveRange(origValues);
-                                wfParam.WfParameterTranslations = paramInfo.WfParameterTranslations.Where(o => o.TranslationFieldType == TranslationFieldTypes.Help).ToList();
+                                wfParam.WfParameterTranslations = paramInfo.WfParameterTranslations.Where(o => o.TranslationFieldType == TranslationFieldTypes.Description).ToList();
                             }
                             break;
                         case SaveType.Optional:

@@ -1,26 +1,17 @@
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using System.Linq;
-using RALVIDOR.Flowster.FlowsterParametersManagementService.Helpers;
 using System;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Tools;
 using Microsoft.Extensions.Configuration;
 using RALVIDOR.Flowster.LoggingService;
 using System.Collections.Generic;
-using RALVIDOR.Flowster.Helpers.Helper.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.PowerShell;
-using RALVIDOR.Flowster.Helpers.Extensions;
 using RALVIDOR.Helpers.Cryptography;
-using RALVIDOR.Flowster.Helpers.Helper.Generic;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administartion;
 using Microsoft.EntityFrameworkCore;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Enterprise;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using static RALVIDOR.Flowster.RestApi.Infrastructure.Extensions.LiteDbExtensions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
@@ -49,13 +40,13 @@ namespace RALVIDOR.Flowster.ParametersManagementService
             parameterEdit.JavaScriptDataSource = new List<WfParameterJavaScriptDataSourceDto>();
 
 
-            if (workflowParameter.ControlTypeID == RestApi.Infrastructure.Enums.CustomControlTypeEnum.PasswordObfuscated)
+            if (workflowParameter.ControlTypeID == RestApi.Infrastructure.Enums.CustomControlTypeEnum.PasswordBox)
             {
                 parameterEdit.IsPassword = true;
             }
 
 
-            if ((int)workflowParameter.DataSourceType == (int)RestApi.Infrastructure.Enums.DataSourceTypeEnum.ActiveDirectory)
+            if ((int)workflowParameter.DataSourceType == (int)RestApi.Infrastructure.Enums.DataSourceTypeEnum.AD)
             {
                 // Cast is deferred, so an element of another type throws InvalidCastException only
                 // when the sequence is enumerated by Count, foreach or AddRange.
@@ -107,7 +98,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 parameterEdit.ADDataSource.AddRange(datasource);
 
             }
-            else if ((int)workflowParameter.DataSourceType == (int)RestApi.Infrastructure.Enums.DataSourceTypeEnum.Powershell)
+            else if ((int)workflowParameter.DataSourceType == (int)RestApi.Infrastructure.Enums.DataSourceTypeEnum.PS)
             {
                 var datasource = ((List<object>)workflowParameter.DataSource).Cast<WfParameterPowershellDto>();
                 if (isOld)
@@ -176,7 +167,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 }
                 parameterEdit.SSHDataSource.AddRange(datasource);
             }
-            else if ((int)workflowParameter.DataSourceType == (int)RestApi.Infrastructure.Enums.DataSourceTypeEnum.VMPicker)
+            else if ((int)workflowParameter.DataSourceType == (int)RestApi.Infrastructure.Enums.DataSourceTypeEnum.VM)
             {
                 var datasource = ((List<object>)workflowParameter.DataSource).Cast<WfParameterVMPickerDataSourceDto>();
                 if (isOld)
@@ -230,7 +221,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         var controlTypeEnum = (CustomControlTypeEnum)Enum.Parse(e.Custom_Control_Type.GetType(), ((int)workflowParameter.ID_Custom_Control_Type).ToString());
                         var dataSourceEnum = (DataSourceTypeEnum)Enum.Parse(e.DataSource_Type.GetType(), ((int)e.ID_DataSourceType).ToString());
                         e.DataSource_Type = dataSourceEnum;
-                        if (workflowParameter.ControlTypeID == CustomControlTypeEnum.MatrixControl)
+                        if (workflowParameter.ControlTypeID == CustomControlTypeEnum.Grid)
                         {
                             e.Custom_Control_Type = workflowParameter.ControlTypeID;
                             // For a matrix control, each entry's Query is passed to the parameter
@@ -257,7 +248,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                 parameterEdit.PythonDataSource.AddRange(datasource);
             }
-            else if ((int)workflowParameter.DataSourceType == (int)RestApi.Infrastructure.Enums.DataSourceTypeEnum.Javascript)
+            else if ((int)workflowParameter.DataSourceType == (int)RestApi.Infrastructure.Enums.DataSourceTypeEnum.JavaScript)
             {
                 var datasource = ((List<object>)workflowParameter.DataSource).Cast<WfParameterJavaScriptDataSourceDto>();
 

@@ -1,23 +1,9 @@
-using RALVIDOR.DAL.DTO;
-using RALVIDOR.DAL.DTO.Enums;
-using RALVIDOR.DAL.DTO.Models;
-using RALVIDOR.EntityManager;
-using RALVIDOR.EntityManager.Enums;
-using RALVIDOR.EntityManager.Models;
-using RALVIDOR.Flowster.AssetsManagementService.Interfaces.Models;
-using RALVIDOR.Flowster.AssetsManagementService.Interfaces.Models.Assets.VMwareHosts;
-using RALVIDOR.Flowster.AssetsManagementService.Interfaces.WindowsComputers;
-using RALVIDOR.Flowster.CompatibilityManagementService.Models.Compatibility.Terraform;
-using RALVIDOR.Flowster.ConnectorsManagementService;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Defaults;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.UserManagementService;
 using RALVIDOR.Helpers;
-using RALVIDOR.Logging;
 using Jint;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
@@ -85,7 +71,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 					ralvidorParameter.DataSource = ralvidorParamDS.Cast<object>().ToList();
 
 				}
-				else if (ralvidorParameter.DataSourceType == DataSourceTypeEnum.Powershell)
+				else if (ralvidorParameter.DataSourceType == DataSourceTypeEnum.PS)
 				{
 					var ralvidorParamDS = new List<WfParameterPowershellDto>();
 					foreach (var parameterdatasource in (List<object>)ralvidorParameter.DataSource)
@@ -113,7 +99,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 					}
 					ralvidorParameter.DataSource = ralvidorParamDS.Cast<object>().ToList();
 				}
-				else if (ralvidorParameter.DataSourceType == DataSourceTypeEnum.VMPicker)
+				else if (ralvidorParameter.DataSourceType == DataSourceTypeEnum.VM)
 				{
 					var ralvidorParamDS = new List<WfParameterVMPickerDataSourceDto>();
 					foreach (var parameterdatasource in (List<object>)ralvidorParameter.DataSource)

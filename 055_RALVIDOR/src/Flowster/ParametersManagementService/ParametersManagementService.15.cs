@@ -1,7 +1,6 @@
 namespace RALVIDOR.Flowster.ParametersManagementService
 {
     using DAL.DtoLibrary.Database;
-    using DAL.DtoLibrary.Profile;
     using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
@@ -18,7 +17,6 @@ namespace RALVIDOR.Flowster.ParametersManagementService
     using System.Text;
     using System.Threading.Tasks;
     using Formatting = Newtonsoft.Json.Formatting;
-    using Utils = RALVIDOR.Helpers.Serialization.Utils;
     using Newtonsoft.Json;
 
     public partial class ParametersManagementService : IParametersManagementService
@@ -217,6 +215,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         parameter.DependsOn.Remove(oldDep.Key);
                         parameter.DependsOn.Add(dep.Id, dep.Name);
                     }
+#if LEFT_OUT // CustomControlTypeEnum has no Label control type for the helper parameter
                     else if (virtualParameters.Contains(oldDep.Value))
                     {
                         //create a new virtual parameter because it may be in use somewhere like an action parameter
@@ -227,7 +226,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         paramNewVirtual.SelectedParameterId = parameter.Id;
                         paramNewVirtual.Name = oldDep.Value;
                         paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.Label;
-                        paramNewVirtual.DataSourceType = (int)WfParameterDataSourceTypeID.Manual;
+                        paramNewVirtual.DataSourceType = (int)DataSourceTypeEnum.None;
                         paramNewVirtual.Configs = new List<WfParameterConfigDto>();
                         paramNewVirtual.Configs.AddRange(parameter.Config);
 
@@ -270,6 +269,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             parameter.DependsOn.Add(idDep.Id, oldDep.Value);
                         }
                     }
+#endif
                 }
                 // This is the same object as parameter, so every change below also applies to the
                 // profile entry.
@@ -295,11 +295,11 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 // Each supported control type builds its own edit model and saves it. A control
                 // type not listed in this chain is skipped entirely: it is not saved and gets no
                 // entry in updatedParametersId.
-                if (wfParameter.ControlTypeID == CustomControlTypeEnum.Checkbox)
+                if (wfParameter.ControlTypeID == CustomControlTypeEnum.CheckBox)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
                     paramNewVirtual.SelectedParameterId = wfParameter.Id;
-                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.Checkbox;
+                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.CheckBox;
                     paramNewVirtual.DataSourceType = (int)parameter.DataSourceType;
                     paramNewVirtual.Configs = new List<WfParameterConfigDto>();
                     // Dependencies are sent as remapped ids joined by ';', e.g. keys 41 and 57
@@ -325,6 +325,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.CheckboxList)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
@@ -351,6 +352,8 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.Colour)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
@@ -373,11 +376,12 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
-                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.Combobox)
+#endif
+                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
                     paramNewVirtual.SelectedParameterId = wfParameter.Id;
-                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.Combobox;
+                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
                     paramNewVirtual.Values = new List<WfParameterValueDto>();
                     // Each display text becomes DisplayValue and the sent text becomes Value, tied
                     // to the profile parameter's id.
@@ -400,7 +404,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
-                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.Date)
+                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.DateTimePicker)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
                     paramNewVirtual.Values = new List<WfParameterValueDto>();
@@ -409,10 +413,10 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     paramNewVirtual.MaxDateValue = wfParameter.MaxDateValue;
                     paramNewVirtual.MinDateValue = wfParameter.MinDateValue;
                     paramNewVirtual.DependsOn = string.Join(";", parameter.DependsOn.Select(a => a.Key).ToList());
-                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.Date;
+                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.DateTimePicker;
                     // Date parameters are always stored with a Manual data source, whatever the
                     // profile says.
-                    paramNewVirtual.DataSourceType = (int)WfParameterDataSourceTypeID.Manual;
+                    paramNewVirtual.DataSourceType = (int)DataSourceTypeEnum.None;
                     paramNewVirtual.Configs = new List<WfParameterConfigDto>();
                     var configApply = wfParameter.Config;
                     paramNewVirtual.Configs.AddRange(configApply);
@@ -428,11 +432,11 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
-                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.InputFile)
+                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.FileBrowser)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
                     paramNewVirtual.SelectedParameterId = wfParameter.Id;
-                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.InputFile;
+                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.FileBrowser;
                     paramNewVirtual.Configs = new List<WfParameterConfigDto>();
                     paramNewVirtual.DependsOn = string.Join(";", parameter.DependsOn.Select(a => a.Key).ToList());
 
@@ -450,6 +454,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.Int32)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
@@ -474,11 +479,12 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
-                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.Password)
+#endif
+                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.PasswordBox)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
                     paramNewVirtual.SelectedParameterId = wfParameter.Id;
-                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.Password;
+                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.PasswordBox;
                     paramNewVirtual.Configs = new List<WfParameterConfigDto>();
                     // Marks the value as a password, unlike every other control type here.
                     paramNewVirtual.IsPassword = true;
@@ -498,11 +504,11 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
-                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.RelatedVMPicker)
+                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.VMPicker)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
                     paramNewVirtual.SelectedParameterId = wfParameter.Id;
-                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.RelatedVMPicker;
+                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.VMPicker;
                     paramNewVirtual.DependsOn = string.Join(";", parameter.DependsOn.Select(a => a.Key).ToList());
                     paramNewVirtual.Configs = new List<WfParameterConfigDto>();
                     var configApply = wfParameter.Config;
@@ -518,11 +524,11 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
-                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.Table)
+                else if (wfParameter.ControlTypeID == CustomControlTypeEnum.Grid)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
                     paramNewVirtual.SelectedParameterId = wfParameter.Id;
-                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.Table;
+                    paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.Grid;
                     paramNewVirtual.DependsOn = string.Join(";", parameter.DependsOn.Select(a => a.Key).ToList());
                     paramNewVirtual.Configs = new List<WfParameterConfigDto>();
                     var configApply = wfParameter.Config;
@@ -539,6 +545,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.Label)
                 {
                     // create new virtual control
@@ -562,6 +569,8 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.LongText)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
@@ -584,6 +593,8 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.RelatedCountry)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
@@ -607,6 +618,8 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.List)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
@@ -629,6 +642,8 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.TextArea)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
@@ -652,6 +667,8 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#endif
+#if LEFT_OUT // CustomControlTypeEnum has no such control type
                 else if (wfParameter.ControlTypeID == CustomControlTypeEnum.ListFromPowerShellArray)
                 {
                     WorkflowParameterEditVM paramNewVirtual = new WorkflowParameterEditVM();
@@ -659,7 +676,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     paramNewVirtual.IdCustomControlType = (int)CustomControlTypeEnum.ListFromPowerShellArray;
                     // This control type always uses a PowerShell data source, whatever the profile
                     // says.
-                    paramNewVirtual.DataSourceType = (int)WfParameterDataSourceTypeID.PowerShell;
+                    paramNewVirtual.DataSourceType = (int)DataSourceTypeEnum.PS;
                     paramNewVirtual.Configs = new List<WfParameterConfigDto>();
                     paramNewVirtual.DependsOn = string.Join(";", parameter.DependsOn.Select(a => a.Key).ToList());
                     var configApply = wfParameter.Config;
@@ -676,6 +693,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     await SaveWFParameterConfigs(paramNewVirtual, existingParameter, existingParameter == null ? isNewParameter : false, false, true, parameter.IsOptional, wfParameter.IsHidden, newId);
                     updatedParametersId.Add(new KeyValuePair<int, int>(wfParameter.Id, newId));
                 }
+#endif
             }
 
             // This runs last because the layout is rewritten with both id maps, which are complete

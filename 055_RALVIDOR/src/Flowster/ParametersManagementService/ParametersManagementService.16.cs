@@ -4,14 +4,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CustomGUI;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CustomGUI;
 
 namespace RALVIDOR.Flowster.ParametersManagementService
 {
     public partial class ParametersManagementService : IParametersManagementService
     {
-        ILoggingService _loggingService;
         private async Task<bool> UpdateCustomGUIContent(CustomGUIContent content, List<KeyValuePair<int, int>> groupIds, List<KeyValuePair<int, int>> parameterIds)
         {
             try

@@ -2,10 +2,8 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CredentialsManagement;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Services;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -271,7 +269,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         foreach (WfParameterVMwareHostPickerDataSourceDto source in configVM.VMwareHostPickerDataSource)
                         {
                             var vmPickerDs = new WfParameterVmwareHostPickerDataSource();
-                            var controlType = CustomControlTypeEnum.vmwareHostPicker;
+                            var controlType = CustomControlTypeEnum.VMwareHostPicker;
                             var dataSourceType = DataSourceTypeEnum.VMwareHostPicker;
 
                             var ccType = _flowsterContext.CustomControlType.FirstOrDefault(a => a.Id == (int)controlType);
@@ -280,7 +278,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             vmPickerDs.CustomControlType = ccType;
                             vmPickerDs.DataSourceType = dsType;
                             vmPickerDs.Datacenter = source.Datacenter;
-                            vmPickerDs.IdControlType = (int)CustomControlTypeEnum.vmwareHostPicker;
+                            vmPickerDs.IdControlType = (int)CustomControlTypeEnum.VMwareHostPicker;
                             vmPickerDs.IdDataSourceType = (int)DataSourceTypeEnum.VMwareHostPicker;
                             vmPickerDs.IdWfParameter = selParamId;
                             vmPickerDs.Pass = source.Pass ?? "";
@@ -335,7 +333,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             jsDs.IdControlType = source.ID_Control_Type;
                             jsDs.IdDataSourceType = source.ID_DataSourceType;
                             jsDs.IdWorkflowParameter = selParamId;
-                            jsDs.Script = source.Script;
+                            jsDs.Code = source.Script;
                             wfParam.WfParameterJavaScriptDataSource.Add(jsDs);
                         }
                     }
@@ -357,7 +355,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             pythonDs.IdControlType = source.ID_Control_Type;
                             pythonDs.IdDataSourceType = source.ID_DataSourceType;
                             pythonDs.IdWorkflowParameter = selParamId;
-                            pythonDs.Script = source.Script;
+                            pythonDs.Code = source.Script;
                             wfParam.WfParameterPythonDataSource.Add(pythonDs);
                         }
                     }
@@ -604,7 +602,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         source.DataSourceType = (DataSourceTypeEnum)dataSourceType;
 
                         vmPickerDs.Datacenter = source.Datacenter;
-                        vmPickerDs.IdControlType = (int)CustomControlTypeEnum.vmwareHostPicker;
+                        vmPickerDs.IdControlType = (int)CustomControlTypeEnum.VMwareHostPicker;
                         vmPickerDs.IdDataSourceType = (int)DataSourceTypeEnum.VMwareHostPicker;
                         vmPickerDs.IdWfParameter = selParamId;
                         vmPickerDs.Pass = source.Pass;
@@ -652,7 +650,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             jsDs.IdControlType = source.ID_Control_Type;
                             jsDs.IdDataSourceType = source.ID_DataSourceType;
                             jsDs.IdWorkflowParameter = selParamId;
-                            jsDs.Script = source.Script;
+                            jsDs.Code = source.Script;
                             wfParam.WfParameterJavaScriptDataSource.Add(jsDs);
                         }
                     }
@@ -672,7 +670,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             pythonDs.IdControlType = source.ID_Control_Type;
                             pythonDs.IdDataSourceType = source.ID_DataSourceType;
                             pythonDs.IdWorkflowParameter = selParamId;
-                            pythonDs.Script = source.Script;
+                            pythonDs.Code = source.Script;
                             wfParam.WfParameterPythonDataSource.Add(pythonDs);
                         }
                     }

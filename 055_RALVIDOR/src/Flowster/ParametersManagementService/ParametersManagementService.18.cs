@@ -1,7 +1,5 @@
-using RALVIDOR.Flowster.LoggingService.Factories;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Helpers.Parser;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.EntityFrameworkCore;
 using NCalc;
@@ -242,10 +240,10 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                 return new WfParameterJavaScriptDataSourceDto
                 {
-                    Script = obj.Script,
+                    Script = obj.Code,
                     Custom_Control_Type = (CustomControlTypeEnum)Enum.Parse(typeof(CustomControlTypeEnum), obj.IdControlType.ToString()),
                     DataSource_Type = (DataSourceTypeEnum)Enum.Parse(typeof(DataSourceTypeEnum), obj.IdDataSourceType.ToString()),
-                    ID_Control_Type = obj.IdControlType,
+                    ID_Control_Type = obj.IdControlType ?? 0,
                     ID_DataSourceType = obj.IdDataSourceType,
                     ID_WorkflowParameter = obj.IdWorkflowParameter
                 };
@@ -265,10 +263,10 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                 return new WfParameterPythonDataSourceDto
                 {
-                    Script = obj.Script,
+                    Script = obj.Code,
                     Custom_Control_Type = (CustomControlTypeEnum)Enum.Parse(typeof(CustomControlTypeEnum), obj.IdControlType.ToString()),
                     DataSource_Type = (DataSourceTypeEnum)Enum.Parse(typeof(DataSourceTypeEnum), obj.IdDataSourceType.ToString()),
-                    ID_Control_Type = obj.IdControlType,
+                    ID_Control_Type = obj.IdControlType ?? 0,
                     ID_DataSourceType = obj.IdDataSourceType,
                     ID_WorkflowParameter = obj.IdWorkflowParameter
                 };

@@ -2,16 +2,12 @@ using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Utilities;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Compatibility;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using PeldeLor.Nebalus.FileBasedDb;
 using Jint;
-using Microsoft.CodeAnalysis.Scripting;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using NCalc;
@@ -170,25 +166,25 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     // the others are absent.
                     if (PSUser != null)
                     {
-                        preselectionItem.Type = PreselectionType.PowerShell;
+                        preselectionItem.Type = PreselectionType.Powershell;
                         preselectionItem.PSUsername = PSUser.Value;
                     }
                     WfParameterConfig PSPass = await configs.FirstOrDefaultAsync(a => a.Name == "PSPass");
                     if (PSPass != null)
                     {
-                        preselectionItem.Type = PreselectionType.PowerShell;
+                        preselectionItem.Type = PreselectionType.Powershell;
                         preselectionItem.PSPassword = PSPass.Value;
                     }
                     WfParameterConfig PSMachine = await configs.FirstOrDefaultAsync(a => a.Name == "PSMachine");
                     if (PSMachine != null)
                     {
-                        preselectionItem.Type = PreselectionType.PowerShell;
+                        preselectionItem.Type = PreselectionType.Powershell;
                         preselectionItem.PSMachine = PSMachine.Value;
                     }
                     WfParameterConfig PSText = await configs.FirstOrDefaultAsync(a => a.Name == "PSText");
                     if (PSText != null)
                     {
-                        preselectionItem.Type = PreselectionType.PowerShell;
+                        preselectionItem.Type = PreselectionType.Powershell;
                         preselectionItem.PSText = PSText.Value;
                     }
                     #endregion
@@ -197,13 +193,13 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     WfParameterConfig DBCon = await configs.FirstOrDefaultAsync(a => a.Name == "DBCon");
                     if (DBCon != null)
                     {
-                        preselectionItem.Type = PreselectionType.MSSQL;
+                        preselectionItem.Type = PreselectionType.Database;
                         preselectionItem.DBConnection = DBCon.Value;
                     }
                     WfParameterConfig DBCommand = await configs.FirstOrDefaultAsync(a => a.Name == "DBCommand");
                     if (DBCommand != null)
                     {
-                        preselectionItem.Type = PreselectionType.MSSQL;
+                        preselectionItem.Type = PreselectionType.Database;
                         preselectionItem.DBCommand = DBCommand.Value;
                     }
                     #endregion
@@ -325,7 +321,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             // A default that is empty or whitespace-only leaves Type as None.
                             if (!string.IsNullOrWhiteSpace(parameterDefaultValue))
                             {
-                                preselectionItem.Type = PreselectionType.Fixed;
+                                preselectionItem.Type = PreselectionType.Static;
                                 preselectionItem.DefaultValue = parameterDefaultValue;
                             }
                         }

@@ -2,15 +2,11 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CustomGUI;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Genesys;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Repositories.CompatibilityManagement.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using PeldeLor.Common.Helpers.CommonForms;
 using Jint;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.EntityFrameworkCore;
@@ -57,7 +53,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 if (wfParameter.WfParameterConfig == null)
                     wfParameter.WfParameterConfig = new List<WfParameterConfig>();
 
-                if (preselection.Type != PreselectionType.NoPreselection)
+                if (preselection.Type != PreselectionType.None)
                 {
                     wfParameter.WfParameterConfig.Add(new WfParameterConfig
                     {
@@ -72,11 +68,11 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     return await this._flowsterContext.SaveChangesAsync() > 0;
                 }
 
-                if (preselection.Type == PreselectionType.TextBox)
+                if (preselection.Type == PreselectionType.Static)
                 {
                     wfParameter.DefaultValue = preselection.DefaultValue;
                 }
-                else if (preselection.Type == PreselectionType.ADDatasource)
+                else if (preselection.Type == PreselectionType.ActiveDirectory)
                 {
                     wfParameter.WfParameterConfig.Add(new WfParameterConfig
                     {
@@ -98,7 +94,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     });
                     wfParameter.DefaultValue = string.Empty;
                 }
-                else if (preselection.Type == PreselectionType.SQLDatasource)
+                else if (preselection.Type == PreselectionType.Database)
                 {
                     wfParameter.WfParameterConfig.Add(new WfParameterConfig
                     {
@@ -142,7 +138,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     });
                     wfParameter.DefaultValue = string.Empty;
                 }
-                else if (preselection.Type == PreselectionType.WMIDatasource)
+                else if (preselection.Type == PreselectionType.WMI)
                 {
                     wfParameter.WfParameterConfig.Add(new WfParameterConfig
                     {

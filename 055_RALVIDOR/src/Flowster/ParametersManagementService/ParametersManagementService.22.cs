@@ -11,14 +11,12 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService;
 using RALVIDOR.Helpers;
 using RALVIDOR.Flowster.UserManagementService;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.AssetsManagement;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Users;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;
 using RALVIDOR.Helpers.Cryptography;
@@ -55,7 +53,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     // under the other data-source collections of the same field are ignored.
                     switch (dataSourceType)
                     {
-                        case DataSourceTypeEnum.DataSourceTypeDatabase:
+                        case DataSourceTypeEnum.SQL:
                             {
                                 // DB
                                 foreach (var dataSource in param.WfParameterSqlDataSource.Select(x => new WfParameterSQLDataSourceDto(x)).ToList())
@@ -100,7 +98,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             // holding the plain secret.
                                             if (variableAttribute != null)
                                                 dataSource.Command = dataSource.Command.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -112,7 +110,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Command = dataSource.Command.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -136,7 +134,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.ConnectionString = dataSource.ConnectionString.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -145,7 +143,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.ConnectionString = dataSource.ConnectionString.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -170,7 +168,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 // cases never run for the same field.
                                 break;
                             }
-                        case DataSourceTypeEnum.DataSourceTypeAD:
+                        case DataSourceTypeEnum.AD:
                             {
                                 // AD
                                 foreach (var dataSource in param.WfParameterAdDataSource.Select(x => new WfParameterADDatasourceDto(x)).ToList())
@@ -192,7 +190,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.ADObjectType = dataSource.ADObjectType.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -201,7 +199,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.ADObjectType = dataSource.ADObjectType.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -223,7 +221,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Filter = dataSource.Filter.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -232,7 +230,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Filter = dataSource.Filter.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -256,7 +254,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                             if (variableAttribute != null)
                                                 dataSource.LDAP = dataSource.LDAP.Replace(ldap,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -265,7 +263,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.LDAP = dataSource.LDAP.Replace(ldap,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -286,7 +284,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                                             if (variableAttribute != null)
                                                 dataSource.LDAP = dataSource.LDAP.Replace(ldap,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -295,7 +293,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.LDAP = dataSource.LDAP.Replace(ldap,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -359,7 +357,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 }
                                 break;
                             }
-                        case DataSourceTypeEnum.DataSourceTypeVMPicker:
+                        case DataSourceTypeEnum.VM:
                             {
                                 // VM PICKER
                                 foreach (var dataSource in param.WfParameterVmpickerDataSource
@@ -396,7 +394,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             if (variableAttribute != null)
                                                 dataSource.Port = dataSource.Port.HasValue
                                                     ? Convert.ToInt32(dataSource.Port.Value.ToString().Replace(match,
-                                                        variableAttribute.Type == GlobalVariableType.Encrypted
+                                                        variableAttribute.Type == GlobalVariableType.Password
                                                             ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                             : variableAttribute.Value))
                                                     : 0;
@@ -407,7 +405,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             if (globalVar != null)
                                                 dataSource.Port = dataSource.Port.HasValue
                                                     ? Convert.ToInt32(dataSource.Port.Value.ToString().Replace(match,
-                                                        globalVar.Type == GlobalVariableType.Encrypted
+                                                        globalVar.Type == GlobalVariableType.Password
                                                             ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                             : globalVar.Value))
                                                     : 0;
@@ -428,7 +426,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Server = dataSource.Server.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -437,7 +435,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Server = dataSource.Server.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -458,7 +456,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.User = dataSource.User.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -467,7 +465,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.User = dataSource.User.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -494,7 +492,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -503,7 +501,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -531,7 +529,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.FullPath = dataSource.FullPath.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -540,7 +538,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.FullPath = dataSource.FullPath.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -563,7 +561,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.FolderID = dataSource.FolderID.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -572,7 +570,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.FolderID = dataSource.FolderID.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -684,7 +682,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 }
                                 break;
                             }
-                        case DataSourceTypeEnum.DataSourceTypePowershell:
+                        case DataSourceTypeEnum.PS:
                             {
                                 // PS
                                 foreach (var dataSource in param.WfParameterPowershell.Select(x => new WfParameterPowershellDto(x)).ToList())
@@ -707,7 +705,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Script = dataSource.Script.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -716,7 +714,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Script = dataSource.Script.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -739,7 +737,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Username = dataSource.Username.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -748,7 +746,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Username = dataSource.Username.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -771,7 +769,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Servername = dataSource.Servername.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -780,7 +778,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Servername = dataSource.Servername.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -805,7 +803,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -814,7 +812,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -843,7 +841,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 }
                                 break;
                             }
-                        case DataSourceTypeEnum.DataSourceTypeWMIQuery:
+                        case DataSourceTypeEnum.WMI:
                             {
                                 // WMI
                                 foreach (var dataSource in param.WfParameterWmiDataSource.Select(x => new WfParameterWMIDataSourceDto(x)).ToList())
@@ -865,7 +863,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Query = dataSource.Query.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -874,7 +872,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Query = dataSource.Query.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -897,7 +895,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Machine = dataSource.Machine.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -906,7 +904,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Machine = dataSource.Machine.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -927,7 +925,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Username = dataSource.Username.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -936,7 +934,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Username = dataSource.Username.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -961,7 +959,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -970,7 +968,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -996,7 +994,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 }
                                 break;
                             }
-                        case DataSourceTypeEnum.DataSourceTypeSSH:
+                        case DataSourceTypeEnum.SSH:
                             {
                                 // SSH
                                 foreach (var dataSource in param.WfParameterSsh.Select(x => new WfParameterSSHDto(x))
@@ -1019,7 +1017,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Script = dataSource.Script.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -1028,7 +1026,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Script = dataSource.Script.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -1049,7 +1047,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Username = dataSource.Username.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -1058,7 +1056,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Username = dataSource.Username.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -1080,7 +1078,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Host = dataSource.Host.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -1089,7 +1087,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Host = dataSource.Host.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -1122,7 +1120,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -1131,7 +1129,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -1146,7 +1144,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 }
                                 break;
                             }
-                        case DataSourceTypeEnum.DataSourceTypeVMHostPicker:
+                        case DataSourceTypeEnum.VMwareHostPicker:
                             {
                                 // Host PICKER
                                 foreach (var dataSource in param.WfParameterVmwareHostPickerDataSource
@@ -1172,7 +1170,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                                 }
                                                 if (variableAttribute != null)
                                                     dataSource.Port = Convert.ToInt32(dataSource.Port.ToString().Replace(match,
-                                                        variableAttribute.Type == GlobalVariableType.Encrypted
+                                                        variableAttribute.Type == GlobalVariableType.Password
                                                             ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                             : variableAttribute.Value));
                                             }
@@ -1181,7 +1179,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                                 var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                                 if (globalVar != null)
                                                     dataSource.Port = Convert.ToInt32(dataSource.Port.ToString().Replace(match,
-                                                        globalVar.Type == GlobalVariableType.Encrypted
+                                                        globalVar.Type == GlobalVariableType.Password
                                                             ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                             : globalVar.Value));
                                             }
@@ -1205,7 +1203,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.Server = dataSource.Server.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -1214,7 +1212,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.Server = dataSource.Server.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -1237,7 +1235,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 dataSource.User = dataSource.User.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -1246,7 +1244,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 dataSource.User = dataSource.User.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -1271,7 +1269,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             }
                                             if (variableAttribute != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    variableAttribute.Type == GlobalVariableType.Encrypted
+                                                    variableAttribute.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(variableAttribute.Value, Globals.GetString(Globals.lsb))
                                                         : variableAttribute.Value);
                                         }
@@ -1280,7 +1278,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                             var globalVar = globalVars.FirstOrDefault(vt => vt.Name == name);
                                             if (globalVar != null)
                                                 passwordString = passwordString.Replace(match,
-                                                    globalVar.Type == GlobalVariableType.Encrypted
+                                                    globalVar.Type == GlobalVariableType.Password
                                                         ? Decrypt.WithAES(globalVar.Value, Globals.GetString(Globals.lsb))
                                                         : globalVar.Value);
                                         }
@@ -1322,7 +1320,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 }
                                 break;
                             }
-                        case DataSourceTypeEnum.DataSourceTypeJavaScript:
+                        case DataSourceTypeEnum.JavaScript:
                             {
                                 var jsDs = param.WfParameterJavaScriptDataSource
                                                             .Select(x => new WfParameterJavaScriptDataSourceDto(x)).ToList();
@@ -1360,7 +1358,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                                 }
                                 break;
                             }
-                        case DataSourceTypeEnum.DataSourceTypePython:
+                        case DataSourceTypeEnum.Python:
                             {
                                 // The projection is lazy, and ToList below builds the DTOs once
                                 // before the loop.

@@ -11,14 +11,9 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using System.IO;
-using RALVIDOR.Flowster.ParametersManagementService.Models;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using System.Text;
-using RALVIDOR.Flowster.ScriptEngines.PowershellService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.ScriptEngines.OSharpService.Interfaces;
-using RALVIDOR.Flowster.ScriptEngines.JavaScriptService.Interfaces;
-using RALVIDOR.Flowster.ParametersManagementService.Models.Exceptions;
 
 
 namespace RALVIDOR.Flowster.ParametersManagementService
@@ -26,13 +21,8 @@ namespace RALVIDOR.Flowster.ParametersManagementService
     /// <summary>
     /// Turns saved parameter profiles back into workflow parameter objects.
     /// </summary>
-    public class ParametersManagementService : IParametersManagementService
+    public partial class ParametersManagementService : IParametersManagementService
     {
-        /// <summary>
-        /// Receives deserialization failures before they are rethrown.
-        /// </summary>
-        ILoggingService _loggingService;
-
         /// <summary>
         /// Reads a DataContract XML list of workflow parameters and rebuilds each one field by
         /// field, so the result holds new objects rather than the graph the serializer produced.

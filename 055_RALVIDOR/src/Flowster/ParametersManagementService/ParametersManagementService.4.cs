@@ -1,13 +1,9 @@
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.LoggingService.Interface;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Explore;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.File;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using NCalc;
@@ -16,15 +12,8 @@ using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.PowershellSshSql;
 using System.Data;
 using System;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Wmi;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Vmware;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VmwareHostPicker;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VmPicker;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VmPickerSummary;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Ad;
 
 namespace RALVIDOR.Flowster.ParametersManagementService
 {

@@ -7,18 +7,14 @@ namespace RALVIDOR.Flowster.ParametersManagementService
     using CompatibilityManagementService.Interfaces;
     using DAL.DtoLibrary.Contexts;
     using DAL.DtoLibrary.Database;
-    using EphemeralDependencyResolver;
     using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
     using RALVIDOR.Flowster.LoggingService.Interfaces;
     using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
     using RALVIDOR.Flowster.UserManagementService.Interfaces;
     using Microsoft.EntityFrameworkCore;
     using Newtonsoft.Json;
-    using RestApi.Infrastructure.Models.Common;
     using RestApi.Infrastructure.Models.Workflow;
-    using Infrastructure.Options;
-    using RALVIDOR.Flowster.ScriptEngines;
-    using RALVIDOR.Flowster.Helpers;
+    using RestApi.Infrastructure.Enums;
     using Jint.Native.Function;
     using System.Linq.Expressions;
 
@@ -178,10 +174,10 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     {
                         // For this type no data source rows are copied; the collection is left
                         // empty.
-                        case WorkflowTimestampParameterDataSourceTypeEnum.SqlDataSource:
+                        case DataSourceTypeEnum.None:
                             paramToEdit.WfParameterSqlDataSource = new List<WfParameterSqlDataSource>();
                             break;
-                        case WorkflowTimestampParameterDataSourceTypeEnum.AdDataSource:
+                        case DataSourceTypeEnum.SQL:
 
                             // From here on, parameter.DataSource must be a List<object> whose
                             // elements' ToString() yield JSON; any other type throws
@@ -212,7 +208,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             // throw InvalidOperationException, which is logged and rethrown.
                             paramToEdit.WfParameterSqlDataSource.Add((WfParameterSqlDataSource)((List<object>)parameter.DataSource).First());
                             break;
-                        case WorkflowTimestampParameterDataSourceTypeEnum.AdOrganizationalUnitDataSource:
+                        case DataSourceTypeEnum.AD:
 
                             parameter.DataSource = ((List<object>)parameter.DataSource).Select(d =>
                               {
@@ -245,7 +241,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             }
 
                             break;
-                        case WorkflowTimestampParameterDataSourceTypeEnum.VmpickerDataSource:
+                        case DataSourceTypeEnum.VM:
 
                             parameter.DataSource = ((List<object>)parameter.DataSource).Select(d =>
                               {
@@ -278,7 +274,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             }
                             break;
 
-                        case WorkflowTimestampParameterDataSourceTypeEnum.PowerShell:
+                        case DataSourceTypeEnum.PS:
 
                             parameter.DataSource = ((List<object>)parameter.DataSource).Select(d =>
                             {
@@ -302,7 +298,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             paramToEdit.WfParameterPowershell.Add((WfParameterPowershell)((List<object>)parameter.DataSource).First());
                             break;
 
-                        case WorkflowTimestampParameterDataSourceTypeEnum.WmiRequest:
+                        case DataSourceTypeEnum.WMI:
 
                             parameter.DataSource = ((List<object>)parameter.DataSource).Select(d =>
                             {
@@ -325,7 +321,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             paramToEdit.WfParameterWmiDataSource = new List<WfParameterWmiDataSource>();
                             paramToEdit.WfParameterWmiDataSource.Add((WfParameterWmiDataSource)((List<object>)parameter.DataSource).First());
                             break;
-                        case WorkflowTimestampParameterDataSourceTypeEnum.Ssh:
+                        case DataSourceTypeEnum.SSH:
 
                             parameter.DataSource = ((List<object>)parameter.DataSource).Select(d =>
                             {
@@ -353,7 +349,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             paramToEdit.WfParameterSsh = new List<WfParameterSsh>();
                             paramToEdit.WfParameterSsh.Add((WfParameterSsh)((List<object>)parameter.DataSource).First());
                             break;
-                        case WorkflowTimestampParameterDataSourceTypeEnum.VMwareHostPicker:
+                        case DataSourceTypeEnum.VMwareHostPicker:
 
                             parameter.DataSource = ((List<object>)parameter.DataSource).Select(d =>
                             {

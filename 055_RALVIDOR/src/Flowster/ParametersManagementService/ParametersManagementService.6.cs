@@ -242,16 +242,6 @@ namespace RALVIDOR.Flowster.ParametersManagementService
             return false;
         }
         /// <summary>
-        /// Method unassigns workflow parameter from a workflow parameter group.
-        /// </summary>
-        /// <param name="parameterID">Workflow parameter to be unassigned</param>
-        /// <returns>True when method succeded, false otherwise</returns>
-        public async Task<bool> UnassignParameterGroup(int parameterID)
-        {
-            return await UnassignParameterGroupWithContext(_flowsterContext, parameterID);
-
-        }
-        /// <summary>
         /// Works only through the given context, so all reads and the single save go through the
         /// caller's context.
         /// </summary>

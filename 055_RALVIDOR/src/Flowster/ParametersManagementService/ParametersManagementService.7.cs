@@ -115,6 +115,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
         #region Array Dos
 
 
+#if LEFT_OUT // WorkflowVariable, FlowsterExpressionTypes, DependencyType and the WfParameter/WorkflowParameterDto members it reads (Auxiliar, CastVariable, WorkflowId, ...) exist nowhere; written below from ParseParam
 public async Task<List<WorkflowParameterDto>> ProcessWfParameters(List<JavascriptVariableDto> jsVariables, List<CVariableDto> globalVars, List<WfParameter> paramsList, bool hasCustomView = false)
         {
             var taskParam = new List<Task>();
@@ -276,6 +277,21 @@ public async Task<List<WorkflowParameterDto>> ProcessWfParameters(List<Javascrip
             parameterList = dependenciesList;
 
             return parameterList;
+        }
+#endif
+
+        /// <summary>
+        /// Builds the client-side DTO of each stored parameter through ParseParam, one after the
+        /// other (they share this service's database context).
+        /// </summary>
+        public async Task<List<WorkflowParameterDto>> ProcessWfParameters(List<JavascriptVariableDto> jsVariables, List<CVariableDto> globalVars, List<WfParameter> paramsList, bool hasCustomView = false)
+        {
+            var tz = new ParseParamModel { tu = this, paramsList = paramsList, globalVars = globalVars ?? new List<CVariableDto>(), hasCustomView = hasCustomView };
+            foreach (var param in paramsList)
+            {
+                await ParseParam(tz, param);
+            }
+            return tz.parameterList;
         }
         #endregion Array Dos
     }

@@ -1,11 +1,8 @@
-using DAL;
-using DAL.DTO;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ActiveDirectory;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;

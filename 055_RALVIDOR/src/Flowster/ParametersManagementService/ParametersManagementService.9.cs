@@ -1,9 +1,7 @@
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Flowster.CompatibilityManagementService.WorkflowService;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.LoggingService.Enums;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
@@ -39,7 +37,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
             {
                 var result = string.Empty;
                 var results = new List<string>();
-                if (dataVM.ScriptType == ParameterDefaultValueScriptType.BatchScript)
+                if (dataVM.ScriptType == ParameterDefaultValueScriptType.Powershell)
                 {
                     var psData = new WfParameterPowershellDto
                     {
@@ -56,7 +54,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     }
 
                 }
-                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.SSHScript)
+                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.SSH)
                 {
                     if (string.IsNullOrWhiteSpace(dataVM.Certificate) && !string.IsNullOrWhiteSpace(dataVM.CertificateVariable))
                     {
@@ -77,7 +75,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     result = await _parametersCompatibilityService.ExecuteSSHDTSCertificate(sshData);
                     results.Add(result);
                 }
-                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.JavaScriptScript)
+                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.JavaScript)
                 {
                     WfParameterJavaScriptDataSourceDto model = new WfParameterJavaScriptDataSourceDto()
                     {
@@ -94,7 +92,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         results.Add("Error:" + resData.Value);
                     }
                 }
-                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.PythonScript)
+                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.Python)
                 {
                     var pythonDataSourceScript = new WfParameterPythonDataSourceDto()
                     {
@@ -112,7 +110,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         results.Add("Error:" + pythonScriptResult.Value);
                     }
                 }
-                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.WMIScript)
+                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.WMI)
                 {
                     var wmiscript = new WfParameterWMIDataSourceDto
                     {
@@ -123,12 +121,12 @@ namespace RALVIDOR.Flowster.ParametersManagementService
 
                     results = await _parametersCompatibilityService.EvaluateWMIQueryToList(wmiscript);
                 }
-                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.SQLScript)
+                else if (dataVM.ScriptType == ParameterDefaultValueScriptType.SQL)
                 {
                     results = await _parametersCompatibilityService.EvaluateSQLParameter(dataVM.ConnectionString, dataVM.Script);
                 }
 
-                if (dataVM.ControlType == ParameterControlType.DateTime)
+                if (dataVM.ControlType == ParameterControlType.DateTimePicker)
                 {
                     DateTime converterDate = new DateTime();
                     if (DateTime.TryParseExact(result, dataVM.Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out converterDate))
@@ -136,13 +134,13 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         return result;
                     }
                 }
-                else if (dataVM.ControlType == ParameterControlType.TimeSpan)
+                else if (dataVM.ControlType == ParameterControlType.TimePicker)
                 {
                     Regex isTime = new Regex(@"^([0-1]?[0-9]|[2][0-3]):([0-5][0-9])(:[0-5][0-9])?$");
                     if (isTime.IsMatch(result))
                         return result;
                 }
-                else if (dataVM.ControlType == ParameterControlType.ComboBox)
+                else if (dataVM.ControlType == ParameterControlType.Grid)
                 {
                     return string.Join(dataVM.Separator, results);
                 }
@@ -160,7 +158,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
         {
             var scriptData = new ParameterDefaultValueScriptVM();
 
-            scriptData.ControlType = ParameterControlType.TimeSpan;
+            scriptData.ControlType = ParameterControlType.TimePicker;
             scriptData.Format = "hh:mm:ss";
             
             if (ParameterHelper.GetValueFromConfig(parameter, "ScriptEnabled").ToLower() == "true")

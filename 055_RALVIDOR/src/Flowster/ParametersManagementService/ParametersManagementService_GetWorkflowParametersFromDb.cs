@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 {
                     //We shouldn't load any data source, we just need the basics
                     List<WfParameter> lightweightParams = await _flowsterContext.WfParameter.AsNoTracking()
-                        .Include(o => o.WfParameterTranslations).ThenInclude(o => o.WfParameterGroup).ThenInclude(o => o.WfParameterGroupTranslations)
+                        .Include(o => o.WfParameterTranslations).Include(o => o.WfParameterGroup).ThenInclude(o => o.WfParameterGroupTranslations)
                         .Where(a => a.IdWfTimestamp == timestampId && (groupId > 0 ? a.IdWfParameterGroup == groupId : true))
                     .ToListAsync();
 
@@ -278,13 +278,13 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             currentParam.DataSource.Add(ds);
                     }
 
-                    if (param.DataSourceType == (int)Enums.DataSourceTypeEnum.POWERSHELL)
+                    if (param.DataSourceType == (int)Enums.DataSourceTypeEnum.PS)
                     {
                         foreach (var ds in await _flowsterContext.WfParameterPowershell.Where(p => p.IdWfParameter == param.Id).ToListAsync())
                             currentParam.DataSource.Add(ds);
                     }
 
-                    if (param.DataSourceType == (int)Enums.DataSourceTypeEnum.VMPICKER)
+                    if (param.DataSourceType == (int)Enums.DataSourceTypeEnum.VM)
                     {
                         foreach (var ds in await _flowsterContext.WfParameterVmpickerDataSource.Where(p => p.IdWfParameter == param.Id).ToListAsync())
                             currentParam.DataSource.Add(ds);
@@ -302,7 +302,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                             currentParam.DataSource.Add(ds);
                     }
 
-                    if (param.DataSourceType == (int)Enums.DataSourceTypeEnum.VMWARE_HOST_PICKER)
+                    if (param.DataSourceType == (int)Enums.DataSourceTypeEnum.VMwareHostPicker)
                     {
                         foreach (var ds in await _flowsterContext.WfParameterVmwareHostPickerDataSource.Where(p => p.IdWfParameter == param.Id).ToListAsync())
                             currentParam.DataSource.Add(ds);

@@ -2,7 +2,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Flowster.Services.Models.User;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
@@ -81,7 +80,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 // workflowParameter is the same object as paramValues. The branches below replace
                 // only its DataSource.
                 var workflowParameter = paramValues;
-                if (workflowParameter.DataSourceType == DataSourceTypeEnum.ActiveDirectoryDataSource)
+                if (workflowParameter.DataSourceType == DataSourceTypeEnum.AD)
                 {
                     var adData = await _parametersService.GetADDataSources(pId);
                     // Active Directory sources can have several entries. Every other handled type
@@ -90,42 +89,42 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     // cast to List<object>.
                     workflowParameter.DataSource = adData.ToList<object>();
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.PowershellDataSource)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.PS)
                 {
                     var psData = await _parametersService.GetPSDataSource(pId);
                     workflowParameter.DataSource = new List<object>() { psData };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.SQLDataSource)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.SQL)
                 {
                     var sqlData = await _parametersService.GetSQLDataSource(pId);
                     workflowParameter.DataSource = new List<object>() { sqlData };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.SSHDataSource)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.SSH)
                 {
                     var sshData = await _parametersService.GetSSHDataSource(pId);
                     workflowParameter.DataSource = new List<object>() { sshData };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.VmwareVmPickerDataSource)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.VM)
                 {
                     var vmData = await _parametersService.GetVMDataSource(pId);
                     workflowParameter.DataSource = new List<object>() { vmData };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.VmwareHostPickerDataSource)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.VMwareHostPicker)
                 {
                     var vmHostData = await _parametersService.GetVmwareHostPickerDataSource(pId);
                     workflowParameter.DataSource = new List<object>() { vmHostData };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.WMIDataSource)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.WMI)
                 {
                     var wmiData = await _parametersService.GetWMIDataSource(pId);
                     workflowParameter.DataSource = new List<object>() { wmiData };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.JavaScriptDataSource)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.JavaScript)
                 {
                     var jsData = await _parametersService.GetJavaScriptDataSource(pId);
                     workflowParameter.DataSource = new List<object>() { jsData };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.PythonDataSource)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.Python)
                 {
                     var pythonData = await _parametersService.GetPythonDataSource(pId);
                     workflowParameter.DataSource = new List<object>() { pythonData };
@@ -345,7 +344,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
             var lstParams = new List<object>();
             foreach (var parameter in paramsProfile)
             {
-                if (parameter.DataSourceType == DataSourceTypeEnum.ActiveDirectoryDataSource)
+                if (parameter.DataSourceType == DataSourceTypeEnum.AD)
                 {
                     var adList = new List<WfParameterADDatasourceDto>();
                     // Each DataSource entry is re-parsed from its ToString text into the typed
@@ -357,7 +356,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     }
                     parameter.DataSource = adList.Cast<object>().ToList();
                 }
-                else if (parameter.DataSourceType == DataSourceTypeEnum.PowershellDataSource)
+                else if (parameter.DataSourceType == DataSourceTypeEnum.PS)
                 {
                     List<WfParameterPowershellDto> psData = new List<WfParameterPowershellDto>();
                     foreach (var psDataRaw in (List<object>)parameter.DataSource)
@@ -366,7 +365,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     }
                     parameter.DataSource = psData.Cast<object>().ToList();
                 }
-                else if (parameter.DataSourceType == DataSourceTypeEnum.SQLDataSource)
+                else if (parameter.DataSourceType == DataSourceTypeEnum.SQL)
                 {
                     List<WfParameterSQLDataSourceDto> sqlData = new List<WfParameterSQLDataSourceDto>();
                     foreach (var sqlDataRaw in (List<object>)parameter.DataSource)
@@ -375,7 +374,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     }
                     parameter.DataSource = sqlData.Cast<object>().ToList();
                 }
-                else if (parameter.DataSourceType == DataSourceTypeEnum.SSHDataSource)
+                else if (parameter.DataSourceType == DataSourceTypeEnum.SSH)
                 {
                     List<WfParameterSSHDto> sshData = new List<WfParameterSSHDto>();
                     foreach (var sshDataRaw in (List<object>)parameter.DataSource)
@@ -384,7 +383,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     }
                     parameter.DataSource = sshData.Cast<object>().ToList();
                 }
-                else if (parameter.DataSourceType == DataSourceTypeEnum.VmwareVmPickerDataSource)
+                else if (parameter.DataSourceType == DataSourceTypeEnum.VM)
                 {
                     List<WfParameterVMPickerDataSourceDto> vmData = new List<WfParameterVMPickerDataSourceDto>();
                     foreach (var vmDataRaw in (List<object>)parameter.DataSource)
@@ -393,7 +392,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     }
                     parameter.DataSource = vmData.Cast<object>().ToList();
                 }
-                else if (parameter.DataSourceType == DataSourceTypeEnum.VmwareHostPickerDataSource)
+                else if (parameter.DataSourceType == DataSourceTypeEnum.VMwareHostPicker)
                 {
                     List<WfParameterVMwareHostPickerDataSourceDto> vmData = new List<WfParameterVMwareHostPickerDataSourceDto>();
                     foreach (var vmDataRaw in (List<object>)parameter.DataSource)
@@ -402,7 +401,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     }
                     parameter.DataSource = vmData.Cast<object>().ToList();
                 }
-                else if (parameter.DataSourceType == DataSourceTypeEnum.WMIDataSource)
+                else if (parameter.DataSourceType == DataSourceTypeEnum.WMI)
                 {
                     List<WfParameterWMIDataSourceDto> wmiData = new List<WfParameterWMIDataSourceDto>();
                     foreach (var wmiDataRaw in (List<object>)parameter.DataSource)
@@ -464,7 +463,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                 // parameters are still processed.
                 try
                 {
-                    if (parameter.DataSourceType == DataSourceTypeEnum.PowershellDataSource)
+                    if (parameter.DataSourceType == DataSourceTypeEnum.PS)
                     {
                         // ToList copies only the list. The Password assignments act on the
                         // elements, and those changes must reach objectDeserialized because that
@@ -473,25 +472,25 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                         if (psData != null)
                             psData.Cast<WfParameterPowershellDto>().ToList().ForEach(a => a.Password = string.Empty);
                     }
-                    else if (parameter.DataSourceType == DataSourceTypeEnum.SSHDataSource)
+                    else if (parameter.DataSourceType == DataSourceTypeEnum.SSH)
                     {
                         var sshData = (List<object>)parameter.DataSource;
                         if (sshData != null)
                             sshData.Cast<WfParameterSSHDto>().ToList().ForEach(a => a.Password = string.Empty);
                     }
-                    else if (parameter.DataSourceType == DataSourceTypeEnum.VmwareVmPickerDataSource)
+                    else if (parameter.DataSourceType == DataSourceTypeEnum.VM)
                     {
                         var sshData = (List<object>)parameter.DataSource;
                         if (sshData != null)
                             sshData.Cast<WfParameterVMPickerDataSourceDto>().ToList().ForEach(a => a.Pass = string.Empty);
                     }
-                    else if (parameter.DataSourceType == DataSourceTypeEnum.VmwareHostPickerDataSource)
+                    else if (parameter.DataSourceType == DataSourceTypeEnum.VMwareHostPicker)
                     {
                         var sshData = (List<object>)parameter.DataSource;
                         if (sshData != null)
                             sshData.Cast<WfParameterVMwareHostPickerDataSourceDto>().ToList().ForEach(a => a.Pass = string.Empty);
                     }
-                    else if (parameter.DataSourceType == DataSourceTypeEnum.WMIDataSource)
+                    else if (parameter.DataSourceType == DataSourceTypeEnum.WMI)
                     {
                         var sshData = (List<object>)parameter.DataSource;
                         if (sshData != null)
@@ -501,7 +500,7 @@ namespace RALVIDOR.Flowster.ParametersManagementService
                     // For password-type controls, every custom value and the default are cleared
                     // as well, whatever the data source. A null CustomValue throws here and lands
                     // in the per-parameter catch.
-                    if (parameter.ControlTypeID == CustomControlTypeEnum.Password)
+                    if (parameter.ControlTypeID == CustomControlTypeEnum.PasswordBox)
                     {
                         parameter.CustomValue.ForEach(a => a.Value = String.Empty);
                         parameter.DefaultValue = string.Empty;
