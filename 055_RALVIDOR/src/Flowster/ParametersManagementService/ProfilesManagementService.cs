@@ -70,9 +70,11 @@ namespace RALVIDOR.Flowster.ParametersManagementService
             // and is also stored under "ParameterGroups".
             var groups = await _parametersService.GetWFParameterGroups(profile.TimestampId, true);
 
+            // Read in full before the loop: PostgreSQL runs one command at a time on a connection
+            // (SQL Server's multiple active result sets are not available).
             var paramsIdFromTimestamp = _flowsterContext.WfParameter
                 .Where(a => a.IdWfTimestamp == profile.TimestampId)
-                .Select(a => a.Id);
+                .Select(a => a.Id).ToList();
 
             foreach (var pId in paramsIdFromTimestamp)
             {
