@@ -14,6 +14,7 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
@@ -34,6 +35,7 @@ namespace Services.Parameters.Tests
 
         readonly TenantDatabase.Database _database;
         readonly Mock<ILoggingService> _logging = new Mock<ILoggingService>();
+        readonly Mock<IGlobalVariablesService> _globalVariables = new Mock<IGlobalVariablesService>();
         readonly int _timestampId, _targetGroupId, _serviceNameId;
 
         public ParametersAndProfilesTests()
@@ -63,6 +65,7 @@ namespace Services.Parameters.Tests
                 context.SaveChanges();
                 var serviceName = Parameter(timestamp.Id, "ServiceName", 1, target.Id, CustomControlTypeEnum.TextBox, "spooler", "");
                 serviceName.WfParameterConfig.Add(new WfParameterConfig { Name = "Regex", Value = "^\\w+$" });
+                serviceName.WfParameterConfig.Add(new WfParameterConfig { Name = "Host", Value = "%#MailServer#%" });
                 context.WfParameter.Add(serviceName);
                 context.SaveChanges();
                 context.WfParameter.Add(Parameter(timestamp.Id, "Restart", 2, options.Id, CustomControlTypeEnum.CheckBox, "true", serviceName.Id.ToString()));
@@ -89,7 +92,7 @@ namespace Services.Parameters.Tests
         // As the REST API creates them for a request, on a context of the tenant's database, and
         // calls them through their interfaces.
         IParametersManagementService Parameters(FlowsterContext context) => new ParametersManagementService(context,
-            new Mock<IGlobalVariablesService>().Object, new Mock<IVMService>().Object, new Mock<IUserManagementService>().Object,
+            _globalVariables.Object, new Mock<IVMService>().Object, new Mock<IUserManagementService>().Object,
             _logging.Object, new Mock<IParametersService>().Object);
 
         IProfilesManagementService Profiles(FlowsterContext context) => new ProfilesManagementService(context, _logging.Object, Parameters(context));
@@ -110,6 +113,17 @@ namespace Services.Parameters.Tests
                 var inTarget = await service.GetWorkflowParametersFromDb(_timestampId, skipDataSources: true, groupId: _targetGroupId);
                 Assert.Equal("ServiceName", inTarget.Single().Name);
                 Assert.Equal("Target", inTarget.Single().ParameterGroup.Name);
+
+                // Read to start the workflow: global-variable placeholders in the configs resolved.
+                _globalVariables.Setup(g => g.GetAllVariables()).ReturnsAsync(new List<CVariableDto>
+                {
+                    new CVariableDto { Name = "MailServer", Value = "mail.example.test", Type = GlobalVariableType.Text }
+                });
+                Assert.Equal("%#MailServer#%", parameters[0].Config.Single(c => c.Name == "Host").Value);
+                var resolved = await service.GetWorkflowParametersWithGlobalVar(_timestampId);
+                Assert.Equal(new[] { "ServiceName", "Restart" }, resolved.Select(p => p.Name));
+                Assert.Equal("mail.example.test", resolved[0].Config.Single(c => c.Name == "Host").Value);
+                Assert.Equal("ServiceName", resolved[1].DependsOn[_serviceNameId]);
 
                 var groups = await service.GetWFParameterGroups(_timestampId);
                 Assert.Equal(new[] { "Options", "Target" }, groups.Select(g => g.Name));
