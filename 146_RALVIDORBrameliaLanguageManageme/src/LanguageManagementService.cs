@@ -35,7 +35,7 @@ namespace RALVIDOR.Flowster.LanguageManagementService
             _flowsterContext = flowsterContext;
         }
 
-        public async Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.firstLetterUpper)
+        public async Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.UpperFirstLetters)
         {
             // A blank or null key returns an empty string without any lookup.
             if (string.IsNullOrWhiteSpace(name)) {

@@ -8,7 +8,7 @@ namespace RALVIDOR.Flowster.LanguageManagementService.Interfaces
     /// </summary>
     public interface ILanguageManagementService
     {
-        Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.firstLetterUpper);
+        Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.UpperFirstLetters);
         Task<string> GetDefaultLanguageShortName();
         Task<string> GetUserLanguageShortName(int userId);
     }

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.ApprovalManagementService.Exceptions;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
@@ -11,11 +10,6 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval.Details;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Designer.Elements;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.SettingService.Interfaces;
@@ -27,13 +21,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.Approval;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.ActionParameters.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Exceptions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Statistics;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Statistics.Enums;
-using Activity = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Activity;
-using ActivityState = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Enums.ActivityState;
 
 namespace RALVIDOR.Flowster.ApprovalManagementService
 {
@@ -50,7 +37,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             {
                 var response = new List<InboxWorkflowModel>();
 
-                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.WaitingForInput).ToList();
+                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.WaitingForMoreInput).ToList();
 
                 var startingParameters = new WorkflowStartParametersDto();
 
@@ -69,7 +56,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                     // branch matches on the log's own WfGuid alone.
                     if (log.WorkflwoStartParameters != null)
                     {
-                        startingParameters = log.WorkflwoStartParameters.DeserializeObject<WorkflowStartParametersDto>();
+                        startingParameters = RALVIDOR.Helpers.Serialization.DeserializeObject<WorkflowStartParametersDto>(log.WorkflwoStartParameters);
 
                         // && binds tighter than ||, so this reads as (bookmark and WfGuid match)
                         // or (SnippetGuid match and bookmark). Either way the bookmark must be
@@ -158,7 +145,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
                 // SuccessUnloaded is the state paired with the "RALVIDORPersistUntil" bookmark in
                 // this method.
-                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.SuccessUnloaded).ToList();
+                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.PersistedUntil).ToList();
 
                 var instance = new SystemInstancesTable();
 
@@ -173,7 +160,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                     if (log.WorkflwoStartParameters != null)
                     {
                         var startingParameters =
-                            log.WorkflwoStartParameters.DeserializeObject<WorkflowStartParametersDto>();
+                            RALVIDOR.Helpers.Serialization.DeserializeObject<WorkflowStartParametersDto>(log.WorkflwoStartParameters);
 
                         instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORPersistUntil") && log.WfGuid == o.Id.ToString() ||
@@ -210,7 +197,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             {
                 var response = new List<InboxWorkflowModel>();
 
-                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.SuccessWaitingTrigger).ToList();
+                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.WaitingForEvent).ToList();
 
                 foreach (var log in taskInformationLogs)
                 {
@@ -222,7 +209,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                     if (log.WorkflwoStartParameters != null)
                     {
                         var startingParameters =
-                            log.WorkflwoStartParameters.DeserializeObject<WorkflowStartParametersDto>();
+                            RALVIDOR.Helpers.Serialization.DeserializeObject<WorkflowStartParametersDto>(log.WorkflwoStartParameters);
 
                         var instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORWaitingForEvent") && log.WfGuid == o.Id.ToString() ||
@@ -265,9 +252,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             {
                 var response = new List<InboxWorkflowModel>();
 
-                // Both the built-in persist state and the custom persist state are shown here.
-                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.SuccessPersisted ||
-                                                                 o.WorkflowStatusId == WorkflowStateEnum.CustomPersist).ToList();
+                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.Persisted).ToList();
 
                 foreach (var log in taskInformationLogs)
                 {
@@ -278,7 +263,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
                     if (log.WorkflwoStartParameters != null)
                     {
-                        var startingParameters = log.WorkflwoStartParameters.DeserializeObject<WorkflowStartParametersDto>();
+                        var startingParameters = RALVIDOR.Helpers.Serialization.DeserializeObject<WorkflowStartParametersDto>(log.WorkflwoStartParameters);
 
                         var instance = await _flowsterContext.InstancesTable.AsNoTracking()
                             .FirstOrDefaultAsync(o => o.BlockingBookmarks.Contains("RALVIDORPersistBookmarkWithUnload") && log.WfGuid == o.Id.ToString() ||
@@ -321,7 +306,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             {
                 var response = new List<InboxWorkflowModel>();
 
-                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.WorkflowRunning).ToList();
+                var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.Started).ToList();
 
                 foreach (var log in taskInformationLogs)
                 {

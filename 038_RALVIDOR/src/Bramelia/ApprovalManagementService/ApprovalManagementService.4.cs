@@ -25,7 +25,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 var applicationInstances = await _flowsterContext.InstancesTable.AsNoTracking().Where(o => o.BlockingBookmarks.Contains("RALVIDORPersistUntil") && !model.ExcludedWfGuids.Contains(o.Id.ToString())).ToListAsync();
 
                 // get all workflows with applicationinstance when user sent to workflow from during workflow execution
-                var wfLogs = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == (int?)WorkflowStateEnum.COMMITTED && o.IdGroupChild == model.UserId).ToListAsync();
+                var wfLogs = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == WorkflowStateEnum.PersistedUntil && o.IdGroupChild == model.UserId).ToListAsync();
 
                 // join between applicationinstance and wflogs where applicationinstance in persistuntildateusers
                 var result = applicationInstances.Join(wfLogs, instance => instance.Id.ToString(), log => log.WfGuid, (instance, log) => new { instance, log }).ToList();

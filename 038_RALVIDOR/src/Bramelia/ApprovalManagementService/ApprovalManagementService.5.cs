@@ -4,20 +4,10 @@ using System.Threading.Tasks;
 using System.Linq;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Flowster.ApprovalRolesService.Interfaces;
-using RALVIDOR.Flowster.UserService.Interfaces;
-using RALVIDOR.Flowster.ApprovalRolesService.Exceptions;
-using RALVIDOR.Flowster.ApprovalRolesService.Models;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.SettingService.Interfaces;
-using RALVIDOR.Flowster.UserService.Exceptions;
-using RALVIDOR.Flowster.ParametersManagementService.EntityManagers.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using static RALVIDOR.Flowster.LoggingService.Enums.Log;
-using static RALVIDOR.Flowster.LoggingService.Enums.Log.Groups;
-using static RALVIDOR.Flowster.LoggingService.Enums.Log.Levels;
-using RALVIDOR.Flowster.LanguageService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
@@ -38,7 +28,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 var instances = await _flowsterContext.InstancesTable.AsNoTracking().Where(o => o.BlockingBookmarks.Contains("RALVIDORPersistBookmarkWithUnload") && !model.ExcludedWfGuids.Contains(o.Id.ToString())).ToListAsync();
 
                 // get all persisted logs of the current user
-                var logs = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.Persisted == true && (o.WorkflowStatusId == WorkflowStateEnum.InPause || o.WorkflowStatusId == WorkflowStateEnum.Unloaded) && o.IdGroupChild == model.UserId).ToListAsync();
+                var logs = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.Persisted == true && (o.WorkflowStatusId == WorkflowStateEnum.Persisted || o.WorkflowStatusId == WorkflowStateEnum.PersistedUntil) && o.IdGroupChild == model.UserId).ToListAsync();
 
                 // Inner join done in memory on exact string equality of the ids. Each matching log
                 // adds one, so a workflow with two persisted logs for this user counts 2.
@@ -61,7 +51,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             try
             {
                 // get all logs related to current user running processes
-                var logs = await _flowsterContext.WfLog.AsNoTracking().Where(o => (o.WorkflowStatusId == WorkflowStateEnum.Running) && o.IdGroupChild == model.UserId).ToListAsync();
+                var logs = await _flowsterContext.WfLog.AsNoTracking().Where(o => (o.WorkflowStatusId == WorkflowStateEnum.Started) && o.IdGroupChild == model.UserId).ToListAsync();
 
                 // Counts log rows, not distinct workflows. ExcludedWfGuids and the Persisted flag
                 // play no part here.

@@ -1,40 +1,21 @@
 using System;
 using System.Collections.Generic;
-using Model = RALVIDOR.Flowster.ApprovalManagementService.Model;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Flowster.ApprovalManagementService.Exceptions;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Flowster.AutoActivitiesManagementService.Interfaces;
-using RALVIDOR.Flowster.CommunicationManagementService;
-using RALVIDOR.Flowster.CommunicationManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
 using dto = RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DTO;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Framework.Extensions;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
-using RALVIDOR.Flowster.LoggingManagementService.Infrastructure;
-using RALVIDOR.Flowster.LoggingManagementService.Interfaces;
-using RALVIDOR.Flowster.MqttClientManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using sender = RALVIDOR.Flowster.DAL.DtoLibrary.Model.HandlingInstanceActionSender;
-using type = RALVIDOR.Flowster.DAL.DtoLibrary.Model.HandlingInstancesActionType;
-using WorkflowSource = RALVIDOR.Flowster.DAL.DtoLibrary.Model.WorkflowSource;
-using RALVIDOR.Flowster.ApprovalRolesManagementService.Exceptions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Model;
-using RALVIDOR.Flowster.WorkflowManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Constants;
-using ChangeIdentifierUtil = RALVIDOR.Flowster.ApprovalManagementService.Util.ChangeIdentifierUtil;
-using Response = RALVIDOR.Flowster.DAL.DtoLibrary.Model.Response;
 using WorkflowStateEnum = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum;
 
 namespace RALVIDOR.Flowster.ApprovalManagementService
@@ -49,7 +30,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         public async Task<Workflow> GetWorkflowByApprovalGuid(dto.SystemInstancesTable item, int? startedByUser, string wfPrincipalGuid)
         {
             // Terminal states. Only the branch that filters by starting user checks them.
-            List<WorkflowStateEnum?> submitStatus = new List<WorkflowStateEnum?>(new WorkflowStateEnum?[] { WorkflowStateEnum.Approved, WorkflowStateEnum.Denied, WorkflowStateEnum.Timeout });
+            List<WorkflowStateEnum?> submitStatus = new List<WorkflowStateEnum?>(new WorkflowStateEnum?[] { WorkflowStateEnum.Completed, WorkflowStateEnum.Denied, WorkflowStateEnum.Expired });
             // BlockingBookmarks must be non-null. Segments are split on '[' and the name is the
             // text before the first ':'. For example,
             // "...[RALVIDORActivityApprovalWithValuesBookmark_P{a-b}:x" gives

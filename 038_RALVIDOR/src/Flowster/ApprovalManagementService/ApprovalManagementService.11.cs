@@ -5,9 +5,7 @@ using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.SettingService.Helpers;
 using RALVIDOR.Flowster.SettingService.Interfaces;
-using RALVIDOR.Flowster.SettingService.Model;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using System;
@@ -29,7 +27,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         {
             // Only the branch with a starting user checks these states. A null WorkflowStatusId is
             // not in the list, so it is not skipped.
-            List<WorkflowStateEnum?> skipStates = new List<WorkflowStateEnum?>() { WorkflowStateEnum.NotStarted, WorkflowStateEnum.Continue, WorkflowStateEnum.Abort};
+            List<WorkflowStateEnum?> skipStates = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Pending, WorkflowStateEnum.Completed, WorkflowStateEnum.Aborted};
             // Takes the first '['-separated segment that starts with the approval bookmark prefix
             // and keeps the part before the first ':'. A null result means nothing is waiting for
             // approval, and the method returns null.

@@ -1,19 +1,11 @@
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Enums.Settings.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.BodyParams;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.mcm;
-using RALVIDOR.Flowster.Service.ApprovalRolesManagementService;
-using RALVIDOR.Flowster.Service.SettingService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json.Linq;
@@ -53,17 +45,17 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 // Keeps to-approve collaborate and review rows that the user did not submit, or
                 // whose ExcludeInitUser flag is not true.
                 var activityApprovalDetails1 = await _flowsterContext.ActivityApprovalDetail.AsNoTracking().Where(o =>
-                o.Status == ApprovalDetailsStatusEnum.ToApprove.ToString()
-                && (o.ActivityType == ActivityType.Collaborate
-                    || o.ActivityType == ActivityType.Review)
+                o.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString()
+                && (o.ActivityType == ActivityType.Approval
+                    || o.ActivityType == ActivityType.ApprovalWithValues)
                 && (o.IdGroupChildSubmittedBy != model.UserId
                     || o.ExcludeInitUser != true)
                 ).ToListAsync();
 
                 var activityApprovalDetails2 = await _flowsterContext.ActivityApprovalDetail.AsNoTracking().Where(o =>
-               o.Status == ApprovalDetailsStatusEnum.ToApprove.ToString()
-               && (o.ActivityType == ActivityType.Collaborate
-                   || o.ActivityType == ActivityType.Review)
+               o.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString()
+               && (o.ActivityType == ActivityType.Approval
+                   || o.ActivityType == ActivityType.ApprovalWithValues)
                && o.IdGroupChildSubmittedBy == model.UserId
   ).ToListAsync();
 
@@ -74,7 +66,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 resultList.AddRange(activityApprovalDetails2.Where(r => !activityApprovalDetails1.Any(x => x.Id == r.Id)));
 
                 //get workflows which are running
-                var instances = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == WorkflowStateEnum.running
+                var instances = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == WorkflowStateEnum.Started
 && o.IdGroupChild == model.UserId).ToListAsync();
                 var userVotes = await _flowsterContext.ActivityApprovalVote.AsNoTracking().Where(o => o.IdGroupChild == model.UserId).ToListAsync();
 
@@ -101,13 +93,13 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 Console.WriteLine(resultList2.Count());
 
                 var expiredApprovalDetails = await _flowsterContext.ActivityApprovalDetail.AsNoTracking().Where(o =>
-                o.Status == ApprovalDetailsStatusEnum.ExpireApprove.ToString()
-                && (o.ActivityType == ActivityType.Collaborate
-                    || o.ActivityType == ActivityType.Review)
+                o.Status == ApprovalDetailsStatusEnum.expired.ToString()
+                && (o.ActivityType == ActivityType.Approval
+                    || o.ActivityType == ActivityType.ApprovalWithValues)
                 && o.IdGroupChildSubmittedBy == model.UserId
                 ).ToListAsync();
 
-                var instancesExpired = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == WorkflowStateEnum.running
+                var instancesExpired = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == WorkflowStateEnum.Started
                 && o.IdGroupChild == model.UserId).ToListAsync();
 
 

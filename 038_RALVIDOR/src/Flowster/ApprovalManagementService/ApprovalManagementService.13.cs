@@ -8,12 +8,8 @@ using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Api;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Users;
 using RALVIDOR.Flowster.SettingService;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
@@ -39,7 +35,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             try
             {
                 List<InboxWorkflowModel> result = new List<InboxWorkflowModel>();
-                List<WfLog> wfvoteLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.Vote).ToList();
+                List<WfLog> wfvoteLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.WaitingForApproval).ToList();
 
                 foreach (WfLog log in wfvoteLogs)
                 {
@@ -52,17 +48,17 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                     // instead.
                     ActivityApprovalDetail approvalDetail = await _flowsterContext.ActivityApprovalDetail.AsNoTracking().FirstOrDefaultAsync(o =>
                     o.WfGuid == log.WfGuid &&
-                    (o.ActivityType == (int)ActivityType.AndActivity || o.ActivityType == (int)ActivityType.XorActivity) &&
-                    o.Status == ApprovalDetailsStatusEnum.Activated.ToString());
+                    (o.ActivityType == ActivityType.Approval || o.ActivityType == ActivityType.ApprovalWithValues) &&
+                    o.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString());
 
                     if (approvalDetail != null)
                     {
-                        InboxWorkflowApprovalType approvalType = InboxWorkflowApprovalType.ApprovalUser;
+                        InboxWorkflowApprovalType approvalType = InboxWorkflowApprovalType.SimpleApproval;
                         // Any detail without IdRole is typed as a group approval, even when it
                         // carries IdActivityApprovalRole.
                         if (!approvalDetail.IdRole.HasValue)
                         {
-                            approvalType = InboxWorkflowApprovalType.ApprovalGroup;
+                            approvalType = InboxWorkflowApprovalType.ApproveWithValues;
                         }
 
                         bool isSubmitter = approvalDetail.IdGroupChildSubmittedBy == model.UserId;
@@ -115,9 +111,9 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                                             }
                                             // The user qualifies through the role by name, by user
                                             // id, or by their group id.
-                                            IEnumerable<RoleUser> usersRoleUser = role.RoleUser.Where(o => o.Name == model.Username);
+                                            IEnumerable<RoleUser> usersRoleUser = role.RoleUser.Where(o => model.UserGroupIdsMember.Contains(o.IdGroupChild));
                                             IEnumerable<RoleUser> roleUser = role.RoleUser.Where(o => o.IdGroupChild == model.UserId);
-                                            IEnumerable<RoleGroup> roleGroup = role.RoleGroup.Where(o => o.IdGroup == model.UserGroupId);
+                                            IEnumerable<RoleGroup> roleGroup = role.RoleGroup.Where(o => model.GroupIdsMember.Contains(o.IdGroup));
                                             if (role.SequentialApproval.GetValueOrDefault(false))
                                             {
                                                 // Sequential role approval uses 1-based OrderIndex
@@ -186,7 +182,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
                         // The submitter always sees their own item as non-actionable, unless it
                         // was already added above as something they can vote on.
-                        if (isSubmitter && result.FirstOrDefault(x => x.ApprovalDetailsId == approvalDetail.Id) == null)
+                        if (isSubmitter && result.FirstOrDefault(x => x.ApprovalId == approvalDetail.Id) == null)
                         {
                             result.Add(await GetInboxWorkflowModelApproval(approvalDetail, log, model, approvalType, false, isSubmitter));
                         }
@@ -197,8 +193,8 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         // submitted is shown, and it is read-only.
                         ActivityApprovalDetail expiredApprovalDetail = await _flowsterContext.ActivityApprovalDetail.AsNoTracking().FirstOrDefaultAsync(o =>
                         o.WfGuid == log.WfGuid &&
-                        (o.ActivityType == (int)ActivityType.AndActivity || o.ActivityType == (int)ActivityType.XorActivity) &&
-                        o.Status == ApprovalDetailsStatusEnum.Expired.ToString() &&
+                        (o.ActivityType == ActivityType.Approval || o.ActivityType == ActivityType.ApprovalWithValues) &&
+                        o.Status == ApprovalDetailsStatusEnum.expired.ToString() &&
                         o.IdGroupChildSubmittedBy == model.UserId);
 
                         if (expiredApprovalDetail != null)
@@ -210,11 +206,11 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                             {
                                 if (expiredApprovalDetail.IdRole.HasValue)
                                 {
-                                    result.Add(await GetInboxWorkflowModelApproval(expiredApprovalDetail, log, model, InboxWorkflowApprovalType.ApprovalUser, false, true));
+                                    result.Add(await GetInboxWorkflowModelApproval(expiredApprovalDetail, log, model, InboxWorkflowApprovalType.SimpleApproval, false, true));
                                 }
                                 else
                                 {
-                                    result.Add(await GetInboxWorkflowModelApproval(expiredApprovalDetail, log, model, InboxWorkflowApprovalType.ApprovalGroup, false, true));
+                                    result.Add(await GetInboxWorkflowModelApproval(expiredApprovalDetail, log, model, InboxWorkflowApprovalType.ApproveWithValues, false, true));
                                 }
                             }
                         }

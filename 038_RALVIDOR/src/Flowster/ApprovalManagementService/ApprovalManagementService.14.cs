@@ -1,13 +1,8 @@
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Interfaces.Language;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Interfaces.Logging;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Interfaces.Setting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.LogGroup;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowDesigner;
 using Microsoft.EntityFrameworkCore;
@@ -16,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using GroupSettingsEnum = RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.GroupSettingsEnum;
 
 namespace RALVIDOR.Flowster.ApprovalManagementService
 {
@@ -40,7 +34,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
          
                  // Both lists are loaded into memory before the join, which then runs on the
                  // client rather than in the database.
-                 var instanceLogs = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == (int)WorkflowStateEnum.ACTIVE && o.IdGroupChild == model.UserId).ToListAsync();
+                 var instanceLogs = await _flowsterContext.WfLog.AsNoTracking().Where(o => o.WorkflowStatusId == WorkflowStateEnum.WaitingForEvent && o.IdGroupChild == model.UserId).ToListAsync();
 
                 // Inner join on the instance Id's string form against WfGuid, so an instance
                 // counts once per matching active log entry, and instances without one are not
@@ -80,7 +74,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                                                          .ToListAsync();
 
                 var instanceLogs = await _flowsterContext.WfLog.AsNoTracking()
-                                                        .Where(o => o.WorkflowStatusId == (int)WorkflowStateEnum.FINISHED)
+                                                        .Where(o => o.WorkflowStatusId == WorkflowStateEnum.WaitingForMoreInput)
                                                          .ToListAsync();
                 var finishedInstances = activeInstances.Join(instanceLogs,
                                                             instance => instance.Id.ToString(),

@@ -2,25 +2,18 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 {
   using DAL.DtoLibrary.Database;
   using DAL.DtoLibrary.Database.Enums;
-  using DAL.DtoLibrary.Database.Views;
   using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
-  using RALVIDOR.Flowster.ApprovalManagementService.Models.Inbox;
   using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
-  using RALVIDOR.Flowster.ApprovalRolesManagementService.Models;
   using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
   using RALVIDOR.Flowster.EmailManagementService.Interfaces;
-  using RALVIDOR.Flowster.EmailManagementService.Models;
   using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
   using RALVIDOR.Flowster.LoggingService.Interfaces;
   using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
   using RALVIDOR.Flowster.SettingService.Interfaces;
   using RALVIDOR.Flowster.UserManagementService.Interfaces;
   using Helpers;
-  using Helpers.Core.Extensions;
   using Microsoft.EntityFrameworkCore;
-  using Model.Constants;
   using Newtonsoft.Json;
-  using RestApi.Infrastructure.Extensions;
   using System;
   using System.Collections.Concurrent;
   using System.Collections.Generic;
@@ -47,7 +40,6 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
   using OperationActionsEnum = ApprovalRolesManagementService.Models.OperationActionsEnum;
   using TicketConstants = RALVIDOR.Model.Constants.TicketConstants;
   using InstanceComment = RALVIDOR.Flowster.ApprovalManagementService.Models.Inbox.InstanceComment;
-  using Database.Extensions;
 
   /// <seealso cref="IApprovalManagementService" />
   public partial class ApprovalManagementService : IApprovalManagementService

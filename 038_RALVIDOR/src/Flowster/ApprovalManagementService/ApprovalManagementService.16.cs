@@ -8,7 +8,6 @@ using System.Linq;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using System;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Models;
 using Microsoft.EntityFrameworkCore;
 
 namespace RALVIDOR.Flowster.ApprovalManagementService
@@ -27,7 +26,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             // return a row whatever its state.
             var notApporovedWorkflowStatusIds = new List<WorkflowStateEnum?>
             {
-                WorkflowStateEnum.InProgress,
+                WorkflowStateEnum.Started,
                 WorkflowStateEnum.Completed,
                 WorkflowStateEnum.Terminated
             };
@@ -37,7 +36,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             // if there is none.
             var lastBookmark = item.BlockingBookmarks.Split('{').LastOrDefault()?.Split('}').FirstOrDefault() ?? "";
             // One wait-end value, taken from item's bookmarks, is used by every branch.
-            var persitedUnitl = Helpers.Date.FormatedStringToDate(lastBookmark);
+            var persitedUnitl = RALVIDOR.Utils.Date.formatedStringToDate(lastBookmark);
 
             if (startedByUser.HasValue)
             {

@@ -1,10 +1,8 @@
 using RALVIDOR.Flowster.ApprovalRolesManagementService;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Constants.Enums;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Models;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
@@ -28,7 +26,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 {
     public partial class ApprovalManagementService : RALVIDOR.Flowster.ApprovalManagementService.Interfaces.IApprovalManagementService
     {
-        public async Task<List<RestApi.Infrastructure.Models.Workflow.Workflow>> GetSpecialPersistedWorkflowsForStartedByUser(Workflow.WorkflowType type, int idGroupChild, string wfGuidFilter)
+        public async Task<List<RestApi.Infrastructure.Models.Workflow.Workflow>> GetSpecialPersistedWorkflowsForStartedByUser(int idGroupChild, Workflow.WorkflowType type, string wfGuidFilter)
         {
             try
             {
@@ -116,7 +114,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         {
                             if (systemInstance != null)
                             {
-                                var persistedWorkflow = await GetPersistUntilWorkflowDetails(systemInstance, idGroupChild, filterWfGuid);
+                                var persistedWorkflow = await GetOldestNotDisabled(systemInstance, idGroupChild, filterWfGuid);
                                 if (persistedWorkflow != null)
                                 {
                                     specialWorkflows.Add(persistedWorkflow);
@@ -142,7 +140,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                                 // broken instance cannot empty the whole list.
                                 try
                                 {
-                                    var persistedWorkflow = await GetPersistUntilWorkflowDetails(instanceObj, idGroupChild, filterWfGuid);
+                                    var persistedWorkflow = await GetOldestNotDisabled(instanceObj, idGroupChild, filterWfGuid);
                                     if (persistedWorkflow != null)
                                     {
                                         specialWorkflows.Add(persistedWorkflow);
@@ -161,7 +159,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         {
                             if (systemInstance != null)
                             {
-                                var waitingForEventWorkflow = await GetWaitingForEventWorkflowDetails(systemInstance, idGroupChild, filterWfGuid);
+                                var waitingForEventWorkflow = await GetWorkflowByBookmark(systemInstance, idGroupChild, filterWfGuid);
                                 if (waitingForEventWorkflow != null)
                                 {
                                     specialWorkflows.Add(waitingForEventWorkflow);
@@ -180,7 +178,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                             {
                                 try
                                 {
-                                    var waitingForEventWorkflow = await GetWaitingForEventWorkflowDetails(instanceObj, idGroupChild, filterWfGuid);
+                                    var waitingForEventWorkflow = await GetWorkflowByBookmark(instanceObj, idGroupChild, filterWfGuid);
                                     if (waitingForEventWorkflow != null)
                                     {
                                         specialWorkflows.Add(waitingForEventWorkflow);
@@ -239,7 +237,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         {
                             if (systemInstance != null)
                             {
-                                var approvalWithValuesWorkflow = await GetApprovalWithValuesWorkflowDetails(systemInstance, idGroupChild, filterWfGuid);
+                                var approvalWithValuesWorkflow = await GetWorkflowByApprovalGuid(systemInstance, idGroupChild, filterWfGuid);
                                 if (approvalWithValuesWorkflow != null)
                                 {
                                     specialWorkflows.Add(approvalWithValuesWorkflow);
@@ -258,7 +256,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                             {
                                 try
                                 {
-                                    var approvalWithValuesWorkflow = await GetApprovalWithValuesWorkflowDetails(instanceObj, idGroupChild, filterWfGuid);
+                                    var approvalWithValuesWorkflow = await GetWorkflowByApprovalGuid(instanceObj, idGroupChild, filterWfGuid);
                                     if (approvalWithValuesWorkflow != null)
                                     {
                                         specialWorkflows.Add(approvalWithValuesWorkflow);

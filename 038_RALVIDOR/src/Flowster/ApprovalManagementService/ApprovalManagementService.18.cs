@@ -30,9 +30,9 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
             var validWorkflowStatuses = new List<WorkflowStateEnum?>
             {
-                WorkflowStateEnum.Executing,
-                WorkflowStateEnum.BlockedPostMortem,
-                WorkflowStateEnum.Canceled
+                WorkflowStateEnum.Started,
+                WorkflowStateEnum.UnhandledException,
+                WorkflowStateEnum.Aborted
             };
 
             // Extract the event keyword from the bookmark with brackets

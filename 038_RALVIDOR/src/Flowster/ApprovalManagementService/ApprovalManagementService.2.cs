@@ -1,25 +1,18 @@
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using Newtonsoft.Json;
-using RALVIDOR.Flowster.ApprovalRolesManagementService.Classes;
-using RALVIDOR.Flowster.ApprovalRolesManagementService.Enums;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.EmailManagementService.Classes;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
-using RALVIDOR.Flowster.LanguageManagementService.Enums;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using TalveNix;
-using TalveNix.Reflection;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.IO.Compression;
@@ -82,9 +75,9 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         {
             try
             {
-                // ToAsyncEnumerable pulls every mapping row and runs the DTO constructor in
-                // memory, since EF Core cannot translate that constructor to SQL.
-                return await _flowsterContext.ApprovalMapping.ToAsyncEnumerable().Select(mp =>
+                // Every mapping row is pulled and the DTO constructor runs in memory, since EF
+                // Core cannot translate that constructor to SQL.
+                return (await _flowsterContext.ApprovalMapping.ToListAsync()).Select(mp =>
                 {
                     return new ApprovalMappingDto(mp);
                 }).ToList();
@@ -238,31 +231,31 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 // Add throws on a duplicate key, so each key here must stay distinct.
                 Dictionary<string, object> methodNames = new Dictionary<string, object>();
 
-                string systemEmail = await _settingsService.GetSettingValue(SettingEnum.flowster_away_email, 0, "");
+                string systemEmail = await _settingsService.GetSettingValue(SettingEnum.email_system, 0, "");
                 methodNames.Add("email_system", systemEmail);
 
-                string emailPassword = await _settingsService.GetSettingValue(SettingEnum.email_server_password, 0, "");
+                string emailPassword = await _settingsService.GetSettingValue(SettingEnum.email_password, 0, "");
                 methodNames.Add("email_server_password", emailPassword);
 
                 string emailPort = await _settingsService.GetSettingValue(SettingEnum.email_port, 0, "");
                 methodNames.Add("email_port", emailPort);
 
-                string emailServer = await _settingsService.GetSettingValue(SettingEnum.email_server, 0, "");
+                string emailServer = await _settingsService.GetSettingValue(SettingEnum.email_host, 0, "");
                 methodNames.Add("email_server", emailServer);
 
                 string emailSSL = await _settingsService.GetSettingValue(SettingEnum.email_ssl, 0, "");
                 methodNames.Add("email_ssl", emailSSL);
 
-                string emailUsername = await _settingsService.GetSettingValue(SettingEnum.email_server_username, 0, "");
+                string emailUsername = await _settingsService.GetSettingValue(SettingEnum.email_username, 0, "");
                 methodNames.Add("email_server_username", emailUsername);
 
-                string hostAddress = await _settingsService.GetSettingValue(SettingEnum.flowster_ad_host, 0, "");
+                string hostAddress = await _settingsService.GetSettingValue(SettingEnum.LDAP, 0, "");
                 methodNames.Add("flowster_ad_host", hostAddress);
 
-                string flowsterUrl = await _settingsService.GetSettingValue(SettingEnum.flowster_url, 0, "");
+                string flowsterUrl = await _settingsService.GetSettingValue(SettingEnum.UserPortalUrl, 0, "");
                 methodNames.Add("flowster_url", flowsterUrl);
 
-                string senderAddress = await _settingsService.GetSettingValue(SettingEnum.email_sender_address, 0, "");
+                string senderAddress = await _settingsService.GetSettingValue(SettingEnum.email_fromAddress, 0, "");
                 methodNames.Add("email_from_address", senderAddress);
 
                 return methodNames;

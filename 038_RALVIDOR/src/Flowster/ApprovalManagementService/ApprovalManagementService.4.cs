@@ -5,22 +5,15 @@ using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.ParameterManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Workflow;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Helper;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Language;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Category;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Approval;
 using  Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Static;
 
 namespace RALVIDOR.Flowster.ApprovalManagementService
 {

@@ -1,12 +1,7 @@
-using RALVIDOR.Flowster.ApprovalManagementService.Exceptions;
-using RALVIDOR.Flowster.ApprovalManagementService.Infrastructure.Exceptions;
-using RALVIDOR.Flowster.ApprovalManagementService.Infrastructure.Models;
-using RALVIDOR.Flowster.ApprovalManagementService.Infrastructure.Models.Session;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.EmailManagementService.Infrastructure.Models.MailSend;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
@@ -15,10 +10,7 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Users;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
@@ -117,7 +109,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                      .Include(x => x.ApprovalMapping)
                      .ThenInclude(x => x.WfTimestampApproval)
                      .Include(x => x.Vote)
-                     .Where(apd => apd.Status == ApprovalDetailsStatusEnum.InProgress.ToString());
+                     .Where(apd => apd.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString());
 
                 var outputList = new List<ApprovalDetailsDto>();
 

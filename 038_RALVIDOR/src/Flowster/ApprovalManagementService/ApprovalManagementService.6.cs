@@ -1,5 +1,4 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -333,7 +332,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 {
                     // Inside the validity window, any status other than tobeapproved is also
                     // reported as expired, so only pending approvals return false.
-                    if (activityApprovalDetail.Status == ApprovalDetailsStatusEnum.tobeapproved.ToString())
+                    if (activityApprovalDetail.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString())
                     {
                         return false;
                     }
@@ -486,32 +485,32 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 // the settings service, including the mail server password.
                 var methodNames = new Dictionary<string, object>();
 
-                var email_system = await _settingsService.GetSettingValue(SettingEnum.SYS_EMAIL);
+                var email_system = await _settingsService.GetSettingValue(SettingEnum.email_system);
                 methodNames.Add("email_system", email_system);
 
-                var email_server_password = await _settingsService.GetSettingValue(SettingEnum.MAIL_SERVER_PWD);
+                var email_server_password = await _settingsService.GetSettingValue(SettingEnum.email_password);
                 methodNames.Add("email_server_password", email_server_password);
 
 
-                var email_port = await _settingsService.GetSettingValue(SettingEnum.MAIL_SERVER_PORT);
+                var email_port = await _settingsService.GetSettingValue(SettingEnum.email_port);
                 methodNames.Add("email_port", email_port);
 
-                var email_server = await _settingsService.GetSettingValue(SettingEnum.MAIL_SERVER_ADDRESS);
+                var email_server = await _settingsService.GetSettingValue(SettingEnum.email_host);
                 methodNames.Add("email_server", email_server);
 
-                var email_ssl = await _settingsService.GetSettingValue(SettingEnum.MAIL_SERVER_SSL);
+                var email_ssl = await _settingsService.GetSettingValue(SettingEnum.email_ssl);
                 methodNames.Add("email_ssl", email_ssl);
 
-                var email_server_username = await _settingsService.GetSettingValue(SettingEnum.MAIL_SERVER_USERNAME);
+                var email_server_username = await _settingsService.GetSettingValue(SettingEnum.email_username);
                 methodNames.Add("email_server_username", email_server_username);
 
-                var flowster_ad_host = await _settingsService.GetSettingValue(SettingEnum.AD_HOST);
+                var flowster_ad_host = await _settingsService.GetSettingValue(SettingEnum.LDAP);
                 methodNames.Add("flowster_ad_host", flowster_ad_host);
 
-                var flowster_url = await _settingsService.GetSettingValue(SettingEnum.SERVER_FQDN);
+                var flowster_url = await _settingsService.GetSettingValue(SettingEnum.UserPortalUrl);
                 methodNames.Add("flowster_url", flowster_url);
 
-                var email_from_address = await _settingsService.GetSettingValue(SettingEnum.MAIL_SERVER_FROM);
+                var email_from_address = await _settingsService.GetSettingValue(SettingEnum.email_fromAddress);
                 methodNames.Add("email_from_address", email_from_address);
 
                 return methodNames;
@@ -531,7 +530,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         {
             try
             {
-                var path = await _settingsService.GetSettingValue(SettingEnum.FORM_FILE_LOCATION);
+                var path = await _settingsService.GetSettingValue(SettingEnum.CentralShare);
                 return path;
             }
             catch (Exception e)

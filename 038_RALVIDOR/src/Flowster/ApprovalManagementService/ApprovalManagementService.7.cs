@@ -1,6 +1,5 @@
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using TalveNix.Result;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -19,15 +18,15 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         /// run's group child or be named in the bookmark's assigned-user list. Returns null when no
         /// rule matches.
         /// </summary>
-        private async Task<Workflow> GetWaitForMoreInputWorkflowDetails(DAL.Database.SystemInstancesTable item, string username, int? assignedUserIdFilter, int? startedByUser = null, string wfPrincipalGuid = null)
+        private async Task<Workflow> GetWaitForMoreInputWorkflowDetails(DAL.DtoLibrary.Database.SystemInstancesTable item, string username, int? assignedUserIdFilter, int? startedByUser = null, string wfPrincipalGuid = null)
         {
             // Only the started-by-user branch rejects these states. The other branches return runs
             // whatever their status.
-            var wrongStatuses = new List<DAL.Database.Enums.WorkflowStateEnum?>
+            var wrongStatuses = new List<DAL.DtoLibrary.Database.Enums.WorkflowStateEnum?>
             {
-                DAL.Database.Enums.WorkflowStateEnum.NONE,
-                DAL.Database.Enums.WorkflowStateEnum.Cancel,
-                DAL.Database.Enums.WorkflowStateEnum.Terminate
+                DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Pending,
+                DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Aborted,
+                DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Terminated
             };
             // Picks the first '['-separated segment that starts with "RALVIDORWaitingBookmark" and
             // keeps the text before its first ':'. For example,
@@ -55,7 +54,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         // The translated timestamp replaces the loaded one. TranslateTimestamps
                         // must return at least one entry, because the display name is read through
                         // WfTimestamp when the result is built.
-                        log.WfTimestamp = (await _userManagementService.TranslateTimestamps(new List<DAL.Database.WfTimestamp> { log.WfTimestamp }, languageId.Value)).FirstOrDefault();
+                        log.WfTimestamp = (await _userManagementService.TranslateTimestamps(new List<DAL.DtoLibrary.Database.WfTimestamp> { log.WfTimestamp }, languageId.Value)).FirstOrDefault();
                     }
                     ParametersObject selectedParams = new ParametersObject();
                     // NotificationText stays null when no approval detail row exists for the run.
@@ -112,7 +111,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                     var languageId = await _userManagementService.GetUserLanguageId();
                     if (languageId != null)
                     {
-                        log.WfTimestamp = (await _userManagementService.TranslateTimestamps(new List<DAL.Database.WfTimestamp> { log.WfTimestamp }, languageId.Value)).FirstOrDefault();
+                        log.WfTimestamp = (await _userManagementService.TranslateTimestamps(new List<DAL.DtoLibrary.Database.WfTimestamp> { log.WfTimestamp }, languageId.Value)).FirstOrDefault();
                     }
                     ParametersObject selectedParams = new ParametersObject();
                     var appDetail = await _flowsterContext.ActivityApprovalDetail.LastOrDefaultAsync(x => x.WfGuid == item.Id.ToString());
@@ -173,7 +172,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                     var languageId = await _userManagementService.GetUserLanguageId();
                     if (languageId != null)
                     {
-                        log.WfTimestamp = (await _userManagementService.TranslateTimestamps(new List<DAL.Database.WfTimestamp> { log.WfTimestamp }, languageId.Value)).FirstOrDefault();
+                        log.WfTimestamp = (await _userManagementService.TranslateTimestamps(new List<DAL.DtoLibrary.Database.WfTimestamp> { log.WfTimestamp }, languageId.Value)).FirstOrDefault();
                     }
                     // Access is granted when the run's group child equals the id filter or the
                     // username appears in the assigned list, ignoring case. Otherwise the method
@@ -230,7 +229,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         var languageId = await _userManagementService.GetUserLanguageId();
                         if (languageId != null)
                         {
-                            log.WfTimestamp = (await _userManagementService.TranslateTimestamps(new List<DAL.Database.WfTimestamp> { log.WfTimestamp }, languageId.Value)).FirstOrDefault();
+                            log.WfTimestamp = (await _userManagementService.TranslateTimestamps(new List<DAL.DtoLibrary.Database.WfTimestamp> { log.WfTimestamp }, languageId.Value)).FirstOrDefault();
                         }
                         if (log.IdGroupChild == assignedUserIdFilter || assignedUsers.Any(x => x.ToLower() == username.ToLower()))
                         {

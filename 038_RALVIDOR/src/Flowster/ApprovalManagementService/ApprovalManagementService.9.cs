@@ -12,7 +12,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
@@ -49,7 +48,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
                 var checkingWith = await _userManagementService.GetUserById(userGroupId);
 
-                if(checkingWith.ChildType == GroupChildTypeEnum.User || checkingWith.ChildType == GroupChildTypeEnum.ADMemberORUser || checkingWith.ChildType == GroupChildTypeEnum.ADMemberANDUser)
+                if(checkingWith.ChildType == GroupChildTypeEnum.User || checkingWith.ChildType == GroupChildTypeEnum.Group || checkingWith.ChildType == GroupChildTypeEnum.ExternalGroup)
                 {
                     // Each answer is stored in exactly one of the two lists, so an id is never
                     // cached as both member and non-member.
@@ -143,7 +142,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
                     UserIsSubmitter = userIsSubmitter,
                     TimestampId = log.IdWfTimestamp,
-                    WorkflowStatusId = log.WorkflowStatusId ?? WorkflowStateEnum.Completed,
+                    WorkflowStatusId = log.WorkflowStatusId,
                     SubmittedTime = log.StartTimestamp,
                     DisplayName = await GetTranslatedDisplayName(log.IdWfTimestamp, requestModel.UserLanguageId),
                 };
@@ -189,7 +188,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 {
                     Guid = model.WfGuid,
                     TimestampId = model.IdWfTimestamp,
-                    WorkflowStatusId = model.WorkflowStatusId ?? WorkflowStateEnum.Completed,
+                    WorkflowStatusId = model.WorkflowStatusId,
                     SubmittedTime = model.StartTimestamp,
                     DisplayName = await GetTranslatedDisplayName(model.IdWfTimestamp, requestModel.UserLanguageId),
                 };
@@ -234,10 +233,10 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             {
                 Guid = model.WfGuid,
                 TimestampId = model.IdWfTimestamp,
-                WorkflowStatusId = model.WorkflowStatusId ?? WorkflowStateEnum.Completed,
+                WorkflowStatusId = model.WorkflowStatusId,
                 SubmittedTime = model.StartTimestamp,
                 DisplayName = await GetTranslatedDisplayName(model.IdWfTimestamp, requestModel.UserLanguageId),
-                StartedBy = (model.IdGroupChild != requestModel.UserId) ? async delegate ()
+                StartedBy = (model.IdGroupChild != requestModel.UserId) ? new Func<Task<string>>(async delegate ()
                 {
                     var user = await _userManagementService.GetUserById(model.IdGroupChild);
                     if (user != null)
@@ -250,7 +249,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         return userIdentifierOrUsername;
                     }
                     return null;
-                }.Invoke().Result : requestModel.Username
+                }).Invoke().Result : requestModel.Username
             };
         }
 
@@ -264,10 +263,10 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             {
                 Guid = model.WfGuid,
                 TimestampId = model.IdWfTimestamp,
-                WorkflowStatusId = model.WorkflowStatusId ?? WorkflowStateEnum.Completed,
-                SubmittedTime = instance.StartedOn,
+                WorkflowStatusId = model.WorkflowStatusId,
+                SubmittedTime = instance.StartedOn ?? model.StartTimestamp,
                 DisplayName = await GetTranslatedDisplayName(model.IdWfTimestamp, requestModel.UserLanguageId),
-                StartedBy = (model.IdGroupChild != requestModel.UserId) ? async delegate ()
+                StartedBy = (model.IdGroupChild != requestModel.UserId) ? new Func<Task<string>>(async delegate ()
                 {
                     var user = await _userManagementService.GetUserById(model.IdGroupChild);
                     if (user != null)
@@ -280,7 +279,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         return userIdentifierOrUsername;
                     }
                     return null;
-                }.Invoke().Result : requestModel.Username
+                }).Invoke().Result : requestModel.Username
             };
         }
 
@@ -323,7 +322,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 {
                     Guid = model.WfGuid,
                     TimestampId = model.IdWfTimestamp,
-                    WorkflowStatusId = model.WorkflowStatusId ?? WorkflowStateEnum.Completed,
+                    WorkflowStatusId = model.WorkflowStatusId,
                     SubmittedTime = model.StartTimestamp,
                     DisplayName = await GetTranslatedDisplayName(model.IdWfTimestamp, requestModel.UserLanguageId),
                     StartedBy = requestModel.Username,
@@ -395,12 +394,12 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
                 // Administrators are not filtered by role. The vote join is a left join, so every
                 // line is kept whether or not the user voted.
-                if (model.IsAdministrator)
+                if (await _userManagementService.IsUserSuperAdmin(model.Identifier, model.Domain, null))
                 {
                     query = from line in query
                             join userHasVoted in await _flowsterContext.ActivityApprovalVote
                                 .AsNoTracking()
-                                .Where(o => o.IdGroupChildVotedBy == model.UserId)
+                                .Where(o => o.IdGroupChild == model.UserId)
                                 .ToListAsync() on line.activityApprovalDetail.Id equals userHasVoted.IdActivityApprovalDetail into uhvGroup
                             from usrHasVo in uhvGroup.DefaultIfEmpty()
                             select new { line.activityApprovalDetail, line.log };
@@ -410,16 +409,16 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                     // The inner join on these roles keeps only approvals whose IdRole is among the
                     // roles returned for this user. The group join into grouppedRoles removes no
                     // lines.
-                    var roles = await _userManagementService.GetGroupsByTypeAsync(GroupChildTypeEnum.Role, model.UserId);
+                    var roles = await _flowsterContext.Role.AsNoTracking().Where(r => r.RoleUser.Any(u => u.IdGroupChild == model.UserId)).ToListAsync();
 
                     query = from line in query
                             join userHasVoted in await _flowsterContext.ActivityApprovalVote
                                 .AsNoTracking()
-                                .Where(o => o.IdGroupChildVotedBy == model.UserId)
+                                .Where(o => o.IdGroupChild == model.UserId)
                                 .ToListAsync() on line.activityApprovalDetail.Id equals userHasVoted.IdActivityApprovalDetail into uhvGroup
                             from usrHasVo in uhvGroup.DefaultIfEmpty()
-                            join role in roles on line.activityApprovalDetail.IdRole equals role.Id
-                            join approvalRole in await _flowsterContext.ActivityApprovalRole.AsNoTracking().ToListAsync() on line.activityApprovalDetail.Id equals approvalRole.IdActivityApprovalDetail into grouppedRoles
+                            join role in roles on line.activityApprovalDetail.IdRole equals (int?)role.Id
+                            join approvalRole in await _flowsterContext.ActivityApprovalRole.AsNoTracking().ToListAsync() on line.activityApprovalDetail.IdActivityApprovalRole equals (int?)approvalRole.Id into grouppedRoles
                             select new
                             {
                                 line.activityApprovalDetail,
@@ -430,10 +429,10 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 // This ordering carries into both the waiting and the completed selections, so
                 // each part is newest first by approval start. Waiting guids always precede
                 // completed ones, and bookmark guids come last.
-                query = query.OrderByDescending(o => o.activityApprovalDetail.StartTimestamp);
+                query = query.OrderByDescending(o => o.activityApprovalDetail.SubmittedAt);
 
                 var q = from line in query
-                        where line.activityApprovalDetail.WorkflowStatusId == WorkflowStateEnum.WaitingForApproval
+                        where line.log.WorkflowStatusId == WorkflowStateEnum.WaitingForApproval
                         select new { line.activityApprovalDetail, line.log };
 
                 result = q.Select(o => o.activityApprovalDetail.WfGuid).ToList();
@@ -443,24 +442,23 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 if (includePersisted == true)
                 {
                     var qs = from line in query
-                                where line.activityApprovalDetail.WorkflowStatusId == WorkflowStateEnum.Completed
+                                where line.log.WorkflowStatusId == WorkflowStateEnum.Completed
                                 select new { line.activityApprovalDetail, line.log };
 
                     result.AddRange(qs.Select(o => o.activityApprovalDetail.WfGuid).ToList());
 
                     // Query all Secondary Workflows started from this Guids
-                    var secondaryOrBookmarks = await _flowsterContext.SystemInstancesTable
-                                    .Where(o => o.WorkflowInternalId.Trim().Equals(model.WfGuid.ToUpper().Trim()))
-                                    .Where(o => o.WorkflowOwnerInternalId.Trim().Equals(model.WfGuid.ToUpper().Trim()))
-                                    .Where(o => o.Status != 3)
+                    // The instance store has no owner/internal-id columns: every instance not
+                    // completed is read.
+                    var secondaryOrBookmarks = await _flowsterContext.InstancesTable
+                                    .Where(o => o.IsCompleted != true)
                                     .ToListAsync();
 
-                    // Only instances whose trimmed bookmark name starts with one of the two
-                    // approval bookmark prefixes are added. Their instance Guid is added, not the
-                    // workflow guid.
+                    // Only instances blocked on one of the two approval bookmarks are added. Their
+                    // instance Guid is added, not the workflow guid.
                     var secondaryChildrenOrOwnBookmarks = secondaryOrBookmarks
-                                    .Where(o => o.BookmarkName.Trim().StartsWith(signatureBookmark) || o.BookmarkName.Trim().StartsWith(signatureBookmarkWithValues))
-                                    .Select(y => y.Guid)
+                                    .Where(o => o.BlockingBookmarks != null && (o.BlockingBookmarks.Contains(signatureBookmark) || o.BlockingBookmarks.Contains(signatureBookmarkWithValues)))
+                                    .Select(y => y.Id.ToString())
                                     .ToList();
 
                     result.AddRange(secondaryChildrenOrOwnBookmarks);

@@ -6,18 +6,11 @@ using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.BasicType;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.SettingService.Interfaces;
-using RALVIDOR.Flowster.Utils;
-using RALVIDOR.Flowster.UserManagementService.Exceptions;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Microsoft.EntityFrameworkCore;
@@ -28,7 +21,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using EnumExtension = RALVIDOR.Flowster.RestApi.Infrastructure.Extensions.EnumExtension;
 
 namespace RALVIDOR.Flowster.ApprovalManagementService
 {
@@ -107,7 +99,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
                     foreach (var child in approvalRole.UsersApproval)
                     {
-                        if (child.ChildType == GroupChildTypeEnum.USER)
+                        if (child.ChildType == GroupChildTypeEnum.User)
                         {
                             // Votes are read from the database here, not from details.Votes.
                             if (!_flowsterContext.Vote.Any(v =>
@@ -166,14 +158,14 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                             // index 1, and day 5 gives 5 / 2 + 1 = 3. A Delay of 0 throws
                             // DivideByZeroException.
                             int neededOrderIndex = calendarDays / delay + 1;
-                            if (approvalRole.UsersApproval.Where(cl => cl.ChildType == GroupChildTypeEnum.USER).Any(x => x.Id.Equals(idGroupChild) && x.OrderIndex == neededOrderIndex))
+                            if (approvalRole.UsersApproval.Where(cl => cl.ChildType == GroupChildTypeEnum.User).Any(x => x.Id.Equals(idGroupChild) && x.OrderIndex == neededOrderIndex))
                             {
                                 details.CanVote = true;
                                 return details;
                             }
 
                             // Groups in the current window let any of their members vote.
-                            foreach (var groupchild in approvalRole.UsersApproval.Where(cl => cl.ChildType == GroupChildTypeEnum.GROUP && cl.OrderIndex == neededOrderIndex))
+                            foreach (var groupchild in approvalRole.UsersApproval.Where(cl => cl.ChildType == GroupChildTypeEnum.Group && cl.OrderIndex == neededOrderIndex))
                             {
                                 if (await _userManagementService.IsUserInGroup(user.Identifier, groupchild.Identifier, user.Domain, true, groupchild.Domain))
                                 {
@@ -186,13 +178,13 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                         {
                             // Without sequential approval, any listed user or member of a listed
                             // group may vote at any time.
-                            if (approvalRole.UsersApproval.Where(cl => cl.ChildType == GroupChildTypeEnum.USER).Any(x => x.Id.Equals(idGroupChild)))
+                            if (approvalRole.UsersApproval.Where(cl => cl.ChildType == GroupChildTypeEnum.User).Any(x => x.Id.Equals(idGroupChild)))
                             {
                                 details.CanVote = true;
                                 return details;
                             }
 
-                            foreach (var groupchild in approvalRole.UsersApproval.Where(cl => cl.ChildType == GroupChildTypeEnum.GROUP))
+                            foreach (var groupchild in approvalRole.UsersApproval.Where(cl => cl.ChildType == GroupChildTypeEnum.Group))
                             {
                                 if (await _userManagementService.IsUserInGroup(user.Identifier, groupchild.Identifier, user.Domain, true, groupchild.Domain))
                                 {

@@ -1,6 +1,5 @@
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Timestamp;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using System;
 using System.Collections.Generic;
