@@ -292,7 +292,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                 if (detail == null)
                     return false;
 
-                var votes = _flowsterContext.ActivityApprovalVote.Where(x => x.Id == detail.Id).ToList();
+                var votes = _flowsterContext.ActivityApprovalVote.Where(x => x.IdActivityApprovalDetail == detail.Id).ToList();
 
                 // The detail itself is removed only while it is still pending, compared
                 // case-insensitively. Its role and votes are removed whatever the status is.

@@ -113,9 +113,11 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
                 var outputList = new List<ApprovalDetailsDto>();
 
-                // The query runs here, not where it is built. Only InProgress details are loaded,
-                // matched on the enum name as stored text.
-                foreach (var approvalDetail in apes)
+                // The query runs here, not where it is built. Only to-be-approved details are
+                // loaded, matched on the enum name as stored text. They are read in full before
+                // the loop, whose lookups use the same connection (PostgreSQL has no multiple
+                // active result sets).
+                foreach (var approvalDetail in await apes.ToListAsync())
                 {
                     try
                     {

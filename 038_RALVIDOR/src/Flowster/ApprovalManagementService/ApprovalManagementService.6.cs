@@ -150,9 +150,8 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         {
             try
             {
-                await _flowsterContext.ApprovalDetail.AnyAsync(p => p.IdWfTimestamp == timestampId
-                    && string.Compare(p.Status, "tobeapproved", true) == 0);
-                return false;
+                return await _flowsterContext.ApprovalDetail.AnyAsync(p => p.IdWfTimestamp == timestampId
+                    && p.Status.ToLower() == "tobeapproved");
             }
             catch (Exception e)
             {
