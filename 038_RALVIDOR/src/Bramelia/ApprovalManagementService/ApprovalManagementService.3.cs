@@ -27,7 +27,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
     public partial class ApprovalManagementService : IApprovalManagementService
     {
         /// <summary>
-        /// Collects WaitingForInput logs whose workflow instance, or the snippet instance named in
+        /// Collects WaitingForMoreInput logs whose workflow instance, or the snippet instance named in
         /// its start parameters, still holds the "RALVIDORWaitingBookmark" bookmark. The list stops
         /// growing once it reaches model.Take, so a Take of zero or less yields an empty list.
         /// </summary>
@@ -133,7 +133,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         }
 
         /// <summary>
-        /// Collects SuccessUnloaded logs whose instance, or snippet instance, holds the
+        /// Collects PersistedUntil logs whose instance, or snippet instance, holds the
         /// "RALVIDORPersistUntil" bookmark. The matched instance is passed on, unlike in the
         /// persisted case.
         /// </summary>
@@ -143,7 +143,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
             {
                 var response = new List<InboxWorkflowModel>();
 
-                // SuccessUnloaded is the state paired with the "RALVIDORPersistUntil" bookmark in
+                // PersistedUntil is the state paired with the "RALVIDORPersistUntil" bookmark in
                 // this method.
                 var taskInformationLogs = orderedLogs.Where(o => o.WorkflowStatusId == WorkflowStateEnum.PersistedUntil).ToList();
 
@@ -297,7 +297,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         }
 
         /// <summary>
-        /// Running logs are not checked against the instances table. Every WorkflowRunning log is
+        /// Running logs are not checked against the instances table. Every Started log is
         /// added until model.Take is reached.
         /// </summary>
         private async Task<List<InboxWorkflowModel>> GetInboxRunningInfo(InboxRequestModel model, List<WfLog> orderedLogs)

@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         /// <summary>
         /// Answers whether the inbox user belongs to the user group with this id, caching the
         /// answer on the request model so repeated checks while building one inbox skip the user
-        /// service. Only User, ADMemberORUser and ADMemberANDUser children are checked. Any other
+        /// service. Only User, Group and ExternalGroup children are checked. Any other
         /// type returns false without being cached, so it is looked up again on every call.
         /// </summary>
         private async Task<bool> InboxIsUserInUserGroup(InboxRequestModel model, int userGroupId)
@@ -123,8 +123,8 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
         }
 
         /// <summary>
-        /// Builds an inbox entry for an approval step. A null notification subject becomes "" and a
-        /// null workflow status is reported as Completed. StartedBy is the request's Username when
+        /// Builds an inbox entry for an approval step. A null notification subject becomes "" and the
+        /// log's workflow status is reported. StartedBy is the request's Username when
         /// the requesting user submitted the approval. Otherwise it comes from the submitter's
         /// record and stays null if no user is found.
         /// </summary>
@@ -178,7 +178,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
 
         /// <summary>
         /// Same StartedBy rules as the approval entry, but the starter is the log's IdGroupChild
-        /// rather than an approval submitter. A null status is reported as Completed.
+        /// rather than an approval submitter.
         /// </summary>
         private async Task<InboxWorkflowModel> GetInboxWorkflowModelWaitForInput(WfLog model, InboxRequestModel requestModel, bool userCanApprove, bool userIsOwner)
         {
