@@ -1,7 +1,7 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Logging;
 using Renci.SshNet;
 using System;
 using System.Activities;
@@ -142,11 +142,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     // ciphertext decrypted with the same key.
                     if (this.TargetPasswordBinding.Get(context) == null)
                     {
-                        tPassword = Cryptography.Decrypt.TripleDES(this.TargetPassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
+                        tPassword = Decrypt.TripleDES(this.TargetPassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
                     }
                     else
                     {
-                        tPassword = Cryptography.Decrypt.TripleDES(this.TargetPasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
+                        tPassword = Decrypt.TripleDES(this.TargetPasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
                     }
 
 

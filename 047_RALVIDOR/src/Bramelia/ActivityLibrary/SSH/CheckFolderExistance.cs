@@ -1,7 +1,7 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Logging;
 using System;
 using System.Activities;
 using System.Activities.Expressions;
@@ -107,11 +107,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     // ciphertext decrypted with the same key.
                     if (this.PasswordBinding.Get(context) == null)
                     {
-                        tPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        tPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        tPassword = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        tPassword = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     // A supplied input connection always selects the SSH route, even when an agent

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -133,19 +134,19 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     // decrypted with the same key.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     // The agent path is used only when an agent connection exists and no
                     // InputConnection is bound. Otherwise execution falls through to SSH.
-                    if (LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context))
+                    if (SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context))
                         if (InputConnection.Get(context) == null)
                         {
-                            var testResult = LinuxExecutionAgent.LinuxExecutionAgentCall.Run("yum -y install " + QuoteArgument(InstallerPath.Get(context)),
+                            var testResult = SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.Run("yum -y install " + QuoteArgument(InstallerPath.Get(context)),
                                                                                              Username.Get(context), decryptedPassword);
                             // Success is recognised only by the "[RESULT_0]" marker in the agent
                             // output. Null, empty or unmarked output gives -1 and leaves Output

@@ -12,7 +12,7 @@ using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using Renci.SshNet;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 {
     [ActivityTreePath("Flowster Solutions/UNIX Server/Ubuntu LTS")]

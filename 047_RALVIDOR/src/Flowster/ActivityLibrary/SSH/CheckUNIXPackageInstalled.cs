@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 using System.Activities;
@@ -5,18 +6,11 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using Renci.SshNet;
 using System.Text;
-using Prism.Ioc;
 using Unity;
-using TalveNix.Bc;
 using Renci.SshNet.Common;
 using System.Windows;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Exceptions;
-using RALVIDOR.Flowster.Common.HumanIntervention.Classes;
-using RALVIDOR.Flowster.Common.HumanIntervention.ControllerCallSets;
 using System.Net.NetworkInformation;
-using RALVIDOR.Flowster.Common.Databases.Activities.Shared;
 using System.Activities.Expressions;
-using RALVIDOR.Common.Filesystem;
 using Newtonsoft.Json;
 using System.Activities.Statements;
 using System.Web;
@@ -166,17 +160,17 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     // The agent route returns early, so CloseConnection below never runs for it.
-                    if (LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && InputConnection.Get(context) == null)
+                    if (SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && InputConnection.Get(context) == null)
                     {
-                        string operation = LinuxExecutionAgent.LinuxExecutionAgentCall.Run("yum list installed " + QuoteShellArgument(InstallerPath.Get(context)), Username.Get(context), password);
+                        string operation = SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.Run("yum list installed " + QuoteShellArgument(InstallerPath.Get(context)), Username.Get(context), password);
 
                         if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {

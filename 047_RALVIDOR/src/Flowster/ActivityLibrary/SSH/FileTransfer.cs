@@ -13,7 +13,7 @@ using System.IO;
 using Renci.SshNet;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 {
@@ -28,7 +28,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 
             // Starts as Append, which differs from the DefaultValue("") attribute, so the designer
             // treats it as a changed value and serializes it.
-            FileUploadType = FileTransferEditor.enumFileTransferEditor.Append.ToString();
+            FileUploadType = "Append"; // FileTransferEditor lists Replace, Delete, Empty; Append is this activity's own start value
         }
 
         [Category("Parameters"),

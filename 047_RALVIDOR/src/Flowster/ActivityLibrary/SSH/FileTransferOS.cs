@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent;
@@ -25,7 +26,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
     {
         public FileTransferOS() : base()
         {
-            this.FileUploadType = FileTransferEditor.enumFileTransferEditor.replace.ToString();
+            this.FileUploadType = FileTransferEditor.enumFileTransferEditor.Replace.ToString();
         }
 
 
@@ -136,11 +137,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     // Load security settings.
                     if (this.PasswordBinding.Get(context) == null)
                     {
-                        Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     if (LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && this.InputConnection.Get(context) == null)

@@ -12,11 +12,11 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 {
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.report_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
     [DisplayName("GetOsMetrics")]
     [CustomDescriptionAttribute("Get Server information (version / distribution)")]
     [ActivityTreePath("Flowster Solutions/UNIX Server")]
@@ -108,9 +108,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     SshClient sshclient;
                     // The agent path is taken only when no connection is bound. A bound connection
                     // always goes over SSH.
-                    if (LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && InputConnection.Get(context) == null)
+                    if (SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && InputConnection.Get(context) == null)
                     {
-                        string output = LinuxExecutionAgent.LinuxExecutionAgentCall.Run("cat /proc/version", this.Username.Get(context), decryppass);
+                        string output = SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.Run("cat /proc/version", this.Username.Get(context), decryppass);
                         // Output is set to the raw agent text, possibly null, before the result is
                         // checked. The steps below may overwrite it.
                         this.Output.Set(context, output);

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -180,11 +181,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     // made with the same key.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        passwordVar = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        passwordVar = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        passwordVar = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        passwordVar = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     var cmdoutput = "";

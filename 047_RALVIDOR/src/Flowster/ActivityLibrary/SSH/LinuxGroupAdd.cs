@@ -12,12 +12,12 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 {
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("ServerAddGroup")]
     [CustomDescriptionAttribute("Add a group to Linux")]
     [ActivityTreePath("Flowster Solutions/UNIX Server")]
@@ -134,9 +134,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     SshClient sshclient;
                     // A bound InputConnection always wins over the agent, even when an agent
                     // connection is available.
-                    if (LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && this.InputConnection.Get(context)==null)
+                    if (SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && this.InputConnection.Get(context)==null)
                     {
-                        string output = LinuxExecutionAgent.LinuxExecutionAgentCall.Run("groupadd " + ShellQuote(this.groupName.Get(context)), this.Username.Get(context), decryppass);
+                        string output = SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.Run("groupadd " + ShellQuote(this.groupName.Get(context)), this.Username.Get(context), decryppass);
                         // Success is recognised only by the "[RESULT_0]" marker in the agent
                         // output. A null output is tracked as a failure with code -1.
                         if (this.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())

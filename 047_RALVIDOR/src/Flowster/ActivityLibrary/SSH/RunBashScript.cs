@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 #if !NETSTANDARD2_0
 using System;
 using System.ComponentModel;
@@ -38,7 +39,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [ShowDropDown(true)]
         [DisplayName("Script")]
         [Category("Parameters")]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.SimpleMultiLine)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.SSH)]
         [RequiredArgument()]
         [Editor(typeof(InlineScriptEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         [Description("Enter the bash script. Use $using:variableName for external workflow variables / arguments or ${using:varname.propertyName[index]} when using properties and/or indexes")]
@@ -213,7 +214,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                                 {
                                     try
                                     {
-                                        additionalScripts += Cryptography.Decrypt.TripleDES(script, Globals.GetString(Globals.lsb)) + " \n ";
+                                        additionalScripts += Decrypt.TripleDES(script, Globals.GetString(Globals.lsb)) + " \n ";
                                     }
                                     catch { }
                                 }
@@ -226,11 +227,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     string decryptedPassword = "";
                     if (this.PasswordBinding.Get(context) == null)
                     {
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     // Load Variables from context.

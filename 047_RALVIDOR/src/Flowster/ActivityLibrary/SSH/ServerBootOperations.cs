@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 using System.Activities;
@@ -5,18 +6,11 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using Renci.SshNet;
 using System.Text;
-using Prism.Ioc;
 using Unity;
-using TalveNix.Bc;
 using Renci.SshNet.Common;
 using System.Windows;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Exceptions;
-using RALVIDOR.Flowster.Common.HumanIntervention.Classes;
-using RALVIDOR.Flowster.Common.HumanIntervention.ControllerCallSets;
 using System.Net.NetworkInformation;
-using RALVIDOR.Flowster.Common.Databases.Activities.Shared;
 using System.Activities.Expressions;
-using RALVIDOR.Common.Filesystem;
 using Newtonsoft.Json;
 using System.Activities.Statements;
 using System.Web;
@@ -159,11 +153,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     string password = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     string stringSwitch = "";
@@ -184,11 +178,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 
                     // The agent route returns early, so nothing below, including CloseConnection,
                     // runs for it.
-                    if (LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && InputConnection.Get(context) == null)
+                    if (SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && InputConnection.Get(context) == null)
                     {
                         // "+0" makes shutdown act at once and "action" is the message shown to
                         // logged-in users. For example, Reboot sends shutdown -r +0 "action".
-                        string output1 = LinuxExecutionAgent.LinuxExecutionAgentCall.Run("shutdown " + stringSwitch + " +0 \"action\"", Username.Get(context), password);
+                        string output1 = SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.Run("shutdown " + stringSwitch + " +0 \"action\"", Username.Get(context), password);
 
                         if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {

@@ -1,6 +1,6 @@
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAgent;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -10,7 +10,6 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
-using Services.Application.Bc;
 using Renci.SshNet;
 
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -8,7 +9,6 @@ using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.TypeConverters;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SSH
@@ -140,18 +140,18 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     // decrypted with the same TripleDES key.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        PasswordUser = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        PasswordUser = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        PasswordUser = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        PasswordUser = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     // Both conditions must hold, so a non-null connection always sends the command
                     // over SSH even when an agent is available.
-                    if (LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && InputConnection.Get(context)==null)
+                    if (SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.LinuxExecutionAgentConnection(context) && InputConnection.Get(context)==null)
                     {
-                        String ResultAgent = LinuxExecutionAgent.LinuxExecutionAgentCall.Run("ln -s " + QuoteArgument(Target.Get(context)) + " " + QuoteArgument(Directory.Get(context)), Username.Get(context), PasswordUser); //Execute agetn
+                        String ResultAgent = SSHCommands.Classes.LinuxExecutionAgent.LinuxExecutionAgentCall.Run("ln -s " + QuoteArgument(Target.Get(context)) + " " + QuoteArgument(Directory.Get(context)), Username.Get(context), PasswordUser); //Execute agetn
                         Output.Set(context, ResultAgent);
                         // The agent call returns only text, so the result code on this path is
                         // always reported as 0.

@@ -6,7 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using Renci.SshNet;
 using System.ComponentModel;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 
@@ -38,7 +38,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [DisplayName("Input")]
         [Description("SSH connection. If the activity it is not executed with Linux Execution Agents, then the output from an SSH Connection activity should be used")]
         [Browsable(true)]
-        [ShowDropDownAttribute]
+        [ShowDropDown(true)]
         [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<Object> InputConnection { get; set; }
 
@@ -48,7 +48,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         [DisplayName("Agent Username")]
-        [ShowDropDownAttribute]
+        [ShowDropDown(true)]
         [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Username { get; set; }
 
@@ -66,7 +66,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Agent Password Binding")]
-        [ShowDropDownAttribute]
+        [ShowDropDown(true)]
         [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> PasswordBinding { get; set; }
 
@@ -75,7 +75,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [Description("Enter the name of the target file ")]
         [Browsable(true)]
         [RequiredArgument]
-        [ShowDropDownAttribute]
+        [ShowDropDown(true)]
         [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Target { get; set; }
 
@@ -84,7 +84,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [Description("Enter the name of the new file path")]
         [Browsable(true)]
         [RequiredArgument]
-        [ShowDropDownAttribute]
+        [ShowDropDown(true)]
         [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> NewPath { get; set; }
 
@@ -96,7 +96,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [Description("Output of SSH command execution")]
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        [ShowDropDownAttribute]
+        [ShowDropDown(true)]
         [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> Output { get; set; }
 
@@ -106,7 +106,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [Description("Outputs the execution's result code")]
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        [ShowDropDownAttribute]
+        [ShowDropDown(true)]
         [Editor(typeof(Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<int> OutputResultCode { get; set; }
 
@@ -118,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -140,7 +140,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                         this.Output.Set(context, tempConnection);
                         this.OutputResultCode.Set(context, 0);
 
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString() && tempConnection != null)
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString() && tempConnection != null)
                         {
                             TrackData("Output", tempConnection, context);
                             TrackData("Output Result Code", "0", context);
@@ -181,7 +181,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                         this.OutputResultCode.Set(context, commandInfo.ExitStatus);
                     }
 
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString() && commandInfo != null)
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString() && commandInfo != null)
                     {
                         TrackData("Output", result, context);
                         TrackData("Output Result Code", commandInfo.ExitStatus.ToString(), context);
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 
                     TrackData(string.Empty, errorMessage, context);
 
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                         throw new Exception(errorMessage);
                 }
             }

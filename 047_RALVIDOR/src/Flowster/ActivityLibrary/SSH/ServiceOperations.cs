@@ -10,8 +10,8 @@ using Renci.SshNet;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.LinuxServiceOperationsEditor;
-using Cryptography;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.LinuxServiceOperationsEditor;
+using RALVIDOR.Helpers.Cryptography;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SSH

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -144,9 +145,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 
                     // Must decrypt the password because is encrypted in activity's parameters property.
                     if (PasswordBinding.Get(context) == null)
-                        pass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     else
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     // Called from a Linux machine string with the command executed
                     String cmd;

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -126,15 +127,15 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands
                 {
                     string strPasswordDecrypted = "";
                     if ((this.PasswordBinding.Get(context) == null))
-                    { strPasswordDecrypted = Cryptography.Decrypt.TripleDES(this.Password, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb)); }
+                    { strPasswordDecrypted = Decrypt.TripleDES(this.Password, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb)); }
                     else
-                    { strPasswordDecrypted = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb)); }
+                    { strPasswordDecrypted = Decrypt.TripleDES(this.PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb)); }
 
                     string strPassphraseDecrypted = "";
                     if ((this.PassphraseBinding.Get(context) == null))
-                    { strPassphraseDecrypted = Cryptography.Decrypt.TripleDES(this.Passphrase, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb)); }
+                    { strPassphraseDecrypted = Decrypt.TripleDES(this.Passphrase, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb)); }
                     else
-                    { strPassphraseDecrypted = Cryptography.Decrypt.TripleDES(this.PassphraseBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb)); }
+                    { strPassphraseDecrypted = Decrypt.TripleDES(this.PassphraseBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb)); }
 
                     if (this.Certificate.Get(context) != null)
                     {

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -225,43 +226,43 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands
                 string pass = "";
                 if (PasswordBinding.Get(context) == null)
                 {
-                    pass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                    pass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                 }
                 else
                 {
-                    pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                    pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
 
                 string passPhrase = "";
 
                 if (PassphraseBinding.Get(context) == null)
                 {
-                    passPhrase = Cryptography.Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
+                    passPhrase = Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
                 }
                 else
                 {
-                    passPhrase = Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
+                    passPhrase = Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
 
                 string doubleHopPass = "";
                 if (DoubleHOPPasswordBinding.Get(context) == null)
                 {
-                    doubleHopPass = Cryptography.Decrypt.TripleDES(DoubleHOPPassword, Globals.GetString(Globals.lsb));
+                    doubleHopPass = Decrypt.TripleDES(DoubleHOPPassword, Globals.GetString(Globals.lsb));
                 }
                 else
                 {
-                    doubleHopPass = Cryptography.Decrypt.TripleDES(DoubleHOPPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                    doubleHopPass = Decrypt.TripleDES(DoubleHOPPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
 
                 string doubleHopPassPhrase = "";
 
                 if (DoubleHOPPassphraseBinding.Get(context) == null)
                 {
-                    doubleHopPassPhrase = Cryptography.Decrypt.TripleDES(DoubleHOPPassphrase, Globals.GetString(Globals.lsb));
+                    doubleHopPassPhrase = Decrypt.TripleDES(DoubleHOPPassphrase, Globals.GetString(Globals.lsb));
                 }
                 else
                 {
-                    doubleHopPassPhrase = Cryptography.Decrypt.TripleDES(DoubleHOPPassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
+                    doubleHopPassPhrase = Decrypt.TripleDES(DoubleHOPPassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
 
                 if (Certificate.Get(context) != null)
@@ -334,16 +335,16 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands
                                 Hostname = Hostname.Get(context),
                                 IsBooted = false,
                                 Certificate = certificate,
-                                CertificatePassword = Cryptography.Encrypt.TripleDES(passPhrase, Globals.GetString(Globals.lsb)),
-                                Password = Cryptography.Encrypt.TripleDES(pass, Globals.GetString(Globals.lsb)),
+                                CertificatePassword = Encrypt.TripleDES(passPhrase, Globals.GetString(Globals.lsb)),
+                                Password = Encrypt.TripleDES(pass, Globals.GetString(Globals.lsb)),
                                 Port = SSHPort.Get(context),
                                 Timeout = SSHTimeout.Get(context),
                                 Username = Username.Get(context),
                                 DoubleHopHostname = DoubleHOPHostname.Get(context),
                                 DoubleHopUsername = DoubleHOPUsername.Get(context),
-                                DoubleHopPassword = (doubleHopPass != null ? Cryptography.Encrypt.TripleDES(doubleHopPass, Globals.GetString(Globals.lsb)) : null),
+                                DoubleHopPassword = (doubleHopPass != null ? Encrypt.TripleDES(doubleHopPass, Globals.GetString(Globals.lsb)) : null),
                                 DoubleHopCertificate = DoubleHOPCertificate.Get(context),
-                                DoubleHopCertificatePassword = (doubleHopPassPhrase != null ? Cryptography.Encrypt.TripleDES(doubleHopPassPhrase, Globals.GetString(Globals.lsb)) : null)
+                                DoubleHopCertificatePassword = (doubleHopPassPhrase != null ? Encrypt.TripleDES(doubleHopPassPhrase, Globals.GetString(Globals.lsb)) : null)
                             };
                             Output.Set(context, ssh);
                         }
@@ -428,16 +429,16 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands
                                 Hostname = Hostname.Get(context),
                                 IsBooted = false,
                                 Certificate = certificateContent,
-                                CertificatePassword = Cryptography.Encrypt.TripleDES(passPhrase, Globals.GetString(Globals.lsb)),
-                                Password = Cryptography.Encrypt.TripleDES(pass, Globals.GetString(Globals.lsb)),
+                                CertificatePassword = Encrypt.TripleDES(passPhrase, Globals.GetString(Globals.lsb)),
+                                Password = Encrypt.TripleDES(pass, Globals.GetString(Globals.lsb)),
                                 Port = SSHPort.Get(context),
                                 Timeout = SSHTimeout.Get(context),
                                 Username = Username.Get(context),
                                 DoubleHopHostname = DoubleHOPHostname.Get(context),
                                 DoubleHopUsername = DoubleHOPUsername.Get(context),
-                                DoubleHopPassword = (doubleHopPass != null ? Cryptography.Encrypt.TripleDES(doubleHopPass, Globals.GetString(Globals.lsb)) : null),
+                                DoubleHopPassword = (doubleHopPass != null ? Encrypt.TripleDES(doubleHopPass, Globals.GetString(Globals.lsb)) : null),
                                 DoubleHopCertificate = DoubleHOPCertificate.Get(context),
-                                DoubleHopCertificatePassword = (doubleHopPassPhrase != null ? Cryptography.Encrypt.TripleDES(doubleHopPassPhrase, Globals.GetString(Globals.lsb)) : null)
+                                DoubleHopCertificatePassword = (doubleHopPassPhrase != null ? Encrypt.TripleDES(doubleHopPassPhrase, Globals.GetString(Globals.lsb)) : null)
                             };
                             Output.Set(context, ssh);
                         }
@@ -563,15 +564,15 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands
                         {
                             Hostname = Hostname.Get(context),
                             IsBooted = false,
-                            Password = Cryptography.Encrypt.TripleDES(pass, Globals.GetString(Globals.lsb)),
+                            Password = Encrypt.TripleDES(pass, Globals.GetString(Globals.lsb)),
                             Port = SSHPort.Get(context),
                             Timeout = SSHTimeout.Get(context),
                             Username = Username.Get(context),
                             DoubleHopHostname = DoubleHOPHostname.Get(context),
                             DoubleHopUsername = DoubleHOPUsername.Get(context),
-                            DoubleHopPassword = (doubleHopPass != null ? Cryptography.Encrypt.TripleDES(doubleHopPass, Globals.GetString(Globals.lsb)) : null),
+                            DoubleHopPassword = (doubleHopPass != null ? Encrypt.TripleDES(doubleHopPass, Globals.GetString(Globals.lsb)) : null),
                             DoubleHopCertificate = DoubleHOPCertificate.Get(context),
-                            DoubleHopCertificatePassword = (doubleHopPassPhrase != null ? Cryptography.Encrypt.TripleDES(doubleHopPassPhrase, Globals.GetString(Globals.lsb)) : null)
+                            DoubleHopCertificatePassword = (doubleHopPassPhrase != null ? Encrypt.TripleDES(doubleHopPassPhrase, Globals.GetString(Globals.lsb)) : null)
                         };
                         Output.Set(context, ssh);
                     }

@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using Renci.SshNet;
 using System;
 using System.IO;
@@ -29,7 +29,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
 
                     if (string.IsNullOrWhiteSpace(persistanceConnection.Certificate))
                     {
-                        pass = Cryptography.Decrypt.TripleDES(persistanceConnection.Password, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
+                        pass = Decrypt.TripleDES(persistanceConnection.Password, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
                         sshClient = new SshClient(persistanceConnection.Hostname, persistanceConnection.Port, persistanceConnection.Username, pass);
                         sshClient.ConnectionInfo.Timeout = new TimeSpan(0, 0, persistanceConnection.Timeout);
                         sshClient.Connect();
@@ -61,7 +61,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
                         }
                         else if (!string.IsNullOrWhiteSpace(persistanceConnection.CertificatePassword) && persistanceConnection.Certificate.Contains("-----BEGIN"))
                         {
-                            key = new PrivateKeyFile(new MemoryStream(Encoding.Default.GetBytes(persistanceConnection.Certificate)), Cryptography.Decrypt.TripleDES(persistanceConnection.CertificatePassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb)));
+                            key = new PrivateKeyFile(new MemoryStream(Encoding.Default.GetBytes(persistanceConnection.Certificate)), Decrypt.TripleDES(persistanceConnection.CertificatePassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb)));
                         }
                         else if (string.IsNullOrWhiteSpace(persistanceConnection.CertificatePassword))
                         {
@@ -69,7 +69,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
                         }
                         else
                         {
-                            key = new PrivateKeyFile(persistanceConnection.Certificate, Cryptography.Decrypt.TripleDES(persistanceConnection.CertificatePassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb)));
+                            key = new PrivateKeyFile(persistanceConnection.Certificate, Decrypt.TripleDES(persistanceConnection.CertificatePassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb)));
                         }
                         sshClient = new SshClient(persistanceConnection.Hostname, persistanceConnection.Port, persistanceConnection.Username, new[] { key });
                         sshClient.ConnectionInfo.Timeout = new TimeSpan(0, 0, persistanceConnection.Timeout);
@@ -115,7 +115,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
         {
             PrivateKeyFile doubleHopKey = null;
 
-            string passsword = Cryptography.Decrypt.TripleDES(persistanceConnection.DoubleHopPassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
+            string passsword = Decrypt.TripleDES(persistanceConnection.DoubleHopPassword, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
 
             if (persistanceConnection.DoubleHopCertificate != null)
             {

@@ -1,4 +1,3 @@
-using Cryptography;
 using Renci.SshNet;
 using Renci.SshNet.Common;
 using System.ServiceModel;

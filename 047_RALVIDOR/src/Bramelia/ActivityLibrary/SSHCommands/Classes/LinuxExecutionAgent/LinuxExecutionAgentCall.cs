@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.LinuxRuntimeExtension;
 using System;
 using System.ServiceModel;
@@ -82,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAg
                 || client.State == CommunicationState.Opened
                 || client.State == CommunicationState.Opening))
                 {
-                    command = Cryptography.Encrypt.TripleDES(command, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
+                    command = Encrypt.TripleDES(command, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
                     return client.RunOperation(command, user, password); 
 
                 }
@@ -111,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.LinuxExecutionAg
                    || client.State == CommunicationState.Opened
                    || client.State == CommunicationState.Opening))
                 {
-                    line = Cryptography.Encrypt.TripleDES(line, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
+                    line = Encrypt.TripleDES(line, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(Classes.Globals.lsb));
                     client.Write(line);
                 }
 
