@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 #region Using Directives
 using System;
 using System.Activities;
@@ -9,7 +10,6 @@ using System.Activities.Statements;
 
 
 
-using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Helpers;
 
 using System.IO;
 using System.Collections.Generic;
@@ -407,7 +407,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                         {
 
 
-                            str = Cryptography.Decrypt.TripleDES(str, Classes.Globals.GetString(Classes.Globals.lsb));
+                            str = Decrypt.TripleDES(str, Classes.Globals.GetString(Classes.Globals.lsb));
                             passList.Add(str);
                             // Every occurrence is replaced. Because the script is passed by ref,
                             // replacements made before a later failure are kept.
@@ -452,7 +452,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         [Description("Enter the bash script. Use $using:variableName for external workflow variables / arguments or $UsingPassword:{GV_MyPassword} to use passwords or ${using:varname.propertyName[index]} when using properties and/or indexes. In order to bypass terminal colors(codes) use 'ls -l --color=never'. This parameter takes precedence over Command parameter")]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.Bash)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.SSH)]
         [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.InlineScriptEditor),
           typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public string Script
@@ -498,7 +498,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
             if (RemoveFromHistory.ToLower() == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
 
-                IEnumerable<string> files = client.RunCommand("history").Result.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Reverse();
+                IEnumerable<string> files = client.RunCommand("history").Result.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).AsEnumerable().Reverse();
                 foreach (string file in files)
                 {
                     string[] values = file.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
@@ -571,11 +571,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                     // TripleDES-encrypted text.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        pass = Cryptography.Decrypt.TripleDES(Password, Classes.Globals.GetString(Classes.Globals.lsb));
+                        pass = Decrypt.TripleDES(Password, Classes.Globals.GetString(Classes.Globals.lsb));
                     }
                     else
                     {
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Classes.Globals.GetString(Classes.Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordBinding.Get(context), Classes.Globals.GetString(Classes.Globals.lsb));
 
                     }
 
@@ -772,75 +772,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
                 return secureString;
             }
             /// <summary>
-            /// Passed through GetString as the TripleDES decryption secret, so its length must stay
-            /// even.
+            /// Passed through GetString as the TripleDES decryption secret: the placeholder key the
+            /// designer's PasswordDialog (RALVIDOR.Globals) encrypts with.
             /// </summary>
-            internal static readonly byte[] lsb = {
-                80
-                , 0
-                , 76
-                , 0
-                , 65
-                , 0
-                , 67
-                , 0
-                , 69
-                , 0
-                , 72
-                , 0
-                , 79
-                , 0
-                , 76
-                , 0
-                , 68
-                , 0
-                , 69
-                , 0
-                , 82
-                , 0
-                , 95
-                , 0
-                , 75
-                , 0
-                , 69
-                , 0
-                , 89
-                , 0
-            };
-            internal static readonly byte[] msb = {
-                80
-                , 0
-                , 76
-                , 0
-                , 65
-                , 0
-                , 67
-                , 0
-                , 69
-                , 0
-                , 72
-                , 0
-                , 79
-                , 0
-                , 76
-                , 0
-                , 68
-                , 0
-                , 69
-                , 0
-                , 82
-                , 0
-                , 95
-                , 0
-                , 75
-                , 0
-                , 69
-                , 0
-                , 89
-                , 0
-                , 50
-                , 0
-            };
+            internal static readonly byte[] lsb = System.Text.Encoding.Unicode.GetBytes("LSB_KEY_PLACEHOLDER");
+            internal static readonly byte[] msb = System.Text.Encoding.Unicode.GetBytes("MSB_KEY_PLACEHOLDER");
         }
     }
 }

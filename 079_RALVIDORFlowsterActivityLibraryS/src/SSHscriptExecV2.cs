@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -149,7 +149,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
         Description("Enter the bash script. Use $using:variableName for external workflow variables / arguments or $UsingPassword:{GV_MyPassword} to use passwords or ${using:varname.propertyName[index]} when using properties and/or indexes. In order to bypass terminal colors(codes) use 'ls -l --color=never'. This parameter takes precedence over Command parameter"),
         Browsable(true),
         ShowDropDown(true),
-        ScriptType(RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ScriptTypeAttribute.ScriptTypes.Bash),
+        ScriptType(RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.ScriptTypeAttribute.ScriptTypes.SSH),
         Editor(typeof(InlineScriptEditor), typeof(DialogPropertyValueEditor))]
         public string Script { get; set; }
 
@@ -592,7 +592,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
             {
                 var historyString = client.RunCommand("history").Result;
 
-                foreach (var histLine in historyString.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Reverse())
+                foreach (var histLine in historyString.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).AsEnumerable().Reverse())
                 {
 
                     var parts = histLine.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
