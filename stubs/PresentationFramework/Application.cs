@@ -35,4 +35,18 @@ namespace System.Windows.Controls
     public class ContentControl : Control
     {
     }
+
+    // Controls named by the types of a dialog's fields (InlineScriptDialog), which must load for
+    // the dialog's static helpers that activities call.
+    public class ComboBox : Control
+    {
+    }
+
+    public class ComboBoxItem : ContentControl
+    {
+    }
+
+    public class Button : ContentControl
+    {
+    }
 }

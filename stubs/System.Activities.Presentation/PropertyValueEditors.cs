@@ -30,3 +30,12 @@ namespace System.Activities.Presentation.PropertyEditing
         }
     }
 }
+
+namespace System.Activities.Presentation.Model
+{
+    // The designer's model of an activity: only named by the type of a dialog's field
+    // (InlineScriptDialog), which must load for the dialog's static helpers that activities call.
+    public abstract class ModelItem
+    {
+    }
+}

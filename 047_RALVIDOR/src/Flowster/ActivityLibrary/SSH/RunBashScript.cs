@@ -296,9 +296,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSH
 
                         }
 
-                        SshClient mySsh_client = ((LinuxConnection)this.InputConnection.Get(context)).SshClient;
+                        SshClient mySsh_client = myConnection.SshClient;
 
-                        if (((LinuxConnection)this.InputConnection.Get(context)).IsBooted)
+                        if (myConnection.IsBooted)
                         {
                             TrackData("Error", "Disconnected", context);
                             return;

@@ -86,6 +86,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
             try
             {
                 string path = TempScript;
+                // The Designer's data folder is not there on every machine that runs workflows.
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 if (File.Exists(path))
                 {
                     File.Delete(path);
