@@ -9,9 +9,10 @@ TESTUSER="${FLOWSTER_SSH_USER:-flowstertest}"
 PASSWORD="${FLOWSTER_SSH_PASSWORD:-Flowster-Test-1}"
 DIR=/etc/ssh/flowster-test
 
-if [ ! -x /usr/sbin/sshd ]; then
+# unzip: the server side of the Unzip activity.
+if [ ! -x /usr/sbin/sshd ] || ! command -v unzip >/dev/null; then
   apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq openssh-server >/dev/null
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq openssh-server unzip >/dev/null
 fi
 
 id "$TESTUSER" >/dev/null 2>&1 || useradd -m -s /bin/bash "$TESTUSER"
