@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
@@ -179,8 +180,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SFTPMirror
 
                     //decrypt password
                     String password = String.IsNullOrEmpty(binding)
-                        ? Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb))
-                        : Cryptography.Decrypt.TripleDES(binding, Globals.GetString(Globals.lsb));
+                        ? Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb))
+                        : Decrypt.TripleDES(binding, Globals.GetString(Globals.lsb));
 
                     string bookmarkId = this.CreateBookmark(context);
 

@@ -1,5 +1,3 @@
-using RALVIDOR.Common.External;
-using RALVIDOR.Flowster.ActivityLibrary.Common;
 using RALVIDOR.Flowster.ActivityLibrary.SFTPMirror.Classes;
 using System;
 using System.Collections.Generic;
@@ -45,7 +43,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SFTPMirror.Classes
 
                 if (comparison.ExistsLocal)
                 {
-                    var localFile = new FileInfo(Path.Combine(localPath, filePath));
+                    var localFile = new FileInfo(Path.Combine(localPath, filePath.Replace('\\', Path.DirectorySeparatorChar)));
                     comparison.LocalSize = localFile.Length;
                     comparison.LocalModified = localFile.LastWriteTime;
                 }
@@ -75,7 +73,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SFTPMirror.Classes
             // nothing is copied and Action stays null.
             foreach (var comparison in comparisons.Where(c => c.NeedsSync))
             {
-                var localFilePath = Path.Combine(localPath, comparison.FilePath);
+                var localFilePath = Path.Combine(localPath, comparison.FilePath.Replace('\\', Path.DirectorySeparatorChar));
                 var remoteFilePath = remotePath + "/" + comparison.FilePath.Replace("\\", "/");
 
                 try
@@ -163,8 +161,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SFTPMirror.Classes
                 }
 
                 // e.g. "C:\data" and "C:\data\sub\a.txt" give "sub\a.txt". TrimStart copes with
-                // localPath given with or without a trailing backslash.
-                var relativePath = fileInfo.FullName.Substring(localPath.Length).TrimStart('\\');
+                // localPath given with or without a trailing separator; the key keeps backslashes on every
+                // platform, as the remote side gives them.
+                var relativePath = fileInfo.FullName.Substring(localPath.Length).TrimStart(Path.DirectorySeparatorChar).Replace(Path.DirectorySeparatorChar, '\\');
                 files[relativePath] = fileInfo;
             }
 
