@@ -100,11 +100,11 @@ namespace ActivityLibraries.Ssh.Tests
         public void ServerCHMOD_and_ServerSetUserGroupPrivileges_set_mode_and_owner()
         {
             var chmod = Run(new ServerCHMOD(), "CHMOD", "640", "FilePath", folder + "/a.txt");
-            var chown = Run(new ServerSetUserGroupPrivileges(), "UserName", SshServer.User, "GroupName", "root", "Path", folder + "/a.txt");
+            var chown = Run(new ServerSetUserGroupPrivileges(), "UserName", SshServer.User, "GroupName", "flowsterfiles", "Path", folder + "/a.txt");
 
             Assert.Equal(0, chmod["OutputResultCode"]);
-            Assert.Equal(1, chown["OutputResultCode"]); // the test user may not give a file to root's group
-            Assert.Equal("640 " + SshServer.User + ":" + SshServer.User, Remote("stat -c '%a %U:%G' " + folder + "/a.txt"));
+            Assert.Equal(0, chown["OutputResultCode"]);
+            Assert.Equal("640 " + SshServer.User + ":flowsterfiles", Remote("stat -c '%a %U:%G' " + folder + "/a.txt"));
         }
 
         [Fact]

@@ -9,10 +9,10 @@ TESTUSER="${FLOWSTER_SSH_USER:-flowstertest}"
 PASSWORD="${FLOWSTER_SSH_PASSWORD:-Flowster-Test-1}"
 DIR=/etc/ssh/flowster-test
 
-# unzip: the server side of the Unzip activity.
-if [ ! -x /usr/sbin/sshd ] || ! command -v unzip >/dev/null; then
+# unzip, wget: the server side of the Unzip and WebGet activities.
+if [ ! -x /usr/sbin/sshd ] || ! command -v unzip >/dev/null || ! command -v wget >/dev/null; then
   apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq openssh-server unzip >/dev/null
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq openssh-server unzip wget >/dev/null
 fi
 
 id "$TESTUSER" >/dev/null 2>&1 || useradd -m -s /bin/bash "$TESTUSER"
@@ -29,6 +29,31 @@ HOME_DIR=$(getent passwd "$TESTUSER" | cut -d: -f6)
 install -d -m 700 -o "$TESTUSER" -g "$TESTUSER" "$HOME_DIR/.ssh"
 install -m 600 -o "$TESTUSER" -g "$TESTUSER" "$DIR/id_test.pub" "$HOME_DIR/.ssh/authorized_keys"
 
+# Root-only or absent tools that activities call (package managers, useradd, shutdown, service,
+# yum): small stand-ins first on the test user's PATH that print the command line they got, so
+# the tests check the command an activity builds. Real tools (cat, mkdir, cp, unzip, wget,
+# dpkg-query, free, ...) stay the real ones.
+FAKEBIN="$HOME_DIR/fakebin"
+install -d -m 755 -o "$TESTUSER" -g "$TESTUSER" "$FAKEBIN"
+cat > "$FAKEBIN/fake-tool" <<'TOOL'
+#!/bin/sh
+# Stand-in of a root-only or absent tool for the SSH activity tests: prints its command line.
+name=$(basename "$0")
+case "$name $1" in
+  "service --status-all") printf ' [ + ]  ssh\n [ - ]  cron\n' ;;
+  "yum list") echo "Installed Packages"; echo "$3.x86_64 1.0 @base" ;;
+  *) echo "$name $*" ;;
+esac
+TOOL
+chmod 755 "$FAKEBIN/fake-tool"
+for t in yum apt-get dpkg useradd groupadd shutdown service; do ln -sf fake-tool "$FAKEBIN/$t"; done
+echo "PATH=$FAKEBIN:/usr/local/bin:/usr/bin:/bin" > "$HOME_DIR/.ssh/environment"
+chown "$TESTUSER:$TESTUSER" "$HOME_DIR/.ssh/environment"
+
+# A second group of the test user, for the chown activity.
+getent group flowsterfiles >/dev/null || groupadd flowsterfiles
+usermod -aG flowsterfiles "$TESTUSER"
+
 cat > "$DIR/sshd_config" <<CONF
 Port $PORT
 ListenAddress 127.0.0.1
@@ -39,12 +64,18 @@ PidFile /run/sshd-flowster-test.pid
 PasswordAuthentication yes
 KbdInteractiveAuthentication yes
 PubkeyAuthentication yes
+PermitUserEnvironment PATH
 UsePAM yes
 PermitRootLogin no
 AllowUsers $TESTUSER
 Subsystem sftp internal-sftp
 CONF
 
+if [ -f /run/sshd-flowster-test.pid ] && ! cmp -s "$DIR/sshd_config" "$DIR/sshd_config.running"; then
+  kill "$(cat /run/sshd-flowster-test.pid)" 2>/dev/null || true
+  for i in $(seq 1 50); do (echo > /dev/tcp/127.0.0.1/$PORT) 2>/dev/null || break; sleep 0.1; done
+fi
+cp "$DIR/sshd_config" "$DIR/sshd_config.running"
 if ! (echo > /dev/tcp/127.0.0.1/$PORT) 2>/dev/null; then
   /usr/sbin/sshd -f "$DIR/sshd_config"
   for i in $(seq 1 50); do (echo > /dev/tcp/127.0.0.1/$PORT) 2>/dev/null && break; sleep 0.1; done
