@@ -55,6 +55,50 @@ namespace ActivityLibraries.Ssh.Tests
         }
 
         [Fact]
+        public void Keyboard_interactive_connection_answers_the_password_prompt()
+        {
+            var connect = SshServer.ConnectActivity();
+            connect.KeyboardInteractive = "Yes";
+
+            var connection = (LinuxConnection)Workflow.Run(connect, SshServer.ConnectInputs())["Output"];
+
+            Assert.Equal(SshServer.User, connection.SshClient.RunCommand("whoami").Result.Trim());
+        }
+
+        [Fact]
+        public void Double_hop_connection_reaches_the_second_host_through_a_forwarded_port()
+        {
+            var connect = SshServer.ConnectActivity();
+            connect.DoubleHOPPassword = SshServer.Encrypted(SshServer.Password);
+            var inputs = SshServer.ConnectInputs();
+            inputs["DoubleHOPHostname"] = SshServer.Host;
+            inputs["DoubleHOPSSHPort"] = SshServer.Port;
+            inputs["DoubleHOPUsername"] = SshServer.User;
+
+            var connection = (LinuxConnection)Workflow.Run(connect, inputs)["Output"];
+
+            Assert.NotNull(connection.DoubleHopSshClient);
+            Assert.NotSame(connection.DoubleHopSshClient, connection.SshClient);
+            Assert.Equal("127.0.0.1", connection.SshClient.ConnectionInfo.Host);
+            Assert.Equal(SshServer.User, connection.SshClient.RunCommand("whoami").Result.Trim());
+        }
+
+        [Fact]
+        public void HP3Par_connection_runs_shutdownsys_with_the_reply_and_disconnects()
+        {
+            var connect = new HP3ParConnection { Password = SshServer.Encrypted(SshServer.Password) };
+            var inputs = SshServer.ConnectInputs();
+            inputs["SSHTimeout"] = 10;
+            var connection = (LinuxConnection)Workflow.Run(connect, inputs)["Output"];
+
+            var yes = Workflow.Run(new SSH3ParExec { ShutdownType = "halt", Reply = "Yes" }, new Dictionary<string, object> { { "InputConnection", connection } });
+            Workflow.Run(new HP3ParDisconnect(), new Dictionary<string, object> { { "InputConnection", connection } });
+
+            Assert.Contains("The system is going down for halt now!!!", (string)yes["Output"]);
+            Assert.Throws<ObjectDisposedException>(() => connection.SshClient.RunCommand("true"));
+        }
+
+        [Fact]
         public void Disconnect_closes_the_connection()
         {
             var connection = (LinuxConnection)SshServer.Connect();

@@ -30,7 +30,7 @@ install -d -m 700 -o "$TESTUSER" -g "$TESTUSER" "$HOME_DIR/.ssh"
 install -m 600 -o "$TESTUSER" -g "$TESTUSER" "$DIR/id_test.pub" "$HOME_DIR/.ssh/authorized_keys"
 
 # Root-only or absent tools that activities call (package managers, useradd, shutdown, service,
-# yum): small stand-ins first on the test user's PATH that print the command line they got, so
+# yum, the 3PAR CLI's shutdownsys): small stand-ins first on the test user's PATH that print the command line they got, so
 # the tests check the command an activity builds. Real tools (cat, mkdir, cp, unzip, wget,
 # dpkg-query, free, ...) stay the real ones.
 FAKEBIN="$HOME_DIR/fakebin"
@@ -42,13 +42,18 @@ name=$(basename "$0")
 case "$name $1" in
   "service --status-all") printf ' [ + ]  ssh\n [ - ]  cron\n' ;;
   "yum list") echo "Installed Packages"; echo "$3.x86_64 1.0 @base" ;;
+  "shutdownsys "*) printf 'The system will %s. Do you REALLY want to continue? yes or no: ' "$1"; read a
+                   [ "$a" = yes ] && echo "The system is going down for $1 now!!!" || echo "Cancelled" ;;
   *) echo "$name $*" ;;
 esac
 TOOL
 chmod 755 "$FAKEBIN/fake-tool"
-for t in yum apt-get dpkg useradd groupadd shutdown service; do ln -sf fake-tool "$FAKEBIN/$t"; done
+for t in yum apt-get dpkg useradd groupadd shutdown service shutdownsys; do ln -sf fake-tool "$FAKEBIN/$t"; done
+# Commands (sshd's PermitUserEnvironment) and login shells (/etc/profile sets PATH anew).
 echo "PATH=$FAKEBIN:/usr/local/bin:/usr/bin:/bin" > "$HOME_DIR/.ssh/environment"
 chown "$TESTUSER:$TESTUSER" "$HOME_DIR/.ssh/environment"
+grep -q fakebin "$HOME_DIR/.profile" 2>/dev/null || echo 'PATH="$HOME/fakebin:$PATH"' >> "$HOME_DIR/.profile"
+chown "$TESTUSER:$TESTUSER" "$HOME_DIR/.profile"
 
 # A second group of the test user, for the chown activity.
 getent group flowsterfiles >/dev/null || groupadd flowsterfiles
