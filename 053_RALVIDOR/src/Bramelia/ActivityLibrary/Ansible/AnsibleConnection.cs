@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using System;
@@ -95,11 +96,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     string strPassword = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        strPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        strPassword = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        strPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        strPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     
                     try

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -163,9 +164,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             // A bound PasswordBinding overrides the Password property. Either value is decrypted
             // with TripleDES before use.
             if (PasswordBinding.Get(context) == null)
-                passwordLocal = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                passwordLocal = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
             else
-                passwordLocal = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                passwordLocal = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 
             // An exception while reading the arguments is swallowed, and null is returned instead.
             try
@@ -222,9 +223,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     // A bound PassphraseBinding overrides Passphrase, the same way the password is
                     // chosen.
                     if (PassphraseBinding.Get(context) == null)
-                        passphrase = Cryptography.Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
+                        passphrase = Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
                     else
-                        passphrase = Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
+                        passphrase = Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     // Certificate Path is checked before Certificate Content. If either is set,
                     // key authentication is used and the password is not.

@@ -11,7 +11,7 @@ using Renci.SshNet;
 using System.IO;
 using System.Dynamic;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Text;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.Ansible.ParameterEditors;

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 #pragma warning disable CS1591
 #pragma warning disable 419, 1574, 1584, 1581, 1580
 using System;
@@ -152,11 +153,11 @@ string Pass = "";
 // decryption, so Password must also hold encrypted text.
 if (this.PasswordBinding.Get(context) == null)
 {
-Pass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+Pass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
 }
 else
 {
-Pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+Pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 }
 
 try
@@ -198,11 +199,11 @@ string CertificatePassphrase = "";
 // and either value is decrypted before use.
 if (this.PassphraseBinding.Get(context) == null)
 {
-CertificatePassphrase = Cryptography.Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
+CertificatePassphrase = Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
 }
 else
 {
-CertificatePassphrase = Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
+CertificatePassphrase = Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
 }
 // The key source follows a fixed order. A non-null certificate path wins over certificate content,
 // and with neither the client uses the password. An empty passphrase opens the key without one.

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Linq;
 using System.Activities;
@@ -177,9 +178,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             // A bound password wins over the designer value. Decryption runs outside the try, so
             // its failures reach the caller instead of producing null.
             if (PasswordBinding.Get(context) == null)
-                password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
+                password = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
             else
-                password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
+                password = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
 
             try
             {
@@ -215,9 +216,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     // A bound passphrase wins over the designer value, and both are decrypted with
                     // the same key. A decryption failure is caught by the outer handler.
                     if (PassphraseBinding.Get(context) == null)
-                        Passphrase = Cryptography.Decrypt.TripleDES(this.Passphrase, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
+                        Passphrase = Decrypt.TripleDES(this.Passphrase, RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
                     else
-                        Passphrase = Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
+                        Passphrase = Decrypt.TripleDES(PassphraseBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes.Globals.lsb));
 
                     // The certificate path takes precedence over the certificate content. An empty
                     // decrypted passphrase selects the key constructors that take no passphrase.

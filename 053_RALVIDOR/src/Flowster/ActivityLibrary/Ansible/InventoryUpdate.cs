@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -11,7 +12,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using Renci.SshNet;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
@@ -231,13 +232,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             // the same decryption with the same key.
             if (this.PasswordBinding.Get(context) == null)
             {
-                password = Cryptography.Decrypt.TripleDES(Password,
+                password = Decrypt.TripleDES(Password,
                     ActivityLibrary.SSHCommands.Classes.Globals.GetString(
                         ActivityLibrary.SSHCommands.Classes.Globals.lsb));
             }
             else
             {
-                password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context),
+                password = Decrypt.TripleDES(PasswordBinding.Get(context),
                     ActivityLibrary.SSHCommands.Classes.Globals.GetString(
                         ActivityLibrary.SSHCommands.Classes.Globals.lsb));
             }
@@ -281,13 +282,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     // is simply never used.
                     if (this.PassphraseBinding.Get(context) == null)
                     {
-                        passphrase = Cryptography.Decrypt.TripleDES(Passphrase,
+                        passphrase = Decrypt.TripleDES(Passphrase,
                             ActivityLibrary.SSHCommands.Classes.Globals.GetString(
                                 ActivityLibrary.SSHCommands.Classes.Globals.lsb));
                     }
                     else
                     {
-                        passphrase = Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context),
+                        passphrase = Decrypt.TripleDES(PassphraseBinding.Get(context),
                     ActivityLibrary.SSHCommands.Classes.Globals.GetString(
                         ActivityLibrary.SSHCommands.Classes.Globals.lsb));
                     }

@@ -1,11 +1,10 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
-using RALVIDOR.WPF.Dialogs.ActivityLibrary.Designer.Interfaces;
 using Renci.SshNet;
 using System;
 using System.Activities;
@@ -22,7 +21,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
     [DisplayName("Module Create")]
     [CustomDescription("Creates a new module")]
     [ShowInToolboxAttribute(true)]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.ansible.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.ansible.png")]
     [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.SSH.Designers.ServerGroupAddDesigner))]
     public sealed class ModuleCreate : RALVIDORActivityBase
     {
@@ -125,7 +124,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
         [RequiredArgument()]
         [Browsable(true)]
         [Editor(typeof(InlineScriptEditor), typeof(DialogPropertyValueEditor))]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.Text)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.Cmd)] // 062 has no ScriptTypes.Text; Cmd is its plain-text editor
         [ShowDropDown(true)]
         public string Script { get; set; }
 
@@ -190,11 +189,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             // stored encrypted and decrypted with TripleDES before use.
             if (PasswordBinding.Get(context) == null)
             {
-                passwordTouse = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                passwordTouse = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
             }
             else
             {
-                passwordTouse = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                passwordTouse = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
             }
             try
             {
@@ -275,11 +274,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     // when set, and both are decrypted.
                     if (PassphraseBinding.Get(context) == null)
                     {
-                        passphrase = Cryptography.Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
+                        passphrase = Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        passphrase = Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
+                        passphrase = Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     // A certificate path takes precedence over certificate content. An empty

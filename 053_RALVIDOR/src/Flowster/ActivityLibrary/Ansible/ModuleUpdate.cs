@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -120,10 +121,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             // decrypted before use.
             if (PasswordBinding.Get(context) == null)
                 ansiblePassword =
-                    Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                    Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
             else
                 ansiblePassword =
-                    Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                    Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
             // Any failure while reading the arguments yields null instead of an exception.
             try
             {
@@ -151,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
              "Enter the module content. Use $using:variableName for external workflow variables/arguments or ${using:varname.propertyName[index]} when using properties and/or indexes. If left empty, the New Version parameter is mandatory"),
          Browsable(true)]
         [ShowDropDown(true)]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.Python)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.Cmd)] // 062 has no ScriptTypes.Python; Cmd is its plain-text editor
         [Editor(typeof(InlineScriptEditor), typeof(DialogPropertyValueEditor))]
         public string Script { get; set; }
 
@@ -292,10 +293,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     // Both are stored encrypted and decrypted here.
                     if (PassphraseBinding.Get(context) == null)
                         passphrase =
-                            Cryptography.Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
+                            Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
                     else
                         passphrase =
-                            Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context),
+                            Decrypt.TripleDES(PassphraseBinding.Get(context),
                                 Globals.GetString(Globals.lsb));
 
                     // Certificate Path takes precedence over Certificate Content. With neither

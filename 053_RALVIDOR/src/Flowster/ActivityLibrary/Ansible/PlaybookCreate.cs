@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
@@ -169,7 +169,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
         [Category("Parameters")]
         [DisplayName("Script")]
         [ShowDropDown(true)]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.YAML_vNext)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.Cmd)] // 062 has no ScriptTypes.YAML_vNext; Cmd is its plain-text editor
         [RequiredArgument]
         [Browsable(true)]
         [Editor(typeof(InlineScriptEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]

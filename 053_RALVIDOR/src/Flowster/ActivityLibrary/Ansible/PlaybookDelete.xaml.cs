@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
@@ -130,11 +131,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             // instead.
             if (PasswordBinding.Get(context) == null)
             {
-                passwordToUse = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                passwordToUse = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
             }
             else
             {
-                passwordToUse = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                passwordToUse = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
             }
             try
             {
@@ -189,11 +190,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     // property, and both arrive encrypted.
                     if (PassphraseBinding.Get(context) == null)
                     {
-                        passPhraseToUse = Cryptography.Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
+                        passPhraseToUse = Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        passPhraseToUse = Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
+                        passPhraseToUse = Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     // Key selection order is certificate path, then certificate content, then
                     // password login. An empty passphrase loads the key as unprotected.

@@ -1,6 +1,6 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.SSHActivities;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -120,7 +120,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
         [Description("Enter the ansible script. Use $using:variableName for external workflow variables/arguments or ${using:varname.propertyName[index]} when using properties and/or indexes")]
         [ShowDropDown(true)]
         [Editor(typeof(InlineScriptEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.Lttng)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.Cmd)] // 062 has no ScriptTypes.Lttng; Cmd is its plain-text editor
         public string Script { get; set; }
 
         [Browsable(true)]
@@ -146,11 +146,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
 
             if (this.PasswordBinding.Get(context) == null)
             {
-                password = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                password = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
             }
             else
             {
-                password = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                password = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
             }
 
             try
@@ -190,11 +190,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
 
                     if (this.PassphraseBinding.Get(context) == null)
                     {
-                        passphrase = Cryptography.Decrypt.TripleDES(this.Passphrase, Globals.GetString(Globals.lsb));
+                        passphrase = Decrypt.TripleDES(this.Passphrase, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        passphrase = Cryptography.Decrypt.TripleDES(this.PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
+                        passphrase = Decrypt.TripleDES(this.PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     if (this.Certificate.Get(context) != null)

@@ -2,6 +2,9 @@ using System;
 using System.Text;
 using System.Security;        
 
+// The Ansible library (053) decrypts with this library's key holder.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("RALVIDOR.Flowster.ActivityLibrary.Ansible")]
+
 namespace RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes
 {
     internal static class Globals
