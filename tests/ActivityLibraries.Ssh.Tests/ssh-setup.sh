@@ -9,10 +9,11 @@ TESTUSER="${FLOWSTER_SSH_USER:-flowstertest}"
 PASSWORD="${FLOWSTER_SSH_PASSWORD:-Flowster-Test-1}"
 DIR=/etc/ssh/flowster-test
 
-# unzip, wget: the server side of the Unzip and WebGet activities.
-if [ ! -x /usr/sbin/sshd ] || ! command -v unzip >/dev/null || ! command -v wget >/dev/null; then
+# unzip, wget: the server side of the Unzip and WebGet activities; ansible-core: the Ansible
+# control node the Ansible activities (053) drive.
+if [ ! -x /usr/sbin/sshd ] || ! command -v unzip >/dev/null || ! command -v wget >/dev/null || ! command -v ansible-playbook >/dev/null; then
   apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq openssh-server unzip wget >/dev/null
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq openssh-server unzip wget ansible-core >/dev/null
 fi
 
 id "$TESTUSER" >/dev/null 2>&1 || useradd -m -s /bin/bash "$TESTUSER"
@@ -54,6 +55,16 @@ echo "PATH=$FAKEBIN:/usr/local/bin:/usr/bin:/bin" > "$HOME_DIR/.ssh/environment"
 chown "$TESTUSER:$TESTUSER" "$HOME_DIR/.ssh/environment"
 grep -q fakebin "$HOME_DIR/.profile" 2>/dev/null || echo 'PATH="$HOME/fakebin:$PATH"' >> "$HOME_DIR/.profile"
 chown "$TESTUSER:$TESTUSER" "$HOME_DIR/.profile"
+
+# The Ansible control node: the inventory the activities edit (the test user's), this host as
+# its one managed host, and the module library. ansible.cfg in the home folder is also the one
+# the module activities read over SFTP.
+mkdir -p /etc/ansible
+[ -f /etc/ansible/hosts ] || printf '[local]\nlocalhost ansible_connection=local\n' > /etc/ansible/hosts
+chown "$TESTUSER:$TESTUSER" /etc/ansible/hosts
+install -d -o "$TESTUSER" -g "$TESTUSER" "$HOME_DIR/ansible-modules"
+printf '[defaults]\ninventory = /etc/ansible/hosts\nlibrary   = %s\n' "$HOME_DIR/ansible-modules" > /etc/ansible/ansible.cfg
+install -m 644 -o "$TESTUSER" -g "$TESTUSER" /etc/ansible/ansible.cfg "$HOME_DIR/ansible.cfg"
 
 # A second group of the test user, for the chown activity.
 getent group flowsterfiles >/dev/null || groupadd flowsterfiles

@@ -212,7 +212,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             #region code
             // Enabled is stored as the numeric text of the YesNo value. When it is not Yes,
             // nothing runs and Output is left unset.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString())
+            if (this.Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -372,7 +372,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     #region Track Outputs
                     // Tracking writes one header and then three entries per result: group, host
                     // and host variables.
-                    if (this.TrackOutputs == ((int)YesNoEditor.YesNo.Yes).ToString())
+                    if (this.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Ansible Result", "", context);
 
@@ -407,7 +407,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     TrackData("", exceptionMessage, context);
                     // Without StopOnError the error is only tracked. The workflow continues and
                     // Output is not set.
-                    if (StopOnError == ((int)YesNoEditor.YesNo.Yes).ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(exceptionMessage);
                     }

@@ -257,7 +257,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
         {
             // Enabled is stored as the string form of the YesNo value. Any other value skips the
             // step entirely and leaves Output unset.
-            if (Enabled == ((int)YesNoEditor.YesNo.Yes).ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
              
                 try
@@ -343,7 +343,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     ftpClient.Disconnect();
                     client.Dispose();
                     ftpClient.Dispose();
-                    if (TrackOutputs == ((int)YesNoEditor.YesNo.Yes).ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Result", "Module deleted successfully", context);
                     }
@@ -364,7 +364,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
 
                     // Unless StopOnError is Yes, the error is only tracked and the workflow
                     // continues with Output unset.
-                    if (StopOnError == ((int)YesNoEditor.YesNo.Yes).ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new System.Exception(errorMessage);
                     }

@@ -267,11 +267,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
 
                     if (privateKeyFile == null)
                     {
-                        client = new SshClient(connection.Host, connection.Username, connection.Password);
+                        client = new SshClient(connection.Host, connection.Port, connection.Username, connection.Password);
                     }
                     else
                     {
-                        client = new SshClient(connection.Host, connection.Username, privateKeyFile);
+                        client = new SshClient(connection.Host, connection.Port, connection.Username, privateKeyFile);
                     }
 
                     client.Connect();
