@@ -1,7 +1,9 @@
 #!/bin/bash
 # Starts the SSH server the SSH activity tests (tests/ActivityLibraries.Ssh.Tests) run against:
 # Debian's openssh-server on 127.0.0.1, its own config, host keys and port, and a test user with a
-# password and an ed25519 key. Run as root; idempotent (a server already listening is left as is).
+# password and a key, the tools the activities call on it (ansible-core, unzip, wget, stand-ins of
+# root-only ones). Run as root; idempotent (a running server is restarted only when its config
+# changed).
 # The tests read FLOWSTER_SSH_HOST/PORT/USER/PASSWORD/KEY; the defaults below are theirs.
 set -e
 PORT="${FLOWSTER_SSH_PORT:-2222}"
@@ -31,9 +33,9 @@ install -d -m 700 -o "$TESTUSER" -g "$TESTUSER" "$HOME_DIR/.ssh"
 install -m 600 -o "$TESTUSER" -g "$TESTUSER" "$DIR/id_test.pub" "$HOME_DIR/.ssh/authorized_keys"
 
 # Root-only or absent tools that activities call (package managers, useradd, shutdown, service,
-# yum, the 3PAR CLI's shutdownsys): small stand-ins first on the test user's PATH that print the command line they got, so
-# the tests check the command an activity builds. Real tools (cat, mkdir, cp, unzip, wget,
-# dpkg-query, free, ...) stay the real ones.
+# yum, the 3PAR CLI's shutdownsys): small stand-ins first on the test user's PATH that print the
+# command line they got, so the tests check the command an activity builds. Real tools (cat,
+# mkdir, cp, unzip, wget, dpkg-query, free, ansible, ...) stay the real ones.
 FAKEBIN="$HOME_DIR/fakebin"
 install -d -m 755 -o "$TESTUSER" -g "$TESTUSER" "$FAKEBIN"
 cat > "$FAKEBIN/fake-tool" <<'TOOL'
