@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -163,9 +164,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             // A bound PasswordBinding overrides the Password property. Either value is decrypted
             // with TripleDES before use.
             if (PasswordBinding.Get(context) == null)
-                passwordLocal = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                passwordLocal = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
             else
-                passwordLocal = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                passwordLocal = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 
             // An exception while reading the arguments is swallowed, and null is returned instead.
             try
@@ -211,7 +212,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
             #region code
             // Enabled is stored as the numeric text of the YesNo value. When it is not Yes,
             // nothing runs and Output is left unset.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString())
+            if (this.Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -222,9 +223,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     // A bound PassphraseBinding overrides Passphrase, the same way the password is
                     // chosen.
                     if (PassphraseBinding.Get(context) == null)
-                        passphrase = Cryptography.Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
+                        passphrase = Decrypt.TripleDES(Passphrase, Globals.GetString(Globals.lsb));
                     else
-                        passphrase = Cryptography.Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
+                        passphrase = Decrypt.TripleDES(PassphraseBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     // Certificate Path is checked before Certificate Content. If either is set,
                     // key authentication is used and the password is not.
@@ -371,7 +372,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     #region Track Outputs
                     // Tracking writes one header and then three entries per result: group, host
                     // and host variables.
-                    if (this.TrackOutputs == ((int)YesNoEditor.YesNo.Yes).ToString())
+                    if (this.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Ansible Result", "", context);
 
@@ -406,7 +407,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
                     TrackData("", exceptionMessage, context);
                     // Without StopOnError the error is only tracked. The workflow continues and
                     // Output is not set.
-                    if (StopOnError == ((int)YesNoEditor.YesNo.Yes).ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(exceptionMessage);
                     }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Ansible.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.SSH.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SSHCommands.Classes;
@@ -267,11 +267,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Ansible
 
                     if (privateKeyFile == null)
                     {
-                        client = new SshClient(connection.Host, connection.Username, connection.Password);
+                        client = new SshClient(connection.Host, connection.Port, connection.Username, connection.Password);
                     }
                     else
                     {
-                        client = new SshClient(connection.Host, connection.Username, privateKeyFile);
+                        client = new SshClient(connection.Host, connection.Port, connection.Username, privateKeyFile);
                     }
 
                     client.Connect();
