@@ -10,5 +10,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
         public int GvAttributeId { get; set; }
         public int GlobalVariableId { get; set; }
         public int ParameterId { get; set; }
+        public WfTimestamp Workflow { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
         public int AttributeId { get; set; }
         public int TimestampId { get; set; }
         public int VariableId { get; set; }
+        public WfTimestamp Timestamp { get; set; }
+        public GvAttribute Attribute { get; set; }
     }
 }

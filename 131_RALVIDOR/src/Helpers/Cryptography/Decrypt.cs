@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Security;
 using System.Security.Cryptography;
+using System.Security.Cryptography.Xml;
 using System.Text;
+using System.Xml;
 
 namespace RALVIDOR.Helpers.Cryptography
 {
@@ -43,6 +45,27 @@ namespace RALVIDOR.Helpers.Cryptography
                     cs.Write(cipher, 0, cipher.Length);
                 }
                 return Encoding.UTF8.GetString(ms.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// Reverses Encrypt.RijndaelSymetricKeyEncrypt(XmlDocument, ...): the root EncryptedData
+        /// element is replaced in place by the element it holds.
+        /// </summary>
+        public static void RijndaelSymetricKeyDecrypt(XmlDocument doc, SecureString key)
+        {
+            if (doc == null)
+                throw new ArgumentNullException("doc");
+            XmlElement element = doc.DocumentElement;
+            if (element == null)
+                throw new XmlException("The EncryptedData element was not found.");
+
+            using (RijndaelManaged rijndael = Keys.CreateXmlRijndael(key))
+            {
+                EncryptedData encryptedData = new EncryptedData();
+                encryptedData.LoadXml(element);
+                EncryptedXml encryptedXml = new EncryptedXml();
+                encryptedXml.ReplaceData(element, encryptedXml.DecryptData(encryptedData, rijndael));
             }
         }
     }

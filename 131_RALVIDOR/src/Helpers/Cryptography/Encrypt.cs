@@ -3,7 +3,9 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Security.Cryptography;
+using System.Security.Cryptography.Xml;
 using System.Text;
+using System.Xml;
 
 namespace RALVIDOR.Helpers.Cryptography
 {
@@ -51,6 +53,32 @@ namespace RALVIDOR.Helpers.Cryptography
                 return Convert.ToBase64String(ms.ToArray());
             }
         }
+
+        /// <summary>
+        /// XML encryption (W3C EncryptedData, AES) of the document's root element in place: the
+        /// root is replaced by an EncryptedData element, as the Designer does with workflow sources.
+        /// </summary>
+        public static void RijndaelSymetricKeyEncrypt(XmlDocument doc, SecureString key)
+        {
+            if (doc == null)
+                throw new ArgumentNullException("doc");
+            XmlElement element = doc.DocumentElement;
+            if (element == null)
+                throw new XmlException("The specified element was not found");
+
+            using (RijndaelManaged rijndael = Keys.CreateXmlRijndael(key))
+            {
+                EncryptedXml encryptedXml = new EncryptedXml();
+                EncryptedData encryptedData = new EncryptedData
+                {
+                    Type = EncryptedXml.XmlEncElementUrl,
+                    EncryptionMethod = new EncryptionMethod(rijndael.KeySize == 128 ? EncryptedXml.XmlEncAES128Url
+                        : rijndael.KeySize == 192 ? EncryptedXml.XmlEncAES192Url : EncryptedXml.XmlEncAES256Url)
+                };
+                encryptedData.CipherData.CipherValue = encryptedXml.EncryptData(element, rijndael, false);
+                EncryptedXml.ReplaceElement(element, encryptedData, false);
+            }
+        }
     }
 
     /// <summary>Key handling shared by Encrypt and Decrypt.</summary>
@@ -81,6 +109,17 @@ namespace RALVIDOR.Helpers.Cryptography
                     Padding = PaddingMode.PKCS7
                 };
             }
+        }
+
+        /// <summary>Key and IV of the XML encryption: derived from the key text with the fixed salt
+        /// "AnotherString", as the Designer derives them.</summary>
+        internal static RijndaelManaged CreateXmlRijndael(SecureString key)
+        {
+            var derived = new Rfc2898DeriveBytes(Encoding.Unicode.GetString(GetBytes(key)), Encoding.UTF8.GetBytes("AnotherString"));
+            var rijndael = new RijndaelManaged();
+            rijndael.IV = derived.GetBytes(rijndael.BlockSize / 8);
+            rijndael.Key = derived.GetBytes(rijndael.KeySize / 8);
+            return rijndael;
         }
 
         internal static RijndaelManaged CreateRijndael(SecureString key)

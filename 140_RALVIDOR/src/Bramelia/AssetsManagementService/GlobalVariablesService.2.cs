@@ -1,5 +1,3 @@
-using RALVIDOR.Flowster.AssetsManagementService.Converters;
-using RALVIDOR.Flowster.AssetsManagementService.Extensions;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;

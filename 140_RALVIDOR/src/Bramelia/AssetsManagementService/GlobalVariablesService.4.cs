@@ -33,12 +33,12 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 // Blanking runs on the loaded DTOs, so no file contents are returned and nothing
                 // is written back.
-                variables.Where(g => g.Type == GlobalVariableType.File).ToList()
+                variables.Where(g => g.Type == GlobalVariableType.Binary).ToList()
                     .ForEach(x => x.Value = "");
 
                 // File-type attributes are blanked even when their variable is not a file.
                 variables.SelectMany(at => at.Attributes)
-                    .Where(t => t.Type == GlobalVariableType.File).ToList()
+                    .Where(t => t.Type == GlobalVariableType.Binary).ToList()
                     .ForEach(s => s.Value = "");
 
                 folder.SubFolders.AddRange(subfolders);

@@ -7,13 +7,11 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Helpers.Cryptography;
 
 using System.Threading.Tasks;
-using CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Models.CheckIn;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 
 namespace RALVIDOR.Flowster.AssetsManagementService

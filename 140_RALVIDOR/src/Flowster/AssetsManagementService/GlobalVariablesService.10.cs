@@ -19,7 +19,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
         /// Get all folders from DB
         /// </summary>
         /// <returns>List of folders</returns>
-        public async Task<List<CFolderDto>> GetAllAsync(string domain, string samAccount, bool isSuperAdminOrMaster)
+        public async Task<List<CFolderDto>> GetAllAsync(string samAccount, string domain, bool isSuperAdminOrMaster)
         {
             try
             {
@@ -42,7 +42,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     // The exact type comparison skips subclasses of GroupContainerDto, and only
                     // containers of the FilesAndNavigationView type grant folder access.
                     if (g.GetType() == typeof(GroupContainerDto) &&
-                        ((GroupContainerDto)g).GroupType == GroupTypeEnum.FilesAndNavigationView)
+                        ((GroupContainerDto)g).GroupType == GroupTypeEnum.AdminGroup)
                     {
                         groupContainers.Add((GroupContainerDto)g);
                     }

@@ -16,34 +16,6 @@ namespace RALVIDOR.Flowster.AssetsManagementService
     public partial class GlobalVariablesService : IGlobalVariablesService
     {
         /// <summary>
-        /// Liefert eine liste mit GvFoldern auf die ein benutzer Zugriff hat.
-        /// Also im grunde gefolet wird: GvFolder -> GvFolderGroupMapping -> Groups
-        /// </summary>
-        /// <param name="assignedUserGroupsIDs">IDs der Gruppen, denen der Benutzer zugeordnet ist</param>
-        public async Task<List<CFolderDto>> GetAllFoldersForUserAsync(List<int> assignedUserGroupsIDs)
-        {
-            try
-            {
-                //FILETER FOLDERS
-                //GvFolder -> GvFolderGroupMapping -> Groups
-                var query = _flowsterContext.GvFolder
-                    .Include(p => p.GvFolderGroupMapping)
-                    .Where(p => p.GvFolderGroupMapping.Any(map => assignedUserGroupsIDs.Contains(map.IdGrp)))    //Filter usergroups and get GvFolders
-                    .Select(a => new CFolderDto(a));
-
-                // The query runs here, inside the try, so database errors get logged. An empty
-                // group list matches no mapping and returns an empty list.
-                return await query.ToListAsync();
-            }
-            catch (Exception ex)
-            {
-                // Logging is awaited first, so it completes before the caller sees the exception.
-                await _loggingService.LogException("GetAllFoldersForUserAsync()", ex);
-                throw ex;
-            }
-        }
-
-        /// <summary>
         /// Liefert alle Variablen die Ihm Aktuellen Verzeichnis liegen
         /// </summary>
         /// <param name="folderName">der Name des aktuellen Verzeichnisses</param>
@@ -88,31 +60,5 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             }
         }
 
-        /// <summary>
-        /// Liefert alle Variablen des gesammten Projektes zurück!
-        /// </summary>
-        public async Task<List<CVariableDto>> GetAllVariables()
-        {
-            try
-            {
-                List<CVariableDto> retList;
-
-                //Get all variables
-                var query = _flowsterContext.GvVariable
-                        .Include(g => g.GvGroupMapping)
-                        .Include(g => g.GvAttribute)
-                        .Select(p => new CVariableDto(p));
-
-                // Loads every variable of the project in one query.
-                retList = await query.ToListAsync();
-
-                return retList;
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("GetAllVariables()", ex);
-                throw ex;
-            }
-        }
     }
 }

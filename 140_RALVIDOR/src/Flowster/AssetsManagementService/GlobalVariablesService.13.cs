@@ -33,49 +33,6 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             }
         }
 
-        public async Task<CFolderDto> GetAllVariablesForGVFolderName(string folderName)
-        {
-            try
-            {
-                CFolderDto selectedFolder = await _flowsterContext.GvFolder.AsNoTracking()
-                    .Where(f => f.Name == folderName)
-                    .Select(p => new CFolderDto(p))
-                    .FirstOrDefaultAsync();
-                // An unknown folder name gives null rather than an exception, so callers must
-                // check for it.
-                if (selectedFolder == null)
-                    return null;
-                // Matching on ParentName picks only the direct children of this folder.
-                List<CFolderDto> lstSelectedFolder = await _flowsterContext.GvFolder.AsNoTracking()
-                    .Where(f => f.ParentName == folderName)
-                    .Select(p => new CFolderDto(p)).ToListAsync();
-                selectedFolder.SubFolders = await ProcessFolder(lstSelectedFolder);
-
-                List<CVariableDto> variables = await _flowsterContext.GvVariable
-                    .Include(a => a.GvAttribute)
-                    .AsNoTracking()
-                    .Where(v => v.FolderName == folderName)
-                    .Select(v => new CVariableDto(v))
-                    .ToListAsync();
-
-
-                // Secret values are blanked on the returned DTOs only. They are filled in first
-                // because the query needs the real rows, and blanking happens before the list is
-                // attached to the folder.
-                variables.Where(g => g.Type == GlobalVariableType.Password).ToList().ForEach(x => x.Value = "");
-                // Password attributes are blanked wherever they sit, even under a variable whose
-                // own type is not Password.
-                variables.SelectMany(at => at.Attributes).Where(t => t.Type == GlobalVariableType.Password).ToList().ForEach(s => s.Value = "");
-
-                selectedFolder.Variables = variables;
-                return selectedFolder;
-            }
-            catch (Exception exc)
-            {
-                await _loggingService.LogException("GetAllVariablesForGVFolderName()", exc);
-                throw;
-            }
-        }
         #endregion
     }
 }

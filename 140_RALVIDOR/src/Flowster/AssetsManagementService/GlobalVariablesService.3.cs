@@ -14,11 +14,8 @@ namespace RALVIDOR.Flowster.AssetsManagementService
     /// Reads and deletes global-variable folders and variables. Each method logs any exception and
     /// then rethrows it.
     /// </summary>
-    public class GlobalVariablesService : IGlobalVariablesService
+    public partial class GlobalVariablesService : IGlobalVariablesService
     {
-        private FlowsterContext _flowsterContext;
-        private ILoggingService _loggingService;
-
         /// <summary>
         /// Group mappings are included so the DTO carries the folder's access groups. An unknown id
         /// returns null.

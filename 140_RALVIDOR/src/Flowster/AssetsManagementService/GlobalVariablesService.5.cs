@@ -159,13 +159,13 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                         var paramJavascript = wfParam.WfParameterJavaScriptDataSource;
                         foreach (var js in paramJavascript)
                         {
-                            await AssignGlobalVariable(js.Script, name, wfParam.IdWfTimestamp, globalVariableId, wfParam.Id);
+                            await AssignGlobalVariable(js.Code, name, wfParam.IdWfTimestamp, globalVariableId, wfParam.Id);
                         }
 
                         var paramPython = wfParam.WfParameterPythonDataSource;
                         foreach (var python in paramPython)
                         {
-                            await AssignGlobalVariable(python.Script, name, wfParam.IdWfTimestamp, globalVariableId, wfParam.Id);
+                            await AssignGlobalVariable(python.Code, name, wfParam.IdWfTimestamp, globalVariableId, wfParam.Id);
                         }
 
                         // Which config entry holds scannable text depends on the control type.

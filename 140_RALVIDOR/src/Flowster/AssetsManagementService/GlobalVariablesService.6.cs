@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
+using Group = System.Text.RegularExpressions.Group;
 
 namespace RALVIDOR.Flowster.AssetsManagementService
 {

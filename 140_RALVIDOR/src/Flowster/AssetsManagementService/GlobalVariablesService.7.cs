@@ -143,7 +143,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     {
                         #region backwards compatibility with 2.52
 
-                        var matches = paramJS.Script;
+                        var matches = paramJS.Code;
                         var matches1 = GlobalVariablesMatches(matches);
                         await PushVariables(matches1, globalVariables);
                         #endregion
@@ -153,7 +153,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     {
                         #region backwards compatibility with 2.52
 
-                        var matches = paramPython.Script;
+                        var matches = paramPython.Code;
                         var matches1 = GlobalVariablesMatches(matches);
                         await PushVariables(matches1, globalVariables);
                         #endregion
@@ -372,7 +372,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     // skipped. Only containers whose GroupType is Group count as admin groups.
                     if (item.GetType() == typeof(GroupContainerDto))
                     {
-                        if (((GroupContainerDto)item).GroupType == GroupTypeEnum.Group)
+                        if (((GroupContainerDto)item).GroupType == GroupTypeEnum.AdminGroup)
                             groupAdmins.Add((GroupContainerDto)item);
                     }
                 }

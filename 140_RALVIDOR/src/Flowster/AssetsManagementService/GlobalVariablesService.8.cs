@@ -253,63 +253,6 @@ namespace RALVIDOR.Flowster.AssetsManagementService
         }
 
         /// <summary>
-        /// get all gloval Variables for specific user
-        /// </summary>
-        public async Task<List<CFolderDto>> GetAllAsync(string samAccount, string domain, bool isSuperAdminOrMaster)
-        {
-            try
-            {
-                // Loads only root folders, with their variables and one level of child folders
-                // with those folders' variables. Sorting happens on the projected DTO names.
-                var folders = await _flowsterContext.GvFolder
-                    .Include(a => a.GvVariable)
-                    .Include(a => a.ChildGvFolder)
-                    .ThenInclude(a => a.GvVariable)
-                    .Include(a => a.GvFolderAccess).ThenInclude(a => a.Group)
-                    .Where(a => a.ParentId == null)
-                    .Select(a => new CFolderDto(a, false))
-                    .OrderBy(a => a.Name)
-                    .ToListAsync();
-
-
-                foreach (var folder in folders)
-                {
-                    folder.GvVariables.AsEnumerable().OrderBy(a => a.Name).ToList();
-                }
-
-                var allGroups = await _flowsterContext.GvVariable.Include(a => a.GvFolderAccess).ToListAsync();
-
-                return await ProcessFolder(folders);
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("GetAllAsync()", ex);
-                throw ex;
-            }
-        }
-
-        private async Task<List<CFolderDto>> ProcessFolder(List<CFolderDto> folders)
-        {
-            try
-            {
-
-                foreach (var folder in folders)
-                {
-                    //order all child gv folders
-                    folder.ChildGvFolder.AsEnumerable().OrderBy(a => a.Name).ToList();
-                    //process all gv folders from first level
-                    var check2 = ProcessFolder(folder.ChildGvFolder.ToList());
-                }
-                return folders;
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("ProcessFolder()", ex);
-                throw ex;
-            }
-        }
-
-        /// <summary>
         /// Only whole-variable data-source links are checked. Attribute-only links in
         /// GvAttributeDatasourceMapping do not make this return true.
         /// </summary>

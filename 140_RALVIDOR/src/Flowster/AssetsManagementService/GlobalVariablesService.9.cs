@@ -15,7 +15,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using GroupUserBaseDto = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.GroupUserBaseDto;
 using GroupContainerDto = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.GroupContainerDto;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Interfaces;
 
 namespace RALVIDOR.Flowster.AssetsManagementService
 {
@@ -97,69 +96,6 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             catch (Exception ex)
             {
                 await _loggingService.LogException("HasListAssignedGlobalVariablesFromDataSourceAsync()", ex);
-                throw ex;
-            }
-        }
-
-        public async Task<List<KeyValuePair<int, string>>> HasTimestampAssignedGV(int globalVariableId, int attributeId = -1)
-        {
-            try
-            {
-                List<KeyValuePair<int, string>> wfs = new List<KeyValuePair<int, string>>();
-                // This mirrors the data source check but reads the timestamp mapping tables. There
-                // the variable and attribute columns are named IdGlobalVariable, VariableId and
-                // VariableAttributeId.
-                if (attributeId > 0)
-                {
-                    foreach (var at in _flowsterContext.GvAttributeTimestampMapping
-                        .Include(a => a.Workflow).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category)
-                        .Where(a => a.GvAttributeId == attributeId))
-                    {
-                        string category = at?.Workflow?.WfVersion?.WfDisplayName?.Category?.Name;
-                        string filename = at?.Workflow?.Filename;
-                        DateTime? timestamp = at?.Workflow?.Timestamp;
-                        string version = at?.Workflow?.WfVersion?.Name;
-                        string displaytext = $"<b>Category:<i>{category}</i>, Filename:<i>{filename}</i>, Version:<i>{version}</i> ({timestamp})</b>(Assigned Attribute) - Edit Parameters";
-                        KeyValuePair<int, string> info = new KeyValuePair<int, string>(at.WorkflowId, displaytext);
-                        wfs.Add(info);
-                    }
-                }
-                else
-                {
-                    foreach (var gv in _flowsterContext.GvTimestampMapping
-                        .Include(a => a.WfTimestamp).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category)
-                        .Where(g => g.IdGlobalVariable == globalVariableId))
-                    {
-                        string category = gv?.WfTimestamp?.WfVersion?.WfDisplayName?.Category?.Name;
-                        string filename = gv?.WfTimestamp?.Filename;
-                        DateTime? timestamp = gv?.WfTimestamp?.Timestamp;
-                        string version = gv?.WfTimestamp?.WfVersion?.Name;
-                        string displaytext = $"<b>Category:<i>{category}</i>, Filename:<i>{filename}</i>, Version:<i>{version}</i> ({timestamp})</b> - Edit Parameters";
-                        KeyValuePair<int, string> info = new KeyValuePair<int, string>(gv.TimestampId, displaytext);
-                        wfs.Add(info);
-                    }
-                    var atdatas = _flowsterContext.GvAttributeTimestampMapping
-                      .Include(a => a.Workflow).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category)
-                      .Where(a => a.VariableId == globalVariableId);
-                    foreach (var atData in atdatas)
-                    {
-                        string category = atData?.Workflow?.WfVersion?.WfDisplayName?.Category?.Name;
-                        string filename = atData?.Workflow?.Filename;
-                        DateTime? timestamp = atData?.Workflow?.Timestamp;
-                        string version = atData?.Workflow?.WfVersion?.Name;
-                        // This does one extra lookup per row, and here the attribute id comes from
-                        // VariableAttributeId.
-                        VariableAttributeDto atComp = await GetGVAttribute(atData.VariableAttributeId);
-                        string displaytext = $"<b>Category:<i>{category}</i>, Filename:<i>{filename}</i>, Version:<i>{version}</i> ({timestamp})</b>(Attribute:{atComp.Name}) - Edit Parameters";
-                        KeyValuePair<int, string> info = new KeyValuePair<int, string>(atData.WorkflowId, displaytext);
-                        wfs.Add(info);
-                    }
-                }
-                return wfs;
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("HasTimestampAssignedGV()", ex);
                 throw ex;
             }
         }
@@ -254,42 +190,37 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     folder = new CFolderDto();
                     folder.Name = fold.Name;
                     folder.ParentName = fold.ParentName;
-                    folder.CVariables = new List<CVariableDto>();
-                    folder.CSubFolders = new List<CFolderDto>();
+                    folder.Variables = new List<CVariableDto>();
+                    folder.SubFolders = new List<CFolderDto>();
                     var childFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName);
                     foreach (RALVIDOR.Flowster.DAL.DtoLibrary.Database.GvFolder child in childFolders)
                     {
                         // Each child is built by name through the same method, so the whole
                         // subtree is loaded one query per folder.
                         CFolderDto childFolder = await GetFolderStructureAsync(child.Name);
-                        folder.CSubFolders.Add(childFolder);
+                        folder.SubFolders.Add(childFolder);
                     }
                     var gvs = _flowsterContext.GvVariable.Where(a => a.FolderName == folderName).Select(a => new CVariableDto()
                     {
                         Id = a.Id,
                         Name = a.Name,
-                        Type = a.Type,
+                        Type = (GlobalVariableType)Enum.Parse(typeof(GlobalVariableType), a.Type.Substring(0, 1).ToUpper() + a.Type.Substring(1)),
                         FolderName = a.FolderName,
-                        CreationDate = a.CreationDate,
-                        LastModified = a.LastModified,
-                        UserId = a.UserId,
                         Description = a.Description
                     });
                     // Subfolders are filled before variables. Each variable is added as projected,
                     // without its attributes.
                     foreach (CVariableDto gv in gvs)
                     {
-                        var attrs = _flowsterContext.GvAttribute.Where(a => a.GvVariableId == gv.Id).Select(a => new VariableAttributeDto()
+                        var attrs = _flowsterContext.GvAttribute.Where(a => a.IdGvVariable == gv.Id).Select(a => new VariableAttributeDto()
                         {
-                            Id = a.Id,
-                            GlobalVariableId = a.GvVariableId,
+                            ID = a.Id,
+                            IdGvVariable = a.IdGvVariable,
                             Name = a.Name,
                             Value = a.Value,
-                            Descrpition = a.Descrpition,
-                            CreationDate = a.CreationDate,
-                            LastModified = a.LastModified
+                            Description = a.Description
                         });
-                        folder.CVariables.Add(gv);
+                        folder.Variables.Add(gv);
                     }
                 }
                 return folder;
@@ -340,7 +271,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 {
                     // Only groups whose runtime type is exactly GroupContainerDto are kept, and
                     // only if they are internal groups. Instances of derived types are skipped.
-                    if (uGroup.GetType() == typeof(GroupContainerDto) && ((GroupContainerDto)uGroup).GroupType == GroupTypeEnum.internalGroup)
+                    if (uGroup.GetType() == typeof(GroupContainerDto) && ((GroupContainerDto)uGroup).GroupType == GroupTypeEnum.AdminGroup)
                     {
                        ugroups.Add((GroupContainerDto)uGroup);
                     }

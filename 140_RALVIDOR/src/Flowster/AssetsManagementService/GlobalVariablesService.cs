@@ -6,7 +6,6 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ConfigurationService.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
@@ -24,7 +23,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
     /// membership and parent links are stored by name (FolderName, ParentName), not by key, so
     /// renames must be carried to every row that refers to the old name.
     /// </summary>
-    public class GlobalVariablesService : IGlobalVariablesService
+    public partial class GlobalVariablesService : IGlobalVariablesService
     {
         private FlowsterContext _flowsterContext;
         private ISettingsService _settingService;
@@ -39,19 +38,6 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             _userManagementService = userManagementService;
             _loggingService = loggingService;
             _parametersService = parametersService;
-        }
-
-        /// <summary>
-        /// Returns every folder with no rights filter. AssignedAdminGroups is not filled.
-        /// </summary>
-        public async Task<List<CFolderDto>> GetFoldersAsync()
-        {
-            var folders = await _flowsterContext.GvFolder.Include(p => p.GvVariable).ToListAsync();
-
-            var result = new List<CFolderDto>();
-            folders.ForEach(f => result.Add(new CFolderDto() { ID = f.Id, Name = f.Name, Description = f.Description, ParentName = f.ParentName}));
-
-            return result;
         }
 
         /// <summary>
@@ -121,7 +107,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
         {
             List<CVariableDto> ret = new List<CVariableDto>();
 
-            var userGroups = await _userManagementService.GetGroupsForUser(null, false);
+            var userGroups = await _userManagementService.GetGroupsForUser(null, false, null);
 
             // A null group list gives an empty result rather than an error.
             if (userGroups == null)
@@ -135,7 +121,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 // This is an exact type test, so subclasses of GroupContainerDto are not counted.
                 if (g.GetType() == typeof(GroupContainerDto))
                 {
-                    if (((GroupContainerDto)g).GroupType == GroupTypeEnum.Admin)
+                    if (((GroupContainerDto)g).GroupType == GroupTypeEnum.AdminGroup)
                     {
                         adminGroupsForUser.Add((GroupContainerDto)g);
                     }
@@ -166,7 +152,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     var cgv = new CVariableDto()
                     {
                         AssignedAdminGroups = new List<int>(),
-                        AssignedAttributes = new List<CAttribute>(),
+                        Attributes = new List<VariableAttributeDto>(),
                         Description = gv.Description,
                         FolderName = gv.FolderName,
                         Id = gv.Id,
@@ -175,7 +161,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                     gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
 
-                    gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                    gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                     ret.Add(cgv);
                 }
@@ -206,7 +192,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     var cgv = new CVariableDto()
                     {
                         AssignedAdminGroups = new List<int>(),
-                        AssignedAttributes = new List<CAttribute>(),
+                        Attributes = new List<VariableAttributeDto>(),
                         Description = gv.Description,
                         FolderName = gv.FolderName,
                         Id = gv.Id,
@@ -215,7 +201,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                     gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
 
-                    gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                    gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                     ret.Add(cgv);
                 }
@@ -235,7 +221,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 var cgv = new CVariableDto()
                 {
                     AssignedAdminGroups = new List<int>(),
-                    AssignedAttributes = new List<CAttribute>(),
+                    Attributes = new List<VariableAttributeDto>(),
                     Description = gv.Description,
                     FolderName = gv.FolderName,
                     Id = gv.Id,
@@ -244,7 +230,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
 
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                 result.Add(cgv);
             }
@@ -265,7 +251,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             {
                 if (g.GetType() == typeof(GroupContainerDto))
                 {
-                    if (((GroupContainerDto)g).GroupType == GroupTypeEnum.Admin)
+                    if (((GroupContainerDto)g).GroupType == GroupTypeEnum.AdminGroup)
                     {
                         adminGroupsForUser.Add((GroupContainerDto)g);
                     }
@@ -292,7 +278,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 var cgv = new CVariableDto()
                 {
                     AssignedAdminGroups = new List<int>(),
-                    AssignedAttributes = new List<CAttribute>(),
+                    Attributes = new List<VariableAttributeDto>(),
                     Description = gv.Description,
                     FolderName = gv.FolderName,
                     Id = gv.Id,
@@ -301,84 +287,9 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
 
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                 result.Add(cgv);
-            }
-
-            return result;
-        }
-
-        /// <summary>
-        /// The name must hold at least one dot, or values[1] throws. "F.V.A" looks up attribute "A"
-        /// of variable "V" in folder "F". In "F.V.X.A" the middle "X" is ignored. "F.V" looks for
-        /// an attribute also named "V".
-        /// </summary>
-        public async Task<(string name, string attribute, int folderId)> GetGVAttribute(string name)
-        {
-            if (!string.IsNullOrWhiteSpace(name))
-            {
-                var values = name.Split('.');
-
-                var folderName = values[0];
-                var variableName = values[1];
-                var valueName = values[values.Length - 1];
-
-
-                var attribute = await _flowsterContext.GvAttribute
-                    .Include(p => p.Gv)
-                    .Include(p => p.Gv.Folder)
-                        .Where(a => a.Name.Equals(valueName)
-                    && a.Gv.Name.Equals(variableName)
-                    && a.Gv.Folder.Name.Equals(folderName))
-                    .Select(v => new { gvName = v.Name, attributeName = v.Value, folderId = v.Gv.FolderId })
-                    .FirstOrDefaultAsync();
-
-                // The first element is the attribute's Name and the second its Value. No match
-                // gives (null, null, 0).
-                return (attribute?.gvName, attribute?.attributeName, attribute == null ? 0 : attribute.folderId);
-            }
-
-            return (null, null, 0);
-        }
-
-        /// <summary>
-        /// One query runs per name. Blank names are skipped, so the result can be shorter than the
-        /// input and is not aligned by index. A name with no match gives a null value and a null
-        /// folder name.
-        /// </summary>
-        public async Task<List<(string name, string value, string folderName)>> GetGVAttributeValues(List<string> names)
-        {
-            var result = new List<(string name, string value, string folderName)>();
-
-            foreach (var name in names)
-            {
-                if (!string.IsNullOrWhiteSpace(name))
-                {
-                    // The same dotted-path rule applies: at least one dot is needed, and only the
-                    // first two parts and the last part are used.
-                    var values = name.Split('.');
-
-
-                    var variableFolderName = values[0];
-                    var variableName = values[1];
-                    var variableValueName = values[values.Length - 1];
-
-                    var attribute = await _flowsterContext.GvAttribute
-                        .Include(p => p.Gv)
-                            .Where(a =>
-                                a.Name.Equals(variableValueName) &&
-                                a.Gv.Name.Equals(variableName) &&
-                                a.Gv.FolderName.Equals(variableFolderName))
-                            .Select(v => new
-                            {
-                                variableFolderName = v.Gv.FolderName,
-                                attributeValue = v.Value
-                            })
-                            .FirstOrDefaultAsync();
-
-                    result.Add((name, attribute?.attributeValue, attribute?.variableFolderName));
-                }
             }
 
             return result;
@@ -397,14 +308,14 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             {
                 var cgv = new CVariableDto()
                 {
-                    AssignedAttributes = new List<CAttribute>(),
+                    Attributes = new List<VariableAttributeDto>(),
                     Description = gv.Description,
                     FolderName = gv.FolderName,
                     Id = gv.Id,
                     Name = gv.Name
                 };
 
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                 result.Add(cgv);
             }
@@ -431,14 +342,14 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             {
                 var cgv = new CVariableDto()
                 {
-                    AssignedAttributes = new List<CAttribute>(),
+                    Attributes = new List<VariableAttributeDto>(),
                     Description = gv.Description,
                     FolderName = gv.FolderName,
                     Id = gv.Id,
                     Name = gv.Name
                 };
 
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                 result.Add(cgv);
             }
@@ -464,7 +375,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 var cgv = new CVariableDto()
                 {
                     AssignedAdminGroups = new List<int>(),
-                    AssignedAttributes = new List<CAttribute>(),
+                    Attributes = new List<VariableAttributeDto>(),
                     Description = gv.Description,
                     FolderName = gv.FolderName,
                     Id = gv.Id,
@@ -473,7 +384,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
 
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                 result.Add(cgv);
             }
@@ -495,7 +406,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     {
                         if (g.GetType() == typeof(GroupContainerDto))
                         {
-                            if (((GroupContainerDto)g).GroupType == GroupTypeEnum.Admin)
+                            if (((GroupContainerDto)g).GroupType == GroupTypeEnum.AdminGroup)
                             {
                                 adminGroupsForUser.Add((GroupContainerDto)g);
                             }
@@ -547,7 +458,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     {
                         if (g.GetType() == typeof(GroupContainerDto))
                         {
-                            if (((GroupContainerDto)g).GroupType == GroupTypeEnum.Admin)
+                            if (((GroupContainerDto)g).GroupType == GroupTypeEnum.AdminGroup)
                             {
                                 adminGroupsForUser.Add((GroupContainerDto)g);
                             }

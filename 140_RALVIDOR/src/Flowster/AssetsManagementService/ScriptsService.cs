@@ -179,7 +179,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 if (g.GetType() == typeof(GroupContainerDto))
                 {
                     var bg = (GroupContainerDto)g;
-                    if (bg.GroupType == GroupTypeEnum.Administration)
+                    if (bg.GroupType == GroupTypeEnum.AdminGroup)
                     {
                         adminGroupIdsForUser.Add(bg.Id);
                     }
@@ -336,7 +336,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     if (g.GetType() == typeof(GroupContainerDto))
                     {
                         var bg = (GroupContainerDto)g;
-                        if (bg.GroupType == GroupTypeEnum.Administration)
+                        if (bg.GroupType == GroupTypeEnum.AdminGroup)
                         {
                             adminGroupIdsForUser.Add(bg.Id);
                         }
@@ -562,7 +562,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     if (g.GetType() == typeof(GroupContainerDto))
                     {
                         var bg = (GroupContainerDto)g;
-                        if (bg.GroupType == GroupTypeEnum.Administration)
+                        if (bg.GroupType == GroupTypeEnum.AdminGroup)
                         {
                             adminGroupIdsForUser.Add(bg.Id);
                         }
@@ -1110,7 +1110,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                         if (g.GetType() == typeof(GroupContainerDto))
                         {
                             var bg = (GroupContainerDto)g;
-                            if (bg.GroupType == GroupTypeEnum.Administration)
+                            if (bg.GroupType == GroupTypeEnum.AdminGroup)
                             {
                                 adminGroupIdsForUser.Add(bg.Id);
                             }

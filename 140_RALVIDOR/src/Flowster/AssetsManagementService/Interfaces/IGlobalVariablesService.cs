@@ -47,7 +47,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService.Interfaces
         /// Lookup by name yields a tuple of attribute name, variable name and variable id rather
         /// than a full attribute DTO.
         /// </summary>
-        Task<(string attributeName, string gvName, int gvId)> GetGVAttribute(string name);
+        Task<(string GVName, string Name, int Id)> GetGVAttribute(string name);
         Task<bool> DeleteGVAttribute(int attributeId);
         Task<List<VariableAttributeDto>> GetGVAttributes(int variableId);
         Task<bool> EditGlobalVariable(CVariableDto variable);
@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService.Interfaces
         /// <summary>
         /// One tuple of name, attribute and value per result, in that order.
         /// </summary>
-        Task<List<(string gvName, string gvAttribute, string gvValue)>> GetGVAttributeValues(List<string> names);
+        Task<List<(string GVName, string Name, string Value)>> GetGVAttributeValues(List<string> names);
 
         Task<bool> ComputeGlobalVariable(string name, int globalVariableId);
 

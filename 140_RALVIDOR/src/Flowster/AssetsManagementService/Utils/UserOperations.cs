@@ -32,7 +32,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService.Utils
                     {
                         // Exact type match, so subclasses of GroupContainerDto are skipped, and
                         // only Local groups count.
-                        if (group.GetType() == typeof(GroupContainerDto) && ((GroupContainerDto)group).GroupType == GroupTypeEnum.Local)
+                        if (group.GetType() == typeof(GroupContainerDto) && ((GroupContainerDto)group).GroupType == GroupTypeEnum.AdminGroup)
                             adminGroupIds.Add(((GroupContainerDto)group).Id);
                     }
                 }

@@ -336,8 +336,8 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<GvAttributeTimestampMapping>(entity =>
             {
                 entity.ToTable("GVAttributeTimestampMapping");
-                entity.HasOne<GvAttribute>().WithMany().HasForeignKey(d => d.AttributeId).HasConstraintName("FK_GVAttributeTimestampMapping_GV_Attribute").OnDelete(DeleteBehavior.ClientSetNull);
-                entity.HasOne<WfTimestamp>().WithMany(p => p.GvAttributeTimestampMapping).HasForeignKey(d => d.TimestampId).HasConstraintName("FK_GVAttributeTimestampMapping_GVAttributeTimestampMapping").OnDelete(DeleteBehavior.ClientSetNull);
+                entity.HasOne(d => d.Attribute).WithMany().HasForeignKey(d => d.AttributeId).HasConstraintName("FK_GVAttributeTimestampMapping_GV_Attribute").OnDelete(DeleteBehavior.ClientSetNull);
+                entity.HasOne(d => d.Timestamp).WithMany(p => p.GvAttributeTimestampMapping).HasForeignKey(d => d.TimestampId).HasConstraintName("FK_GVAttributeTimestampMapping_GVAttributeTimestampMapping").OnDelete(DeleteBehavior.ClientSetNull);
                 entity.HasOne<GvVariable>().WithMany().HasForeignKey(d => d.VariableId).HasConstraintName("FK_GVAttributeTimestampMapping_GV_Variable").OnDelete(DeleteBehavior.ClientSetNull);
             });
 
@@ -1149,7 +1149,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             modelBuilder.Entity<GvAttributeDataSourceMapping>(entity =>
             {
                 entity.ToTable("GVAttributeDataSourceMapping");
-                entity.HasOne<WfTimestamp>().WithMany(p => p.GvAttributeDataSourceMapping).HasForeignKey(d => d.WorkflowId).HasConstraintName("FK_GVAttribute_DataSource_Mapping_WF_Timestamp").OnDelete(DeleteBehavior.ClientSetNull);
+                entity.HasOne(d => d.Workflow).WithMany(p => p.GvAttributeDataSourceMapping).HasForeignKey(d => d.WorkflowId).HasConstraintName("FK_GVAttribute_DataSource_Mapping_WF_Timestamp").OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<FlowsterInstance>(entity =>
