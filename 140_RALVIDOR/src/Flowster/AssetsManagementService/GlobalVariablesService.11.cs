@@ -60,5 +60,31 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             }
         }
 
+        /// <summary>
+        /// Liefert alle Variablen des gesammten Projektes zurück!
+        /// </summary>
+        public async Task<List<CVariableDto>> GetAllVariables()
+        {
+            try
+            {
+                List<CVariableDto> retList;
+
+                //Get all variables
+                var query = _flowsterContext.GvVariable
+                        .Include(g => g.GvGroupMapping)
+                        .Include(g => g.GvAttribute)
+                        .Select(p => new CVariableDto(p));
+
+                // Loads every variable of the project in one query.
+                retList = await query.ToListAsync();
+
+                return retList;
+            }
+            catch (Exception ex)
+            {
+                await _loggingService.LogException("GetAllVariables()", ex);
+                throw ex;
+            }
+        }
     }
 }

@@ -41,6 +41,24 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             }
         }
 
+        public async Task<List<CVariableDto>> GetAllVariablesForUser(List<int> assignedUserGroupsIDs)
+        {
+            try
+            {
+                return await _flowsterContext.GvVariable
+                    .Include(g => g.GvGroupMapping)
+                    .Include(g => g.GvAttribute)
+                    .Where(p => p.GvGroupMapping.Any(map => assignedUserGroupsIDs.Contains(map.IdGrp)))
+                    .Select(p => new CVariableDto(p))
+                    .ToListAsync();
+            }
+            catch (Exception exception)
+            {
+                await _loggingService.LogException("GetAllVariablesForUser()", exception);
+                throw;
+            }
+        }
+
         // Left out: called by nothing, and it reads folders and variables under names the data
         // model doesn't have (GetAllFoldersRecursive, Folders, ParentId, IdGrpNavigation).
 #if LEFT_OUT

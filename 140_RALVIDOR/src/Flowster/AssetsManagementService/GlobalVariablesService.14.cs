@@ -1,15 +1,11 @@
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Helpers;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Projects.ProjectComponent;
 using RALVIDOR.Flowster.SettingService.Interfaces;
-using RALVIDOR.Flowster.SettingService.Models;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using TalveNix.BuildingBlocks.Helpers;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -93,6 +89,9 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             }
         }
 
+        // Left out: called by nothing, and it reads a GvSampleString set that exists nowhere in
+        // the data model.
+#if LEFT_OUT
         /// <summary>
         /// Keys are IdString values and values are the sample texts. No matching rows gives an
         /// empty list.
@@ -113,5 +112,6 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 throw;
             }
         }
+#endif
     }
 }
