@@ -44,7 +44,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService.Interfaces
         Task<bool> EditGVAttribute(VariableAttributeDto attribute);
         Task<VariableAttributeDto> GetGVAttribute(int id);
         /// <summary>
-        /// Lookup by name yields a tuple of attribute name, variable name and variable id rather
+        /// Lookup by name yields a tuple of variable name, attribute name and variable id rather
         /// than a full attribute DTO.
         /// </summary>
         Task<(string GVName, string Name, int Id)> GetGVAttribute(string name);
