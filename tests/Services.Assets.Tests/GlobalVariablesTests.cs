@@ -9,6 +9,7 @@ using RALVIDOR.Flowster.AssetsManagementService;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
@@ -154,6 +155,48 @@ namespace Services.Assets.Tests
                 Assert.Equal(1, context.GvVariable.Count());
                 Assert.Equal(1, context.GvAttribute.Count());
                 Assert.Equal(new[] { 7 }, context.GvFolderGroupMapping.Select(m => m.IdGrp).ToArray());
+            }
+        }
+
+        [Fact]
+        public async Task Folder_rights_pass_down_the_tree_and_the_tree_and_its_data_source_uses_read_back()
+        {
+            var (folderId, variableId) = await CreateMailFolderAndVariable();
+            using (var context = new FlowsterContext(_database))
+            {
+                var service = Service(context);
+                await service.AddGlobalVariableFolder(new CFolderDto { Name = "Relay", Description = "", ParentName = "Mail", AssignedAdminGroups = new List<int> { 7 } });
+                await service.AddGlobalVariableFolder(new CFolderDto { Name = "Backup", Description = "", ParentName = "Mail", AssignedAdminGroups = new List<int> { 7 } });
+                Assert.True(await service.SaveFolderGlobalVariableRights(folderId, new List<int> { 9 }));
+
+                var timestamp = new WfTimestamp
+                {
+                    WfVersion = new WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new WfDisplayName { DisplayName = "Send mail", IsDeleted = false, Category = new Category { Name = "Mail", OrderIndex = 1 } } },
+                    Timestamp = new DateTime(2026, 1, 2, 3, 4, 5), Filename = "SendMail.xaml", Type = "workflow", Description = "", Source = "<Activity />", IsDefault = true
+                };
+                context.WfTimestamp.Add(timestamp);
+                context.SaveChanges();
+                int portId = context.GvAttribute.Single().Id;
+                foreach (int parameterId in new[] { 1, 2 })
+                    context.GvAttributeDatasourceMapping.Add(new GvAttributeDataSourceMapping { WorkflowId = timestamp.Id, GvAttributeId = portId, GlobalVariableId = variableId, ParameterId = parameterId });
+                context.SaveChanges();
+            }
+
+            using (var context = new FlowsterContext(_database))
+            {
+                var service = Service(context);
+                Assert.Equal(new[] { 9, 9, 9 }, context.GvFolderGroupMapping.Select(m => m.IdGrp).ToArray());
+                Assert.Equal(new[] { 9 }, context.GvGroupMapping.Select(m => m.IdGrp).ToArray());
+
+                var tree = await service.GetFolderStructureAsync("Mail");
+                Assert.Equal(new[] { "Backup", "Relay" }, tree.SubFolders.Select(f => f.Name).OrderBy(n => n));
+                Assert.Equal("SmtpHost", tree.Variables.Single().Name);
+
+                var uses = await service.HasListAssignedGlobalVariablesFromDataSourceAsync(variableId);
+                Assert.Equal(2, uses.Count);
+                Assert.All(uses, u => Assert.Contains("Filename:<i>SendMail.xaml</i>", u.Value));
+                Assert.All(uses, u => Assert.Contains("(Attribute:Port)", u.Value));
+                Assert.True(await service.HasAssignedFolderFromDataSourceAsync(folderId));
             }
         }
     }

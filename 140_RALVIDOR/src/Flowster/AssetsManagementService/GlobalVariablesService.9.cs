@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     var atdatas = _flowsterContext.GvAttributeDatasourceMapping
                         .Include(a => a.Workflow).ThenInclude(b => b.WfVersion).ThenInclude(c => c.WfDisplayName).ThenInclude(d => d.Category)
                         .Where(a => a.GlobalVariableId == globalVariableId);
-                    foreach (var atData in atdatas)
+                    foreach (var atData in atdatas.ToList())
                     {
                         string category = atData?.Workflow?.WfVersion?.WfDisplayName?.Category?.Name;
                         string filename = atData?.Workflow?.Filename;
@@ -149,7 +149,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 // Subfolders are searched depth first. ParentName links must form a tree, or the
                 // recursion never ends.
-                var childFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName);
+                var childFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName).ToList();
                 if (childFolders.Count() > 0)
                 {
                     foreach (RALVIDOR.Flowster.DAL.DtoLibrary.Database.GvFolder child in childFolders)
@@ -192,7 +192,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     folder.ParentName = fold.ParentName;
                     folder.Variables = new List<CVariableDto>();
                     folder.SubFolders = new List<CFolderDto>();
-                    var childFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName);
+                    var childFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName).ToList();
                     foreach (RALVIDOR.Flowster.DAL.DtoLibrary.Database.GvFolder child in childFolders)
                     {
                         // Each child is built by name through the same method, so the whole
@@ -200,7 +200,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                         CFolderDto childFolder = await GetFolderStructureAsync(child.Name);
                         folder.SubFolders.Add(childFolder);
                     }
-                    var gvs = _flowsterContext.GvVariable.Where(a => a.FolderName == folderName).Select(a => new CVariableDto()
+                    var gvs = _flowsterContext.GvVariable.Where(a => a.FolderName == folderName).ToList().Select(a => new CVariableDto()
                     {
                         Id = a.Id,
                         Name = a.Name,

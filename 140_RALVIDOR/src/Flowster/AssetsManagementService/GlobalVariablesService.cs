@@ -428,7 +428,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 // Each child folder gets the same rights through recursion. The ParentName chain
                 // must not loop back to an ancestor, or the recursion never ends.
-                var subFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName);
+                var subFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName).ToList();
                 foreach (var folder in subFolders)
                 {
                     await AssignGVRights(folder.Name, rights);
@@ -436,7 +436,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 // Variables take the folder's rights exactly. Any groups a variable had that the
                 // folder lacks are dropped.
-                var gvs = _flowsterContext.GvVariable.Where(a => a.FolderName == folderName);
+                var gvs = _flowsterContext.GvVariable.Where(a => a.FolderName == folderName).ToList();
                 foreach (var gv in gvs)
                 {
                     var currentGVRights = _flowsterContext.GvGroupMapping.Where(x => x.IdGv == gv.Id);
