@@ -59,6 +59,9 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             }
         }
 
+        // Left out: called by nothing, and it reads folders and variables under names the data
+        // model doesn't have (GetAllFoldersRecursive, Folders, ParentId, IdGrpNavigation).
+#if LEFT_OUT
         public async Task<CFolderDto> GetAllVariablesFromFolder(string folderName)
         {
             try
@@ -104,6 +107,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 throw;
             }
         }
+#endif
         #endregion
     }
 }

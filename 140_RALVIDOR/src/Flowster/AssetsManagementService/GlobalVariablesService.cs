@@ -6,7 +6,6 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ConfigurationService.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
@@ -24,7 +23,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
     /// membership and parent links are stored by name (FolderName, ParentName), not by key, so
     /// renames must be carried to every row that refers to the old name.
     /// </summary>
-    public class GlobalVariablesService : IGlobalVariablesService
+    public partial class GlobalVariablesService : IGlobalVariablesService
     {
         private FlowsterContext _flowsterContext;
         private ISettingsService _settingService;
@@ -39,19 +38,6 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             _userManagementService = userManagementService;
             _loggingService = loggingService;
             _parametersService = parametersService;
-        }
-
-        /// <summary>
-        /// Returns every folder with no rights filter. AssignedAdminGroups is not filled.
-        /// </summary>
-        public async Task<List<CFolderDto>> GetFoldersAsync()
-        {
-            var folders = await _flowsterContext.GvFolder.Include(p => p.GvVariable).ToListAsync();
-
-            var result = new List<CFolderDto>();
-            folders.ForEach(f => result.Add(new CFolderDto() { ID = f.Id, Name = f.Name, Description = f.Description, ParentName = f.ParentName}));
-
-            return result;
         }
 
         /// <summary>
@@ -117,141 +103,6 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             }
         }
 
-        public async Task<List<CVariableDto>> GetVariablesForFolder(string folderName)
-        {
-            List<CVariableDto> ret = new List<CVariableDto>();
-
-            var userGroups = await _userManagementService.GetGroupsForUser(null, false);
-
-            // A null group list gives an empty result rather than an error.
-            if (userGroups == null)
-            {
-                return ret;
-            }
-
-            var adminGroupsForUser = new List<GroupContainerDto>();
-            foreach (var g in userGroups.ToList())
-            {
-                // This is an exact type test, so subclasses of GroupContainerDto are not counted.
-                if (g.GetType() == typeof(GroupContainerDto))
-                {
-                    if (((GroupContainerDto)g).GroupType == GroupTypeEnum.Admin)
-                    {
-                        adminGroupsForUser.Add((GroupContainerDto)g);
-                    }
-                }
-            }
-
-            //check rights
-            if (adminGroupsForUser.Any(x => x.Id.Equals(1)))
-            {
-                return await GetAllVariables();
-            }
-
-            var assignedGroupsIDs = adminGroupsForUser.Select(a => a.Id).ToList();
-
-            // A variable is returned only if it is in the folder and mapped to at least one of the
-            // user's admin groups. The folder name is compared with Equals, not lowered like the
-            // uniqueness checks.
-            IQueryable<GvVariable> query = _flowsterContext.GvVariable.Include(p => p.GvGroupMapping).Include(p => p.GvAttribute)
-                .Where(f => f.FolderName.Equals(folderName) && f.GvGroupMapping.Any(map => assignedGroupsIDs.Contains(map.IdGrp)));
-
-            // No match gives an empty list.
-            if (await query.CountAsync() > 0)
-            {
-                var list = await query.ToListAsync();
-
-                foreach (var gv in list)
-                {
-                    var cgv = new CVariableDto()
-                    {
-                        AssignedAdminGroups = new List<int>(),
-                        AssignedAttributes = new List<CAttribute>(),
-                        Description = gv.Description,
-                        FolderName = gv.FolderName,
-                        Id = gv.Id,
-                        Name = gv.Name
-                    };
-
-                    gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
-
-                    gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
-
-                    ret.Add(cgv);
-                }
-            }
-
-            return ret;
-        }
-
-        /// <summary>
-        /// The caller supplies the group IDs. There is no bypass for group Id 1 here, and an empty
-        /// list matches nothing.
-        /// </summary>
-        public async Task<List<CVariableDto>> GetVariablesForFolderAndUser(string folderName, List<int> assignedGroupsIDs)
-        {
-            IQueryable<GvVariable> query = _flowsterContext.GvVariable
-                .Include(p => p.GvGroupMapping)
-                .Include(p => p.GvAttribute)
-                .Where(f => f.FolderName.Equals(folderName) && f.GvGroupMapping.Any(map => assignedGroupsIDs.Contains(map.IdGrp)));
-
-            List<CVariableDto> ret = new List<CVariableDto>();
-
-            if (await query.CountAsync() > 0)
-            {
-                var list = await query.ToListAsync();
-
-                foreach (var gv in list)
-                {
-                    var cgv = new CVariableDto()
-                    {
-                        AssignedAdminGroups = new List<int>(),
-                        AssignedAttributes = new List<CAttribute>(),
-                        Description = gv.Description,
-                        FolderName = gv.FolderName,
-                        Id = gv.Id,
-                        Name = gv.Name
-                    };
-
-                    gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
-
-                    gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
-
-                    ret.Add(cgv);
-                }
-            }
-
-            return ret;
-        }
-
-        public async Task<List<CVariableDto>> GetAllVariables()
-        {
-            var gvrs = await _flowsterContext.GvVariable.Include(p => p.GvGroupMapping).Include(p => p.GvAttribute).ToListAsync();
-
-            var result = new List<CVariableDto>();
-
-            foreach (var gv in gvrs)
-            {
-                var cgv = new CVariableDto()
-                {
-                    AssignedAdminGroups = new List<int>(),
-                    AssignedAttributes = new List<CAttribute>(),
-                    Description = gv.Description,
-                    FolderName = gv.FolderName,
-                    Id = gv.Id,
-                    Name = gv.Name
-                };
-
-                gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
-
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
-
-                result.Add(cgv);
-            }
-
-            return result;
-        }
-
         /// <summary>
         /// This resolves the named user's groups and applies the same Id 1 bypass as
         /// GetVariablesForFolder, across all folders.
@@ -265,7 +116,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             {
                 if (g.GetType() == typeof(GroupContainerDto))
                 {
-                    if (((GroupContainerDto)g).GroupType == GroupTypeEnum.Admin)
+                    if (((GroupContainerDto)g).GroupType == GroupTypeEnum.AdminGroup)
                     {
                         adminGroupsForUser.Add((GroupContainerDto)g);
                     }
@@ -292,7 +143,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                 var cgv = new CVariableDto()
                 {
                     AssignedAdminGroups = new List<int>(),
-                    AssignedAttributes = new List<CAttribute>(),
+                    Attributes = new List<VariableAttributeDto>(),
                     Description = gv.Description,
                     FolderName = gv.FolderName,
                     Id = gv.Id,
@@ -301,84 +152,9 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
 
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                 result.Add(cgv);
-            }
-
-            return result;
-        }
-
-        /// <summary>
-        /// The name must hold at least one dot, or values[1] throws. "F.V.A" looks up attribute "A"
-        /// of variable "V" in folder "F". In "F.V.X.A" the middle "X" is ignored. "F.V" looks for
-        /// an attribute also named "V".
-        /// </summary>
-        public async Task<(string name, string attribute, int folderId)> GetGVAttribute(string name)
-        {
-            if (!string.IsNullOrWhiteSpace(name))
-            {
-                var values = name.Split('.');
-
-                var folderName = values[0];
-                var variableName = values[1];
-                var valueName = values[values.Length - 1];
-
-
-                var attribute = await _flowsterContext.GvAttribute
-                    .Include(p => p.Gv)
-                    .Include(p => p.Gv.Folder)
-                        .Where(a => a.Name.Equals(valueName)
-                    && a.Gv.Name.Equals(variableName)
-                    && a.Gv.Folder.Name.Equals(folderName))
-                    .Select(v => new { gvName = v.Name, attributeName = v.Value, folderId = v.Gv.FolderId })
-                    .FirstOrDefaultAsync();
-
-                // The first element is the attribute's Name and the second its Value. No match
-                // gives (null, null, 0).
-                return (attribute?.gvName, attribute?.attributeName, attribute == null ? 0 : attribute.folderId);
-            }
-
-            return (null, null, 0);
-        }
-
-        /// <summary>
-        /// One query runs per name. Blank names are skipped, so the result can be shorter than the
-        /// input and is not aligned by index. A name with no match gives a null value and a null
-        /// folder name.
-        /// </summary>
-        public async Task<List<(string name, string value, string folderName)>> GetGVAttributeValues(List<string> names)
-        {
-            var result = new List<(string name, string value, string folderName)>();
-
-            foreach (var name in names)
-            {
-                if (!string.IsNullOrWhiteSpace(name))
-                {
-                    // The same dotted-path rule applies: at least one dot is needed, and only the
-                    // first two parts and the last part are used.
-                    var values = name.Split('.');
-
-
-                    var variableFolderName = values[0];
-                    var variableName = values[1];
-                    var variableValueName = values[values.Length - 1];
-
-                    var attribute = await _flowsterContext.GvAttribute
-                        .Include(p => p.Gv)
-                            .Where(a =>
-                                a.Name.Equals(variableValueName) &&
-                                a.Gv.Name.Equals(variableName) &&
-                                a.Gv.FolderName.Equals(variableFolderName))
-                            .Select(v => new
-                            {
-                                variableFolderName = v.Gv.FolderName,
-                                attributeValue = v.Value
-                            })
-                            .FirstOrDefaultAsync();
-
-                    result.Add((name, attribute?.attributeValue, attribute?.variableFolderName));
-                }
             }
 
             return result;
@@ -397,83 +173,14 @@ namespace RALVIDOR.Flowster.AssetsManagementService
             {
                 var cgv = new CVariableDto()
                 {
-                    AssignedAttributes = new List<CAttribute>(),
+                    Attributes = new List<VariableAttributeDto>(),
                     Description = gv.Description,
                     FolderName = gv.FolderName,
                     Id = gv.Id,
                     Name = gv.Name
                 };
 
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
-
-                result.Add(cgv);
-            }
-
-            return result;
-        }
-
-        /// <summary>
-        /// A variable is included if any of its mappings is in the given list. An empty list
-        /// matches nothing.
-        /// </summary>
-        public async Task<List<CVariableDto>> GetGlobalVariablesByNamesForUser(List<string> gvNames, List<int> assignedUserGroupsIDs)
-        {
-            var gvrs = await _flowsterContext.GvVariable.Include(p => p.GvGroupMapping)
-                .Include(p => p.GvAttribute)
-                .Where(x => gvNames.Contains(x.Name)
-                    && x.GvGroupMapping.Any
-                        (y => assignedUserGroupsIDs.Contains(y.IdGrp))
-                        ).ToListAsync();
-
-            var result = new List<CVariableDto>();
-
-            foreach (var gv in gvrs)
-            {
-                var cgv = new CVariableDto()
-                {
-                    AssignedAttributes = new List<CAttribute>(),
-                    Description = gv.Description,
-                    FolderName = gv.FolderName,
-                    Id = gv.Id,
-                    Name = gv.Name
-                };
-
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
-
-                result.Add(cgv);
-            }
-
-            return result;
-        }
-
-        /// <summary>
-        /// AssignedAdminGroups lists all groups mapped to the variable, not only the groups passed
-        /// in.
-        /// </summary>
-        public async Task<List<CVariableDto>> GetAllVariablesForUser(List<int> assignedUserGroupsIDs)
-        {
-            var gvrs = await _flowsterContext.GvVariable.Include(p => p.GvGroupMapping)
-                .Include(p => p.GvAttribute)
-                .Where(y => y.GvGroupMapping.Any(z => assignedUserGroupsIDs.Contains(z.IdGrp)))
-                .ToListAsync();
-
-            var result = new List<CVariableDto>();
-
-            foreach (var gv in gvrs)
-            {
-                var cgv = new CVariableDto()
-                {
-                    AssignedAdminGroups = new List<int>(),
-                    AssignedAttributes = new List<CAttribute>(),
-                    Description = gv.Description,
-                    FolderName = gv.FolderName,
-                    Id = gv.Id,
-                    Name = gv.Name
-                };
-
-                gv.GvGroupMapping.ToList().ForEach(a => cgv.AssignedAdminGroups.Add(a.IdGrp));
-
-                gv.GvAttribute.ToList().ForEach(a => cgv.AssignedAttributes.Add(new CAttribute() { ID = a.Id, Name = a.Name, Value = a.Value }));
+                gv.GvAttribute.ToList().ForEach(a => cgv.Attributes.Add(new VariableAttributeDto() { ID = a.Id, Name = a.Name, Value = a.Value }));
 
                 result.Add(cgv);
             }
@@ -495,7 +202,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     {
                         if (g.GetType() == typeof(GroupContainerDto))
                         {
-                            if (((GroupContainerDto)g).GroupType == GroupTypeEnum.Admin)
+                            if (((GroupContainerDto)g).GroupType == GroupTypeEnum.AdminGroup)
                             {
                                 adminGroupsForUser.Add((GroupContainerDto)g);
                             }
@@ -547,7 +254,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
                     {
                         if (g.GetType() == typeof(GroupContainerDto))
                         {
-                            if (((GroupContainerDto)g).GroupType == GroupTypeEnum.Admin)
+                            if (((GroupContainerDto)g).GroupType == GroupTypeEnum.AdminGroup)
                             {
                                 adminGroupsForUser.Add((GroupContainerDto)g);
                             }
@@ -721,7 +428,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 // Each child folder gets the same rights through recursion. The ParentName chain
                 // must not loop back to an ancestor, or the recursion never ends.
-                var subFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName);
+                var subFolders = _flowsterContext.GvFolder.Where(a => a.ParentName == folderName).ToList();
                 foreach (var folder in subFolders)
                 {
                     await AssignGVRights(folder.Name, rights);
@@ -729,7 +436,7 @@ namespace RALVIDOR.Flowster.AssetsManagementService
 
                 // Variables take the folder's rights exactly. Any groups a variable had that the
                 // folder lacks are dropped.
-                var gvs = _flowsterContext.GvVariable.Where(a => a.FolderName == folderName);
+                var gvs = _flowsterContext.GvVariable.Where(a => a.FolderName == folderName).ToList();
                 foreach (var gv in gvs)
                 {
                     var currentGVRights = _flowsterContext.GvGroupMapping.Where(x => x.IdGv == gv.Id);
