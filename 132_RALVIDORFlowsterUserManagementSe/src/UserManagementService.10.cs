@@ -16,10 +16,8 @@ using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Installation;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Signing;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 
 
@@ -30,6 +28,8 @@ namespace RALVIDOR.Flowster.UserManagementService
     /// </summary>
     public partial class UserManagementService : IUserManagementService, IDisposable
     {
+        // Left out of the build: written against another data model (WfCategory with RoleMapping/WfGroup/WfUser, GroupChild.Group, Group.GroupContainer, Stage* columns, UpdateFromQueryAsync) that FlowsterContext does not have. The interface method is built from UserManagementService.23.cs.
+#if LEFT_OUT_FOREIGN_MODEL
         /// <summary>
         /// Gets all workflow categories for user
         /// </summary>
@@ -158,7 +158,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         }
 
                                         //check AD Group
-                                        if (item.ChildType == GroupChildTypeEnum.ADGroup)
+                                        if (item.ChildType == GroupChildTypeEnum.Group)
                                         {
                                             bool isUserInGroup = false;
                                             // The key is the four strings joined with no
@@ -189,7 +189,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         }
 
                                         //check Azure group
-                                        if (item.ChildType == GroupChildTypeEnum.AzureADGroup)
+                                        if (item.ChildType == GroupChildTypeEnum.ExternalGroup)
                                         {
                                             // Azure AD groups go through the same IsUserInGroup
                                             // call and cache key as AD groups; only the child type
@@ -249,7 +249,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                                     }
 
                                                     //check AD Group
-                                                    if (item.ChildType == GroupChildTypeEnum.ADGroup)
+                                                    if (item.ChildType == GroupChildTypeEnum.Group)
                                                     {
                                                         bool isUserInGroup = false;
                                                         if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -271,7 +271,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                                     }
 
                                                     //check Azure group
-                                                    if (item.ChildType == GroupChildTypeEnum.AzureADGroup)
+                                                    if (item.ChildType == GroupChildTypeEnum.ExternalGroup)
                                                     {
                                                         bool isUserInGroup = false;
                                                         if (!cachedChecks.ContainsKey(username + item.Identifier + domain + item.Domain))
@@ -396,7 +396,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             // When the first checkout is an AD group, the entries
                                             // are tried in order until the user belongs to one. If
                                             // none matches, gub is left on the last entry tried.
-                                            if (gub != null && gub.ChildType == GroupChildTypeEnum.ADGroup)
+                                            if (gub != null && gub.ChildType == GroupChildTypeEnum.Group)
                                             {
                                                 bool canContinue = false;
                                                 // Stops at the first entry the user belongs to.
@@ -424,7 +424,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                                             if (gub != null)
                                             {
-                                                if (gub.ChildType == GroupChildTypeEnum.ADGroup)
+                                                if (gub.ChildType == GroupChildTypeEnum.Group)
                                                 {
                                                     bool canContinue = false;
                                                     while (index < t.RoleMapping.Count() && !canContinue)
@@ -455,7 +455,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                                     if (gub.GroupChild.Count() > 0)
                                                     {
                                                         gub = gub.GroupChild.First();
-                                                        if (gub.ChildType == GroupChildTypeEnum.ADGroup)
+                                                        if (gub.ChildType == GroupChildTypeEnum.Group)
                                                         {
                                                             bool canContinue = false;
                                                             while (index < t.WfGroup[0].Group.GroupChild.Count() && !canContinue)
@@ -506,7 +506,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                                 });
                                                 _flowsterContext.SaveChanges();
                                             }
-                                            else if (gub.ChildType == GroupChildTypeEnum.AzureADGroup &&
+                                            else if (gub.ChildType == GroupChildTypeEnum.ExternalGroup &&
                                                     await IsUserInGroup(username, gub.Identifier, domain, true, gub.Domain, null, null))
                                             {
                                                 // Same write as for a user, except the checkout user
@@ -552,229 +552,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 throw ex;
             }
         }
-
-        /// <summary>
-        /// Gets all timestamps for an workflowschema
-        /// </summary>
-        /// <param name="categId">The workflowschema id</param>
-        /// <returns>Timestamps for an workflowschema</returns>
-        public async Task<List<WorkflowTimestampDto>> GetTimestampsForCategAsync(int categId, int userId, string userName, string domain, bool loadAllProps = false)
-        {
-            // Returns the steps of one category that the user matches, directly or through a
-            // group. Unlike the method below, admins get no special treatment.
-            try
-            {
-                // Membership answers are cached per call under the same concatenated key as above.
-                Dictionary<string, bool> cachedChecks = new Dictionary<string, bool>();
-
-                List<WorkflowTimestampDto> workflowTimestamps = new List<WorkflowTimestampDto>();
-                // Steps are read without tracking and streamed. Only steps whose version's display
-                // name belongs to categId are loaded.
-                var timestampsQuery = _flowsterContext.WfTimestamp.Include(wt => wt.WfCheckout).Include(wt => wt.WfVersion)
-                    .ThenInclude(wv => wv.WfDisplayName)
-                    .ThenInclude(wdn => wdn.Category)
-                    .Include(wv => wv.WfUser).ThenInclude(wu => wu.GroupChild)
-                    .Include(wv => wv.WfGroup).ThenInclude(wg => wg.Group).ThenInclude(gc => gc.GroupChild)
-                    .Include(wv => wv.RoleMapping).ThenInclude(rm => rm.Role).ThenInclude(r => r.GroupChild)
-                    .AsNoTracking()
-                    .Where(wt => wt.WfVersion.WfDisplayName.Category.Id == categId).AsAsyncEnumerable();
-
-
-                await foreach (WfTimestamp timestamp in timestampsQuery)
-                {
-                    workflowTimestamps.Add(new WorkflowTimestampDto(timestamp,false ,  false, false, false));
-                }
-
-
-                // Collects the steps the user matches; this list is what the method returns.
-                List<WorkflowTimestampDto> workflowTimestampsToRemove = new List<WorkflowTimestampDto>();
-                foreach (WorkflowTimestampDto timestamp in workflowTimestamps)
-                {
-                    // Direct entries are checked first, and the first match adds the step and ends
-                    // this loop.
-                    foreach (GroupChildDto child in timestamp.Users)
-                    {
-                        //check user
-                        if (child.ChildType == GroupChildTypeEnum.User)
-                        {
-                            // Users and local groups match by id, while directory groups go
-                            // through IsUserInGroup.
-                            if (userId == child.Id)
-                            {
-                                if (!workflowTimestampsToRemove.Contains(timestamp))
-                                    workflowTimestampsToRemove.Add(timestamp);                                
-                                break;
-                            }
-                        }
-
-                        if (child.ChildType == GroupChildTypeEnum.LocalGroup)
-                        {
-                            if (userId == child.Id)
-                            {
-                                if (!workflowTimestampsToRemove.Contains(timestamp))
-                                    workflowTimestampsToRemove.Add(timestamp);
-                                break;
-                            }
-                        }
-
-                        //check AD Group
-                        if (child.ChildType == GroupChildTypeEnum.ADGroup)
-                        {
-                            bool isUserInGroup = false;
-                            if (!cachedChecks.ContainsKey(userName + child.Identifier + domain + child.Domain))
-                            {
-                                bool isInGroup = await IsUserInGroup(userName, child.Identifier, domain, true, child.Domain, null, null);
-                                cachedChecks.Add(userName + child.Identifier + domain + child.Domain, isInGroup);
-                                isUserInGroup = isInGroup;
-                            }
-                            else
-                            {
-                                isUserInGroup = cachedChecks[userName + child.Identifier + domain + child.Domain];
-                            }
-
-                            if (isUserInGroup)
-                            {
-                                if (!workflowTimestampsToRemove.Contains(timestamp))
-                                    workflowTimestampsToRemove.Add(timestamp);
-                                break;
-                            }
-                        }
-
-                        //check Azure AD Group
-                        if (child.ChildType == GroupChildTypeEnum.AzureADGroup)
-                        {
-                            bool isUserInGroup = false;
-                            if (!cachedChecks.ContainsKey(userName + child.Identifier + domain + child.Domain))
-                            {
-                                bool isInGroup = await IsUserInGroup(userName, child.Identifier, domain, true, child.Domain, null, null);
-                                cachedChecks.Add(userName + child.Identifier + domain + child.Domain, isInGroup);
-                                isUserInGroup = isInGroup;
-                            }
-                            else
-                            {
-                                isUserInGroup = cachedChecks[userName + child.Identifier + domain + child.Domain];
-                            }
-
-                            if (isUserInGroup)
-                            {
-                                if (!workflowTimestampsToRemove.Contains(timestamp))
-                                    workflowTimestampsToRemove.Add(timestamp);
-                                break;
-                            }
-                        }
-                    }
-
-                    // Set once the user is found inside a group, so the remaining children and
-                    // groups of this step are skipped. Groups are walked only when no direct entry
-                    // matched.
-                    bool stopfor = false;
-                    //proceed checking only if the timestamp don't have children users
-                    if (!workflowTimestampsToRemove.Contains(timestamp))
-                    {
-                        //if the timestamp has groups assigned, check each group
-                        foreach (GroupContainerDto wfGroup in timestamp.Groups)
-                        {
-                            // Each assigned group is reloaded through GetGroupById before its
-                            // children are walked.
-                            GroupContainerDto grp = await GetGroupById(wfGroup.Id, true);
-
-                            foreach (GroupUserBaseDto gc in grp.Children)
-                            {
-                                // The inner break only leaves the item loop. This check and the
-                                // one after the group loop carry the stop outward.
-                                if (stopfor)
-                                    break;
-                                _items = new List<GroupChildDto>();
-                                foreach (var item in CheckGroupsChildren(gc))
-                                {
-                                    //check user
-                                    if (item.ChildType == GroupChildTypeEnum.User)
-                                    {
-                                        if (userId == item.Id)
-                                        {
-                                            if (!workflowTimestampsToRemove.Contains(timestamp))
-                                                workflowTimestampsToRemove.Add(timestamp);
-                                            stopfor = true;
-                                            break;
-                                        }
-                                    }
-
-                                    if (item.ChildType == GroupChildTypeEnum.LocalGroup)
-                                    {
-                                        if (userId == item.Id)
-                                        {
-                                            if (!workflowTimestampsToRemove.Contains(timestamp))
-                                                workflowTimestampsToRemove.Add(timestamp);
-                                            stopfor = true;
-                                            break;
-                                        }
-                                    }
-
-                                    //check AD Group
-                                    if (item.ChildType == GroupChildTypeEnum.ADGroup)
-                                    {
-                                        bool isUserInGroup = false;
-                                        if (!cachedChecks.ContainsKey(userName + item.Identifier + domain + item.Domain))
-                                        {
-                                            bool isInGroup = await IsUserInGroup(userName, item.Identifier, domain, true, item.Domain, null, null);
-                                            cachedChecks.Add(userName + item.Identifier + domain + item.Domain, isInGroup);
-                                            isUserInGroup = isInGroup;
-                                        }
-                                        else
-                                        {
-                                            isUserInGroup = cachedChecks[userName + item.Identifier + domain + item.Domain];
-                                        }
-
-                                        if (isUserInGroup)
-                                        {
-                                            if (!workflowTimestampsToRemove.Contains(timestamp))
-                                                workflowTimestampsToRemove.Add(timestamp);
-                                            stopfor = true;
-                                            break;
-                                        }
-                                    }
-
-                                    //check Azure AD Group
-                                    if (item.ChildType == GroupChildTypeEnum.AzureADGroup)
-                                    {
-                                        bool isUserInGroup = false;
-                                        if (!cachedChecks.ContainsKey(userName + item.Identifier + domain + item.Domain))
-                                        {
-                                            bool isInGroup = await IsUserInGroup(userName, item.Identifier, domain, true, item.Domain, null, null);
-                                            cachedChecks.Add(userName + item.Identifier + domain + item.Domain, isInGroup);
-                                            isUserInGroup = isInGroup;
-                                        }
-                                        else
-                                        {
-                                            isUserInGroup = cachedChecks[userName + item.Identifier + domain + item.Domain];
-                                        }
-
-                                        if (isUserInGroup)
-                                        {
-                                            if (!workflowTimestampsToRemove.Contains(timestamp))
-                                                workflowTimestampsToRemove.Add(timestamp);
-                                            stopfor = true;
-                                            break;
-                                        }
-                                    }
-                                }
-                            }
-
-                            if (stopfor)
-                                break;
-                        }
-                    }
-                }
-
-                // Steps the user is not linked to are dropped; an empty list means no match.
-                return workflowTimestampsToRemove;
-            }
-            catch (Exception ex)
-            {
-                await _loggingService.LogException("GetTimestampsForCategAsync()", ex);
-                throw ex;
-            }
-        }
+#endif
 
         /// <summary>
         /// Gets all timestamps of a workflowschema the user may see; admins see all of them
@@ -791,7 +569,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 // group seen in both is looked up once.
                 Dictionary<string, bool> cachedChecks = new Dictionary<string, bool>();
                 // Admin rights come from membership in any group whose GroupType is Admins.
-                IEnumerable<GroupUserBaseDto> adminGroups = (await GetAllGroupsAsync(false)).Where(grp => (grp as GroupContainerDto).GroupType == GroupTypeEnum.Admins);
+                IEnumerable<GroupUserBaseDto> adminGroups = (await GetAllGroupsAsync(false)).Where(grp => (grp as GroupContainerDto).GroupType == GroupTypeEnum.AdminGroup);
                 bool isAdmin = false;
 
                 //check if the current user is an admin
@@ -822,7 +600,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                         }
 
                         //check Azure AD Group
-                        if (item.ChildType == GroupChildTypeEnum.AzureADGroup)
+                        if (item.ChildType == GroupChildTypeEnum.ExternalGroup)
                         {
                             bool isUserInGroup = false;
                             if (!cachedChecks.ContainsKey(userName + item.Identifier + domain + item.Domain))
@@ -844,7 +622,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                         }
 
                         //check AD Group
-                        if (item.ChildType == GroupChildTypeEnum.ADGroup)
+                        if (item.ChildType == GroupChildTypeEnum.Group)
                         {
                             bool isUserInGroup = false;
                             if (!cachedChecks.ContainsKey(userName + item.Identifier + domain + item.Domain))
@@ -927,7 +705,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             }
 
                             //check AD Group
-                            if (child.ChildType == GroupChildTypeEnum.ADGroup)
+                            if (child.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool isUserInGroup = false;
                                 if (!cachedChecks.ContainsKey(userName + child.Identifier + domain + child.Domain))
@@ -949,7 +727,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             }
 
                             //check Azure AD Group
-                            if (child.ChildType == GroupChildTypeEnum.AzureADGroup)
+                            if (child.ChildType == GroupChildTypeEnum.ExternalGroup)
                             {
                                 bool isUserInGroup = false;
                                 if (!cachedChecks.ContainsKey(userName + child.Identifier + domain + child.Domain))
@@ -1018,7 +796,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         }
 
                                         //check AD Group
-                                        if (item.ChildType == GroupChildTypeEnum.ADGroup)
+                                        if (item.ChildType == GroupChildTypeEnum.Group)
                                         {
                                             bool isUserInGroup = false;
                                             if (!cachedChecks.ContainsKey(userName + item.Identifier + domain + item.Domain))
@@ -1041,7 +819,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         }
 
                                         //check Azure AD Group
-                                        if (item.ChildType == GroupChildTypeEnum.AzureADGroup)
+                                        if (item.ChildType == GroupChildTypeEnum.ExternalGroup)
                                         {
                                             bool isUserInGroup = false;
                                             if (!cachedChecks.ContainsKey(userName + item.Identifier + domain + item.Domain))

@@ -28,7 +28,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 List<PermissionDto> permissionsForUser = new List<PermissionDto>();
 
                 // Super-admin status overrides every other check below.
-                var isSuperAdmin = await IsUserSuperAdmin(username, domain);
+                var isSuperAdmin = await IsUserSuperAdmin(username, domain, null);
 
                 // A permission is kept when the user belongs, directly or through nesting, to the
                 // permission's group. This runs for every permission even when the user is a
@@ -103,7 +103,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (gcd.ChildType == GroupChildTypeEnum.ADUser)
+                            else if (gcd.ChildType == GroupChildTypeEnum.User)
                             {
                                 if (userID == gcd.Id)
                                 {
@@ -114,7 +114,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (gcd.ChildType == GroupChildTypeEnum.ADGroup)
+                            else if (gcd.ChildType == GroupChildTypeEnum.Group)
                             {
                                 var check = false;
                                 // The key joins username, group identifier, user domain and group
@@ -142,7 +142,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (gcd.ChildType == GroupChildTypeEnum.Category)
+                            else if (gcd.ChildType == GroupChildTypeEnum.Group)
                             {
 
                                 // Category entries are checked as a directory group, with
@@ -182,7 +182,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 // Each group is reloaded by id and its children are expanded
                                 // through CheckGroupsChildren. A user nested inside a group
                                 // therefore matches, not only the group's top-level members.
-                                var realGroup = await GetGroupById(group.Id);
+                                var realGroup = await GetGroupById(group.Id, true);
 
                                 foreach (GroupUserBaseDto child in realGroup.Children)
                                 {
@@ -203,7 +203,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                                 }
                                             }
                                         }
-                                        else if (gcd.ChildType == GroupChildTypeEnum.ADUser)
+                                        else if (gcd.ChildType == GroupChildTypeEnum.User)
                                         {
                                             if (userID == gcd.Id)
                                             {
@@ -216,7 +216,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                                 }
                                             }
                                         }
-                                        else if (gcd.ChildType == GroupChildTypeEnum.ADGroup)
+                                        else if (gcd.ChildType == GroupChildTypeEnum.Group)
                                         {
 
                                             var check = false;
@@ -241,7 +241,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                                 }
                                             }
                                         }
-                                        else if (gcd.ChildType == GroupChildTypeEnum.Category)
+                                        else if (gcd.ChildType == GroupChildTypeEnum.Group)
                                         {
 
                                             var check = false;

@@ -89,7 +89,7 @@ namespace RALVIDOR.Flowster.UserManagementService {
                         // the dedup at the end removes the repeats.
                         foreach (GroupUserBaseDto child1 in group.Children) {
                             // Type == GroupChildDto
-                            if (child1.GetType() == typeof(GroupChildDto) && (child1 as GroupChildDto).ChildType == GroupChildTypeEnum.AZURE) {
+                            if (child1.GetType() == typeof(GroupChildDto) && (child1 as GroupChildDto).ChildType == GroupChildTypeEnum.ExternalUser) {
 
                                 if (await IsUserInGroup(null, (child1 as GroupChildDto).Identifier, null, true, (child1 as GroupChildDto).Domain, id, accessToken)) {
                                     visitedGroups.Add(group);
@@ -178,7 +178,7 @@ namespace RALVIDOR.Flowster.UserManagementService {
                 // The configured system administrator is matched case-insensitively and gets every
                 // runtime group, Linux ones included. The filter against runtimeGroups below keeps
                 // only Windows groups.
-                if (String.Compare((await _settingManagement.GetSettingValue(SettingEnum.SYSTEMADMIN)).ToLower(), fullUsername.ToLower(), true) == 0) {
+                if (String.Compare((await _settingManagement.GetSettingValue(SettingEnum.SuperAdmin)).ToLower(), fullUsername.ToLower(), true) == 0) {
                     allGroups = await GetRuntimeGroups();
                 } else {
                     List<GroupUserBaseDto> groups = await this.GetGroupsForUser(samAccount, true, domain);
@@ -186,7 +186,7 @@ namespace RALVIDOR.Flowster.UserManagementService {
                     // Cast throws if any returned group is not a GroupContainerDto. An
                     // ADMINISTRATOR group, whether matched directly or reached as a parent, grants
                     // all runtime groups.
-                    if (groups.Cast<GroupContainerDto>().Any(item => item.GroupType == GroupTypeEnum.ADMINISTRATOR)) {
+                    if (groups.Cast<GroupContainerDto>().Any(item => item.GroupType == GroupTypeEnum.AdminGroup)) {
                         allGroups = await GetRuntimeGroups();
                     } else {
 

@@ -14,7 +14,6 @@ using System.DirectoryServices;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System.ComponentModel.DataAnnotations;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Enums.ExecutionEngine;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using System.Threading.Tasks;
 using RALVIDOR.Helpers.Cryptography;
@@ -123,7 +122,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                         // including a subclass, is skipped.
                         if (i.GetType() == typeof(GroupChildDto))
                         {
-                            if ((i as GroupChildDto).ChildType == GroupChildTypeEnum.AD_GROUP)
+                            if ((i as GroupChildDto).ChildType == GroupChildTypeEnum.Group)
                             {
                                 var x = i as GroupChildDto;
                                 if (await IsUserInGroup(samAccount, x.Identifier, domain, true, x.Domain))
@@ -131,19 +130,19 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     return true;
                                 }
                             } 
-                            else if ((i as GroupChildDto).ChildType == GroupChildTypeEnum.AD_USER)
+                            else if ((i as GroupChildDto).ChildType == GroupChildTypeEnum.User)
                             {
                                 var x = i as GroupChildDto;
                                 if (x.Identifier.ToLower().Equals(samAccount.ToLower()) && x.Domain.ToLower().Equals(domain.ToLower()))
                                     return true;
                             }
-                            else if ((i as GroupChildDto).ChildType == GroupChildTypeEnum.EXTERNAL_USER)
+                            else if ((i as GroupChildDto).ChildType == GroupChildTypeEnum.ExternalUser)
                             {
                                 var x = i as GroupChildDto;
                                 if (x.Identifier.ToLower().Equals(samAccount.ToLower()) && x.Domain.ToLower().Equals(domain.ToLower()))
                                     return true;
                             } 
-                            else if ((i as GroupChildDto).ChildType == GroupChildTypeEnum.EXTERNAL_GROUP)
+                            else if ((i as GroupChildDto).ChildType == GroupChildTypeEnum.ExternalGroup)
                             {
                                 var gc = i as GroupChildDto;
                                 if (!await IsUserInGroup(samAccount, gc.Identifier, domain, true, gc.Domain))
@@ -331,7 +330,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 directoryEntry.Password = values.Password;
                 // CreateFilter wraps the name in wildcards, so this returns the display name of
                 // the first group whose sAMAccountName contains the value.
-                var filter = CreateFilter(true, (int)GroupChildTypeEnum.AD_GROUP, "sAmAccountName", sAmAccount);
+                var filter = CreateFilter(true, (int)GroupChildTypeEnum.Group, "sAmAccountName", sAmAccount);
                 directoryEntry.Filter = filter;
 
                 var entries = await GetDirectoryEntries(directoryEntry.Path, directoryEntry.Username, directoryEntry.Password, directoryEntry.Filter, directoryEntry.UseSSL);
@@ -355,8 +354,8 @@ namespace RALVIDOR.Flowster.UserManagementService
         {
             try
             {
-                var groupsExternal = _flowsterContext.GroupChild.Where(x => x.IdGroupChildType == (int)GroupChildTypeEnum.AD_USER).ToList();
-                var groupsAD = _flowsterContext.GroupChild.Where(x => x.IdGroupChildType == (int)GroupChildTypeEnum.AD_GROUP).ToList();
+                var groupsExternal = _flowsterContext.GroupChild.Where(x => x.IdGroupChildType == (int)GroupChildTypeEnum.User).ToList();
+                var groupsAD = _flowsterContext.GroupChild.Where(x => x.IdGroupChildType == (int)GroupChildTypeEnum.Group).ToList();
 
                 foreach (var item in groupsExternal)
                 {
@@ -464,32 +463,6 @@ namespace RALVIDOR.Flowster.UserManagementService
         }
 
         /// <summary>
-        /// Escapes the filter metacharacters backslash, star, both parentheses and NUL as a
-        /// backslash plus two hex digits, one character at a time. Example: "a*(b)" becomes
-        /// "a\2a\28b\29". Null or empty input is returned unchanged.
-        /// </summary>
-        private static string EscapeLdapFilterValue(string value)
-        {
-            if (string.IsNullOrEmpty(value))
-                return value;
-
-            var escaped = new System.Text.StringBuilder();
-            foreach (var c in value)
-            {
-                switch (c)
-                {
-                    case '\\': escaped.Append("\\5c"); break;
-                    case '*': escaped.Append("\\2a"); break;
-                    case '(': escaped.Append("\\28"); break;
-                    case ')': escaped.Append("\\29"); break;
-                    case '\0': escaped.Append("\\00"); break;
-                    default: escaped.Append(c); break;
-                }
-            }
-            return escaped.ToString();
-        }
-
-        /// <summary>
         /// Only the LDAP branch is inside the try. Errors on the machine path propagate instead of
         /// producing the placeholder text.
         /// </summary>
@@ -567,7 +540,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                     {
                         Identifier = splitted.Last(),
                         DisplayName = await GetAdditionalAccountInfo("displayName", splitted.Last(), splitted.First()),
-                        ChildType = GroupChildTypeEnum.AD_USER,
+                        ChildType = GroupChildTypeEnum.User,
                         Domain = splitted.First()
                     };
 

@@ -1,4 +1,3 @@
-using PermissionsManagement.Models;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using Microsoft.Extensions.Configuration;
 using System;
@@ -18,7 +17,6 @@ using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.AuthenticationService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Setting;
 using RALVIDOR.Flowster.UserManagementService.Extensions;
-using PeldeLorFramework.Enums.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;

@@ -216,7 +216,7 @@ public partial class UserManagementService
                 { 
                     // Only the VariableValue field type feeds Value. Other rows for the config are
                     // ignored.
-                    var translation = parameterConfigTranslations.Where(o => o.TranslationFieldType == TranslationFieldTypes.VariableValue).FirstOrDefault(); 
+                    var translation = parameterConfigTranslations.Where(o => o.TranslationFieldType == TranslationFieldTypes.DisplayName).FirstOrDefault(); 
                     
                     if (translation != null)
                     {

@@ -7,14 +7,11 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
-using RALVIDOR.Flowster.AuthenticationService.Enums;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
 using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
-using RALVIDOR.Flowster.UserManagementService.Exceptions;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 
 namespace RALVIDOR.Flowster.UserManagementService
@@ -278,9 +275,9 @@ namespace RALVIDOR.Flowster.UserManagementService
             {
                 var group = await _flowsterContext.GroupChild.FirstOrDefaultAsync(o => o.Identifier.ToLower() == identifier.ToLower() &&
                                                                                         o.Domain.ToLower() == domainName.ToLower() &&
-                                                                                        (o.GroupChildType.Type == GroupChildTypeEnum.GroupDomain.ToString() ||
-                                                                                        o.GroupChildType.Type == GroupChildTypeEnum.IndividualUserDomain.ToString() ||
-                                                                                        o.GroupChildType.Type == GroupChildTypeEnum.ExternalUserDomain.ToString()));
+                                                                                        (o.GroupChildType.Type == GroupChildTypeEnum.Group.ToString() ||
+                                                                                        o.GroupChildType.Type == GroupChildTypeEnum.User.ToString() ||
+                                                                                        o.GroupChildType.Type == GroupChildTypeEnum.ExternalUser.ToString()));
 
                 if (group != null)
                     return group.Id;
@@ -307,9 +304,9 @@ namespace RALVIDOR.Flowster.UserManagementService
                 var adUsers = await _flowsterContext.GroupChild
                     .AsNoTracking()
                     .Include(o => o.GroupChildType)
-                    .Where(o => (o.GroupChildType.Type == GroupChildTypeEnum.GroupDomain.ToString() ||
-                                o.GroupChildType.Type == GroupChildTypeEnum.IndividualUserDomain.ToString() ||
-                                o.GroupChildType.Type == GroupChildTypeEnum.ExternalUserDomain.ToString()) &&
+                    .Where(o => (o.GroupChildType.Type == GroupChildTypeEnum.Group.ToString() ||
+                                o.GroupChildType.Type == GroupChildTypeEnum.User.ToString() ||
+                                o.GroupChildType.Type == GroupChildTypeEnum.ExternalUser.ToString()) &&
                                 o.GroupChildMapping.Any())
                     .ToListAsync();
 

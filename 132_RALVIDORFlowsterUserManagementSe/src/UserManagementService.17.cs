@@ -64,7 +64,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             GroupChildDto gc = new GroupChildDto()
                             {
                                 Identifier = userMember.Name,
-                                ChildType = GroupChildTypeEnum.AdGroup,
+                                ChildType = GroupChildTypeEnum.Group,
                                 Domain = userMember.Domain
                             };
                             // Nested domain groups are expanded to their users, and each user is
@@ -264,34 +264,6 @@ namespace RALVIDOR.Flowster.UserManagementService
             }           
 
             return result;
-        }
-
-        /// <summary>
-        /// Escapes the characters that carry meaning in an LDAP filter, so a user name cannot alter
-        /// the query. For example, "a*(b)" becomes "a\2a\28b\29". Null or empty input is returned
-        /// unchanged.
-        /// </summary>
-        private static string EscapeLdapFilterValue(string value)
-        {
-            if (string.IsNullOrEmpty(value))
-            {
-                return value;
-            }
-
-            var escaped = new StringBuilder();
-            foreach (char c in value)
-            {
-                switch (c)
-                {
-                    case '\\': escaped.Append(@"\5c"); break;
-                    case '*': escaped.Append(@"\2a"); break;
-                    case '(': escaped.Append(@"\28"); break;
-                    case ')': escaped.Append(@"\29"); break;
-                    case '\0': escaped.Append(@"\00"); break;
-                    default: escaped.Append(c); break;
-                }
-            }
-            return escaped.ToString();
         }
 
         public void Dispose()

@@ -93,7 +93,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                     #endregion
 
                     // Super administrators skip the filtering and see every non-deleted category.
-                    if (!await IsUserSuperAdmin(groupChild.Identifier, groupChild.Domain))
+                    if (!await IsUserSuperAdmin(groupChild.Identifier, groupChild.Domain, null))
                     {
                         #region Second step: categories visible as the logged user
 

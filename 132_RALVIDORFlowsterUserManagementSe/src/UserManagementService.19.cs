@@ -7,17 +7,12 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
-using RALVIDOR.Flowster.FlowsterService.Utilities;
 using RALVIDOR.Flowster.LoggingService;
-using RALVIDOR.Flowster.MemberManagementService;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Configuration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Directory;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Utilities;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.AspNetCore.Http;
@@ -30,11 +25,8 @@ namespace RALVIDOR.Flowster.UserManagementService
 {
     public partial class UserManagementService : IUserManagementService, IDisposable
     {
-        /// <summary>
-        /// Synchronized takes a lock on this instance. In an async method it covers only the code
-        /// up to the first await that actually suspends, and the rest runs without the lock.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.Synchronized)]
+        // Left out of the build: written against classes that exist nowhere in the product (MemberManagementService, Config, _logger, category groups of GroupTypeEnum, WorkflowCategoryDto built from groups); no caller.
+#if LEFT_OUT_FOREIGN_MODEL
         public async Task<List<WorkflowCategoryDto>> GetCategoriesForUser(int userId, string userName, string domain,
             bool isAdmin)
         {
@@ -91,7 +83,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             // The id guard is on the case label, so a User or Userlist child with
                             // a different id matches no case and adds nothing.
                             case GroupChildTypeEnum.User when userId == child.Id:
-                            case GroupChildTypeEnum.Userlist when userId == child.Id:
+                            case GroupChildTypeEnum.LocalUser when userId == child.Id:
                                 // A new instance is compared each time, so duplicate suppression
                                 // depends on how WorkflowCategoryDto defines equality.
                                 if (categories.Contains(new WorkflowCategoryDto(gruppe, GroupContext)))
@@ -133,7 +125,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                                 break;
                             
-                            case GroupChildTypeEnum.LdapGroup:
+                            case GroupChildTypeEnum.Group:
                                 if (FlowsterMemoryCache.Get(userName +
                                         child.Identifier + domain + child.Domain) != null)
                                     isMember = FlowsterMemoryCache.Get<bool>(userName + 
@@ -177,9 +169,9 @@ namespace RALVIDOR.Flowster.UserManagementService
                 throw;
             }
         }
+#endif
         
-        [MethodImpl(MethodImplOptions.Synchronized)]
-        public async Task<List<WorkflowInfoElementDto>> GetInfoElementsForCategoryForUser(int categId,
+        public async Task<List<WorkflowInfoElementDto>> GetInfoElementsForCategoryByUser(int categId,
             int userId, string userName, string domain, bool isAdmin)
         {
             try
@@ -222,7 +214,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             switch (groupChild.ChildType)
                             {
                                 case GroupChildTypeEnum.User when userId == groupChild.Id:
-                                case GroupChildTypeEnum.Userlist when userId == groupChild.Id:
+                                case GroupChildTypeEnum.LocalUser when userId == groupChild.Id:
                                     if (elements.Contains(element))
                                         break;
                                     
@@ -254,7 +246,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                                     break;
                                 
-                                case GroupChildTypeEnum.LdapGroup:
+                                case GroupChildTypeEnum.ExternalGroup:
                                     bool isLdapMember;
 
                                     if (membershipCache.ContainsKey(userName + 
@@ -305,7 +297,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     switch (groupChild.ChildType)
                                     {
                                         case GroupChildTypeEnum.User when userId == groupChild.Id:
-                                        case GroupChildTypeEnum.Userlist when userId == groupChild.Id:
+                                        case GroupChildTypeEnum.LocalUser when userId == groupChild.Id:
                                             if (elements.Contains(element))
                                                 break;
                                             
@@ -336,7 +328,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                                             break;
                                         
-                                        case GroupChildTypeEnum.LdapGroup:
+                                        case GroupChildTypeEnum.ExternalGroup:
                                             bool isLdapMember;
 
                                             if (membershipCache.ContainsKey(userName + 

@@ -1,6 +1,4 @@
-using RALVIDOR.AD;
 using RALVIDOR.Flowster.AuthenticationService.Interfaces;
-using RALVIDOR.Flowster.AuthenticationService.Models;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
@@ -179,7 +177,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                     }
                     IQueryable<AdDomains> de = _flowsterContext.AdDomains.AsNoTracking();
                     List<AdDomains> foundDomains = de.Where(x => x.Name.ToLower().Contains(sentDomain.ToLower())).ToList();
-                    foreach (GroupChild group in allGroups.Where(us => us.GroupChildType.Type == GroupChildTypeEnum.Users.ToString()).ToList())
+                    foreach (GroupChild group in allGroups.Where(us => us.GroupChildType.Type == GroupChildTypeEnum.Group.ToString()).ToList())
                     {
                         foreach (AdDomains domBd in foundDomains)
                         {
@@ -206,7 +204,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                     {
                         return groupFound.Id;
                     }
-                    foreach (GroupChild group in groups.Where(us => us.GroupChildType.Type == GroupChildTypeEnum.Users.ToString()))
+                    foreach (GroupChild group in groups.Where(us => us.GroupChildType.Type == GroupChildTypeEnum.Group.ToString()))
                     {
                         if (groupsByUser == null)
                         {

@@ -1,18 +1,12 @@
-using AuthenticationService;
-using AuthenticationService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
-using RALVIDOR.Flowster.LoggingService.Abstract;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assessment;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common.User;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.SettingService;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
-using RALVIDOR.Flowster.UserManagementService.Helpers;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Graph;
@@ -29,7 +23,7 @@ namespace RALVIDOR.Flowster.UserManagementService
     public partial class UserManagementService : IUserManagementService, IDisposable
     {
         [Obsolete]
-        public async Task<(List<GroupChildDto>, List<GroupContainerDto>)> GetUsersRightsByTimestamp(int timestampId)
+        public async Task<(List<GroupChildDto>, List<GroupContainerDto>)> GetRightsForTimestamp(int timestampId)
         {
             try
             {

@@ -18,7 +18,7 @@ namespace RALVIDOR.Flowster.UserManagementService
         ///  reads the default timestamps of a category that the user has access to
         /// </summary>
         /// <returns>accessible timestamps, translated into the user's language</returns>
-        public async Task<List<WorkflowTimestampDto>> GetTimestampsForCategAsync2(int categId, bool isDefault, int userId, bool isAdmin, bool getAllTimeStamps, bool loadAllProps, string userName, string domain, List<string> groupsByUser = null)
+        public async Task<List<WorkflowTimestampDto>> GetTimestampsForCategAsync2(int categId, int userId, string userName, string domain, bool loadAllProps = false, bool isAdmin = false, List<string> groupsByUser = null)
         {
             List<WorkflowTimestampDto> timestamps;
             try
@@ -82,7 +82,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                     foreach (var member in item.Users)
                     {
                         // Both flowster and user entries grant access when their Id equals userId.
-                        if (member.ChildType == GroupChildTypeEnum.flowster && userId == ((GroupUserBaseDto)member).Id)
+                        if (member.ChildType == GroupChildTypeEnum.LocalUser && userId == ((GroupUserBaseDto)member).Id)
                         {
                             if (!timestamps.Contains(item))
                             {
@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 break;
                             }
                         }
-                        else if (member.ChildType == GroupChildTypeEnum.user && userId == ((GroupUserBaseDto)member).Id)
+                        else if (member.ChildType == GroupChildTypeEnum.User && userId == ((GroupUserBaseDto)member).Id)
                         {
                             if (!timestamps.Contains(item))
                             {
@@ -98,7 +98,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 break;
                             }
                         }
-                        else if (member.ChildType == GroupChildTypeEnum.adGroup)
+                        else if (member.ChildType == GroupChildTypeEnum.Group)
                         {
                             bool isInGroup = false;
                             // Cache key is userName, group identifier, user domain and group
@@ -138,7 +138,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 break;
                             }
                         }
-                        else if (member.ChildType == GroupChildTypeEnum.azureAdGroup)
+                        else if (member.ChildType == GroupChildTypeEnum.ExternalGroup)
                         {
                             // Cloud groups share the preloaded list, the cache and the fallback
                             // with directory groups. They are matched by the same
@@ -191,7 +191,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             _items = new List<GroupChildDto>();
                             foreach (var subChild in CheckGroupsChildren(groupChild))
                             {
-                                if (subChild.ChildType == GroupChildTypeEnum.flowster && userId == ((GroupUserBaseDto)subChild).Id)
+                                if (subChild.ChildType == GroupChildTypeEnum.LocalUser && userId == ((GroupUserBaseDto)subChild).Id)
                                 {
                                     if (!timestamps.Contains(item))
                                     {
@@ -200,7 +200,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         break;
                                     }
                                 }
-                                else if (subChild.ChildType == GroupChildTypeEnum.user && userId == ((GroupUserBaseDto)subChild).Id)
+                                else if (subChild.ChildType == GroupChildTypeEnum.User && userId == ((GroupUserBaseDto)subChild).Id)
                                 {
                                     if (!timestamps.Contains(item))
                                     {
@@ -209,7 +209,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         break;
                                     }
                                 }
-                                else if (subChild.ChildType == GroupChildTypeEnum.adGroup)
+                                else if (subChild.ChildType == GroupChildTypeEnum.Group)
                                 {
                                     bool isInGroup = false;
                                     if (groupByUserInGroup.ContainsKey(userName + $"{subChild.Identifier}" + domain + $"{subChild.Domain}")) isInGroup = groupByUserInGroup[userName + $"{subChild.Identifier}" + domain + $"{subChild.Domain}"];
@@ -239,7 +239,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         break;
                                     }
                                 }
-                                else if (subChild.ChildType == GroupChildTypeEnum.azureAdGroup)
+                                else if (subChild.ChildType == GroupChildTypeEnum.ExternalGroup)
                                 {
                                     bool isInGroup = false;
                                     if (groupByUserInGroup.ContainsKey(userName + $"{subChild.Identifier}" + domain + $"{subChild.Domain}")) isInGroup = groupByUserInGroup[userName + $"{subChild.Identifier}" + domain + $"{subChild.Domain}"];

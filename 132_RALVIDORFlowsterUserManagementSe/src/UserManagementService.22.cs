@@ -51,13 +51,13 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                         switch (curr.ChildType)
                         {
-                            case GroupChildTypeEnum.AzureUser when userId == curr.Id:
+                            case GroupChildTypeEnum.ExternalUser when userId == curr.Id:
                                 // aktualny user sa nachadza v grupe skupin
                                 userCanUseGroup = true;
                                 // This break leaves only the switch. The check after the switch
                                 // ends the member loop.
                                 break;
-                            case GroupChildTypeEnum.ActiveDirectoryGroup:
+                            case GroupChildTypeEnum.Group:
                             {
                                 var canUseAdGroup = cached.ContainsKey(userName + curr.Identifier + domain + curr.Domain) ? (bool) cached[userName + curr.Identifier + domain + curr.Domain] : await IsUserInGroup(userName, curr.Identifier, domain, true, curr.Domain);
                                 if (!cached.ContainsKey(userName + curr.Identifier + domain + curr.Domain))
@@ -70,7 +70,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             // Directory users go through the same membership call and key as
                             // directory groups, so a user entry and a group entry with equal
                             // identifier and domain share one cached answer.
-                            case GroupChildTypeEnum.ActiveDirectoryUser:
+                            case GroupChildTypeEnum.User:
                             {
                                 var canUseAdUser = cached.ContainsKey(userName + curr.Identifier + domain + curr.Domain)
                                     ? (bool) cached[userName + curr.Identifier + domain + curr.Domain]
@@ -149,7 +149,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             }
                         }
 
-                        if (curre.ChildType == GroupChildTypeEnum.AzureUser && userId == curre.Id)
+                        if (curre.ChildType == GroupChildTypeEnum.ExternalUser && userId == curre.Id)
                         {
                             if (!retVal.Contains(def))
                             {
@@ -158,7 +158,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             }
                         }
 
-                        if (curre.ChildType == GroupChildTypeEnum.ActiveDirectoryGroup)
+                        if (curre.ChildType == GroupChildTypeEnum.Group)
                         {
                             var canUseAdGroup = cached.ContainsKey(userName + curre.Identifier + domain + curre.Domain)
                                 ? (bool) cached[userName + curre.Identifier + domain + curre.Domain]
@@ -172,7 +172,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 break;
                             }
                         }
-                        else if (curre.ChildType == GroupChildTypeEnum.ActiveDirectoryUser)
+                        else if (curre.ChildType == GroupChildTypeEnum.User)
                         {
                             var canUseAdUser = cached.ContainsKey(userName + curre.Identifier + domain + curre.Domain)
                                 ? (bool) cached[userName + curre.Identifier + domain + curre.Domain]
@@ -222,7 +222,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         break;
                                     }
                                 }
-                                else if (curre.ChildType == GroupChildTypeEnum.AzureUser && userId == curre.Id)
+                                else if (curre.ChildType == GroupChildTypeEnum.ExternalUser && userId == curre.Id)
                                 {
                                     // aktualny user sa nachadza v grupe skupin
                                     if (!retVal.Contains(def))
@@ -232,7 +232,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         break;
                                     }
                                 }
-                                else if (curre.ChildType == GroupChildTypeEnum.ActiveDirectoryGroup)
+                                else if (curre.ChildType == GroupChildTypeEnum.Group)
                                 {
                                     var canUseAdGroup = cached.ContainsKey(userName + curre.Identifier + domain + curre.Domain)
                                         ? (bool) cached[userName + curre.Identifier + domain + curre.Domain]
@@ -251,7 +251,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         }
                                     }
                                 }
-                                else if (curre.ChildType == GroupChildTypeEnum.ActiveDirectoryUser)
+                                else if (curre.ChildType == GroupChildTypeEnum.User)
                                 {
                                     var canUseAdUser = cached.ContainsKey(userName + curre.Identifier + domain + curre.Domain)
                                         ? (bool) cached[userName + curre.Identifier + domain + curre.Domain]

@@ -1,18 +1,13 @@
 namespace RALVIDOR.Flowster.UserManagementService
 {
     using RALVIDOR.Flowster.AuthenticationService.Interfaces;
-    using RALVIDOR.Flowster.AuthenticationService.Models;
     using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
-    using RALVIDOR.Flowster.DAL.DtoLibrary.Context;
     using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
     using RALVIDOR.Flowster.DAL.TenantLibrary;
     using RALVIDOR.Flowster.LoggingService.Interfaces;
     using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Microsoft;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Settings;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Flowster.SettingService.Interfaces;
     using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
@@ -27,7 +22,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
     public partial class UserManagementService : IUserManagementService
     {
-        private async Task<List<WorkflowCategoryDto>> GetWorkflowCategoriesForUserStaging(string username, string domain, bool isAdmin)
+        public async Task<List<WorkflowCategoryDto>> GetWorkflowCategoriesForUserStaging(string username, string domain, bool isAdmin, int? userID)
         {
             try
             {
@@ -70,7 +65,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                         // Filtering runs in memory, so an admin without matching permissions gets
                         // an empty list.
-                        response = response.Where(x => categoriesToShow.Contains(x.Id)).ToList();
+                        response = response.Where(x => categoriesToShow.Contains(x.IdCategory)).ToList();
                     }
                 }
 

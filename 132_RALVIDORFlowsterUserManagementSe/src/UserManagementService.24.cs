@@ -1,35 +1,20 @@
 using RALVIDOR.Flowster.AuthenticationService.Interfaces;
-using CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Messages.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Admin;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.Group;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.LockedForEdit;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.RoleActions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Utilities;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.UserManagementService.Extensions;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using LoggingService.Interfaces;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Graph;
-using PermissionsManagementService.Interfaces;
-using RestApi.Infrastructure;
-using RestApi.Infrastructure.Models;
-using SettingService.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using System.Linq;
-using System.Linq.Dynamic.Core;
 using System.Security.Principal;
 using System.Threading.Tasks;
-using TenantsManagementService.Interfaces;
 
 namespace RALVIDOR.Flowster.UserManagementService
 {
@@ -88,7 +73,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                         }
 
                         // This filter runs in memory on the categories already loaded above.
-                        getCategories = getCategories.Where(w => getCategoryToShow.Contains(w.Id)).ToList();
+                        getCategories = getCategories.Where(w => getCategoryToShow.Contains(w.IdCategory)).ToList();
                     }
                 }
 

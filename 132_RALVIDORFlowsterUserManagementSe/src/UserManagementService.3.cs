@@ -138,14 +138,14 @@ namespace RALVIDOR.Flowster.UserManagementService
                             return true;
                         }
                     }
-                    if (item.GroupChildType.Type == GroupChildTypeEnum.DomainUser.ToString()) {
+                    if (item.GroupChildType.Type == GroupChildTypeEnum.User.ToString()) {
                         if (item.Identifier.ToLower() == user.ToLower() && item.Domain.ToLower() == domain.ToLower()) {
                             return true;
                         }
                     }
                     // Domain groups are always resolved through IsUserInGroup, even when the AD
                     // group list is filled.
-                    if (item.GroupChildType.Type == GroupChildTypeEnum.DomainGroup.ToString())
+                    if (item.GroupChildType.Type == GroupChildTypeEnum.Group.ToString())
                     {
                         if (await IsUserInGroup(user, item.Identifier, domain, true, item.Domain, externalId, externalToken))
                         {
@@ -172,14 +172,14 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 return true;
                             }
                         }
-                        if (child.ChildType == GroupChildTypeEnum.DomainUser)
+                        if (child.ChildType == GroupChildTypeEnum.User)
                         {
                             if (child.Identifier.ToLower() == user.ToLower() && child.Domain.ToLower() == domain.ToLower())
                             {
                                 return true;
                             }
                         }
-                        if (child.ChildType == GroupChildTypeEnum.DomainGroup)
+                        if (child.ChildType == GroupChildTypeEnum.Group)
                         {
                             // A domain group falls back to a live lookup when the list does not
                             // contain it. A plain group (below) does that only when the list is
@@ -268,10 +268,16 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 // The token is built as SHA256hex(SHA256hex(secret) + PASSWORD).
                                 // The password is upper-cased, so its case does not matter. The
                                 // stored token must be upper-case hex to compare equal.
+#if RESTAPI_ENCRYPTION
                                 string powerHash = sha256encrypt(Decrypt.WithAES(RestAPIEncryption.getGuid(Globals.GetString(Globals.lsb)), Globals.GetString(Globals.lsb)));
                                 powerHash += pass;
                                 powerHash = sha256encrypt(powerHash);
                                 return user.RestApitoken == powerHash;
+#else
+                                // RestAPIEncryption (the hidden secret holder the token is built from) exists
+                                // nowhere in the product, so no token can be verified and the check refuses.
+                                return false;
+#endif
                             }
                         }
                     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Text;
 using System.Threading.Tasks;
-using RALVIDOR.APIServices;
 using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Setting;
 using Microsoft.Extensions.Configuration;

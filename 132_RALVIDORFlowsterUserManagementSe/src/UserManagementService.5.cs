@@ -211,13 +211,13 @@ namespace RALVIDOR.Flowster.UserManagementService
                 {
                     switch (user.IdGroupChildType)
                     {
-                        case (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.ADUser:
-                            dbGroups = dbGroups.Where(o => o.IdGroupChildType == (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.ADGroup);
+                        case (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.User:
+                            dbGroups = dbGroups.Where(o => o.IdGroupChildType == (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.Group);
                             break;
-                        case (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.IamUser:
-                            dbGroups = dbGroups.Where(o => o.IdGroupChildType == (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.IamGroup);
+                        case (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalUser:
+                            dbGroups = dbGroups.Where(o => o.IdGroupChildType == (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalGroup);
                             break;
-                        case (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.WindowsUser:
+                        case (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.LocalUser:
                             dbGroups = dbGroups.Where(o => o.IdGroupChildType == (int)RestApi.Infrastructure.Enums.GroupChildTypeEnum.LocalGroup);
                             break;
                     }

@@ -4,11 +4,9 @@ using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.AuthenticationService.Features;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.TenantsManagementService.Interfaces;
@@ -61,7 +59,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             {
                                 return true;
                             }
-                            else if (childToCheck.ChildType == GroupChildTypeEnum.AD_User && await IsUserInGroup(account,
+                            else if (childToCheck.ChildType == GroupChildTypeEnum.User && await IsUserInGroup(account,
                                                                              childToCheck.Identifier,
                                                                              domain,
                                                                              true,
@@ -70,17 +68,17 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 return true;
                             }
                         }
-                        else if (selectedChild.IdGroupChildType == 2 && (childToCheck.ChildType == GroupChildTypeEnum.AD_User && selectedChild.Id == childToCheck.Id))
+                        else if (selectedChild.IdGroupChildType == 2 && (childToCheck.ChildType == GroupChildTypeEnum.User && selectedChild.Id == childToCheck.Id))
                         {
                             return true;
                         }
                         else if (selectedChild.IdGroupChildType == 3)
                         {
-                            if (childToCheck.ChildType == GroupChildTypeEnum.AD_Group && selectedChild.Id == childToCheck.Id)
+                            if (childToCheck.ChildType == GroupChildTypeEnum.Group && selectedChild.Id == childToCheck.Id)
                             {
                                 return true;
                             }
-                            else if (childToCheck.ChildType == GroupChildTypeEnum.External_User && await IsUserInGroup(account,
+                            else if (childToCheck.ChildType == GroupChildTypeEnum.ExternalUser && await IsUserInGroup(account,
                                                                             childToCheck.Identifier,
                                                                             domain,
                                                                             true,
@@ -89,7 +87,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 return true;
                             }
                         }
-                        else if (selectedChild.IdGroupChildType == 4 && (childToCheck.ChildType == GroupChildTypeEnum.External_User && selectedChild.Id == childToCheck.Id))
+                        else if (selectedChild.IdGroupChildType == 4 && (childToCheck.ChildType == GroupChildTypeEnum.ExternalUser && selectedChild.Id == childToCheck.Id))
                         {
                             return true;
                         }
@@ -107,7 +105,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                             {
                                 return true;
                             }
-                            else if (childToCheck.ChildType == GroupChildTypeEnum.AD_User && await IsUserInGroup(account,
+                            else if (childToCheck.ChildType == GroupChildTypeEnum.User && await IsUserInGroup(account,
                                                                             childToCheck.Identifier,
                                                                             domain,
                                                                             true,
@@ -117,18 +115,18 @@ namespace RALVIDOR.Flowster.UserManagementService
                             }
 
                         }
-                        else if ((GroupChildTypeEnum)Enum.Parse(typeof(GroupChildTypeEnum), selectedChild.GroupChildType.Type) == GroupChildTypeEnum.AD_User &&
-                            (childToCheck.ChildType == GroupChildTypeEnum.AD_User && selectedChild.Id == childToCheck.Id))
+                        else if ((GroupChildTypeEnum)Enum.Parse(typeof(GroupChildTypeEnum), selectedChild.GroupChildType.Type) == GroupChildTypeEnum.User &&
+                            (childToCheck.ChildType == GroupChildTypeEnum.User && selectedChild.Id == childToCheck.Id))
                         {
                             return true;
                         }
-                        else if ((GroupChildTypeEnum)Enum.Parse(typeof(GroupChildTypeEnum), selectedChild.GroupChildType.Type) == GroupChildTypeEnum.AD_Group)
+                        else if ((GroupChildTypeEnum)Enum.Parse(typeof(GroupChildTypeEnum), selectedChild.GroupChildType.Type) == GroupChildTypeEnum.Group)
                         {
-                            if (childToCheck.ChildType == GroupChildTypeEnum.AD_Group && selectedChild.Id == childToCheck.Id)
+                            if (childToCheck.ChildType == GroupChildTypeEnum.Group && selectedChild.Id == childToCheck.Id)
                             {
                                 return true;
                             }
-                            else if (childToCheck.ChildType == GroupChildTypeEnum.External_User && await IsUserInGroup(account,
+                            else if (childToCheck.ChildType == GroupChildTypeEnum.ExternalUser && await IsUserInGroup(account,
                                                                             childToCheck.Identifier,
                                                                             domain,
                                                                             true,
@@ -137,8 +135,8 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 return true;
                             }
                         }
-                        else if ((GroupChildTypeEnum)Enum.Parse(typeof(GroupChildTypeEnum), selectedChild.GroupChildType.Type) == GroupChildTypeEnum.External_User &&
-                            (childToCheck.ChildType == GroupChildTypeEnum.External_User && selectedChild.Id == childToCheck.Id))
+                        else if ((GroupChildTypeEnum)Enum.Parse(typeof(GroupChildTypeEnum), selectedChild.GroupChildType.Type) == GroupChildTypeEnum.ExternalUser &&
+                            (childToCheck.ChildType == GroupChildTypeEnum.ExternalUser && selectedChild.Id == childToCheck.Id))
                         {
                             return true;
                         }
@@ -215,8 +213,8 @@ namespace RALVIDOR.Flowster.UserManagementService
                             return true;
                         }
                     }
-                    else if ((GroupChildTypeEnum)Enum.Parse(typeof(GroupChildTypeEnum), selectedChild.GroupChildType.Type) == GroupChildTypeEnum.AD_User &&
-                        (childToCheck.ChildType == GroupChildTypeEnum.AD_User && selectedChild.Id == childToCheck.Id))
+                    else if ((GroupChildTypeEnum)Enum.Parse(typeof(GroupChildTypeEnum), selectedChild.GroupChildType.Type) == GroupChildTypeEnum.User &&
+                        (childToCheck.ChildType == GroupChildTypeEnum.User && selectedChild.Id == childToCheck.Id))
                     {
                         return true;
                     }
@@ -305,7 +303,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 // Group.Type is stored as the enum name string, so the filter compares against
                 // ToString().
                 var groups = await _flowsterContext.Group.AsNoTracking()
-                                                   .Where(g => g.Type.Equals(GroupTypeEnum.FlowsterUMAdmin.ToString()))
+                                                   .Where(g => g.Type.Equals(GroupTypeEnum.AdminGroup.ToString()))
                                                    .ToListAsync();
 
 

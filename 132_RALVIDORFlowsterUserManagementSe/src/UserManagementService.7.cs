@@ -1,4 +1,3 @@
-using Extensions;
 using RALVIDOR.Flowster.AuthenticationService.Interfaces;
 using RALVIDOR.Flowster.CompatibilityManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
@@ -381,7 +380,7 @@ namespace RALVIDOR.Flowster.UserManagementService
         {
             try
             {
-                var groupEntity = new Group()
+                var groupEntity = new DAL.DtoLibrary.Database.Group()
                 {
                     ParentId = root.IdParent,
                     Name = root.Name,
@@ -458,7 +457,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 // Creates a top-level group (ParentId 0). Only the first user found under the
                 // first admin group is mapped into it. True is returned even when no admin group
                 // or user exists.
-                var groupEntity = new Group()
+                var groupEntity = new DAL.DtoLibrary.Database.Group()
                 {
                     ParentId = 0,
                     Name = userGroup,

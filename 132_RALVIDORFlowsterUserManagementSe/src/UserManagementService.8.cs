@@ -8,7 +8,6 @@ using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;

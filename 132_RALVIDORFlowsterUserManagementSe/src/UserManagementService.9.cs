@@ -17,14 +17,9 @@ using System.Net.Http.Headers;
 
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Compatibility;
-using RALVIDOR.Flowster.ConfigModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Template;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
 using System.DirectoryServices.AccountManagement;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Tenant;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.GraphApiLibrary;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 
 
@@ -238,6 +233,35 @@ namespace RALVIDOR.Flowster.UserManagementService
         }
 
         /// <summary>
+        /// True when the user is a member of an administration group: its GroupChild id (given, or
+        /// found from externalId) is among the members, or it belongs to a directory or external
+        /// group among them. A non-empty groupsByUser ("domain\identifier" entries) decides group
+        /// membership alone; otherwise IsUserInGroup asks the directory or Graph.
+        /// </summary>
+        private async Task<bool> IsAdminInGroups(string sAMAccount = null, string domain = null, string externalId = null, string accessToken = null, List<string> groupsByUser = null, int? id = null)
+        {
+            if (id == null && !string.IsNullOrEmpty(externalId))
+                id = await GetGroupChildIdForExternalUser(externalId);
+            foreach (GroupContainerDto group in await GetAdminGroups())
+            {
+                _items = new List<GroupChildDto>();
+                foreach (GroupChildDto child in CheckGroupsChildren(group))
+                {
+                    if (child.Id == id)
+                        return true;
+                    if (child.ChildType != GroupChildTypeEnum.Group && child.ChildType != GroupChildTypeEnum.ExternalGroup)
+                        continue;
+                    bool isInGroup = groupsByUser != null && groupsByUser.Count > 0
+                        ? groupsByUser.Contains(child.Domain + @"\" + child.Identifier, StringComparer.OrdinalIgnoreCase)
+                        : await IsUserInGroup(sAMAccount, child.Identifier, domain, true, child.Domain, externalId, accessToken);
+                    if (isInGroup)
+                        return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Only the root group (id 1) and its direct children count as super-admin groups, and
         /// deeper containers return false. Any error is logged and yields false.
         /// </summary>
@@ -276,13 +300,13 @@ namespace RALVIDOR.Flowster.UserManagementService
                     // GroupContainerDto match neither branch and are skipped.
                     if (child.GetType() == typeof(GroupChildDto))
                     {
-                        if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.ADGroup)
+                        if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.Group)
                         {
                             GroupChildDto adGroup = (child as GroupChildDto);
                             if (await IsUserInGroup(sAMAccount, adGroup.Identifier, domain, true, adGroup.Domain,null,null))
                                 return true;
                         }
-                        else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.ADUser ||
+                        else if ((child as GroupChildDto).ChildType == GroupChildTypeEnum.User ||
                             (child as GroupChildDto).ChildType == GroupChildTypeEnum.LocalUser)
                         {
                             GroupChildDto adUser = (child as GroupChildDto);
@@ -405,13 +429,13 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                     if (isAdmin)
                     {
-                        // Admins get the admin tree, which is not given userID, groupByUser or
-                        // permissions.
-                        result = await WorkflowService.GetAdminCategoryTree(exportFlows, null, string.Empty, domain, identifier: username);
+                        // Admins get every category, narrowed by permissions unless they are super
+                        // admin; groupByUser is not passed.
+                        result = await GetCategoriesForUserAsync(userID, username, domain, null, isAdmin: true, permissions: permissions);
                     }
                     else
                     {
-                        result = await WorkflowService.GetMemberCategoryTreeNew(exportFlows, null, string.Empty, domain, username, userID, groupByUser,  permissions);
+                        result = await GetCategoriesForUserAsync(userID, username, domain, null, isAdmin: false, groupByUser: groupByUser, permissions: permissions);
                     }
                 }
                 // MTime isn't populated for intermediary folders where WfTimestamp doesn't exist on first level folders
@@ -490,8 +514,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 var exportFlows = _flowsterContext.Category.AsNoTracking().ToArray();
 
                 if (exportFlows.Any())
-                    result = await WorkflowService
-                        .GetMemberCategoryTreeStagingMeth(exportFlows, parentName, domain, username, userID);
+                    result = await GetWorkflowCategoriesForUserStaging(parentName, username, domain, isAdmin);
             }
             catch (Exception ex)
             {

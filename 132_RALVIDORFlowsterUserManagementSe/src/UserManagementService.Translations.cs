@@ -127,7 +127,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                                                                               .ToListAsync();
                     if (_translations.Count() > 0)
                     {
-                        WfParameterConfigTranslation _translationDefaultValue = _translations.Where(o => o.TranslationFieldType == TranslationFieldTypes.Value).FirstOrDefault();
+                        WfParameterConfigTranslation _translationDefaultValue = _translations.Where(o => o.TranslationFieldType == TranslationFieldTypes.DisplayName).FirstOrDefault();
                         if (_translationDefaultValue != null)
                             obj.Value = _translationDefaultValue.TranslationValue;
                     }

@@ -20,7 +20,6 @@ using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using System.Security.Principal;
 using System.Data;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
@@ -229,31 +228,6 @@ namespace RALVIDOR.Flowster.UserManagementService
                 _loggingService.LogException("ExtractDCPart()", ex);
                 return "";
                 }
-            }
-        /// <summary>
-        /// Each filter metacharacter becomes a backslash and its two hex digits, so the value can
-        /// only match literally. For example, "a*(b)" becomes "a\2a\28b\29". Characters are handled
-        /// one at a time, so a backslash added here is never escaped again. Null and empty values
-        /// come back unchanged.
-        /// </summary>
-        private static string EscapeLdapFilterValue(string value)
-            {
-            if (string.IsNullOrEmpty(value))
-                return value;
-            StringBuilder escaped = new StringBuilder();
-            foreach (char c in value)
-                {
-                switch (c)
-                    {
-                    case '\\': escaped.Append("\\5c"); break;
-                    case '*': escaped.Append("\\2a"); break;
-                    case '(': escaped.Append("\\28"); break;
-                    case ')': escaped.Append("\\29"); break;
-                    case '\0': escaped.Append("\\00"); break;
-                    default: escaped.Append(c); break;
-                    }
-                }
-            return escaped.ToString();
             }
         public async Task<Dictionary<string, string>> SearchActiveDirectory(string filter, string objectType, string ldap)
             {

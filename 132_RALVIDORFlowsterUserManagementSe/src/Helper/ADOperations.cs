@@ -1,6 +1,5 @@
 using RALVIDOR.Flowster.AuthenticationService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using LoggingService.Interfaces;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Primitives;
 using System;

@@ -281,13 +281,12 @@ namespace RALVIDOR.Flowster.UserManagementService.Interfaces
         Task<(List<GroupChildDto> Users, List<GroupContainerDto> Groups)> GetRightsForInfoElement(int infoId);
 
         /// <summary>
-        /// The tuple elements carry no names, so the meaning of the int and the bool is fixed only
-        /// by the implementation. Keep this method and SaveInfoElementUserRights in step when
-        /// either changes.
+        /// Each tuple is a user or group id and whether it is a group. Keep this method and
+        /// SaveInfoElementUserRights in step when either changes.
         /// </summary>
-        Task<bool> SaveWorkflowUserRights(int timestampId, List<(int, bool)> userAndGroupIds);
+        Task<bool> SaveWorkflowUserRights(int timestampId, List<(int userAndGroupId, bool isGroup)> userAndGroupIds);
 
-        Task<bool> SaveInfoElementUserRights(int infoId, List<(int, bool)> userAndGroupIds);
+        Task<bool> SaveInfoElementUserRights(int infoId, List<(int userAndGroupId, bool isGroup)> userAndGroupIds);
 
         Task<bool> CheckOldRestApiUser(string username, string domain, string clientHash, string password);
 

@@ -1,7 +1,6 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.PermissionsManagementService.Constants;
 using RALVIDOR.Flowster.PermissionsManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
@@ -20,9 +19,7 @@ using System.Security.Principal;
 using System.Threading.Tasks;
 using DirectoryEntry = System.DirectoryServices.DirectoryEntry;
 using AuthenticationTypes = System.DirectoryServices.AuthenticationTypes;
-using RALVIDOR.Flowster.UserManagementService.Constants.Resources;
 using Microsoft.Extensions.Configuration;
-using RALVIDOR.Flowster.CompatibilityManagementService.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.UserLanguageDtos;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
@@ -191,7 +188,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                     if (trans.Count() > 0)
                     {
-                        var title = trans.Where(o => o.TranslationFieldType == TranslationFieldTypes.Title).FirstOrDefault();
+                        var title = trans.Where(o => o.TranslationFieldType == TranslationFieldTypes.Name).FirstOrDefault();
                         if (title != null)
                         {
                             obj.Name = title.TranslationValue;

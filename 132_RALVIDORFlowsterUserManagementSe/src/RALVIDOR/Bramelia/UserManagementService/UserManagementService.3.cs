@@ -213,7 +213,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.Role)
+                            else if (user.ChildType == GroupChildTypeEnum.LocalUser)
                             {
                                 if (((GroupUserBaseDto)user).Id == userID)
                                 {
@@ -236,7 +236,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 }
 
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.ADUser)
+                            else if (user.ChildType == GroupChildTypeEnum.User)
                             {
                                 bool isUser = false;
 
@@ -298,7 +298,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.ADGroup)
+                            else if (user.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool isInGroup = false;
 
@@ -400,7 +400,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.Role)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.LocalUser)
                                     {
                                         if (groupChild.Id == userID)
                                         {
@@ -421,7 +421,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         }
 
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.ADUser)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.User)
                                     {
                                         bool isUser = false;
 
@@ -470,7 +470,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.ADGroup)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.Group)
                                     {
                                         bool isInGroup = false;
 
@@ -578,7 +578,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.Role)
+                            else if (user.ChildType == GroupChildTypeEnum.LocalUser)
                             {
                                 if (((GroupUserBaseDto)user).Id == userID)
                                 {
@@ -589,7 +589,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.ADUser)
+                            else if (user.ChildType == GroupChildTypeEnum.User)
                             {
                                 bool isUser = false;
 
@@ -628,7 +628,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.ADGroup)
+                            else if (user.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool isInGroup = false;
 
@@ -692,7 +692,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.Role)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.LocalUser)
                                     {
                                         if (((GroupUserBaseDto)groupChild).Id == userID)
                                         {
@@ -703,7 +703,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.ADUser)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.User)
                                     {
                                         bool isUser = false;
 
@@ -742,7 +742,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.ADGroup)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.Group)
                                     {
                                         bool isInGroup = false;
 

@@ -23,8 +23,8 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.UserLanguageDtos;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.Enums;
 #endregion
 
 namespace RALVIDOR.Flowster.UserManagementService
@@ -72,22 +72,22 @@ namespace RALVIDOR.Flowster.UserManagementService
                 var selectedServicePortal = await _flowsterContext.ServicePortalFeature.FirstOrDefaultAsync(o => o.IdServicePortal == clientId);
                 if (selectedServicePortal != null && selectedServicePortal.SessionOptions)
                 {
-                    var optionConfiguration = await _flowsterContext.OptionConfigurations.Include(o => o.UsersGroups).FirstOrDefaultAsync(o => o.ServicePortalFeatureId == selectedServicePortal.Id && o.OptionName == OptionName.HideSession);
+                    var optionConfiguration = await _flowsterContext.OptionConfigurations.Include(o => o.UsersGroups).FirstOrDefaultAsync(o => o.ServicePortalFeatureId == selectedServicePortal.Id && o.OptionName == OptionConfigurationName.HideSessionFeature);
                     if (optionConfiguration != null)
                     {
                         // Values outside the known enum members fall to default, which leaves the
                         // result true.
                         switch ((OptionHideSessionValue)optionConfiguration.OptionValue)
                         {
-                            case OptionHideSessionValue.ForAllUsers:
+                            case OptionHideSessionValue.NoneSelected:
                                 break;
-                            case OptionHideSessionValue.ForAdministrators:
+                            case OptionHideSessionValue.VisibleForAdmins:
                                 if (!userVM.IsAdmin)
                                 {
                                     response = false;
                                 }
                                 break;
-                            case OptionHideSessionValue.ForSelectedUsers:
+                            case OptionHideSessionValue.VisibleForSelectedUsers:
                                 // Selected users start as not allowed, and only a match below
                                 // grants access. A user with no GroupChild row stays false.
                                 response = false;
@@ -106,7 +106,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     {
                                         // Directory groups listed directly on the option are
                                         // checked for membership further down.
-                                        List<GroupChild> adGroups = await _flowsterContext.GroupChild.Where(o => (o.IdGroupChildType == (int)GroupChildType.ActiveDirectoryGroup || o.IdGroupChildType == (int)GroupChildType.ActiveDirectoryNestedGroup) && userAndADGroupIds.Contains(o.Id)).ToListAsync();
+                                        List<GroupChild> adGroups = await _flowsterContext.GroupChild.Where(o => (o.IdGroupChildType == (int)GroupChildTypeEnum.Group || o.IdGroupChildType == (int)GroupChildTypeEnum.Group) && userAndADGroupIds.Contains(o.Id)).ToListAsync();
                                         // Expands the selected portal groups, subgroups included,
                                         // into all the GroupChild ids mapped to them.
                                         List<int> securityGroupsChildrenIds = await GetAllRecursiveChildrenFromSecurityGroup(groupIds.ToList(), new List<int>());
@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                             else
                                             {
-                                                if (groupChild.IdGroupChildType == (int)GroupChildType.ActiveDirectoryGroup || groupChild.IdGroupChildType == (int)GroupChildType.ActiveDirectoryNestedGroup)
+                                                if (groupChild.IdGroupChildType == (int)GroupChildTypeEnum.Group || groupChild.IdGroupChildType == (int)GroupChildTypeEnum.Group)
                                                 {
                                                     adGroups.Add(groupChild);
                                                 }
@@ -146,7 +146,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                                 break;
-                            case OptionHideSessionValue.ForNoUsers:
+                            case OptionHideSessionValue.Hidden:
                                 response = false;
                                 break;
                             default:
@@ -196,7 +196,7 @@ namespace RALVIDOR.Flowster.UserManagementService
         {
             try
             {
-                Group group = await _flowsterContext.Group.FirstOrDefaultAsync(g => g.Name.ToLower().Equals(groupname.ToLower()));
+                DAL.DtoLibrary.Database.Group group = await _flowsterContext.Group.FirstOrDefaultAsync(g => g.Name.ToLower().Equals(groupname.ToLower()));
 
                 return await _flowsterContext.Group.AnyAsync(o => o.ParentId == group.Id);
             }
@@ -278,7 +278,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 var memberGroups = (await graphClient.Me.GetMemberGroups(true).Request().PostAsync()).Select(g => g);
                 // The first group whose children include the identifier decides the result. Later
                 // groups are not examined.
-                foreach (var group in await GetAllGroupsAsync(includeRoot: true))
+                foreach (var group in await GetAllGroupsAsync(true))
                 {
                     var rr = group.Children.FirstOrDefault(g => g is GroupChildDto gc && gc.Identifier == identifier);
                     if (rr != null)
