@@ -62,12 +62,13 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                 // This holds one DTO per category that has at least one info element. It is loaded
                 // before the admin check because the rights pass below also uses it.
-                List<WorkflowCategoryDto> infoElementCategories = await _flowsterContext.InfoElement
+                List<WorkflowCategoryDto> infoElementCategories = (await _flowsterContext.InfoElement
                     .Include(x => x.Category)
                     .AsNoTracking()
+                    .ToListAsync())
                     .GroupBy(x => x.CategoryId)
                     .Select(x => new WorkflowCategoryDto(x.First().Category))
-                    .ToListAsync();
+                    .ToList();
 
 
                 if (isAdmin)
