@@ -861,8 +861,8 @@ namespace RALVIDOR.Flowster.UserManagementService
             }
             catch (Exception ex)
             {
-                // Logged under GetTimestampsForCategAsync(), the same label the method above uses,
-                // so log entries from the two read alike.
+                // Logged under GetTimestampsForCategAsync(), the label GetTimestampsForCategAsync
+                // (UserManagementService.22.cs) uses, so log entries from the two read alike.
                 await _loggingService.LogException("GetTimestampsForCategAsync()", ex);
                 throw ex;
             }
