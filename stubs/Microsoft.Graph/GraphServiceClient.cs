@@ -37,7 +37,7 @@ namespace Microsoft.Graph
         }
     }
 
-    public class User
+    public class User : DirectoryObject
     {
         public string Id { get; set; }
         public string DisplayName { get; set; }
@@ -58,6 +58,8 @@ namespace Microsoft.Graph
         }
 
         public UserRequestBuilder Me => new UserRequestBuilder(this, BaseUrl + "/me");
+
+        public GraphServiceGroupsCollectionRequestBuilder Groups => new GraphServiceGroupsCollectionRequestBuilder(this, BaseUrl + "/groups");
 
         internal async Task<JToken> SendAsync(HttpMethod method, string url, object body)
         {

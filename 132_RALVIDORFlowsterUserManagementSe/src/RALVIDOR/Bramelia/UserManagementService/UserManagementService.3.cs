@@ -62,12 +62,13 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                 // This holds one DTO per category that has at least one info element. It is loaded
                 // before the admin check because the rights pass below also uses it.
-                List<WorkflowCategoryDto> infoElementCategories = await _flowsterContext.InfoElement
+                List<WorkflowCategoryDto> infoElementCategories = (await _flowsterContext.InfoElement
                     .Include(x => x.Category)
                     .AsNoTracking()
+                    .ToListAsync())
                     .GroupBy(x => x.CategoryId)
                     .Select(x => new WorkflowCategoryDto(x.First().Category))
-                    .ToListAsync();
+                    .ToList();
 
 
                 if (isAdmin)
@@ -213,7 +214,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.Role)
+                            else if (user.ChildType == GroupChildTypeEnum.LocalUser)
                             {
                                 if (((GroupUserBaseDto)user).Id == userID)
                                 {
@@ -236,7 +237,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 }
 
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.ADUser)
+                            else if (user.ChildType == GroupChildTypeEnum.User)
                             {
                                 bool isUser = false;
 
@@ -298,7 +299,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.ADGroup)
+                            else if (user.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool isInGroup = false;
 
@@ -400,7 +401,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.Role)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.LocalUser)
                                     {
                                         if (groupChild.Id == userID)
                                         {
@@ -421,7 +422,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                         }
 
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.ADUser)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.User)
                                     {
                                         bool isUser = false;
 
@@ -470,7 +471,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.ADGroup)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.Group)
                                     {
                                         bool isInGroup = false;
 
@@ -578,7 +579,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.Role)
+                            else if (user.ChildType == GroupChildTypeEnum.LocalUser)
                             {
                                 if (((GroupUserBaseDto)user).Id == userID)
                                 {
@@ -589,7 +590,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.ADUser)
+                            else if (user.ChildType == GroupChildTypeEnum.User)
                             {
                                 bool isUser = false;
 
@@ -628,7 +629,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                     }
                                 }
                             }
-                            else if (user.ChildType == GroupChildTypeEnum.ADGroup)
+                            else if (user.ChildType == GroupChildTypeEnum.Group)
                             {
                                 bool isInGroup = false;
 
@@ -692,7 +693,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.Role)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.LocalUser)
                                     {
                                         if (((GroupUserBaseDto)groupChild).Id == userID)
                                         {
@@ -703,7 +704,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.ADUser)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.User)
                                     {
                                         bool isUser = false;
 
@@ -742,7 +743,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                                             }
                                         }
                                     }
-                                    else if (groupChild.ChildType == GroupChildTypeEnum.ADGroup)
+                                    else if (groupChild.ChildType == GroupChildTypeEnum.Group)
                                     {
                                         bool isInGroup = false;
 
