@@ -20,5 +20,13 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
         public string TimeRange { get; set; }
 
         public ICollection<WfSchedule> WfSchedule { get; set; }
+
+        /// <summary>
+        /// A new row for the time window "HH:mm-HH:mm" (109's schedule updates).
+        /// </summary>
+        public SchedulerMinutely(string timeRange) : this()
+        {
+            TimeRange = timeRange;
+        }
     }
 }

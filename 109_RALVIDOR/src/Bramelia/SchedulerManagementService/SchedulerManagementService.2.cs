@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using RALVIDOR.Flowster.SchedulerManagementService.Helper;
 
 namespace RALVIDOR.Flowster.SchedulerManagementService
 {
@@ -36,7 +37,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                     ScheduleId = wfScheduled.Id,
                     UserId = wfScheduled.IdGroupChild,
                     Timestamp = DateTime.UtcNow,
-                    Type = ScheduleLogType.General,
+                    Type = ScheduleLogType.Info,
                     Value = JsonConvert.SerializeObject(new ScheduleLogSettingsVM(wfScheduled))
                 };
 
@@ -71,7 +72,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                     ScheduleId = scheduleId,
                     UserId = userId,
                     Timestamp = DateTime.UtcNow,
-                    Type = ScheduleLogType.GeneralParameters,
+                    Type = ScheduleLogType.Parameters,
                     Value = JsonConvert.SerializeObject(spvm),
                 };
 
@@ -84,69 +85,6 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
             }
 
             return result > 0;
-        }
-
-        /// <summary>
-        /// Returns an empty list for an unknown id. Otherwise it returns exactly two entries: the
-        /// fallback entry first, then the schedule itself.
-        /// </summary>
-        public async Task<List<ScheduleInfoVM>> GetSchedulesInfoForTimestamp(int timestampId)
-        {
-            var results = new List<ScheduleInfoVM>();
-            var timestamp = await _flowsterContext.WfSchedule.Include(a => a.Workflow).Where(a => a.Id == timestampId).FirstOrDefaultAsync();
-            if (timestamp != null)
-            {
-                var workflowName = timestamp.Workflow.Name;
-                var workflowId = timestamp.Workflow.Id;
-
-                // A null Fallback counts the same as true.
-                if (timestamp.Fallback == true || timestamp.Fallback == null)
-                {
-                    // The fallback is the first schedule whose IdGroup equals this workflow's id.
-                    var fallbackTimestamp = await _flowsterContext.WfSchedule.Where(a => a.IdGroup == workflowId).FirstOrDefaultAsync();
-                    // When no fallback row exists, a placeholder with an empty value is added so
-                    // the list still has two entries. The flag is true here and false when
-                    // fallback is off, which tells the two cases apart.
-                    if (fallbackTimestamp != null)
-                        results.Add(new ScheduleInfoVM(fallbackTimestamp, workflowName));
-                    else
-                        results.Add(new ScheduleInfoVM("", workflowName, true));
-                }
-
-                else
-                    results.Add(new ScheduleInfoVM("", workflowName, false));
-
-                results.Add(new ScheduleInfoVM(timestamp, workflowName)); // add the instantiated schedule
-            }
-
-            return results;
-        }
-        /// <summary>
-        /// Log entries come back in store order. UserName stays unset for any user id with no row
-        /// in RwUsers.
-        /// </summary>
-        public async Task<List<ScheduleLogDto>> GetScheduleLogs(int scheduleId)
-        {
-            var results = await _flowsterContext.ScheduleLog
-                .Where(a => a.ScheduleId == scheduleId)
-                .Select(a => new ScheduleLogDto(a))
-                .ToListAsync();
-            // Only distinct ids are sent, so each user is loaded once, however many entries share
-            // that user.
-            var userIds = results.Select(a => a.UserId).Distinct();
-            var users = await _flowsterContext.RwUsers.Where(a => userIds.Contains(a.Id)).ToListAsync();
-            if (users != null)
-            {
-                foreach (var u in users)
-                {
-                    // One user can own many entries, so every matching entry gets the name.
-                    foreach (var i in results.Where(r => r.UserId == u.Id))
-                    {
-                        i.UserName = u.UserName;
-                    }
-                }
-            }
-            return results;
         }
 
         /// <summary>
@@ -255,7 +193,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         wfdaily.StopAfter = stopAfterValue;
                         wfdaily.StopOn = stoponValue;
 
-                        wfSchedule.SchedulerType = (int?)ScheduleTypes.DailyTime;
+                        wfSchedule.SchedulerType = (int?)SchedulerType.Daily;
                         wfSchedule.SchedulerId = wfdaily.Id;
 
                         // Set last, after the type and daily fields have been assigned on this
@@ -288,7 +226,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         wfSchedule.SchedulerDaily = wfDailyTime;
                         wfDailyTime.WfSchedule.Add(wfSchedule);
                         _flowsterContext.SchedulerDaily.AsEnumerable().LastOrDefault();
-                        wfSchedule.SchedulerType = (int?)ScheduleTypes.DailyTime;
+                        wfSchedule.SchedulerType = (int?)SchedulerType.Daily;
                         wfSchedule.NextExecutionTime = await GetWfDailyNextRunTime(wfSchedule);
                     }
                 }
@@ -386,7 +324,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         wfhourly.StopOn = stoponValue;
                         wfhourly.TimeRange = timeRange;
 
-                        wfSchedule.SchedulerType = (int?)ScheduleTypes.HourlyTime;
+                        wfSchedule.SchedulerType = (int?)SchedulerType.Hourly;
                         wfSchedule.SchedulerId = wfhourly.Id;
                         // Computed after SchedulerType and SchedulerId are set to the hourly row.
                         wfSchedule.NextExecutionTime = await GetWfHourlyNextRunTime(wfSchedule);
@@ -415,7 +353,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         wfSchedule.SchedulerHourly = wfHourlyTime;
                         wfHourlyTime.WfSchedule.Add(wfSchedule);
                         _flowsterContext.SchedulerHourly.AsEnumerable().LastOrDefault();
-                        wfSchedule.SchedulerType = (int?)ScheduleTypes.HourlyTime;
+                        wfSchedule.SchedulerType = (int?)SchedulerType.Hourly;
                         wfSchedule.NextExecutionTime = await GetWfHourlyNextRunTime(wfSchedule);
                     }
 
@@ -501,7 +439,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         wfminutely.StopOn = stoponValue;
                         wfminutely.TimeRange = timeRange;
 
-                        wfSchedule.SchedulerType = (int?)ScheduleTypes.TimeFrameMinutely;
+                        wfSchedule.SchedulerType = (int?)SchedulerType.Minutes;
                         wfSchedule.SchedulerId = wfminutely.Id;
                         wfSchedule.NextExecutionTime = await GetWfMinutelyNextRunTime(wfSchedule);
                     }
@@ -527,7 +465,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         wfMinutelyTime.WfSchedule.Add(wfSchedule);
                         _flowsterContext.SchedulerMinutely.AsEnumerable().LastOrDefault();
 
-                        wfSchedule.SchedulerType = (int?)ScheduleTypes.TimeFrameMinutely;
+                        wfSchedule.SchedulerType = (int?)SchedulerType.Minutes;
                         // Computed after the type and the new minutely link are assigned. The new
                         // row's key only exists after the save below.
                         wfSchedule.NextExecutionTime = await GetWfMinutelyNextRunTime(wfSchedule);

@@ -1,19 +1,16 @@
 using RALVIDOR.Exceptions;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Converters;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Agent;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Deprecated;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers;
-using RALVIDOR.Helpers.FlowsterInterfaces;
-using RALVIDOR.Model.DbHelpers;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -22,12 +19,8 @@ using System.Threading.Tasks;
 
 namespace RALVIDOR.Flowster.SchedulerManagementService
 {
-    public class SchedulerManagementService : ISchedulerManagementService
+    public partial class SchedulerManagementService : ISchedulerManagementService
     {
-        FlowsterContext _flowsterContext;
-        ILoggingService _loggingService;
-        IUserManagementService _userManagementService;
-
         /// <summary>
         /// Returns false only when no schedule has this id. Otherwise it removes the recurrence row
         /// named by SchedulerType and SchedulerId, the pending queue entries and the schedule, and
@@ -54,7 +47,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                 // schedule row are removed. An unmatched SchedulerType removes no recurrence row.
                 if (details.SchedulerId.HasValue && details.SchedulerType.HasValue)
                 {
-                    if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Daily)
+                    if (details.SchedulerType.Value == (int)Helper.SchedulerType.Daily)
                     {
                         SchedulerDaily sched = await _flowsterContext.SchedulerDaily
                             .Where(a => a.Id == details.SchedulerId.Value)
@@ -62,7 +55,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         if (sched != null)
                             _flowsterContext.SchedulerDaily.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Weekly)
+                    else if (details.SchedulerType.Value == (int)Helper.SchedulerType.Weekly)
                     {
                         SchedulerWeekly sched = await _flowsterContext.SchedulerWeekly
                             .Where(a => a.Id == details.SchedulerId.Value)
@@ -70,7 +63,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         if (sched != null)
                             _flowsterContext.SchedulerWeekly.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Monthly)
+                    else if (details.SchedulerType.Value == (int)Helper.SchedulerType.Monthly)
                     {
                         SchedulerMonthly sched = await _flowsterContext.SchedulerMonthly
                             .Where(a => a.Id == details.SchedulerId.Value)
@@ -78,7 +71,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         if (sched != null)
                             _flowsterContext.SchedulerMonthly.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Yearly)
+                    else if (details.SchedulerType.Value == (int)Helper.SchedulerType.Yearly)
                     {
                         SchedulerYearly sched = await _flowsterContext.SchedulerYearly
                             .Where(a => a.Id == details.SchedulerId.Value)
@@ -86,7 +79,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         if (sched != null)
                             _flowsterContext.SchedulerYearly.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Minutely)
+                    else if (details.SchedulerType.Value == (int)Helper.SchedulerType.Minutes)
                     {
                         SchedulerMinutely sched = await _flowsterContext.SchedulerMinutely
                             .Where(a => a.Id == details.SchedulerId.Value)
@@ -94,7 +87,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         if (sched != null)
                             _flowsterContext.SchedulerMinutely.Remove(sched);
                     }
-                    else if (details.SchedulerType.Value == (int)RALVIDOR.Flowster.DAL.DtoLibrary.Helpers.SchedulerType.Hourly)
+                    else if (details.SchedulerType.Value == (int)Helper.SchedulerType.Hourly)
                     {
                         SchedulerHourly sched = await _flowsterContext.SchedulerHourly
                             .Where(a => a.Id == details.SchedulerId.Value)
@@ -331,7 +324,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                 }
                 catch (XMLSerializationDeprecatedException)
                 {
-                    WorkflowStartParametersDeprecated startParametersDeprecated = Serialization.DeserializeFromXMLDeprecated<WorkflowStartParametersDeprecated>(compiledWorkflow, true);
+                    WorkflowStartParametersDeprecated startParametersDeprecated = System.Text.Encoding.UTF8.GetString(compiledWorkflow).DeserializeXML<WorkflowStartParametersDeprecated>(true);
                     startParametersDto = startParametersDeprecated.ConvertToCurrentDto();
                 }
             }

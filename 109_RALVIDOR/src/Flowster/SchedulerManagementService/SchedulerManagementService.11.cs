@@ -6,7 +6,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Scheduler;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.GenericTable;
 using RALVIDOR.Flowster.SchedulerManagementService.Helper;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
@@ -70,7 +69,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                     // Each case ignores the switch value and relies only on its guard. A case runs
                     // only when SchedulerType is set and ScheduledType matches. If no guard
                     // matches, no repeat-rule row is written and schedulerId stays null.
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Minutely:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Minute:
 
                         DAL.DtoLibrary.Database.SchedulerMinutely schedulerMinutely = new DAL.DtoLibrary.Database.SchedulerMinutely
                         {
@@ -91,7 +90,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         schedulerId = schedulerMinutely.Id;
                         break;
 
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Hourly:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Hour:
 
                         DAL.DtoLibrary.Database.SchedulerHourly schedulerHourly = new DAL.DtoLibrary.Database.SchedulerHourly
                         {
@@ -110,7 +109,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         break;
 
                     // Daily rules copy no TimeRange, unlike the minutely and hourly rules.
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Daily:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Day:
 
                         DAL.DtoLibrary.Database.SchedulerDaily schedulerDaily = new DAL.DtoLibrary.Database.SchedulerDaily
                         {
@@ -129,7 +128,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 
                     // Weekly rules use RepeatEachWeek and the per-day flags instead of RepeatEach.
                     // GetWfWeeklyActiveDays reads these flags back.
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Weekly:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Week:
 
                         DAL.DtoLibrary.Database.SchedulerWeekly schedulerWeekly = new DAL.DtoLibrary.Database.SchedulerWeekly
                         {
@@ -153,7 +152,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         schedulerId = schedulerWeekly.Id;
                         break;
 
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Monthly:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Month:
 
                         DAL.DtoLibrary.Database.SchedulerMonthly schedulerMonthly = new DAL.DtoLibrary.Database.SchedulerMonthly
                         {
@@ -171,7 +170,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         schedulerId = schedulerMonthly.Id;
                         break;
 
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Yearly:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Year:
                         DAL.DtoLibrary.Database.SchedulerYearly schedulerYearly = new DAL.DtoLibrary.Database.SchedulerYearly
                         {
                             NumberOfExecutions = scheduledWf.ScheduledWfExtendedProperties.NumberOfExecutions,
@@ -208,27 +207,27 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                 // helpers work from the same ScheduledType.
                 switch (scheduledWf.SchedulerType)
                 {
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Minutely:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Minute:
                         newWfSchedule.NextExecutionTime = await GetWfMinutelyNextRunTime(scheduledWf, false);
                         break;
 
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Hourly:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Hour:
                         newWfSchedule.NextExecutionTime = await GetWfHourlyNextRunTime(scheduledWf, false);
                         break;
 
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Daily:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Day:
                         newWfSchedule.NextExecutionTime = await GetWfDailyNextRunTime(scheduledWf, false);
                         break;
 
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Weekly:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Week:
                         newWfSchedule.NextExecutionTime = await GetWfWeeklyNextRunTime(scheduledWf, false);
                         break;
 
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Monthly:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Month:
                         newWfSchedule.NextExecutionTime = await GetWfMonthlyNextRunTime(scheduledWf, false);
                         break;
 
-                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Yearly:
+                    case var _ when scheduledWf.SchedulerType != null && scheduledWf.ScheduledType == ScheduleType.Year:
                         newWfSchedule.NextExecutionTime = await GetWfYearlyNextRunTime(scheduledWf, false);
                         break;
 

@@ -2,11 +2,8 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 {
     #region References
     using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Interfaces.Services;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Scheduler;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;

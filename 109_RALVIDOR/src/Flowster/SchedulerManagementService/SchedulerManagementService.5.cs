@@ -1,6 +1,6 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.SchedulersManagementService.Interfaces;
+using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -9,15 +9,8 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using static System.DateTime;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore.Metadata.Internal;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.DailyScheduler;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.WeeklyScheduler;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.MonthlyScheduler;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.YearlyScheduler;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.MinutelyScheduler;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.HourlyScheduler;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
-using RALVIDOR.Flowster.DAL.DtoLibrary.DTOs;
 using RALVIDOR.Flowster;
 
 namespace RALVIDOR.Flowster.SchedulerManagementService
@@ -35,7 +28,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
             {
                 // Only a schedule that is not Expired and whose HasRun is true is checked against
                 // its stop rules; every other schedule returns true at once.
-                if (apd.ScheduleWfState != ScheduleWfState.Expired && apd.HasRun == true)
+                if (apd.ScheduleWfState != ScheduleWfState.Deactivated && apd.HasRun == true)
                 {
 
                     if (apd.HasRun == true)

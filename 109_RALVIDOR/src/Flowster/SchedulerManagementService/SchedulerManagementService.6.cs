@@ -1,6 +1,4 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.ParametersManagementService.Enum;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Configurations;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
@@ -10,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
+using RALVIDOR.Flowster.SchedulerManagementService.Helper;
 
 namespace RALVIDOR.Flowster.SchedulerManagementService
 {
@@ -37,7 +36,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
         // FileName, Description and the visibility flags stay unset until the loop below fills
         // them.
         List<WorkflowScheduleDto> wfSchedulesDaily = await _flowsterContext.WfSchedule.AsNoTracking().Include(x => x.SchedulerDaily).Include(x => x.SchedulerMonthly).Include(x => x.SchedulerYearly).Include(x => x.SchedulerMinutely).Include(x => x.SchedulerHourly)
-            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == ScheduleType.Daily && a.SchedulerDaily != null)//Filter by Schedule Type = 0 = Repeat every
+            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == (int)SchedulerType.Daily && a.SchedulerDaily != null)//Filter by Schedule Type = 0 = Repeat every
             .Select(w => new WorkflowScheduleDto
             {
               IdWF = w.IdWfTimestamp,//O Workflow que será executado
@@ -87,7 +86,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
         // Unlike the other types, this projection also reads GroupChild directly, but Domain is
         // still only set in the loop below.
         List<WorkflowScheduleDto> wfSchedulesWeekly = await _flowsterContext.WfSchedule.AsNoTracking().Include(x => x.SchedulerHourly).Include(x => x.SchedulerMinutely).Include(x => x.SchedulerYearly).Include(x => x.SchedulerMonthly).Include(x => x.SchedulerDaily).Include(x => x.SchedulerWeekly)
-            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == ScheduleType.Weekly && a.SchedulerWeekly != null)//Filter by Schedule Type = 1 = Repeat weekly
+            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == (int)SchedulerType.Weekly && a.SchedulerWeekly != null)//Filter by Schedule Type = 1 = Repeat weekly
             .Select(w => new WorkflowScheduleDto
             {
               SchedulerID = w.SchedulerId,
@@ -136,7 +135,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
         // A monthly schedule carries only its repeat count and its start and stop settings. No day
         // of the month is read here.
         List<WorkflowScheduleDto> wfSchedulesMonthly = await _flowsterContext.WfSchedule.AsNoTracking().Include(x => x.SchedulerHourly).Include(x => x.SchedulerMinutely).Include(x => x.SchedulerYearly).Include(x => x.SchedulerDaily).Include(x => x.SchedulerMonthly)
-            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == ScheduleType.Monthly && a.SchedulerMonthly != null)//Filter by Schedule Type = 2 = Repeat Monthly
+            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == (int)SchedulerType.Monthly && a.SchedulerMonthly != null)//Filter by Schedule Type = 2 = Repeat Monthly
             .Select(w => new WorkflowScheduleDto
             {
               SchedulerID = w.SchedulerId,
@@ -171,7 +170,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 
 
         List<WorkflowScheduleDto> wfSchedulesYearly = await _flowsterContext.WfSchedule.AsNoTracking().Include(x => x.SchedulerHourly).Include(x => x.SchedulerMinutely).Include(x => x.SchedulerMonthly).Include(x => x.SchedulerDaily).Include(x => x.SchedulerYearly)
-            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == ScheduleType.Yearly && a.SchedulerYearly != null)//Filter by Schedule Type = 3 = Repeat yearly
+            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == (int)SchedulerType.Yearly && a.SchedulerYearly != null)//Filter by Schedule Type = 3 = Repeat yearly
             .Select(w => new WorkflowScheduleDto
             {
               IdWF = w.IdWfTimestamp,//O Workflow que será executado
@@ -205,7 +204,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
         }
 
         List<WorkflowScheduleDto> wfSchedulesMinutely = await _flowsterContext.WfSchedule.AsNoTracking().Include(x => x.SchedulerHourly).Include(x => x.SchedulerYearly).Include(x => x.SchedulerMonthly).Include(x => x.SchedulerDaily).Include(x => x.SchedulerMinutely)
-            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == ScheduleType.Minutely && a.SchedulerMinutely != null)//Filter by Schedule Type = 4 = Repeat minutely
+            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == (int)SchedulerType.Minutes && a.SchedulerMinutely != null)//Filter by Schedule Type = 4 = Repeat minutely
             .Select(w => new WorkflowScheduleDto
             {
               SchedulerID = w.SchedulerId,
@@ -240,7 +239,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
         }
 
         List<WorkflowScheduleDto> wfSchedulesHourly = await _flowsterContext.WfSchedule.AsNoTracking().Include(x => x.SchedulerMinutely).Include(x => x.SchedulerYearly).Include(x => x.SchedulerMonthly).Include(x => x.SchedulerDaily).Include(x => x.SchedulerHourly)
-            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == ScheduleType.Hourly && a.SchedulerHourly != null)//Filter by Schedule Type = 5 = Repeat Hourly
+            .Where(a => a.SchedulerType.HasValue && a.SchedulerType == (int)SchedulerType.Hourly && a.SchedulerHourly != null)//Filter by Schedule Type = 5 = Repeat Hourly
             .Select(w => new WorkflowScheduleDto
             {
               SchedulerID = w.SchedulerId,
@@ -290,6 +289,32 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
         // The method name is passed as a plain string, so it must be kept in step by hand if the
         // method is renamed.
         await _loggingService.LogException("GetRepetitiveTimestampsScheduledAll()", ex);
+        throw ex;
+      }
+    }
+
+    /// <summary>
+    /// The repetitive schedules that still run (WhereCall), each loaded through
+    /// GetRepetitiveTimestampScheduled for its type, so next run time and names are filled.
+    /// </summary>
+    public async Task<List<WorkflowScheduleDto>> GetRepetitiveTimestampsScheduled()
+    {
+      try
+      {
+        List<WfSchedule> schedules = (await _flowsterContext.WfSchedule.AsNoTracking()
+            .Include(x => x.SchedulerDaily).Include(x => x.SchedulerWeekly).Include(x => x.SchedulerMonthly)
+            .Include(x => x.SchedulerYearly).Include(x => x.SchedulerMinutely).Include(x => x.SchedulerHourly)
+            .Where(a => a.SchedulerType.HasValue)
+            .ToListAsync()).Where(WhereCall).ToList();
+
+        List<WorkflowScheduleDto> workflowSchedules = new List<WorkflowScheduleDto>();
+        foreach (WfSchedule schedule in schedules)
+          workflowSchedules.Add(await GetRepetitiveTimestampScheduled(schedule.Id, (Helper.SchedulerType)schedule.SchedulerType.Value));
+        return workflowSchedules;
+      }
+      catch (Exception ex)
+      {
+        await _loggingService.LogException("GetRepetitiveTimestampsScheduled()", ex);
         throw ex;
       }
     }

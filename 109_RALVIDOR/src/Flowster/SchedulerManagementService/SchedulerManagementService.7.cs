@@ -5,13 +5,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Enumerations;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.SchedulerManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
+using RALVIDOR.Flowster.SchedulerManagementService.Helper;
 
 namespace RALVIDOR.Flowster.SchedulerManagementService
 {
@@ -95,7 +95,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         sMonthly.StopAfter = stopAfterValue;
                         sMonthly.StopOn = stoponValue;
 
-                        wfSchedule.SchedulerType = (int)SchedulingType.Mothly;
+                        wfSchedule.SchedulerType = (int)SchedulerType.Monthly;
                         wfSchedule.SchedulerId = sMonthly.Id;
                         // Type and SchedulerId are assigned before this call because the call
                         // receives the whole wfSchedule with its updated fields.
@@ -132,7 +132,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         montly.WfSchedule.Add(wfSchedule);
 
                         _flowsterContext.SchedulerMonthly.AsEnumerable().LastOrDefault();
-                        wfSchedule.SchedulerType = (int)SchedulingType.Mothly;
+                        wfSchedule.SchedulerType = (int)SchedulerType.Monthly;
                         wfSchedule.NextExecutionTime = await GetWfMonthlyNextRunTime(wfSchedule);
                     }
                 }
@@ -241,7 +241,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         schedulerWeekly.StopOn = stoponValue;
 
 
-                        wfSchedule.SchedulerType = (int)SchedulingType.Weekly;
+                        wfSchedule.SchedulerType = (int)SchedulerType.Weekly;
                         wfSchedule.SchedulerId = schedulerWeekly.Id;
                         // SchedulerType and SchedulerId are set before the next run time is worked
                         // out from wfSchedule.
@@ -284,7 +284,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         // with its collection link to wfSchedule, is what SaveChanges persists.
                         _flowsterContext.SchedulerWeekly.Add(scheduler);
 
-                        wfSchedule.SchedulerType = (int)SchedulingType.Weekly;
+                        wfSchedule.SchedulerType = (int)SchedulerType.Weekly;
                         wfSchedule.NextExecutionTime = await GetWfWeeklyNextRunTime(wfSchedule);
                     }
                 }
@@ -366,7 +366,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         schedulerYearly.StopOn = stoponValue;
 
 
-                        wfSchedule.SchedulerType = (int)SchedulingType.Yearly;
+                        wfSchedule.SchedulerType = (int)SchedulerType.Yearly;
                         wfSchedule.SchedulerId = schedulerYearly.Id;
                         // The yearly type and id are set before the next run time is computed.
                         wfSchedule.NextExecutionTime = await GetWfYearlyNextRunTime(wfSchedule);
@@ -401,7 +401,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
                         schedulerYear.WfSchedule.Add(wfSchedule);
 
                         _flowsterContext.SchedulerYearly.AsEnumerable().LastOrDefault();
-                        wfSchedule.SchedulerType = (int)SchedulingType.Yearly;
+                        wfSchedule.SchedulerType = (int)SchedulerType.Yearly;
                         wfSchedule.NextExecutionTime = await GetWfYearlyNextRunTime(wfSchedule);
                     }
                 }

@@ -41,7 +41,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 
 					switch (administratorUpdateSchedule.SelectedTab)
 					{
-						case ScheduleType.Minutely:
+						case ScheduleType.Minute:
 							// The row is looked up in the selected type's table by the schedule's
 							// current SchedulerId. A hit means the type is unchanged, and the row
 							// is edited in place.
@@ -79,17 +79,17 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							// the previous stop fields unchanged.
 							switch (administratorUpdateSchedule.MinutelyTab.StopOnType)
 							{
-								case StopOnType.StopAfter:
+								case StopOnType.After:
 									schedulerMinutely.StopAfter = administratorUpdateSchedule.MinutelyTab.StopAfter;
 									schedulerMinutely.StopOn = null;
 									schedulerMinutely.StopNever = false;
 									break;
-								case StopOnType.EndByDate:
+								case StopOnType.OnDate:
 									schedulerMinutely.StopAfter = null;
 									schedulerMinutely.StopOn = administratorUpdateSchedule.MinutelyTab.StopOnDate;
 									schedulerMinutely.StopNever = false;
 									break;
-								case StopOnType.NeverStop:
+								case StopOnType.Never:
 									schedulerMinutely.StopAfter = null;
 									schedulerMinutely.StopOn = null;
 									schedulerMinutely.StopNever = true;
@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							wfSchedule.SchedulerType = (int)administratorUpdateSchedule.SelectedTab;
 
 							break;
-						case ScheduleType.Hourly:
+						case ScheduleType.Hour:
 							SchedulerHourly schedulerHourly = await _flowsterContext.SchedulerHourly
 								.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
 
@@ -126,17 +126,17 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 
 							switch (administratorUpdateSchedule.HourlyTab.StopOnType)
 							{
-								case StopOnType.StopAfter:
+								case StopOnType.After:
 									schedulerHourly.StopAfter = administratorUpdateSchedule.HourlyTab.StopAfter;
 									schedulerHourly.StopOn = null;
 									schedulerHourly.StopNever = false;
 									break;
-								case StopOnType.EndByDate:
+								case StopOnType.OnDate:
 									schedulerHourly.StopAfter = null;
 									schedulerHourly.StopOn = administratorUpdateSchedule.HourlyTab.StopOnDate;
 									schedulerHourly.StopNever = false;
 									break;
-								case StopOnType.NeverStop:
+								case StopOnType.Never:
 									schedulerHourly.StopAfter = null;
 									schedulerHourly.StopOn = null;
 									schedulerHourly.StopNever = true;
@@ -147,7 +147,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							wfSchedule.SchedulerType = (int)administratorUpdateSchedule.SelectedTab;
 
 							break;
-						case ScheduleType.Daily:
+						case ScheduleType.Day:
 							SchedulerDaily schedulerDaily = await _flowsterContext.SchedulerDaily
 								.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
 
@@ -172,17 +172,17 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 
 							switch (administratorUpdateSchedule.DailyTab.StopOnType)
 							{
-								case StopOnType.StopAfter:
+								case StopOnType.After:
 									schedulerDaily.StopAfter = administratorUpdateSchedule.DailyTab.StopAfter;
 									schedulerDaily.StopOn = null;
 									schedulerDaily.StopNever = false;
 									break;
-								case StopOnType.EndByDate:
+								case StopOnType.OnDate:
 									schedulerDaily.StopAfter = null;
 									schedulerDaily.StopOn = administratorUpdateSchedule.DailyTab.StopOnDate;
 									schedulerDaily.StopNever = false;
 									break;
-								case StopOnType.NeverStop:
+								case StopOnType.Never:
 									schedulerDaily.StopAfter = null;
 									schedulerDaily.StopOn = null;
 									schedulerDaily.StopNever = true;
@@ -193,7 +193,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							wfSchedule.SchedulerType = (int)administratorUpdateSchedule.SelectedTab;
 
 							break;
-						case ScheduleType.Weekly:
+						case ScheduleType.Week:
 							SchedulerWeekly schedulerWeekly = await _flowsterContext.SchedulerWeekly
 								.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
 
@@ -216,17 +216,17 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							schedulerWeekly.Start = administratorUpdateSchedule.WeeklyTab.StartTime;
 							switch (administratorUpdateSchedule.WeeklyTab.StopOnType)
 							{
-								case StopOnType.StopAfter:
+								case StopOnType.After:
 									schedulerWeekly.StopAfter = administratorUpdateSchedule.WeeklyTab.StopAfter;
 									schedulerWeekly.StopOn = null;
 									schedulerWeekly.StopNever = false;
 									break;
-								case StopOnType.EndByDate:
+								case StopOnType.OnDate:
 									schedulerWeekly.StopAfter = null;
 									schedulerWeekly.StopOn = administratorUpdateSchedule.WeeklyTab.StopOnDate;
 									schedulerWeekly.StopNever = false;
 									break;
-								case StopOnType.NeverStop:
+								case StopOnType.Never:
 									schedulerWeekly.StopAfter = null;
 									schedulerWeekly.StopOn = null;
 									schedulerWeekly.StopNever = true;
@@ -247,7 +247,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							wfSchedule.SchedulerType = (int)administratorUpdateSchedule.SelectedTab;
 
 							break;
-						case ScheduleType.Monthly:
+						case ScheduleType.Month:
 							SchedulerMonthly schedulerMonthly = await _flowsterContext.SchedulerMonthly
 								.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
 
@@ -269,17 +269,17 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							schedulerMonthly.Start = administratorUpdateSchedule.MonthlyTab.StartTime;
 							switch (administratorUpdateSchedule.MonthlyTab.StopOnType)
 							{
-								case StopOnType.StopAfter:
+								case StopOnType.After:
 									schedulerMonthly.StopAfter = administratorUpdateSchedule.MonthlyTab.StopAfter;
 									schedulerMonthly.StopOn = null;
 									schedulerMonthly.StopNever = false;
 									break;
-								case StopOnType.EndByDate:
+								case StopOnType.OnDate:
 									schedulerMonthly.StopAfter = null;
 									schedulerMonthly.StopOn = administratorUpdateSchedule.MonthlyTab.StopOnDate;
 									schedulerMonthly.StopNever = false;
 									break;
-								case StopOnType.NeverStop:
+								case StopOnType.Never:
 									schedulerMonthly.StopAfter = null;
 									schedulerMonthly.StopOn = null;
 									schedulerMonthly.StopNever = true;
@@ -290,7 +290,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							wfSchedule.SchedulerType = (int)administratorUpdateSchedule.SelectedTab;
 
 							break;
-						case ScheduleType.Yearly:
+						case ScheduleType.Year:
 							SchedulerYearly schedulerYearly = await _flowsterContext.SchedulerYearly
 								.FirstOrDefaultAsync(a => a.Id == wfSchedule.SchedulerId);
 
@@ -312,17 +312,17 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 							schedulerYearly.Start = administratorUpdateSchedule.YearlyTab.StartTime;
 							switch (administratorUpdateSchedule.YearlyTab.StopOnType)
 							{
-								case StopOnType.StopAfter:
+								case StopOnType.After:
 									schedulerYearly.StopAfter = administratorUpdateSchedule.YearlyTab.StopAfter;
 									schedulerYearly.StopOn = null;
 									schedulerYearly.StopNever = false;
 									break;
-								case StopOnType.EndByDate:
+								case StopOnType.OnDate:
 									schedulerYearly.StopAfter = null;
 									schedulerYearly.StopOn = administratorUpdateSchedule.YearlyTab.StopOnDate;
 									schedulerYearly.StopNever = false;
 									break;
-								case StopOnType.NeverStop:
+								case StopOnType.Never:
 									schedulerYearly.StopAfter = null;
 									schedulerYearly.StopOn = null;
 									schedulerYearly.StopNever = true;
@@ -365,7 +365,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 			{
 				switch (oldScheduleDetails.Item1)
 				{
-					case (int)ScheduleType.Minutely:
+					case (int)ScheduleType.Minute:
 						SchedulerMinutely schedulerMinutely = await _flowsterContext.SchedulerMinutely
 							.FirstOrDefaultAsync(sm => sm.Id == oldScheduleDetails.Item2);
 
@@ -375,7 +375,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 						_flowsterContext.SchedulerMinutely.Remove(schedulerMinutely);
 
 						break;
-					case (int)ScheduleType.Hourly:
+					case (int)ScheduleType.Hour:
 						SchedulerHourly schedulerHourly = await _flowsterContext.SchedulerHourly
 							.FirstOrDefaultAsync(sh => sh.Id == oldScheduleDetails.Item2);
 
@@ -383,7 +383,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 						_flowsterContext.SchedulerHourly.Remove(schedulerHourly);
 
 						break;
-					case (int)ScheduleType.Daily:
+					case (int)ScheduleType.Day:
 						SchedulerDaily schedulerDaily = await _flowsterContext.SchedulerDaily
 							.FirstOrDefaultAsync(sd => sd.Id == oldScheduleDetails.Item2);
 
@@ -391,7 +391,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 						_flowsterContext.SchedulerDaily.Remove(schedulerDaily);
 
 						break;
-					case (int)ScheduleType.Weekly:
+					case (int)ScheduleType.Week:
 						SchedulerWeekly schedulerWeekly = await _flowsterContext.SchedulerWeekly
 							.FirstOrDefaultAsync(sw => sw.Id == oldScheduleDetails.Item2);
 
@@ -399,7 +399,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 						_flowsterContext.SchedulerWeekly.Remove(schedulerWeekly);
 
 						break;
-					case (int)ScheduleType.Monthly:
+					case (int)ScheduleType.Month:
 						SchedulerMonthly schedulerMonthly = await _flowsterContext.SchedulerMonthly
 							.FirstOrDefaultAsync(smo => smo.Id == oldScheduleDetails.Item2);
 
@@ -407,7 +407,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
 						_flowsterContext.SchedulerMonthly.Remove(schedulerMonthly);
 
 						break;
-					case (int)ScheduleType.Yearly:
+					case (int)ScheduleType.Year:
 						SchedulerYearly schedulerYearly = await _flowsterContext.SchedulerYearly
 							.FirstOrDefaultAsync(sy => sy.Id == oldScheduleDetails.Item2);
 
