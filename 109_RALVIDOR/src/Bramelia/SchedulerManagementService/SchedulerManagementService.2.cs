@@ -31,7 +31,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
             try
             {
                 // The log's user is taken from the schedule's IdGroupChild, so that id must match
-                // RwUsers.Id for GetScheduleLogs to fill in a user name.
+                // GroupChild.Id for GetScheduleLogs to fill in a user name.
                 var i = new ScheduleLog()
                 {
                     ScheduleId = wfScheduled.Id,
