@@ -26,7 +26,7 @@ namespace RALVIDOR.Flowster.SchedulerManagementService
             // gives false.
             try
             {
-                // Only a schedule that is not Expired and whose HasRun is true is checked against
+                // Only a schedule that is not Deactivated and whose HasRun is true is checked against
                 // its stop rules; every other schedule returns true at once.
                 if (apd.ScheduleWfState != ScheduleWfState.Deactivated && apd.HasRun == true)
                 {
