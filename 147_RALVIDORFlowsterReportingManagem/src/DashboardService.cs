@@ -230,7 +230,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 children = children.Where(o => o.Id != dashboardShare.UserId).ToList();
 
                 response.Users = children.Where(x => x.ChildType == RestApi.Infrastructure.Enums.GroupChildTypeEnum.User).ToList();
-                response.UserGroups = children.Where(x => x.ChildType == RestApi.Infrastructure.Enums.GroupChildTypeEnum.UserGroup || x.ChildType == RestApi.Infrastructure.Enums.GroupChildTypeEnum.Manager || x.ChildType == RestApi.Infrastructure.Enums.GroupChildTypeEnum.Administrator).ToList();
+                response.UserGroups = children.Where(x => x.ChildType == RestApi.Infrastructure.Enums.GroupChildTypeEnum.Group || x.ChildType == RestApi.Infrastructure.Enums.GroupChildTypeEnum.LocalGroup || x.ChildType == RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalGroup).ToList();
 
                 List<int> usersAndGroupsSharedIds = await _flowsterContext.DashboardGroupChildMapping
                         .AsNoTracking()

@@ -3,8 +3,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Parameters.Reporting;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Queries;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -12,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Reporting;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
@@ -23,7 +20,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 {
     public partial class ReportingManagementService : IReportingManagementService, IDisposable
     {
-        public async Task<DashboardWfCounterVM> GetDashboardWfCounterInfoForUser()
+        public async Task<DashboardWfCounterVM> GetDashboardWfCounterInfoForUser(DashboardWfCounterInfoDto counterInfo)
         {
             try
             {
@@ -58,7 +55,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 // Counts Running log rows rather than distinct workflows, so two concurrent runs
                 // of one workflow add 2.
                 var runningWfs = await _flowsterContext.WfLog.AsNoTracking()
-                                                             .Where(o => o.WorkflowStatusId == WorkflowStateEnum.Running)
+                                                             .Where(o => o.WorkflowStatusId == WorkflowStateEnum.Started)
                                                              .CountAsync();
 
                 var licenseInfo = await _licenseManagementService.GetLicenseInfo();
@@ -95,8 +92,8 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
                 // Pending and Running runs are excluded from both figures. Aborted, Error and
                 // Crashed all count as errors.
-                var statuses = new List<WorkflowStateEnum?> { WorkflowStateEnum.Completed, WorkflowStateEnum.Aborted, WorkflowStateEnum.Error, WorkflowStateEnum.Crashed };
-                var errorStatuses = new List<WorkflowStateEnum?> { WorkflowStateEnum.Aborted, WorkflowStateEnum.Error, WorkflowStateEnum.Crashed };
+                var statuses = new List<WorkflowStateEnum?> { WorkflowStateEnum.Completed, WorkflowStateEnum.Aborted, WorkflowStateEnum.RuntimeError, WorkflowStateEnum.UnhandledException };
+                var errorStatuses = new List<WorkflowStateEnum?> { WorkflowStateEnum.Aborted, WorkflowStateEnum.RuntimeError, WorkflowStateEnum.UnhandledException };
 
                 var logsQuery = _flowsterContext.WfLog.AsNoTracking()
                                                       .Where(o => statuses.Contains(o.WorkflowStatusId));
@@ -127,6 +124,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             }
         }
 
+#if LEFT_OUT // called by nothing in the project; these read WfLog members (WorkflowName, StartTimestampEx, EndTimestampEx), a RjobLog set and types (DashboardWorkflowInfoVM, WfLogCleanParameter, RjobLog, RjobLogRequestParameter, WfLogVM, WfLogRequestParameter, ToMMap, LoadDateTime) that exist nowhere in it
         public async Task<List<KeyValuePair<DateTime, int>>> GetDashboardTransactionForUser(DateTime? start, DateTime? end)
         {
             try
@@ -148,7 +146,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 // summed into one entry per day.
                 await LoadLogsWorker(result, WorkflowStateEnum.Pending, loadStartEndDate);
                 await LoadLogsWorker(result, WorkflowStateEnum.Completed, loadStartEndDate);
-                await LoadLogsWorker(result, WorkflowStateEnum.Error, loadStartEndDate);
+                await LoadLogsWorker(result, WorkflowStateEnum.RuntimeError, loadStartEndDate);
 
                 // Keeps the 10 latest days, then sorts them oldest first. With days 1 to 15
                 // present, days 6 to 15 are returned.
@@ -219,7 +217,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
         public async Task<int> CleanWfLog(WfLogCleanParameter parameter)
         {
             var wfLogs = _flowsterContext.WfLog.AsNoTracking()
-                                               .Where(o => o.WorkflowStatusId != WorkflowStateEnum.Running);
+                                               .Where(o => o.WorkflowStatusId != WorkflowStateEnum.Started);
             if (parameter.Status != null) wfLogs = wfLogs.Where(o => o.WorkflowStatusId == parameter.Status);
             // Each range applies only when both of its bounds are set. A log must lie wholly
             // inside the range: it must start at or after Start and end at or before End.
@@ -250,7 +248,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
         public async Task<List<WfLogVM>> GetWfLog(WfLogRequestParameter parameter)
         {
             var wfLogs = _flowsterContext.WfLog.AsNoTracking()
-                                               .Where(o => o.WorkflowStatusId != WorkflowStateEnum.Running);
+                                               .Where(o => o.WorkflowStatusId != WorkflowStateEnum.Started);
             // These are the same filter rules as in CleanWfLog.
             if (parameter.Status != null) wfLogs = wfLogs.Where(o => o.WorkflowStatusId == parameter.Status);
             if (parameter.Start != null && parameter.End != null) wfLogs = wfLogs.Where(o => o.StartTimestamp >= parameter.Start && o.EndTimestamp <= parameter.End);
@@ -291,5 +289,6 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
         }
         #endregion
+#endif
     }
 }

@@ -5,18 +5,14 @@ using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowExecution;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.UserManagementService.InternalInterfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Transfers;
 
 namespace RALVIDOR.Flowster.ReportingManagementService
 {
@@ -58,14 +54,14 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
                 switch (filter.SortColumn)
                 {
-                    case ReportingPendingSortColumnEnum.SortById: query = query.OrderBy(o => o.Id); break;
-                    case ReportingPendingSortColumnEnum.SortByIdDesc: query = query.OrderByDescending(o => o.Id); break;
-                    case ReportingPendingSortColumnEnum.SortBySubmittedAt: query = query.OrderBy(o => o.SubmittedAt); break;
-                    case ReportingPendingSortColumnEnum.SortBySubmittedAtDesc: query = query.OrderByDescending(o => o.SubmittedAt); break;
-                    case ReportingPendingSortColumnEnum.SortByGroup: query = query.OrderBy(o => o.RuntimeGroupId); break;
-                    case ReportingPendingSortColumnEnum.SortByGroupDesc: query = query.OrderByDescending(o => o.RuntimeGroupId); break;
-                    case ReportingPendingSortColumnEnum.SortByBinding: query = query.OrderBy(o => o.RuntimeBindingId); break;
-                    case ReportingPendingSortColumnEnum.SortByBindingDesc: query = query.OrderByDescending(o => o.RuntimeBindingId); break;
+                    case ReportingPendingSortColumnEnum.ASCId: query = query.OrderBy(o => o.Id); break;
+                    case ReportingPendingSortColumnEnum.DESCId: query = query.OrderByDescending(o => o.Id); break;
+                    case ReportingPendingSortColumnEnum.ASCSubmittedAt: query = query.OrderBy(o => o.SubmittedAt); break;
+                    case ReportingPendingSortColumnEnum.DESCSubmittedAt: query = query.OrderByDescending(o => o.SubmittedAt); break;
+                    case ReportingPendingSortColumnEnum.ASCRuntimeGroup: query = query.OrderBy(o => o.RuntimeGroupId); break;
+                    case ReportingPendingSortColumnEnum.DESCRuntimeGroup: query = query.OrderByDescending(o => o.RuntimeGroupId); break;
+                    case ReportingPendingSortColumnEnum.ASCRuntimeBinding: query = query.OrderBy(o => o.RuntimeBindingId); break;
+                    case ReportingPendingSortColumnEnum.DESCRuntimeBinding: query = query.OrderByDescending(o => o.RuntimeBindingId); break;
                     // Unknown sort values fall back to ascending Id, so paging always has an
                     // order.
                     default: query = query.OrderBy(a => a.Id); break;

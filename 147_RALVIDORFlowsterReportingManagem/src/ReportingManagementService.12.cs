@@ -10,9 +10,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Flowster.LicenseManagementService.Arguments;
-using RALVIDOR.Flowster.UserManagementService.Arguments;
-using RALVIDOR.Flowster.ApprovalManagementService.Arguments;
 using RALVIDOR.Flowster.LicenseManagementService;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 
@@ -195,12 +192,12 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                     // status passes.
                     if (workflowStatus.HasValue)
                     {
-                        if (workflowStatus == WorkflowStateEnum.Running)
+                        if (workflowStatus == WorkflowStateEnum.Started)
                         {
                             // "Running" is widened to every state of a run that is still in
                             // progress, so waiting, paused and stopping runs are listed with the
                             // running ones.
-                            var persistedStatuses = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Running, WorkflowStateEnum.WaitingToStart, WorkflowStateEnum.Paused, WorkflowStateEnum.Stopping, WorkflowStateEnum.StoppingInProgress };
+                            var persistedStatuses = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Started, WorkflowStateEnum.Pending, WorkflowStateEnum.Persisted, WorkflowStateEnum.Stopping, WorkflowStateEnum.Stopping };
                             if (conditionsCounter > 0)
                             {
                                 workflowQuery = workflowQuery.Where(o => persistedStatuses.Contains(o.WorkflowStatusId));
@@ -333,7 +330,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                     conditionsCounter++;
                 }
 
-                if (filter.ReportType == ReportType.Running)
+                if (filter.ReportType == ReportType.RunningWorkflows)
                 {
                     // In the running report, any run that has a "stoprequired" pending entry is
                     // left out, whatever its logged status.
@@ -433,58 +430,58 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
                 switch (filter.SortColumn)
                 {
-                    case ReportingSortColumnEnum.CategoryAsc:
+                    case ReportingSortColumnEnum.ASCCategory:
                         workflowQuery = workflowQuery.OrderBy(o => o.WfTimestamp.WfVersion.WfDisplayName.Category.Name);
                         break;
-                    case ReportingSortColumnEnum.CategoryDesc:
+                    case ReportingSortColumnEnum.DESCCategory:
                         workflowQuery = workflowQuery.OrderByDescending(o => o.WfTimestamp.WfVersion.WfDisplayName.Category.Name);
                         break;
-                    case ReportingSortColumnEnum.WorkflowNameAsc:
+                    case ReportingSortColumnEnum.ASCName:
                         workflowQuery = workflowQuery.OrderBy(o => o.WfTimestamp.WfVersion.WfDisplayName.DisplayName);
                         break;
-                    case ReportingSortColumnEnum.WorkflowNameDesc:
+                    case ReportingSortColumnEnum.DESCName:
                         workflowQuery = workflowQuery.OrderByDescending(o => o.WfTimestamp.WfVersion.WfDisplayName.DisplayName);
                         break;
-                    case ReportingSortColumnEnum.WorkflowVersionAsc:
+                    case ReportingSortColumnEnum.ASCVersion:
                         workflowQuery = workflowQuery.OrderBy(o => o.WfTimestamp.WfVersion.Name);
                         break;
-                    case ReportingSortColumnEnum.WorkflowVersionDesc:
+                    case ReportingSortColumnEnum.DESCVersion:
                         workflowQuery = workflowQuery.OrderByDescending(o => o.WfTimestamp.WfVersion.Name);
                         break;
-                    case ReportingSortColumnEnum.WorkflowTimestampAsc:
+                    case ReportingSortColumnEnum.ASCTimestamp:
                         workflowQuery = workflowQuery.OrderBy(o => o.WfTimestamp.Timestamp);
                         break;
-                    case ReportingSortColumnEnum.WorkflowTimestampDesc:
+                    case ReportingSortColumnEnum.DESCTimestamp:
                         workflowQuery = workflowQuery.OrderByDescending(o => o.WfTimestamp.Timestamp);
                         break;
-                    case ReportingSortColumnEnum.UserAsc:
+                    case ReportingSortColumnEnum.ASCExecBy:
                         // Sorts by the user id, not by the user's name.
                         workflowQuery = workflowQuery.OrderBy(o => o.IdGroupChild);
                         break;
-                    case ReportingSortColumnEnum.UserDesc:
+                    case ReportingSortColumnEnum.DESCExecBy:
                         workflowQuery = workflowQuery.OrderByDescending(o => o.IdGroupChild);
                         break;
-                    case ReportingSortColumnEnum.WorkflowStartDateTimeAsc:
+                    case ReportingSortColumnEnum.ASCExecAt:
                         workflowQuery = workflowQuery.OrderBy(o => o.StartTimestamp);
                         break;
-                    case ReportingSortColumnEnum.WorkflowStartDateTimeDesc:
+                    case ReportingSortColumnEnum.DESCExecAt:
                         workflowQuery = workflowQuery.OrderByDescending(o => o.StartTimestamp);
                         break;
-                    case ReportingSortColumnEnum.DurationAsc:
+                    case ReportingSortColumnEnum.ASCDuration:
                         // Runs without an end time count as zero seconds and sort together with
                         // the shortest runs.
                         workflowQuery = workflowQuery.OrderBy(o => o.EndTimestamp.HasValue ? (o.EndTimestamp.Value - o.StartTimestamp).TotalSeconds : 0);
                         break;
-                    case ReportingSortColumnEnum.DurationDesc:
+                    case ReportingSortColumnEnum.DESCDuration:
                         workflowQuery = workflowQuery.OrderByDescending(o => o.EndTimestamp.HasValue ? (o.EndTimestamp.Value - o.StartTimestamp).TotalSeconds : 0);
                         break;
-                    case ReportingSortColumnEnum.WorkflowStatusAsc:
-                        // Sorts by the status text rather than its numeric value. Runs without a
-                        // status sort as an empty string, so they come first in ascending order.
-                        workflowQuery = workflowQuery.OrderBy(o => o.WorkflowStatusId.HasValue ? o.WorkflowStatusId.Value.ToString() : "");
+                    case ReportingSortColumnEnum.ASCStatus:
+                        // Sorts by the status text rather than its numeric value. Every run has a
+                        // status (WfLog.WorkflowStatusId is never null).
+                        workflowQuery = workflowQuery.OrderBy(o => o.WorkflowStatusId.ToString());
                         break;
-                    case ReportingSortColumnEnum.WorkflowStatusDesc:
-                        workflowQuery = workflowQuery.OrderByDescending(o => o.WorkflowStatusId.HasValue ? o.WorkflowStatusId.Value.ToString() : "");
+                    case ReportingSortColumnEnum.DESCStatus:
+                        workflowQuery = workflowQuery.OrderByDescending(o => o.WorkflowStatusId.ToString());
                         break;
                     default:
                         // Any other sort value orders by start time, oldest first.

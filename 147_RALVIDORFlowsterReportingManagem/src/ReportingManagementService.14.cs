@@ -2,17 +2,14 @@ using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
-using RALVIDOR.Flowster.LoggingService.Models;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using TalveNix;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using System;
@@ -40,9 +37,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 List<WorkflowStateEnum?> statuses = new List<WorkflowStateEnum?>
                 {
                     WorkflowStateEnum.Completed,
-                    WorkflowStateEnum.OutOfGas,
-                    WorkflowStateEnum.UnknownError,
-                    WorkflowStateEnum.OutOfDate
+                    WorkflowStateEnum.RuntimeError,
+                    WorkflowStateEnum.UnhandledException,
+                    WorkflowStateEnum.Expired
                 };
 
                 var completedResults = await _flowsterContext.WfLog.AsNoTracking().Where(wl => (int?)wl.WorkflowStatusId == (int?)WorkflowStateEnum.Completed).ToListAsync();
@@ -60,6 +57,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             }
         }
 
+#if LEFT_OUT // called by nothing in the project; reads a model that isn't this one (WfVersion StageId/StateId/IsActive/LockUser, WfLogTimestampView with WorkflowLogTimestampDto members, UsergroupUser, WfActivity, _groupChildRepository, AppliedFilterModel, ReportingSortColumnEnum.ApprovalAsc)
         /// <summary>
         /// Builds one page of report rows plus a description of the filters applied. Empty or null
         /// string filters are ignored. If anything in the try block throws, the error is logged and
@@ -135,7 +133,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                     or vlts.WorkflowStatusId = {(int)WorkflowStateEnum.RetrievingFilesForApproval}
                     or vlts.WorkflowStatusId = {(int)WorkflowStateEnum.DeliveringFilesForApproval}
                     or vlts.WorkflowStatusId = {(int)WorkflowStateEnum.DeliveringFiles}
-                    or vlts.WorkflowStatusId = {(int)WorkflowStateEnum.Paused}
+                    or vlts.WorkflowStatusId = {(int)WorkflowStateEnum.Persisted}
                     or vlts.WorkflowStatusId = {(int)WorkflowStateEnum.Scanning})
                     and (vlts.ParentId is null)").LoadAsync();
 
@@ -242,45 +240,45 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
                 // True only for the ascending workflow, date, status, elapsed and user columns.
                 // ApprovalAsc leaves this false.
-                result.AppliedFilter.SortAsc = sortColumn == ReportingSortColumnEnum.WorkflowAsc ||
-                                         sortColumn == ReportingSortColumnEnum.DateTimeAsc ||
-                                         sortColumn == ReportingSortColumnEnum.StatusAsc ||
-                                         sortColumn == ReportingSortColumnEnum.ElapsedAsc ||
-                                         sortColumn == ReportingSortColumnEnum.UserAsc;
+                result.AppliedFilter.SortAsc = sortColumn == ReportingSortColumnEnum.ASCName ||
+                                         sortColumn == ReportingSortColumnEnum.ASCExecAt ||
+                                         sortColumn == ReportingSortColumnEnum.ASCStatus ||
+                                         sortColumn == ReportingSortColumnEnum.ASCDuration ||
+                                         sortColumn == ReportingSortColumnEnum.ASCExecBy;
 
                 // The label comes from the enum's description. Any value not listed gives an empty
                 // label.
                 switch (sortColumn)
                 {
-                    case ReportingSortColumnEnum.WorkflowAsc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.WorkflowAsc.GetDescription();
+                    case ReportingSortColumnEnum.ASCName:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.ASCName.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.WorkflowDesc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.WorkflowDesc.GetDescription();
+                    case ReportingSortColumnEnum.DESCName:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.DESCName.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.DateTimeAsc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.DateTimeAsc.GetDescription();
+                    case ReportingSortColumnEnum.ASCExecAt:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.ASCExecAt.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.DateTimeDesc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.DateTimeDesc.GetDescription();
+                    case ReportingSortColumnEnum.DESCExecAt:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.DESCExecAt.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.StatusAsc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.StatusAsc.GetDescription();
+                    case ReportingSortColumnEnum.ASCStatus:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.ASCStatus.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.StatusDesc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.StatusDesc.GetDescription();
+                    case ReportingSortColumnEnum.DESCStatus:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.DESCStatus.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.ElapsedAsc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.ElapsedAsc.GetDescription();
+                    case ReportingSortColumnEnum.ASCDuration:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.ASCDuration.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.ElapsedDesc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.ElapsedDesc.GetDescription();
+                    case ReportingSortColumnEnum.DESCDuration:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.DESCDuration.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.UserAsc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.UserAsc.GetDescription();
+                    case ReportingSortColumnEnum.ASCExecBy:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.ASCExecBy.GetDescription();
                         break;
-                    case ReportingSortColumnEnum.UserDesc:
-                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.UserDesc.GetDescription();
+                    case ReportingSortColumnEnum.DESCExecBy:
+                        result.AppliedFilter.SortColumn = ReportingSortColumnEnum.DESCExecBy.GetDescription();
                         break;
                     case ReportingSortColumnEnum.ApprovalAsc:
                         result.AppliedFilter.SortColumn = ReportingSortColumnEnum.ApprovalAsc.GetDescription();
@@ -363,34 +361,34 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
                     // ApprovalAsc and ApprovalDesc have no case here, so they fall to the default
                     // of newest start first, like any other unlisted value.
-                    case ReportingSortColumnEnum.WorkflowAsc:
+                    case ReportingSortColumnEnum.ASCName:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderBy(a => a.WorkflowName).ToList();
                         break;
-                    case ReportingSortColumnEnum.WorkflowDesc:
+                    case ReportingSortColumnEnum.DESCName:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderByDescending(a => a.WorkflowName).ToList();
                         break;
-                    case ReportingSortColumnEnum.DateTimeAsc:
+                    case ReportingSortColumnEnum.ASCExecAt:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderBy(a => a.StartTime).ToList();
                         break;
-                    case ReportingSortColumnEnum.DateTimeDesc:
+                    case ReportingSortColumnEnum.DESCExecAt:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderByDescending(a => a.StartTime).ToList();
                         break;
-                    case ReportingSortColumnEnum.StatusAsc:
+                    case ReportingSortColumnEnum.ASCStatus:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderBy(a => a.WorkflowStatusId).ToList();
                         break;
-                    case ReportingSortColumnEnum.StatusDesc:
+                    case ReportingSortColumnEnum.DESCStatus:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderByDescending(a => a.WorkflowStatusId).ToList();
                         break;
-                    case ReportingSortColumnEnum.ElapsedAsc:
+                    case ReportingSortColumnEnum.ASCDuration:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderBy(a => a.Elapsed).ToList();
                         break;
-                    case ReportingSortColumnEnum.ElapsedDesc:
+                    case ReportingSortColumnEnum.DESCDuration:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderByDescending(a => a.Elapsed).ToList();
                         break;
-                    case ReportingSortColumnEnum.UserAsc:
+                    case ReportingSortColumnEnum.ASCExecBy:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderBy(a => a.User).ToList();
                         break;
-                    case ReportingSortColumnEnum.UserDesc:
+                    case ReportingSortColumnEnum.DESCExecBy:
                         vwWorkflowLogTimestampList = vwWorkflowLogTimestampList.OrderByDescending(a => a.User).ToList();
                         break;
                     default:
@@ -516,7 +514,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
             return result;
         }
+#endif
 
+#if LEFT_OUT // called by nothing in the project; reads members of another model (VersionTypeEnum, WfVersion.IsDefaultInstance, WorkflowReportingDto.WorkflowName/Status/...)
         /// <summary>
         /// Returns report rows whose WfVersionId equals the numeric value of VersionTypeEnum.Active
         /// or VersionTypeEnum.CheckedOut. It returns null, not an empty list, both when nothing
@@ -632,6 +632,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 return null;
             }
         }
+#endif
     }
 
 }

@@ -161,97 +161,97 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 // tracking, approver, parameter value. The chosen sort is applied to the result.
                 switch (sortColumn)
                 {
-                    case ReportingSortColumnEnum.CategoryASC:
+                    case ReportingSortColumnEnum.ASCCategory:
                         _logsList = SortASCCategory(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.CategoryDESC:
+                    case ReportingSortColumnEnum.DESCCategory:
                         _logsList = SortDESCCategory(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.WorkflowNameASC:
+                    case ReportingSortColumnEnum.ASCName:
                         _logsList = SortASCName(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.WorkflowNameDESC:
+                    case ReportingSortColumnEnum.DESCName:
                         _logsList = SortDESCName(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ExecutedByASC:
+                    case ReportingSortColumnEnum.ASCExecBy:
                         _logsList = SortASCExecBy(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ExecutedByDESC:
+                    case ReportingSortColumnEnum.DESCExecBy:
                         _logsList = SortDESCExecBy(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ExecutedAtASC:
+                    case ReportingSortColumnEnum.ASCExecAt:
                         _logsList = SortASCExecAt(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ExecutedAtDESC:
+                    case ReportingSortColumnEnum.DESCExecAt:
                         _logsList = SortDESCExecAt(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DurationASC:
+                    case ReportingSortColumnEnum.ASCDuration:
                         _logsList = SortASCDuration(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DurationDESC:
+                    case ReportingSortColumnEnum.DESCDuration:
                         _logsList = SortDESCDuration(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.VersionASC:
+                    case ReportingSortColumnEnum.ASCVersion:
                         _logsList = SortASCVersion(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.VersionDESC:
+                    case ReportingSortColumnEnum.DESCVersion:
                         _logsList = SortDESCVersion(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.TimestampASC:
+                    case ReportingSortColumnEnum.ASCTimestamp:
                         _logsList = SortASCTimestamp(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.TimestampDESC:
+                    case ReportingSortColumnEnum.DESCTimestamp:
                         _logsList = SortDESCTimestamp(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.StatusASC:
+                    case ReportingSortColumnEnum.ASCStatus:
                         _logsList = SortASCStatus(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.StatusDESC:
+                    case ReportingSortColumnEnum.DESCStatus:
                         _logsList = SortDESCStatus(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),

@@ -1,10 +1,7 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ExceptionHandling;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ReportModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Swagger;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;

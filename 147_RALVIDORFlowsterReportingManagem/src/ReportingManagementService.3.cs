@@ -199,6 +199,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             }
         }
 
+#if LEFT_OUT // not joined: it reads a model that isn't this one (a Groups set, WfTimestamp GroupChild/WfResults/ApprovalId/TrackingKey/LogName/Status/UserId, WfVersion WfDisplayNameId/IsActive, WorkflowStateEnum.OnHold) and fills WorkflowReportingDto members that exist nowhere (ApprovalId, WorkflowTrackingId, LogName, GroupParent, ...); left out of IReportingManagementService with it
         public async Task<List<WorkflowReportingDto>> GetPersistanceWorkflowReportingSummary(int pageSize, int pageNumber, ReportingSortColumnEnum sortCol, bool showApproval, bool showApprovalActivity,
             bool refreshRequired, DateTime? workflowStartFilter, DateTime? workflowEndFilter, string userFilter, string domain, string workflowNameFilter, WorkflowStateEnum? status, string trackingValue, int idGroupChild, string paramValue)
         {
@@ -290,7 +291,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                             .Include(i => i.GroupChild)
                             .ThenInclude(i => i.GroupParent)
                             .Where(o =>
-                                    o.Status == WorkflowStateEnum.Faulted.ToString()
+                                    o.Status == WorkflowStateEnum.UnhandledException.ToString()
                                     && o.TaskId == null
                                     && (o.ApprovalId == null)
                                     && (o.Timestamp > (workflowStartFilter == null ? DateTime.MinValue : workflowStartFilter))
@@ -344,7 +345,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                             .Include(i => i.GroupChild)
                             .ThenInclude(i => i.GroupParent)
                             .Where(o =>
-                                    o.Status == WorkflowStateEnum.Faulted.ToString()
+                                    o.Status == WorkflowStateEnum.UnhandledException.ToString()
                                     && o.TaskId == null
                                     && (o.ApprovalId == null)
                                     && (o.Timestamp > (workflowStartFilter == null ? DateTime.MinValue : workflowStartFilter))
@@ -393,6 +394,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
             return wfs.ToList();
         }
+#endif
 
         /// <summary>
         /// Upserts one parameter, matched by Name, into the JSON list stored on the LoggingView row

@@ -111,11 +111,11 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             {
                 switch (filter.ReportType)
                 {
-                    case ReportType.executedWorkflows:
+                    case ReportType.ExecutionLogs:
                         response = await WorkflowReportingExecutionLogs(filter);
                         break;
 
-                    case ReportType.runningWorkflows:
+                    case ReportType.RunningWorkflows:
                         response = await WorkflowReportingRunningWorkflows(filter);
                         break;
 
@@ -154,23 +154,25 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 Dictionary<string, DateTime?> persistUntilWfs = new Dictionary<string, DateTime?>();
                 (await _flowsterContext.InstancesTable.AsNoTracking()
                     .Where(x => x.BlockingBookmarks.StartsWith("RALVIDORPersistUntil"))
+                    .ToListAsync())
                     .GroupBy(x => x.Id)
                     .Select(x => x.LastOrDefault())
-                    .ToListAsync())
-                    .ForEach(x => persistUntilWfs.Add(x.Id.ToString(), x.NotBeforeDate));
+                    .ToList()
+                    .ForEach(x => persistUntilWfs.Add(x.Id.ToString(), x.PendingTimer));
 
                 Dictionary<string, string> waitingForEvent = new Dictionary<string, string>();
                 (await _flowsterContext.InstancesTable.AsNoTracking()
                     .Where(x => x.BlockingBookmarks.StartsWith("RALVIDORWaitingForEvent"))
+                    .ToListAsync())
                     .GroupBy(x => x.Id)
                     .Select(x => x.LastOrDefault())
-                    .ToListAsync())
+                    .ToList()
                     .ForEach(x => waitingForEvent.Add(x.Id.ToString(), x.BlockingBookmarks.Substring(22)));
 
                 // With no saved table configuration, parameters are shown by default.
                 var showParameters = true;
                 // A missing UserId is passed as -1.
-                var parameterConfiguration = await GetDataTableConfiguration(filter.UserId ?? -1, DataTableSection.Reporting, DataTableType.Parameters);
+                var parameterConfiguration = await GetDataTableConfiguration(filter.UserId ?? -1, DataTableSection.ExecutionLogs, DataTableType.Parameters);
                 if (!String.IsNullOrWhiteSpace(parameterConfiguration))
                 {
                     var config = JsonConvert.DeserializeObject<RALVIDOR.Flowster.Web.Models.Reporting.DataTableParametersConfiguration>(parameterConfiguration);

@@ -6,7 +6,6 @@ using System;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.Filters;
 using Microsoft.EntityFrameworkCore;
 using System.Globalization;
 using System.Threading.Tasks;
@@ -33,12 +32,12 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 				// Only runs whose instance status is in this list reach the report.
 				var specificStatuses = new List<WorkflowStateEnum?>
 				{
-					WorkflowStateEnum.LoggedAndSuspended,
-					WorkflowStateEnum.SystemSuspended,
-					WorkflowStateEnum.Running,
-					WorkflowStateEnum.CompletedWithSuspended,
-					WorkflowStateEnum.SystemSuspendedWithSuspended,
-					WorkflowStateEnum.LoggedWithSuspended
+					WorkflowStateEnum.Persisted,
+					WorkflowStateEnum.PersistedUntil,
+					WorkflowStateEnum.Started,
+					WorkflowStateEnum.WaitingForApproval,
+					WorkflowStateEnum.WaitingForEvent,
+					WorkflowStateEnum.WaitingForMoreInput
 				};
 
 				// base log data
@@ -48,8 +47,8 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 				var persistUntilWfs = new Dictionary<string, DateTime?>();
 				(await _flowsterContext.InstancesTable.AsNoTracking()
 					.Where(x => x.BlockingBookmarks.StartsWith("RALVIDORPersistUntil"))
-					.GroupBy(x => x.Id)
-					.Select(x => x.LastOrDefault()).ToListAsync()).ForEach(puWf =>
+					.ToListAsync()).GroupBy(x => x.Id)
+					.Select(x => x.LastOrDefault()).ToList().ForEach(puWf =>
 					{
 						var date = DateTime.MinValue;
 						// The length check keeps Remove from throwing on a short bookmark. A
@@ -63,22 +62,21 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 						// null PersistedUntil rather than a bogus date.
 						var finalParsedDate = date != DateTime.MinValue ? (DateTime?)date : null;
 
-						// Add throws on a duplicate WfGuid. Rows are grouped by Id, not WfGuid, so
-						// two groups can carry the same GUID; the exception reaches the catch
-						// below.
-						persistUntilWfs.Add(puWf.WfGuid, finalParsedDate);
+						// Grouping by Id leaves one row per instance, so Add never meets the same
+						// key twice.
+						persistUntilWfs.Add(puWf.Id.ToString(), finalParsedDate);
 					});
 
 				// get waiting for event guids
 				var waitingForEvent = new Dictionary<string, string>();
 				(await _flowsterContext.InstancesTable.AsNoTracking()
 					.Where(x => x.BlockingBookmarks.StartsWith("RALVIDORWaitingForEvent"))
-					.GroupBy(x => x.Id)
-					.Select(x => x.LastOrDefault()).ToListAsync()).ForEach(puWf =>
+					.ToListAsync()).GroupBy(x => x.Id)
+					.Select(x => x.LastOrDefault()).ToList().ForEach(puWf =>
 					{
 						// The event keyword is the text after the last '/'. A bookmark with no '/'
 						// yields the whole string.
-						waitingForEvent.Add(puWf.WfGuid, puWf.BlockingBookmarks.Split('/').LastOrDefault());
+						waitingForEvent.Add(puWf.Id.ToString(), puWf.BlockingBookmarks.Split('/').LastOrDefault());
 					});
 
 				// create report list
@@ -228,6 +226,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 			return null;
 		}
 
+#if LEFT_OUT // repeats GetFilteredPending, built in ReportingManagementService.11.cs: this copy reads members WorkflowPendingFiltersVM and WorkflowPendingFilteredSortedVM don't have (ReportingPendingTypesFilter, PersonId, SortedWfLog) and RelatedWfPendingTimestamp, which exists nowhere
 		private async Task<WorkflowPendingFilteredSortedVM> GetFilteredPending(WorkflowPendingFiltersVM filter)
 		{
 			// initializing wf guid list for when nothing is available
@@ -401,7 +400,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 			// return the new vm model
 			return response;
 		}
+#endif
 
+#if LEFT_OUT // repeats GetFilteredSortedGuids, fuller copy built in ReportingManagementService.12.cs
 		private async Task<WorkflowReportingFilteredSortedVM> GetFilteredSortedGuids(WorkflowReportingSummaryFiltersVM filter, List<WorkflowStateEnum?> specificStatuses = null)
 		{
 			// initializing wf guid list for when nothing is available
@@ -544,6 +545,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 			// return the new vm model
 			return response;
 		}
+#endif
 
 		#endregion Filtered Queries
 

@@ -12,7 +12,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting.BaseObjects;
 
 namespace RALVIDOR.Flowster.ReportingManagementService
 {
@@ -28,10 +27,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
         /// <returns>(WfLog,WfTimestamp)</returns>
         private Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>> SortASCStatus(Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>> wlAndwt)
         {
-            // Runs with no status sort as an empty string, so they come first in ascending order
-            // and last in descending order. The key is text, so the order is by string comparison
+            // Every run has a status (WfLog.WorkflowStatusId is never null). The key is text, so the order is by string comparison
             // rather than by the enum's numeric value.
-            return new Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>>(wlAndwt.Item1.OrderBy(x => x.WorkflowStatusId.HasValue ? x.WorkflowStatusId.Value.ToString() : ""), wlAndwt.Item2);
+            return new Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>>(wlAndwt.Item1.OrderBy(x => x.WorkflowStatusId.ToString()), wlAndwt.Item2);
         }
 
         /// <summary>
@@ -42,7 +40,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
         private Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>> SortDESCStatus(Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>> wlAndwt)
         {
             return new Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>>(
-                wlAndwt.Item1.OrderByDescending(x => x.WorkflowStatusId.HasValue ? x.WorkflowStatusId.Value.ToString() : ""), wlAndwt.Item2);
+                wlAndwt.Item1.OrderByDescending(x => x.WorkflowStatusId.ToString()), wlAndwt.Item2);
         }
 
         /// <summary>
@@ -268,17 +266,17 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 // An explicit status takes precedence over this default, even on a running report.
                 // The list is typed WorkflowStateEnum? so Contains matches the nullable
                 // WorkflowStatusId column.
-                var runningStatuses = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Active, WorkflowStateEnum.Paused, WorkflowStateEnum.Waiting, WorkflowStateEnum.Executing, WorkflowStateEnum.Suspended, WorkflowStateEnum.Started };
+                var runningStatuses = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Started, WorkflowStateEnum.Persisted, WorkflowStateEnum.WaitingForEvent, WorkflowStateEnum.Started, WorkflowStateEnum.PersistedUntil, WorkflowStateEnum.Started };
                 result = new Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>>(wlAndwt.Item1.Where(x => runningStatuses.Contains(x.WorkflowStatusId)), wlAndwt.Item2);
             }
             else if (status.HasValue)
             {
-                if (status == WorkflowStateEnum.Paused)
+                if (status == WorkflowStateEnum.Persisted)
                 {
                     // Paused is widened to every persisted state in this list. It is the running
                     // set without Active, so a Paused filter also returns Waiting, Executing,
                     // Suspended and Started runs.
-                    var persistedStatuses = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Paused, WorkflowStateEnum.Waiting, WorkflowStateEnum.Executing, WorkflowStateEnum.Suspended, WorkflowStateEnum.Started };
+                    var persistedStatuses = new List<WorkflowStateEnum?>() { WorkflowStateEnum.Persisted, WorkflowStateEnum.WaitingForEvent, WorkflowStateEnum.Started, WorkflowStateEnum.PersistedUntil, WorkflowStateEnum.Started };
                     result = new Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>>(wlAndwt.Item1.Where(x => persistedStatuses.Contains(x.WorkflowStatusId)), wlAndwt.Item2);
                 }
                 else

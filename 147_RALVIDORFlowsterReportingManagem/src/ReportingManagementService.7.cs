@@ -5,34 +5,24 @@ using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions.Constants;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ParameterManagement;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
-using RALVIDOR.Flowster.ReportingManagementService.Resources;
 using RALVIDOR.Helpers;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using Microsoft.EntityFrameworkCore;
-using RestApi.Infrastructure.Helpers.Approval;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using Newtonsoft.Json;
-using ReportingManagementService.Resources;
 
 namespace RALVIDOR.Flowster.ReportingManagementService
 {
     public partial class ReportingManagementService : IReportingManagementService, IDisposable
     {
-        private FlowsterContext _flowsterContext;
-        private ILoggingService _loggingService;
-
         public async Task<string> GetDataTableConfiguration(int groupChildId, DataTableSection section,
                     DataTableType type)
         {
@@ -57,6 +47,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             }
         }
 
+#if LEFT_OUT // not joined: it awaits a 15-argument GetAllWorkflowReportingSummary with an out count that exists nowhere in the project, and fills WorkflowReportingVM and WorkflowReportingSummaryFiltersVM members (WorkflowReportingList, DisableStopStatuses, SummaryFilters, TotalPageCount, ...) and helpers (GetDisableStopStatus, GetParameters) that exist nowhere; left out of IReportingManagementService with it
         /// <summary>Workflow reporting summary.</summary>
         public async Task<WorkflowReportingVM> WorkflowReportingSummary(int pageSize, int pageNumber, ReportingSortColumnEnum sortColumn, bool showApproval, bool showApprovalActivity, DateTime? workflowStartFilter,
             DateTime? workflowEndFilter, string userFilter, string domain, string workflowNameFilter, WorkflowStateEnum? status,
@@ -152,7 +143,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 throw ex;
             }
         }
+#endif
 
+#if LEFT_OUT // not joined: it awaits a 15-argument GetAllWorkflowReportingSummary with an out count that exists nowhere in the project; left out of IReportingManagementService with it
         /// <summary>Gets all workflow reporting summary.</summary>
         public async Task<List<WorkflowReportingDto>> GetAllWorkflowReportingSummary(ReportingSortColumnEnum sortCol, bool showApproval, bool showApprovalActivity, DateTime? workflowStartFilter, DateTime? workflowEndFilter,
             string workflowNameFilter, WorkflowStateEnum? status, string trackingValue, string approvedByUser, string parameterValue, bool IsForRunningWfs = false, string userFilter = " ",
@@ -165,7 +158,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 List<WorkflowReportingDto> reportingList;
                 var allStatuses =
                     Enum.GetValues(typeof(WorkflowStateEnum)).OfType<WorkflowStateEnum?>().ToList();
-                var statuses = allStatuses.Where(x => x != WorkflowStateEnum.Stopped && x != WorkflowStateEnum.Suspending && x != WorkflowStateEnum.Suspended).ToList();
+                var statuses = allStatuses.Where(x => x != WorkflowStateEnum.Terminated && x != WorkflowStateEnum.Stopping && x != WorkflowStateEnum.PersistedUntil).ToList();
                 // Passes 0 for page size and number with every status. The record count from the
                 // overload is not returned to the caller.
                 reportingList = await  GetAllWorkflowReportingSummary(0,
@@ -191,6 +184,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 throw ex;
             }
         }
+#endif
 
         /// <summary>
         /// Releases the database context. The service cannot run queries after this.

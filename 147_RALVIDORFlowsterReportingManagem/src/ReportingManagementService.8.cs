@@ -43,7 +43,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 // memory. The role, vote and group lookups below then run once per loaded row.
                 var myNotAuthorizedProperty = await _flowsterContext.ActivityApprovalDetail
                       .AsNoTracking()
-                      .Where(o => o.Status == ApprovalDetailsStatusEnum.InProgress.ToString() && (o.ActivityType == (int)ActivityType.ActivityInstance || o.ActivityType == (int)ActivityType.Action))
+                      .Where(o => o.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString() && (o.ActivityType == ActivityType.Approval || o.ActivityType == ActivityType.ApprovalWithValues))
                       .ToListAsync();
 
                 var user = await _userManagementService.GetUserById(userId);
@@ -115,11 +115,11 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                                     continue;
                                 }
 
-                                var roleUsers = roleExisting.RoleUser.Where(o => o.IdUser == userId);
-                                // Matches RoleUser rows whose IdUser is one of the caller's
+                                var roleUsers = roleExisting.RoleUser.Where(o => o.IdGroupChild == userId);
+                                // Matches RoleUser rows whose IdGroupChild is one of the caller's
                                 // user-group ids. This is separate from the RoleGroup match on the
                                 // next line.
-                                var roleUserGroups = roleExisting.RoleUser.Where(o => userGroupIds.Contains(o.IdUser));
+                                var roleUserGroups = roleExisting.RoleUser.Where(o => userGroupIds.Contains(o.IdGroupChild));
                                 var roleGroups = roleExisting.RoleGroup.Where(o => groupIds.Contains(o.IdGroup));
 
                                 if (roleExisting.SequentialApproval == true)

@@ -1,6 +1,4 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.ReportingManagementService.Entities;
-using RALVIDOR.Flowster.ReportingManagementService.Exceptions;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
@@ -21,7 +19,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 		/// Builds one report row per workflow log, optionally sorted, translated, and given the
 		/// resume time or awaited event of paused runs.
 		/// </summary>
-		public async Task<List<WorkflowReportingDto>> WorkflowReportingSummaryForAnyUser(DateTime? workflowStartFilter = null, DateTime? workflowEndFilter = null, string workflowNameFilter = null, string userFilter = null, string status = null, ReportingSortColumnEnum sortCol = ReportingSortColumnEnum.WfExecStart, bool IsForRunningWfs = false, DateTime? runningWorkflowStartInterval = null, DateTime? runningWorkflowEndInterval = null, string approvedByUser = null, DateTime? trackingValue = null, string parameterValue = null, bool showApproval = true, bool showApprovalActivity = false)
+		public async Task<List<WorkflowReportingDto>> WorkflowReportingSummaryForAnyUser(DateTime? workflowStartFilter = null, DateTime? workflowEndFilter = null, string workflowNameFilter = null, string userFilter = null, string status = null, ReportingSortColumnEnum sortCol = ReportingSortColumnEnum.NoSort, bool IsForRunningWfs = false, DateTime? runningWorkflowStartInterval = null, DateTime? runningWorkflowEndInterval = null, string approvedByUser = null, DateTime? trackingValue = null, string parameterValue = null, bool showApproval = true, bool showApprovalActivity = false)
 		{
 			try
 			{
@@ -81,52 +79,52 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 				// default and the rows keep the database's order.
 				switch (sortCol)
 				{
-					case ReportingSortColumnEnum.WfCategoryAsc:
+					case ReportingSortColumnEnum.ASCCategory:
 						_logsList = SortASCCategory(_queries());
 						break;
-					case ReportingSortColumnEnum.WfCategoryDesc:
+					case ReportingSortColumnEnum.DESCCategory:
 						_logsList = SortDESCCategory(_queries());
 						break;
-					case ReportingSortColumnEnum.WfNameAsc:
+					case ReportingSortColumnEnum.ASCName:
 						_logsList = SortASCName(_queries());
 						break;
-					case ReportingSortColumnEnum.WfNameDesc:
+					case ReportingSortColumnEnum.DESCName:
 						_logsList = SortDESCName(_queries());
 						break;
-					case ReportingSortColumnEnum.WfExecByAsc:
+					case ReportingSortColumnEnum.ASCExecBy:
 						_logsList = SortASCExecBy(_queries());
 						break;
-					case ReportingSortColumnEnum.WfExecByDesc:
+					case ReportingSortColumnEnum.DESCExecBy:
 						_logsList = SortDESCExecBy(_queries());
 						break;
-					case ReportingSortColumnEnum.WfExecStartAsc:
+					case ReportingSortColumnEnum.ASCExecAt:
 						_logsList = SortASCExecAt(_queries());
 						break;
-					case ReportingSortColumnEnum.WfExecStartDesc:
+					case ReportingSortColumnEnum.DESCExecAt:
 						_logsList = SortDESCExecAt(_queries());
 						break;
-					case ReportingSortColumnEnum.WfExecDurationAsc:
+					case ReportingSortColumnEnum.ASCDuration:
 						_logsList = SortASCDuration(_queries());
 						break;
-					case ReportingSortColumnEnum.WfExecDurationDesc:
+					case ReportingSortColumnEnum.DESCDuration:
 						_logsList = SortDESCDuration(_queries());
 						break;
-					case ReportingSortColumnEnum.WfVersionAsc:
+					case ReportingSortColumnEnum.ASCVersion:
 						_logsList = SortASCVersion(_queries());
 						break;
-					case ReportingSortColumnEnum.WfVersionDesc:
+					case ReportingSortColumnEnum.DESCVersion:
 						_logsList = SortDESCVersion(_queries());
 						break;
-					case ReportingSortColumnEnum.WfTimestampAsc:
+					case ReportingSortColumnEnum.ASCTimestamp:
 						_logsList = SortASCTimestamp(_queries());
 						break;
-					case ReportingSortColumnEnum.WfTimestampDesc:
+					case ReportingSortColumnEnum.DESCTimestamp:
 						_logsList = SortDESCTimestamp(_queries());
 						break;
-					case ReportingSortColumnEnum.WfStatusAsc:
+					case ReportingSortColumnEnum.ASCStatus:
 						_logsList = SortASCStatus(_queries());
 						break;
-					case ReportingSortColumnEnum.WfStatusDesc:
+					case ReportingSortColumnEnum.DESCStatus:
 						_logsList = SortDESCStatus(_queries());
 						break;
 					default:

@@ -1,6 +1,5 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Dto;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
@@ -38,6 +37,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             _approvalManagementService = approvalManagementService;
         }
 
+#if LEFT_OUT // repeats GetExecutedWfChart, built in RALVIDOR/Bramelia/ReportingManagementService/ReportingManagementService.2.cs: this copy reads sets and members of another model (WfActivity, WfActivityVersion, WfTimestampStart) that exist nowhere in the project
         /// <summary>
         /// Builds a per-day net count of workflow runs: each start on a day adds one and each
         /// finish on that day subtracts one, so a day's value can be negative.
@@ -102,7 +102,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
            
             return results.ToList();
         }
+#endif
 
+#if LEFT_OUT // the user chart is built in RALVIDOR/Bramelia/ReportingManagementService/ReportingManagementService.2.cs (GetUserExecutedWfChart, named as the interface calls it): this copy reads sets and members of another model (WfActivityVersion, WfTimestampStart, WfGroupSubType, IdGroupSubType, WfEngineInstance, CheckUserGroup) that exist nowhere in the project
         /// <summary>
         /// Does the same net start-minus-finish count as GetExecutedWfChart, but keeps only entries
         /// tied to the given user.
@@ -206,6 +208,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
            
             return results;
         }
+#endif
 
         public async Task<DashboardWfTopVM> GetDashboardWfTopInfoForUser(DashboardWfTopInfoDto model)
         {
@@ -312,6 +315,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             return response;
         }
 
+#if LEFT_OUT // repeats GetDashboardWfCounterInfoForUser, built in ReportingManagementService.10.cs (the copy whose counts DashboardWfCounterVM holds; Panels and DashboardWfCounterPanel exist nowhere)
         public async Task<DashboardWfCounterVM> GetDashboardWfCounterInfoForUser(DashboardWfCounterInfoDto model)
         {            
             var response = new DashboardWfCounterVM();
@@ -361,7 +365,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
             return response;
         }
+#endif
 
+#if LEFT_OUT // repeats GetDashboardWfStatusInfoForUser, built in ReportingManagementService.10.cs (the fuller copy, whose Completed/Error counts DashboardWfStatusVM holds)
         public async Task<DashboardWfStatusVM> GetDashboardWfStatusInfoForUser(DashboardWfStatusInfoDto model)
         {           
             var response = new DashboardWfStatusVM();
@@ -400,6 +406,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
             return response;
         }
+#endif
 
         public async Task<DashboardWfApprovalRequestsVM> GetDashboardWfApprovalRequestsInfoForUser(DashboardWfApprovalRequestsInfoDto model)
         {
@@ -420,7 +427,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 }
                 groupIds = groupIds.Distinct().ToList();
 
-                response.OwnOpenApprovalRequests = await GetActivityApprovalDetailsCount(userGroupIds, model.UserId, groupIds);
+                response.OwnOpenApprovalRequests = await GetActivityApprovalDetailsCount(model.UserId, userGroupIds, groupIds);
             }
             catch (Exception ex)
             {
@@ -431,6 +438,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             return response;
         }
 
+#if LEFT_OUT // repeats GetActivityApprovalDetailsCount, built in ReportingManagementService.8.cs (its caller above hands its arguments in that copy's order): this copy reads a WfActivityApprovalDetails set and WfActivityApproval members that exist nowhere in the project
         private async Task<int> GetActivityApprovalDetailsCount(List<int> userGroupIds, int userId, List<int> groupIds)
         {
             // Counts detail rows, not distinct approvals. Select does not deduplicate, so an
@@ -443,6 +451,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 
             return results;
         }
+#endif
 
         public async Task<DashboardUsersCounterVM> GetDashboardUsersCounterInfoForUser(DashboardUsersCounterInfoDto model)
         {

@@ -31,5 +31,17 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels
 
         [Required]
         public ReportType ReportType { get; set; }
+
+        // Arguments of the dbo.ExecutedWorkflowYearFilter procedure (GetExecutedWfCount).
+        public string Description { get; set; }
+        public string SubsidiaryDescription { get; set; }
+        public string WfDescription { get; set; }
+        public DateTime Start { get; set; }
+        public DateTime End { get; set; }
+        public int IdWorkflow { get; set; }
+        public string Status { get; set; }
+        public string SortField { get; set; }
+        public string Order { get; set; }
+        public int Page { get; set; }
     }
 }

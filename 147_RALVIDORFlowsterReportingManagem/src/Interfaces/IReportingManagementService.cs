@@ -28,6 +28,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService.Interfaces {
 
     Task<WorkflowPendingVM> PendingReportingSummaryFiltered(WorkflowPendingFiltersVM filter);
 
+#if LEFT_OUT // its implementation in ReportingManagementService.3.cs is not joined (see there)
     /// <summary>
     /// As in WorkflowReportingSummary, the bool and string parameters sit side by side and are easy
     /// to swap. This method adds refreshRequired and idGroupChild.
@@ -35,6 +36,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService.Interfaces {
     Task<List<WorkflowReportingDto>> GetPersistanceWorkflowReportingSummary(int pageSize, int pageNumber, ReportingSortColumnEnum sortCol, bool showApproval, bool showApprovalActivity, bool refreshRequired, DateTime? workflowStartFilter, DateTime? workflowEndFilter,
       string userFilter, string domain, string workflowNameFilter,
       DAL.DtoLibrary.Database.Enums.WorkflowStateEnum? status, string trackingValue, int idGroupChild, string paramValue);
+#endif
 
     Task<GroupChildDto> GetChildById(int childId);
 
@@ -88,6 +90,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService.Interfaces {
     Task<List<string>> GetDownloadLinks(string workflowGuid);
 
     #endregion
+#if LEFT_OUT // their implementations in ReportingManagementService.7.cs are not joined (see there)
     /// <summary>
     /// Many neighbouring parameters share a type (two bools, two DateTime?, several strings), so
     /// swapped positional arguments still compile. Named arguments guard against this.
@@ -103,6 +106,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService.Interfaces {
     Task<List<WorkflowReportingDto>> GetAllWorkflowReportingSummary(ReportingSortColumnEnum sortCol, bool showApproval, bool showApprovalActivity, DateTime? workflowStartFilter, DateTime? workflowEndFilter,
       string workflowNameFilter,
       DAL.DtoLibrary.Database.Enums.WorkflowStateEnum? status, string trackingValue, string approvedByUser, string parameterValue, bool IsForRunningWfs = false, string userFilter = " ", DateTime? runningWorkflowStartInterval = null, DateTime? runningWorkflowEndInterval = null);
+#endif
 
 
 

@@ -11,7 +11,7 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard
         /// <summary>
         /// The signed-in user the widget reports for.
         /// </summary>
-        public int UserId { get; set; }
+        public int? UserId { get; set; }
         public DateTime StartDate { get; set; }
         public DateTime EndDate { get; set; }
         public int IntervalDays { get; set; }

@@ -55,7 +55,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             return ret;
         }
 
-        public async Task<Dictionary<DateTime, int>> GetUserExecutedWfChart(int userId, DateTime? start, DateTime? end)
+        public async Task<Dictionary<DateTime, int>> GetExecutedWfChartForUser(DateTime? start, DateTime? end, int userId)
         {
             var ret = new Dictionary<DateTime, int>();
 
@@ -105,7 +105,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 // Page is 1-based: page 3 at size 10 skips 20 rows. Skip and Take are applied to
                 // the procedure's result, after its own sorting.
                 var wfInstances = await _flowsterContext.WfLog
-                .FromSql("dbo.ExecutedWorkflowYearFilter @p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8",
+                .FromSqlRaw("dbo.ExecutedWorkflowYearFilter @p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8",
                     parameters: new[] { 
                         filter.Description, 
                         filter.SubsidiaryDescription,  
@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             // The same procedure runs a second time without paging to get the total. Its
             // parameters must match the call above, or the count and the page will disagree.
             var countWf = _flowsterContext.WfLog
-                    .FromSql("dbo.ExecutedWorkflowYearFilter @p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8",
+                    .FromSqlRaw("dbo.ExecutedWorkflowYearFilter @p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8",
                     parameters: new[] { 
                         filter.Description, 
                         filter.SubsidiaryDescription,  

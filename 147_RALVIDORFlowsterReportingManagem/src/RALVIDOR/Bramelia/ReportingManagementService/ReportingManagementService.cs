@@ -3,7 +3,6 @@ using RALVIDOR.Flowster.LoggingService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using Microsoft.EntityFrameworkCore;
@@ -326,6 +325,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             }
         }
 
+#if LEFT_OUT // repeats GetSuccessfulVsFailedCount, built in ReportingManagementService.14.cs: this copy reads a table WFLOGS with a WfVersionId column through BasicDataAccessGetSQL and Globals.connectionString, none of which exist in the project
         public async Task<List<KeyValuePair<string, int>>> GetSuccessfulVsFailedCount()
         {
             List<KeyValuePair<string, int>> succesfulVsFailedCount = new List<KeyValuePair<string, int>>();
@@ -365,6 +365,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 throw ex;
             }
         }
+#endif
 
         public async Task<int> GetDisplayNameCount()
         {
