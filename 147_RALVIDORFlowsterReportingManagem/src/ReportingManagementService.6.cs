@@ -299,8 +299,10 @@ namespace RALVIDOR.Flowster.ReportingManagementService
         {
             try
             {
+                // The enum values go to the query as ints (the provider can't write the enums).
+                int sectionId = (int)section, typeId = (int)type;
                 var configuration = await _flowsterContext.UserDataTableConfiguration
-                    .FirstOrDefaultAsync(a => a.GroupChildId == groupChildId && a.Section == (int)section && a.Type == (int)type);
+                    .FirstOrDefaultAsync(a => a.GroupChildId == groupChildId && a.Section == sectionId && a.Type == typeId);
                 // There is at most one row per user, section and type. A missing row is added even
                 // when the value is blank, so blank rows can exist.
                 if (configuration == null)

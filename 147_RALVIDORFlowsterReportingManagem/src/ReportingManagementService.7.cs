@@ -31,7 +31,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
             {
                 // Read-only lookup with no change tracking, keyed on group child, section and type
                 // together. If several rows match, only the first is used.
-                var existingConfig = await _flowsterContext.UserDataTableConfiguration.AsNoTracking().FirstOrDefaultAsync(a => a.GroupChildId == groupChildId && a.Section == (int)section && a.Type == (int)type);
+                // The enum values go to the query as ints (the provider can't write the enums).
+                int sectionId = (int)section, typeId = (int)type;
+                var existingConfig = await _flowsterContext.UserDataTableConfiguration.AsNoTracking().FirstOrDefaultAsync(a => a.GroupChildId == groupChildId && a.Section == sectionId && a.Type == typeId);
                 if (existingConfig != null)
                 {
                     return existingConfig.Value;
