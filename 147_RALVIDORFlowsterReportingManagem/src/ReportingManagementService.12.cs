@@ -476,12 +476,12 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                         workflowQuery = workflowQuery.OrderByDescending(o => o.EndTimestamp.HasValue ? (o.EndTimestamp.Value - o.StartTimestamp).TotalSeconds : 0);
                         break;
                     case ReportingSortColumnEnum.ASCStatus:
-                        // Sorts by the status text rather than its numeric value. Every run has a
-                        // status (WfLog.WorkflowStatusId is never null).
-                        workflowQuery = workflowQuery.OrderBy(o => o.WorkflowStatusId.ToString());
+                        // Sorts by the status's numeric value (EF Core 3.1 can't translate the
+                        // enum's text into SQL). Every run has a status.
+                        workflowQuery = workflowQuery.OrderBy(o => o.WorkflowStatusId);
                         break;
                     case ReportingSortColumnEnum.DESCStatus:
-                        workflowQuery = workflowQuery.OrderByDescending(o => o.WorkflowStatusId.ToString());
+                        workflowQuery = workflowQuery.OrderByDescending(o => o.WorkflowStatusId);
                         break;
                     default:
                         // Any other sort value orders by start time, oldest first.

@@ -161,97 +161,97 @@ namespace RALVIDOR.Flowster.ReportingManagementService
                 // tracking, approver, parameter value. The chosen sort is applied to the result.
                 switch (sortColumn)
                 {
-                    case ReportingSortColumnEnum.ASCCategory:
+                    case ReportingSortColumnEnum.CategoryASC:
                         _logsList = SortASCCategory(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DESCCategory:
+                    case ReportingSortColumnEnum.CategoryDESC:
                         _logsList = SortDESCCategory(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ASCName:
+                    case ReportingSortColumnEnum.WorkflowNameASC:
                         _logsList = SortASCName(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DESCName:
+                    case ReportingSortColumnEnum.WorkflowNameDESC:
                         _logsList = SortDESCName(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ASCExecBy:
+                    case ReportingSortColumnEnum.ExecutedByASC:
                         _logsList = SortASCExecBy(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DESCExecBy:
+                    case ReportingSortColumnEnum.ExecutedByDESC:
                         _logsList = SortDESCExecBy(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ASCExecAt:
+                    case ReportingSortColumnEnum.ExecutedAtASC:
                         _logsList = SortASCExecAt(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DESCExecAt:
+                    case ReportingSortColumnEnum.ExecutedAtDESC:
                         _logsList = SortDESCExecAt(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ASCDuration:
+                    case ReportingSortColumnEnum.DurationASC:
                         _logsList = SortASCDuration(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DESCDuration:
+                    case ReportingSortColumnEnum.DurationDESC:
                         _logsList = SortDESCDuration(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ASCVersion:
+                    case ReportingSortColumnEnum.VersionASC:
                         _logsList = SortASCVersion(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DESCVersion:
+                    case ReportingSortColumnEnum.VersionDESC:
                         _logsList = SortDESCVersion(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ASCTimestamp:
+                    case ReportingSortColumnEnum.TimestampASC:
                         _logsList = SortASCTimestamp(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DESCTimestamp:
+                    case ReportingSortColumnEnum.TimestampDESC:
                         _logsList = SortDESCTimestamp(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.ASCStatus:
+                    case ReportingSortColumnEnum.StatusASC:
                         _logsList = SortASCStatus(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),
                                     userFilter, domain), status), workflowEndFilter), workflowStartFilter), trackingValue), approvedByUserGroupChildId), parameterValue));
                         break;
-                    case ReportingSortColumnEnum.DESCStatus:
+                    case ReportingSortColumnEnum.StatusDESC:
                         _logsList = SortDESCStatus(FilterParameterValue(FilterApprovalUser(FilterTracking(FilterStartTime(
                             FilterEndTime(FilterStatus(
                                 FilterUser(FilterName(_approvalLogsList, _approvalTimestampsList, workflowNameFilter),

@@ -27,9 +27,9 @@ namespace RALVIDOR.Flowster.ReportingManagementService
         /// <returns>(WfLog,WfTimestamp)</returns>
         private Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>> SortASCStatus(Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>> wlAndwt)
         {
-            // Every run has a status (WfLog.WorkflowStatusId is never null). The key is text, so the order is by string comparison
-            // rather than by the enum's numeric value.
-            return new Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>>(wlAndwt.Item1.OrderBy(x => x.WorkflowStatusId.ToString()), wlAndwt.Item2);
+            // Every run has a status (WfLog.WorkflowStatusId is never null). The key is the enum's
+            // numeric value (EF Core 3.1 can't translate its text into SQL).
+            return new Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>>(wlAndwt.Item1.OrderBy(x => x.WorkflowStatusId), wlAndwt.Item2);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
         private Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>> SortDESCStatus(Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>> wlAndwt)
         {
             return new Tuple<IQueryable<WfLog>, IQueryable<WfTimestamp>>(
-                wlAndwt.Item1.OrderByDescending(x => x.WorkflowStatusId.ToString()), wlAndwt.Item2);
+                wlAndwt.Item1.OrderByDescending(x => x.WorkflowStatusId), wlAndwt.Item2);
         }
 
         /// <summary>

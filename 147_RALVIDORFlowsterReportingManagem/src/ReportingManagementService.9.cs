@@ -1,4 +1,6 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.ReportingManagementService.Entities;
+using RALVIDOR.Flowster.ReportingManagementService.Exceptions;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
@@ -19,7 +21,7 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 		/// Builds one report row per workflow log, optionally sorted, translated, and given the
 		/// resume time or awaited event of paused runs.
 		/// </summary>
-		public async Task<List<WorkflowReportingDto>> WorkflowReportingSummaryForAnyUser(DateTime? workflowStartFilter = null, DateTime? workflowEndFilter = null, string workflowNameFilter = null, string userFilter = null, string status = null, ReportingSortColumnEnum sortCol = ReportingSortColumnEnum.NoSort, bool IsForRunningWfs = false, DateTime? runningWorkflowStartInterval = null, DateTime? runningWorkflowEndInterval = null, string approvedByUser = null, DateTime? trackingValue = null, string parameterValue = null, bool showApproval = true, bool showApprovalActivity = false)
+		public async Task<List<WorkflowReportingDto>> WorkflowReportingSummaryForAnyUser(DateTime? workflowStartFilter = null, DateTime? workflowEndFilter = null, string workflowNameFilter = null, string userFilter = null, string status = null, ReportingSortColumnEnum sortCol = ReportingSortColumnEnum.WfExecStart, bool IsForRunningWfs = false, DateTime? runningWorkflowStartInterval = null, DateTime? runningWorkflowEndInterval = null, string approvedByUser = null, DateTime? trackingValue = null, string parameterValue = null, bool showApproval = true, bool showApprovalActivity = false)
 		{
 			try
 			{
@@ -79,52 +81,52 @@ namespace RALVIDOR.Flowster.ReportingManagementService
 				// default and the rows keep the database's order.
 				switch (sortCol)
 				{
-					case ReportingSortColumnEnum.ASCCategory:
+					case ReportingSortColumnEnum.WfCategoryAsc:
 						_logsList = SortASCCategory(_queries());
 						break;
-					case ReportingSortColumnEnum.DESCCategory:
+					case ReportingSortColumnEnum.WfCategoryDesc:
 						_logsList = SortDESCCategory(_queries());
 						break;
-					case ReportingSortColumnEnum.ASCName:
+					case ReportingSortColumnEnum.WfNameAsc:
 						_logsList = SortASCName(_queries());
 						break;
-					case ReportingSortColumnEnum.DESCName:
+					case ReportingSortColumnEnum.WfNameDesc:
 						_logsList = SortDESCName(_queries());
 						break;
-					case ReportingSortColumnEnum.ASCExecBy:
+					case ReportingSortColumnEnum.WfExecByAsc:
 						_logsList = SortASCExecBy(_queries());
 						break;
-					case ReportingSortColumnEnum.DESCExecBy:
+					case ReportingSortColumnEnum.WfExecByDesc:
 						_logsList = SortDESCExecBy(_queries());
 						break;
-					case ReportingSortColumnEnum.ASCExecAt:
+					case ReportingSortColumnEnum.WfExecStartAsc:
 						_logsList = SortASCExecAt(_queries());
 						break;
-					case ReportingSortColumnEnum.DESCExecAt:
+					case ReportingSortColumnEnum.WfExecStartDesc:
 						_logsList = SortDESCExecAt(_queries());
 						break;
-					case ReportingSortColumnEnum.ASCDuration:
+					case ReportingSortColumnEnum.WfExecDurationAsc:
 						_logsList = SortASCDuration(_queries());
 						break;
-					case ReportingSortColumnEnum.DESCDuration:
+					case ReportingSortColumnEnum.WfExecDurationDesc:
 						_logsList = SortDESCDuration(_queries());
 						break;
-					case ReportingSortColumnEnum.ASCVersion:
+					case ReportingSortColumnEnum.WfVersionAsc:
 						_logsList = SortASCVersion(_queries());
 						break;
-					case ReportingSortColumnEnum.DESCVersion:
+					case ReportingSortColumnEnum.WfVersionDesc:
 						_logsList = SortDESCVersion(_queries());
 						break;
-					case ReportingSortColumnEnum.ASCTimestamp:
+					case ReportingSortColumnEnum.WfTimestampAsc:
 						_logsList = SortASCTimestamp(_queries());
 						break;
-					case ReportingSortColumnEnum.DESCTimestamp:
+					case ReportingSortColumnEnum.WfTimestampDesc:
 						_logsList = SortDESCTimestamp(_queries());
 						break;
-					case ReportingSortColumnEnum.ASCStatus:
+					case ReportingSortColumnEnum.WfStatusAsc:
 						_logsList = SortASCStatus(_queries());
 						break;
-					case ReportingSortColumnEnum.DESCStatus:
+					case ReportingSortColumnEnum.WfStatusDesc:
 						_logsList = SortDESCStatus(_queries());
 						break;
 					default:
