@@ -156,7 +156,7 @@ namespace RALVIDOR.Flowster.UserSessionsManagementService
             try
             {
                 // Case-insensitive substring match, so "ann" also matches "joanna".
-                return await _flowsterContext.Sessions.Where(x => x.Username != null && x.Username.ToLowerInvariant().Contains(username.ToLowerInvariant())).ToListAsync();
+                return await _flowsterContext.Sessions.Where(x => x.Username != null && x.Username.ToLower().Contains(username.ToLower())).ToListAsync();
             }
             catch (Exception ex)
             {
