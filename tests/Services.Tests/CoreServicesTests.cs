@@ -30,7 +30,7 @@ namespace Services.Tests
         internal static SettingsService Settings(ServiceDatabases dbs) =>
             new SettingsService(dbs.Master(), dbs.Tenant(), dbs.Logging(), new Mapper(new MapperConfiguration(c => { })));
 
-        static TenantsManagementService Tenants(ServiceDatabases dbs)
+        internal static TenantsManagementService Tenants(ServiceDatabases dbs)
         {
             var logging = dbs.Logging();
             var compatibility = new CompatibilityHttpClientService(Options.Create(new BaseAddresses { CompatibilityServiceBaseAddress = "http://127.0.0.1:" + ServiceDatabases.FreePort() }));
