@@ -1,8 +1,6 @@
-using System;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.ApprovalRolesManagementService;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
 using Xunit;
 
@@ -20,18 +18,7 @@ namespace Services.Tests
         {
             using (var dbs = new ServiceDatabases())
             {
-                int timestampId;
-                using (var tenant = dbs.Tenant())
-                {
-                    var timestamp = new WfTimestamp
-                    {
-                        WfVersion = new WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new WfDisplayName { DisplayName = "Order laptop", IsDeleted = false, Category = new Category { Name = "IT", OrderIndex = 1 } } },
-                        Timestamp = new DateTime(2026, 1, 2), Filename = "OrderLaptop.xaml", Type = "workflow", Description = "Orders a laptop", Source = "<Activity />", IsDefault = true
-                    };
-                    tenant.WfTimestamp.Add(timestamp);
-                    tenant.SaveChanges();
-                    timestampId = timestamp.Id;
-                }
+                int timestampId = dbs.AddWorkflow("Order laptop");
 
                 Assert.True(await Roles(dbs).AddNewRole(new ApprovalRoleDto { Name = "Managers", Description = "Line managers" }));
                 Assert.False(await Roles(dbs).AddNewRole(new ApprovalRoleDto { Name = "Managers", Description = "again" }));

@@ -85,6 +85,22 @@ namespace Services.Tests
             });
         }
 
+        /// <summary>A workflow (category, display name, version, default timestamp); its timestamp id.</summary>
+        public int AddWorkflow(string name)
+        {
+            using (var tenant = Tenant())
+            {
+                var timestamp = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.WfTimestamp
+                {
+                    WfVersion = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.WfDisplayName { DisplayName = name, IsDeleted = false, Category = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.Category { Name = "IT", OrderIndex = 1 } } },
+                    Timestamp = new DateTime(2026, 1, 2), Filename = name + ".xaml", Type = "workflow", Description = name + " workflow", Source = "<Activity />", IsDefault = true
+                };
+                tenant.WfTimestamp.Add(timestamp);
+                tenant.SaveChanges();
+                return timestamp.Id;
+            }
+        }
+
         public FlowsterMasterContext Master() => new FlowsterMasterContext(_masterOptions);
 
         public FlowsterContext Tenant() => new FlowsterContext(TenantDatabase);
