@@ -455,7 +455,7 @@ namespace RALVIDOR.Flowster.EventingManagementService
                         // The event guid is the last path segment of the second space-separated
                         // token of the request line, so "POST /hooks/abc" gives "abc"; a value
                         // with no space throws.
-                        String eventGuid = log.RequestInformation.Split(' ')[1].Split('/').Reverse().ToArray()[0];
+                        String eventGuid = log.RequestInformation.Split(' ')[1].Split('/').AsEnumerable().Reverse().ToArray()[0];
                         int status = 0;
                         // The timestamp uses a 24-hour format, which sorts correctly as text.
                         string timestamp = log.Timestamp.ToString("yyyy-MM-dd HH:mm:ss");

@@ -261,20 +261,25 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
                 entity.ToTable("Events");
                 entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.Name).IsRequired();
-                entity.Property(e => e.Description).IsRequired();
+                // Description and Endpoint_URL belong to the first listener model; the eventing
+                // service (011) writes listeners without them (ID_WF, Type_Config, Guid, State).
                 entity.Property(e => e.IdAuthentication).HasColumnName("ID_Authentication");
                 entity.Property(e => e.IdEventType).HasColumnName("ID_EventType");
                 entity.Property(e => e.IdentityProvider).HasColumnName("Identity_Provider");
-                entity.Property(e => e.EndpointUrl).HasColumnName("Endpoint_URL").IsRequired();
-                entity.HasOne<EventAuthentication>().WithMany().HasForeignKey(d => d.IdAuthentication).HasConstraintName("FK_Events_Events_EventAuthentication").OnDelete(DeleteBehavior.Cascade);
-                entity.HasOne<EventListenerType>().WithMany().HasForeignKey(d => d.IdEventType).HasConstraintName("FK_Events_Events_EventType").OnDelete(DeleteBehavior.Cascade);
+                entity.Property(e => e.EndpointUrl).HasColumnName("Endpoint_URL");
+                entity.Property(e => e.IdWF).HasColumnName("ID_WF");
+                entity.Property(e => e.TypeConfig).HasColumnName("Type_Config");
+                entity.Property(e => e.guid).HasColumnName("Guid");
+                entity.HasOne(d => d.EventAuthentication).WithMany().HasForeignKey(d => d.IdAuthentication).HasConstraintName("FK_Events_Events_EventAuthentication").OnDelete(DeleteBehavior.Cascade);
+                entity.HasOne(d => d.EventListenerType).WithMany().HasForeignKey(d => d.IdEventType).HasConstraintName("FK_Events_Events_EventType").OnDelete(DeleteBehavior.Cascade);
             });
 
             modelBuilder.Entity<EventGeneralSettings>(entity =>
             {
                 entity.ToTable("Event_General_Settings");
                 entity.Property(e => e.Id).HasColumnName("ID");
-                entity.Property(e => e.TeamId).HasColumnName("Team_ID").IsRequired();
+                entity.Property(e => e.TeamId).HasColumnName("Team_ID");
+                entity.Property(e => e.ServiceToken).HasColumnName("Service_Token");
             });
 
             modelBuilder.Entity<EventLogs>(entity =>
@@ -282,9 +287,11 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
                 entity.ToTable("Event_Logs");
                 entity.Property(e => e.Id).HasColumnName("ID");
                 entity.Property(e => e.IdEvent).HasColumnName("ID_Event");
-                entity.Property(e => e.UpdatedBy).IsRequired();
-                entity.Property(e => e.DataBody).HasColumnName("Data_Body").IsRequired();
+                // The eventing service (011) logs a call as Timestamp, Status, Request_Information
+                // and Response, without the first model's UpdatedBy and Data_Body.
+                entity.Property(e => e.DataBody).HasColumnName("Data_Body");
                 entity.Property(e => e.ResponseHttpCode).HasColumnName("Response_HTTP_Code");
+                entity.Property(e => e.RequestInformation).HasColumnName("Request_Information");
                 entity.HasOne<Events>().WithMany().HasForeignKey(d => d.IdEvent).HasConstraintName("FK_Events_EventLogs_Events").OnDelete(DeleteBehavior.Cascade);
             });
 
