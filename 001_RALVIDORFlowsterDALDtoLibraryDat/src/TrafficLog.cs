@@ -10,7 +10,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
         public int IdGroupChild { get; set; }
         public string Link { get; set; }
         public DateTime Timestamp { get; set; }
-        public int Type { get; set; }
+        public TrafficType Type { get; set; }
 
         public GroupChild GroupChild { get; set; }
     }

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Products.dCenter;
 
 namespace RALVIDOR.Flowster.LicenseManagementService
 {
@@ -47,7 +46,7 @@ namespace RALVIDOR.Flowster.LicenseManagementService
         {
             try
             {
-                var decryptedLicenseBody = await _settingsService.GetSettingValue(SettingEnum.License);
+                var decryptedLicenseBody = await _settingsService.GetSettingValue(SettingEnum.LicenseBody);
                 var serverTime = DateTime.ParseExact(await _settingsService.GetSettingValue(SettingEnum.SyncTime), Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture);
                 var flowsterLicense = new FlowsterLicense(decryptedLicenseBody, serverTime);
                 var licenseInfo = new LicenseInfo(flowsterLicense);
@@ -85,7 +84,7 @@ namespace RALVIDOR.Flowster.LicenseManagementService
             try
             {
                 var backupLicense = await _settingsService.GetSettingValue(SettingEnum.LicenseBackup);
-                await _settingsService.SetSettingValue(SettingEnum.License, licenseBody);
+                await _settingsService.SetSettingValue(SettingEnum.LicenseBody, licenseBody);
                 var licenseInfo = await GetLicenseInfo();
                 if (licenseInfo.IsRegistered)
                 {
@@ -94,12 +93,12 @@ namespace RALVIDOR.Flowster.LicenseManagementService
                     if (await GetAvailabledCenterRuntimes(licenseInfo) < 0)
                     {
                         licenseInfo.Status = LicenseStatusEnum.BeyondCenterLimits;
-                        await _settingsService.SetSettingValue(SettingEnum.License, backupLicense);
+                        await _settingsService.SetSettingValue(SettingEnum.LicenseBody, backupLicense);
                     }
                 }
                 else
                 {
-                    await _settingsService.SetSettingValue(SettingEnum.License, backupLicense);
+                    await _settingsService.SetSettingValue(SettingEnum.LicenseBody, backupLicense);
                 }
 
                 return licenseInfo;
@@ -116,7 +115,7 @@ namespace RALVIDOR.Flowster.LicenseManagementService
             try
             {
                 // Stores an empty string rather than removing the setting.
-                return await _settingsService.SetSettingValue(SettingEnum.License, string.Empty);
+                return await _settingsService.SetSettingValue(SettingEnum.LicenseBody, string.Empty);
             }
             catch (Exception ex)
             {
@@ -210,7 +209,7 @@ namespace RALVIDOR.Flowster.LicenseManagementService
         {
             try
             {
-                int installedRuntimesCount = _flowsterContext.RuntimeBinding.Count(x => x.IdRuntimeType == (int)RuntimeTypeEnum.Center);
+                int installedRuntimesCount = _flowsterContext.RuntimeBinding.Count(x => x.IdRuntimeType == (int)RuntimeTypeEnum.DCenter);
                 if (flowsterLicense.dCenterInfo.FeaturePacks != null && flowsterLicense.dCenterInfo.FeaturePacks.Any())
                 {
                     int availableRuntimes = flowsterLicense.dCenterInfo.AvailableRuntimes;
