@@ -50,7 +50,7 @@ namespace RALVIDOR.Flowster.EmailManagementService
         }
 
         /// <summary>
-        /// Sends with the stored settings. An EmailProtocol of "0" means SMTP or the PowerShell
+        /// Sends with the stored settings. An email_type of "0" means SMTP or the PowerShell
         /// relay, and "1" means Exchange Web Services. An empty address returns false without
         /// logging, and every exception is logged and turned into false, never rethrown.
         /// </summary>
@@ -392,7 +392,7 @@ namespace RALVIDOR.Flowster.EmailManagementService
         }
 
         /// <summary>
-        /// Checks that the monitored inbox is reachable over EWS using the "Contected" settings. It
+        /// Checks that the monitored inbox is reachable over EWS using the "_read" settings. It
         /// returns true only when binding the Inbox succeeds. An empty inbox address or any
         /// connection failure gives false. Only failures while reading or decrypting settings reach
         /// the outer catch and are rethrown.

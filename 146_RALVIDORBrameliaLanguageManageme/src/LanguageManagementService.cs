@@ -59,8 +59,8 @@ namespace RALVIDOR.Flowster.LanguageManagementService
                 }
             } catch { }
 
-            // Example: "order_total" gives "Order Total" (firstLetterUpper), "ORDER TOTAL"
-            // (upperAll) or "Order total" (firstLetterCamelCase). Other types keep the segments
+            // Example: "order_total" gives "Order Total" (UpperFirstLetters), "ORDER TOTAL"
+            // (UpperAllLetters) or "Order total" (OnlyFirst). Other types keep the segments
             // unchanged.
             var alfanumericStrings = name.Split('_');
             var words = new List<string>();
