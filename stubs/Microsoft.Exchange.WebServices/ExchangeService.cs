@@ -20,7 +20,7 @@ namespace Microsoft.Exchange.WebServices.Data
 
     public enum ExchangeVersion { Exchange2007_SP1, Exchange2010, Exchange2010_SP1, Exchange2010_SP2, Exchange2013, Exchange2013_SP1 }
 
-    public enum WellKnownFolderName { Inbox, SentItems, Drafts, DeletedItems }
+    public enum WellKnownFolderName { Inbox, SentItems, Drafts, DeletedItems, Contacts, Tasks, Calendar, MsgFolderRoot }
 
     public abstract class ExchangeCredentials
     {
@@ -45,7 +45,7 @@ namespace Microsoft.Exchange.WebServices.Data
         public AutodiscoverLocalException(string message) : base(message) { }
     }
 
-    public class ExchangeService
+    public partial class ExchangeService
     {
         public ExchangeService() : this(ExchangeVersion.Exchange2013_SP1) { }
         public ExchangeService(ExchangeVersion requestedServerVersion) { RequestedServerVersion = requestedServerVersion; }
@@ -82,7 +82,7 @@ namespace Microsoft.Exchange.WebServices.Data
             throw new AutodiscoverLocalException("The Autodiscover service couldn't be located.");
         }
 
-        internal async Task<XDocument> Send(string body)
+        internal async System.Threading.Tasks.Task<XDocument> Send(string body)
         {
             if (Url == null)
                 throw new ServiceRequestException("The Url property on the ExchangeService object must be set.");
@@ -106,11 +106,11 @@ namespace Microsoft.Exchange.WebServices.Data
         }
     }
 
-    public class Folder
+    public partial class Folder
     {
         public WellKnownFolderName Name { get; private set; }
 
-        public static async Task<Folder> Bind(ExchangeService service, WellKnownFolderName name)
+        public static async System.Threading.Tasks.Task<Folder> Bind(ExchangeService service, WellKnownFolderName name)
         {
             await service.Send("<m:GetFolder><m:FolderShape><t:BaseShape>IdOnly</t:BaseShape></m:FolderShape><m:FolderIds><t:DistinguishedFolderId Id=\"" + DistinguishedId(name) + "\"/></m:FolderIds></m:GetFolder>");
             return new Folder { Name = name };
@@ -122,6 +122,9 @@ namespace Microsoft.Exchange.WebServices.Data
 
     public class MessageBody
     {
+        public MessageBody() { }
+        public MessageBody(BodyType bodyType, string text) { BodyType = bodyType; Text = text; }
+        public BodyType BodyType { get; set; }
         public string Text { get; set; }
         public static implicit operator MessageBody(string text) => new MessageBody { Text = text };
     }
@@ -130,17 +133,15 @@ namespace Microsoft.Exchange.WebServices.Data
     {
     }
 
-    public class EmailMessage
+    public partial class EmailMessage : Item
     {
         private readonly ExchangeService _service;
 
-        public EmailMessage(ExchangeService service) { _service = service; }
+        public EmailMessage(ExchangeService service) : base(service) { _service = service; }
 
-        public string Subject { get; set; }
-        public MessageBody Body { get; set; }
         public EmailAddressCollection ToRecipients { get; } = new EmailAddressCollection();
 
-        public async Task SendAndSaveCopy()
+        public async System.Threading.Tasks.Task SendAndSaveCopy()
         {
             var recipients = new StringBuilder();
             foreach (var address in ToRecipients)

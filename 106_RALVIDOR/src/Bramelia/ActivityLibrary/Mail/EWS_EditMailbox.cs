@@ -12,7 +12,7 @@ using System.Management.Automation.Runspaces;
 using ExchangeWebService = Microsoft.Exchange.WebServices.Data;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Mail
@@ -173,9 +173,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
                     string password = "";
 
                     if (Password != null)
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     else if (PasswordBinding.Get(context) != null)
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     WSManConnectionInfo connectionInfo = new WSManConnectionInfo(new Uri(string.Format("http://{0}/powershell?serializationLevel=Full", ConnectionUrl)), "http://schemas.microsoft.com/powershell/Microsoft.Exchange", user);
                     connectionInfo.AuthenticationMechanism = AuthenticationMechanism.Kerberos;

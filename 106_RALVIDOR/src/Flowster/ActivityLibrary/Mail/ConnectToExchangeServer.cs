@@ -3,6 +3,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Management.Automation;
@@ -118,11 +119,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
                     string Pass = "";
                     if (Password != null)
                     {
-                        Pass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        Pass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else if (PasswordBinding.Get(context) != null)
                     {
-                        Pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        Pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     string Email = EmailAddress.Get(context);
 
@@ -155,7 +156,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
                         {
                             PersistanceExchangeConnection exchangeConnection = new PersistanceExchangeConnection();
                             exchangeConnection.EmailAddress=Email;
-                            exchangeConnection.Password= Cryptography.Encrypt.TripleDES(Pass, Globals.GetString(Globals.lsb));
+                            exchangeConnection.Password= Encrypt.TripleDES(Pass, Globals.GetString(Globals.lsb));
                             exchangeConnection.ServerName = ServerName.Get(context);
                             exchangeConnection.Url= ExchangeURL.Get(context);
                             exchangeConnection.Username=Username.Get(context);

@@ -1,4 +1,5 @@
 using System;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Linq;
 using System.Activities;
 using System.Collections.Generic;
@@ -28,7 +29,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
     /// and attachments come from the workflow arguments below.
     /// </summary>
     [ActivityTreePathAttribute("Flowster Solutions/Mail/Exchange")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.mail_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.mail_16x16.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(EWSCreateDraftEmailDesigner))]
     [DisplayName("Create Draft E-Mail")]

@@ -1,4 +1,5 @@
 using System;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Activities;
@@ -27,7 +28,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
     /// and importance.
     /// </summary>
     [ActivityTreePathAttribute("Flowster Solutions/Mail/Exchange")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.add_Dir_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.add_Dir_16x16.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(EWSCreateTaskDesigner))]
     [DisplayName("Create Task")]

@@ -118,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -174,7 +174,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
                         OutputID.Set(context, appointments.Items.First().Id.UniqueId);
                     }
 
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         // This throw is inside the try, so it goes through the catch below. With
                         // no appointments and TrackOutputs YES, the run fails only when
@@ -205,7 +205,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
 
                     TrackData("", "Error : " + error, context);
 
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(error);
                     }

@@ -154,7 +154,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -326,7 +326,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
                     }
                    
                     
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         if (list.Count == 0)
                             TrackData("", "No emails were found with the specified filters", context);
@@ -357,7 +357,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
 
                     TrackData("", "Error : " + error, context);
 
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(error);
                     }

@@ -125,7 +125,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         public Collection<Collection<String>> getInbox(ExchangeService service)
         {
             Collection<Collection<String>> folders = new Collection<Collection<String>>();
-            Folder inbox = Folder.Bind(service, WellKnownFolderName.MsgFolderRoot);
+            Folder inbox = Folder.Bind(service, WellKnownFolderName.MsgFolderRoot).Result;
             // UnreadCount and Id are loaded on the root but not copied into the result.
             PropertySet set = new PropertySet(FolderSchema.DisplayName, FolderSchema.ChildFolderCount, FolderSchema.FolderClass, FolderSchema.TotalCount, FolderSchema.UnreadCount, FolderSchema.Id);
             inbox.Load(set);

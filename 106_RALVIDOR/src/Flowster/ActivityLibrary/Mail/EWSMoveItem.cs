@@ -10,7 +10,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
     /// <summary>
     /// Workflow step that moves one existing item to a well-known folder of the connected mailbox.
     /// </summary>
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Move Item")]
     [CustomDescriptionAttribute("Moves an item to another folder on the specified Exchange Server")]
     [ActivityTreePath("Flowster Solutions/Mail/Exchange")]

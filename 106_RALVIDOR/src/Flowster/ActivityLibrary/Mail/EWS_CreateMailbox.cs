@@ -9,10 +9,9 @@ using System.Management.Automation.Runspaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using TalveNix.Common;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 using System.Security;
 using System.IO;
@@ -21,11 +20,11 @@ using System.Linq;
 namespace RALVIDOR.Flowster.ActivityLibrary.Mail
 {
     [Designer(typeof(EWSCreateMailboxDesigner))]
-    [CustomDescription(Title = "Create new mailbox")]
-    [ActivityTreePath(Path = "Flowster Solutions/Mail/Exchange/Administration")]
-    [ActivityTreeIcon(Icon = "TalveNix.Common.Resources.Images.add_Dir_16x16.png")]
+    [CustomDescription("Create new mailbox")]
+    [ActivityTreePath("Flowster Solutions/Mail/Exchange/Administration")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.add_Dir_16x16.png")]
     [DisplayName("Create Mailbox")]
-    [ShowInToolbox(ShowActivity = true)]
+    [ShowInToolbox(true)]
     public sealed class EWS_CreateMailbox : RALVIDORActivityBase
     {
         public EWS_CreateMailbox()
@@ -46,7 +45,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [DefaultValue("")]
         [RequiredArgument]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<object> session { get; set; }
 
@@ -55,7 +54,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("The user's alias is the portion of the email address on the left side of the @ symbol. It must be unique in your organization")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Alias { get; set; }
 
@@ -64,7 +63,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("The user's First Name")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> FirstName { get; set; }
 
@@ -73,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("The user's Last Name")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> LastName { get; set; }
 
@@ -82,7 +81,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("This name will appear in the address book and on the To: and From: lines when email is sent to and from this mailbox")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ADDisplayName { get; set; }
 
@@ -91,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("Enter the SAM-Account-Name for the user in Active Directory. If the user account with the specified SAM-Account-Name already exists, the other parameters (e.g. Display name) are not necessary.")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [RequiredArgument]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Name { get; set; }
@@ -101,7 +100,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("Enter the DomainController. This parameter is available only in on-premises Exchange 2016. The DomainController parameter specifies the domain controller that's used by this cmdlet to read data from or write data to Active Directory. You identify the domain controller by its fully qualified domain name (FQDN). For example, dc01.contoso.com")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> DomainController { get; set; }
 
@@ -110,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("This is the organizational unit in Active Directory where you want to store the user account. The default location for new user accounts is typically the Users container. E.g. 'DemoDomain/__DEV-Testing/Users'")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> OrganizationalUnit { get; set; }
 
@@ -119,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("The user principal name. E.g. demo@DemoDomain.intern")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> UserPrincipalName { get; set; }
 
@@ -128,7 +127,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("Specify the mailbox database to store the primary mailbox in. If you don't, Exchange will automatically choose one for you")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> MailboxDatabase { get; set; }
 
@@ -143,7 +142,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> PasswordBinding { get; set; }
 
@@ -152,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("Choose whether you want to reset the password on the next logon, or not")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(TrueFalseWithoutTextBoxEditor), typeof(PropertyValueEditor))]
         public string ResetPasswordOnNextLogon { get; set; }
 
@@ -162,7 +161,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Category("Read-Only Output")]
         [DisplayName("Output")]
         [Description("Outputs the result status. 'True' if the mailbox was created, otherwise 'False'")]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<bool> Output { get; set; }
 

@@ -8,7 +8,6 @@ using System.Security;
 using VariableModifiers = System.Int32;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Contracts;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 
@@ -19,7 +18,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
     /// Workflow step that lists every mailbox by running Get-Mailbox in a remote Exchange
     /// PowerShell session built from the stored connection.
     /// </summary>
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("List Mailboxes")]
     [CustomDescriptionAttribute("List all the mailboxes")]
     [ActivityTreePath("Flowster Solutions/Mail/Exchange/Administration")]

@@ -11,10 +11,9 @@ using System.Security;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using TalveNix.Common;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Management.Automation.Remoting;
@@ -22,11 +21,11 @@ using System.Management.Automation.Remoting;
 namespace RALVIDOR.Flowster.ActivityLibrary.Mail
 {
 	[Designer(typeof(EWSRemoveMailboxDesigner))]
-    [CustomDescription(Title = "Removes the specified mailbox")]
-    [ActivityTreePath(Path = "Flowster Solutions/Mail/Exchange/Administration")]
-    [ActivityTreeIcon(Icon = "TalveNix.Common.Resources.Images.delete_16x16.png")]
+    [CustomDescription("Removes the specified mailbox")]
+    [ActivityTreePath("Flowster Solutions/Mail/Exchange/Administration")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.delete_16x16.png")]
     [DisplayName("Remove Mailbox")]
-    [ShowInToolbox(ShowActivity = true)]
+    [ShowInToolbox(true)]
     public sealed class EWS_RemoveMailbox : RALVIDORActivityBase
     {
         public EWS_RemoveMailbox()
@@ -46,7 +45,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [DefaultValue("")]
         [Browsable(true)]
         [RequiredArgument]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<object> session { get; set; }
 
@@ -59,7 +58,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [DefaultValue("")]
         [RequiredArgument]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> MailboxName { get; set; }
 
@@ -68,7 +67,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("Enter the DomainController. This parameter is available only in on-premises Exchange 2016. The DomainController parameter specifies the domain controller that's used by this cmdlet to read data from or write data to Active Directory. You identify the domain controller by its fully qualified domain name (FQDN). For example, dc01.contoso.com")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> DomainController { get; set; }
 
@@ -77,7 +76,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Description("Choose whether you want to remove the AD User as well, or not")]
         [DefaultValue("")]
         [Browsable(true)]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(TrueFalseWithoutTextBoxEditor), typeof(PropertyValueEditor))]
         public string RemoveADUser { get; set; }
 
@@ -87,7 +86,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
         [Category("Read-Only Output")]
         [DisplayName("Output")]
         [Description("Outputs whether the mailbox has been removed or not")]
-        [ShowDropDown(IsEditable = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<bool> Output { get; set; }
 

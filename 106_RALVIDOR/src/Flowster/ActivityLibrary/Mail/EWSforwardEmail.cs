@@ -11,7 +11,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
     /// Workflow step that forwards an existing message to the given recipients, with a body prefix
     /// that may embed workflow variables.
     /// </summary>
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.mail_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.mail_16x16.png")]
     [DisplayName("Forward E-Mail")]
     [CustomDescriptionAttribute("Forward email messages")]
     [ActivityTreePath("Flowster Solutions/Mail/Exchange")]

@@ -1,4 +1,5 @@
 using System;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Activities;
@@ -19,7 +20,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
     /// strings per group.
     /// </summary>
     [ActivityTreePathAttribute("Flowster Solutions/Mail/Exchange")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(EWSGetContactGroupsDesigner))]
     [DisplayName("Get Contact Groups")]

@@ -3,7 +3,6 @@ using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using OpenPop.Mime;
 using OpenPop.Mime.Header;
@@ -265,7 +264,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
                     {
                         getMailsIMAP(context, sDate, eDate, ref results);
                     }
-                    else if (this.session.Get(context) is Pop3Client || (session is PersistanceConnection && ((PersistanceConnection)session).Protocol == PersistanceConnection.MailProtocol.POP3))
+                    else if (this.session.Get(context) is Pop3Client || (session is PersistanceConnection && ((PersistanceConnection)session).Protocol == PersistanceConnection.MailProtocol.Pop3))
                     {
                         getMailsPop3(context,  sDate, eDate, ref results);
                     }

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -330,11 +331,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail
                     string tempPassword = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        tempPassword = Cryptography.Decrypt.TripleDES(Password, Flowster.ActivityLibrary.Mail.Classes.Globals.GetString(Flowster.ActivityLibrary.Mail.Classes.Globals.lsb));
+                        tempPassword = Decrypt.TripleDES(Password, Flowster.ActivityLibrary.Mail.Classes.Globals.GetString(Flowster.ActivityLibrary.Mail.Classes.Globals.lsb));
                     }
                     else
                     {
-                        tempPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Flowster.ActivityLibrary.Mail.Classes.Globals.GetString(Flowster.ActivityLibrary.Mail.Classes.Globals.lsb));
+                        tempPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Flowster.ActivityLibrary.Mail.Classes.Globals.GetString(Flowster.ActivityLibrary.Mail.Classes.Globals.lsb));
                     }
 
                     HashSet<string> varNames;

@@ -2,8 +2,8 @@ using System;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.KasUser;
+using RALVIDOR.Helpers.Cryptography;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.KasUser;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers.AutoKAS;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -178,7 +178,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail.Activities.AutoKAS
             Responder = (InArgument<string>)"N";
             // Stored as the enum name, "Yes" or "No". Only its first letter goes into the request.
             mail_xlist_enabled = YesNoEditor.YesNo.Yes.ToString();
-            mail_responder_content_type = HtmlTextEditor.HtmlText.Text.ToString();
+            mail_responder_content_type = HtmlTextEditor.HtmlText.text.ToString();
 
         }
 

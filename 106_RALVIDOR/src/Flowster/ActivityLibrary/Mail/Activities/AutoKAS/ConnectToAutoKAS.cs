@@ -2,8 +2,8 @@ using System;
 using System.Activities;
 using System.Activities.Presentation;
 using System.ComponentModel;
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.KasUser;
+using RALVIDOR.Helpers.Cryptography;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.KasUser;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers.AutoKAS;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -85,8 +85,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail.Activities.AutoKAS
                     }
 
                     kasSession = new KasConnection(kasUser: kasUser.Get(context),
-                                       hash_method: "sha1",
-                                       password: passwordVArible);
+                                       kasAuthType: "sha1",
+                                       kasPassword: passwordVArible);
 
                     // This call only checks the login; the account data in the response is not
                     // kept.

@@ -1,8 +1,8 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.KasUser;
+using RALVIDOR.Helpers.Cryptography;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.KasUser;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers.AutoKAS;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

@@ -1,5 +1,7 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -64,7 +66,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail.Activities.AutoKAS
                     string resultMessage = string.Empty;
 
                     // use the variable from the activity argument 
-                    string connectionUrlString = Cryptography.Decrypt.TripleDES(((RALVIDOR.Flowster.ActivityLibrary.Classes.KasUser.KasConnection)session.Get(context)).getKasConnection(), 
+                    string connectionUrlString = Decrypt.TripleDES(((RALVIDOR.Flowster.ActivityLibrary.Classes.KasUser.KasConnection)session.Get(context)).getKasConnection(), 
                                                                                Globals.GetString(Globals.lsb)) +
                                                                                "&kas_action=get_mailaccounts";
                     // start request

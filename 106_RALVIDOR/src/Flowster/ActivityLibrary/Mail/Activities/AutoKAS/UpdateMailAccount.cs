@@ -1,5 +1,6 @@
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -8,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Designers.AutoKAS;
 using System.Net;
 using System.IO;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Mail.Classes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Mail.Activities.AutoKAS
@@ -186,7 +187,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail.Activities.AutoKAS
                         allOptArgs.Add("mail_responder_content_type=", mail_responder_content_type);
                     // Password is stored encrypted. It is decrypted with the same key as the
                     // connection string and then percent-encoded like every other value.
-                    allOptArgs.Add("mail_new_password=", Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb)));
+                    allOptArgs.Add("mail_new_password=", Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb)));
                     allOptArgs.Add("copy_adress=", copy_adress.Get(context));
                     allOptArgs.Add("mail_sender_alias=", mail_sender_alias.Get(context));
                     // Only the first character of the editor value is sent, so "Yes" becomes "Y"
@@ -199,7 +200,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Mail.Activities.AutoKAS
                     allOptArgs.Add("mail_xlist_spam=", mail_xlist_spam.Get(context));
 
                     // use the variable from the activity argument 
-                    string connectionUrlString = Cryptography.Decrypt.TripleDES(kasC.getKasConnection(), 
+                    string connectionUrlString = Decrypt.TripleDES(kasC.getKasConnection(), 
                                                                                Globals.GetString(Globals.lsb)) +
                                                                                string.Format("&kas_action=update_mailaccount&mail_login={0}&responder_text={1}", EncodeQueryValue(mail_login.Get(context)), EncodeQueryValue(responder_text.Get(context)));
 
