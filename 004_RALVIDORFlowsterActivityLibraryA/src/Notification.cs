@@ -8,6 +8,7 @@ using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.DirectoryServices;
 using System.Net.Mail;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Approval.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -501,11 +502,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Approval.Activities
 					// decrypted before use.
 					if (PasswordBinding.Get(context) == null)
 					{
-						var_Password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+						var_Password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
 					}
 					else
 					{
-						var_Password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+						var_Password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 					}
 					string var_Port = (EmailPort.Get(context) == null || EmailPort.Get(context) == string.Empty) ? string.Empty : EmailPort.Get(context);
 					string var_SSL = (EmailSSL.Get(context) == null || EmailSSL.Get(context) == string.Empty) ? string.Empty : EmailSSL.Get(context);
