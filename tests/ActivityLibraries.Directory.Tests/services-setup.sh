@@ -44,11 +44,14 @@ userdb {
   args = uid=mail gid=mail home=/var/mail/flowster-tests/%u
 }
 mail_location = maildir:~/Maildir
+first_valid_uid = 8
 pop3_uidl_format = %08Xu%08Xv
 CONF
 echo 'flowster:{PLAIN}flowster' > /etc/dovecot/flowster-tests.passwd
 mkdir -p /var/mail/flowster-tests && chown mail:mail /var/mail/flowster-tests
-if ! [ -s /run/dovecot-flowster-tests/master.pid ] || ! kill -0 "$(cat /run/dovecot-flowster-tests/master.pid)" 2>/dev/null; then
+if [ -s /run/dovecot-flowster-tests/master.pid ] && kill -0 "$(cat /run/dovecot-flowster-tests/master.pid)" 2>/dev/null; then
+  dovecot -c "$conf" reload
+else
   dovecot -c "$conf"
 fi
 
