@@ -9,7 +9,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.eDirectory.Designers;
 using Novell.Directory.Ldap;
-using Novell.Directory.Ldap.Utilclass;
 
 #endregion
 
@@ -77,7 +76,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.Enabled.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -97,7 +96,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
                     // Add the entry.
                     connection.Add(newEntry);
                     OutputEntryPath.Set(context, newEntry.DN);
-                    if (TrackOutputs == YesNoEditor.YesNo.Enabled.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Entry Path", "Entry:" + dn + "  Added Successfully", context);
                     }
@@ -112,7 +111,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
                         exceptionMessage += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
                     }
                     TrackData("", "Error : " + exceptionMessage, context);
-                    if (StopOnError == YesNoEditor.YesNo.Enabled.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new System.Exception(exceptionMessage);
                     }

@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.eDirectory.Designers;
 using Novell.Directory.Ldap;
-using Novell.Directory.Ldap.Utilclass;
+using RALVIDOR.Helpers.Cryptography;
 
 #endregion
 
@@ -137,7 +137,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.Enabled.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -164,11 +164,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
                     string pass = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        pass = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes.Globals.lsb));
+                        pass = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes.Globals.lsb));
                     }
                     else
                     {
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes.Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.eDirectory.Classes.Globals.lsb));
                     }
                     attributeSet.Add(new LdapAttribute("userpassword", pass));
 
@@ -181,7 +181,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
 
                     connection.Add(newEntry);
                     OutputEntryPath.Set(context, newEntry.DN);
-                    if (TrackOutputs == YesNoEditor.YesNo.Enabled.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Entry Path", "Entry:" + dn + "  Added Successfully", context);
                     }
@@ -196,7 +196,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
                         exceptionMessage += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
                     }
                     TrackData("", "Error : " + exceptionMessage, context);
-                    if (StopOnError == YesNoEditor.YesNo.Enabled.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new System.Exception(exceptionMessage);
                     }

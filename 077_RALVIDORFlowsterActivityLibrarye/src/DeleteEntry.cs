@@ -65,7 +65,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.Enabled.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -78,7 +78,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
 
 
                     Output.Set(context, true);
-                    if (TrackOutputs == YesNoEditor.YesNo.Enabled.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Output", "True", context);
                     }
@@ -95,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
                         exceptionMessage += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
                     }
                     TrackData("", "Error : " + exceptionMessage, context);
-                    if (StopOnError == YesNoEditor.YesNo.Enabled.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new System.Exception(exceptionMessage);
                     }

@@ -86,7 +86,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.Enabled.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -135,7 +135,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
                     OutputAttributesList.Set(context, outputListPair);
                     OutputAttributesListArray.Set(context, outputListPairArray);
 
-                    if (TrackOutputs == YesNoEditor.YesNo.Enabled.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         foreach (KeyValuePair<string, string> pair in outputListPair)
                         {
@@ -159,7 +159,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.eDirectory.Activities
                         exceptionMessage += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
                     }
                     TrackData("", "Error : " + exceptionMessage, context);
-                    if (StopOnError == YesNoEditor.YesNo.Enabled.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new System.Exception(exceptionMessage);
                     }
