@@ -6,7 +6,7 @@
 # Dovecot: user flowster, password flowster, plain login without TLS (FLOWSTER_TEST_MAIL_USER,
 #   FLOWSTER_TEST_MAIL_PASSWORD, FLOWSTER_TEST_IMAP_PORT, FLOWSTER_TEST_POP3_PORT).
 # slapd: base dc=flowster,dc=test, admin cn=admin,dc=flowster,dc=test with password flowster,
-#   containers ou=people and ou=groups (FLOWSTER_TEST_LDAP_PORT, FLOWSTER_TEST_LDAP_BASE,
+#   containers ou=people and ou=groups, and eDirectory's Group object class (FLOWSTER_TEST_LDAP_PORT, FLOWSTER_TEST_LDAP_BASE,
 #   FLOWSTER_TEST_LDAP_ADMIN, FLOWSTER_TEST_LDAP_PASSWORD).
 set -euo pipefail
 export DEBIAN_FRONTEND=noninteractive
@@ -64,6 +64,15 @@ for _ in $(seq 30); do
   ldapsearch -x -H ldap://127.0.0.1:389 -b "" -s base >/dev/null 2>&1 && break
   sleep 1
 done
+# eDirectory's Group object class (the one CreateGroup creates), as a test schema.
+if ! ldapsearch -Q -LLL -Y EXTERNAL -H ldapi:/// -b cn=schema,cn=config "(cn={*}flowster-tests)" dn 2>/dev/null | grep -q dn; then
+  ldapadd -Q -Y EXTERNAL -H ldapi:/// >/dev/null <<'LDIF'
+dn: cn=flowster-tests,cn=schema,cn=config
+objectClass: olcSchemaConfig
+cn: flowster-tests
+olcObjectClasses: ( 1.3.6.1.4.1.55555.2.1 NAME 'Group' DESC 'eDirectory group (Flowster tests)' SUP top STRUCTURAL MUST cn MAY ( member $ description ) )
+LDIF
+fi
 for ou in people groups; do
   ldapsearch -x -H ldap://127.0.0.1:389 -D cn=admin,dc=flowster,dc=test -w flowster -b "ou=$ou,dc=flowster,dc=test" -s base >/dev/null 2>&1 ||
     printf 'dn: ou=%s,dc=flowster,dc=test\nobjectClass: organizationalUnit\nou: %s\n' "$ou" "$ou" |
