@@ -11,6 +11,15 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes
 {
     public static class ADirectory
     {
+        /// <summary>
+        /// The userAccountControl flags (ADSI's ADS_USER_FLAG_ENUM) the Active Directory activities test.
+        /// </summary>
+        public enum ADS_USER_FLAG_ENUM
+        {
+            ADS_UF_ACCOUNTDISABLE = 0x2,
+            ADS_UF_DONT_EXPIRE_PASSWD = 0x10000
+        }
+
 
         public static long ConvertLargeIntegerToLong(object largeInteger)
         {

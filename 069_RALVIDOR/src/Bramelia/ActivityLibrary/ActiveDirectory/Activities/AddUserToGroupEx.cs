@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.DirectoryServices.ActiveDirectory;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
 
@@ -144,7 +144,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
         protected override void Execute(NativeActivityContext context)
         {
             // When the activity is disabled it returns before any output is set.
-            if (Enabled != YesNoEditor.YesNo.Enable.ToString())
+            if (Enabled != YesNoEditor.YesNo.Yes.ToString())
                 return;
             var retryCount = RetryCount.Get(context);
             var retryDelay = RetryDelay.Get(context);
@@ -218,7 +218,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                     // This rewrites StopOnError on the activity itself, so the throw below is
                     // skipped for this error. It is still reported through Success, ErrorMessage,
                     // HResult and Source.
-                    StopOnError = YesNoEditor.YesNo.Disable.ToString();
+                    StopOnError = YesNoEditor.YesNo.No.ToString();
                 }
                 catch (ActiveDirectoryObjectNotFoundException ex)
                 {
@@ -285,7 +285,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                             ErrorMessage.Set(context, exception.Message);
                             HResult.Set(context, exception.HResult);
                             Source.Set(context, exception.Source);
-                            if (StopOnError == YesNoEditor.YesNo.Enable.ToString())
+                            if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                                 throw exception;
                         }
                     }
@@ -302,7 +302,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                         ErrorMessage.Set(context, exception.Message);
                         HResult.Set(context, exception.HResult);
                         Source.Set(context, exception.Source);
-                        if (StopOnError == YesNoEditor.YesNo.Enable.ToString())
+                        if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                             throw exception;
                     }
                     break;

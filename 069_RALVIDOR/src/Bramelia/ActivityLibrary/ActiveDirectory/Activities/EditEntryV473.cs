@@ -8,7 +8,7 @@ using System.DirectoryServices;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -16,7 +16,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using YesNoEditor = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using UseExtendedValueEditor = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.UseExtendedValueEditor;
 using NamedValueCollectionEditor = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.NamedValueCollectionEditor;
 using ComboArgsFromValueEditor = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor;
 

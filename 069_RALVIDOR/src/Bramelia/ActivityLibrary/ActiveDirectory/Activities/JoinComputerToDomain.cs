@@ -3,6 +3,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
@@ -140,9 +141,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                     String strDomainUser = UserDomain.Get(context);
                     string pass = "";
                     if (PasswordBinding.Get(context) == null)
-                        pass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     else
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     String strPassword = Username.Get(context);
                     String strOU = DestinationOU.Get(context);

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.DirectoryServices;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;

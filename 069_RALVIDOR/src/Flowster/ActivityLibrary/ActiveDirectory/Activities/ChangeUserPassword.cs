@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
@@ -100,11 +101,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                     string sPassword = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        sPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));;
+                        sPassword = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));;
                     }
                     else
                     {
-                        sPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        sPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     DirectoryEntry theEntry = ((RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory.ADConnection)input.Get(context)).getADConnection();
 

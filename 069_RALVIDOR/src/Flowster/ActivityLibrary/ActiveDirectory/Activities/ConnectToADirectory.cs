@@ -1,11 +1,12 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.DirectoryServices;
 using System.Runtime.InteropServices;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -40,8 +41,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
         public ConnectToADirectory()
         {
             ssl = YesNoEditor.YesNo.No.ToString();
-            logonType = ADLogonTypeEditor.ADLogonType.Secure.ToString();            // Secure is chosen by default
-            logonProvider = ADLogonProviderEditor.ADLogonProvider.ADsDSOObject.ToString();
+            logonType = ADLogonTypeEditor.ADLogonType.NETWORK.ToString();
+            logonProvider = ADLogonProviderEditor.ADLogonProvider.DEFAULT.ToString();
             connectionRoot = ADRootEditor.ADRoot.LDAP.ToString();
         }
 
@@ -147,11 +148,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                     // not decrypt throws into the catch below.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        decryptedPass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        decryptedPass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        decryptedPass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        decryptedPass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     // Enum.Parse matches the enum member name, case-sensitive by default. An

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.Model;
 using System.Activities.Presentation.PropertyEditing;
@@ -9,14 +10,14 @@ using System.Linq;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Templates;
+
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
-using TalveNix.Common;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+
 
 namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 {
@@ -41,8 +42,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
         public ConnectToADirectoryV47()
         {
             ssl = TrueFalseEditor.TrueFalse.True.ToString();
-            logonType = ADLogonTypeEditor.ADLogonType.ServerBind.ToString();
-            logonProvider = ADLogonProviderEditor.ADLogonProvider.Default.ToString();
+            logonType = ADLogonTypeEditor.ADLogonType.NETWORK.ToString();
+            logonProvider = ADLogonProviderEditor.ADLogonProvider.DEFAULT.ToString();
             Persistable = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
             connectionRoot = ADRootEditor.ADRoot.LDAP.ToString();
         }
@@ -206,10 +207,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                     // are decrypted with the same TripleDES key.
                     string pass = "";
                     if (PasswordBinding.Get(context) == null)
-                        pass = Cryptography.Decrypt.TripleDES(Password,
+                        pass = Decrypt.TripleDES(Password,
                             Globals.GetString(Globals.lsb));
                     else
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context),
+                        pass = Decrypt.TripleDES(PasswordBinding.Get(context),
                             Globals.GetString(Globals.lsb));
 
                     // Enum.Parse throws on a name that is not a member; the outer catch turns that

@@ -8,8 +8,8 @@ using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Features;
+
+
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

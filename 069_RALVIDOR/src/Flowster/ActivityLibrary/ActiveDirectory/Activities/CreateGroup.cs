@@ -5,16 +5,15 @@ using System.DirectoryServices;
 using System.Activities;
 using System.Activities.Expressions;
 using System.Collections.ObjectModel;
-using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Features;
+
+
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.FilesAndFolders;
+
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities

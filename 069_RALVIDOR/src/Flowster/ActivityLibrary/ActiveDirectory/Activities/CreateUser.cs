@@ -11,9 +11,9 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 {
@@ -121,8 +121,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                 {
                     System.Collections.Generic.List<NameValuePair> Attributes3 = base.OverwriteAttribute(context, Attributes);
                     string Password2 = "";
-                    if (PasswordBinding.Get(context) == null) { Password2 = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb)); }
-                    else { Password2 = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb)); }
+                    if (PasswordBinding.Get(context) == null) { Password2 = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb)); }
+                    else { Password2 = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb)); }
 
                     activityADConnection = Helper.CheckPersistanceConnection(input.Get(context));
                     DirectoryEntry parent = activityADConnection.getADConnection();

@@ -5,8 +5,8 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
-using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADAccountStatusEditor;using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADAccountStatusEditor;using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 {
     /// <summary>
@@ -25,7 +25,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
             : base()
         {
             // Preselects Enable when no action is chosen.
-            this.action = new InArgument<string>(ADAccountStatus.MjEnable.ToString());
+            this.action = new InArgument<string>(ADAccountStatus.Enable.ToString());
         }
 
 
@@ -82,7 +82,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (base.Enabled == YesNo.MjYes.ToString())
+            if (base.Enabled == YesNo.Yes.ToString())
             {
                 try
                 {
@@ -100,7 +100,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                     String msg = String.Empty;
 
                     //ENABLE
-                    if (action.Get(context) == ADAccountStatus.MjEnable.ToString())
+                    if (action.Get(context) == ADAccountStatus.Enable.ToString())
                     {
                         // Only bit 0x2 is cleared and all other flags are kept, so 4098 & ~2 gives
                         // 4096.
@@ -119,7 +119,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                         }
                     }
                     //DISABLE
-                    if (action.Get(context) == ADAccountStatus.MjDisable.ToString())
+                    if (action.Get(context) == ADAccountStatus.Disable.ToString())
                     {
                         if (IsActive(objUser))
                         {
@@ -140,7 +140,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                     Output.Set(context, stat);
 
                     // Output is set regardless; tracking happens only when TrackOutputs is yes.
-                    if (base.TrackOutputs == YesNo.MjYes.ToString())
+                    if (base.TrackOutputs == YesNo.Yes.ToString())
                     {
                         if (stat == true)
                         {
@@ -166,7 +166,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                         message += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
                     }
                     base.TrackData("", "Error : " + message, context);
-                    if (base.StopOnError == YesNo.MjYes.ToString())
+                    if (base.StopOnError == YesNo.Yes.ToString())
                     {
                         throw new Exception(message);
                     }

@@ -1,5 +1,5 @@
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
@@ -153,7 +153,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                                 }
                                 // A Value Type that is neither String nor Datetime skips every
                                 // value, but CommitChanges still runs.
-                                if (valueType.Get(context) == ValueTypeEditor.ValueType.Datetime.ToString())
+                                if (valueType.Get(context) == ValueTypeEditor.ValueType.DateTime.ToString())
                                 {
                                     //FileTime format
                                     //Specifies a 64-bit value representing the number of 100-nanosecond intervals that have elapsed since 12:00 midnight, January 1, 1601 A.D. (C.E.) Coordinated Universal Time (UTC).
@@ -213,7 +213,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                                     myDirectoryEntry.Properties[transferVar.Name].Clear();
                                     myDirectoryEntry.Properties[transferVar.Name].Add(transferVar.Value);
                                 }
-                                if (valueType.Get(context) == ValueTypeEditor.ValueType.Datetime.ToString())
+                                if (valueType.Get(context) == ValueTypeEditor.ValueType.DateTime.ToString())
                                 {
 
                                     DateTime date1;
@@ -271,7 +271,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                                 {
                                     myDirectoryEntry.Properties[editAttrib].Add(Values);
                                 }
-                                if (valueType.Get(context) == ValueTypeEditor.ValueType.Datetime.ToString())
+                                if (valueType.Get(context) == ValueTypeEditor.ValueType.DateTime.ToString())
                                 {
                                     DateTime date1;
 

@@ -1,5 +1,5 @@
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
@@ -29,7 +29,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
         /// </summary>
         public EditUserAccountStatus()
         {
-            action = ADAccountStatusEditor.ADAccountStatus.Activate.ToString();
+            action = ADAccountStatusEditor.ADAccountStatus.Enable.ToString();
             attempts = 3;
         }
 
@@ -105,7 +105,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 
                     // These are separate ifs. An action that matches none changes nothing, reports
                     // failure with an empty message, and still commits.
-                    if (action.Get(context) == ADAccountStatusEditor.ADAccountStatus.Activate.ToString())
+                    if (action.Get(context) == ADAccountStatusEditor.ADAccountStatus.Enable.ToString())
                     {
                         if (!IsActive(myDirectoryEntry))
                         {
@@ -123,7 +123,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                             resultMessage = "User " + myDirectoryEntry.Properties["sAMAccountName"].Value.ToString() + " already enabled.";
                         }
                     }
-                    if (action.Get(context) == ADAccountStatusEditor.ADAccountStatus.Desactivate.ToString())
+                    if (action.Get(context) == ADAccountStatusEditor.ADAccountStatus.Disable.ToString())
                     {
                         if (IsActive(myDirectoryEntry))
                         {

@@ -10,7 +10,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 			// Lets the activity go idle while the bookmark made in Execute waits to be resumed.
 			_CanInduceIdle = true;
 			// Defaults to searching user entries and filtering by cn.
-			objectClass = ADObjectClassEditor.ADObjectClass.user.ToString();
+			objectClass = ADObjectClassEditor.ADObjectClass.User.ToString();
 			AdAttrib = ADEntryAttributeEditor.ADEntryAttribute.cn.ToString();
 		}
 

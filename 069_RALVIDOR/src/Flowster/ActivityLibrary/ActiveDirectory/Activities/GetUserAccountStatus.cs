@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Features;
+
 using System.Activities.Expressions;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

@@ -5,8 +5,8 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
-using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
 {
     /// <summary>
@@ -59,7 +59,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
         protected override void Execute(NativeActivityContext context)
         {
             // When Enabled is not yes, nothing runs.
-            if (base.Enabled == YesNo.MjYes.ToString())
+            if (base.Enabled == YesNo.Yes.ToString())
             {
                 try
                 {
@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                         message += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
                     }
                     base.TrackData("", "Error : " + message, context);
-                    if (base.StopOnError == YesNo.MjYes.ToString())
+                    if (base.StopOnError == YesNo.Yes.ToString())
                     {
                         throw new Exception(message);
                     }

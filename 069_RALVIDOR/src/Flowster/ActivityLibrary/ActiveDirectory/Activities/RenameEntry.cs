@@ -9,9 +9,9 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Helpers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADEntryAttributeEditor;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.ADirectory;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADEntryAttributeEditor;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
@@ -32,9 +32,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
         public RenameEntry()
             : base()
         {
-            // Preselects ADEntryAttribute.MjFirstName in the designer. Its string form becomes the
+            // Preselects ADEntryAttribute.cn in the designer. Its string form becomes the
             // attribute name in the search filter.
-            this.AdAttrib = new InArgument<string>(ADEntryAttribute.MjFirstName.ToString());
+            this.AdAttrib = new InArgument<string>(ADEntryAttribute.cn.ToString());
           
         }
 
@@ -159,7 +159,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
         protected override void Execute(NativeActivityContext context)
         {
             // When Enabled is not yes, nothing runs and no output is set.
-            if (base.Enabled == YesNo.MjYes.ToString())
+            if (base.Enabled == YesNo.Yes.ToString())
             {
                 try
                 {
@@ -188,7 +188,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                     else
                     {
                         this.OutputEntryPath.Set(context, ((DirectoryEntry)results).Path);
-                        if (base.TrackOutputs == YesNo.MjYes.ToString())
+                        if (base.TrackOutputs == YesNo.Yes.ToString())
                         {
                             base.TrackData("Output entry path", this.OutputEntryPath.Get(context), context);
                         }
@@ -208,7 +208,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ActiveDirectory.Activities
                         message += "\nAdditional error info: \"" + e.InnerException.ToString() + "\"";
                     }
                     base.TrackData("", "Error : " + message, context);
-                    if (base.StopOnError == YesNo.MjYes.ToString())
+                    if (base.StopOnError == YesNo.Yes.ToString())
                     {
                         throw new Exception(message);
                     }
