@@ -49,18 +49,37 @@ namespace ActivityLibraries.Directory.Tests
             }
         }
 
-        [Fact]
-        public void A_mail_the_server_refuses_is_reported_False()
+        private static int FreePort()
         {
-            // A port nothing listens on.
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void A_mail_the_server_refuses_is_reported_False()
+        {
+            int port = FreePort();
 
             var run = Workflow.Run(Notification(port), Users(@"FLOWSTER\jdoe", "jdoe@flowster.test"));
 
             Assert.Equal(new[] { "False: jdoe@flowster.test" }, (Collection<string>)run["OutputEmailsStatus"]);
+        }
+
+        [Fact]
+        public void Users_the_directory_lookup_does_not_find_get_no_mail()
+        {
+            var notification = Notification(FreePort());
+            notification.users = "jdoe;asmith";
+            notification.ADhost = "LDAP://127.0.0.1:" + FreePort();
+
+            var run = Workflow.Run(notification);
+
+            Assert.Equal(0, run["CollectionCount"]);
+            Assert.Empty((Collection<string>)run["OutputCollection"]);
+            Assert.Empty((Collection<string>)run["OutputEmailsStatus"]);
         }
     }
 }

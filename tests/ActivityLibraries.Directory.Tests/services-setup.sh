@@ -49,6 +49,11 @@ pop3_uidl_format = %08Xu%08Xv
 CONF
 echo 'flowster:{PLAIN}flowster' > /etc/dovecot/flowster-tests.passwd
 mkdir -p /var/mail/flowster-tests && chown mail:mail /var/mail/flowster-tests
+# Debian's own instance (started by the package where services may start) would hold the ports.
+if [ -s /run/dovecot/master.pid ] && kill -0 "$(cat /run/dovecot/master.pid)" 2>/dev/null; then
+  dovecot stop
+  sleep 1
+fi
 if [ -s /run/dovecot-flowster-tests/master.pid ] && kill -0 "$(cat /run/dovecot-flowster-tests/master.pid)" 2>/dev/null; then
   dovecot -c "$conf" reload
 else
