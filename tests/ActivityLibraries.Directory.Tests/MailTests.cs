@@ -15,14 +15,16 @@ namespace ActivityLibraries.Directory.Tests
     public class MailTests
     {
         /// <summary>Puts a message into the test account's inbox (IMAP APPEND) and returns its subject.</summary>
-        private static string Deliver(string text)
+        private static string Deliver(string text, string attachment = null)
         {
             string subject = Servers.NewName("Flowster test ");
             var message = new MimeMessage();
             message.From.Add(new MailboxAddress("Sender", "sender@flowster.test"));
             message.To.Add(new MailboxAddress("Flowster", "flowster@flowster.test"));
             message.Subject = subject;
-            message.Body = new TextPart("plain") { Text = text };
+            var body = new BodyBuilder { TextBody = text };
+            if (attachment != null) body.Attachments.Add(attachment, System.Text.Encoding.UTF8.GetBytes("attached " + attachment));
+            message.Body = body.ToMessageBody();
             using (var stream = new System.IO.MemoryStream())
             using (var client = new System.Net.Sockets.TcpClient("127.0.0.1", Servers.ImapPort))
             {
@@ -56,10 +58,12 @@ namespace ActivityLibraries.Directory.Tests
             return run["session"];
         }
 
-        private static Collection<Dictionary<string, string>> Read(object session, string subject)
+        private static Collection<Dictionary<string, string>> Read(object session, string subject, GetEmails activity = null)
         {
-            var run = Workflow.Run(new GetEmails { Subject = subject, EmailLocation = "INBOX", EmailState = "Any" },
-                new Dictionary<string, object> { { "session", session } });
+            activity = activity ?? new GetEmails { EmailState = "Any" };
+            activity.Subject = subject;
+            activity.EmailLocation = "INBOX";
+            var run = Workflow.Run(activity, new Dictionary<string, object> { { "session", session } });
             Assert.Equal(((Collection<Dictionary<string, string>>)run["Output"]).Count, run["mailsCounter"]);
             return (Collection<Dictionary<string, string>>)run["Output"];
         }
@@ -130,6 +134,35 @@ namespace ActivityLibraries.Directory.Tests
             Assert.Equal(protocol, session.Protocol.ToString());
 
             Assert.Single(Read(session, subject));
+        }
+
+        // Saving attachments (FolderPath) copies the folder's access control list, which Mono
+        // doesn't support: only the listing runs here.
+        [Theory]
+        [InlineData("IMAP")]
+        [InlineData("Pop3")]
+        public void GetEmails_filters_by_attachment_and_lists_the_attachments(string protocol)
+        {
+            string subject = Deliver("See the attachment", "report.txt");
+            var session = Connect(protocol);
+
+            Assert.Throws<Exception>(() => Read(session, subject, new GetEmails { EmailState = "Any", EmailHasAttachment = "False" }));
+            var mail = Assert.Single(Read(session, subject, new GetEmails { EmailState = "Any", EmailHasAttachment = "True" }));
+
+            Assert.Equal("report.txt;", mail["Attachments"]);
+        }
+
+        [Fact]
+        public void GetEmails_over_IMAP_leaves_unread_mail_unread_unless_MarkAsRead()
+        {
+            string subject = Deliver("Unread");
+            var session = Connect("IMAP");
+
+            Assert.Single(Read(session, subject, new GetEmails { EmailState = "Unread" }));
+            Assert.Single(Read(session, subject, new GetEmails { EmailState = "Unread", MarkAsRead = "True" }));
+
+            Assert.Throws<Exception>(() => Read(session, subject, new GetEmails { EmailState = "Unread" }));
+            Assert.Single(Read(session, subject, new GetEmails { EmailState = "Read" }));
         }
 
         [Fact]
