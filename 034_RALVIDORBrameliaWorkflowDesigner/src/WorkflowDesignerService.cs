@@ -188,7 +188,7 @@ namespace RALVIDOR.Flowster.WorkflowDesignerService
                 wfStart.RunningFromDesigner = true;
                 wfStart.Comments = "Ran from web designer";
                 wfStart.TimestampId = timestampId;
-                wfStart.RuntimeType = RuntimeTypeEnum.HostedWorkflow;
+                wfStart.RuntimeType = RuntimeTypeEnum.Default;
                 // The group name match ignores case. An unknown name leaves -1 in place of a group
                 // id.
                 var rt = await _flowsterContext.RuntimeGroup.FirstOrDefaultAsync(x => x.GroupName.ToLower() == runtimeGroupName.ToLower());

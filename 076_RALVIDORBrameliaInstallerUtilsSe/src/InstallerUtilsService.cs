@@ -1956,10 +1956,10 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                 // Check the count of allowed EAs in the current license
                 int existingEaCount = _tenantDbContext.RuntimeBinding.Count();
                 // The async setting reads are waited on synchronously with Result.
-                string licenseData = _settingsService.GetSettingValue(SettingEnum.LICENSE, 0).Result;
+                string licenseData = _settingsService.GetSettingValue(SettingEnum.LicenseBody, 0).Result;
                 // The license date must be in Constants.DefaultFullDateFormat under the invariant
                 // culture; any other text throws a FormatException.
-                DateTime dateLicensed = (DateTime.ParseExact(_settingsService.GetSettingValue(SettingEnum.LICENSE_DATE, 0).Result, Constants.DefaultFullDateFormat, System.Globalization.CultureInfo.InvariantCulture));
+                DateTime dateLicensed = (DateTime.ParseExact(_settingsService.GetSettingValue(SettingEnum.InstallDate, 0).Result, Constants.DefaultFullDateFormat, System.Globalization.CultureInfo.InvariantCulture));
                 LicenseInfo currentLicenseData = new LicenseInfo(new FlowsterLicense(licenseData, dateLicensed));
                 if (currentLicenseData.Status == LicenseStatusEnum.Licensed)
                 {
