@@ -160,7 +160,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                     else
                     {
                         // Update existing record
-                        Agents currentExecutionAgent = _mainDbContext.Agents.Where(x => ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localHostname.ToLower() || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp).FirstOrDefault();
+                        Agents currentExecutionAgent = _mainDbContext.Agents.AsEnumerable().Where(x => ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localHostname.ToLower() || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp).FirstOrDefault();
                         // Reached only when the scan above found a match, so the lookup returns a
                         // row here.
                         currentExecutionAgent.AgentName = executionAgentName;
@@ -171,7 +171,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
 
                     // Main database - dbo.MappingTenantAgent
                     // Retrieve the saved entry ids
-                    int savedExecutionAgentId = _mainDbContext.Agents.Where(x => ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localHostname.ToLower() || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp).Select(x => x.Id).FirstOrDefault();
+                    int savedExecutionAgentId = _mainDbContext.Agents.AsEnumerable().Where(x => ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localHostname.ToLower() || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp).Select(x => x.Id).FirstOrDefault();
 
                     // Build the object
                     MappingTenantAgent newMapEntry = new MappingTenantAgent { IdTenant = tenantId, IdAgent = savedExecutionAgentId };
@@ -247,14 +247,14 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                     {
                         // The existence scan above guarantees a match, so only the endpoint text
                         // of the existing binding is replaced.
-                        _tenantDbContext.RuntimeBinding.Where(x => ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localHostname.ToLower() || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp).FirstOrDefault().Endpoint = executionAgentEndpoint;
+                        _tenantDbContext.RuntimeBinding.AsEnumerable().Where(x => ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localHostname.ToLower() || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp).FirstOrDefault().Endpoint = executionAgentEndpoint;
                         _tenantDbContext.SaveChanges();
                         _loggingService.LogInfo($"_install: updated Runtime_Binding entry in tenant database. {executionAgentEndpoint}");
                     }
                     // The id is read back by host rather than from the saved entity. It is 0 when
                     // no binding matches. An exception is rethrown, so the initial -1 is never
                     // returned.
-                    runtimeBindingId = _tenantDbContext.RuntimeBinding.Where(x => ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localHostname.ToLower() || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp).Select(x => x.Id).FirstOrDefault();
+                    runtimeBindingId = _tenantDbContext.RuntimeBinding.AsEnumerable().Where(x => ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localHostname.ToLower() || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp).Select(x => x.Id).FirstOrDefault();
                 }
             }
             catch (Exception e_system)
@@ -509,7 +509,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                         _loggingService.LogInfo($"_install: added WebPortal service portal entry to tenant db: {newPortalEntry.Url}/");
 
                         // Retrieve the new service portal id
-                        _newServicePortalId = _tenantDbContext.ServicePortal.Where(x => x.Url != null && (ParseEndpointToHostnameOrIP(x.Url).ToLower() == localMachineName.Split('.')[0].ToLower() || ParseEndpointToHostnameOrIP(x.Url).ToLower() == localIp) &&
+                        _newServicePortalId = _tenantDbContext.ServicePortal.AsEnumerable().Where(x => x.Url != null && (ParseEndpointToHostnameOrIP(x.Url).ToLower() == localMachineName.Split('.')[0].ToLower() || ParseEndpointToHostnameOrIP(x.Url).ToLower() == localIp) &&
                             (x.Name.ToLower().Contains("portal") || x.Description.ToLower().Contains("portal"))
                             ).Select(x => x.Id).FirstOrDefault();
 
@@ -539,7 +539,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                     else if (insertUpdate.ToLower() == "update")
                     {
                         // Update existing ServicePortal, ServicePortalFeature, ServicePortalSetting and Components entries
-                        ServicePortal liveEntry = _tenantDbContext.ServicePortal.Where(x => x.Url != null && (ParseEndpointToHostnameOrIP(x.Url).ToLower() == localMachineName.Split('.')[0].ToLower() || ParseEndpointToHostnameOrIP(x.Url).ToLower() == localIp) &&
+                        ServicePortal liveEntry = _tenantDbContext.ServicePortal.AsEnumerable().Where(x => x.Url != null && (ParseEndpointToHostnameOrIP(x.Url).ToLower() == localMachineName.Split('.')[0].ToLower() || ParseEndpointToHostnameOrIP(x.Url).ToLower() == localIp) &&
                             (x.Name.ToLower().Contains("portal") || x.Description.ToLower().Contains("portal")) 
                         ).FirstOrDefault();
                         // The update branch requires an existing portal row on this host whose
@@ -617,7 +617,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                         // A component row is matched by "portal" in its name, the platform guid
                         // ignoring case, and this host or IP. A row with another platform guid is
                         // left alone, and a new row is added instead.
-                        Components liveComponentEntry = _tenantDbContext.Components.Where(x =>
+                        Components liveComponentEntry = _tenantDbContext.Components.AsEnumerable().Where(x =>
                             (x.Name.ToLower().Contains("portal") || x.Name.ToLower().Contains("portal")) &&
                             x.Guid.ToLower() == platformGuid.ToLower() &&
                             (ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localMachineName.ToLower().Split('.')[0] || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp)
@@ -748,7 +748,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                         _loggingService.LogInfo($"_install: added WebApps entry to tenant db: {newWebAppsEntry.Url}/");
 
                         // Retrieve the new service portal id
-                        _newServicePortalId = _tenantDbContext.ServicePortal.Where(x => x.Url != null && (ParseEndpointToHostnameOrIP(x.Url).ToLower() == localMachineName.Split('.')[0].ToLower() || ParseEndpointToHostnameOrIP(x.Url).ToLower() == localIp) &&
+                        _newServicePortalId = _tenantDbContext.ServicePortal.AsEnumerable().Where(x => x.Url != null && (ParseEndpointToHostnameOrIP(x.Url).ToLower() == localMachineName.Split('.')[0].ToLower() || ParseEndpointToHostnameOrIP(x.Url).ToLower() == localIp) &&
                             (x.Name.ToLower().Contains("webapps") || x.Description.ToLower().Contains("webapps"))
                         ).Select(x => x.Id).FirstOrDefault();
 
@@ -775,7 +775,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                     else if (insertUpdate.ToLower() == "update")
                     {
                         // Update existing ServicePortal, ServicePortalFeature, ServicePortalSetting and Components entries
-                        ServicePortal liveEntry = _tenantDbContext.ServicePortal.Where(x => x.Url != null && (ParseEndpointToHostnameOrIP(x.Url).ToLower() == localMachineName.Split('.')[0].ToLower() || ParseEndpointToHostnameOrIP(x.Url).ToLower() == localIp) &&
+                        ServicePortal liveEntry = _tenantDbContext.ServicePortal.AsEnumerable().Where(x => x.Url != null && (ParseEndpointToHostnameOrIP(x.Url).ToLower() == localMachineName.Split('.')[0].ToLower() || ParseEndpointToHostnameOrIP(x.Url).ToLower() == localIp) &&
                             (x.Name.ToLower().Contains("webapps") || x.Description.ToLower().Contains("webapps") )
                         ).FirstOrDefault();
                         // The update branch requires an existing row on this host whose name or
@@ -837,7 +837,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                         _loggingService.LogInfo($"_install: updated WebApps service portal settings entries to tenant db: service portal id {_newServicePortalId}/");
 
                         // Update Components entry
-                        Components liveComponentEntry = _tenantDbContext.Components.Where(x => (x.Name.ToLower().Contains("webapps")
+                        Components liveComponentEntry = _tenantDbContext.Components.AsEnumerable().Where(x => (x.Name.ToLower().Contains("webapps")
                             || x.Name.ToLower().Contains("webapps")) && x.Guid.ToLower() == platformGuid.ToLower() && (ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localMachineName.ToLower().Split('.')[0] || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp)).FirstOrDefault();
                         {
                             // A missing WebApps component row is added, so update also repairs a
@@ -1080,7 +1080,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                         {
                             // The existence scan above guarantees a match, so FirstOrDefault
                             // returns a row here.
-                            Components liveRestApiComponentEntry = _context.Components.Where(x => x.Name.ToLower().Contains("restapi") && x.Guid.ToLower() == platformGuid.ToLower() && (ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localMachineName.ToLower().Split('.')[0] || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp)).FirstOrDefault();
+                            Components liveRestApiComponentEntry = _context.Components.AsEnumerable().Where(x => x.Name.ToLower().Contains("restapi") && x.Guid.ToLower() == platformGuid.ToLower() && (ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localMachineName.ToLower().Split('.')[0] || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp)).FirstOrDefault();
                             liveRestApiComponentEntry.Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraRestApiPort.Trim()}/";
                             _context.SaveChanges();
 
@@ -1111,7 +1111,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                         }
                         else
                         {
-                            _context.Components.Where(x => x.Name.ToLower().Contains("health") && x.Guid.ToLower() == platformGuid.ToLower() && (ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localMachineName.ToLower().Split('.')[0] || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp)).FirstOrDefault().Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraLoggingPort.Trim()}/";
+                            _context.Components.AsEnumerable().Where(x => x.Name.ToLower().Contains("health") && x.Guid.ToLower() == platformGuid.ToLower() && (ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localMachineName.ToLower().Split('.')[0] || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp)).FirstOrDefault().Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraLoggingPort.Trim()}/";
                             _context.SaveChanges();
 
                             _loggingService.LogInfo($"_install: updated additional PlatformHealth dbo.Components entry in the database for {newHealthServiceEntry.Endpoint}");
@@ -1142,7 +1142,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                         else
                         {
                             // The existence scan above guarantees a match here as well.
-                            _context.Components.Where(x => x.Name.ToLower().Contains("compatibility") && x.Guid.ToLower() == platformGuid.ToLower() && (ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localMachineName.ToLower().Split('.')[0] || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp)).FirstOrDefault().Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraCompatibilityPort.Trim()}/";
+                            _context.Components.AsEnumerable().Where(x => x.Name.ToLower().Contains("compatibility") && x.Guid.ToLower() == platformGuid.ToLower() && (ParseEndpointToHostnameOrIP(x.Endpoint).ToLower() == localMachineName.ToLower().Split('.')[0] || ParseEndpointToHostnameOrIP(x.Endpoint) == localIp)).FirstOrDefault().Endpoint = $"{localProtocol.Trim()}://{localAddress.Trim()}:{extraCompatibilityPort.Trim()}/";
                             _context.SaveChanges();
 
                             _loggingService.LogInfo($"_install: updated additional Compatibility dbo.Components entry in the database for {newCompatSvcEntry.Endpoint}");
