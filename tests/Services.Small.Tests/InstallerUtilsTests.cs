@@ -173,5 +173,33 @@ namespace Services.Small.Tests
             using (var tenant = _dbs.Tenant())
                 Assert.Equal(upgraded, tenant.CustomTheme.Single(t => t.Type == CustomThemeType.Portal).Style);
         }
+
+        [Fact]
+        public void Extra_engine_services_of_a_machine_are_registered_once_per_tenant_listed_and_removed()
+        {
+            Assert.True(Installer().InsertExtraEngineComponentsEntries("8000", "8001", "8002", "8003", "platform-1", "127.0.0.1", "app01.corp.local", "http", "app01"));
+            Assert.True(Installer().InsertExtraEngineComponentsEntries("9000", "9001", "9002", "9003", "platform-1", "127.0.0.1", "app01.corp.local", "http", "app01"));
+
+            using (var tenant = _dbs.Tenant())
+                Assert.Equal(new[] { "http://app01:9000/", "http://app01:9001/", "http://app01:9002/" },
+                    tenant.Components.Where(c => !c.Name.Contains("Event")).Select(c => c.Endpoint).OrderBy(e => e));
+            Assert.Equal(new[] { "http://app01:9002/" }, Installer().GetLoggingServicesList());
+
+            Assert.True(Installer().RemoveExtraEngineComponentsEntries("127.0.0.1", "app01"));
+            using (var tenant = _dbs.Tenant())
+                Assert.DoesNotContain(tenant.Components, c => c.Name.Contains("RestAPI") || c.Name.Contains("Health") || c.Name.Contains("Compatibility"));
+        }
+
+        [Fact]
+        public void Tenants_are_found_by_name_ignoring_case_and_listed_by_id()
+        {
+            string name;
+            using (var master = _dbs.Master())
+                name = master.Tenant.Single().Name;
+
+            Assert.Equal(_dbs.TenantId, Installer().GetTenantIdForTenantName(name.ToUpper()));
+            Assert.Equal(0, Installer().GetTenantIdForTenantName("no such tenant"));
+            Assert.Equal(name, Installer().GetTenantsDictionary()[_dbs.TenantId]);
+        }
     }
 }
