@@ -17,6 +17,12 @@ namespace PSV7HelperConsole
     {
         public static bool IsPowerShell7Installed()
         {
+            // Off Windows there is no pwsh.exe install path: PowerShell 7 is the Microsoft.PowerShell.SDK runtime this helper carries
+            if (!OperatingSystem.IsWindows())
+            {
+                return true;
+            }
+
             // Common paths for PowerShell 7 installation
             string[] possiblePaths =
             {
