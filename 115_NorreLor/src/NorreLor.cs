@@ -10,7 +10,6 @@ using System.Net.NetworkInformation;
 using Microsoft.Web.Administration;
 using System.Security.Cryptography;
 using System.DirectoryServices;
-using TalveNix;
 using System.Security.Principal;
 using ELVONEX.Logging;
 using System.Net.Http;

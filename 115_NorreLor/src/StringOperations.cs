@@ -180,11 +180,11 @@ namespace NorreLor
         /// path is blank, the file is missing or it has fewer than two lines. Only the public key
         /// is logged.
         /// </summary>
-        public static(string privatekey, string publickey)? GetRSAKeysFromFile(string path)
+        public static(string myRsaKeys, string receiversPublicKey)? GetRSAKeysFromFile(string path)
         {
             MethodBase methodBase = MethodBase.GetCurrentMethod();
             string method = $"{methodBase.DeclaringType}.{methodBase.Name}";
-            (string privatekey, string publickey)? keyPair = null;
+            (string myRsaKeys, string receiversPublicKey)? keyPair = null;
 
 
             List<string> keyPairList = new List<string>();
@@ -204,7 +204,7 @@ namespace NorreLor
                         if (keyPairList.Count > 1)
                         {
                             keyPair = (keyPairList[0], keyPairList[1]);
-                            DebugFlowster.WriteInfo(method, keyPair.Value.publickey);
+                            DebugFlowster.WriteInfo(method, keyPair.Value.receiversPublicKey);
                         }
                     }
                 }

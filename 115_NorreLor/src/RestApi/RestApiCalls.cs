@@ -1,6 +1,4 @@
 using NorreLor.ViewModels;
-using TalveNix;
-using TalveNix.Bc;
 using RenviRio;
 using System;
 using System.Collections.Generic;
