@@ -1,5 +1,4 @@
 using RenviRio;
-using Installer_CommonLibrary;
 using Microsoft.Deployment.WindowsInstaller;
 using Microsoft.Win32;
 using System;

@@ -402,6 +402,39 @@ namespace BridaVo
             return commandLine;
         }
         /// Summary:
+        ///     Function GenerateCommandLineMainEngineChange builds the msiexec property list for a change of the
+        ///     main engine (core without the extra engine): the features to be added, removed or reinstalled, as
+        ///     its components twin above writes them, and the engine's own install path. The engine's other
+        ///     settings stay as installed. Written from its callers and its twin (it was missing).
+        public string GenerateCommandLineMainEngineChange(string callingFrom)
+        {
+            var _method = System.Reflection.MethodBase.GetCurrentMethod();
+            string fullMethodName = $"{_method.DeclaringType}.{_method.Name}";
+            string commandLine = string.Empty;
+            try
+            {
+                if (_changeCondition)
+                {
+                    if (_maintenanceFeaturesToBeAdded != null && _maintenanceFeaturesToBeAdded.Count >= 1)
+                        commandLine += $"ADDLOCAL={string.Join(",", _maintenanceFeaturesToBeAdded)} ";
+                    else
+                        commandLine += "ADDLOCAL=\"\" ";
+                    if (_maintenanceFeaturesToBeRemoved != null && _maintenanceFeaturesToBeRemoved.Count >= 1)
+                        commandLine += $"REMOVE={string.Join(",", _maintenanceFeaturesToBeRemoved)} ";
+                    if (_maintenanceFeaturesToBeReinstalled != null && _maintenanceFeaturesToBeReinstalled.Count >= 1)
+                        commandLine += $"REINSTALL={string.Join(",", _maintenanceFeaturesToBeReinstalled)} ";
+                }
+                commandLine += "EXTRAENGINE=0 ";
+                commandLine += $"INSTALLPATH=\"{txtInstalldir.Text.Trim()}\" ";
+                RenviRio.DebugFlowster.WriteInfo(fullMethodName, $"{callingFrom}: {commandLine}");
+            }
+            catch (System.Exception ex)
+            {
+                RenviRio.DebugFlowster.WriteException(ex, fullMethodName, "failed to generate command line arguments");
+            }
+            return commandLine;
+        }
+        /// Summary:
         ///     Function UninstallLegacyComponents uninstalls every legacy component found earlier by running
         ///     msiexec /x with its product code in passive mode. The exit code of each uninstall is returned,
         ///     -1 where the process could not be started.

@@ -494,6 +494,19 @@ namespace BridaVo
             }
         }
 
+        // Forward route from the users page (wired by the designer), the mirror of the back routes
+        // that lead to it: core goes on to the engine settings, the designer, agent or portal
+        // without core to the component settings, web apps alone to the second component page.
+        private void btnUsersNext_Click(object sender, EventArgs e)
+        {
+            if (_featureCore)
+                tabControl1.SelectedTab = tabEngineSettings;
+            else if (_featureDesigner || _featureExecutionAgent || _featureWebPortal)
+                tabControl1.SelectedTab = tabComponentSettings;
+            else
+                tabControl1.SelectedTab = tabComponentSettings1;
+        }
+
         private void btnUsersCancel_Click(object sender, EventArgs e)
         {
             ExitInstaller();

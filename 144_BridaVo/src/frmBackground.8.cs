@@ -1,5 +1,4 @@
 using NorreLor;
-using NorreLor.Constants;
 using NorreLor.RestApi;
 using NorreLor.ViewModels;
 using Microsoft.Win32;

@@ -605,7 +605,7 @@ namespace BridaVo
 
                 // This is a POST with no body or extra argument. The reply maps tenant id to
                 // tenant display name.
-                _cmp_tenantsDictionary = await NorreLor.RestApi.Communication.CallAsync<Dictionary<int, string>>("/api/Installer/GetTenantsDictionary", NorreLor.RestApi.MethodEnum.Post, null, null);
+                _cmp_tenantsDictionary = await NorreLor.RestApi.Communication.CallAsync<Dictionary<int, string>>("/api/Installer/GetTenantsDictionary", NorreLor.RestApi.MethodEnum.POST, null, null);
 
                 string tenantsListAsString = string.Empty;
                 foreach (KeyValuePair<int, string> tenant in _cmp_tenantsDictionary) tenantsListAsString += $"{tenant.Key},{tenant.Value}";
@@ -692,7 +692,7 @@ namespace BridaVo
                 }
 
                 // The tenant id is sent as its string form.
-                _cmp_loggingServiceList = await NorreLor.RestApi.Communication.CallAsync<List<string>>("/api/Installer/GetLoggingServicesList", NorreLor.RestApi.MethodEnum.Post, null, _cmp_tenantId.ToString());
+                _cmp_loggingServiceList = await NorreLor.RestApi.Communication.CallAsync<List<string>>("/api/Installer/GetLoggingServicesList", NorreLor.RestApi.MethodEnum.POST, null, _cmp_tenantId.ToString());
 
                 string loggingListAsString = string.Empty;
 
