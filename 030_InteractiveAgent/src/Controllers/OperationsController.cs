@@ -1,4 +1,6 @@
 using InteractiveAgent;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
 using murrayju.ProcessExtensions;
 using System;
 using System.Collections.Generic;
@@ -11,7 +13,7 @@ using System.Web.Http;
 
 namespace InteractiveAgent.Controllers
 {
-	[RoutePrefix("Operations")]
+	[Route("Operations")]
 	[Authorize]
 	public class OperationsController : ApiController
 	{
@@ -23,7 +25,7 @@ namespace InteractiveAgent.Controllers
 			{
 				return Request.CreateErrorResponse(HttpStatusCode.NotFound, "One or more parameters were not set.");
 			}
-			var user2 = Request.GetOwinContext().Authentication.User.Claims.Where(x => x.Type == "sub").Select(x => x.Value).FirstOrDefault();
+			var user2 = ((System.Security.Claims.ClaimsPrincipal)User).Claims.Where(x => x.Type == "sub").Select(x => x.Value).FirstOrDefault();
 			if (string.IsNullOrWhiteSpace(user2))
 				return Request.CreateErrorResponse(HttpStatusCode.BadRequest, "No authenticated user");
 

@@ -1,4 +1,4 @@
-using InteractiveAgent.Areas.HelpPage;
+using Microsoft.AspNetCore.Mvc;
 using System;
 using System.IO;
 using System.Net;
@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Text;
 using System.Web.Configuration;
 using System.Web.Http;
-using System.Web.Http.Description;
 
 namespace InteractiveAgent.Controllers
 {

@@ -58,8 +58,8 @@ namespace InteractiveAgent.Models
 					'\\'
 				}).First<string>();
 
-				Int32 tenantId = Communication.CallAsync<Int32>("api/Tasks/GetClientIDForHash", MethodEnum.POST, data: clientHash ).Result;
-				Tuple<int, bool> contextWithJwt = Communication.CallAsync<Tuple<int, bool>>("api/jwt/LogonTenant", MethodEnum.POST, data: new Tuple<String, int>(fullUserName, tenantId)).Result;
+				Int32 tenantId = Communication.CallAsync<Int32>("api/Tasks/GetClientIDForHash", MethodEnum.POST, body: clientHash ).Result;
+				Tuple<int, bool> contextWithJwt = Communication.CallAsync<Tuple<int, bool>>("api/jwt/LogonTenant", MethodEnum.POST, body: new Tuple<String, int>(fullUserName, tenantId)).Result;
 				if (!contextWithJwt.Item2)
 					return false;
 
@@ -94,11 +94,11 @@ namespace InteractiveAgent.Models
 		{
 			try
 			{
-				Int32 tenantId = Communication.CallAsync<Int32>("api/Tasks/GetClientIDForHash", MethodEnum.POST, data: clientHash).Result;
+				Int32 tenantId = Communication.CallAsync<Int32>("api/Tasks/GetClientIDForHash", MethodEnum.POST, body: clientHash).Result;
 				if (tenantId == -1)
 					return false;
 
-				Tuple<int, bool> contextWithJwt = Communication.CallAsync<Tuple<int, bool>>("api/jwt/LogonTenant", MethodEnum.POST, data: new Tuple<String, int>(userDomain+"\\"+userName, tenantId)).Result;
+				Tuple<int, bool> contextWithJwt = Communication.CallAsync<Tuple<int, bool>>("api/jwt/LogonTenant", MethodEnum.POST, body: new Tuple<String, int>(userDomain+"\\"+userName, tenantId)).Result;
 				if (!contextWithJwt.Item2)
 					return false;
 

@@ -7,7 +7,6 @@ using System.Security.Principal;
 using System.Threading.Tasks;
 using System.Web;
 using System.Security.Cryptography;
-using Microsoft.Owin.Security;
 
 namespace InteractiveAgent.Providers
 {
