@@ -15,6 +15,15 @@ namespace Microsoft.Web.Administration
         Classic
     }
 
+    public enum ObjectState
+    {
+        Starting,
+        Started,
+        Stopping,
+        Stopped,
+        Unknown
+    }
+
     public enum ProcessModelIdentityType
     {
         LocalSystem,
@@ -153,6 +162,8 @@ namespace Microsoft.Web.Administration
             Id = id;
             Bindings = new BindingCollection();
             ApplicationDefaults = new ApplicationDefaults();
+            Applications = new ApplicationCollection();
+            State = ObjectState.Started;
         }
 
         public string Name { get; private set; }
@@ -161,7 +172,35 @@ namespace Microsoft.Web.Administration
         public bool ServerAutoStart { get; set; }
         public BindingCollection Bindings { get; private set; }
         public ApplicationDefaults ApplicationDefaults { get; private set; }
+        public ApplicationCollection Applications { get; private set; }
+        public ObjectState State { get; private set; }
+
+        public ObjectState Stop()
+        {
+            return State = ObjectState.Stopped;
+        }
     }
+
+    /// <summary>An application of a site (the installer's IIS clean-up reads its pool and first virtual directory).</summary>
+    public class Application
+    {
+        public Application()
+        {
+            VirtualDirectories = new VirtualDirectoryCollection();
+        }
+
+        public string ApplicationPoolName { get; set; }
+        public VirtualDirectoryCollection VirtualDirectories { get; private set; }
+    }
+
+    public class ApplicationCollection : List<Application> { }
+
+    public class VirtualDirectory
+    {
+        public string PhysicalPath { get; set; }
+    }
+
+    public class VirtualDirectoryCollection : List<VirtualDirectory> { }
 
     public class ApplicationDefaults
     {
@@ -287,6 +326,7 @@ namespace Microsoft.Web.Administration
         {
             Name = name;
             ProcessModel = new ApplicationPoolProcessModel();
+            State = ObjectState.Started;
         }
 
         public string Name { get; private set; }
@@ -295,6 +335,12 @@ namespace Microsoft.Web.Administration
         public bool Enable32BitAppOnWin64 { get; set; }
         public bool AutoStart { get; set; }
         public ApplicationPoolProcessModel ProcessModel { get; private set; }
+        public ObjectState State { get; private set; }
+
+        public ObjectState Stop()
+        {
+            return State = ObjectState.Stopped;
+        }
     }
 
     public class ApplicationPoolCollection : IEnumerable<ApplicationPool>
