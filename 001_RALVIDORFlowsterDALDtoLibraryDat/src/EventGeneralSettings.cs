@@ -4,5 +4,6 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
     {
         public int Id { get; set; }
         public string TeamId { get; set; }
+        public string ServiceToken { get; set; }
     }
 }

@@ -5,7 +5,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Binders;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Classes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Languages;
@@ -317,7 +316,7 @@ namespace PlatformHealth.LoggingService.Classes
             {
                 // Every failure, including a bad setting value, ends here. Callers only ever see
                 // false.
-                await _loggingService.LogLine(log, "platform health", RALVIDOR.Base.LogTypeEnum.ERROR,
+                await _loggingService.LogLine(log, "platform health", RALVIDOR.Base.LogTypeEnum.Error,
                      Environment.UserName, "SetSettingValue" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
                 return false;
             }
@@ -431,7 +430,7 @@ namespace PlatformHealth.LoggingService.Classes
             }
             catch (Exception ex)
             {
-                _loggingService.LogLine(log, "platform health", RALVIDOR.Base.LogTypeEnum.ERROR,
+                _loggingService.LogLine(log, "platform health", RALVIDOR.Base.LogTypeEnum.Error,
                                     Environment.UserName, "GetAccountForAddress" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
 
             }
@@ -591,7 +590,7 @@ namespace PlatformHealth.LoggingService.Classes
             }
             catch (Exception e)
             {
-                await _loggingService.LogLine(log, "platform health", RALVIDOR.Base.LogTypeEnum.ERROR,
+                await _loggingService.LogLine(log, "platform health", RALVIDOR.Base.LogTypeEnum.Error,
                                     Environment.UserName, "GetEmailForAccount" + e.Message, new RALVIDOR.Exceptions.SerializableException(e));
             }
             // Every failure yields an empty string, never null, unlike GetAccountForAddress.
@@ -736,7 +735,7 @@ namespace PlatformHealth.LoggingService.Classes
             }
             catch (Exception e)
             {
-                _loggingService.LogLine(log, "platform health", RALVIDOR.Base.LogTypeEnum.ERROR,
+                _loggingService.LogLine(log, "platform health", RALVIDOR.Base.LogTypeEnum.Error,
                                      Environment.UserName, "GetEmailForAccount" + e.Message, new RALVIDOR.Exceptions.SerializableException(e));
 
             }
@@ -749,12 +748,13 @@ namespace PlatformHealth.LoggingService.Classes
             {
 
                 // A missing or zero UserId triggers a lookup by identifier and domain among user
-                // and machine group children. If none matches, translation runs with id 0.
+                // group children (User, LocalUser, ExternalUser, as 127 looks them up). If none matches,
+                // translation runs with id 0.
                 int userId = model.UserId.GetValueOrDefault(0);
 
                 if (userId == 0)
                 {
-                    GroupChild user = await _flowsterContext.GroupChild.FirstOrDefaultAsync(o => o.Identifier.ToLower() == model.UserIdentifier.ToLower() && o.Domain.ToLower() == model.UserDomain.ToLower() && (o.GroupChildType.Type == GroupChildTypeEnum.USER.ToString() || o.GroupChildType.Type == GroupChildTypeEnum.MACHINECONNID.ToString() || o.GroupChildType.Type == GroupChildTypeEnum.MACHINE.ToString()));
+                    GroupChild user = await _flowsterContext.GroupChild.FirstOrDefaultAsync(o => o.Identifier.ToLower() == model.UserIdentifier.ToLower() && o.Domain.ToLower() == model.UserDomain.ToLower() && (o.GroupChildType.Type == GroupChildTypeEnum.User.ToString() || o.GroupChildType.Type == GroupChildTypeEnum.LocalUser.ToString() || o.GroupChildType.Type == GroupChildTypeEnum.ExternalUser.ToString()));
 
                     if (user != null)
                         userId = user.Id;
@@ -789,7 +789,7 @@ namespace PlatformHealth.LoggingService.Classes
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.ERROR,
+                await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.Error,
                                                     Environment.UserName, "SendMailWithTranslations", new RALVIDOR.Exceptions.SerializableException(ex));
                 // Unlike sendMail, failures here are logged and then rethrown to the caller.
                 throw;
@@ -801,7 +801,7 @@ namespace PlatformHealth.LoggingService.Classes
         /// Looks up the key in the word list for the user's language. On a miss, or on any error,
         /// it builds text from the key instead. The lookup is case-sensitive.
         /// </summary>
-        private async Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.MAYUSCULAS_MINUSCULAS)
+        private async Task<string> TranslateString(string name, int userId, TranslateTypesEnum typeLanguage = TranslateTypesEnum.UpperFirstLetters)
         {
             try
             {
@@ -841,15 +841,15 @@ namespace PlatformHealth.LoggingService.Classes
 
             foreach (string value in values)
             {
-                if (typeLanguage == TranslateTypesEnum.MAYUSCULAS_MINUSCULAS)
+                if (typeLanguage == TranslateTypesEnum.UpperFirstLetters)
                 {
                     words.Add(await UppercaseFirst(value));
                 }
-                else if (typeLanguage == TranslateTypesEnum.MAYUSCULAS)
+                else if (typeLanguage == TranslateTypesEnum.UpperAllLetters)
                 {
                     words.Add(value.ToUpper());
                 }
-                else if (typeLanguage == TranslateTypesEnum.MAYUSCULAS_INICIAL)
+                else if (typeLanguage == TranslateTypesEnum.OnlyFirst)
                 {
                     if (!firstWord)
                     {

@@ -1,5 +1,4 @@
 using RALVIDOR.Base;
-using RALVIDOR.Base.Logging;
 using RALVIDOR.Exceptions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;

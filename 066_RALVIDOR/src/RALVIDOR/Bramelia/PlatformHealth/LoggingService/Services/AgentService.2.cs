@@ -14,13 +14,13 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
 {
     public partial class AgentService : IAgentService
     {
-        public async Task<List<string>> GetWorkflowStartedByAgent(int runtimeBindingId)
+        public async Task<List<string>> GetWorkflowsStartedByAgent(int runtimeBindingId)
         {
             try
             {
                 var startedWfs = new List<string>();
                 var data = await _flowsterContext.WfLog
-                    .Where(x => x.WorkflowStatusId == WorkflowStateEnum.Running || x.WorkflowStatusId == WorkflowStateEnum.Finished)
+                    .Where(x => x.WorkflowStatusId == WorkflowStateEnum.Started || x.WorkflowStatusId == WorkflowStateEnum.Completed)
                     .Select(x => x.WfGuid)
                     .AsNoTracking()
                     .ToListAsync();
@@ -60,8 +60,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                 //Set end timestamp
                 var endWflog =
                     await _flowsterContext.WfLog.FirstOrDefaultAsync(l => l.WfGuid == guid &&
-                    (l.WorkflowStatusId == WorkflowStateEnum.Running ||
-                     l.WorkflowStatusId == WorkflowStateEnum.Finished));
+                    (l.WorkflowStatusId == WorkflowStateEnum.Started ||
+                     l.WorkflowStatusId == WorkflowStateEnum.Completed));
 
                 if (endWflog != null)
                 {

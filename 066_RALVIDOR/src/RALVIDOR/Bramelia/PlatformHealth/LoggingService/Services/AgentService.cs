@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using System.Data.SqlClient;
+using Npgsql;
+using NpgsqlTypes;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Base;
@@ -88,6 +89,9 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                 return null;
             }
         }
+#if LEFT_OUT
+        // Repeats setDurableInstance of Flowster/.../AgentService.8.cs, the fuller copy that is built
+        // (it stores every column of the instance, which this copy's update path leaves behind).
         public async Task<bool> setDurableInstance(SystemInstancesTable setInstance)
         {
             //Add or Update InstancesTable in flowsterContext
@@ -132,8 +136,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                 return false;
             }
         }
-
-
+#endif
 
         public async Task<Dictionary<string, string>> GetAgentInfo(string agentMachine)
         {
@@ -179,30 +182,30 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
 
         public async Task<bool> InsertIntoTracking(List<WfTrackingItemValue> items)
         {
-            //In order to use Bulk Insert need to get SQLConnection from the FlowsterContext
+            //In order to use Bulk Insert need to get the connection from the FlowsterContext
             var con = _flowsterContext.Database.GetDbConnection();
             // The context's own connection is opened here and disposed when the using block ends.
-            // The cast assumes the context runs on SQL Server.
-            using (var connection = con as SqlConnection)
+            // The cast assumes the context runs on PostgreSQL (Npgsql), which replaces SQL Server.
+            using (var connection = con as NpgsqlConnection)
             {
-                SqlTransaction transaction = null;
+                NpgsqlTransaction transaction = null;
                 connection.Open();
                 try
                 {
                     transaction = connection.BeginTransaction();
-                    // TableLock holds a table lock for the copy. Passing the transaction lets
-                    // Rollback undo any rows already copied.
-                    using (var sqlBulkCopy = new SqlBulkCopy(connection, SqlBulkCopyOptions.TableLock, transaction))
+                    // A binary COPY inside the transaction takes the place of SqlBulkCopy: Rollback
+                    // undoes any rows already copied. The columns are ID_WF_Tracking_Item, Value and
+                    // Timestamp of WF_Tracking_Item_Value, as the bulk copy mapped them.
+                    using (var importer = connection.BeginBinaryImport("COPY \"WF_Tracking_Item_Value\" (\"ID_WF_Tracking_Item\", \"Value\", \"Timestamp\") FROM STDIN (FORMAT BINARY)"))
                     {
-                        // Zero means no time limit, so a large list can run as long as it needs.
-                        sqlBulkCopy.BulkCopyTimeout = 0;
-                        sqlBulkCopy.DestinationTableName = "WF_Tracking_Item_Value";
-                        // Maps source names to table columns by name. The reader must expose
-                        // fields with exactly these source names.
-                        sqlBulkCopy.ColumnMappings.Add("IdWfTrackingItem", "ID_WF_Tracking_Item");
-                        sqlBulkCopy.ColumnMappings.Add("Value", "Value");
-                        sqlBulkCopy.ColumnMappings.Add("Timestamp", "Timestamp");
-                        await sqlBulkCopy.WriteToServerAsync(new ListDataReader<WfTrackingItemValue>(items));
+                        foreach (var item in items)
+                        {
+                            importer.StartRow();
+                            importer.Write(item.IdWfTrackingItem, NpgsqlDbType.Integer);
+                            importer.Write(item.Value, NpgsqlDbType.Text);
+                            importer.Write(item.Timestamp, NpgsqlDbType.Timestamp);
+                        }
+                        importer.Complete();
                     }
                     transaction.Commit();
                     return true;
@@ -210,7 +213,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                 catch (Exception ex)
                 {
                     var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "InsertIntoTracking", new SerializableException(ex));
-                    transaction.Rollback();
+                    transaction?.Rollback();
                     return false;
                 }
             }
@@ -383,6 +386,20 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             try
             {
                 List<(string, string, string)> res = new List<(string, string, string)>();
+                // Attributes of the named global variables (GvAttribute with its GvVariable); the
+                // tuple order is (variable name, attribute name, value).
+                var attributes = await _flowsterContext.GvAttribute.Include(x => x.GvVariable).Where(x => names.Contains(x.GvVariable.Name)).ToListAsync();
+                foreach (var attribute in attributes)
+                {
+                    // Attributes with an empty value are left out of the result.
+                    if (!string.IsNullOrEmpty(attribute.Value))
+                    {
+                        res.Add((attribute.GvVariable.Name, attribute.Name, attribute.Value));
+                    }
+                }
+#if LEFT_OUT
+                // Written against WfVariableAttribute and ModelRepositoryGv, which exist nowhere in
+                // the data model; the lines above read the same values from GvAttribute.
                 var attributes = await _flowsterContext.WfVariableAttribute.Where(x => names.Contains(x.GvName)).ToListAsync();
                 foreach (var attribute in attributes)
                 {
@@ -398,6 +415,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                         }
                     }
                 }
+#endif
                 return res;
             }
             catch (Exception ex)

@@ -6,7 +6,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Contexts;
 using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
 using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Admin.Services;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -43,9 +42,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                         var foundAgentId = await _flowsterContext.RuntimeBinding.FirstOrDefaultAsync(x => x.Endpoint == foundAgent.Endpoint);
                         if (foundAgentId != null)
                         {
-                            // A binding with Maintenance unset counts the same as one in
-                            // maintenance, so it is never handed work.
-                            if (!foundAgentId.Maintenance.HasValue || foundAgentId.Maintenance.Value)
+                            // A binding in maintenance is never handed work.
+                            if (foundAgentId.Maintenance)
                                 return null;
 
                             using (var transaction = _flowsterContext.Database.BeginTransaction())
@@ -67,7 +65,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                                         // The resume time is the text after the last '{', with
                                         // trailing '}' removed. For example,
                                         // "RALVIDORPersistUntil{X}" gives "X".
-                                        var resumeTime = item.BlockingBookmarks.TrimEnd('}').Split("{").LastOrDefault();
+                                        var resumeTime = item.BlockingBookmarks.TrimEnd('}').Split('{').LastOrDefault();
                                         if (!string.IsNullOrWhiteSpace(resumeTime))
                                         {
                                             var untilDate = Helpers.Date.FormatedStringToDate(resumeTime);

@@ -1,9 +1,7 @@
 using RALVIDOR.Base;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Organization;
 using RALVIDOR.Exceptions;
-using RALVIDOR.Flowster.PlatformHealth.LoggingService.Classes;
 using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using PlatformHealth.LoggingService.Classes;
@@ -18,12 +16,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
     /// Writes workflow run, approval and persistence records through the Flowster context. Public
     /// methods log every failure and return false or -1 instead of throwing.
     /// </summary>
-    public class AgentService : IAgentService
+    public partial class AgentService : IAgentService
     {
-        private Flowster.DAL.DtoLibrary.Contexts.FlowsterContext _flowsterContext;
-        private ILoggingService _loggingService;
-        private SettingManagement _settingManagement;
-        private LoggingDetails log;
         /// <summary>
         /// Copies the given detail into a new entity, but SubmittedAt is always set to the current
         /// UTC time. Returns the new id, or -1 after logging a failure.
@@ -68,7 +62,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             catch(Exception e)
             {
 
-               bool res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "InsertApprovalFromActivity", new SerializableException(e));
+               bool res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "InsertApprovalFromActivity", new SerializableException(e));
 
             }
             return -1;
@@ -116,7 +110,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             {
                 // The catch block sees the field log, not the local ApprovalLog named log declared
                 // inside the try, because that local's scope ends with the try block.
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "WriteApprovalLog" + ex.Message, new SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "WriteApprovalLog" + ex.Message, new SerializableException(ex));
                 return false;
             }
         }
@@ -145,7 +139,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
 
                         // "\\" is a single backslash; for "a\b\c" the domain is "a", the
                         // identifier is "c", and "b" is ignored.
-                        string[] splitted = user.Split("\\");
+                        string[] splitted = user.Split('\\');
                         string domain = splitted.Count() > 1 ? splitted.FirstOrDefault() : null;
                         string identifier = splitted.LastOrDefault();
                         string displayName = "";
@@ -155,7 +149,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                         }
                         catch (Exception e)
                         {
-                            await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "Invalid Approvaluser: domain: " + domain + " | user: " + identifier, new SerializableException(e));
+                            await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "Invalid Approvaluser: domain: " + domain + " | user: " + identifier, new SerializableException(e));
 
                         }
                         if (!string.IsNullOrWhiteSpace(displayName))
@@ -175,7 +169,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                     foreach (string user in escalationUsers)
                     {
 
-                        string[] splitted = user.Split("\\");
+                        string[] splitted = user.Split('\\');
                         string domain = splitted.Count() > 1 ? splitted.FirstOrDefault() : null;
                         string identifier = splitted.LastOrDefault();
                         string displayName = "";
@@ -185,7 +179,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                         }
                         catch (Exception e)
                         {
-                            await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "Invalid Approvaluser: domain: " + domain + " | user: " + identifier, new SerializableException(e));
+                            await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "Invalid Approvaluser: domain: " + domain + " | user: " + identifier, new SerializableException(e));
 
                         }
                         if (!string.IsNullOrWhiteSpace(displayName))
@@ -197,8 +191,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                 }
                 // The built strings end in ";", so RemoveEmptyEntries drops the trailing empty
                 // piece.
-                var usersList = approvalUsersList.Split(';', StringSplitOptions.RemoveEmptyEntries);
-                var escalationList = escalationUserList.Split(';', StringSplitOptions.RemoveEmptyEntries);
+                var usersList = approvalUsersList.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                var escalationList = escalationUserList.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (usersList != null && usersList.Length > 0)
                 {
                     // Escalation users that were configured but none of which resolve fail the
@@ -243,7 +237,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception e)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "InsertApprovalActivityRole", new SerializableException(e));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "InsertApprovalActivityRole", new SerializableException(e));
 
             }
             return -1;
@@ -258,7 +252,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             foreach (string user in approvalUsers)
             {
 
-                string[] splitted = user.Split("\\");
+                string[] splitted = user.Split('\\');
                 string domain = splitted.Count() > 1 ? splitted.FirstOrDefault() : null;
                 string identifier = splitted.LastOrDefault();
                 string displayName = "";
@@ -268,7 +262,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                 }
                 catch (Exception e)
                 {
-                    bool res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "Invalid Approvaluser: domain: " + domain + " | user: " + identifier, new SerializableException(e));
+                    bool res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "Invalid Approvaluser: domain: " + domain + " | user: " + identifier, new SerializableException(e));
 
                 }
                 // Once any user resolves, valid stays true, so the result means at least one user
@@ -331,7 +325,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             catch (Exception e)
             {
 
-                bool res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "UpdateWorkflowLog", new SerializableException(e));
+                bool res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "UpdateWorkflowLog", new SerializableException(e));
                 return false;
             }
         }
@@ -382,7 +376,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "UpdatePersistanceLogs" + ex.Message, new SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "UpdatePersistanceLogs" + ex.Message, new SerializableException(ex));
                 return false;
 
                
@@ -409,7 +403,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "SetWorkflowOutputs" + ex.Message, new SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "SetWorkflowOutputs" + ex.Message, new SerializableException(ex));
                 return false;
 
 
@@ -470,7 +464,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             catch (Exception ex)
             {
                 // this.log is the logger field; the local log above holds a WfLog row.
-                await _loggingService.LogLine(this.log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "DeleteDurableInstance" + ex.Message, new SerializableException(ex));
+                await _loggingService.LogLine(this.log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "DeleteDurableInstance" + ex.Message, new SerializableException(ex));
                 return false;
 
 
@@ -493,7 +487,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                     WfGuid = wfLog.WfGuid,
                     Data = wfLog.Data,
                     StartTimestamp = wfLog.StartTimestamp,
-                    EndTimestamp = wfLog.WorkflowStatusId == WorkflowStateEnum.Planned ? wfLog.EndTimestamp : null,
+                    EndTimestamp = wfLog.WorkflowStatusId == WorkflowStateEnum.Pending ? wfLog.EndTimestamp : null,
                     IdGroupChild = wfLog.IdGroupChild,
                     Type = wfLog.Type,
                     IdApprovalDetail = wfLog.IdApprovalDetail,
@@ -512,7 +506,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception e)
             {
-                bool res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR, Environment.UserName, "InsertWorkflowLog", new SerializableException(e));
+                bool res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "InsertWorkflowLog", new SerializableException(e));
                 return false;
             }
 

@@ -67,7 +67,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                var res = await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.INFO, Environment.UserName, nameof(GetWorkflowsTimestampsByDisplayNameID), new SerializableException(ex));
+                var res = await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.Information, Environment.UserName, nameof(GetWorkflowsTimestampsByDisplayNameID), new SerializableException(ex));
             }
 
             return workflows;
@@ -98,7 +98,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                var res = await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.INFO, Environment.UserName, nameof(DeletePendingWorkflow) + ex.Message, new SerializableException(ex));
+                var res = await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.Information, Environment.UserName, nameof(DeletePendingWorkflow) + ex.Message, new SerializableException(ex));
                 return false;
             }
         }
@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                var res = await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.INFO, Environment.UserName, nameof(WriteLastScore) + ex.Message, new SerializableException(ex));
+                var res = await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.Information, Environment.UserName, nameof(WriteLastScore) + ex.Message, new SerializableException(ex));
                 return false;
             }
         }

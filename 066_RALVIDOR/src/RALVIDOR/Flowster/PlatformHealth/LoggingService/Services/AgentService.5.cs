@@ -45,7 +45,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "GetUserIdentifierById" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex)) ;
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "GetUserIdentifierById" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex)) ;
                 return string.Empty;
             }
         }
@@ -75,7 +75,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "GetNotificationSettingsAsync" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "GetNotificationSettingsAsync" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
                 // On error this returns null rather than all-false settings, so callers must check
                 // for it.
                 return null;
@@ -103,7 +103,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "GetCentralizedRepositoryFile" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "GetCentralizedRepositoryFile" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
                 return null;
             }
         }
@@ -125,7 +125,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "GetCentralizedRepositoryFiles" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "GetCentralizedRepositoryFiles" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
                 return new List<(string, DateTime)>();
             }
         }
@@ -155,7 +155,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "GetAgentLoggingInfo", new RALVIDOR.Exceptions.SerializableException(ex));
+                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "GetAgentLoggingInfo", new RALVIDOR.Exceptions.SerializableException(ex));
                 return new Tuple<string, DateTime, string, bool>("", new DateTime(),"",false);
             }
         }
@@ -172,23 +172,23 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                     return result;
                 }
 
-                // TrackingData, null or any unlisted type keeps the input as is. Only AllForAll
-                // and AllForNone rewrite every TrackOutputs flag.
+                // Default, null or any unlisted type keeps the input as is. Only Activated
+                // and Deactivated rewrite every TrackOutputs flag.
                 switch (trackingDataType)
                 {
-                    case TrackingDataType.TrackingData:
+                    case TrackingDataType.Default:
 
                         {
                             break;
                         }
 
-                    case TrackingDataType.AllForAll:
+                    case TrackingDataType.Activated:
                         {
                             result = await ActivateDeactivateAllTrackingData(inputSource, true);
                             break;
                         }
 
-                    case TrackingDataType.AllForNone:
+                    case TrackingDataType.Deactivated:
                         {
                             result = await ActivateDeactivateAllTrackingData(inputSource, false);
                             break;
@@ -199,7 +199,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "GetTimestampWithTrackingDataSetting", new RALVIDOR.Exceptions.SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "GetTimestampWithTrackingDataSetting", new RALVIDOR.Exceptions.SerializableException(ex));
                 return inputSource;
             }
 
@@ -229,7 +229,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "ActivateDeactivateAllTrackingData", new RALVIDOR.Exceptions.SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "ActivateDeactivateAllTrackingData", new RALVIDOR.Exceptions.SerializableException(ex));
                 return input;
             }
 
@@ -259,7 +259,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "Decrypt", new RALVIDOR.Exceptions.SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "Decrypt", new RALVIDOR.Exceptions.SerializableException(ex));
                 return input;
             }
         }
@@ -285,7 +285,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "Encrypt", new RALVIDOR.Exceptions.SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "Encrypt", new RALVIDOR.Exceptions.SerializableException(ex));
                 return input;
             }
         }
@@ -327,7 +327,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "UpdatePendingWorkflowAgent" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
+                await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "UpdatePendingWorkflowAgent" + ex.Message, new RALVIDOR.Exceptions.SerializableException(ex));
                 return false;
             }
         }
@@ -391,7 +391,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception ex)
             {
-                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.ERROR,Environment.UserName, "LogParameters", new RALVIDOR.Exceptions.SerializableException(ex));
+                var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error,Environment.UserName, "LogParameters", new RALVIDOR.Exceptions.SerializableException(ex));
                 return false;
             }
         }

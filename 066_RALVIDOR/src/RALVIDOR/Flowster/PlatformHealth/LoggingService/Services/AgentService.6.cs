@@ -1,5 +1,6 @@
+using RALVIDOR.Base;
+using RALVIDOR.Exceptions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.PlatformHealth.LoggingService.Models.Agent;
 using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System;

@@ -1,8 +1,3 @@
-using RALVIDOR.Flowster.DAL.DtoLibrary.ARIES2GO;
-using RALVIDOR.Flowster.DAL.DtoLibrary.PlatformHealth;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Ledger;
-using RALVIDOR.Flowster.PlatformHealth.LoggingService.Model;
-using RALVIDOR.Flowster.PlatformHealth.LoggingService.Notification;
 using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
 using Microsoft.AspNetCore.Http.Features;
 using System;
@@ -16,7 +11,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using RALVIDOR.Exceptions;
 using Microsoft.Exchange.WebServices.Data;
-using RALVIDOR.Flowster.DAL.DtoLibrary.PlatformHealth.JSON;
 using System.Net.Mail;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 
@@ -122,7 +116,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             }
             catch (Exception e)
             {
-                await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.exception, Environment.UserName,
+                await _loggingService.LogLine(log, "PlatformLogs", RALVIDOR.Base.LogTypeEnum.Error, Environment.UserName,
                     "GetPendingWorkflowTask" + e.Message, new SerializableException(e));
 
                 return null;

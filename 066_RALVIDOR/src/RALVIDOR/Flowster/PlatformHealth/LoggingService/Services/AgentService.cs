@@ -19,7 +19,6 @@ using Newtonsoft.Json;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services;
 using System.IO.Compression;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.ViewModels;
 using RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.Interfaces;
 using PlatformHealth.LoggingService.Classes;
 
