@@ -1,7 +1,6 @@
 using System;
-using System.Linq;
-using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Configuration;
 
 namespace PlatformHealth.LoggingService
 {
@@ -14,12 +13,14 @@ namespace PlatformHealth.LoggingService
     {
         public static void Main(string[] args)
         {
-            BuildWebHost(args.Where(a => a != "--console").ToArray()).Run();
+            BuildWebHost(args).Run();
         }
 
         public static IWebHost BuildWebHost(string[] args) =>
-            WebHost.CreateDefaultBuilder(args)
+            new WebHostBuilder()
                 .UseContentRoot(AppDomain.CurrentDomain.BaseDirectory)
+                .ConfigureAppConfiguration((context, config) => config.AddJsonFile("appsettings.json", optional: true))
+                .UseKestrel((context, options) => options.Configure(context.Configuration.GetSection("Kestrel")))
                 .UseStartup<Startup>()
                 .Build();
     }

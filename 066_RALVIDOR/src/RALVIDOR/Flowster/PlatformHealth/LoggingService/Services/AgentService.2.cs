@@ -110,7 +110,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                                                     {
                                                         foreach (var wf in pendingWfs)
                                                         {
-                                                            var wfLog = await _flowsterContext.WfLog.Where(x => x.WfGuid == wf.WfGuid).AsNoTracking().LastOrDefaultAsync();
+                                                            var wfLog = await _flowsterContext.WfLog.Where(x => x.WfGuid == wf.WfGuid).OrderBy(x => x.Id).AsNoTracking().LastOrDefaultAsync();
 
                                                             if (wfLog != null)
                                                             {
@@ -177,7 +177,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                                 if (wfExplicitAgent != null)
                                 {
 
-                                    var wfLog = await _flowsterContext.WfLog.Where(x => x.WfGuid == wfExplicitAgent.WfGuid).AsNoTracking().LastOrDefaultAsync();
+                                    var wfLog = await _flowsterContext.WfLog.Where(x => x.WfGuid == wfExplicitAgent.WfGuid).OrderBy(x => x.Id).AsNoTracking().LastOrDefaultAsync();
 
                                     if (wfLog != null && wfLog.WorkflwoStartParameters != null)
                                     {

@@ -98,7 +98,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                     };
 
                     //database log POST exception to log service
-                    var logitem = await _flowsterContext.Log.LastOrDefaultAsync(x => x.Message == logItemnew.Message && x.Exception == logItemnew.Exception && x.Username == logItemnew.Username);
+                    var logitem = await _flowsterContext.Log.OrderBy(x => x.Id).LastOrDefaultAsync(x => x.Message == logItemnew.Message && x.Exception == logItemnew.Exception && x.Username == logItemnew.Username);
                     // An entry matching on Message, Exception and Username only gets its Timestamp
                     // refreshed. Type and appHash are not compared.
                     if (logitem != null)
