@@ -33,6 +33,8 @@ namespace PlatformHealth.LoggingService
             services.AddScoped(prov => new FlowsterContext(prov.GetService<Database>()));
             services.AddScoped<ILoggingService, RALVIDOR.Flowster.PlatformHealth.LoggingService.Services.LoggingService>();
             services.AddScoped<IAgentService, AgentService>();
+            // The policy LoadBalancerController names: any origin may GET.
+            services.AddCors(options => options.AddPolicy("AnyGET", policy => policy.AllowAnyOrigin().WithMethods("GET")));
             services.AddMvc().SetCompatibilityVersion(CompatibilityVersion.Version_2_2);
         }
 

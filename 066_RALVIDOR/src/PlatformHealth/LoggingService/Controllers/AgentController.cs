@@ -373,5 +373,32 @@ namespace PlatformHealth.LoggingService.Controllers
             var res = await _agentService.LogParameters(data.Item1, data.Item2, data.Item3, data.Item4);
             return res;
         }
+
+        // The routes below are the execution agent's calls that had no route here; each takes
+        // the body the agent sends.
+
+        /// <summary>The agent's (workflow guid, state as int) when an idle workflow is suspended.</summary>
+        [HttpPost("UpdateWorkflowStatus")]
+        public async Task<bool> UpdateWorkflowStatus([FromBody] Tuple<string, int> data)
+        {
+            return await _agentService.UpdateWorkflowStateEnum(data.Item1, (WorkflowStateEnum)data.Item2);
+        }
+
+        /// <summary>
+        /// The agent's (start parameters, workflow guid, start, end, message, state, reason): the
+        /// end of a run written to the workflow log, as UpdateWorkflowLog writes it.
+        /// </summary>
+        [HttpPost("LogWorkflow")]
+        public async Task<bool> LogWorkflow([FromBody] ValueTuple<WorkflowStartParametersDto, string, DateTime?, DateTime, string, WorkflowStateEnum, string> data)
+        {
+            return await _agentService.UpdateWorkflowLog(data.Item1.IdGroupChild, data.Item2, data.Item5, data.Item4, data.Item7, data.Item6, null);
+        }
+
+        /// <summary>The wait-for-input mail to one assigned user; the agent reads a status code.</summary>
+        [HttpPost("SendMailNotificationWithTranslations")]
+        public async Task<System.Net.HttpStatusCode> SendMailNotificationWithTranslations([FromBody] SendMailWithTranslationsModel model)
+        {
+            return await _agentService.SendMailWithTranslations(model) ? System.Net.HttpStatusCode.OK : System.Net.HttpStatusCode.InternalServerError;
+        }
     }
 }
