@@ -78,8 +78,6 @@ namespace AgentApi.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "System.Threading.Tasks.Extensions.dll"),
-                Path.Combine(_folder, "System.Threading.Tasks.Extensions.dll"), true);
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
