@@ -274,7 +274,7 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Contexts
             {
                 entity.ToTable("Event_General_Settings");
                 entity.Property(e => e.Id).HasColumnName("ID");
-                entity.Property(e => e.TeamId).HasColumnName("Team_ID").IsRequired();
+                entity.Property(e => e.TeamId).HasColumnName("Team_ID");
                 entity.Property(e => e.ServiceToken).HasColumnName("Service_Token");
             });
 
