@@ -916,7 +916,7 @@ namespace PlatformHealth.LoggingService.Classes
         /// root are read. The value of the first attribute is the key, whatever the attribute's
         /// name. Each child element name is a language code, and its text is the translation.
         /// </summary>
-        private async Task ParseLanguageXML(string xmlPath)
+        private async System.Threading.Tasks.Task ParseLanguageXML(string xmlPath)
         {
             if (File.Exists(xmlPath))
             {
