@@ -213,7 +213,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                 catch (Exception ex)
                 {
                     var res = await _loggingService.LogLine(log, "PlatformLogs", LogTypeEnum.Error, Environment.UserName, "InsertIntoTracking", new SerializableException(ex));
-                    transaction?.Rollback();
+                    transaction.Rollback();
                     return false;
                 }
             }
@@ -386,9 +386,9 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             try
             {
                 List<(string, string, string)> res = new List<(string, string, string)>();
-                // Attributes of the named global variables (GvAttribute with its GvVariable); the
-                // tuple order is (variable name, attribute name, value).
-                var attributes = await _flowsterContext.GvAttribute.Include(x => x.GvVariable).Where(x => names.Contains(x.GvVariable.Name)).ToListAsync();
+                // Names come as "{variable}_{attribute}" (the agent's GVA_ variables without the
+                // prefix); the tuple order is (variable name, attribute name, value).
+                var attributes = await _flowsterContext.GvAttribute.Include(x => x.GvVariable).Where(x => names.Contains(x.GvVariable.Name + "_" + x.Name)).ToListAsync();
                 foreach (var attribute in attributes)
                 {
                     // Attributes with an empty value are left out of the result.
