@@ -3,7 +3,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.HashiCorpVault.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.HashiCorpVault.Designers;
-using TalveNix.Common.ExtensionMethods;
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HashiCorpVault.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -94,9 +94,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HashiCorpVault.Activities
                     string roleId = RoleId.Get(context);
                     string secretPath = SecretPath.Get(context);
 
-                    string token = !string.IsNullOrEmpty(tokenBinding) ? Cryptography.Decrypt.TripleDES(tokenBinding, Globals.GetString(Globals.lsb)) :
-                                  !string.IsNullOrEmpty(Token) ? Cryptography.Decrypt.TripleDES(Token, Globals.GetString(Globals.lsb)) : null;
-                    string secretId = !string.IsNullOrEmpty(SecretId) ? Cryptography.Decrypt.TripleDES(SecretId, Globals.GetString(Globals.lsb)) : null;
+                    string token = !string.IsNullOrEmpty(tokenBinding) ? Decrypt.TripleDES(tokenBinding, Globals.GetString(Globals.lsb)) :
+                                  !string.IsNullOrEmpty(Token) ? Decrypt.TripleDES(Token, Globals.GetString(Globals.lsb)) : null;
+                    string secretId = !string.IsNullOrEmpty(SecretId) ? Decrypt.TripleDES(SecretId, Globals.GetString(Globals.lsb)) : null;
 
                     string bookmarkId = CreateBookmark(context);
                     BookmarkThread(context.WorkflowInstanceId, bookmarkId,
@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HashiCorpVault.Activities
                                 await client.AuthenticateAsync(token, roleId, secretId);
                                 await client.DeleteSecretAsync(secretPath);
 
-                                if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     BookmarkTrackDataWithTitle(bookmarkId, "Secret Deleted", 
                                                               "Path: " + secretPath);
@@ -122,14 +122,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HashiCorpVault.Activities
                         {
                             string errMsg = ex.Message;
 
-                            if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                            if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                             {
                                 BookmarkTrackDataWithTitle(bookmarkId, "Error", errMsg);
                             }
 
                             BookmarkSetValue(bookmarkId, Status, "Error");
 
-                            if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                            if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                             {
                                 ResumeBookmark(bookmarkId);
                                 return;
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HashiCorpVault.Activities
                 }
                 catch (Exception exp)
                 {
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw exp;
                     }
