@@ -5,6 +5,7 @@ using RALVIDOR.Flowster.ActivityLibrary.Bitwarden.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Bitwarden.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.Bitwarden.ParameterEditors;
 using Newtonsoft.Json;
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.Model;
@@ -114,17 +115,17 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Bitwarden.Activities
                         string password = null;
                         if (!string.IsNullOrEmpty(passwordBindingParam))
                         {
-                            password = Cryptography.Decrypt.TripleDES(passwordBindingParam,
+                            password = Decrypt.TripleDES(passwordBindingParam,
                                 Globals.GetString(Globals.lsb));
                         }
                         else if (!string.IsNullOrEmpty(Password))
                         {
-                            password = Cryptography.Decrypt.TripleDES(Password,
+                            password = Decrypt.TripleDES(Password,
                                 Globals.GetString(Globals.lsb));
                         }
                         
                         var clientSecret = !string.IsNullOrEmpty(ClientSecret) 
-                            ? Cryptography.Decrypt.TripleDES(ClientSecret, Globals.GetString(Globals.lsb))
+                            ? Decrypt.TripleDES(ClientSecret, Globals.GetString(Globals.lsb))
                             : null;
 
                         var bookMarkId = CreateBookmark(context);
@@ -135,7 +136,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Bitwarden.Activities
                             try
                             {
                                 // Decrypt the configuration
-                                var decryptedConfig = Cryptography.Decrypt.TripleDES(configuration,
+                                var decryptedConfig = Decrypt.TripleDES(configuration,
                                     Globals.GetString(Globals.lsb));
                                 var config = JsonConvert.DeserializeObject<BitwardenConfiguration>(decryptedConfig);
 

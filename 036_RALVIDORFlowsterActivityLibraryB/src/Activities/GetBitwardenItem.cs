@@ -11,7 +11,7 @@ using RALVIDOR.Flowster.ActivityLibrary.Bitwarden.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Bitwarden.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Bitwarden.Designers;
 using Newtonsoft.Json;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Bitwarden.Activities
 {

@@ -9,6 +9,7 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.ActivityLibrary.Bitwarden.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Bitwarden.ParameterEditors
 {
@@ -31,7 +32,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Bitwarden.ParameterEditors
 
             ItemTypeCombo.SelectionChanged += ItemTypeCombo_SelectionChanged;
 
-            LoadConfiguration();
+            // The editor sets ConfigurationJson after construction: load it when the window opens.
+            Loaded += delegate { LoadConfiguration(); };
         }
 
         private void ItemTypeCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -51,7 +53,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Bitwarden.ParameterEditors
             {
                 try
                 {
-                    var config = JsonConvert.DeserializeObject<BitwardenConfiguration>(Cryptography.Decrypt.TripleDES(ConfigurationJson, Globals.GetString(Globals.lsb)));
+                    var config = JsonConvert.DeserializeObject<BitwardenConfiguration>(Decrypt.TripleDES(ConfigurationJson, Globals.GetString(Globals.lsb)));
                     
                     ItemTypeCombo.SelectedIndex = config.ItemType - 1;
                     NameTextBox.Text = config.Name ?? "";
@@ -154,7 +156,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Bitwarden.ParameterEditors
                 };
 
                 string json = JsonConvert.SerializeObject(config, Formatting.Indented);
-                ConfigurationJson = Cryptography.Encrypt.TripleDES(json, Globals.GetString(Globals.lsb));
+                ConfigurationJson = Encrypt.TripleDES(json, Globals.GetString(Globals.lsb));
 
                 DialogResult = true;
                 Close();
