@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Linq;
 using System.Collections.ObjectModel;
@@ -141,7 +142,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
                     PersistableInfobloxConnection conn = (PersistableInfobloxConnection)Session.Get(context);
 
                     // check if ZoneAuth is actually created
-                    String rs = Infoblox.Invoke(conn, "zone_auth", "GET", null);
+                    String rs = Classes.Infoblox.Invoke(conn, "zone_auth", "GET", null);
 
                     try
                     {
@@ -162,7 +163,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
 
                             // convert root to json 
                             String addZoneAuthRequestJSON = JsonConvert.SerializeObject(jAddZoneAuth);
-                            rs = Infoblox.Invoke(conn, "zone_auth", "POST", addZoneAuthRequestJSON);
+                            rs = Classes.Infoblox.Invoke(conn, "zone_auth", "POST", addZoneAuthRequestJSON);
                         }
 
                         // create json
@@ -206,7 +207,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
 
                         // convert root to json 
                         string requestJSON = JsonConvert.SerializeObject(jRoot);
-                        Infoblox.Invoke(conn, "record:host", "POST", requestJSON);
+                        Classes.Infoblox.Invoke(conn, "record:host", "POST", requestJSON);
 
                         // Set only after the record:host POST returns without throwing.
                         Output.Set(context, true);

@@ -1,10 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Infoblox.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Infoblox.Designers;
 namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
@@ -138,24 +139,24 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
                     // and used.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        pass = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     // create the new infoblox Session
                     PersistableInfobloxConnection newPersistableIBConnection = new PersistableInfobloxConnection();
-                    newPersistableIBConnection.BaseUrl = Cryptography.Encrypt.TripleDES(String.Format("https://{0}/wapi/v{1}", InfobloxIP.Get(context), InfobloxVersion.Get(context)), Globals.GetString(Globals.lsb));
-                    newPersistableIBConnection.Username = Cryptography.Encrypt.TripleDES(User.Get(context), Globals.GetString(Globals.lsb));
-                    newPersistableIBConnection.Password = Cryptography.Encrypt.TripleDES(pass, Globals.GetString(Globals.lsb));
+                    newPersistableIBConnection.BaseUrl = Encrypt.TripleDES(String.Format("https://{0}/wapi/v{1}", InfobloxIP.Get(context), InfobloxVersion.Get(context)), Globals.GetString(Globals.lsb));
+                    newPersistableIBConnection.Username = Encrypt.TripleDES(User.Get(context), Globals.GetString(Globals.lsb));
+                    newPersistableIBConnection.Password = Encrypt.TripleDES(pass, Globals.GetString(Globals.lsb));
 
                     try
                     {
                         // A GET of the schema checks reachability and credentials. Any exception
                         // is replaced by a generic message, so the underlying cause is not in the
                         // tracked text.
-                        Infoblox.Invoke(newPersistableIBConnection, "?_schema", "GET", null);
+                        Classes.Infoblox.Invoke(newPersistableIBConnection, "?_schema", "GET", null);
                     }
                     catch
                     {

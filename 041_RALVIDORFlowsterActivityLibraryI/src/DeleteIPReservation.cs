@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
                     {
                         // The lookup answers with a JSON array. Only its first element is used, so
                         // at most one reservation is deleted per run.
-                        string str = Infoblox.Invoke(connection, "fixedaddress?ipv4addr=" + IPv4Address.Get(context), "GET");
+                        string str = Classes.Infoblox.Invoke(connection, "fixedaddress?ipv4addr=" + IPv4Address.Get(context), "GET");
 
                         JToken jToken = JToken.Parse(str).FirstOrDefault();
 
@@ -89,7 +89,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
                             {
                                 string reservationid = jToken2.Value<string>().Split('/')[1].Split(':')[0];
 
-                                Infoblox.Invoke(connection, "fixedaddress/" + reservationid, "DELETE");
+                                Classes.Infoblox.Invoke(connection, "fixedaddress/" + reservationid, "DELETE");
 
                                 Output.Set(context, true);
                                 if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())

@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
                         {
                             // Any failure of this lookup, whatever its cause, is reported with the
                             // same fixed message.
-                            str = Infoblox.Invoke(connection, "network?network=" + SpecifiedNetwork.Get(context), "GET");
+                            str = Classes.Infoblox.Invoke(connection, "network?network=" + SpecifiedNetwork.Get(context), "GET");
                         }
                         catch
                         {
@@ -110,7 +110,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
 
                             str = "";
 
-                            str = Infoblox.Invoke(connection, "network/" + networkid + "?_function=next_available_ip", "POST", le);
+                            str = Classes.Infoblox.Invoke(connection, "network/" + networkid + "?_function=next_available_ip", "POST", le);
 
                             // Throws if the reply has no "ips" array. The list keeps the order in
                             // which the appliance returned the addresses.

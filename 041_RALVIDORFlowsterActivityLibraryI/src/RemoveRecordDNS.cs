@@ -27,7 +27,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
         {
 
             // The default is both kinds, so a newly placed activity removes PTR and A records.
-            RecordType = InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.PTRANDA.ToString();
+            RecordType = InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.Both.ToString();
         }
 
         [Category("Parameters")]
@@ -80,16 +80,16 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
                     #region PTR REMOVAL
                     // RecordType is compared as the enum member's name string. The stored value
                     // must equal one of those names exactly, or this branch is skipped.
-                    if (RecordType == InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.PTR.ToString()  || RecordType == InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.PTRANDA.ToString())
+                    if (RecordType == InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.PTR.ToString()  || RecordType == InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.Both.ToString())
                     {
-                        string str = Infoblox.Invoke(connection, "record:ptr?_return_as_object=1", "GET");
+                        string str = Classes.Infoblox.Invoke(connection, "record:ptr?_return_as_object=1", "GET");
                         // The chained First calls throw when the listing has fewer nesting levels
                         // than expected. That aborts the activity before any delete is sent.
                         string resID = ((string)(JToken.Parse(str).First.First.First.First.First)).Split('/')[1].Split(':')[0];
 
                         // The name goes into the query string unchanged. Every PTR record the
                         // appliance matches for that name is deleted by this single call.
-                        str = Infoblox.Invoke(connection, "record:ptr?name=" + DNSName.Get(context), "DELETE");
+                        str = Classes.Infoblox.Invoke(connection, "record:ptr?name=" + DNSName.Get(context), "DELETE");
 
                         // Only element [0] of the reply is read, and a JSON object holds each key
                         // once. So at most one name is collected here.
@@ -123,15 +123,15 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
                     #region A REMOVAL
                     // In both-kinds mode this runs after the PTR branch. Any exception there skips
                     // A removal entirely, even when the PTR delete already succeeded.
-                    if (RecordType == InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.A.ToString() || RecordType == InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.PTRANDA.ToString())
+                    if (RecordType == InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.A.ToString() || RecordType == InfoBloxRecordTypeEditor.InfoBloxRecordTypeEnum.Both.ToString())
                     {
 
-                        string str2 = Infoblox.Invoke(connection, "record:a?_return_as_object=1", "GET");
+                        string str2 = Classes.Infoblox.Invoke(connection, "record:a?_return_as_object=1", "GET");
                         // The same nested-First lookup as the PTR branch. An unexpected listing
                         // shape throws before the A delete is sent.
                         string resID2 = ((string)(JToken.Parse(str2).First.First.First.First.First)).Split('/')[1].Split(':')[0];
 
-                        str2 = Infoblox.Invoke(connection, "record:a?name=" + DNSName.Get(context), "DELETE");
+                        str2 = Classes.Infoblox.Invoke(connection, "record:a?name=" + DNSName.Get(context), "DELETE");
 
                         List<string> RemovedARecords = new List<string>();
 

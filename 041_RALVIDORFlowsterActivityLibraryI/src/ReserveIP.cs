@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -197,7 +198,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Infoblox.Activities
                         String requestJSON = JsonConvert.SerializeObject(jRoot);
 
                         // invoke the "fixedaddress" API method
-                        Infoblox.Invoke(conn, "fixedaddress", "POST", requestJSON);
+                        Classes.Infoblox.Invoke(conn, "fixedaddress", "POST", requestJSON);
 
                         // Reached only when Invoke returns without throwing.
                         Output.Set(context, true);

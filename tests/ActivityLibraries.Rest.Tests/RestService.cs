@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Security;
 using System.Text;
 using System.Threading;
@@ -16,51 +20,39 @@ namespace ActivityLibraries.Rest.Tests
         public string Method;
         public string Path;
         public string Query;
-        public System.Collections.Specialized.NameValueCollection Headers;
+        public NameValueCollection Headers;
         public string Body;
     }
 
     /// <summary>
-    /// An HTTP service on a free port of 127.0.0.1 that keeps every request it receives and answers
-    /// each with the status and body the test's handler gives for it.
+    /// An HTTP (or, given a certificate, HTTPS) service on a free port of 127.0.0.1 that keeps every
+    /// request it receives and answers each with the status and body the test's handler gives for it.
     /// </summary>
     internal sealed class RestService : IDisposable
     {
-        private readonly HttpListener listener = new HttpListener();
+        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 
-        public RestService(Func<Received, Tuple<int, string>> answer)
+        public RestService(Func<Received, Tuple<int, string>> answer, X509Certificate2 certificate = null)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Url = "http://127.0.0.1:" + port;
-            listener.Prefixes.Add(Url + "/");
             listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Url = (certificate == null ? "http" : "https") + "://127.0.0.1:" + Port;
             new Thread(() =>
             {
                 try
                 {
                     while (true)
                     {
-                        HttpListenerContext context = listener.GetContext();
-                        Received request = new Received
+                        TcpClient client = listener.AcceptTcpClient();
+                        try
                         {
-                            Method = context.Request.HttpMethod,
-                            Path = context.Request.Url.AbsolutePath,
-                            Query = context.Request.Url.Query,
-                            Headers = context.Request.Headers,
-                        };
-                        using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                            request.Body = reader.ReadToEnd();
-                        lock (Requests)
-                            Requests.Add(request);
-                        Tuple<int, string> reply = answer(request);
-                        byte[] bytes = Encoding.UTF8.GetBytes(reply.Item2 ?? "");
-                        context.Response.StatusCode = reply.Item1;
-                        context.Response.ContentType = "application/json";
-                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                        context.Response.Close();
+                            Serve(client, answer, certificate);
+                        }
+                        catch (IOException)
+                        {
+                            // The client gave up on the connection.
+                        }
+                        client.Close();
                     }
                 }
                 catch (Exception)
@@ -69,6 +61,93 @@ namespace ActivityLibraries.Rest.Tests
                 }
             }) { IsBackground = true }.Start();
         }
+
+        private void Serve(TcpClient client, Func<Received, Tuple<int, string>> answer, X509Certificate2 certificate)
+        {
+            Stream stream = client.GetStream();
+            if (certificate != null)
+            {
+                SslStream tls = new SslStream(stream);
+                tls.AuthenticateAsServer(certificate);
+                stream = tls;
+            }
+            string[] line = ReadLine(stream).Split(' ');
+            Uri url = new Uri("http://127.0.0.1" + line[1]);
+            Received request = new Received { Method = line[0], Path = Uri.UnescapeDataString(url.AbsolutePath), Query = url.Query, Headers = new NameValueCollection() };
+            for (string header = ReadLine(stream); header.Length > 0; header = ReadLine(stream))
+            {
+                int colon = header.IndexOf(':');
+                request.Headers.Add(header.Substring(0, colon), header.Substring(colon + 1).Trim());
+            }
+            if (request.Headers["Expect"] == "100-continue")
+            {
+                Write(stream, "HTTP/1.1 100 Continue\r\n\r\n");
+            }
+            byte[] body = new byte[int.Parse(request.Headers["Content-Length"] ?? "0")];
+            for (int read = 0; read < body.Length;)
+                read += stream.Read(body, read, body.Length - read);
+            request.Body = Encoding.UTF8.GetString(body);
+            lock (Requests)
+                Requests.Add(request);
+            Tuple<int, string> reply = answer(request);
+            byte[] content = Encoding.UTF8.GetBytes(reply.Item2 ?? "");
+            Write(stream, $"HTTP/1.1 {reply.Item1} Reply\r\nContent-Type: application/json\r\nContent-Length: {content.Length}\r\nConnection: close\r\n\r\n");
+            stream.Write(content, 0, content.Length);
+            stream.Flush();
+        }
+
+        private static string ReadLine(Stream stream)
+        {
+            StringBuilder line = new StringBuilder();
+            for (int c = stream.ReadByte(); c != '\n'; c = stream.ReadByte())
+            {
+                if (c < 0)
+                    throw new IOException("The connection closed.");
+                if (c != '\r')
+                    line.Append((char)c);
+            }
+            return line.ToString();
+        }
+
+        private static void Write(Stream stream, string text)
+        {
+            byte[] bytes = Encoding.ASCII.GetBytes(text);
+            stream.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>
+        /// A self-signed certificate for 127.0.0.1 (made by openssl: Mono lacks CertificateRequest),
+        /// trusted by this process's web requests.
+        /// </summary>
+        private static readonly HashSet<string> Trusted = new HashSet<string>();
+
+        public static X509Certificate2 TrustedCertificate()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "rest-tls-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            OpenSsl(folder, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 2 -subj /CN=127.0.0.1");
+            OpenSsl(folder, "pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -out cert.pfx -inkey key.pem -in cert.pem -passout pass:pw");
+            X509Certificate2 certificate = new X509Certificate2(Path.Combine(folder, "cert.pfx"), "pw", X509KeyStorageFlags.Exportable);
+            Directory.Delete(folder, true);
+            lock (Trusted)
+                Trusted.Add(certificate.Thumbprint);
+            ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => cert != null && Trusted.Contains(cert.GetCertHashString());
+            return certificate;
+        }
+
+        private static void OpenSsl(string folder, string arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("openssl", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardError = true };
+            using (Process process = Process.Start(start))
+            {
+                string errors = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                if (process.ExitCode != 0)
+                    throw new InvalidOperationException("openssl " + arguments + ": " + errors);
+            }
+        }
+
+        public int Port { get; private set; }
 
         /// <summary>The service's address, without a trailing slash.</summary>
         public string Url { get; private set; }
@@ -96,7 +175,7 @@ namespace ActivityLibraries.Rest.Tests
 
         public void Dispose()
         {
-            listener.Close();
+            listener.Stop();
         }
     }
 }
