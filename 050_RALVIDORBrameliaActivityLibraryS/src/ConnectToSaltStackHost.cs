@@ -14,8 +14,7 @@ using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Designers;
 using System.Text;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
-using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities
 {
@@ -53,7 +52,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities
                     string result = new StreamReader(response.GetResponseStream()).ReadToEnd();
                     JavaScriptSerializer json_serializer = new JavaScriptSerializer();
                     var root = json_serializer.Deserialize<object>(result);
-                    string token = ((Dictionary<string, object>)((object[])(from x in (Dictionary<string, object>)root select x).First().Value)[0])["token"].ToString();
+                    string token = ((Dictionary<string, object>)((System.Collections.IList)(from x in (Dictionary<string, object>)root select x).First().Value)[0])["token"].ToString();
                     TrackData("Output Token", "Token received", context);
                     return token;
                 }
@@ -149,11 +148,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities
 
                     if (PasswordBinding.Get(context) != null)
                     {
-                        password1 = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password1 = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password1 = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password1 = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
 
                     string token = GetAccesToken(HostUrl.Get(context), password1, Username.Get(context), context);

@@ -12,9 +12,8 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Text;
 using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities.classes;
-using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.SaltStack.Designers;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities
 {
@@ -200,11 +199,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities
 
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password1 = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password1 = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password1 = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password1 = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities.classes.SSConnection conn = (RALVIDOR.Flowster.ActivityLibrary.SaltStack.Activities.classes.SSConnection)InputConnection.Get(context);
