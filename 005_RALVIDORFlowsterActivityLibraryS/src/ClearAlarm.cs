@@ -6,7 +6,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.StillerAlarm.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.StillerAlarm.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
