@@ -6,7 +6,6 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Activities.Uploads;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;

@@ -27,7 +27,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("Proxmox Base URL")]
         [Description("The base URL of the Proxmox server (e.g., https://proxmox.example.com:8006).")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> BaseUrl { get; set; }
 
@@ -36,7 +36,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("API Token")]
         [Description("The API token for authenticating with the Proxmox server.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ApiToken { get; set; }
 
@@ -45,7 +45,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("Node Name")]
         [Description("The name of the Proxmox node where the VM will be created.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> NodeName { get; set; }
 
@@ -54,7 +54,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("VM ID")]
         [Description("The unique ID for the new VM.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<int> VMId { get; set; }
 
@@ -63,7 +63,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("VM Name")]
         [Description("The name for the new VM.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> VMName { get; set; }
 
@@ -72,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("CPU Cores")]
         [Description("Number of CPU cores for the VM.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<int> Cores { get; set; }
 
@@ -81,7 +81,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("Memory (MB)")]
         [Description("Amount of memory in MB for the VM.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<int> Memory { get; set; }
 
@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("Disk Size (GB)")]
         [Description("Disk size in GB for the VM.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<int> DiskSize { get; set; }
 
@@ -99,7 +99,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("Storage")]
         [Description("Storage ID where the VM disk will be created.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Storage { get; set; }
 
@@ -107,7 +107,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("Template VM ID")]
         [Description("Optional: The VM ID of the template to clone from. If set, a clone will be created.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<int?> TemplateVMId { get; set; }
 
@@ -115,14 +115,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Proxmox.Activities
         [DisplayName("Template VM Name")]
         [Description("Optional: The name of the template to clone from. If set, a clone will be created. Used if Template VM ID is not set.")]
         [Browsable(true)]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> TemplateVMName { get; set; }
 
         [Category("Output")]
         [DisplayName("Result")]
         [Description("The result of the VM creation operation.")]
-        [ShowDropDownAttribute(showDropDown: true)]
+        [ShowDropDownAttribute(true)]
         [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> Result { get; set; }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
+using RestSharp;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

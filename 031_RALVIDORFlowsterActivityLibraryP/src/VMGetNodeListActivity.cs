@@ -1,6 +1,7 @@
 using System;
 using System.Activities;
 using System.ComponentModel;
+using RestSharp;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

@@ -1,6 +1,7 @@
 using System;
 using System.Activities;
 using System.Collections.Generic;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.Proxmox.Classes;
