@@ -13,7 +13,7 @@ using System.Net;
 using TalveNix.Flowster.ActivityLibrary.TwilioActivities.Classes;
 using TalveNix.Flowster.ActivityLibrary.TwilioActivities.Helpers;
 using System.Net.Http;
-using RALVIDOR.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace TalveNix.Flowster.ActivityLibrary.TwilioActivities
 {
@@ -202,7 +202,7 @@ namespace TalveNix.Flowster.ActivityLibrary.TwilioActivities
                         // background lambda only uses these copies and the bookmark id.
                         string accountSId = AccountSID.Get(context);
                         string apiKeySid = ApiKeySID.Get(context);
-                        TwilioMessage twilioMessage = new TwilioMessage(isWhatsappMessage: true)
+                        TwilioMessage twilioMessage = new TwilioMessage(isWhatsapp: true)
                         {
                             Sender = SenderPhoneNumber.Get(context),
                             Recipient = PhoneNumber.Get(context),

@@ -13,7 +13,7 @@ using System.Net.Http;
 using TalveNix.Flowster.ActivityLibrary.TwilioActivities.Classes;
 using TalveNix.Flowster.ActivityLibrary.TwilioActivities.Helpers;
 using System.Net;
-using RALVIDOR.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace TalveNix.Flowster.ActivityLibrary.TwilioActivities
 {
@@ -259,7 +259,7 @@ namespace TalveNix.Flowster.ActivityLibrary.TwilioActivities
                                     {
                                             // Unlike the message activity, this client is
                                             // requested with delay: true.
-                                            using (HttpClient client = TwilioHandler.GetHttpClient(accountSId, apiKeySid, token, delay: true))
+                                            using (HttpClient client = TwilioHandler.GetHttpClient(accountSId, apiKeySid, token, call: true))
                                             {
                                                 MultipartFormDataContent content = TwilioHandler.GetMultipartFormDataContent(twilioCall);
 

@@ -16,8 +16,8 @@ namespace TalveNix.Flowster.ActivityLibrary.TwilioActivities.Classes
         static readonly Uri TwilioBaseUri = new Uri("https://api.twilio.com/2010-04-01");
 
         /// <summary>
-        /// Basic auth pairs apiKey with token, and accountSid appears only in the path. A null or
-        /// false call targets Messages.json, true targets Calls.json.
+        /// Basic auth pairs apiKey with token. The callers post to "Accounts/{sid}/Messages.json"
+        /// or "Accounts/{sid}/Calls.json" relative to the API's base address.
         /// </summary>
         static HttpClient CreateHttpClient(string accountSid, string apiKey, string token, bool? call = null)
         {
@@ -25,12 +25,10 @@ namespace TalveNix.Flowster.ActivityLibrary.TwilioActivities.Classes
             var byteArray = Convert.ToBase64String(Encoding.UTF8.GetBytes($"{apiKey}:{token}"));
             httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", byteArray);
 
-            var messageType = "Messages";
-            if (call != null && (bool)call)
-                messageType = "Calls";
-            // The base Uri prints without a trailing slash, giving
-            // .../2010-04-01/Accounts/{sid}/Calls.json.
-            httpClient.BaseAddress = new Uri($"{TwilioBaseUri}/Accounts/{accountSid}/{messageType}.json");
+            // The base Uri prints without a trailing slash: the slash added here keeps
+            // "2010-04-01" when the callers' relative path is resolved against it (a base ending
+            // in .../{sid}/Messages.json gave .../{sid}/Accounts/{sid}/Messages.json).
+            httpClient.BaseAddress = new Uri($"{TwilioBaseUri}/");
 
             return httpClient;
         }
