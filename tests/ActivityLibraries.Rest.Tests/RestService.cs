@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
@@ -27,16 +28,21 @@ namespace ActivityLibraries.Rest.Tests
     /// <summary>
     /// An HTTP (or, given a certificate, HTTPS) service on a free port of 127.0.0.1 that keeps every
     /// request it receives and answers each with the status and body the test's handler gives for it.
+    /// As a proxy it accepts each CONNECT and answers the HTTPS requests sent through the tunnel:
+    /// for activities whose code fixes the service's host name.
     /// </summary>
     internal sealed class RestService : IDisposable
     {
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 
-        public RestService(Func<Received, Tuple<int, string>> answer, X509Certificate2 certificate = null)
+        private readonly bool proxy;
+
+        public RestService(Func<Received, Tuple<int, string>> answer, X509Certificate2 certificate = null, bool proxy = false)
         {
+            this.proxy = proxy;
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Url = (certificate == null ? "http" : "https") + "://127.0.0.1:" + Port;
+            Url = (certificate == null || proxy ? "http" : "https") + "://127.0.0.1:" + Port;
             new Thread(() =>
             {
                 try
@@ -65,6 +71,14 @@ namespace ActivityLibraries.Rest.Tests
         private void Serve(TcpClient client, Func<Received, Tuple<int, string>> answer, X509Certificate2 certificate)
         {
             Stream stream = client.GetStream();
+            if (proxy)
+            {
+                while (ReadLine(stream).Length > 0)
+                {
+                    // The CONNECT line and its headers: any host is tunnelled to this service.
+                }
+                Write(stream, "HTTP/1.1 200 Connection established\r\n\r\n");
+            }
             if (certificate != null)
             {
                 SslStream tls = new SslStream(stream);
@@ -116,34 +130,56 @@ namespace ActivityLibraries.Rest.Tests
         }
 
         /// <summary>
-        /// A self-signed certificate for 127.0.0.1 (made by openssl: Mono lacks CertificateRequest),
-        /// trusted by this process's web requests.
+        /// A self-signed certificate for 127.0.0.1 and the host names given (made by openssl: Mono
+        /// lacks CertificateRequest), trusted by this process's web requests. HttpClient (Mono's
+        /// SocketsHttpHandler) trusts only its certificate stores: with storeRoot the certificate
+        /// joins the user's trusted roots until RemoveTrust.
         /// </summary>
         private static readonly HashSet<string> Trusted = new HashSet<string>();
 
-        public static X509Certificate2 TrustedCertificate()
+        public static X509Certificate2 TrustedCertificate(bool storeRoot = false, params string[] hostNames)
         {
             string folder = Path.Combine(Path.GetTempPath(), "rest-tls-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            OpenSsl(folder, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 2 -subj /CN=127.0.0.1");
+            string names = string.Concat(hostNames.Select(h => ",DNS:" + h));
+            OpenSsl(folder, "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 2 -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1" + names);
             OpenSsl(folder, "pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -out cert.pfx -inkey key.pem -in cert.pem -passout pass:pw");
             X509Certificate2 certificate = new X509Certificate2(Path.Combine(folder, "cert.pfx"), "pw", X509KeyStorageFlags.Exportable);
-            Directory.Delete(folder, true);
             lock (Trusted)
                 Trusted.Add(certificate.Thumbprint);
             ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => cert != null && Trusted.Contains(cert.GetCertHashString());
+            if (storeRoot)
+            {
+                // Mono's TLS (btls) reads the user's trusted roots as PEM files named by subject hash.
+                Directory.CreateDirectory(UserRoots);
+                File.WriteAllText(Path.Combine(UserRoots, OpenSsl(folder, "x509 -in cert.pem -subject_hash -noout").Trim() + ".0"), File.ReadAllText(Path.Combine(folder, "cert.pem")));
+            }
+            Directory.Delete(folder, true);
             return certificate;
         }
 
-        private static void OpenSsl(string folder, string arguments)
+        private static readonly string UserRoots = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", ".mono", "new-certs", "Trust");
+
+        public static void RemoveTrust(X509Certificate2 certificate)
         {
-            ProcessStartInfo start = new ProcessStartInfo("openssl", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardError = true };
+            foreach (string file in Directory.GetFiles(UserRoots))
+            {
+                if (new X509Certificate2(file).Thumbprint == certificate.Thumbprint)
+                    File.Delete(file);
+            }
+        }
+
+        private static string OpenSsl(string folder, string arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("openssl", arguments) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true };
             using (Process process = Process.Start(start))
             {
+                string output = process.StandardOutput.ReadToEnd();
                 string errors = process.StandardError.ReadToEnd();
                 process.WaitForExit();
                 if (process.ExitCode != 0)
                     throw new InvalidOperationException("openssl " + arguments + ": " + errors);
+                return output;
             }
         }
 
@@ -165,10 +201,10 @@ namespace ActivityLibraries.Rest.Tests
         }
 
         /// <summary>A secret as the activities take it: TripleDES-encrypted with the placeholder key.</summary>
-        public static string Secret(string plain)
+        public static string Secret(string plain, string keyText = "LSB_KEY_PLACEHOLDER")
         {
             SecureString key = new SecureString();
-            foreach (char c in "LSB_KEY_PLACEHOLDER")
+            foreach (char c in keyText)
                 key.AppendChar(c);
             return Encrypt.TripleDES(plain, key);
         }
