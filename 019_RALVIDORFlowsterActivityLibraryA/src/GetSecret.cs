@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using System.Threading;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AWSSecretsManager.Activities
 {

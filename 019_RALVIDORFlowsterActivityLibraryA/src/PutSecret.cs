@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.ActivityLibrary.AWSSecretsManager.Icons;
 using System;
 using System.Activities;
 using System.Text;
@@ -8,8 +7,8 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.AWSSecretsManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.Connection;
 using RALVIDOR.Flowster.ActivityLibrary.AWSSecretsManager.Classes;
+using RALVIDOR.Helpers.Cryptography;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AWSSecretsManager.Activities
@@ -150,21 +149,21 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AWSSecretsManager.Activities
                     // null.
                     if (AccessKeyBinding.Get(context) != null)
                     {
-                        accessKey = Cryptography.Decrypt.TripleDES(AccessKeyBinding.Get(context), Globals.GetString(Globals.lsb));
+                        accessKey = Decrypt.TripleDES(AccessKeyBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrEmpty(AccessKey))
                     {
-                        accessKey = Cryptography.Decrypt.TripleDES(AccessKey, Globals.GetString(Globals.lsb));
+                        accessKey = Decrypt.TripleDES(AccessKey, Globals.GetString(Globals.lsb));
                     }
 
                     string secretKey = null;
                     if (SecretKeyBinding.Get(context) != null)
                     {
-                        secretKey = Cryptography.Decrypt.TripleDES(SecretKeyBinding.Get(context), Globals.GetString(Globals.lsb));
+                        secretKey = Decrypt.TripleDES(SecretKeyBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrEmpty(SecretKey))
                     {
-                        secretKey = Cryptography.Decrypt.TripleDES(SecretKey, Globals.GetString(Globals.lsb));
+                        secretKey = Decrypt.TripleDES(SecretKey, Globals.GetString(Globals.lsb));
                     }
 
                     // The workflow waits on this bookmark until ResumeBookmark is called.

@@ -1,0 +1,15 @@
+// The designers of this library's activities, named by their [Designer] attributes. Their XAML
+// views are not in the repository: each is the plain activity designer (the WPF Designer shows
+// the activity's properties in the property grid).
+using System.Activities.Presentation;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.AWSSecretsManager.Designers
+{
+    public class GetSecretDesigner : ActivityDesigner
+    {
+    }
+
+    public class PutSecretDesigner : ActivityDesigner
+    {
+    }
+}
