@@ -95,7 +95,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.Extensions
                 var conditionPropertyInfo = node.GetType().GetProperty("Condition");
                 KeyValuePair<string, string> conditionValueType = ConvertArgumentToPlainText(conditionPropertyInfo.GetValue(node), conditionPropertyInfo.PropertyType);
                 activityCategoryParameterPropertiesCondition.Value = conditionValueType.Value;
-                activityCategoryParameterPropertiesCondition.ParameterType = ParameterType.Text;
+                activityCategoryParameterPropertiesCondition.ParameterType = ParameterType.Textbox;
                 activityCategoryParameterPropertiesCondition.ParameterDirection = ParameterDirection.In;
                 activityCategoryParameterPropertiesCondition.Name = "Condition";
                 activityCategoryParameterPropertiesCondition.DisplayName = "Condition";

@@ -251,7 +251,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
 
         private void ExecuteSqlScript(string connectionString, string script)
         {
-            Server server = new Server(new ServerConnection(new SqlConnection(connectionString)));
+            Server server = new Server(new ServerConnection(new Microsoft.Data.SqlClient.SqlConnection(connectionString)));
             server.ConnectionContext.ExecuteNonQuery(script);
         }
     }

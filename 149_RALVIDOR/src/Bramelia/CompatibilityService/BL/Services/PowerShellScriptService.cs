@@ -1,4 +1,3 @@
-using Administrator;
 using RALVIDOR.Flowster.CompatibilityService.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;

@@ -1,4 +1,3 @@
-using Administrator;
 using RALVIDOR.Helpers.Cryptography;
 using NLog;
 using System;

@@ -634,7 +634,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
                             // A custom editor overrides any type set from EditorName.
                             if (customEditorValue != null)
                             {
-                                actCategoryParameter.ParameterType = ParameterType.Custom;
+                                actCategoryParameter.ParameterType = ParameterType.CustomParameter;
                                 actCategoryParameter.CustomEditorHtml = this.GetCustomHtmlContent(customEditorValue, currentAssembly);
                             }
                         }
@@ -651,39 +651,39 @@ namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
                     switch (editor.ConstructorArguments.FirstOrDefault().Value.ToString())
                     {
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor":
-                            actCategoryParameter.ParameterType = ParameterType.DropDown;
+                            actCategoryParameter.ParameterType = ParameterType.Dropdown;
                             actCategoryParameter.ParameterDirection = ParameterDirection.In;
                             break;
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor":
-                            actCategoryParameter.ParameterType = ParameterType.DropDown;
+                            actCategoryParameter.ParameterType = ParameterType.Dropdown;
                             actCategoryParameter.ParameterDirection = ParameterDirection.Out;
                             break;
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor":
-                            actCategoryParameter.ParameterType = ParameterType.BooleanTextValue;
+                            actCategoryParameter.ParameterType = ParameterType.DropdownYesNo;
                             actCategoryParameter.ParameterDirection = ParameterDirection.In;
                             break;
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.TrueFalseWithoutTextBoxEditor":
-                            actCategoryParameter.ParameterType = ParameterType.BooleanValue;
+                            actCategoryParameter.ParameterType = ParameterType.DropdownTrueFalse;
                             actCategoryParameter.ParameterDirection = ParameterDirection.In;
                             break;
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.GenericOutArgumentQuickBindingEditor":
-                            actCategoryParameter.ParameterType = ParameterType.DropDown;
+                            actCategoryParameter.ParameterType = ParameterType.Dropdown;
                             actCategoryParameter.ParameterDirection = ParameterDirection.Out;
                             break;
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.GenericInArgumentQuickBindingEditor":
-                            actCategoryParameter.ParameterType = ParameterType.DropDown;
+                            actCategoryParameter.ParameterType = ParameterType.Dropdown;
                             actCategoryParameter.ParameterDirection = ParameterDirection.In;
                             break;
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ApprovalBehaviorEditor":
-                            actCategoryParameter.ParameterType = ParameterType.ApprovalBehavior;
+                            actCategoryParameter.ParameterType = ParameterType.DropdownApprovalBehavior;
                             actCategoryParameter.ParameterDirection = ParameterDirection.In;
                             break;
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ApprovalDenyActionEditor":
-                            actCategoryParameter.ParameterType = ParameterType.ApprovalOnDeny;
+                            actCategoryParameter.ParameterType = ParameterType.DropdownApprovalDenyAction;
                             actCategoryParameter.ParameterDirection = ParameterDirection.In;
                             break;
                         case "RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ApprovalRolesEditor":
-                            actCategoryParameter.ParameterType = ParameterType.ApprovalRole;
+                            actCategoryParameter.ParameterType = ParameterType.DropdownApprovalRoles;
                             actCategoryParameter.ParameterDirection = ParameterDirection.In;
                             break;
                     }

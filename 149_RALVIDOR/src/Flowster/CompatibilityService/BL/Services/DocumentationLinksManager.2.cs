@@ -18,16 +18,15 @@ namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
             // The list is built only while the field is null. Any non-null value stays in place
             // and is returned as is, including an empty list assigned elsewhere in the class.
             // Setting the field back to null makes the next call build a fresh list. The field is
-            // reached through this, so it belongs to the instance, and each new
-            // DocumentationLinksManager builds its own list on first use.
-            if (this.linksSystem == null)
+            // static, so all instances share the list built on first use.
+            if (linksSystem == null)
             {
                 // Neither Name nor Link is unique in this list. Some namespace entries appear more
                 // than once with the same Name and Link. Names such as invokefunc, invokeaction,
                 // assign, catch and constraint each carry several different links. Keying the list
                 // on either field, for example with ToDictionary, throws on the repeated keys. A
                 // lookup by Name alone can land on any one of several links.
-                this.linksSystem = new List<ActivityLink>()
+                linksSystem = new List<ActivityLink>()
                 {
                     new ActivityLink{ Link ="https://msdn.microsoft.com/en-us/library/accessibility(v=vs.110).aspx", Name ="Accessibility"},
                     new ActivityLink{ Link ="https://msdn.microsoft.com/en-us/library/mt476049(v=vs.110).aspx", Name ="microsoft.activities"},
@@ -437,7 +436,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
             // Every call returns this same List instance, not a copy. A caller that adds, removes,
             // sorts or edits an entry therefore changes what every later caller on this instance
             // receives.
-            return this.linksSystem;
+            return linksSystem;
         }
     }
 }

@@ -1,6 +1,7 @@
 using RALVIDOR.Flowster.CompatibilityService.BL.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WebDesigner;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
 {
@@ -10,6 +11,19 @@ namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
         private static List<ActivityLink> linksSystem;
 
         #region Sync
+        /// <summary>
+        /// The system links with the Azure storage and cache links, built once for all instances.
+        /// </summary>
+        public List<ActivityLink> GetAllLinks()
+        {
+            if (links == null)
+            {
+                links = GetSystemLinks().Concat(GetAzureLinks()).Concat(GetAzureCacheLinks()).ToList();
+            }
+
+            return links;
+        }
+
         public List<ActivityLink> GetAzureLinks()
         {
             // Each call builds a fresh list, so callers can modify the result without affecting

@@ -25,6 +25,7 @@ using System.Xml;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.Administration.DataContracts;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
+using RALVIDOR.Flowster.Administrator.Classes;
 using RALVIDOR.Flowster.CompatibilityService.Models;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.CompatibilityService.Extensions;
@@ -1179,7 +1180,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
                 ScriptSource source = engine.CreateScriptSourceFromString(script, Microsoft.Scripting.SourceCodeKind.AutoDetect);
                 object data = source.Execute(scope);
 
-                if (data is List)
+                if (data is PythonList)
                 {
                     foreach (var row in data as IEnumerable)
                     {
@@ -1194,7 +1195,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.BL.Services
                             rowString = rowString.Substring(0, rowString.Length - 1);
                             result.Add(rowString);
                         }
-                        if (row is List)
+                        if (row is PythonList)
                         {
                             var rowString = string.Join(",", (row as IEnumerable).Cast<object>());
                             result.Add(rowString);

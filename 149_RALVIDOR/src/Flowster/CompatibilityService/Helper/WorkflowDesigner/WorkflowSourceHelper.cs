@@ -119,7 +119,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.Helper.WorkflowDesigner
                     SequenceIfModel sequenceIf = new SequenceIfModel
                     {
                         Id = "If_" + activity.Id,
-                        FlowType = FlowType.If,
+                        FlowType = FlowType.SequenceIf,
                         AssemblyQualifiedName = activity.GetType().AssemblyQualifiedName
                     };
 
@@ -137,7 +137,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.Helper.WorkflowDesigner
                     {
                         Id = "While_" + activity.Id,
                         Body = FetchActivities(whileActivity.Body, activitiesSyncService),
-                        FlowType = FlowType.While,
+                        FlowType = FlowType.SequenceWhile,
                         AssemblyQualifiedName = activity.GetType().AssemblyQualifiedName
                     };
 
@@ -153,7 +153,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.Helper.WorkflowDesigner
                         sequenceIf.Then = FetchActivities(customIf.Then, activitiesSyncService);
                         sequenceIf.Else = FetchActivities(customIf.Else, activitiesSyncService);
                         sequenceIf.SetActivityInfo(activity, null, activitiesSyncService);
-                        sequenceIf.FlowType = FlowType.If;
+                        sequenceIf.FlowType = FlowType.SequenceIf;
                         sequenceIf.AssemblyQualifiedName = activity.GetType().AssemblyQualifiedName;
                         return sequenceIf;
                     }
@@ -169,7 +169,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.Helper.WorkflowDesigner
                         dynamic customWhile = activity;
                         SequenceWhileModel sequenceFor = new SequenceWhileModel { Id = "CustomWhile_" + activity.Id };
                         sequenceFor.Body = FetchActivities(customWhile.Body, activitiesSyncService);
-                        sequenceFor.FlowType = FlowType.While;
+                        sequenceFor.FlowType = FlowType.SequenceWhile;
                         sequenceFor.AssemblyQualifiedName = activity.GetType().AssemblyQualifiedName;
                         sequenceFor.SetActivityInfo(activity, null, activitiesSyncService);
                         return sequenceFor;
@@ -203,7 +203,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.Helper.WorkflowDesigner
             {
                 chartInfo.FlowType = FlowType.Flowchart;
                 ActivityInfoModel startNode = FetchActivities(((Flowchart)activity).StartNode, activitiesSyncService);
-                startNode.FlowType = FlowType.StartNode;
+                startNode.FlowType = FlowType.FlowStartNode;
                 chartInfo.StartNode = startNode;
                 chartInfo.Id = "Flowchart_" + activity.Id;
                 chartInfo.SetActivityInfo(activity, null, activitiesSyncService);
@@ -275,7 +275,7 @@ namespace RALVIDOR.Flowster.CompatibilityService.Helper.WorkflowDesigner
                             flowSwitch.Cases.Add(entry.Key, fCase);
                         }
 
-                        flowSwitch.FlowType = FlowType.FlowSwitchInteger;
+                        flowSwitch.FlowType = FlowType.FlowSwitch;
                         chartInfo.Nodes.Add(flowSwitch);
                     }
                 }

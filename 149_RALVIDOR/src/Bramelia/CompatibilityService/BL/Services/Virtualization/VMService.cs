@@ -1,4 +1,3 @@
-using Administrator;
 using RALVIDOR.Flowster.CompatibilityService.BL.Interfaces;
 using RALVIDOR.Flowster.CompatibilityService.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;

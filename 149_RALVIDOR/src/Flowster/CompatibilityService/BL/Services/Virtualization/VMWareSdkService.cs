@@ -1,4 +1,3 @@
-using CompatibilityService.Interfaces.Administration.Configuration;
 using RALVIDOR.Flowster.CompatibilityService.BL.Interfaces;
 using RALVIDOR.Flowster.CompatibilityService.Models;
 using Newtonsoft.Json;

@@ -1,0 +1,114 @@
+// Stands in for VimApi25 (the VMware vSphere 2.5 SDK web-service proxy, not served here). vSphere is
+// a whole management plane that can't be had here: this plain stand-in holds the data types the
+// callers build and read, and its service calls fail as an unreachable vCenter would.
+using System;
+using System.Net;
+
+namespace VimApi25
+{
+    public class ManagedObjectReference
+    {
+        public string type { get; set; }
+        public string Value { get; set; }
+    }
+
+    public class ServiceContent
+    {
+        public ManagedObjectReference rootFolder { get; set; }
+        public ManagedObjectReference propertyCollector { get; set; }
+        public ManagedObjectReference searchIndex { get; set; }
+        public ManagedObjectReference sessionManager { get; set; }
+    }
+
+    public class UserSession
+    {
+        public string key { get; set; }
+        public string userName { get; set; }
+    }
+
+    public class SelectionSpec
+    {
+        public string name { get; set; }
+    }
+
+    public class ObjectSpec
+    {
+        public ManagedObjectReference obj { get; set; }
+        public bool skip { get; set; }
+        public SelectionSpec[] selectSet { get; set; }
+    }
+
+    public class PropertySpec
+    {
+        public string type { get; set; }
+        public bool all { get; set; }
+        public bool allSpecified { get; set; }
+        public string[] pathSet { get; set; }
+    }
+
+    public class PropertyFilterSpec
+    {
+        public PropertySpec[] propSet { get; set; }
+        public ObjectSpec[] objectSet { get; set; }
+    }
+
+    public class DynamicProperty
+    {
+        public string name { get; set; }
+        public object val { get; set; }
+    }
+
+    public class ObjectContent
+    {
+        public ManagedObjectReference obj { get; set; }
+        public DynamicProperty[] propSet { get; set; }
+    }
+
+    public class TaskInfo
+    {
+        public string key { get; set; }
+        public ManagedObjectReference task { get; set; }
+        public string name { get; set; }
+        public object result { get; set; }
+    }
+
+    public class CustomFieldDef
+    {
+        public int key { get; set; }
+        public string name { get; set; }
+    }
+
+    public class CustomFieldValue
+    {
+        public int key { get; set; }
+    }
+
+    public class CustomFieldStringValue : CustomFieldValue
+    {
+        public string value { get; set; }
+    }
+
+    public class VimService : IDisposable
+    {
+        public string Url { get; set; }
+        public string UserAgent { get; set; }
+        public CookieContainer CookieContainer { get; set; }
+
+        public ServiceContent RetrieveServiceContent(ManagedObjectReference _this) => throw Unreachable();
+
+        public UserSession Login(ManagedObjectReference _this, string userName, string password, string locale) => throw Unreachable();
+
+        public void Logout(ManagedObjectReference _this) => throw Unreachable();
+
+        public ObjectContent[] RetrieveProperties(ManagedObjectReference _this, PropertyFilterSpec[] specSet) => throw Unreachable();
+
+        public ManagedObjectReference FindByInventoryPath(ManagedObjectReference _this, string inventoryPath) => throw Unreachable();
+
+        public void Dispose()
+        {
+        }
+
+        private WebException Unreachable() =>
+            new WebException("VMware vSphere SDK stand-in: no vCenter is reached from here (" + Url + ").", WebExceptionStatus.ConnectFailure);
+    }
+}
