@@ -2,28 +2,25 @@ using System;
 using System.Configuration;
 using System.Linq;
 using System.ServiceProcess;
-using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Hosting;
 
 namespace RALVIDOR.Flowster.CompatibilityService
 {
     /// <summary>
     /// Hosts the service's Web API controllers on Kestrel at the address of its settings
-    /// (appSettings BaseAddress in CompatibilityService.exe.config; a --urls argument overrides it).
+    /// (appSettings BaseAddress in CompatibilityService.exe.config; a --urls= argument overrides it).
     /// With --console it runs in the console until stopped; otherwise as a Windows service.
     /// </summary>
     public class Program
     {
         public static void Main(string[] args)
         {
-            var hostArgs = args.Where(a => a != "--console").ToArray();
-            var host = WebHost.CreateDefaultBuilder(hostArgs)
+            var urls = args.FirstOrDefault(a => a.StartsWith("--urls="))?.Substring("--urls=".Length)
+                       ?? ConfigurationManager.AppSettings["BaseAddress"];
+            var host = new WebHostBuilder()
                 .UseKestrel()
+                .UseUrls(urls)
                 .UseStartup<Startup>();
-            if (!hostArgs.Any(a => a.StartsWith("--urls")))
-            {
-                host.UseUrls(ConfigurationManager.AppSettings["BaseAddress"]);
-            }
 
             var webHost = host.Build();
             if (args.Contains("--console"))
