@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using Npgsql;
+using RALVIDOR;
+using RALVIDOR.Helpers.Cryptography;
+using Xunit;
+
+namespace CompatibilityService.Tests
+{
+    [Collection("CompatibilityService")]
+    public class CompatibilityServiceTests
+    {
+        static readonly string ServerConnection = Environment.GetEnvironmentVariable("FLOWSTER_TEST_DB")
+            ?? "Host=localhost;Port=5432;Username=postgres;Password=postgres";
+
+        private readonly CompatibilityServiceFixture _service;
+
+        public CompatibilityServiceTests(CompatibilityServiceFixture service)
+        {
+            _service = service;
+        }
+
+        [Fact]
+        public void SqlDataSourceReturnsTheRowsOfTheDatabase()
+        {
+            var table = "compat_source_" + Guid.NewGuid().ToString("N");
+            using (var connection = new NpgsqlConnection(ServerConnection))
+            {
+                connection.Open();
+                new NpgsqlCommand($"CREATE TABLE {table} (name text, size int); INSERT INTO {table} VALUES ('alpha', 1), ('beta', 2)", connection).ExecuteNonQuery();
+            }
+            try
+            {
+                // The data source's connection string carries its password AES-encrypted, as the REST side stores it.
+                var builder = new NpgsqlConnectionStringBuilder(ServerConnection);
+                var password = builder.Password;
+                builder.Password = null;
+                var connectionString = builder.ConnectionString + ";Password=" + Encrypt.WithAES(password, Globals.GetString(Globals.lsb)) + ";";
+
+                var rows = _service.Post<List<string>>("api/Parameters/EvaluateSQLParameter",
+                    new KeyValuePair<string, string>(connectionString, $"SELECT name, size FROM {table} ORDER BY size"));
+
+                Assert.Equal(new[] { "alpha, 1", "beta, 2" }, rows);
+            }
+            finally
+            {
+                using (var connection = new NpgsqlConnection(ServerConnection))
+                {
+                    connection.Open();
+                    new NpgsqlCommand($"DROP TABLE {table}", connection).ExecuteNonQuery();
+                }
+            }
+        }
+    }
+}
