@@ -37,7 +37,7 @@ namespace CompatibilityService.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
-            foreach (var standIn in new[] { "System.Activities.dll", "System.Activities.Presentation.dll", "PresentationFramework.dll", "MonoFacades/System.Threading.Tasks.Extensions.dll" })
+            foreach (var standIn in new[] { "System.Activities.dll", "System.Activities.Presentation.dll", "System.Activities.Core.Presentation.dll", "PresentationFramework.dll", "MonoFacades/System.Threading.Tasks.Extensions.dll" })
                 File.Copy(Path.Combine(bin.FullName, standIn), Path.Combine(serviceDir, Path.GetFileName(standIn)), true);
 
             var central = Path.Combine(_root, "central");

@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using Newtonsoft.Json.Linq;
 using Npgsql;
 using RALVIDOR;
 using RALVIDOR.Helpers.Cryptography;
@@ -50,6 +54,34 @@ namespace CompatibilityService.Tests
                     new NpgsqlCommand($"DROP TABLE {table}", connection).ExecuteNonQuery();
                 }
             }
+        }
+    
+        [Fact]
+        public void ActivityListOfALibraryNamesItsActivitiesAndProperties()
+        {
+            // The service copies and loads its central library in the background after the first
+            // request; until the list exists it answers with an error.
+            JArray activities = null;
+            for (var i = 0; i < 120 && (activities == null || activities.Count == 0); i++)
+            {
+                if (i > 0) Thread.Sleep(500);
+                try
+                {
+                    activities = _service.Post<JArray>("api/WorkflowActivities/GetLoadedActivities", "Flowster Solutions/String Operations");
+                }
+                catch (HttpRequestException)
+                {
+                }
+            }
+
+            var decrypt = activities.Single(a => (string)a["name"] == "DecryptString");
+            Assert.Equal("Decrypt String", (string)decrypt["displayName"]);
+            Assert.Contains(activities, a => (string)a["name"] == "StringReplace");
+
+            var properties = _service.Post<JObject>("api/WorkflowActivities/GetActivityProperties", (string)decrypt["fullAssemblyName"]);
+            var parameters = properties["categories"].SelectMany(c => c["parameters"]).ToList();
+            Assert.Contains(parameters, p => (string)p["name"] == "content" && (string)p["displayName"] == "String to decrypt" && (bool)p["isRequired"]);
+            Assert.Contains(parameters, p => (string)p["name"] == "password");
         }
     }
 }
