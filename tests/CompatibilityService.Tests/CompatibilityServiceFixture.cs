@@ -14,8 +14,8 @@ namespace CompatibilityService.Tests
     /// <summary>
     /// Starts the compatibility service (149) with --console from a copy of its output folder, its
     /// settings (BaseAddress, CentralizedRepositoryPath) pointed at a free port on 127.0.0.1 and at
-    /// a central activity library holding 095's assembly; the workflow stand-ins and the Mono
-    /// ValueTask facade go beside it.
+    /// a central activity library holding 095's assembly (the service's build puts the workflow
+    /// stand-ins and the Mono ValueTask facade beside it).
     /// </summary>
     public sealed class CompatibilityServiceFixture : IDisposable
     {
@@ -37,8 +37,6 @@ namespace CompatibilityService.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
-            foreach (var standIn in new[] { "System.Activities.dll", "System.Activities.Presentation.dll", "System.Activities.Core.Presentation.dll", "PresentationFramework.dll", "MonoFacades/System.Threading.Tasks.Extensions.dll" })
-                File.Copy(Path.Combine(bin.FullName, standIn), Path.Combine(serviceDir, Path.GetFileName(standIn)), true);
 
             var central = Path.Combine(_root, "central");
             Directory.CreateDirectory(Path.Combine(central, "Activity Library"));
