@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.psv7.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.psv7.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -7,7 +7,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
-using Microsoft.PowerShell;
 using Newtonsoft.Json;
 using System;
 using System.Activities;
@@ -31,7 +30,7 @@ using System.Xml;
 namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
 {
     [Designer(typeof(psv7Designer)), DisplayName("psv7"), CustomDescriptionAttribute("Runs a powershell v7 script"), ActivityTreePathAttribute("Flowster Solutions/Powershell")
-     , ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.psscript.png"), ShowInToolboxAttribute(true)]
+     , ActivityTreeIcon("TalveNix.Common.Resources.Images.psscript.png"), ShowInToolboxAttribute(true)]
     public sealed class psv7 : RALVIDORActivityBase
     {
         #region Properties
@@ -624,7 +623,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
 
             try
             {
-                string inlineScript = InlineScriptDialog.RemoveUsingPrefix(psScript, ref _usingVariables);
+                string inlineScript = InlineScriptDialog.RemoveUsingPrefix(psScript, out _usingVariables);
 
                 foreach (string _usingVariable in _usingVariables)
                 {

@@ -20,6 +20,8 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using System.Diagnostics;
 using RALVIDOR.Flowster.ActivityLibrary.psv7.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using Settings = RALVIDOR.Flowster.ActivityLibrary.psv7.Classes.Settings;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.psv7.ParameterEditors
 {
