@@ -17,6 +17,10 @@ namespace PSV7HelperConsole
     {
         public static bool IsPowerShell7Installed()
         {
+            // Off Windows the engine is the PowerShell 7 SDK this helper carries (no pwsh.exe is looked for).
+            if (!OperatingSystem.IsWindows())
+                return true;
+
             // Common paths for PowerShell 7 installation
             string[] possiblePaths =
             {

@@ -461,8 +461,8 @@ namespace PSV7HelperConsole
         /// </summary>
         public static string DecryptStringFromBytes_Aes(byte[] cipherText)
         {
-            byte[] key = System.Text.Encoding.UTF8.GetBytes("REPLACE_KEY_0016");
-            byte[] iv = System.Text.Encoding.UTF8.GetBytes("REPLACE_IV_00016");
+            byte[] key = System.Text.Encoding.UTF8.GetBytes("KEY_PLACEHOLDER_");
+            byte[] iv = System.Text.Encoding.UTF8.GetBytes("IV_PLACEHOLDER__");
 
             if (cipherText == null || cipherText.Length == 0)
             {

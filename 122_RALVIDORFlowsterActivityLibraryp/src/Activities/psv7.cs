@@ -176,7 +176,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
                     string pipeName = $"ProcessPipe_{prefix}_{Guid.NewGuid()}";
 
                     // Path to the PowerShell 7 helper EXE
-                    string helperExePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Activity Library\\psv7helper\\PSV7HelperConsole.exe");
+                    string helperExePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Activity Library", "psv7helper", "PSV7HelperConsole.exe");
 
                     // Prepare the process start information
                     var startInfo = new ProcessStartInfo
@@ -251,7 +251,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
                     pipeName,
                     PipeDirection.InOut,
                     1,
-                    PipeTransmissionMode.Message,
+                    // Message mode exists only on Windows; each message carries its own length prefix.
+                    Environment.OSVersion.Platform == PlatformID.Win32NT ? PipeTransmissionMode.Message : PipeTransmissionMode.Byte,
                     PipeOptions.Asynchronous);
 
                 // Wait for connection with timeout
@@ -537,6 +538,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
         }
         private static void SetDirectoryPermissions(string directoryPath)
         {
+            // BUILTIN\Users and NTFS access rules exist only on Windows; elsewhere the folder keeps its owner's rights.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
             DirectoryInfo dInfo = new DirectoryInfo(directoryPath);
             DirectorySecurity dSecurity = dInfo.GetAccessControl();
 
