@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -107,7 +108,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
 
         [DefaultValue(""), Category("Parameters"), DisplayName("Command")
         , Description("Enter the Powershell inline script. This parameter takes precedence over the 'Script code' parameter.  Without $Using, a $a workflow variable is not visible. Using imports the variable and its current value ({$a = $Using:a+1; $a})  or ${using:varname.propertyName[index]} when using properties and/or indexes")
-        , Browsable(true), ShowDropDown(true), ScriptType(ScriptTypeAttribute.ScriptTypes.powershell)
+        , Browsable(true), ShowDropDown(true), ScriptType(ScriptTypeAttribute.ScriptTypes.Powershell)
         , Editor(typeof(InlineScriptEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public string command { get; set; }
 
@@ -225,11 +226,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
                     string pwd = "";
                     if (this.PasswordBinding.Get(context) == null)
                     {
-                        pwd = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        pwd = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     } 
                     else
                     {
-                        pwd = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        pwd = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     
                     //Appending script for begining invoke RestAPI
@@ -253,7 +254,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
                                 {
                                     try
                                     {
-                                        additionalScripts += Cryptography.Decrypt.TripleDES(value, Globals.GetString(Globals.lsb)) + " ; ";
+                                        additionalScripts += Decrypt.TripleDES(value, Globals.GetString(Globals.lsb)) + " ; ";
                                     }
                                     catch { }
                                 }

@@ -3,7 +3,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -14,8 +14,9 @@ using System.Management.Automation;
 using System.Management.Automation.Language;
 using System.Reflection;
 using RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes;
+using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Linq;
 using System.IO;
@@ -118,7 +119,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
         [Description("Enter the Powershell inline script. This parameter takes precedence over the 'Script code' parameter.  Without $Using, a $a workflow variable is not visible. Using imports the variable and its current value ({$a = $Using:a+1; $a}) or ${using:varname.propertyName[index]} when using properties and/or indexes")]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.PowerShell)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.Powershell)]
         [Editor(typeof(InlineScriptEditor), typeof(DialogPropertyValueEditor))]
         public string command { get; set; }
 

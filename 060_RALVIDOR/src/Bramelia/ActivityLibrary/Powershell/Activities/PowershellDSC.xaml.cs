@@ -1,7 +1,7 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.SystemConstants;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -12,7 +12,6 @@ using System.Management.Automation.Runspaces;
 using System.Text;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Powershell.Designers;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.DatabaseClasses;
 using System.Linq.Expressions;
 using RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes;
 
@@ -97,10 +96,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
                     pass = PasswordRemote;
                     if (!string.IsNullOrWhiteSpace(PasswordRemote))
                     {
-                        pass = Cryptography.Decrypt.TripleDES(PasswordRemote, Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordRemote, Globals.GetString(Globals.lsb));
                     }else if (!string.IsNullOrWhiteSpace(PasswordBindingRemote.Get(context)))
                     {
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBindingRemote.Get(context), Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordBindingRemote.Get(context), Globals.GetString(Globals.lsb));
                     }
                     username = this.Username.Get(context);
                     computerName = this.ComputerName.Get(context);

@@ -2,8 +2,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.PropertyEditors;
-using RALVIDOR.Flowster.Common.SettingsEditor;
 using RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Powershell.Designers;
 using System;

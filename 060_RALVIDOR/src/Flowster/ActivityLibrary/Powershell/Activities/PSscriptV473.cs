@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.Powershell.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -261,7 +262,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
                                 {
                                     // A script that fails to decrypt is skipped without any
                                     // message, and the remaining scripts still run.
-                                    additionalScripts += Cryptography.Decrypt.TripleDES(encrypted, Globals.GetString(Globals.lsb)) + " ; ";
+                                    additionalScripts += Decrypt.TripleDES(encrypted, Globals.GetString(Globals.lsb)) + " ; ";
                                 }
                                 catch { }
                             }
@@ -284,11 +285,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
                         string value = "";
                         if (!string.IsNullOrWhiteSpace(x.Password))
                         {
-                            value = Cryptography.Decrypt.TripleDES(x.Password, Globals.GetString(Globals.lsb));
+                            value = Decrypt.TripleDES(x.Password, Globals.GetString(Globals.lsb));
                         }
                         else if (!string.IsNullOrWhiteSpace(x.PasswordBinding))
                         {
-                            value = Cryptography.Decrypt.TripleDES(x.PasswordBinding, Globals.GetString(Globals.lsb));
+                            value = Decrypt.TripleDES(x.PasswordBinding, Globals.GetString(Globals.lsb));
                         }
                         // Add throws on a duplicate password name, which fails the step through
                         // the outer catch. A stored password wins over its binding, and if both
@@ -300,11 +301,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
                     var passRemote2 = this.PasswordRemote;
                     if (!string.IsNullOrWhiteSpace(this.PasswordRemote))
                     {
-                        passRemote2 = Cryptography.Decrypt.TripleDES(this.PasswordRemote, Globals.GetString(Globals.lsb));
+                        passRemote2 = Decrypt.TripleDES(this.PasswordRemote, Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrWhiteSpace(this.PasswordBindingRemote.Get(context)))
                     {
-                        passRemote2 = Cryptography.Decrypt.TripleDES(this.PasswordBindingRemote.Get(context), Globals.GetString(Globals.lsb));
+                        passRemote2 = Decrypt.TripleDES(this.PasswordBindingRemote.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     remoteMachine = MachineRemote.Get(context);

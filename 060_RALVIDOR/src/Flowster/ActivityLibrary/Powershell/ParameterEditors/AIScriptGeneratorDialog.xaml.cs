@@ -1,6 +1,8 @@
 using RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using Settings = RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes.Settings;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

@@ -12,5 +12,9 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
     {
         [DataMember]
         public bool QBFilterByType { get; set; }
+
+        /// <summary>The AI assistant's configuration (JSON with encrypted tokens) the AI script generators read.</summary>
+        [DataMember]
+        public string AIConfiguration { get; set; }
     }
 }
