@@ -14,6 +14,5 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Classes
         {
             return PowershellHelper.RunPowerShell(sessionVariables, scriptParameters, script, remoteMachine, remoteMachinePort, remoteUser, remotePass);
         }
-
     }
 }

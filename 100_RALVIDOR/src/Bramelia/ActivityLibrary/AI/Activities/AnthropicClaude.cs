@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -108,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AI.Activities
         protected override void Execute(NativeActivityContext context)
         {
             // When disabled, nothing runs and no output is set.
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -127,9 +128,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AI.Activities
                     // A non-null ApiTokenBinding takes precedence over ApiKey. Either value is
                     // expected in encrypted form and is decrypted here.
                     if (ApiTokenBinding.Get(context) == null)
-                        key = Cryptography.Decrypt.TripleDES(ApiKey.Get(context), Globals.GetString(Globals.lsb));
+                        key = Decrypt.TripleDES(ApiKey.Get(context), Globals.GetString(Globals.lsb));
                     else
-                        key = Cryptography.Decrypt.TripleDES(ApiTokenBinding.Get(context), Globals.GetString(Globals.lsb));
+                        key = Decrypt.TripleDES(ApiTokenBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     // Parse and validate file paths
                     var filePaths = FilePaths;
@@ -220,7 +221,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AI.Activities
                         // repeated values joined by commas.
                         OutputHeaders.Set(context, response.Headers.AllKeys.ToDictionary(k => k, k => response.Headers[k]));
 
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             // Track each output separately
                             TrackData("Output", result, context);

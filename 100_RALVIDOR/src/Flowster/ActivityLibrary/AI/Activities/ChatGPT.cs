@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.AI.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.AI.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.AI.ParameterEditors;
@@ -5,6 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
+using System.Activities.Presentation.PropertyEditing;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -283,9 +285,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AI.Activities
                     // A set binding takes precedence over ApiToken. Both values are stored
                     // encrypted and are decrypted with the same key.
                     if (ApiTokenBinding.Get(context) == null)
-                        apiToken = Cryptography.Decrypt.TripleDES(ApiToken.Get(context), Globals.GetString(Globals.lsb));
+                        apiToken = Decrypt.TripleDES(ApiToken.Get(context), Globals.GetString(Globals.lsb));
                     else
-                        apiToken = Cryptography.Decrypt.TripleDES(ApiTokenBinding.Get(context), Globals.GetString(Globals.lsb));
+                        apiToken = Decrypt.TripleDES(ApiTokenBinding.Get(context), Globals.GetString(Globals.lsb));
                     try
                     {
                         string filesInput = FilePaths;

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -156,8 +157,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AI.Activities
 
                     // Both sources hold the token encrypted. ApiKey is used only when the binding
                     // evaluates to null, so a non-null binding always wins.
-                    if (ApiTokenBinding.Get(context) == null) { apiToken = Cryptography.Decrypt.TripleDES(ApiKey.Get(context), RALVIDOR.Flowster.ActivityLibrary.AI.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.AI.Classes.Globals.lsb)); }
-                    else { apiToken = Cryptography.Decrypt.TripleDES(ApiTokenBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.AI.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.AI.Classes.Globals.lsb)); }
+                    if (ApiTokenBinding.Get(context) == null) { apiToken = Decrypt.TripleDES(ApiKey.Get(context), RALVIDOR.Flowster.ActivityLibrary.AI.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.AI.Classes.Globals.lsb)); }
+                    else { apiToken = Decrypt.TripleDES(ApiTokenBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.AI.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.AI.Classes.Globals.lsb)); }
 
                     // The decrypted token travels as the "key" query parameter. Model is inserted
                     // into the path without escaping.
