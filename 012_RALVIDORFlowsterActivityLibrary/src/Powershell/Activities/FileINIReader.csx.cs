@@ -10,9 +10,7 @@ using System.Xml.Serialization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.RALVIDORParamValidationRules;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
-using TalveNix.Common;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Powershell.Activities
 {

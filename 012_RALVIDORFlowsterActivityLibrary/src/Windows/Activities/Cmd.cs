@@ -38,7 +38,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
         [Description("Enter Command that you want to be executed. For example: mkdir \"C:\\\\TalveNix \" (this command creates a folder with the specified path). Use $using:variableName for external workflow variables / arguments or ${using:varname.propertyName[index]} when using properties and/or indexes")]
         [Browsable(true)]
         [ShowDropDownAttribute(true)]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.Code)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.Cmd)]
         [Editor(typeof(InlineScriptEditor), typeof(DialogPropertyValueEditor))]
         public String Command { get; set; }
 

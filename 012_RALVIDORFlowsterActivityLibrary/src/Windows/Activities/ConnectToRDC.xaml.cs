@@ -1,4 +1,7 @@
+using RALVIDOR.Helpers.Cryptography;
 #pragma warning disable 1591
+
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
 {
@@ -151,11 +154,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
                  
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb)); 
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb)); 
                     }
 
                     System.Security.SecureString passwordString = new System.Security.SecureString();

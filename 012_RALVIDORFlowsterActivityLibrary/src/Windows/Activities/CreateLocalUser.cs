@@ -1,9 +1,7 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Telemetry.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Windows.Designers;
 using System;
 using System.Activities;
@@ -126,11 +124,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
                             string _Password = "";
                             if (PasswordBinding.Get(context) == null)
                             {
-                                _Password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
+                                _Password = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
                             }
                             else
                             {
-                                _Password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
+                                _Password = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
                             }
                             if (String.IsNullOrWhiteSpace(_Password)) { throw new Exception("Please specify a valid password"); }
                             user.Invoke("SetPassword", new object[] { _Password });

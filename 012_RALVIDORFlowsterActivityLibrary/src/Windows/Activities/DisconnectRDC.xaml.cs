@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+
 namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
 {
     using System;

@@ -6,7 +6,7 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Utils;
 using RALVIDOR.Flowster.ActivityLibrary.Windows.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.Windows.Classes;

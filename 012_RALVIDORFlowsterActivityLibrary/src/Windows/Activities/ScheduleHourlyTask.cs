@@ -1,10 +1,8 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Windows.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Telemetry.Classes;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -106,11 +104,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
                     string _password = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        _password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
+                        _password = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
                     }
                     else
                     {
-                        _password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
+                        _password = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
                     }
                     string _taskname = taskName.Get(context);
                     string _taskPath = taskPath.Get(context);

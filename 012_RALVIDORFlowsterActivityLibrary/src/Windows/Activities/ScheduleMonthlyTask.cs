@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -9,6 +10,8 @@ using JalraTix.WindowsTaskScheduler;
 using System.DirectoryServices;
 using System.DirectoryServices.ActiveDirectory;
 using System.Runtime.ConstrainedExecution;
+
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
 {
@@ -132,11 +135,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Windows.Activities
                     string sPassword = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        sPassword = Cryptography.Decrypt.TripleDES(Password, Classes.Globals.GetString(Classes.Globals.lsb));
+                        sPassword = Decrypt.TripleDES(Password, Classes.Globals.GetString(Classes.Globals.lsb));
                     }
                     else
                     {
-                        sPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Classes.Globals.GetString(Classes.Globals.lsb));
+                        sPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Classes.Globals.GetString(Classes.Globals.lsb));
                     }
                     string sTaskName = taskName.Get(context);
                     string sTaskPath = taskPath.Get(context);
