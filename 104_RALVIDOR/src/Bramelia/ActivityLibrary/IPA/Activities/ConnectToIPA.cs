@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Diagnostics;
 using System.Activities;
@@ -6,8 +7,6 @@ using System.Windows.Data;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Constants;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Extensions;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.ComponentModel.Design;
 
@@ -193,11 +192,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IPA.Activities
                     // are expected encrypted and are decrypted with the same key from Globals.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        _Password = Cryptography.Decrypt.TripleDES(Password,RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb)); 
+                        _Password = Decrypt.TripleDES(Password,RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb)); 
                     }
                     else
                     {
-                        _Password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context),RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
+                        _Password = Decrypt.TripleDES(PasswordBinding.Get(context),RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Windows.Classes.Globals.lsb));
                     }
 
                     // The host sits inside double quotes twice in the argument string, so embedded

@@ -6,7 +6,7 @@ using System.Diagnostics;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 
 using RALVIDOR.Flowster.ActivityLibrary.Windows.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.IPA.Classes;

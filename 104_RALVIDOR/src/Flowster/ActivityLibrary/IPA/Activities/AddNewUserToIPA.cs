@@ -6,7 +6,7 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Diagnostics;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Windows.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.IPA.Classes;
 using System.IO;
