@@ -70,6 +70,25 @@ namespace System.Management.Automation.Runspaces
 
     public sealed class CommandCollection : Collection<Command>
     {
+        public void AddScript(string scriptContents)
+        {
+            Add(new Command(scriptContents));
+        }
+    }
+
+    /// <summary>The objects a pipeline stream holds, read all at once.</summary>
+    public class PipelineReader<T>
+    {
+        private readonly Collection<T> items = new Collection<T>();
+
+        internal PipelineReader()
+        {
+        }
+
+        public Collection<T> ReadToEnd()
+        {
+            return items;
+        }
     }
 
     public class Pipeline : IDisposable
@@ -82,6 +101,10 @@ namespace System.Management.Automation.Runspaces
         }
 
         public CommandCollection Commands { get; } = new CommandCollection();
+
+        public bool HadErrors { get; private set; }
+
+        public PipelineReader<object> Error { get; } = new PipelineReader<object>();
 
         public Collection<PSObject> Invoke()
         {

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 namespace RALVIDOR.Flowster.OperatingSystem.Activities
 {
     using RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Designers;
@@ -113,7 +114,7 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -121,9 +122,9 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                     // A bound value takes precedence over the designer Password. Both are
                     // decrypted, so either must hold an encrypted string.
                     if (PasswordBinding.Get(context) == null)
-                        passwordvalue = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        passwordvalue = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                     else
-                        passwordvalue = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        passwordvalue = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
 
                     string executable = Process.Get(context);
                     string machine = Machine.Get(context);
@@ -131,7 +132,7 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                     Collection<string> retVal = RunExecutable(machine, executable, username, passwordvalue, "");
                     Output.Set(context, retVal);
 
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         // Each output entry is logged after a separator line.
                         for (int i = 0; i < retVal.Count; i++)
@@ -154,7 +155,7 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                     TrackData("", "Error : " + errorString, context);
                     // Unless StopOnError is YES, the activity completes normally and Output stays
                     // unset.
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errorString);
                     }

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -206,11 +207,11 @@ public sealed class windowsServiceTasks : RALVIDORActivityBase
                     string password = "";
                     if (string.IsNullOrWhiteSpace(RemotePasswordBinding.Get(context)))
                     {
-                        password = Cryptography.Decrypt.TripleDES(RemotePassword, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        password = Decrypt.TripleDES(RemotePassword, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                     }
                     else if (string.IsNullOrWhiteSpace(RemotePassword))
                     {
-                        password = Cryptography.Decrypt.TripleDES(RemotePasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        password = Decrypt.TripleDES(RemotePasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                     }
 
 
@@ -269,8 +270,8 @@ public sealed class windowsServiceTasks : RALVIDORActivityBase
             string membername = username.Substring(username.IndexOf(@"\") + 1);
             string domainname = username.Substring(0, username.IndexOf(@"\"));
 
-            logonType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType.LOGON32_LOGON_INTERACTIVE.ToString();
-            logonTypeProvider = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider.LOGON32_PROVIDER_DEFAULT.ToString();
+            logonType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType.INTERACTIVE.ToString();
+            logonTypeProvider = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider.DEFAULT.ToString();
 
 
             impers = new RALVIDOR.Flowster.Common.Utils.Impersonation();

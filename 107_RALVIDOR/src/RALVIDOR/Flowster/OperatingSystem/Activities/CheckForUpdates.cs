@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -25,7 +26,7 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
         public CheckForUpdates()
         {
             this._CanInduceIdle = true;
-            UpdateType = (Common.ActivityLibrary.ParameterEditors.UpdateTypeEditor.UpdateType.UnSelected).ToString();
+            UpdateType = (Common.ActivityLibrary.ParameterEditors.UpdateTypeEditor.UpdateType.All).ToString();
         }
 
         [RequiredArgument]
@@ -113,11 +114,11 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                     pwd = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        pwd = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        pwd = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        pwd = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        pwd = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                 }
                 if (String.IsNullOrWhiteSpace(username.Get(context)) || String.IsNullOrWhiteSpace(pwd))
@@ -152,7 +153,7 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
 
                         using (Pipeline pipeline = runspace.CreatePipeline())
                         {
-                            if (UpdateType.Equals(Common.ActivityLibrary.ParameterEditors.UpdateTypeEditor.UpdateType.Recommended.ToString()))
+                            if (UpdateType.Equals(Common.ActivityLibrary.ParameterEditors.UpdateTypeEditor.UpdateType.Important.ToString()))
                             {
                                 scriptCMD = "$updatesType= $false; " + scriptCMD;
                             }

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Management;
@@ -42,7 +43,7 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
             // Lets the workflow go idle while the bookmark created in Execute waits for the search
             // thread.
             _CanInduceIdle = true;
-            UpdateType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.UpdateTypeEditor.UpdateType.Recommended.ToString(); //-- !IMPORTANT -- used as default value
+            UpdateType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.UpdateTypeEditor.UpdateType.Important.ToString(); //-- !IMPORTANT -- used as default value
         }
 
         [RequiredArgument]
@@ -126,8 +127,8 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                 // credentials.
                 string _domain = username.Substring(0, username.IndexOf("\\"));
 
-                string _strLogonType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType.LOGON32_LOGON_INTERACTIVE.ToString();
-                string _strLogonProvider = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider.LOGON32_PROVIDER_DEFAULT.ToString();
+                string _strLogonType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonTypeEditor.ADLogonType.INTERACTIVE.ToString();
+                string _strLogonProvider = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ADLogonProviderEditor.ADLogonProvider.DEFAULT.ToString();
 
                 impers = new Impersonation();
                 // Parses the enum names back into their numeric values, which the logon call takes
@@ -183,11 +184,11 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                     // when the binding is null.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        str_password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        str_password = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                     }
                     else
                     {
-                        str_password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
+                        str_password = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes.Globals.lsb));
                     }
                 }
 

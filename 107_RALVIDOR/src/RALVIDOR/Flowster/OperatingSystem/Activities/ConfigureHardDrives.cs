@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Management;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes;
 
 namespace RALVIDOR.Flowster.OperatingSystem.Activities

@@ -3,7 +3,7 @@ using System.Activities;
 using System.ComponentModel;
 using System.Linq;
 using System.Management;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -219,8 +219,8 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
             {
                 string userName = username.Substring(username.IndexOf("\\") + 1);
                 string userDomain = username.Substring(0, username.IndexOf("\\"));
-                string LogonType = ADLogonTypeEditor.ADLogonType._INTERACTIVE.ToString();
-                string LogonProvider = ADLogonProviderEditor.ADLogonProvider.LOGON32_PROVIDER_DEFAULT.ToString();
+                string LogonType = ADLogonTypeEditor.ADLogonType.INTERACTIVE.ToString();
+                string LogonProvider = ADLogonProviderEditor.ADLogonProvider.DEFAULT.ToString();
 
                 impers = new Impersonation();
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.ComponentModel;
 using System.Activities;
@@ -33,7 +34,7 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
             // idle.
             _CanInduceIdle = true;
             // By default, updates of both kinds are installed.
-            UpdateType = UpdateTypeEditor.UpdateType.BothUpdateTypes.ToString();
+            UpdateType = UpdateTypeEditor.UpdateType.All.ToString();
         }
         #endregion
 
@@ -124,11 +125,11 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                         runningUserPass = "";
                         if (PasswordBinding.Get(context) == null)
                         {
-                            runningUserPass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                            runningUserPass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                         }
                         else
                         {
-                            runningUserPass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                            runningUserPass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
                     }
 
@@ -168,11 +169,11 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                             using (Pipeline pipeline = runspace.CreatePipeline())
                             {
                                 //getting the update type
-                                if (UpdateType.Equals(UpdateTypeEditor.UpdateType.TypeOne.ToString()))
+                                if (UpdateType.Equals(UpdateTypeEditor.UpdateType.Important.ToString()))
                                 {
                                     scriptCMD = "$updatesType= $false; " + scriptCMD;
                                 }
-                                else if (UpdateType.Equals(UpdateTypeEditor.UpdateType.TypeTwo.ToString()))
+                                else if (UpdateType.Equals(UpdateTypeEditor.UpdateType.Optional.ToString()))
                                 {
                                     scriptCMD = "$updatesType=$true; " + scriptCMD;
                                 }

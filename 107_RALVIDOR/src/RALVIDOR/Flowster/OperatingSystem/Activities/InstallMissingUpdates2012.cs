@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -204,8 +205,8 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
             {
                 string samAccountName = username.Substring(username.IndexOf("\\") + 1);
                 string domain = username.Substring(0, username.IndexOf("\\"));
-                string logonType = ADLogonTypeEditor.ADLogonType.Interactive.ToString();
-                string logonProvider = ADLogonProviderEditor.ADLogonProvider.Default.ToString();
+                string logonType = ADLogonTypeEditor.ADLogonType.INTERACTIVE.ToString();
+                string logonProvider = ADLogonProviderEditor.ADLogonProvider.DEFAULT.ToString();
 
                 impers = new Impersonation();
                 // The enum names are parsed back to get the numeric logon type and provider that
@@ -258,11 +259,11 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                         // throws.
                         if (PasswordBinding.Get(context) == null)
                         {
-                            vaultPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                            vaultPassword = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                         }
                         else
                         {
-                            vaultPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                            vaultPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
                     }
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.OperatingSystem.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -95,11 +96,11 @@ namespace RALVIDOR.Flowster.OperatingSystem.Activities
                     // to the catch below.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        vaultPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        vaultPassword = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        vaultPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        vaultPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     string userName = Username.Get(context);
