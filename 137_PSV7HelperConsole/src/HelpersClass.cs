@@ -17,9 +17,11 @@ namespace PSV7HelperConsole
     {
         public static bool IsPowerShell7Installed()
         {
-            // Off Windows the engine is the PowerShell 7 SDK this helper carries (no pwsh.exe is looked for).
+            // Off Windows there is no pwsh.exe install path: PowerShell 7 is the Microsoft.PowerShell.SDK runtime this helper carries
             if (!OperatingSystem.IsWindows())
+            {
                 return true;
+            }
 
             // Common paths for PowerShell 7 installation
             string[] possiblePaths =

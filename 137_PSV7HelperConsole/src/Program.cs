@@ -461,6 +461,7 @@ namespace PSV7HelperConsole
         /// </summary>
         public static string DecryptStringFromBytes_Aes(byte[] cipherText)
         {
+            // the same placeholder key and IV the caller (psv7 activity, 122) encrypts with
             byte[] key = System.Text.Encoding.UTF8.GetBytes("KEY_PLACEHOLDER_");
             byte[] iv = System.Text.Encoding.UTF8.GetBytes("IV_PLACEHOLDER__");
 
