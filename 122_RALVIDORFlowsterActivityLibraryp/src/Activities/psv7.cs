@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.psv7.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.psv7.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -7,7 +7,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
-using Microsoft.PowerShell;
 using Newtonsoft.Json;
 using System;
 using System.Activities;
@@ -31,7 +30,7 @@ using System.Xml;
 namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
 {
     [Designer(typeof(psv7Designer)), DisplayName("psv7"), CustomDescriptionAttribute("Runs a powershell v7 script"), ActivityTreePathAttribute("Flowster Solutions/Powershell")
-     , ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.psscript.png"), ShowInToolboxAttribute(true)]
+     , ActivityTreeIcon("TalveNix.Common.Resources.Images.psscript.png"), ShowInToolboxAttribute(true)]
     public sealed class psv7 : RALVIDORActivityBase
     {
         #region Properties
@@ -177,7 +176,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
                     string pipeName = $"ProcessPipe_{prefix}_{Guid.NewGuid()}";
 
                     // Path to the PowerShell 7 helper EXE
-                    string helperExePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Activity Library\\psv7helper\\PSV7HelperConsole.exe");
+                    string helperExePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Activity Library", "psv7helper", "PSV7HelperConsole.exe");
 
                     // Prepare the process start information
                     var startInfo = new ProcessStartInfo
@@ -252,7 +251,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
                     pipeName,
                     PipeDirection.InOut,
                     1,
-                    PipeTransmissionMode.Message,
+                    // Message mode exists only on Windows; each message carries its own length prefix.
+                    Environment.OSVersion.Platform == PlatformID.Win32NT ? PipeTransmissionMode.Message : PipeTransmissionMode.Byte,
                     PipeOptions.Asynchronous);
 
                 // Wait for connection with timeout
@@ -538,6 +538,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
         }
         private static void SetDirectoryPermissions(string directoryPath)
         {
+            // BUILTIN\Users and NTFS access rules exist only on Windows; elsewhere the folder keeps its owner's rights.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
             DirectoryInfo dInfo = new DirectoryInfo(directoryPath);
             DirectorySecurity dSecurity = dInfo.GetAccessControl();
 
@@ -624,7 +627,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.psv7.Activities
 
             try
             {
-                string inlineScript = InlineScriptDialog.RemoveUsingPrefix(psScript, ref _usingVariables);
+                string inlineScript = InlineScriptDialog.RemoveUsingPrefix(psScript, out _usingVariables);
 
                 foreach (string _usingVariable in _usingVariables)
                 {
