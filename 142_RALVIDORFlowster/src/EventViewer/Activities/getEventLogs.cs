@@ -10,7 +10,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Diagnostics.Eventing.Reader;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Net;
 using RALVIDOR.Flowster.ActivityLibrary.EventViewer.Designers;
 using System.Collections.ObjectModel;
