@@ -5,6 +5,7 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.PrivilegeLevelEditor;
 using RALVIDOR.Flowster.ActivityLibrary.IPMI.Designers;
 using System.Management;
 using RALVIDOR.Flowster.ActivityLibrary.IPMI.Classes;

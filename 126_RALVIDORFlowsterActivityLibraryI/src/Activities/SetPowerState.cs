@@ -8,6 +8,7 @@ using RALVIDOR.Flowster.ActivityLibrary.IPMI.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.PowerOnStateEditor;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.IPMI.Activities
 {
