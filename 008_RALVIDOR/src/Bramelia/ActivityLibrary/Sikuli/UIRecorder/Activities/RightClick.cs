@@ -11,7 +11,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
 using SikuliSharp;
 
