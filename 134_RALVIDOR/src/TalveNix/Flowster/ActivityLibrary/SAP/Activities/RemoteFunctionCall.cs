@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Threading;
 using TalveNix.Flowster.ActivityLibrary.SAP.Classes;
 
