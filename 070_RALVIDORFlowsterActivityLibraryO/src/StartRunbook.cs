@@ -110,7 +110,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Orchestrator.MicrosoftSystemCenter.A
                     Guid runbId = new Guid(runbookId.Get(context));
 
                     // Overwrite attributes with variables
-                    List<NameValuePair> parameters = OverwriteAttribute<NameValuePair>(context, parametersCollection);
+                    List<NameValuePair> parameters = OverwriteAttribute(context, parametersCollection);
 
                     Hashtable parametersFound = new Hashtable();
 
