@@ -79,6 +79,13 @@ namespace ActivityLibraries.Enterprise.Tests
                     reply = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + Entry("Jobs", "Job", NewJobId,
                         "<d:RunbookId m:type=\"Edm.Guid\">" + RunbookId + "</d:RunbookId><d:Status>Pending</d:Status>", true);
                 }
+                else if (path.Contains("/Jobs") && http.Request.HttpMethod == "GET")
+                    reply = Feed("Jobs", Entry("Jobs", "Job", NewJobId, "<d:Status>Running</d:Status>"));
+                else if (path.Contains("/Jobs("))
+                {
+                    http.Response.StatusCode = 204;
+                    reply = "";
+                }
                 else
                 {
                     http.Response.StatusCode = 404;
@@ -129,6 +136,17 @@ namespace ActivityLibraries.Enterprise.Tests
             Assert.Contains("&lt;Data&gt;&lt;Parameter&gt;&lt;ID&gt;{" + TargetParameterId + "}&lt;/ID&gt;&lt;Value&gt;srv&amp;lt;1&amp;gt;&amp;amp;2&lt;/Value&gt;&lt;/Parameter&gt;&lt;/Data&gt;", post);
             Assert.Contains("<d:CreatedBy>DOMAIN\\ops</d:CreatedBy>", post);
             Assert.Contains(requests, x => x.StartsWith("GET /Orchestrator2012/Orchestrator.svc/Runbooks(guid'" + RunbookId + "')"));
+        }
+
+        [Fact]
+        public void StopJob_sets_the_job_status_to_Canceled()
+        {
+            var run = Workflow.Run(new StopJob { Session = Session(), jobId = NewJobId.ToString() });
+
+            Assert.Equal(true, run["Output"]);
+            string update = requests.Last();
+            Assert.Matches("^(MERGE|PUT|PATCH) /Orchestrator2012/Orchestrator.svc/Jobs\\(guid'" + NewJobId + "'\\)", update);
+            Assert.Contains("<d:Status>Canceled</d:Status>", update);
         }
 
         [Fact]
