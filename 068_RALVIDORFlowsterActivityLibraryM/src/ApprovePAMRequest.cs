@@ -1,5 +1,5 @@
 #region using directives
-using RALVIDOR.Flowster.ActivityLibrary.Classes.PAM;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.PAM;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

@@ -9,7 +9,7 @@ using System.Activities.Presentation;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Presentation.Toolbox;
 
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -17,7 +17,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Designers;
 
-using RALVIDOR.Flowster.ActivityLibrary.Classes.PAM;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.PAM;
 using System.Net;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Activities

@@ -1,5 +1,5 @@
 #region using directives
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CMCertificateSession;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CMCertificateSession;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

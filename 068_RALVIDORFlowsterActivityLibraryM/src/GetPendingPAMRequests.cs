@@ -1,7 +1,7 @@
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.PAM;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.PAM;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Designers;
 using System;

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Net;
 using System.Web.Script.Serialization;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CMCertificateSession;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CMCertificateSession;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
