@@ -137,11 +137,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Activities
                     }
 
                     // Create new session with the designated parameters
-                    CMsession session = new CMsession(Hostname.Get(context), this.User.Get(context), pass, UseSecure == TrueFalseWithoutTextBoxEditor.TrueFalse.False.ToString());
+                    CMsession session = new CMsession(Hostname.Get(context), this.User.Get(context), pass, UseSecure == TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString());
 
-                    // The session above gets true as its last argument only when UseSecure equals
-                    // the False text exactly. Any other value, null included, is treated like
-                    // True.
+                    // The session above uses https only when UseSecure equals the True text
+                    // exactly; any other value, null included, gives http.
                     try
                     {
                         // Perform a test request between the created session and the API to test if the parameters are entered properly

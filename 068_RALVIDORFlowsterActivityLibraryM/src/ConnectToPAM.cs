@@ -128,7 +128,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MicrosoftIdentityManager.Activities
                         decryptedPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
-                    RALVIDOR.Flowster.ActivityLibrary.Classes.PAM.PAMsession PAMconnection = new RALVIDOR.Flowster.ActivityLibrary.Classes.PAM.PAMsession(Hostname.Get(context), User.Get(context), decryptedPassword, UseSecure == TrueFalseWithoutTextBoxEditor.TrueFalse.False.ToString());
+                    RALVIDOR.Flowster.ActivityLibrary.Classes.PAM.PAMsession PAMconnection = new RALVIDOR.Flowster.ActivityLibrary.Classes.PAM.PAMsession(Hostname.Get(context), User.Get(context), decryptedPassword, UseSecure == TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString());
                     try
                     {
                         // Get the status code and content from the HTTP response
