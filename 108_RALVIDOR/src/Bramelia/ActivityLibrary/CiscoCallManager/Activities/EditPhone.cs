@@ -16,7 +16,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
@@ -743,7 +743,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                     // The status code decides success below. The response text is used only for
                     // tracking.
-                    KeyValuePair<HttpStatusCode, string> returnedStatus = cmSess.Invoke(CallManagerSession.InvokeMethod.PUT, requestBody);
+                    KeyValuePair<HttpStatusCode, string> returnedStatus = cmSess.Invoke(CallManagerSession.InvokeMethod.POST, requestBody);
 
                     // Only 200 OK counts as success. Every other status, including other 2xx
                     // codes, sets Output to false without throwing.

@@ -191,7 +191,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     XElement soapBody = new XElement(Classes.CiscoCallManager.CallManagerSession.ns + "getCallPickupGroup");
                     soapBody.Add(new XElement("name", CallPickupGroupName.Get(context)));
 
-                    KeyValuePair<HttpStatusCode, string> myResponse = session.Invoke(Classes.CiscoCallManager.CallManagerSession.InvokeMethod.AXL, soapBody);
+                    KeyValuePair<HttpStatusCode, string> myResponse = session.Invoke(Classes.CiscoCallManager.CallManagerSession.InvokeMethod.POST, soapBody);
                     Collection<KeyValuePair<string, string>> myOutputCallPickupGroup = new Collection<KeyValuePair<string, string>>();
 
                     if (myResponse.Key == HttpStatusCode.OK)

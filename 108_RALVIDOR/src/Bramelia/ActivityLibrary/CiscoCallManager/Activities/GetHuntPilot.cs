@@ -211,7 +211,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                     // The session returns the HTTP status paired with the raw response body. Only
                     // an OK status is parsed.
-                    KeyValuePair<HttpStatusCode, string> myResponse = session.Invoke(Classes.CiscoCallManager.CallManagerSession.InvokeMethod.AXL, soapBody);
+                    KeyValuePair<HttpStatusCode, string> myResponse = session.Invoke(Classes.CiscoCallManager.CallManagerSession.InvokeMethod.POST, soapBody);
                     Collection<KeyValuePair<string, string>> myOutputHuntPilot = new Collection<KeyValuePair<string, string>>();
 
                     if (myResponse.Key == HttpStatusCode.OK)

@@ -1,7 +1,7 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Editors;
+
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;

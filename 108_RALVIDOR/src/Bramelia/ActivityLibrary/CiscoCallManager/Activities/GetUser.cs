@@ -1,7 +1,6 @@
-using Cisco.CUCM.AXLAPI.AxlServiceSoapClient;
 
 using RALVIDOR.Flowster.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -26,7 +25,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
     /// </summary>
     [DisplayName("Get Enduser")]
     [CustomDescription("Gets the details for the specified user id")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [ActivityTreePathAttribute("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(GetHuntListDesigner))]
@@ -228,7 +227,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                 XElement tempElem1 = new XElement("userid", this.UserId.Get(context));
                 root.Add(tempElem1);
-                var response = session.Invoke(CallManagerSession.InvokeMethod.SOAP, root);
+                var response = session.Invoke(CallManagerSession.InvokeMethod.POST, root);
                 Collection<KeyValuePair<string, string>> outputResult = new Collection<KeyValuePair<string, string>>();
                 if (response.Key == System.Net.HttpStatusCode.OK)
                 {

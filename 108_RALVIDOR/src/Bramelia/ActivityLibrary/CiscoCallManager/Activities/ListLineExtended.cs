@@ -1,7 +1,6 @@
-using Cisco.CUCM.AXLAPI.AxlServiceSoapClient;
 
 using RALVIDOR.Flowster.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -24,7 +23,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
     /// </summary>
     [DisplayName("List Line Extended")]
     [CustomDescription("Lists the specified lines with additional return values")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [ActivityTreePathAttribute("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(ListLineDesigner))]
@@ -89,7 +88,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                 // The search criteria and the returned tags go to Invoke as a list of separate
                 // elements, not wrapped in one request element.
-                var response = session.Invoke(CallManagerSession.InvokeMethod.SOAP, parameters);
+                var response = session.Invoke(CallManagerSession.InvokeMethod.POST, parameters);
                 List<Dictionary<string, string>> outputResult = new List<Dictionary<string, string>>();
                 if (response.Key == System.Net.HttpStatusCode.OK)
                 {

@@ -1,7 +1,6 @@
-using Cisco.CUCM.AXLAPI.AxlServiceSoapClient;
 
 using RALVIDOR.Flowster.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -25,7 +24,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
     /// </summary>
     [DisplayName("List Line Groups")]
     [CustomDescription("Lists the specified lines groups by a search criteria")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [ActivityTreePathAttribute("Flowster Solutions/Cisco Call Manager")]
     [ShowInToolboxAttribute(true)]
     [Designer(typeof(ListLineDesigner))]
@@ -86,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                 XElement tempElemName = new XElement("name", SearchCriteria.Get(context));
                 root.Add(new XElement("searchCriteria", tempElemName));
 
-                var response = session.Invoke(CallManagerSession.InvokeMethod.SOAP, root);
+                var response = session.Invoke(CallManagerSession.InvokeMethod.POST, root);
 
                 if (response.Key == System.Net.HttpStatusCode.OK)
                 {

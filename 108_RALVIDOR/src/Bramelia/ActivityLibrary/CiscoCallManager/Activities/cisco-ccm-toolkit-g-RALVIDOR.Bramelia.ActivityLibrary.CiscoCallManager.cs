@@ -10,12 +10,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
     using System.Xml;
     using System.Xml.Linq;
     using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-    using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+    using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+    using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
     /// <summary>
     /// Activity to Get Device Profile
@@ -100,7 +100,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     XElement request = new XElement(RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager.CallManagerSession.ns + "getDeviceProfile");
                     request.Add(new XElement("name", DeviceProfileName.Get(context)));
 
-                    KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.Get, request);
+                    KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.POST, request);
                     // Starts empty, so a non-OK response or a reply without a deviceProfile
                     // element still yields an empty collection instead of null.
                     Collection<KeyValuePair<string, string>> deviceProfile = new Collection<KeyValuePair<string, string>>();

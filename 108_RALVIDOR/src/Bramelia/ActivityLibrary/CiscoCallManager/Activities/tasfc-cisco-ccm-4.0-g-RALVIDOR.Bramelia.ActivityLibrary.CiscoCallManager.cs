@@ -14,10 +14,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.TrueFalseWithoutTextBoxEditor;
+    using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+    using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.TrueFalseWithoutTextBoxEditor;
     using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.ParameterEditors;
-    using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+    using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 
     /// <summary>
     /// Activity to Edit Line Group
@@ -225,7 +225,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
             {
                 XElement request = new XElement(RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager.CallManagerSession.ns + "getLineGroup");
                 request.Add(new XElement("name", LineGroupName.Get(context)));
-                KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.Get, request);
+                KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.POST, request);
                 if (response.Key == HttpStatusCode.OK)
                 {
                     XmlDocument dom = new XmlDocument();
@@ -401,7 +401,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     }
                     // A single update call carries the settings, the member change and the extra
                     // fields together.
-                    KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.Update, request);
+                    KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.POST, request);
                     if(response.Key == HttpStatusCode.OK)
                     {
                         if (TrackOutputs == YesNo.Yes.ToString())

@@ -3,12 +3,12 @@ using System.Activities;
 using System.ComponentModel;
 using System.Xml;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using System.Activities.Presentation.PropertyEditing;
 using System.Xml.Linq;
 using System.Collections.ObjectModel;
@@ -22,7 +22,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Add Android Phone")]
     [CustomDescription("Adds the specified Android Phone")]
-    [ShowInToolbox]
+    [ShowInToolbox(true)]
     [Designer(typeof(AddAndroidPhoneDesigner))]
     public sealed class AddAndroidPhone : RALVIDORActivityBase
     {
@@ -68,7 +68,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Name")]
         [Description("Enter the new phone's name. Only URL-friendly characters are allowed")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> PhoneName { get; set; }
 
@@ -80,7 +80,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Description")]
         [Description("Enter the new phone's description")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> PhoneDescription { get; set; }
 
@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("IsTrusted Device")]
         [Description("'Trusted' if the device is trusted. If not -> 'Not Trusted'")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(ExtendedPropertyValueEditor))]
         public InArgument<string> IsTrusted { get; set; }
 
@@ -104,7 +104,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Device Pool Name")]
         [Description("Enter the device pool name")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> DevicePoolName { get; set; }
 
@@ -116,7 +116,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Product ID")]
         [Description("Enter the product ID string")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Product { get; set; }
 
@@ -128,7 +128,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Protocol")]
         [Description("Enter the new phone's protocol")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Protocol { get; set; }
 
@@ -140,7 +140,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Phone Template Name")]
         [Description("Enter the phone template name")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> PhoneTemplateName { get; set; }
 
@@ -152,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Common Phone Config Name")]
         [Description("Enter the common phone configuration name")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> CommonPhoneConfigName { get; set; }
 
@@ -164,7 +164,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Default Profile Name")]
         [Description("Enter the default profile name")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> DefaultProfileName { get; set; }
 
@@ -176,7 +176,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Protocol Side")]
         [Description("Enter the new phone's protocol side")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ProtocolSide { get; set; }
 
@@ -188,7 +188,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Class ID")]
         [Description("Enter the new phone's class ID string")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ClassID { get; set; }
 
@@ -200,7 +200,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Location Name")]
         [Description("Enter the location name")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> LocationName { get; set; }
 
@@ -212,7 +212,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Device Mobility Mode")]
         [Description("Enter the device mobility mode")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(XStatusEditor), typeof(ExtendedPropertyValueEditor))]
         public InArgument<string> DeviceMobilityMode { get; set; }
 
@@ -224,7 +224,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Use Trusted Relay Point")]
         [Description("Specify the trusted relay point option")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(XStatusEditor), typeof(ExtendedPropertyValueEditor))]
         public InArgument<string> UseTrustedRelayPoint { get; set; }
 
@@ -236,7 +236,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Always Use Prime Line")]
         [Description("Specify the always use prime line option")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(XStatusEditor), typeof(ExtendedPropertyValueEditor))]
         public InArgument<string> AlwaysUsePrimeLine { get; set; }
 
@@ -248,7 +248,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Always Use Prime Line For Voice Message")]
         [Description("Specify the always use prime line for voice message option")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(XStatusEditor), typeof(ExtendedPropertyValueEditor))]
         public InArgument<string> AlwaysUsePrimeLineForVoiceMessage { get; set; }
 
@@ -260,7 +260,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Presence Group Name")]
         [Description("Specify the presence group name")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> PresenceGroupName { get; set; }
 
@@ -272,7 +272,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Security Profile Name")]
         [Description("Specify the security profile name")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> SecurityProfileName { get; set; }
 
@@ -284,7 +284,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("UserLocale")]
         [Description("Choose the device profile's UserLocale. Default Value is 'English United States'")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(DynamicValuesEditor), typeof(PropertyValueEditor))]
         public string UserLocale { get; set; }
 
@@ -311,7 +311,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Connection")]
         [Description("Cisco Call Manager Connection. The Output from Connect To Cisco Call Manager activity should be used as Input for this parameter.")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<object> Connection { get; set; }
 
@@ -324,7 +324,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Output Result")]
         [Description("Outputs the UUID of the added phone. Empty if failed")]
         [Browsable(true)]
-        [ShowDropDown]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> Output { get; set; }
         #endregion

@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Xml;
 using System.Xml.Linq;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -299,7 +299,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 					xDeviceProfile.Add(xParentDeviceProfile);
 					// This is logged whatever TrackOutputs says, and before the call is made.
 					TrackData("Response", xDeviceProfile.ToString(), context);
-					KeyValuePair<System.Net.HttpStatusCode, string> result =  callManagerSession.Invoke(CallManagerSession.InvokeMethod.AddDevice, xDeviceProfile);
+					KeyValuePair<System.Net.HttpStatusCode, string> result =  callManagerSession.Invoke(CallManagerSession.InvokeMethod.POST, xDeviceProfile);
                     
 
                     if (result.Key == System.Net.HttpStatusCode.OK)

@@ -16,7 +16,7 @@ using System.Windows.Input;
 using System.Windows.Shapes;
 
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -377,7 +377,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                     // Only the wrapper is in CallManagerSession.ns. Every element inside
                     // requestContent was created with a plain name, so it has no namespace.
-                    KeyValuePair<HttpStatusCode, string> opResult = systemConnection.Invoke(CallManagerSession.InvokeMethod.Update,
+                    KeyValuePair<HttpStatusCode, string> opResult = systemConnection.Invoke(CallManagerSession.InvokeMethod.POST,
                         new XElement(CallManagerSession.ns + "addHuntPilot", requestContent)
                         );
 

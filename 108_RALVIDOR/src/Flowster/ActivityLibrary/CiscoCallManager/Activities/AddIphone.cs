@@ -1,11 +1,10 @@
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Designers.Classes;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
@@ -460,7 +459,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     }
 
                     // The result pairs the HTTP status code with the response body text.
-                    var result = session.Invoke(CallManagerSession.InvokeMethod.execute, xmlDataDom);
+                    var result = session.Invoke(CallManagerSession.InvokeMethod.POST, xmlDataDom);
                     if(result.Key == System.Net.HttpStatusCode.OK)
                     {
                         var retXmlData = new XmlDocument();

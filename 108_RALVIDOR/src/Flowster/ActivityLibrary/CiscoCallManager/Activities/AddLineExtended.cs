@@ -10,7 +10,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
     using System.Net;
     using System.Xml;
     using System.Xml.Linq;
-    using ActivityLibrary.Classes.CiscoCallManager;
+    using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
     using Common.ActivityLibrary.Attributes;
     using Common.ActivityLibrary.Classes;
     using Common.ActivityLibrary.ParameterEditors;
@@ -252,7 +252,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                 // and the catch below handles it like any other failure.
                 CallManagerSession cmSession = (CallManagerSession)Connection.Get(context);
                 XElement body = new
-                    XElement(CallManagerSession.ns + CallManagerSession.InvokeMethod.addLine.ToString());
+                    XElement(CallManagerSession.ns + "addLine");
                 // Child elements appear in the request in the order they are appended. Forwarding
                 // entries and then the extra parameters always come last.
                 XElement xmlData = new XElement("line");
@@ -281,7 +281,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                 body.Add(xmlData);
                 // The full request is logged even when TrackOutputs is off.
                 base.TrackData("RequestXml: ", body.ToString(), context);
-                var result = cmSession.Invoke(CallManagerSession.InvokeMethod.addLine, body);
+                var result = cmSession.Invoke(CallManagerSession.InvokeMethod.POST, body);
                 if (result.Key == HttpStatusCode.OK)
                 {
                     XmlDocument xDoc = new XmlDocument();

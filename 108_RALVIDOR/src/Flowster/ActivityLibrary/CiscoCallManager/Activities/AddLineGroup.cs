@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Net;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -213,7 +213,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                     iControlElement.Add(bodyElement);
 
-                    KeyValuePair<HttpStatusCode, string> invokeResult = callManagerSession.Invoke(CallManagerSession.InvokeMethod.AcceptXmlString, iControlElement);
+                    KeyValuePair<HttpStatusCode, string> invokeResult = callManagerSession.Invoke(CallManagerSession.InvokeMethod.POST, iControlElement);
 
                     // Only status 200 counts as success. Any other status, including other 2xx
                     // codes, sets Output to false.

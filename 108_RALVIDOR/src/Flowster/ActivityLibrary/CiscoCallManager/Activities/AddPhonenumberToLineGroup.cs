@@ -8,7 +8,7 @@ using System.Net;
 using System.Xml;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -168,7 +168,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                 // The request is logged whether or not TrackOutputs is Yes.
                 TrackData("requestXML: ", lineGroupRequestXml.ToString(), context);
                 KeyValuePair<HttpStatusCode, string> addLineGroupResult = sess.Invoke(
-                    CallManagerSession.InvokeMethod.Execute, lineGroupRequestXml);
+                    CallManagerSession.InvokeMethod.POST, lineGroupRequestXml);
 
                 if (addLineGroupResult.Key == HttpStatusCode.OK)
                 {
@@ -223,7 +223,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
             TrackData("getAvailableLineSelectionOrderRequestXml: ", getDirectoryNumberRequestXml.ToString(), context);
             KeyValuePair<HttpStatusCode, string> getLineGroupResult = sess.Invoke(
-                CallManagerSession.InvokeMethod.Execute, getDirectoryNumberRequestXml);
+                CallManagerSession.InvokeMethod.POST, getDirectoryNumberRequestXml);
 
             // The response body is logged before its status is checked, so failed lookups are
             // logged too.

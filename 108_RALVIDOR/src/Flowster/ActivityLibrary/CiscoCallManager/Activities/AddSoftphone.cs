@@ -13,9 +13,9 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.Lib;
-using RALVIDOR.Flowster.Common.Lib.API;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+
+
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
@@ -401,7 +401,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     TrackData("RequestXml: ", request.ToString(), context);
 
                     // Any status other than OK, including other 2xx codes, is treated as failure.
-                    KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.AddPhone, request);
+                    KeyValuePair<HttpStatusCode, string> response = session.Invoke(CallManagerSession.InvokeMethod.POST, request);
 
                     if (response.Key == HttpStatusCode.OK)
                     {

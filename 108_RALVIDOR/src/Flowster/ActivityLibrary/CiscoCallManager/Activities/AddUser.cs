@@ -12,7 +12,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
@@ -176,7 +176,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                 AppendExtraParams(RequestXml, extraParams);
 
                 /* Execute add user request */
-                var Response = Session.Invoke(CallManagerSession.InvokeMethod.ExecuteSQL, new XElement(CallManagerSession.ns + "addLine", RequestXml));
+                var Response = Session.Invoke(CallManagerSession.InvokeMethod.POST, new XElement(CallManagerSession.ns + "addLine", RequestXml));
 
                 /* Check response if user was added */
                 if (Response.Key == HttpStatusCode.OK)

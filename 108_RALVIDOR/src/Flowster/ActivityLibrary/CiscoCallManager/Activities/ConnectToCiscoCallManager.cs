@@ -5,14 +5,14 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.KnowledgeTools;
+
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Managers;
-using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
@@ -122,11 +122,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                     if (PasswordBinding.Get(context) == null)
                     {
-                        resultPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        resultPassword = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        resultPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        resultPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     CallManagerSession myConnection = new CallManagerSession(HostName.Get(context),

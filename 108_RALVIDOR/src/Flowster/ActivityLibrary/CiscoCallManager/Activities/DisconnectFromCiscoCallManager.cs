@@ -5,12 +5,12 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.KnowledgeTools;
+
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Managers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities

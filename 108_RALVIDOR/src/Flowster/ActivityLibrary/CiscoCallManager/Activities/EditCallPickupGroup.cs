@@ -11,7 +11,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Net;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 
 
 
@@ -178,7 +178,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                         }
                     }
 
-                    var result = callManagerSession.Invoke(CallManagerSession.InvokeMethod.Update, request);
+                    var result = callManagerSession.Invoke(CallManagerSession.InvokeMethod.POST, request);
 
                     // Only 200 counts as success. Every other status, including other 2xx codes,
                     // sets Output to false.

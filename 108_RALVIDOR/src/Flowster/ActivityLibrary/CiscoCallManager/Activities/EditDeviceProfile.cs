@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -504,7 +504,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                         TrackData("XML Result", soapBody.ToString(),context);
 
                     // Invoke method
-                    var result = session.Invoke(CallManagerSession.InvokeMethod.UPDATE, soapBody);
+                    var result = session.Invoke(CallManagerSession.InvokeMethod.POST, soapBody);
 
                     // Set the output
                     if (result.Key == HttpStatusCode.OK)

@@ -14,15 +14,14 @@ using System.Linq;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Enumerators;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.ParameterEditors;
 
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 {
-   [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+   [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Edit Device Profile Extended")]
     [CustomDescription("Updates the specified device profile")]
     [ActivityTreePath("Flowster Solutions/Cisco Call Manager")]

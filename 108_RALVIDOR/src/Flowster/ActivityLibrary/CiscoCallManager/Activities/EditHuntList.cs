@@ -11,7 +11,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
@@ -154,7 +154,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     }
                     // The loop works on the collection returned here, not on parametersCollection
                     // itself.
-                    ObservableCollection<NameValuePair> parametersCollection_Overwrite = OverwriteAttribute(context, parametersCollection);
+                    List<NameValuePair> parametersCollection_Overwrite = OverwriteAttribute(context, parametersCollection);
                     foreach (NameValuePair pair in parametersCollection_Overwrite)
                     {
                         try

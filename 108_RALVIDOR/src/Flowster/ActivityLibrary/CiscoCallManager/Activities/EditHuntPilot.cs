@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -393,7 +393,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     }
 
                 /// Invoke
-                KeyValuePair<HttpStatusCode, string> Action = Service.Invoke(CallManagerSession.InvokeMethod.Update, EditHuntPilotEnvelope);
+                KeyValuePair<HttpStatusCode, string> Action = Service.Invoke(CallManagerSession.InvokeMethod.POST, EditHuntPilotEnvelope);
                 // Only 200 OK counts as success. Any other status, including other 2xx codes, sets
                 // Output to false without throwing, so StopOnError has no effect on this path.
                 if (Action.Key == HttpStatusCode.OK)

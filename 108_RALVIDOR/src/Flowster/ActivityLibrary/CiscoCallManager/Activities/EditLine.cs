@@ -1,11 +1,11 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
+
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -22,10 +22,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
     /// </summary>
     [Designer(typeof(EditLineDesigner))]
 	[DisplayName("Edit Line")]
-    [CustomDescription(Text = "Updates the specified line")]
-	[ActivityTreePath(Path = "Flowster Solutions/Cisco Call Manager")]
-	[ShowInToolbox(Value = true)]
-	[ActivityTreeIcon(ResourcePath = "TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [CustomDescription("Updates the specified line")]
+	[ActivityTreePath("Flowster Solutions/Cisco Call Manager")]
+	[ShowInToolbox(true)]
+	[ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
 	public sealed class EditLine : RALVIDORActivityBase
 	{
         public EditLine()
@@ -45,7 +45,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 		[DisplayName("Show XML Result")]
 		[Description("Set this parameter to true in order to see the XML API request")]
 		[Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(TrueFalseEditor), typeof(ExtendedPropertyValueEditor))]
         public InArgument<string> ShowXML { get; set; }
         #endregion
@@ -59,7 +59,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Line Pattern")]
         [Description("Enter the new line's pattern")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> LinePattern { get; set; }
         #endregion
@@ -72,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Description")]
         [Description("Enter the description")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Description { get; set; }
         #endregion
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Forward to voice Email")]
         [Description("Enable the Forward To Voice Email")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(TrueFalseEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ForwardToVoiceEmail { get; set; }
         #endregion
@@ -98,7 +98,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Search Space Name")]
         [Description("Enter the Search Space Name")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> SearchSpaceName { get; set; }
         #endregion
@@ -111,7 +111,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Search Space UUID")]
         [Description("Enter the Search Space UUID")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> SearchSpaceNameUUID { get; set; }
         #endregion
@@ -124,7 +124,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Call Pickup Group Name")]
         [Description("Enter the Call Pickup Group Name")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> CallPickupGroupName { get; set; }
         #endregion
@@ -137,7 +137,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Call Pickup Group UUID")]
         [Description("Enter the Call Pickup Group UUID")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> CallPickupGroupUUID { get; set; }
         #endregion
@@ -150,7 +150,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Alert Name")]
         [Description("Enter the alert name")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> AlertName { get; set; }
         #endregion
@@ -163,7 +163,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Share Line Appearance Css Name")]
         [Description("Enter the Share Line Appearance Css Name")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ShareLineAppearanceCssName { get; set; }
         #endregion
@@ -176,7 +176,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Share Line Appearance Css UUID")]
         [Description("Enter the Share Line Appearance Css UUID")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ShareLineAppearanceCssUUID { get; set; }
         #endregion
@@ -189,7 +189,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Destination")]
         [Description("Enter the destination")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Destination { get; set; }
         #endregion
@@ -205,7 +205,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Line Uuid")]
         [Description("Enter the uuid for the line to be edited")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> LineUuid { get; set; }
         #endregion
@@ -218,7 +218,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Route Partition Name")]
         [Description("Enter the new route partition name")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> NewRoutePartitionName { get; set; }
         #endregion
@@ -231,7 +231,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("External Call Control Profile")]
         [Description("Enter the external call control profile")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ExternalCallControlProfile { get; set; }
         #endregion
@@ -244,7 +244,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Voice Mail Profile Name")]
         [Description("Enter the voice mail profile name")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> VoiceMailProfileName { get; set; }
         #endregion
@@ -257,7 +257,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Duration")]
         [Description("Enter the duration for no answer forward")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> Duration { get; set; }
         #endregion
@@ -270,7 +270,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Active")]
         [Description("Specify whether the line to be active or not. Default value is 'true'")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(TrueFalseWithoutTextBoxEditor), typeof(PropertyValueEditor))]
         public string Active { get; set; }
         #endregion
@@ -300,7 +300,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DefaultValue("")]
         [RequiredArgument]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<object> Connection { get; set; }
         #endregion
@@ -317,7 +317,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
         [DisplayName("Output Result")]
         [Description("Outputs the status of the operation. 'True' if succeeded, otherwise 'False'")]
         [Browsable(true)]
-        [ShowDropDown(Value = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<bool> Output { get; set; }
         #endregion
@@ -341,7 +341,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     // The root element is named after the enum member and placed in the session
                     // namespace. Child elements added without a namespace are written with
                     // xmlns="" under it.
-                    XElement bodyIn = new XElement(CallManagerSession.ns + CallManagerSession.InvokeMethod.updateLine.ToString());
+                    XElement bodyIn = new XElement(CallManagerSession.ns + "updateLine");
                     if (!string.IsNullOrWhiteSpace(LineUuid.Get(context)))
                     {
                         // Blank or whitespace-only inputs are left out entirely instead of being
@@ -468,7 +468,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     {
                         TrackData("XML Result", bodyIn.ToString(), context);
                     }
-                    KeyValuePair<HttpStatusCode,string> reply = connection.Invoke(CallManagerSession.InvokeMethod.updateLine, bodyIn);
+                    KeyValuePair<HttpStatusCode,string> reply = connection.Invoke(CallManagerSession.InvokeMethod.POST, bodyIn);
                     // Only HTTP 200 counts as success. Every other status sets Output to false
                     // and, when tracking is on, records the code and reply body.
                     if(reply.Key == HttpStatusCode.OK)

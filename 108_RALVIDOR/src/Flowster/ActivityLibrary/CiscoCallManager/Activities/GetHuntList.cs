@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -179,7 +179,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     XElement searchCriteria = new XElement(CallManagerSession.ns + "getHuntList");
                     searchCriteria.Add(new XElement("name", HuntListName.Get(context)));
 
-                    KeyValuePair<HttpStatusCode, string> strOutput = conn.Invoke(CallManagerSession.InvokeMethod.DoAXLRequest, searchCriteria);
+                    KeyValuePair<HttpStatusCode, string> strOutput = conn.Invoke(CallManagerSession.InvokeMethod.POST, searchCriteria);
 
                     Collection<KeyValuePair<string, string>> result = new Collection<KeyValuePair<string, string>>();
 

@@ -7,7 +7,7 @@ using System.Net;
 using System.Xml;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using System.Xml.Linq;
 using System.Collections.Generic;
 using System.Activities.Presentation;
@@ -235,7 +235,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                         messageBody.Add(new XElement("routePartitionName", RoutePartitionName.Get(context)));
                     }
 
-                    KeyValuePair<HttpStatusCode, string> response = callmanagerSession.Invoke(CallManagerSession.InvokeMethod.getLine, messageBody);
+                    KeyValuePair<HttpStatusCode, string> response = callmanagerSession.Invoke(CallManagerSession.InvokeMethod.POST, messageBody);
 
                     // Created before the status check so OutputLine receives an empty collection
                     // when the call does not return OK.

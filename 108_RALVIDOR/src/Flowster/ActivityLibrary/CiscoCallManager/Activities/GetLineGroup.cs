@@ -7,7 +7,7 @@ using System.Net;
 using System.Xml;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using System.Xml.Linq;
 using System.Collections.Generic;
 using System.Activities.Presentation;
@@ -123,7 +123,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                     messageBody.Add(new XElement("name", LineGroupName.Get(context)));
 
-                    KeyValuePair<HttpStatusCode, string> response = callmanagerSession.Invoke(CallManagerSession.InvokeMethod.getLineGroup, messageBody);
+                    KeyValuePair<HttpStatusCode, string> response = callmanagerSession.Invoke(CallManagerSession.InvokeMethod.POST, messageBody);
 
                     Collection<KeyValuePair<string, string>> values = new Collection<KeyValuePair<string, string>>();
 

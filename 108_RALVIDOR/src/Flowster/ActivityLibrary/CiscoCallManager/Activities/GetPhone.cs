@@ -8,7 +8,7 @@ using System.Net;
 using System.Xml;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -192,7 +192,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     iControlElement.Add(new XElement("name", PhoneName.Get(context)));
 
                     KeyValuePair<HttpStatusCode, string> invokeResult =
-                        callManagerSession.Invoke(CallManagerSession.InvokeMethod.AcceptXmlString, iControlElement);
+                        callManagerSession.Invoke(CallManagerSession.InvokeMethod.POST, iControlElement);
 
                     Collection<KeyValuePair<string, string>> outputList = new Collection<KeyValuePair<string, string>>();
 

@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                     // Invoke together in this order.
                     List<XElement> searchCriteria = new List<XElement> { criteria, returnTags };
 
-                    KeyValuePair<HttpStatusCode, string> strOutput = conn.Invoke(CallManagerSession.InvokeMethod.DoAXLRequest, searchCriteria);
+                    KeyValuePair<HttpStatusCode, string> strOutput = conn.Invoke(CallManagerSession.InvokeMethod.POST, searchCriteria);
 
                     List<string> result = new List<string>();
 

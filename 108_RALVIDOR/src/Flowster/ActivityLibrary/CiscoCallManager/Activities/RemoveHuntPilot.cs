@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -113,7 +113,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
                 RemoveHuntPilotEnvelope.Add(new XElement("name", HuntPilotName.Get(context)));
 
                 /// Invoke
-                KeyValuePair<HttpStatusCode, string> Action = Service.Invoke(CallManagerSession.InvokeMethod.Update, RemoveHuntPilotEnvelope);
+                KeyValuePair<HttpStatusCode, string> Action = Service.Invoke(CallManagerSession.InvokeMethod.POST, RemoveHuntPilotEnvelope);
                 // Only 200 OK yields true. Any other status, including other 2xx codes, yields
                 // false without throwing.
                 Output.Set(context, (Action.Key == HttpStatusCode.OK));

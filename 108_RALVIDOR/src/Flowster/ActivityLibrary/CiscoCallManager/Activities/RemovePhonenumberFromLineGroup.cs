@@ -8,7 +8,7 @@ using System.Net;
 using System.Xml;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.CiscoCallManager;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -151,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
 
                 // Invoke the method
                 KeyValuePair<HttpStatusCode, string> kvp = sess.Invoke(
-                    CallManagerSession.InvokeMethod.Execute, requestXml);
+                    CallManagerSession.InvokeMethod.POST, requestXml);
                 if (kvp.Key == HttpStatusCode.OK)
                 {
                     if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.CiscoCallManager.Activities
             requestXml.Add(new XElement("name", linegroup));
 
             KeyValuePair<HttpStatusCode, string> kvp = callManagerSession.Invoke(
-                    CallManagerSession.InvokeMethod.Execute, requestXml);
+                    CallManagerSession.InvokeMethod.POST, requestXml);
             if (kvp.Key == HttpStatusCode.OK)
             {
                 XmlDocument responseXml = new XmlDocument();
