@@ -23,12 +23,15 @@ namespace ActivityLibraries.Enterprise.Tests
             this.answer = answer;
             var socket = new TcpListener(IPAddress.Loopback, 0);
             socket.Start();
-            Address = "127.0.0.1:" + ((IPEndPoint)socket.LocalEndpoint).Port;
+            Port = ((IPEndPoint)socket.LocalEndpoint).Port;
+            Address = "127.0.0.1:" + Port;
             socket.Stop();
             listener.Prefixes.Add("http://" + Address + "/");
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }
+
+        public int Port { get; private set; }
 
         /// <summary>host:port</summary>
         public string Address { get; private set; }
