@@ -1,10 +1,10 @@
+using RALVIDOR.Helpers.Cryptography;
 namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
 {
     using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Designers;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Classes;
-    using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using System;
     using System.Activities;
@@ -274,22 +274,22 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
 
                     if (CertPasswordBinding.Get(context) == null)
                     {
-                        certifierPassword = Cryptography.Decrypt.TripleDES(CertPassword, Globals.GetString(Globals.lsb));
+                        certifierPassword = Decrypt.TripleDES(CertPassword, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        certifierPassword = Cryptography.Decrypt.TripleDES(CertPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        certifierPassword = Decrypt.TripleDES(CertPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     string userPassword = "";
 
                     if (UserPasswordBinding.Get(context) == null)
                     {
-                        userPassword = Cryptography.Decrypt.TripleDES(UserPassword, Globals.GetString(Globals.lsb));
+                        userPassword = Decrypt.TripleDES(UserPassword, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        userPassword = Cryptography.Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        userPassword = Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     System.Diagnostics.Process process = new System.Diagnostics.Process();
                     process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;

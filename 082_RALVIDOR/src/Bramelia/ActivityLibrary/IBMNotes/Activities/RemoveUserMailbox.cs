@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -6,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -154,11 +154,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
                         // decrypted with TripleDES, so each must hold encrypted text.
                         if (ServerPasswordBinding.Get(context) == null)
                         {
-                            passwd = Cryptography.Decrypt.TripleDES(ServerPassword, Globals.GetString(Globals.lsb));
+                            passwd = Decrypt.TripleDES(ServerPassword, Globals.GetString(Globals.lsb));
                         }
                         else
                         {
-                            passwd = Cryptography.Decrypt.TripleDES(ServerPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                            passwd = Decrypt.TripleDES(ServerPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
 
                         Process n = new Process();

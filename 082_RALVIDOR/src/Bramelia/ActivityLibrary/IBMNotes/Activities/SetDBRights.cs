@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -6,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -27,7 +27,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
         {
             // NoAccess is the designer default. It is not one of the names mapped to a digit in
             // Execute, so it reaches the tool with an empty type field.
-            PrivilegeType = UserPrivilegeEditor.UserEditor.NoAccess.ToString();
+            PrivilegeType = UserPrivilegeEditor.UserEditor.NOACCESS.ToString();
         }
 
         /// <summary>
@@ -166,29 +166,29 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
                         // Decode User Privilege Type
                         //
 
-                        if (PrivilegeType == UserPrivilegeEditor.UserEditor.Author.ToString())
+                        if (PrivilegeType == UserPrivilegeEditor.UserEditor.AUTHOR.ToString())
                         {
                             // Only these six names produce a digit. Any other value, including
                             // NoAccess, leaves type empty.
                             type = "0";
                         }
-                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.Manager.ToString())
+                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.MANAGER.ToString())
                         {
                             type = "1";
                         }
-                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.Editor.ToString())
+                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.EDITOR.ToString())
                         {
                             type = "2";
                         }
-                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.Designer.ToString())
+                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.DESIGNER.ToString())
                         {
                             type = "3";
                         }
-                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.Reader.ToString())
+                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.READER.ToString())
                         {
                             type = "4";
                         }
-                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.Depositor.ToString())
+                        else if (PrivilegeType == UserPrivilegeEditor.UserEditor.DEPOSITOR.ToString())
                         {
                             type = "5";
                         }
@@ -198,11 +198,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
                         // whenever it is not null.
                         if (UserPasswordBinding.Get(context) == null)
                         {
-                            password = Cryptography.Decrypt.TripleDES(UserPassword, Globals.GetString(Globals.lsb));
+                            password = Decrypt.TripleDES(UserPassword, Globals.GetString(Globals.lsb));
                         }
                         else
                         {
-                            password = Cryptography.Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                            password = Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
 
                         Process n = new Process();

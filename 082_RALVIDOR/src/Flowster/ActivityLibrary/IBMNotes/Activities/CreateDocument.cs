@@ -12,12 +12,11 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
 {

@@ -1,8 +1,6 @@
-using Flowster.Avscan.ActivityLibrary.Export;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.UIs._3;
-using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -23,7 +21,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
     // FriendlyName = Get Document By UNID 	
     // Description = Gets document by UNID 	
     // EndActivityLibraryOperationsInformation
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Document By UNID")]
     [CustomDescriptionAttribute("Gets document by UNID")]
     [ActivityTreePathAttribute("Flowster Solutions/Mail/IBM Notes")]
@@ -126,7 +124,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
                 request.Method = "GET";
                 request.ContentType = "application/xml";
                 request.Credentials = new NetworkCredential(connection.Username,
-                    Cryptography.Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
+                    Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
 
                 using (var response = request.GetResponse() as HttpWebResponse)
                 {

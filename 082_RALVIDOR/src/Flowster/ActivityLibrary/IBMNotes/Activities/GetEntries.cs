@@ -1,8 +1,5 @@
-using Flowster.Avscan.ActivityLibrary.Export;
 using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.IBMNotes.UIs._3;
-using RALVIDOR.Flowster.ActivityLibrary.LotusNotes.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -23,7 +20,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.IBMNotes.Activities
     // FriendlyName = Get Entries 	
     // Description = Gets All Entries From Database 	
     // EndActivityLibraryOperationsInformation
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Get Entries")]
     [CustomDescriptionAttribute("Gets All Entries From Database")]
     [ActivityTreePathAttribute("Flowster Solutions/Mail/IBM Notes")]
