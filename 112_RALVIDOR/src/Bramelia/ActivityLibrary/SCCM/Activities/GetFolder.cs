@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     using System;
@@ -16,7 +17,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
     [CustomDescription("Gets a list of folders by type")]
     [ActivityTreePath("Flowster Solutions/Deployment/SCCM")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
-    [System.ComponentModel.Designer(typeof(Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
+    [System.ComponentModel.Designer(typeof(Flowster.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
     [ShowInToolbox(true)]
     public sealed class GetFolder : RALVIDORActivityBase
     {

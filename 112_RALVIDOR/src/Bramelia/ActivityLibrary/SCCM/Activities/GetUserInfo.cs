@@ -181,7 +181,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
             try
             {
-                WqlConnectionManager connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                WqlConnectionManager connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                 List<KeyValuePair<string, string>> results = this.RunQuery(context, connection);
 
@@ -198,7 +198,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                 // The connection argument is read again so CloseConnection gets both the original
                 // value and the manager built from it.
-                Utils.CloseConnection(this.connection.Get(context), connection);
+                Classes.Utils.CloseConnection(this.connection.Get(context), connection);
             }
             catch (Exception e)
             {

@@ -15,7 +15,7 @@ using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
-    [DisplayName("Modify Collection Add Direct Member"), CustomDescription("Modifies the specified collection by adding a new member"), ActivityTreePath("Flowster Solutions/Deployment/SCCM"), ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png"), Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner)), ShowInToolbox(true)]
+    [DisplayName("Modify Collection Add Direct Member"), CustomDescription("Modifies the specified collection by adding a new member"), ActivityTreePath("Flowster Solutions/Deployment/SCCM"), ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png"), Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers.InfoDesigner)), ShowInToolbox(true)]
     public sealed class ModifyCollectionAddDIrectMember : RALVIDORActivityBase
     {
         /// <summary>
@@ -255,7 +255,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager connectionManager = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager connectionManager = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     int collectionCount = CountCollections(connectionManager);
                     bool addMemberSuccessful = AddNewMember(context, connectionManager);
 
@@ -277,7 +277,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     #region Cleanup
                     // Reached only when nothing above threw.
-                    Utils.CloseConnection(connection.Get(context), connectionManager);
+                    Classes.Utils.CloseConnection(connection.Get(context), connectionManager);
                     #endregion
                 }
                 catch (Exception ex)

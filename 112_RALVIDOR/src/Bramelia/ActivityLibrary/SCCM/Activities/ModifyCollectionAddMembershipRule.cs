@@ -15,7 +15,7 @@ using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
-    [DisplayName("Modify Collection Add Membership"), CustomDescription("Modifies the specified collection by adding a membership rule"), ActivityTreePath("Flowster Solutions/Deployment/SCCM"), ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png"), Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner)), ShowInToolbox(true)]
+    [DisplayName("Modify Collection Add Membership"), CustomDescription("Modifies the specified collection by adding a membership rule"), ActivityTreePath("Flowster Solutions/Deployment/SCCM"), ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_edit_16x16.png"), Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers.InfoDesigner)), ShowInToolbox(true)]
     public sealed class ModifyCollectionAddMembershipRule : RALVIDORActivityBase
     {
         private Dictionary<string, string> _resourceTypes = new Dictionary<string, string>();
@@ -93,7 +93,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
         [DisplayName("Rule Query")]
         [DefaultValue("")]
         [ShowDropDown(true)]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.Sql)]
+        // 062's script types have no SQL/WQL entry: the query is edited as plain text.
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.Empty)]
         [Editor(typeof(InlineScriptEditor), typeof(DialogPropertyValueEditor))]
         public string QueryExpression { get; set; }
 
@@ -240,7 +241,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager connectionManager = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager connectionManager = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     int collectionCount = CountCollections(connectionManager);
                     bool addMemberSuccessful = AddNewMember(context, connectionManager);
 
@@ -262,7 +263,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     #region Cleanup
                     // Reached only when nothing above threw.
-                    Utils.CloseConnection(connection.Get(context), connectionManager);
+                    Classes.Utils.CloseConnection(connection.Get(context), connectionManager);
                     #endregion
                 }
                 catch (Exception ex)

@@ -220,11 +220,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
-                    WqlConnectionManager bal = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager bal = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // A null Computer Id becomes "", which is what selects the first branch in
                     // AddNewComputer. Any non-empty id selects the second.
@@ -232,10 +232,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     Output.Set(context, "true");
 
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         this.TrackData("Output", "Device added", context);
 
-                    Utils.CloseConnection(connection.Get(context), bal);
+                    Classes.Utils.CloseConnection(connection.Get(context), bal);
                 }
                 catch (Exception ex)
                 {
@@ -245,7 +245,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
                         errMessage += "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                     this.TrackData("", errMessage, context);
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errMessage);
                     }
@@ -533,11 +533,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
-                    WqlConnectionManager bal = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager bal = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 
                     // Passes empty SMBIOSGUID and MAC values. A null Device Id becomes "".
@@ -545,13 +545,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     Output.Set(context, "true");
 
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString()) {
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString()) {
                        
                         // Only runs this extra query when output tracking is on.
                         string collName = CollectionName(bal, context);
                         this.TrackData("Output", "Device added to " + collName + " collection (" + CollectionId.Get(context) + ")", context);
                      }
-                    Utils.CloseConnection(connection.Get(context), bal);
+                    Classes.Utils.CloseConnection(connection.Get(context), bal);
                 }
                 catch (Exception ex)
                 {
@@ -559,7 +559,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
                         errMessage += "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                     this.TrackData("", errMessage, context);
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errMessage);
                     }

@@ -190,7 +190,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    var conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    var conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // Names are split on commas and empty entries are dropped, so "a,,b" gives two
                     // names. Spaces are kept, so "a, b" gives " b". A null list throws and goes
@@ -205,7 +205,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         this.TrackData("Output", "User(s) added", context);
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(connection.Get(context), conn);
 
                 }
                 catch (Exception ex)

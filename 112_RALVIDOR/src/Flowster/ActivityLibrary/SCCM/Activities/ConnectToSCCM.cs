@@ -1,16 +1,14 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using Microsoft.ConfigurationManagement.ManagementProvider;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Activities;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.Classes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
@@ -95,11 +93,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     string decrpassword = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        decrpassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        decrpassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        decrpassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        decrpassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     if ((string.IsNullOrWhiteSpace(Persistable) || Persistable == TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString()))

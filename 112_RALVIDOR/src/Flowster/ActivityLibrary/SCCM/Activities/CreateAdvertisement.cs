@@ -262,7 +262,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager SCCMConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager SCCMConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     // setting parameters
                     string existingPackageId = ExistingPackageID.Get(context);
                     string name_package= PackageName.Get(context);
@@ -320,7 +320,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         TrackData("Output", "Advertisement created", context);
                         TrackData("Output", "The new advertisement id is:" + OutputAdvId.Get(context), context);
                     }
-                    Utils.CloseConnection(connection.Get(context), SCCMConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), SCCMConnection);
                 }
                 catch (Exception ex)
                 {

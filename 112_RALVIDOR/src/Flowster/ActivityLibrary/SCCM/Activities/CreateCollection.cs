@@ -235,7 +235,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager SCCMConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager SCCMConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     bool output = CreateNewCollection(SCCMConnection, context);
                     // Counted even when creation returned false, so a failed create still reports
                     // the current total.
@@ -254,7 +254,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                             TrackData("Output", "Collection failed to be created", context);
                         }
                     }
-                    Utils.CloseConnection(connection.Get(context), SCCMConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), SCCMConnection);
                 }
                 catch (Exception ex)
                 {

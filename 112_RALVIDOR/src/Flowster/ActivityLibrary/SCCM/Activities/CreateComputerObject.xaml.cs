@@ -1,10 +1,9 @@
-using RALVIDOR.Flowster.ActivityLibrary.SCCM.Attributes;
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.ConfigurationManagement.ManagementProvider;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
-using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine.AdminUIWrapper;
 using System;
 using System.Activities;
 using System.Collections.Generic;

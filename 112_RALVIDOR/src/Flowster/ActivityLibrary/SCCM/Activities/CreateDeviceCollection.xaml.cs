@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Activities;
 using Microsoft.ConfigurationManagement.ManagementProvider;
-using Microsoft.ConfigurationManagement.AdminConsole;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
-using Microsoft.ConfigurationManagement.ManagementProvider.Implementation;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -258,7 +256,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager wqlc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager wqlc = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     bool retVal = CreateNewCollection(wqlc, context);
 
@@ -282,7 +280,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), wqlc);
+                    Classes.Utils.CloseConnection(connection.Get(context), wqlc);
                 }
                 catch (Exception ex)
                 {

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Activities;
 using Microsoft.ConfigurationManagement.ManagementProvider;
-using Microsoft.ConfigurationManagement.AdminConsole;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
-using Microsoft.ConfigurationManagement.ManagementProvider.Implementation;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Editors;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using System.ComponentModel;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Util;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Statements;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Designers;
@@ -224,7 +220,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager wqlc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager wqlc = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // A null name or type becomes "". An empty type fails the map lookup.
                     string folderName = FolderName.Get(context) ?? "";
@@ -255,7 +251,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), wqlc);
+                    Classes.Utils.CloseConnection(connection.Get(context), wqlc);
                 }
                 catch (Exception ex)
                 {

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     using System;
@@ -7,7 +8,6 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
     using System.ComponentModel.Design;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.Extensions;
     using System.Windows.Controls;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using System.Activities.Presentation.PropertyEditing;

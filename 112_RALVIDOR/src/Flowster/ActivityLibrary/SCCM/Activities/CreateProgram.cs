@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     using System;
@@ -8,7 +9,6 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
     using System.Collections.Generic;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.Extensions;
     using System.Windows.Controls;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using System.Activities.Presentation.PropertyEditing;

@@ -231,7 +231,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
                     WqlConnectionManager connectionManager =
-                        Utils.PersistanceConnectionCheck(connection.Get(context));
+                        Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     bool result = RunQuery(context, connectionManager);
                     // Counted after the delete, so the number is what remains. For example, 12
                     // before a successful delete gives 11.
@@ -256,7 +256,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     #endregion TRACKING PARTICIPANT
 
-                    Utils.CloseConnection(connection.Get(context), connectionManager);
+                    Classes.Utils.CloseConnection(connection.Get(context), connectionManager);
                 }
                 catch (Exception ex)
                 {

@@ -240,7 +240,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
                     WqlConnectionManager connectionManager =
-                        Utils.PersistanceConnectionCheck(connection.Get(context));
+                        Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     bool result = RunQuery(context, connectionManager);
                     int count = CollectionsCount(connectionManager);
                     Output.Set(context, result);
@@ -263,7 +263,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     #endregion TRACKING PARTICIPANT
 
-                    Utils.CloseConnection(connection.Get(context), connectionManager);
+                    Classes.Utils.CloseConnection(connection.Get(context), connectionManager);
                 }
                 catch (Exception ex)
                 {

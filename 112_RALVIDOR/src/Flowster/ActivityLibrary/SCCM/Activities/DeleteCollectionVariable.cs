@@ -208,7 +208,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
                     WqlConnectionManager connectionManager =
-                        Utils.PersistanceConnectionCheck(connection.Get(context));
+                        Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     bool result = RunQuery(context, connectionManager);
                     Output.Set(context, result);
 
@@ -228,7 +228,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     #endregion TRACKING PARTICIPANT
 
-                    Utils.CloseConnection(connection.Get(context), connectionManager);
+                    Classes.Utils.CloseConnection(connection.Get(context), connectionManager);
                 }
                 catch (Exception ex)
                 {

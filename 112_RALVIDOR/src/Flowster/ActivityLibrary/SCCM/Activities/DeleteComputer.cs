@@ -6,6 +6,8 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     /// <summary>

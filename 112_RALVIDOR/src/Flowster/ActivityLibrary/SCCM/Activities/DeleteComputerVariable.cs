@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System;
 using System.Activities;
@@ -8,6 +9,8 @@ using System.Linq;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using Microsoft.ConfigurationManagement.ManagementProvider;
 using System.Collections.Generic;
+
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {

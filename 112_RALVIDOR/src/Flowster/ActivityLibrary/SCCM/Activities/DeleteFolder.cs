@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System;
 using System.Activities;
@@ -6,6 +7,8 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using Microsoft.ConfigurationManagement.ManagementProvider;
+
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {

@@ -13,11 +13,9 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.Win32;
 using System.Security;
 using System.Management;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Persistance;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using Microsoft.ConfigurationManagement.ManagementProvider;
-using Microsoft.ConfigurationManagement;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Editors;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 

@@ -5,10 +5,9 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.ComponentModel;
 using System.Management;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
-using Cryptography;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Activities;
 using System.Management.Instrumentation;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities

@@ -4,7 +4,7 @@ using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -142,7 +142,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 				try
 				{
 
-					WqlConnectionManager ccmConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+					WqlConnectionManager ccmConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 					Collection<KeyValuePair<string, string>> outputs = RunQuery(context, ccmConnection);
 					Output.Set(context, outputs);
 					OutputCount.Set(context, outputs.Count);
@@ -157,7 +157,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 					}
 					// Reached only after the outputs are set and tracked. A failure earlier in the
 					// try block skips this close.
-					Utils.CloseConnection(connection.Get(context), ccmConnection);
+					Classes.Utils.CloseConnection(connection.Get(context), ccmConnection);
 				}
 				catch (Exception e)
 				{

@@ -1,7 +1,7 @@
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -162,7 +162,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager vConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager vConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     Collection<KeyValuePair<string, string>> vPackagesList = RunQuery(context, vConnection, PackageId.Get(context));
 
                     //Set output params
@@ -178,7 +178,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         // tracked list.
                         TrackData("Output", "Output Boot Packages Count:" + vPackagesList.Count, context);
                     }
-                    Utils.CloseConnection(connection.Get(context), vConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), vConnection);
                 }
                 catch (Exception ex)
                 {

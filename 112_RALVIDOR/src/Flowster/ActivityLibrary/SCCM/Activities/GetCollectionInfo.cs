@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.ComponentModel;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
@@ -185,7 +185,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    var conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    var conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     var res = RunQuery(context, conn);
 
@@ -209,7 +209,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     }
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception e)
                 {

@@ -8,7 +8,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using System.Linq;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 
 
@@ -540,7 +540,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 {
                     // Execute and CloseConnection both use the connection object returned here,
                     // not the raw argument.
-                    var loopConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    var loopConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     var result = RunQuery(context, loopConnection);
                     // Output is set before tracking. Even if tracking throws afterwards, the
@@ -564,7 +564,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     }
                     // This is reached only when the query and tracking have completed without an
                     // exception.
-                    Utils.CloseConnection(connection.Get(context), loopConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), loopConnection);
                 }
                 catch (Exception e)
                 {

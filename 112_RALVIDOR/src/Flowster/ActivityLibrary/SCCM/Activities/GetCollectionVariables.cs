@@ -8,7 +8,6 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ClassesDesigners;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.ConfigurationManagement.ManagementProvider;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
@@ -23,7 +22,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
     [CustomDescriptionAttribute("Gets a list of collection variables")]
     [ActivityTreePathAttribute("Flowster Solutions/Deployment/SCCM")]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.report_16x16.png")]
-    [Designer(typeof(ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
+    [Designer(typeof(ActivityLibrary.CISCOUCS.Designers.InfoDesigner))]
     [ShowInToolbox(true)]
     public sealed class GetCollectionVariables : RALVIDORActivityBase
     {
@@ -168,7 +167,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager _connection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager _connection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     Collection<KeyValuePair<string, string>> _result = RunQuery(context, _connection, CollectionId.Get(context), CollectionName.Get(context));
 
@@ -186,7 +185,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), _connection);
+                    Classes.Utils.CloseConnection(connection.Get(context), _connection);
                 }
                 catch (Exception ex)
                 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -173,7 +173,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                 }
 
-                Utils.CloseConnection(connection.Get(context), conn);
+                Classes.Utils.CloseConnection(connection.Get(context), conn);
 
 
 

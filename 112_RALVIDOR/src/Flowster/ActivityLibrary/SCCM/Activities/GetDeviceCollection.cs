@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -387,7 +387,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 			{
 				try
 				{
-					WqlConnectionManager connectionResult = Utils.PersistanceConnectionCheck(connection.Get(context));
+					WqlConnectionManager connectionResult = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 					Collection<KeyValuePair<string, Collection<KeyValuePair<string, string>>>> OutcollectionDetails = RunQuery(context, connectionResult);
 
@@ -415,7 +415,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 					}
 
 					// Run the cleanup
-					Utils.CloseConnection(connection.Get(context), connectionResult);
+					Classes.Utils.CloseConnection(connection.Get(context), connectionResult);
 				}
 				catch (Exception ex)
 				{

@@ -1,10 +1,10 @@
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Activities;
 using System.ComponentModel;
-using AdminUI.WqlQueryEngine;
 using Microsoft.ConfigurationManagement.ManagementProvider;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using System.Activities.Presentation;
@@ -18,12 +18,11 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Drawing.Design;
 using System.Windows.Input;
-using System.Windows.Controls.DataVisualization.Charting;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Xaml;
 using System.Management;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {

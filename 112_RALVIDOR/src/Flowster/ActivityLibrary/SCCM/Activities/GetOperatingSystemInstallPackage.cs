@@ -8,7 +8,7 @@ using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Microsoft.ConfigurationManagement.ManagementProvider;
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -126,7 +126,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
 
-                    WqlConnectionManager connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    WqlConnectionManager connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                     Collection<KeyValuePair<string, string>> resultList = RunQuery(context, connection, ResourceId.Get(context), ResourceName.Get(context));
 
 
@@ -145,7 +145,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     }
 
                     //Close the connection per user context
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

@@ -3,7 +3,7 @@ using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using System.ComponentModel;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -116,7 +116,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
 
-                    WqlConnectionManager connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    WqlConnectionManager connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                     List<string> resultList = RunQuery(context, connection);
 
                     Output.Set(context, resultList);
@@ -131,7 +131,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     }
 
                     //Close the connection per user context
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

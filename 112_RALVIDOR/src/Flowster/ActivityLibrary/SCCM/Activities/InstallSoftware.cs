@@ -149,7 +149,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 }
 
                 // Reached only when creation and tracking did not throw.
-                Utils.CloseConnection(connection.Get(context), conn);
+                Classes.Utils.CloseConnection(connection.Get(context), conn);
             }
             catch (Exception ex)
             {

@@ -2,7 +2,7 @@ using System;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                 }
 
-                Utils.CloseConnection(connection.Get(context), conn);
+                Classes.Utils.CloseConnection(connection.Get(context), conn);
 
 
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using System.Collections.Generic;
@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                 }
 
-                Utils.CloseConnection(connection.Get(context), conn);
+                Classes.Utils.CloseConnection(connection.Get(context), conn);
 
 
 

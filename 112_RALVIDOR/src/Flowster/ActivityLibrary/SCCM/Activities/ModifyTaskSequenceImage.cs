@@ -10,7 +10,7 @@ using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Xml;
 
@@ -278,7 +278,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager connMgr = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager connMgr = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // The count is taken before the modification, so a failure there stops the
                     // change too.
@@ -302,7 +302,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         }
 
                     }
-                    Utils.CloseConnection(connection.Get(context), connMgr);
+                    Classes.Utils.CloseConnection(connection.Get(context), connMgr);
                 }
                 catch (Exception ex)
                 {

@@ -11,7 +11,7 @@ using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Windows.Interop;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
@@ -196,7 +196,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    WqlConnectionManager connMgr = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager connMgr = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // Counted before the change. An error here stops the modification.
                     int count = CountPackages(connMgr);
@@ -219,7 +219,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         }
 
                     }
-                    Utils.CloseConnection(connection.Get(context), connMgr);
+                    Classes.Utils.CloseConnection(connection.Get(context), connMgr);
                 }
                 catch (Exception ex)
                 {

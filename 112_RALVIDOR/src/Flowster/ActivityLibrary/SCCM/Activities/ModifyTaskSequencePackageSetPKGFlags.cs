@@ -7,7 +7,7 @@ using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes; 
 
@@ -289,7 +289,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
             try
             {
-                WqlConnectionManager mgr = Utils.PersistanceConnectionCheck(connection.Get(context));
+                WqlConnectionManager mgr = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 // Counted before the modification. If ModifyTaskSeq throws, neither output is set.
                 int count = CountPackages(mgr);
                 bool ret = ModifyTaskSeq(mgr, context);
@@ -310,7 +310,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 }
 
                 // Reached only when every earlier step succeeded.
-                Utils.CloseConnection(connection.Get(context), mgr);
+                Classes.Utils.CloseConnection(connection.Get(context), mgr);
             }
             catch (Exception e)
             {

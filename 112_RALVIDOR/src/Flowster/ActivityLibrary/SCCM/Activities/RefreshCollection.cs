@@ -7,7 +7,7 @@ using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes; 
 
@@ -148,7 +148,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
             try
             {
-                WqlConnectionManager mgr = Utils.PersistanceConnectionCheck(connection.Get(context));
+                WqlConnectionManager mgr = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 // Output starts at -1, so a run that fails after this point leaves -1 instead of a
                 // count.
                 Output.Set(context, -1);
@@ -170,7 +170,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     }                    
                 }
 
-                Utils.CloseConnection(connection.Get(context), mgr);
+                Classes.Utils.CloseConnection(connection.Get(context), mgr);
             }
             catch (Exception e)
             {

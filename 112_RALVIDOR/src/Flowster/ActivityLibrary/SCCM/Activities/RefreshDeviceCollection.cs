@@ -7,7 +7,7 @@ using Microsoft.ConfigurationManagement.ManagementProvider.WqlQueryEngine;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes; 
 
@@ -119,7 +119,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
             try
             {
-                WqlConnectionManager mgr = Utils.PersistanceConnectionCheck(connection.Get(context));
+                WqlConnectionManager mgr = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 int ret = RequestRefreshCollection(mgr,context);
 
                 if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
@@ -136,7 +136,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     }                    
                 }
 
-                Utils.CloseConnection(connection.Get(context), mgr);
+                Classes.Utils.CloseConnection(connection.Get(context), mgr);
             }
             catch (Exception e)
             {

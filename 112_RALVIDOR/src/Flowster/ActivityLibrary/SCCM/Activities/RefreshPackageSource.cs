@@ -12,7 +12,7 @@ using Microsoft.ConfigurationManagement.ManagementProvider;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 
 
@@ -182,7 +182,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
 
                     //get connection from provided input from another Connect SCCM activity
-                    WqlConnectionManager wqlConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager wqlConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // request the package source refresh
                     int results =  RequestRefreshPackageSource(wqlConnection,PackageId.Get(context),PackageName.Get(context));
@@ -217,7 +217,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
                     }
 
-                    Utils.CloseConnection(connection.Get(context), wqlConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), wqlConnection);
 
 
                 }

@@ -14,7 +14,7 @@ using Microsoft.ConfigurationManagement.ManagementProvider;
 using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
@@ -299,7 +299,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
                     //get connection from provided input from another Connect SCCM activity
-                    WqlConnectionManager connectionBase = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager connectionBase = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     string method = SelectedMethod.Get(context);
                     string packageID = PackageId.Get(context);

@@ -115,7 +115,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
                     //get connection from provided input from another Connect SCCM activity
-                    WqlConnectionManager wqlConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager wqlConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 
                     // Convert.ToInt32 turns a null id into 0. Non-numeric or out-of-range text
@@ -133,7 +133,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
 
                     // Reached only when every earlier step succeeded.
-                    Utils.CloseConnection(connection.Get(context), wqlConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), wqlConnection);
 
 
                 }

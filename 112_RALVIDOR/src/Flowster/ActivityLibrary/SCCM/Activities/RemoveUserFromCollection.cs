@@ -103,7 +103,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
                     //Check the type of connection
-                    WqlConnectionManager wqlConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager wqlConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     string wql = "select ResourceId from SMS_R_User where UniqueUsername = '" + EscapeWql(username.Get(context)) + "'";
 
                     // Stays -1 if the query is rejected or returns no row, and that value is still
@@ -131,7 +131,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                     }
 
                     // Reached only when every step above succeeded.
-                    Utils.CloseConnection(this.connection.Get(context), wqlConnection);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), wqlConnection);
                 }
                 catch (Exception error)
                 {

@@ -121,7 +121,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
                     //Check the type of connection
-                    WqlConnectionManager wqlConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager wqlConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     DeleteSccmCollectionRule(context, wqlConnection, UserName.Get(context));
 
@@ -133,7 +133,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         TrackData("Output", "User has been deleted", context);
                     }
 
-                    Utils.CloseConnection(this.connection.Get(context), wqlConnection);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), wqlConnection);
                 }
                 catch (Exception error)
                 {

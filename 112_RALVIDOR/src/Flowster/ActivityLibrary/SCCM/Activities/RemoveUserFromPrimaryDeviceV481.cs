@@ -160,7 +160,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
                     //Check the type of connection
-                    WqlConnectionManager wqlConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    WqlConnectionManager wqlConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     DeleteSccmCollectionRule(context, wqlConnection, UserName.Get(context), ComputerId.Get(context), MachineName.Get(context));
 
@@ -172,7 +172,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         TrackData("Output", "User has been deleted", context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), wqlConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), wqlConnection);
                 }
                 catch (Exception error)
                 {

@@ -17,7 +17,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 
     [CustomDescription("SCCM disconnect from System Center Configuration Manager")]
     [ActivityTreePath("Flowster Solutions/Deployment/SCCM")]
-    [Designer(typeof(Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.DisconnectDesigner))]
+    [Designer(typeof(Flowster.ActivityLibrary.CISCOUCS.Designers.DisconnectDesigner))]
 
     [ShowInToolbox(true)]
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.ActivityLibrary.SCCM.Classes;
 namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
 {
     #region Using Directives

@@ -152,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
             {
                 try
                 {
-                    var connTemp = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    var connTemp = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     var serverDetails = GetDataResLocationID((WqlConnectionManager)connTemp);
                     // Convert.ToInt32 turns a null string into 0 but throws on an empty or
                     // non-numeric string.
@@ -191,7 +191,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                         }
 
                     }
-                    Utils.CloseConnection(connection.Get(context), (WqlConnectionManager)connTemp);
+                    Classes.Utils.CloseConnection(connection.Get(context), (WqlConnectionManager)connTemp);
                 }
 
                 catch (Exception ex)

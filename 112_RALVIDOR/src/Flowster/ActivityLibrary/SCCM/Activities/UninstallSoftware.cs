@@ -102,14 +102,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
 
-                    var conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    var conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     DeleteDriverPackage(conn, PackageId.Get(context));
 
                     // This is the same fixed text used by the software update activity.
                     if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         this.TrackData("Output", "Software uninstalled", context);
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(connection.Get(context), conn);
 
                 }
                 catch (Exception ex)

@@ -106,14 +106,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.SCCM.Activities
                 try
                 {
 
-                    var conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    var conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     DeleteSoftwareUpdates(conn, PackageId.Get(context));
 
                     // The tracked text is fixed and does not include the package id.
                     if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         this.TrackData("Output", "Software uninstalled", context);
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(connection.Get(context), conn);
 
                 }
                 catch (Exception ex)
