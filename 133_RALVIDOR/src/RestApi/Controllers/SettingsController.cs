@@ -7,22 +7,17 @@ using RALVIDOR.Flowster.EmailManagementService;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Contracts;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Dto;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.SettingService.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Password;
 using RALVIDOR.Flowster.AuthenticationService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Middlewares;
 using System.Security.Cryptography;
 using System.Security.Claims;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Security;
 using RALVIDOR.Flowster.LicenseManagementService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Security.Authorization;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
@@ -36,10 +31,8 @@ using RALVIDOR.Flowster.RestApi;
 using RALVIDOR.Helpers;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.EntityFrameworkCore;
-using NETCore.Encrypt.Extensions.Internal;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.RestApi.Infrastructure.DTO;
 using static Microsoft.AspNetCore.Http.StatusCodes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Redirect;
 
@@ -397,8 +390,8 @@ namespace RestApi.Controllers
             try
             {
                 var RSA = new System.Security.Cryptography.RSACryptoServiceProvider();
-                var publicKey = RSA.ToXmlString1(false);
-                var privateKey = RSA.ToXmlString1(true);
+                var publicKey = RSA.ToXmlString(false);
+                var privateKey = RSA.ToXmlString(true);
                 var settingPb = await _flowsterMaster.AppSetting.FirstOrDefaultAsync(x => x.Name == "KeyPb");
                 if (settingPb != null)
                     settingPb.Value = Encrypt.WithAES(publicKey, Globals.GetString(Globals.lsb));

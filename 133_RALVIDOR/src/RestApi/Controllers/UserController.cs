@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Automations;
 using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi;
@@ -20,7 +19,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Graph;
 using Newtonsoft.Json;
-using RALVIDOR.Flowster.DAL.DtoLibrary.JobsAndSchedules;
 
 
 namespace RestApi.Controllers

@@ -60,16 +60,23 @@ namespace RALVIDOR.Flowster.RestApi
                 .AddJsonFile("appsettings.json", optional: true, reloadOnChange: true)
                 .Build();
 
-            return WebHost.CreateDefaultBuilder(args)
+            var builder = WebHost.CreateDefaultBuilder(args)
                 .UseContentRoot(curDir)
                 .UseConfiguration(config)
-                .UseStartup<Startup>()
-                .UseHttpSys(options =>
+                .UseStartup<Startup>();
+
+            // HTTP.sys is Windows-only: elsewhere Kestrel serves the same Kestrel:EndPoints:Http:Url.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                builder = builder.UseHttpSys(options =>
                 {
                     // Configure the Url and ports to bind to here ...  Add URLS in appsettings.json file only by adding the URL to Kestrel:EndPoints:Http:Url
                     options.UrlPrefixes.Add(config.GetSection("Kestrel").GetSection("EndPoints").GetSection("Http").GetSection("Url").Value);
                     options.MaxRequestBodySize = null;
-                })
+                });
+            }
+
+            return builder
                 .ConfigureLogging((context, logging) =>
                 {
                     // Requires `using Microsoft.Extensions.Logging;`

@@ -9,9 +9,7 @@ using System.Text;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Authorization;
-using RALVIDOR.Flowster.AuthenticationService.Infrastructure.Models;
 using RALVIDOR.Flowster.AuthenticationService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Custom;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
@@ -82,7 +80,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         /// <returns>Returns list of event types</returns>
         [HttpGet]
         [Route("GetAllEventingTypes")]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         [AllowAnonymous]
         public Task<List<EventListenerType>> GetAllEventingTypes()
         {
@@ -104,7 +102,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpGet]
         [Route("GetAuthentications/{ignoreTranslations}")]
         [ProducesResponseType(typeof(List<EventAuthentication>), 200)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetAuthentications(bool ignoreTranslations = false)
         {
             try
@@ -124,7 +122,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         /// <returns>Returns list of usernames </returns>
         [HttpGet]
         [Route("GetUsernames")]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetUsernames()
         {
             try
@@ -147,7 +145,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("AddEvent")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> AddEvent([FromBody] EventVM eventVM)
         {
@@ -172,7 +170,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 404)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> EditEvent([FromBody] EventVM eventVM)
         {
@@ -202,7 +200,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost]
         [Route("GetAllEvents/{ignoreTranslations}")]
         [ProducesResponseType(typeof(List<EventingDto>), 200)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetAllEvents(bool ignoreTranslations = false)
         {
             try
@@ -226,7 +224,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("DeactivateEventing")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> DeactivateEventing([FromBody]KeyValuePair<int, bool> eventingData)
         {
@@ -1356,7 +1354,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("DeleteEvent/{eventId}")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> DeleteEvent(int eventId)
         {
             try
@@ -1396,7 +1394,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("EventExecutionUsageInfoById")]
         [Authorize]
         [ProducesResponseType(typeof(DashboardWfExecutionUsageVM), 200)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> EventExecutionUsageInfoById([FromBody] DashboardWfExecutionUsageInfoDto model)
         {
             try
@@ -1418,7 +1416,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost]
         [Route("GetLogsFromEvent/{eventId}")]
         [ProducesResponseType(typeof(List<EventingDto>), 200)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetLogsFromEvent(int eventId)
         {
             try
@@ -1442,7 +1440,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("SaveServiceToken")]
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         [ApiExplorerSettings(IgnoreApi = true)]
         public async Task<IActionResult> SaveServiceToken([FromBody] string serviceToken)
         {
@@ -1462,7 +1460,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         /// </summary>
         [HttpGet]
         [Route("GetExistingServiceToken")]
-        [DefaultFlowsterHeaders(genFlags: false, userFlags: false, passFlags: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         [ProducesResponseType(typeof(string), 200)]
         [ApiExplorerSettings(IgnoreApi = true)]
         [Authorize]

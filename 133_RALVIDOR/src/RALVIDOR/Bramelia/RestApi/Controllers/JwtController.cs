@@ -222,7 +222,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers{
 
         [HttpPost]
         [Route("GenerateEventToken/{webhookID}")]
-        [DefaultFlowsterHeaders(requestToken: true, requestFormat: false, requestFile: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: false, excludeAccessTokenKey: false)]
         [Authorize]
         public async Task<string> GenerateEventToken(string webhookID)
         {
@@ -271,7 +271,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers{
 
         [HttpPost]
         [Route("GenerateEventServiceToken")]
-        [DefaultFlowsterHeaders(requestToken: true, requestFormat: false, requestFile: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: false, excludeAccessTokenKey: false)]
         [Authorize]
         public async Task<string> GenerateEventServiceToken()
         {

@@ -52,7 +52,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("GetReportingDashboardData")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<DashboardDataDto> GetReportingDashboardData()
         {
             try
@@ -68,7 +68,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPut, Route("WorkflowReportingSummaryFiltered")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<WorkflowReportingVM> WorkflowReportingSummaryFiltered([FromBody] WorkflowReportingSummaryFiltersVM options)
         {
             try
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPut, Route("PendingReportingSummaryFiltered")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<WorkflowPendingVM> PendingReportingSummaryFiltered([FromBody] WorkflowPendingFiltersVM options)
         {
             try
@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("GetTrackingDataById/{id}")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<string> GetTrackingDataById(int id)
         {
             try
@@ -116,7 +116,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetTrackingDataPaginatedById/{id}")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<PaginatedResponseVM> GetTrackingDataPaginatedByIdAsync(int id, [FromBody] TrackingDataPaginatedVM trackingData)
         {
             try
@@ -130,7 +130,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("GetReportingDataForHistory")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetReportingDataForHistory(string wfGuid, bool isApproval, int idWfTimestamp, bool skipTracking = false, bool skipHiddenCheck = false, bool skipVisibilityExpressionCheck = true)
         {
             try
@@ -166,7 +166,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("GetTrackingDataId")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetTrackingDataId(string wfGuid)
         {
             try
@@ -181,7 +181,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("SaveDataTableConfiguration")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> SaveDataTableConfiguration([FromBody] (int id, DataTableSection section, DataTableType type, string config) dataTableConfig)
         {
             try
@@ -196,7 +196,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("UpdateReportingParameter/{timestampId}")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> UpdateReportingParameter(int timestampId, [FromBody] ReportingParameter reportingParameter)
         {
             try
@@ -211,7 +211,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("UpdateReportingParameterDN/{timestampId}")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> UpdateReportingParameterDN(int timestampId, [FromBody] (int paramId, string displayName) data)
         {
             try
@@ -226,7 +226,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("GetReportingParametersByTimestamp/{timestampId}")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetReportingParametersByTimestamp(int timestampId)
         {
             try
@@ -241,7 +241,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("GetDataTableConfiguration/{groupChildId}/{section}/{type}")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDataTableConfiguration(int groupChildId, DataTableSection section, DataTableType type)
         {
             try
@@ -256,7 +256,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("TopStatisticsForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> TopStatisticsForUser(int userId)
         {
             try
@@ -271,7 +271,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetExecutedWfChart")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetExecutedWfChart([FromBody] Tuple<DateTime?, DateTime?> startEnd)
         {
             try
@@ -286,7 +286,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetExecutedWfChartForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetExecutedWfChartForUser([FromBody] Tuple<DateTime?, DateTime?, int> startEndUserId)
         {
             try
@@ -301,7 +301,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDashboardWfTopInfoForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDashboardWfTopInfoForUser([FromBody] DashboardWfTopInfoDto model)
         {
             try
@@ -317,7 +317,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDashboardWfExecutionUsageInfoForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDashboardWfExecutionUsageInfoForUser([FromBody] DashboardWfExecutionUsageInfoDto model)
         {
             try
@@ -333,7 +333,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDashboardWfCounterInfoForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDashboardWfCounterInfoForUser([FromBody] DashboardWfCounterInfoDto model)
         {
             try
@@ -349,7 +349,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDashboardWfStatusInfoForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDashboardWfStatusInfoForUser([FromBody] DashboardWfStatusInfoDto model)
         {
             try
@@ -365,7 +365,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDashboardWfApprovalRequestsInfoForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDashboardWfApprovalRequestsInfoForUser([FromBody] DashboardWfApprovalRequestsInfoDto model)
         {
             try
@@ -381,7 +381,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDashboardUsersCounterInfoForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDashboardUsersCounterInfoForUser([FromBody] DashboardUsersCounterInfoDto model)
         {
             try
@@ -397,7 +397,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDashboardWfExecutionsInfoForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDashboardWfExecutionsInfoForUser([FromBody] DashboardWfExecutionsInfoDto model)
         {
             try
@@ -413,7 +413,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDashboardWfExecutionsCategoriesInfoForUser")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDashboardWfExecutionsCategoriesInfoForUser([FromBody] DashboardWfExecutionsCategoriesInfoDto model)
         {
             try
@@ -429,7 +429,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("GetStoragePath")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<string> GetStoragePath()
         {
             try
@@ -444,7 +444,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpGet, Route("GetWorkflowTrackingDataApprovals/{wfGuid}/{userId}")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetWorkflowTrackingDataApprovals(string wfGuid, int userId)
         {
             try
@@ -458,7 +458,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
             }
         }
         [HttpPost, Route("GetLogs")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<List<Log>> GetLogs([FromBody] DateTime filterDate)
         {
             try
@@ -472,7 +472,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetLogsLL")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<Tuple<List<Log>,int>> GetLogsLL([FromBody] Tuple<DateTime,int,int> data)
         {
             var filterDate = data.Item1;
@@ -489,7 +489,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetComponentsStatusAndPing")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<List<Tuple<Components, int, bool>>> GetComponentsStatusAndPing()
         {
             try
@@ -503,7 +503,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetCertificateList")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public List<CertificateInfo> GetCertificateList([FromBody] Tuple<string, string, bool> data)
         {
             try
@@ -517,7 +517,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("BindCertificateToPort")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public string BindCertificateToPort([FromBody] Tuple<string, string, string, string> data)
         {
             try
@@ -531,7 +531,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("DeleteCertificateFromPort")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public string DeleteCertificateFromPort([FromBody] Tuple<string, string> data)
         {
             try
@@ -545,7 +545,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetNetshInfo")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public string GetNetshInfo([FromBody] Tuple<string, string, bool?> data)
         {
             try
@@ -559,7 +559,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("CreateGDPRReport")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<GDPRReport> CreateGDPRReport([FromBody] int idGroupChild)
         {
             var report = new GDPRReport();
@@ -633,7 +633,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("CreateGDPRReportSpecific")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<GDPRReport> CreateGDPRReportSpecific([FromBody] string domainUsername)
         {
             var report = new GDPRReport();
@@ -790,7 +790,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         
         [ApiExplorerSettings(IgnoreApi = true)] // hide this method from swagger
         [HttpPost, Route("ContainsApprovalActivity")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<bool> ContainsApprovalActivity([FromBody] string source)
         {
             try
@@ -804,7 +804,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPost, Route("GetDownloadLinks")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<List<string>> GetDownloadLinks([FromBody] string workflowGuid)
         {
             try
@@ -818,7 +818,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPut, Route("WorkflowReportingSummary")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<WorkflowReportingVM> WorkflowReportingSummary([FromBody] WorkflowReportingSummaryOptionsVM options)
         {
             try
@@ -850,7 +850,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         }
 
         [HttpPut, Route("GetAllWorkflowReportingSummary")]
-        [DefaultFlowsterHeaders(page: false, pageInside: false, noHeaders: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<List<WorkflowReportingDto>> GetAllWorkflowReportingSummary([FromBody] WorkflowReportingSummaryOptionsVM options)
         {
             var status = EnumHelper.GetWorkflowStatusEnum(options.Status);

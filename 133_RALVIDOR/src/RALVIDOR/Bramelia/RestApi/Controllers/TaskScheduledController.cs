@@ -39,7 +39,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowStartParametersDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowStartParametersDto>), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetTimestampsScheduled(int idGroupChild)
         {
             try
@@ -66,7 +66,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("GetTimestampsScheduledOnce/{idGroupChild}")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowStartParametersDto>), 200)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetTimestampsScheduledOnce(int idGroupChild)
         {
             try
@@ -88,7 +88,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("GetRepetitiveTimestampsScheduled")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowScheduleDto>), 200)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetRepetitiveTimestampsScheduled()
         {
             try
@@ -110,7 +110,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("GetRepetitiveTimestampsScheduledAll")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowScheduleDto>), 200)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetRepetitiveTimestampsScheduledAll()
         {
             try
@@ -133,7 +133,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(WorkflowScheduleDto), 200)]
         [ProducesResponseType(typeof(WorkflowScheduleDto), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetRepetitiveTimestampScheduled(int scheduleId, int schedulerType)
         {
             try
@@ -163,7 +163,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(WorkflowStartParametersDto), 200)]
         [ProducesResponseType(typeof(WorkflowStartParametersDto), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetTimestampScheduledOnce(int groupChild, int scheduleId)
         {
             try
@@ -190,7 +190,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("GetTimestampsScheduledAll/{filterTimestampId?}")]
         [Authorize]
         [ProducesResponseType(typeof(List<WorkflowStartParametersDto>), 200)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetTimestampsScheduledAll(int? filterTimestampId)
         {
             try
@@ -214,7 +214,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 200)]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetScheduleParameters(int scheduledWfId)
         {
             try
@@ -242,7 +242,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 200)]
         [ProducesResponseType(typeof(List<Tuple<string, string, string>>), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetVirtualScheduleParameters(int scheduledWfId)
         {
             try
@@ -268,7 +268,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Route("GetLastRepetitiveScheduled")]
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetLastRepetitiveScheduled()
         {
             try
@@ -292,7 +292,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetScheduledWFUser(int tId)
         {
             try
@@ -320,7 +320,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> SetScheduledWFUser([FromBody] ScheduledWFUserVM scheduleWFUserVM)
         {
             try
@@ -348,7 +348,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> UpdateScheduleOnce([FromBody] ScheduleOnceVM scheduleOnceVM)
         {
             try
@@ -376,7 +376,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> SetScheduledFallback([FromBody] ScheduledFallbackVM scheduleWFUserVM)
         {
             try
@@ -404,7 +404,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ScheduleMinutelyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -432,7 +432,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ScheduleHourlyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -460,7 +460,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ScheduleDailyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -488,7 +488,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ScheduleWeeklyUpdate([FromBody] ScheduleUpdateWeeklyVM scheduleUpdateWeeklyVM)
         {
             try
@@ -516,7 +516,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ScheduleMonthlyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -544,7 +544,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ScheduleYearlyUpdate([FromBody] ScheduleUpdateVM scheduleUpdateVM)
         {
             try
@@ -572,7 +572,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> EditScheduledWorkflowFromAdministrator([FromBody] AdministratorUpdateScheduleVM administratorUpdateSchedule)
         {
             try
@@ -600,7 +600,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> StopScheduled([FromBody] int id)
         {
             try
@@ -628,7 +628,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ScheduleWorkflow([FromBody] ScheduleWorkflowVM scheduleWorkflowVM)
         {
             try
@@ -656,7 +656,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> UpdateScheduleWorkflow([FromBody] ScheduleWorkflowVM scheduleWorkflowVM)
         {
             try
@@ -684,7 +684,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> AddScheduleParameters([FromBody] ScheduleParametersVM scheduleParametersVM)
         {
             try
@@ -713,7 +713,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> AssignTimestampToSchedule(int timestampId, int scheduleId)
         {
             try
@@ -741,7 +741,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> AddVirtualScheduleParameters([FromBody] ScheduleParametersVM scheduleParametersVM)
         {
             try
@@ -769,7 +769,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> UpdateScheduleParameters([FromBody] ScheduleParametersVM scheduleParametersVM)
         {
             try
@@ -796,7 +796,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(DateTime), 200)]
         [ProducesResponseType(typeof(DateTime), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetNextScheduleDateTime([FromBody] WorkflowScheduleDto schedule)
         {
             if (schedule == null)
@@ -817,7 +817,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<ScheduleLogDto>), 200)]
         [ProducesResponseType(typeof(List<ScheduleLogDto>), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetScheduleLogs(int scheduleId)
         {
             try
@@ -845,7 +845,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(List<ScheduleInfoVM>), 200)]
         [ProducesResponseType(typeof(List<ScheduleInfoVM>), 400)]
-        [DefaultFlowsterHeaders(isAdmin: false, needsGroup: false, needsUser: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetSchedulesInfoForTimestamp(int timestampId)
         {
             try

@@ -16,7 +16,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;
 using System.Web;
 using RALVIDOR.Flowster.SettingService.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Settings;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 
 

@@ -8,7 +8,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.UserManagementService.Models;
 using System;
 using System.Collections.Generic;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
@@ -34,7 +33,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("GetAllTimestampsForCateg"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetAllTimestampsForCateg([FromBody] CategoryUserVM catInfo)
         {
             try
@@ -64,7 +63,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("GetTimestampsForCategoryCore"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowTimestampDto>), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetTimestampsForCategoryCore([FromBody] CategoryUserVM catInfo)
         {
             try
@@ -97,7 +96,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("AddCheckout"), Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> AddCheckout([FromBody] WorkflowCheckoutVM checkoutDetails)
         {
             try
@@ -122,7 +121,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("CheckinWorkflow"), Authorize]
         [ProducesResponseType(typeof(int), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> CheckinWorkflow([FromBody] WorkflowCheckinVM checkinDetails)
         {
             try
@@ -149,7 +148,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpDelete, Route("RemoveCheckout/{id}"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> RemoveCheckout(int id)
         {
             try
@@ -175,7 +174,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Authorize]
         [ProducesResponseType(typeof(Infrastructure.Models.GlobalVariables.CVariableDto), 200)]
         [ProducesResponseType(typeof(Infrastructure.Models.GlobalVariables.CVariableDto), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetVariablesForFolder([FromBody] string folderName)
         {
             try
@@ -200,7 +199,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("AddWorkflowHistoryLog"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> AddWorkflowHistoryLog([FromBody] Infrastructure.ViewModels.WorkflowHistoryLogVM log)
         {
             try
@@ -222,7 +221,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpGet, Route("GetDurableInstances/{wfGuid}"), Authorize]
         [ProducesResponseType(typeof(SystemInstancesTable), 200)]
         [ProducesResponseType(typeof(SystemInstancesTable), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDurableInstances(string wfGuid)
         {
             if (wfGuid == null)
@@ -238,7 +237,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         /// <returns>A list of System Instances</returns>
         [HttpGet, Route("GetAllDurableInstances/{wfGuid}"), Authorize]
         [ProducesResponseType(typeof(SystemInstancesTable), 200)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetAllDurableInstances(string wfGuid)
         {
             var instances = await _wfManagementService.GetAllDurableInstances(wfGuid);
@@ -255,7 +254,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [Obsolete]
         [HttpPost, Route("GetDisplayNamesForCategName"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowDisplayNameDto>), 200)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDisplayNamesForCategName([FromBody] KeyValuePair<string, int> category)
         {
             var response = await _wfManagementService.GetDisplayNamesForCategName(category.Key, category.Value);
@@ -268,7 +267,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         /// <returns>Returns a list of WorkflowDisplayNames</returns>
         [HttpGet("GetDisplayNamesForCategory/{id}"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowDisplayNameDto>), 200)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetDisplayNamesForCategory(int id)
         {
             var response = await _wfManagementService.GetDisplayNamesForCategory(id);
@@ -281,7 +280,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         /// <returns>Returns a list of WorkflowCategories</returns>
         [HttpGet("GetSubCatsFirstLevel/{id}"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowCategoryDto>), 200)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetSubCatsFirstLevel(int id)
         {
             var response = await _wfManagementService.GetSubCatsFirstLevel(id);
@@ -299,7 +298,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("ResumeWorkflowInstance"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ResumeWorkflowInstance([FromBody] ResumeWorkflowVM workflowInstance)
         {
             if (workflowInstance == null)
@@ -319,7 +318,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("SubmitPendingWorkflow"), Authorize]
         [ProducesResponseType(typeof(Int32), 200)]
         [ProducesResponseType(typeof(int), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> SubmitPendingWorkflow([FromBody] WorkflowStartParametersDto wfStart)
         {
             if (wfStart == null)
@@ -340,7 +339,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [ProducesResponseType(typeof(Int32), 200)]
         [ProducesResponseType(typeof(int), 400)]
         [ApiExplorerSettings(IgnoreApi = true)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> DeletePendingWorkflow(int id)
         {
             if (id <= 0)
@@ -362,7 +361,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         /// <summary>Prepares the Activity Approval Process</summary>
         [HttpPost, Route("SendApprovalUserNotifications")]
         [ProducesResponseType(typeof(bool), 200)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> SendApprovalUserNotifications()
         {
             try
@@ -399,7 +398,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpGet("GetPendingWorkflowGuid/{pendingWorkflowId}"), Authorize]
         [ProducesResponseType(typeof(string), 200)]
         [ProducesResponseType(typeof(string), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetPendingWorkflowGuid(int pendingWorkflowId)
         {
             if (pendingWorkflowId < 0)
@@ -421,7 +420,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("GetTracking"), Authorize]
         [ProducesResponseType(typeof(List<KeyValuePair<string, DateTime>>), 200)]
         [ProducesResponseType(typeof(List<KeyValuePair<string, DateTime>>), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetTracking([FromBody] WorkflowTrackingVM details)
         {
             if (details == null)
@@ -441,7 +440,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpDelete, Route("ClearTracking/{guid}"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> ClearTracking(string guid)
         {
             if (guid == null)
@@ -464,7 +463,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("GetVersionsForDisplayName"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowVersionDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowVersionDto>), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetVersionsForDisplayName([FromBody] Tuple<string, string, int> details)
         {
             if (details == null)
@@ -484,7 +483,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpGet, Route("GetVersionsForDisplayNameId/{id}"), Authorize]
         [ProducesResponseType(typeof(List<WorkflowVersionDto>), 200)]
         [ProducesResponseType(typeof(List<WorkflowVersionDto>), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetVersionsForDisplayNameId(int id)
         {
 
@@ -502,7 +501,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         /// <returns>Returns a list of runtime bindings</returns>
         [HttpGet, Route("GetRuntimes"), Authorize]
         [ProducesResponseType(typeof(List<RuntimeBindingDto>), 200)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> GetRuntimes()
         {
             var res = await _wfManagementService.GetRuntimes();
@@ -516,7 +515,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("AddRuntime"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> AddRuntime([FromBody] RuntimeBindingDto runtime)
         {
             if (runtime == null)
@@ -534,7 +533,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         [HttpPost, Route("AddRuntimeGroup"), Authorize]
         [ProducesResponseType(typeof(bool), 200)]
         [ProducesResponseType(typeof(bool), 400)]
-        [DefaultFlowsterHeaders(authorization: false, contentType: false, culture: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<IActionResult> AddRuntimeGroup([FromBody] RuntimeGroupDto group)
         {
             if (group == null)

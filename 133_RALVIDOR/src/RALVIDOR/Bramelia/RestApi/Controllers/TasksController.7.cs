@@ -1,9 +1,6 @@
 using AutoMapper;
-using RALVIDOR.Flowster.ApprovalManagementService.Implementation;
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
-using RALVIDOR.Flowster.ApprovalRolesManagementService.Implementation;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
-using RALVIDOR.Flowster.ParametersManagementService.Implementation;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
@@ -20,7 +17,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using WorkflowDesignerService.Implementation;
 
 namespace RALVIDOR.Flowster.RestApi.Controllers
 {

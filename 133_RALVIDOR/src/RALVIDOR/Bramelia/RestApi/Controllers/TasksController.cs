@@ -18,7 +18,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> SetTestMode([FromBody] System.Tuple<int, string, bool> testMode)
     {
       try
@@ -43,7 +43,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleTestModes(int timestampId)
     {
       try
@@ -68,7 +68,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> GetTestMode(int timestampId)
     {
       try
@@ -93,7 +93,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> SaveWorkflowParameterDependencies([FromBody] ParameterDependencyVM dependency)
     {
       try
@@ -118,7 +118,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ChangeAutostartWorkflow(int displayId, int timestampId, bool isAutostart)
     {
       try
@@ -143,7 +143,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleExclusiveMode(int timestampId, bool isExclusive)
     {
       try
@@ -168,7 +168,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleIsPersistable(int timestampId, bool isPersistable)
     {
       try
@@ -193,7 +193,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleDefaultFalback(int timestampId, bool defaultFalback)
     {
       try
@@ -218,7 +218,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleIsFallback(int timestampId, bool isFallback)
     {
       try
@@ -243,7 +243,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleIsCommentVisible(int timestampId, bool isCommentVisible)
     {
       try
@@ -268,7 +268,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleViewAllUsers(int timestampId, bool isViewAllUsers)
     {
       try
@@ -293,7 +293,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleDefaultViewAllUsers(int timestampId, bool defaultViewAllUsers)
     {
       try
@@ -318,7 +318,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleViewSummary(int timestampId, bool value)
     {
       try
@@ -343,7 +343,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleIsScheduledDisabled(int timestampId, bool isScheduled, int type)
     {
       try
@@ -368,7 +368,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ToggleIsTestMode(int timestampId, bool isTestMode)
     {
       try
@@ -392,7 +392,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Route("ChangeTrackingData")]
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ChangeTrackingData([FromBody] WorkflowTrackingDataVM model)
     {
       try
@@ -410,7 +410,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Route("ChangeParameterVisibility")]
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> ChangeParameterVisibility([FromBody] WorkflowParameterVisibilityVM model)
     {
       try
@@ -429,7 +429,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowTimestampDto>), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowTimestampDto>), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> GetWorkflowTimestampsFiltered([FromBody] WorkflowTimestampFilterVM filter)
     {
       try
@@ -453,7 +453,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowTimestampDto>), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowTimestampDto>), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> GetActiveWorkflowTimestampsFiltered([FromBody] WorkflowTimestampFilterVM filter)
     {
       try
@@ -477,7 +477,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Route("RunAutoStartWorkflows")]
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> RunAutoStartWorkflows()
     {
       try
@@ -495,7 +495,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Route("GetProfilesForWorkflow")]
     [Authorize()]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowProfileDto>), (int)HttpStatusCode.OK)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> GetProfilesForWorkflow([FromBody] (string displayName, string categoryName, bool currentUserHaveUpDateAccess) filter)
     {
       try
@@ -515,7 +515,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(Infrastructure.Models.Workflow.WorkflowProfileDto), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(Infrastructure.Models.Workflow.WorkflowProfileDto), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> GetProfileById(int id, bool cleanProfile = false)
     {
       try
@@ -538,7 +538,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Route("GetLastProfileForWorkflow")]
     [Authorize()]
     [ProducesResponseType(typeof(Infrastructure.Models.Workflow.WorkflowProfileDto), (int)HttpStatusCode.OK)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> GetLastProfileForWorkflow([FromBody] System.Tuple<string,string> info)
     {
       try
@@ -558,7 +558,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Authorize()]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.OK)]
     [ProducesResponseType(typeof(bool), (int)HttpStatusCode.BadRequest)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> CreateTimestampsProfiles([FromBody] WorkflowProfileTimestampsVM profile)
     {
       try
@@ -582,7 +582,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
     [Route("GetProfiles")]
     [Authorize()]
     [ProducesResponseType(typeof(System.Collections.Generic.List<Infrastructure.Models.Workflow.WorkflowProfileDto>), (int)HttpStatusCode.OK)]
-    [DefaultFlowsterHeaders(returnBadRequest: false, hasPagination: false, requestVersion: false)]
+    [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
     public async Task<IActionResult> GetAllProfiles()
     {
       try

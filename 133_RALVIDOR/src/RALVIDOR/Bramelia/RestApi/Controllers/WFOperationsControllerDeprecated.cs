@@ -39,7 +39,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
         [HttpPost]
         [Route("StartTask")]
-        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: true, excludeAccessTokenKey: true)]
         public async Task<IActionResult> StartTask(int? ID = null, int? WorkflowID = null, string Comments = null, string schedule_time = null
             , string executionAgent = null, string linuxExecutionGroup = null, string wfDisplayName = null, string wfCategory = null
             , bool? fallback = null)
@@ -108,7 +108,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
         [HttpPost]
         [Route("GetParameters")]
-        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: true, excludeAccessTokenKey: true)]
         public async Task<IActionResult> GetParameters(int? ID = null, int? WorkflowID = null, string wfDisplayName = null, string wfCategory = null)
         {
             string userDomain = "";
@@ -147,7 +147,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
         [HttpPost]
         [Route("StopApproval")]
-        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: true, excludeAccessTokenKey: true)]
         public async Task<IActionResult> StopApproval(int ID)
         {
             try
@@ -164,7 +164,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
         [HttpPost]
         [Route("StopScheduled")]
-        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: true, excludeAccessTokenKey: true)]
         public async Task<IActionResult> StopScheduled(int ID)
         {
             var result = await _wfManagementService.StopScheduled(ID);
@@ -176,7 +176,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
         [HttpPost]
         [Route("StopRunning")]
-        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: true, excludeAccessTokenKey: true)]
         public async Task<IActionResult> StopRunning(string GUID)
         {
             var result = await _wfManagementService.StopRunning(GUID);
@@ -188,7 +188,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
         [HttpPost]
         [Route("EditWorkflowStatus")]
-        [DefaultFlowsterHeaders(filteringNumber: true, canSupportEvent: true, isPost: true)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: true, excludeAccessTokenKey: true)]
         public async Task<IActionResult> EditWorkflowStatus(bool status, int? timestampId = null, int? workflowId = null)
         {
             try

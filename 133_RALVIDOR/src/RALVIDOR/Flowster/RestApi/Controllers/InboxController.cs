@@ -1,7 +1,5 @@
 using RALVIDOR.Flowster.ApprovalManagementService.Interfaces;
 using RALVIDOR.Flowster.ApprovalRolesManagementService.Interfaces;
-using RALVIDOR.Flowster.DAL.DtoLibrary.ApprovalModels;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Models.ApprovalModels;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;

@@ -6,7 +6,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Version;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.SwaggerConfig;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
@@ -16,8 +15,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Classes;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using Policy = RALVIDOR.Flowster.RestApi.Infrastructure.Authorization.Configuration.Policy;
-using Role = RALVIDOR.Flowster.RestApi.Infrastructure.Authorization.Configuration.Role;
 
 namespace RALVIDOR.Flowster.RestApi.Controllers
 {

@@ -15,7 +15,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Portal;
 using RALVIDOR.Flowster.RestApi.CustomResponses;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.LoggingService.Interfaces;

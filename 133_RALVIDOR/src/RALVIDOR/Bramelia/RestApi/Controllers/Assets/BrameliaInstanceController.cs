@@ -12,7 +12,6 @@ using RALVIDOR.Flowster.ReportingManagementService.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Classes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;

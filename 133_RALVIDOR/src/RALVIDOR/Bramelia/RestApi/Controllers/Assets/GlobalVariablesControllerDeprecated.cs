@@ -3,7 +3,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.BackwardsCompatibility;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Security;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.AspNetCore.Authorization;

@@ -9,7 +9,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
-using RALVIDOR.Flowster.Utils;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
