@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.RestApi;
 namespace RestApi.Controllers
 {
     using RALVIDOR;
@@ -438,12 +439,12 @@ namespace RestApi.Controllers
                             IdDetails = emailToken.ApprovalId,
                             comment = String.Empty,
                             IdGroupChild = user,
-                            Vote = VoteTypeEnum.Approve
+                            Vote = VoteTypeEnum.yes
                         };
                         successfullyApproved = await _wfManagementService.InsertVote(userVoteDetails);
                         break;
                     case 1:
-                        successfullyApproved = await _wfManagementService.VoteUserForApprovalFromActivity(user, emailToken.ApprovalId, VoteTypeEnum.Approve, String.Empty, approval.Parameters);
+                        successfullyApproved = await _wfManagementService.VoteUserForApprovalFromActivity(user, emailToken.ApprovalId, VoteTypeEnum.yes, String.Empty, approval.Parameters);
                         break;
                 }
                 bool useToken = await _approvalManagementService.UseEmailTokenAsync(emailToken.Token);
@@ -522,12 +523,12 @@ namespace RestApi.Controllers
                             IdDetails = emailToken.ApprovalId,
                             comment = String.Empty,
                             IdGroupChild = user,
-                            Vote = VoteTypeEnum.Deny
+                            Vote = VoteTypeEnum.no
                         };
                         successfullyDenied = await _wfManagementService.InsertVote(userVoteDetails);
                         break;
                     case 1:
-                        successfullyDenied = await _wfManagementService.VoteUserForApprovalFromActivity(user, emailToken.ApprovalId, VoteTypeEnum.Deny, approval.Comment, null);
+                        successfullyDenied = await _wfManagementService.VoteUserForApprovalFromActivity(user, emailToken.ApprovalId, VoteTypeEnum.no, approval.Comment, null);
                         break;
                 }
                 bool useToken = await _approvalManagementService.UseEmailTokenAsync(emailToken.Token);
@@ -627,7 +628,7 @@ namespace RestApi.Controllers
                         var displayValue = parameterLogs.LastOrDefault(x => x.Name == item.Name);
                         if (displayValue != null)
                         {
-                            if (item.ControlTypeID == CustomControlTypeEnum.EncryptedText && !item.Config.Any(x => x.Name.Equals("IsHidden") && x.Value == "true"))
+                            if (item.ControlTypeID == CustomControlTypeEnum.PasswordBox && !item.Config.Any(x => x.Name.Equals("IsHidden") && x.Value == "true"))
                             {
                                 try
                                 {
@@ -670,7 +671,7 @@ namespace RestApi.Controllers
                         // Assing values from script
                         switch (param.DataSourceType)
                         {
-                            case DataSourceTypeEnum.PowerShell:
+                            case DataSourceTypeEnum.PS:
                                 var pss = _parametersCompatService.ExecutePSS(dataSource);
                                 executionList.Add(pss);
                                 param.Value = await pss;
@@ -681,7 +682,7 @@ namespace RestApi.Controllers
                                 executionList.Add(sql);
                                 param.Value = await sql;
                                 break;
-                            case DataSourceTypeEnum.LDAP:
+                            case DataSourceTypeEnum.AD:
                                 var dispValue = param.Config.Where(x => x.Name == "DisplayValueType").FirstOrDefault();
                                 var sentValue = param.Config.Where(x => x.Name == "SentValueType").FirstOrDefault();
                                 if (dispValue == null || sentValue == null)
@@ -704,7 +705,7 @@ namespace RestApi.Controllers
                                 executionList.Add(wmi);
                                 param.Value = await wmi;
                                 break;
-                            case DataSourceTypeEnum.VMWarePicker:
+                            case DataSourceTypeEnum.VM:
                                 var vmDTS = (WfParameterVMPickerDataSourceDto)param.DataSource.Where(source => ((WfParameterVMPickerDataSourceDto)source).ID_DataSourceType == 3).FirstOrDefault();
                                 var vmHV = (WfParameterVMPickerDataSourceDto)param.DataSource.Where(source => ((WfParameterVMPickerDataSourceDto)source).ID_DataSourceType == 5).FirstOrDefault();
                                 var vmXEN = (WfParameterVMPickerDataSourceDto)param.DataSource.Where(source => ((WfParameterVMPickerDataSourceDto)source).ID_DataSourceType == 6).FirstOrDefault();
@@ -792,7 +793,7 @@ namespace RestApi.Controllers
                                 }
 
                                 break;
-                            case DataSourceTypeEnum.VMWareHostPicker:
+                            case DataSourceTypeEnum.VMwareHostPicker:
                                 var vmwareHostDTS = (WfParameterVMwareHostPickerDataSourceDto)param.DataSource.Where(source => ((WfParameterVMwareHostPickerDataSourceDto)source).IdDataSourceType == 9).FirstOrDefault();
                                 if (vmwareHostDTS != null)
                                 {

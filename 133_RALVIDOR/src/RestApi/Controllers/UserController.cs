@@ -104,7 +104,7 @@ namespace RestApi.Controllers
         {
             try
             {
-                var isAdmin = await _userManagementService.IsUserSuperAdmin(samAccount, domain);
+                var isAdmin = await _userManagementService.IsUserSuperAdmin(samAccount, domain, null);
                 return new OkObjectResult(isAdmin);
             }
             catch(Exception e)

@@ -451,7 +451,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                 try
                                                 {
-                                                    var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), wfData.StartedBy.Split("\\").FirstOrDefault(), GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: true);
+                                                    var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), wfData.StartedBy.Split("\\").FirstOrDefault(), GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: true);
                                                     await _eventingManagementService.EventLogs(200, JsonConvert.SerializeObject(new { message = $"{webhookGuid} Triggered Sucessfully", response }), timestamp, evt.Id, incommingRequest);
                                                     return new Tuple<int, object>(200, new { message = $"{webhookGuid} Triggered Sucessfully", response });
                                                 }
@@ -467,7 +467,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                 try
                                                 {
-                                                    var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), wfData.StartedBy.Split("\\").FirstOrDefault(), GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: true);
+                                                    var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), wfData.StartedBy.Split("\\").FirstOrDefault(), GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: true);
 
                                                     var WfExecutionDict = ToDictionary1(WfExecution);
                                                     object status = WfExecution.Item2;
@@ -552,7 +552,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                     try
                                                     {
-                                                        var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), user.Item1.Domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: false);
+                                                        var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), user.Item1.Domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: false);
                                                         await _eventingManagementService.EventLogs(200, JsonConvert.SerializeObject(new { message = $"{webhookGuid} Triggered Sucessfully", response }), timestamp, evt.Id, incommingRequest);
                                                         return new Tuple<int, object>(200, new { message = $"{webhookGuid} Triggered Sucessfully", response });
                                                     }
@@ -568,7 +568,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                     try
                                                     {
-                                                        var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), user.Item1.Domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: false);
+                                                        var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), user.Item1.Domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: false);
 
                                                         var WfExecutionDict = ToDictionary1(WfExecution);
                                                         object status = WfExecution.Item2;
@@ -631,7 +631,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                         try
                                                         {
-                                                            var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), dom, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: false);
+                                                            var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), dom, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: false);
                                                             await _eventingManagementService.EventLogs(200, JsonConvert.SerializeObject(new { message = $"{webhookGuid} Triggered Sucessfully", response }), timestamp, evt.Id, incommingRequestLdap);
                                                             return new Tuple<int, object>(200, new { message = $"{webhookGuid} Triggered Sucessfully", response });
                                                         }
@@ -646,7 +646,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                                                         WorkflowDataVM wfData = new WorkflowDataVM { WorkflowId = idWF, StartedBy = $"{ldapUserInfo.Domain}\\{ldapUserInfo.SAMAccountName}", Parameters = parameters, TimestampId = timestampId };
                                                         try
                                                         {
-                                                            var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), dom, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: false);
+                                                            var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), dom, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: false);
 
                                                             var WfExecutionDict = ToDictionary1(WfExecution);
                                                             object status = WfExecution.Item2;
@@ -713,7 +713,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                                             try
                                             {
                                                 /*Asynchronously trigger the workflow through the webhook*/
-                                                var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), wfData.StartedBy.Split("\\").FirstOrDefault(), GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: true);
+                                                var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), wfData.StartedBy.Split("\\").FirstOrDefault(), GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: true);
                                                 await _eventingManagementService.EventLogs(200, JsonConvert.SerializeObject(new { message = $"{webhookGuid} Triggered Sucessfully", response }), timestamp, evt.Id, incommingRequest);
                                                 return new Tuple<int, object>(200, new { message = $"{webhookGuid} Triggered Sucessfully", response });
                                             }
@@ -728,7 +728,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                                             WorkflowDataVM wfData = new WorkflowDataVM { WorkflowId = idWF, StartedBy = $"webhook\\webhook", Parameters = parameters, TimestampId = timestampId };
                                             try
                                             {
-                                                var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), wfData.StartedBy.Split("\\").FirstOrDefault(), GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: true);
+                                                var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), wfData.StartedBy.Split("\\").FirstOrDefault(), GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: true);
 
                                                 var WfExecutionDict = ToDictionary1(WfExecution);
                                                 object status = WfExecution.Item2;
@@ -955,7 +955,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                                                 try
                                                 {
                                                     /*Asynchronously trigger the workflow through the webhook*/
-                                                    var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: true);
+                                                    var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: true);
                                                     await _eventingManagementService.EventLogs(200, JsonConvert.SerializeObject(new { message = $"{webhookGuid} Triggered Sucessfully", response }), timestamp, evt.Id, incommingRequest);
                                                     return new Tuple<int, object>(200, new { message = $"{webhookGuid} Triggered Sucessfully", response });
                                                 }
@@ -971,7 +971,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                 try
                                                 {
-                                                    var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: true);
+                                                    var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: true);
 
                                                     var WfExecutionDict = ToDictionary1(WfExecution);
                                                     object status = WfExecution.Item2;
@@ -1064,7 +1064,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                     try
                                                     {
-                                                        var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: false);
+                                                        var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: false);
                                                         await _eventingManagementService.EventLogs(200, JsonConvert.SerializeObject(new { message = $"{webhookGuid} Triggered Sucessfully", response }), timestamp, evt.Id, incommingRequest);
                                                         return new Tuple<int, object>(200, new { message = $"{webhookGuid} Triggered Sucessfully", response });
                                                     }
@@ -1080,7 +1080,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                     try
                                                     {
-                                                        var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: false);
+                                                        var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: false);
 
                                                         var WfExecutionDict = ToDictionary1(WfExecution);
                                                         object status = WfExecution.Item2;
@@ -1154,7 +1154,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                         try
                                                         {
-                                                            var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: false);
+                                                            var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: false);
                                                             await _eventingManagementService.EventLogs(200, JsonConvert.SerializeObject(new { message = $"{webhookGuid} Triggered Sucessfully", response }), timestamp, evt.Id, incommingRequestLdap);
                                                             return new Tuple<int, object>(200, new { message = $"{webhookGuid} Triggered Sucessfully", response });
                                                         }
@@ -1170,7 +1170,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                                         try
                                                         {
-                                                            var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: false);
+                                                            var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: false);
 
                                                             var WfExecutionDict = ToDictionary1(WfExecution);
                                                             object status = WfExecution.Item2;
@@ -1252,7 +1252,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                                             try
                                             {
                                                 /*Asynchronously trigger the workflow through the webhook*/
-                                                var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: true);
+                                                var response = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: true);
                                                 await _eventingManagementService.EventLogs(200, JsonConvert.SerializeObject(new { message = $"{webhookGuid} Triggered Sucessfully", response }), timestamp, evt.Id, incommingRequest);
                                                 return new Tuple<int, object>(200, new { message = $"{webhookGuid} Triggered Sucessfully", response });
                                             }
@@ -1268,7 +1268,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
                                             try
                                             {
-                                                var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isWebhook: true);
+                                                var WfExecution = await _wFManagementService.StartTaskAsync(wfData, wfData.StartedBy.Split("\\").LastOrDefault(), domain, GlobalData.IsFromPortal(HttpContext.Request.Headers), isFromWebhook: true);
 
                                                 var WfExecutionDict = ToDictionary1(WfExecution);
                                                 object status = WfExecution.Item2;

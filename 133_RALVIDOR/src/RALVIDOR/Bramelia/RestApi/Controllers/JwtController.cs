@@ -69,11 +69,11 @@ namespace RALVIDOR.Flowster.RestApi.Controllers{
 
                 if (customUserDto.Password.Equals(credentials.Password))
                 {
-                    if (customUserDto.ChangeAtNextLogon.GetValueOrDefault())
+                    if (customUserDto.ChangeAtNextLogon)
                     {
                         return BadRequest("You must change your password");
                     }
-                    if (!customUserDto.IsActive.GetValueOrDefault())
+                    if (!customUserDto.IsActive)
                     {
                         return BadRequest("Your account is disabled");
                     }

@@ -594,7 +594,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 {
                     PageSize = 10000,
                     PageNumber = 0,
-                    SortColumn = ReportingSortColumnEnum.WorkflowName,
+                    SortColumn = ReportingSortColumnEnum.ASCName,
                     UserFilter = dbUser.Identifier,
                     Domain = dbUser.Domain
 
@@ -671,7 +671,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                     {
                         PageSize = 10000,
                         PageNumber = 0,
-                        SortColumn = ReportingSortColumnEnum.WorkflowName,
+                        SortColumn = ReportingSortColumnEnum.ASCName,
                         UserFilter = dbUser.Identifier,
                         Domain = dbUser.Domain
 
@@ -745,7 +745,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                     {
                         PageSize = 10000,
                         PageNumber = 0,
-                        SortColumn = ReportingSortColumnEnum.WorkflowName,
+                        SortColumn = ReportingSortColumnEnum.ASCName,
                         UserFilter = user,
                         Domain = domain
 
@@ -817,6 +817,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
             }
         }
 
+#if LEFT_OUT // 147's WorkflowReportingSummary is out of its interface (written against another data model)
         [HttpPut, Route("WorkflowReportingSummary")]
         [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<WorkflowReportingVM> WorkflowReportingSummary([FromBody] WorkflowReportingSummaryOptionsVM options)
@@ -848,7 +849,9 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 throw new FlowsterException(ex.Message, ex);
             }
         }
+#endif
 
+#if LEFT_OUT // 147's GetAllWorkflowReportingSummary is out of its interface (written against another data model)
         [HttpPut, Route("GetAllWorkflowReportingSummary")]
         [DefaultFlowsterHeaders(excludeAuthorization: false, excludeCors: false, excludeAccessTokenKey: false)]
         public async Task<List<WorkflowReportingDto>> GetAllWorkflowReportingSummary([FromBody] WorkflowReportingSummaryOptionsVM options)
@@ -869,5 +872,6 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 options.RunningWorkflowStartInterval,
                 options.RunningWorkflowEndInterval);
         }
+#endif
     }
 }

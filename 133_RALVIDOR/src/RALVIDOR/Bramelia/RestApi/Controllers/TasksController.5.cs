@@ -129,6 +129,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
             return new OkObjectResult(runParameters);
         }
 
+#if LEFT_OUT // 147's GetPersistanceWorkflowReportingSummary is out of its interface (written against another data model); also reads Workflow.WorkflowType APP/APPPARAM/INITPARAM/UNITL/WAITINGEVENT, which the enum doesn't have
         [HttpPost]
         [Route("GetPendingNotifications")]
         [Authorize]
@@ -279,6 +280,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 throw new FlowsterException(e.Message, e);
             }
         }
+#endif
 
         [HttpPost]
         [Route("GetTimestampsForCateg")]
@@ -301,7 +303,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 double cpu = cpuCounter.NextValue(); //Do not remove
                 CheckCPUUsageAndSleepThread(cpuCounter);
 
-                var timestampData = await _usermanagementService.GetTimestampsForCategAsync2((int)catInfo.CategoryId, (int)catInfo.UserId, catInfo.Username, catInfo.Domain, false, (bool)catInfo.IsAdmin, (List<int>)catInfo.GroupsByUser);
+                var timestampData = await _usermanagementService.GetTimestampsForCategAsync2((int)catInfo.CategoryId, (int)catInfo.UserId, catInfo.Username, catInfo.Domain, false, (bool)catInfo.IsAdmin, catInfo.GroupsByUser);
                 return new OkObjectResult(timestampData);
             }
             catch (Exception e)

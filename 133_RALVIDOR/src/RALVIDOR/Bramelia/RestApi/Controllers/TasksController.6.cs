@@ -358,6 +358,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
 
         #region Approval
 
+#if LEFT_OUT // 138's PrepareActivityApprovalProcess/PrepareApprovalWithValuesProcess are out of its interface (every copy builds on names that exist nowhere)
         /// <summary>Prepares the Activity Approval Process</summary>
         [HttpPost, Route("SendApprovalUserNotifications")]
         [ProducesResponseType(typeof(bool), 200)]
@@ -391,6 +392,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 throw new FlowsterException(e.Message, e);
             }
         }
+#endif
 
         /// <summary>Gets the Guid of the Pending Approval Workflow</summary>
         /// <param name="pendingWorkflowId">The Id of the pending workflow</param>

@@ -283,6 +283,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
             }
         }
 
+#if LEFT_OUT // 147's GetPersistanceWorkflowReportingSummary is out of its interface (written against another data model)
         [HttpPost]
         [Route("GetWfStatisticsPersistance")]
         [Authorize]
@@ -298,6 +299,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 throw new FlowsterException("Could not load statistics", e);
             }
         }
+#endif
 
         [HttpGet]
         [Route("GetLogoForTenant")]
@@ -472,7 +474,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 var userLanguageId = await _userManagementService.GetUserLanguageId();
                 if (userLanguageId != null)
                 {
-                    parameters = await _userManagementService.TranslateParametersDto(parameters, userLanguageId.Value, hidePassword: true, hideNotDisplaySearch: false);
+                    parameters = await _userManagementService.TranslateParametersDto(parameters, userLanguageId.Value);
                 }
 
                 return new OkObjectResult(parameters);

@@ -177,7 +177,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         {
             try
             {
-                var list = await _wfManagementService.GetWorkflowTimestamps();
+                var list = await _wfManagementService.GetWorkflowTimestamps(false);
 
                 return new OkObjectResult(list);
             }
@@ -215,7 +215,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
         {
             try
             {
-                var list = await _wfManagementService.GetActiveWorkflowTimestamps();
+                var list = await _wfManagementService.GetActiveWorkflowTimestamps(false);
 
                 return new OkObjectResult(list);
             }

@@ -211,7 +211,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 var domain = Request.Headers["Domain"];
 
                 var user = await _usermanagementService.GetUserForSamAccountAsync(username, domain);
-                bool isAdmin = await _usermanagementService.IsUserSuperAdmin(username, domain);
+                bool isAdmin = await _usermanagementService.IsUserSuperAdmin(username, domain, null);
 
                 List<WorkflowCategoryDto> result = await _usermanagementService.GetCategoriesForUserAsync(username, domain, isAdmin, user?.Id);
                 return new OkObjectResult(result);
@@ -281,11 +281,11 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 }
 
                 List<string> result = new List<string>();
-                var allCategories = (await _usermanagementService.GetAdminCategories(userDetails.UserID, includeDefaultClientCategories: true))
+                var allCategories = (await _usermanagementService.GetAdminCategories(userDetails.UserID))
                     .Where(x => !x.IsSnippetCategory)
                     .OrderBy(x => x.OrderIndex)
                     .ToList();
-                List<WorkflowTimestampDto> timestamps = await _wfManagementService.GetWorkflowTimestamps(null, null, false, categoryIds: allCategories.Select(o => o.IdCategory).ToList());
+                List<WorkflowTimestampDto> timestamps = await _wfManagementService.GetWorkflowTimestamps(null, null, false, false, categoryIds: allCategories.Select(o => o.IdCategory).ToList());
                     
                 foreach (var timestamp in timestamps)
                 {

@@ -142,7 +142,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 {
                     PageSize = PageSize,
                     PageNumber = Page,
-                    SortColumn = ReportingSortColumnEnum.WorkflowStart_Desc,
+                    SortColumn = ReportingSortColumnEnum.DESCExecAt,
 
                     WorkflowStartFilter = dWorkflowStart,
                     WorkflowEndFilter = dWorkflowEnd,

@@ -474,7 +474,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
             try
             {
                 timestamp.Timestamp = timestamp.Timestamp.ToLocalTime();
-                int att = await _wfManagementService.CreateNewWorkflow(timestamp, domain + "\\" + user);
+                int att = await _wfManagementService.CreateNewWorkflow(timestamp, domain + "\\" + user, false);
                 if (att <= 0)
                 {
                     return new OkObjectResult(-1);
@@ -935,6 +935,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
             }
         }
 
+#if LEFT_OUT // IWFManagementService.LoadProfileForWorkflowById is out of 138's interface (every copy builds on names that exist nowhere)
         /// <summary>
         /// Loads a profile for a workflow by id
         /// </summary>
@@ -960,6 +961,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                 throw new FlowsterException(e.Message, e);
             }
         }
+#endif
 
         /// <summary>
         /// Adds a new global variable
@@ -1551,7 +1553,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
         [HttpPost]
         [Route("AddTenantGroupsMapping")]
         [DefaultFlowsterHeaders(false)]
-        public async Task<IActionResult> AddTenantGroupsMapping([FromBody] Tuple<List<Group>, int> groupsToTenant)
+        public async Task<IActionResult> AddTenantGroupsMapping([FromBody] Tuple<List<RALVIDOR.Flowster.DAL.TenantLibrary.Database.Group>, int> groupsToTenant)
         {
             try
             {
@@ -1614,7 +1616,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
         [HttpPost]
         [Route("RemoveGroupFromTenant")]
         [DefaultFlowsterHeaders(false)]
-        public async Task<IActionResult> RemoveGroupFromTenant([FromBody] Tuple<Group, int> groupFromTenant)
+        public async Task<IActionResult> RemoveGroupFromTenant([FromBody] Tuple<RALVIDOR.Flowster.DAL.TenantLibrary.Database.Group, int> groupFromTenant)
         {
             try
             {
@@ -1649,6 +1651,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
             }
         }
 
+#if LEFT_OUT // casts AddTenantAgentMapping (an AgentDto) to the master Agents entity, which it is not
         /// <summary>
         /// Assigns agent to tenant
         /// </summary>
@@ -1668,6 +1671,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                 throw new FlowsterException(e.Message, e);
             }
         }
+#endif
 
         /// <summary>
         /// Removes agent from tenant
@@ -1769,6 +1773,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
             }
         }
 
+#if LEFT_OUT // reads SettingEnum.AppSettings/DbSettings/LdapSettings/SsoEnabled/NotificationsEnabled/SmtpSettings/LdapAuthSettings, AuthProviderType.WebApp and DatabaseDto.ToDatabase, which exist nowhere
         /// <summary>
         /// Adds a new Tenant configuration
         /// </summary>
@@ -1949,6 +1954,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                 throw new FlowsterException(e.Message, e);
             }
         }
+#endif
 
         /// <summary>
         /// Deletes a tenant
@@ -1967,7 +1973,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
 
                 if (hasOpenedSessions)
                 {
-                    return new OkObjectResult(TenantDatabaseEnum.HasOpenSessions);
+                    return new OkObjectResult(TenantDatabaseEnum.TenantCouldNotBeDeleted);
                 }
 
                 TenantDatabaseEnum result = await _tenantsManagementService.DeleteTenant(tenantId);
@@ -2021,6 +2027,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
 
         }
 
+#if LEFT_OUT // SettingEnum has no CentralStoragePath member and no other name holds the central storage path
         /// <summary>
         /// Saves the Central storage path changes
         /// </summary>
@@ -2048,6 +2055,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
             }
 
         }
+#endif
 
         /// <summary>
         /// Inserts a binding in the runtime table

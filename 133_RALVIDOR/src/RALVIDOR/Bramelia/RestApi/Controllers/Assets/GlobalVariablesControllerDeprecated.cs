@@ -142,7 +142,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                 if (variable.AssignedAdminGroups == null)
                 {// use first group of user if possible
                     var groups = await _userManagementService.GetGroupsForUser(user, false, domain);
-                    var firstGrp = groups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.Admin);
+                    var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == GroupTypeEnum.AdminGroup);
                     if (firstGrp != null)
                     {
                         variable.AssignedAdminGroups = new List<int> { firstGrp.Id };
@@ -201,7 +201,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                 if (folder.AssignedAdminGroups == null)
                 {// use first group of user if possible
                     var groups = await _userManagementService.GetGroupsForUser(user, false, domain);
-                    var firstGrp = groups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.Admin);
+                    var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == GroupTypeEnum.AdminGroup);
                     if (firstGrp != null)
                     {
                         folder.AssignedAdminGroups = new List<int> { firstGrp.Id };

@@ -215,7 +215,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                     if (!isSuperAdminOrMaster && adminGroupIds == null)
                     {
                         var groups = await _userManagementService.GetGroupsForUser(user, false, domain);
-                        var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == Infrastructure.Enums.GroupTypeEnum.Group);
+                        var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == Infrastructure.Enums.GroupTypeEnum.AdminGroup);
                         if (firstGrp != null)
                         {
                             Infrastructure.Models.Administration.GroupContainerDto groupCheck = firstGrp as Infrastructure.Models.Administration.GroupContainerDto;
@@ -271,7 +271,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                         string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
                         StringValues domain = Request.Headers["Domain"];
                         var groups = await _userManagementService.GetGroupsForUser(user, false, domain);
-                        var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == Infrastructure.Enums.GroupTypeEnum.Group);
+                        var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == Infrastructure.Enums.GroupTypeEnum.AdminGroup);
                         if (firstGrp != null)
                         {
                             assignedAdminGroups = new List<int>();
@@ -323,7 +323,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                         string user = GlobalData.Instance.DecodeUser(Request.Headers["UserName"]);
                         StringValues domain = Request.Headers["Domain"];
                         var groups = await _userManagementService.GetGroupsForUser(user, false, domain);
-                        var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == Infrastructure.Enums.GroupTypeEnum.Group);
+                        var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == Infrastructure.Enums.GroupTypeEnum.AdminGroup);
                         if (firstGrp != null)
                         {
                             assignedAdminGroups = new List<int>();
@@ -460,7 +460,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                                 parentFolder.Name = folder.ParentName;
                                 parentFolder.Description = "";
 
-                                var result = await _globalVariablesService.AddGlobalVariableFolder(parentFolder);
+                                var resultParent = await _globalVariablesService.AddGlobalVariableFolder(parentFolder);
                             }
                         }
                         var result2 = await _globalVariablesService.AddGlobalVariableFolder(folder);
@@ -621,7 +621,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                     if (!isSuperAdminOrMaster && adminGroupIds == null)
                     {
                         var groups = await _userManagementService.GetGroupsForUser(user, false, domain);
-                        var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == Infrastructure.Enums.GroupTypeEnum.Group);
+                        var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == Infrastructure.Enums.GroupTypeEnum.AdminGroup);
                         if (firstGrp != null)
                         {
                             Infrastructure.Models.Administration.GroupContainerDto groupCheck = firstGrp as Infrastructure.Models.Administration.GroupContainerDto;
@@ -743,7 +743,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
 
                 var gvs = globalVariables.Select(x =>
                     {
-                        if (x.Type == Infrastructure.Enums.GlobalVariableType.String)
+                        if (x.Type == Infrastructure.Enums.GlobalVariableType.Text)
                           x.Value = RALVIDOR.Helpers.Cryptography.Encrypt.WithAES(x.Value, Globals.GetString(Globals.lsb));
 
                         return new Infrastructure.Models.GlobalVariableDto()
@@ -1349,7 +1349,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                 editingGVAttribute.IdGvVariable = selectedAttribute.IdGvVariable;
 
                 editingGVAttribute.Type = attribute.Type;
-                if (selectedAttribute.Type == Infrastructure.Enums.GlobalVariableType.String && attribute.Type != Infrastructure.Enums.GlobalVariableType.String)
+                if (selectedAttribute.Type == Infrastructure.Enums.GlobalVariableType.Text && attribute.Type != Infrastructure.Enums.GlobalVariableType.Text)
                 {
                     selectedAttribute.Value = null;
                 }
@@ -1522,7 +1522,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                     editingGV.AssignedAdminGroups = new List<int>();
                 }
                 editingGV.Type = variable.Type;
-                if (selectedVariable.Type == Infrastructure.Enums.GlobalVariableType.String && variable.Type != Infrastructure.Enums.GlobalVariableType.String)
+                if (selectedVariable.Type == Infrastructure.Enums.GlobalVariableType.Text && variable.Type != Infrastructure.Enums.GlobalVariableType.Text)
                 {
                     selectedVariable.Value = null;
                 }
@@ -1691,7 +1691,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                     FileName = selectedVariable.FileName,
                     Type = selectedVariable.Type
                 };
-                if (selectedVariable.Type == Infrastructure.Enums.GlobalVariableType.String)
+                if (selectedVariable.Type == Infrastructure.Enums.GlobalVariableType.Text)
                 {
                     result.Value = RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(selectedVariable.Value, Globals.GetString(Globals.lsb));
                 }
