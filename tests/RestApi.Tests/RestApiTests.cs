@@ -1,0 +1,98 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using RALVIDOR;
+using RALVIDOR.Flowster.LicenseManagementService;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Helpers;
+using Xunit;
+
+namespace RestApi.Tests
+{
+    // Each test goes through HTTP to the running REST API (one program for the class).
+    public class RestApiTests : IClassFixture<RestApiHost>
+    {
+        readonly RestApiHost _api;
+
+        public RestApiTests(RestApiHost api)
+        {
+            _api = api;
+        }
+
+        [Fact]
+        public async Task A_local_user_gets_a_token_and_a_wrong_password_is_refused()
+        {
+            var token = await _api.Token();
+            var claims = new System.IdentityModel.Tokens.Jwt.JwtSecurityToken(token).Claims.ToList();
+            Assert.Equal(RestApiHost.UserName, claims.Single(c => c.Type == "unique_name").Value);
+
+            var refused = await _api.PostJson("api/jwt", new { UserName = RestApiHost.UserName, Password = "wrong" });
+            Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
+            Assert.Contains("Invalid credentials", await refused.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task Without_a_token_a_workflow_cannot_be_started()
+        {
+            var response = await _api.PostJson("api/WFOperations/StartTask", new { TimestampId = _api.TimestampId });
+            Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
+        }
+
+        [Fact]
+        public async Task StartTask_is_refused_as_the_licence_rules_compute_it_without_a_licence()
+        {
+            // No licence here; the settings' date is two months back, so the trial month is over.
+            var settings = _api.Settings();
+            await settings.SetSettingValue(SettingEnum.SyncTime, DateTime.Now.AddMonths(-2).ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture));
+            var licence = await new LicenseManagementService(_api.Tenant(), _api.Settings(), _api.Logging()).GetLicenseInfo();
+            Assert.NotEqual(LicenseStatusEnum.Licensed, licence.Status);
+            Assert.NotEqual(LicenseStatusEnum.Trial, licence.Status);
+            int queuedBefore;
+            using (var tenant = _api.Tenant())
+                queuedBefore = tenant.PendingWorkflows.Count();
+
+            var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, "api/WFOperations/StartTask")
+            {
+                Content = new System.Net.Http.StringContent("{\"TimestampId\":" + _api.TimestampId + "}", System.Text.Encoding.UTF8, "application/json")
+            };
+            request.Headers.Add("Authorization", "Bearer " + await _api.Token());
+            request.Headers.Add("__IsFromFlowsterInternal__", "true");
+            var response = await _api.Client.SendAsync(request);
+
+            var body = await response.Content.ReadAsStringAsync();
+            Assert.True(response.StatusCode == HttpStatusCode.BadRequest, body + "\n" + _api.Output);
+            Assert.Equal("Workflow could not be started, " + licence.LicenseString, (string)JObject.Parse(body)["message"]);
+            using (var tenant = _api.Tenant())
+                Assert.Equal(queuedBefore, tenant.PendingWorkflows.Count());
+        }
+
+        [Fact]
+        public async Task A_submitted_pending_workflow_is_queued_for_the_agent_and_its_id_returned()
+        {
+            var response = await _api.PostJson("api/Tasks/SubmitPendingWorkflow", new
+            {
+                TimestampId = _api.TimestampId,
+                IdGroupChild = _api.UserId,
+                IdRuntimeGroup = _api.RuntimeGroupId,
+                IdExecutionAgent = -1,
+                Type = "action"
+            }, await _api.Token());
+
+            var body = await response.Content.ReadAsStringAsync();
+            Assert.True(response.StatusCode == HttpStatusCode.OK, body + "\n" + _api.Output);
+            int id = int.Parse(body);
+            using (var tenant = _api.Tenant())
+            {
+                var row = tenant.PendingWorkflows.Single(p => p.Id == id);
+                Assert.Equal("submitted", row.Status);
+                Assert.Equal(_api.TimestampId, row.WfId);
+                Assert.Equal(_api.RuntimeGroupId, row.RuntimeGroupId);
+                var stored = RALVIDOR.Helpers.Serialization.DeserializeObject<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowStartParametersDto>(row.WorkflwoStartParameters);
+                Assert.Equal(_api.UserId, stored.IdGroupChild);
+            }
+        }
+    }
+}
