@@ -48,6 +48,8 @@ namespace RestApi.Tests
         public int RuntimeGroupId { get; }
         public HttpClient Client { get; }
         public readonly StringBuilder Output = new StringBuilder();
+        /// <summary>What the API posted to the logging service.</summary>
+        public readonly System.Collections.Concurrent.ConcurrentQueue<string> Logged = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
         public RestApiHost()
         {
@@ -78,19 +80,20 @@ namespace RestApi.Tests
             using (var tenant = Tenant())
             {
                 tenant.Database.EnsureCreated();
-                var user = new GroupChild { DisplayName = "Ann Miller", Identifier = UserName, Domain = "custom" };
+                var user = new GroupChild { DisplayName = "Ann Miller", Identifier = UserName, Domain = "custom", GroupChildType = new GroupChildType { Id = 3, Type = "LocalUser" } };
                 tenant.GroupChild.Add(user);
                 tenant.CustomUser.Add(new CustomUser
                 {
                     LogonName = UserName, DisplayName = "Ann Miller", IsActive = true, ChangeAtNextLogon = false,
                     Password = Encrypt.WithAES(Password, Globals.GetString(Globals.lsb))
                 });
+                tenant.Languages.Add(new Language { Name = "English", ShortName = "en", IsDefault = true });
                 var group = new RuntimeGroup { GroupName = "Servers" };
                 tenant.RuntimeGroup.Add(group);
                 var timestamp = new WfTimestamp
                 {
                     WfVersion = new WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new WfDisplayName { DisplayName = "Restart service", IsDeleted = false, Category = new Category { Name = "IT", OrderIndex = 1 } } },
-                    Timestamp = new DateTime(2026, 1, 2), Filename = "Restart.xaml", Type = "workflow", Description = "Restart a service", Source = "<Activity />", IsDefault = true
+                    Timestamp = new DateTime(2026, 1, 2), Filename = "Restart.xaml", Type = "action", Description = "Restart a service", Source = "<Activity />", CleanedSource = "<Activity />", IsDefault = true, IdRuntimeGroup = -1, IdLinuxRuntimeGroup = -1
                 };
                 tenant.WfTimestamp.Add(timestamp);
                 tenant.SaveChanges();
@@ -109,6 +112,7 @@ namespace RestApi.Tests
                     HttpListenerContext context;
                     try { context = _logging.GetContext(); }
                     catch (Exception) { return; }
+                    Logged.Enqueue(new StreamReader(context.Request.InputStream).ReadToEnd());
                     var answer = Encoding.UTF8.GetBytes("true");
                     context.Response.StatusCode = 200;
                     context.Response.OutputStream.Write(answer, 0, answer.Length);

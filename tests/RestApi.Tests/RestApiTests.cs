@@ -59,11 +59,14 @@ namespace RestApi.Tests
                 Content = new System.Net.Http.StringContent("{\"TimestampId\":" + _api.TimestampId + "}", System.Text.Encoding.UTF8, "application/json")
             };
             request.Headers.Add("Authorization", "Bearer " + await _api.Token());
+            // As the web portal sends it.
             request.Headers.Add("__IsFromFlowsterInternal__", "true");
+            request.Headers.Add("UserName", RestApiHost.UserName);
+            request.Headers.Add("Domain", "custom");
             var response = await _api.Client.SendAsync(request);
 
             var body = await response.Content.ReadAsStringAsync();
-            Assert.True(response.StatusCode == HttpStatusCode.BadRequest, body + "\n" + _api.Output);
+            Assert.True(response.StatusCode == HttpStatusCode.BadRequest, body + "\n" + string.Join("\n", _api.Logged));
             Assert.Equal("Workflow could not be started, " + licence.LicenseString, (string)JObject.Parse(body)["message"]);
             using (var tenant = _api.Tenant())
                 Assert.Equal(queuedBefore, tenant.PendingWorkflows.Count());
