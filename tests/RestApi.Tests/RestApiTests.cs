@@ -73,6 +73,32 @@ namespace RestApi.Tests
         }
 
         [Fact]
+        public async Task The_licence_routes_answer_as_the_licence_rules_compute_them_and_refuse_an_unsigned_licence()
+        {
+            var settings = _api.Settings();
+            await settings.SetSettingValue(SettingEnum.SyncTime, DateTime.Now.AddMonths(-2).ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture));
+            using (var master = _api.Master())
+            {
+                if (!master.AppSetting.Any(a => a.Name == "LicenseBody"))
+                    master.AppSetting.Add(new RALVIDOR.Flowster.DAL.TenantLibrary.Database.AppSetting { Name = "LicenseBody", Value = "" });
+                master.SaveChanges();
+            }
+            var expected = await new LicenseManagementService(_api.Tenant(), _api.Settings(), _api.Logging()).GetLicenseInfo();
+            var token = await _api.Token();
+
+            var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, "api/Settings/GetLicenseInfo");
+            request.Headers.Add("Authorization", "Bearer " + token);
+            var info = JObject.Parse(await (await _api.Client.SendAsync(request)).Content.ReadAsStringAsync());
+            Assert.Equal((int)expected.Status, (int)info.GetValue("status", StringComparison.OrdinalIgnoreCase));
+            Assert.Equal(expected.LicenseString, (string)info.GetValue("licenseString", StringComparison.OrdinalIgnoreCase));
+
+            var update = await _api.PostJson("api/Settings/UpdateLicenseIfValid", "<license id=\"1\"><products><product name=\"Flowster\" /></products></license>\nc2lnbmF0dXJl", token);
+            var refused = JObject.Parse(await update.Content.ReadAsStringAsync());
+            Assert.False((bool)refused.GetValue("isRegistered", StringComparison.OrdinalIgnoreCase));
+            Assert.Equal("License is corrupted.", (string)refused.GetValue("licenseString", StringComparison.OrdinalIgnoreCase));
+        }
+
+        [Fact]
         public async Task A_submitted_pending_workflow_is_queued_for_the_agent_and_its_id_returned()
         {
             var response = await _api.PostJson("api/Tasks/SubmitPendingWorkflow", new
