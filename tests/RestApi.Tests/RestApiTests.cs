@@ -99,6 +99,37 @@ namespace RestApi.Tests
         }
 
         [Fact]
+        public async Task A_webhook_call_finds_its_tenant_from_the_url_and_is_refused_when_disabled_or_of_another_method()
+        {
+            string disabled = _api.TenantDatabase.Id + "_" + Guid.NewGuid(), postOnly = _api.TenantDatabase.Id + "_" + Guid.NewGuid();
+            int postOnlyId;
+            using (var tenant = _api.Tenant())
+            {
+                int displayNameId = tenant.WfTimestamp.Where(t => t.Id == _api.TimestampId).Select(t => t.WfVersion.IdWfDisplayName).Single();
+                var type = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.EventListenerType { Name = "Webhook" };
+                var authentication = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.EventAuthentication { Name = "None", Code = "none" };
+                string Config(string method) => RALVIDOR.Helpers.Cryptography.Encrypt.WithAES("{\"IdHTTPMethod\":\"" + method + "\",\"IdWF\":" + displayNameId + ",\"timestampId\":" + _api.TimestampId + "}", Globals.GetString(Globals.lsb));
+                var off = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.Events { Name = "Off", IdWF = displayNameId, EventListenerType = type, EventAuthentication = authentication, TypeConfig = Config("get"), guid = disabled, State = false };
+                var post = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.Events { Name = "Post", IdWF = displayNameId, EventListenerType = type, EventAuthentication = authentication, TypeConfig = Config("post"), guid = postOnly, State = true };
+                tenant.Events.AddRange(off, post);
+                tenant.SaveChanges();
+                postOnlyId = post.Id;
+            }
+            // Webhook callers send no tenant header: the tenant comes from the URL.
+            var client = new System.Net.Http.HttpClient { BaseAddress = _api.Client.BaseAddress };
+
+            var offAnswer = JObject.Parse(await client.GetStringAsync("api/Eventing/" + disabled));
+            Assert.Equal(403, (int)offAnswer.GetValue("item1", StringComparison.OrdinalIgnoreCase));
+            Assert.Equal("Webhook with GUID " + disabled + " is Disabled", (string)offAnswer.GetValue("item2", StringComparison.OrdinalIgnoreCase)["message"]);
+
+            var postAnswer = JObject.Parse(await client.GetStringAsync("api/Eventing/" + postOnly + "?name=x"));
+            Assert.Equal(400, (int)postAnswer.GetValue("item1", StringComparison.OrdinalIgnoreCase));
+            Assert.Equal("Bad Request - Invalid Method", (string)postAnswer.GetValue("item2", StringComparison.OrdinalIgnoreCase)["message"]);
+            using (var tenant = _api.Tenant())
+                Assert.Equal(400, tenant.EventLogs.Single(l => l.IdEvent == postOnlyId).Status);
+        }
+
+        [Fact]
         public async Task A_submitted_pending_workflow_is_queued_for_the_agent_and_its_id_returned()
         {
             var response = await _api.PostJson("api/Tasks/SubmitPendingWorkflow", new
