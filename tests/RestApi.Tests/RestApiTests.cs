@@ -115,14 +115,18 @@ namespace RestApi.Tests
                 tenant.SaveChanges();
                 postOnlyId = post.Id;
             }
-            // Webhook callers send no tenant header: the tenant comes from the URL.
+            // Webhook callers send no tenant header: the tenant (database id) comes from the URL, which the
+            // resolver matches in lower case (api/eventing).
             var client = new System.Net.Http.HttpClient { BaseAddress = _api.Client.BaseAddress };
 
-            var offAnswer = JObject.Parse(await client.GetStringAsync("api/Eventing/" + disabled));
+            var offResponse = await client.GetAsync("api/eventing/" + disabled);
+            var offBody = await offResponse.Content.ReadAsStringAsync();
+            Assert.True(offResponse.IsSuccessStatusCode, offBody + "\n" + string.Join("\n", _api.Logged));
+            var offAnswer = JObject.Parse(offBody);
             Assert.Equal(403, (int)offAnswer.GetValue("item1", StringComparison.OrdinalIgnoreCase));
             Assert.Equal("Webhook with GUID " + disabled + " is Disabled", (string)offAnswer.GetValue("item2", StringComparison.OrdinalIgnoreCase)["message"]);
 
-            var postAnswer = JObject.Parse(await client.GetStringAsync("api/Eventing/" + postOnly + "?name=x"));
+            var postAnswer = JObject.Parse(await client.GetStringAsync("api/eventing/" + postOnly + "?name=x"));
             Assert.Equal(400, (int)postAnswer.GetValue("item1", StringComparison.OrdinalIgnoreCase));
             Assert.Equal("Bad Request - Invalid Method", (string)postAnswer.GetValue("item2", StringComparison.OrdinalIgnoreCase)["message"]);
             using (var tenant = _api.Tenant())
