@@ -134,6 +134,40 @@ namespace RestApi.Tests
         }
 
         [Fact]
+        public async Task A_global_variable_added_to_a_new_folder_is_listed_under_it()
+        {
+            string folder = "Ops" + Guid.NewGuid().ToString("N").Substring(0, 6), variable = "ServiceAccount" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var token = await _api.Token();
+            var added = await _api.PostJson("api/GlobalVariables/AddFolder", new { Name = folder, Description = "Operations" }, token);
+            Assert.Equal("true", await added.Content.ReadAsStringAsync());
+            int folderId;
+            using (var tenant = _api.Tenant())
+                folderId = tenant.GvFolder.Single(f => f.Name == folder).Id;
+
+            var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, "api/GlobalVariables/AddVariable")
+            {
+                Content = new System.Net.Http.StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(new { Name = variable, FolderId = folderId, Type = GlobalVariableType.Text, Value = "svc-flowster" }), System.Text.Encoding.UTF8, "application/json")
+            };
+            request.Headers.Add("Authorization", "Bearer " + token);
+            request.Headers.Add("IsSuperAdminOrMaster", "true");
+            var response = await _api.Client.SendAsync(request);
+            var body = await response.Content.ReadAsStringAsync();
+            Assert.True(response.StatusCode == HttpStatusCode.OK, body);
+            using (var tenant = _api.Tenant())
+            {
+                var stored = tenant.GvVariable.Single(v => v.Id == int.Parse(body));
+                Assert.Equal(folder, stored.FolderName);
+                Assert.Equal("svc-flowster", stored.Value);
+            }
+
+            var listRequest = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, "api/GlobalVariables/all?isSuperAdminOrMaster=true");
+            listRequest.Headers.Add("Authorization", "Bearer " + token);
+            var list = await (await _api.Client.SendAsync(listRequest)).Content.ReadAsStringAsync();
+            Assert.Contains(folder, list);
+            Assert.Contains(variable, list);
+        }
+
+        [Fact]
         public async Task A_submitted_pending_workflow_is_queued_for_the_agent_and_its_id_returned()
         {
             var response = await _api.PostJson("api/Tasks/SubmitPendingWorkflow", new
