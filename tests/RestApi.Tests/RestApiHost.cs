@@ -132,9 +132,7 @@ namespace RestApi.Tests
                     + " --console")
                 {
                     WorkingDirectory = folder,
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true
+                    UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
                 }
             };
             _process.OutputDataReceived += (s, e) => { lock (Output) Output.AppendLine(e.Data); };
@@ -174,9 +172,7 @@ namespace RestApi.Tests
         }
 
         public FlowsterMasterContext Master() => new FlowsterMasterContext(_masterOptions);
-
         public FlowsterContext Tenant() => new FlowsterContext(TenantDatabase);
-
         /// <summary>The tenant's settings service, as the REST API builds it per request.</summary>
         public SettingsService Settings() =>
             new SettingsService(Master(), Tenant(), Logging(), new Mapper(new MapperConfiguration(c => { })));
@@ -192,8 +188,7 @@ namespace RestApi.Tests
             {
                 Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")
             };
-            if (token != null)
-                request.Headers.Add("Authorization", "Bearer " + token);
+            if (token != null) request.Headers.Add("Authorization", "Bearer " + token);
             return Client.SendAsync(request);
         }
 
@@ -211,9 +206,7 @@ namespace RestApi.Tests
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            try { return ((IPEndPoint)listener.LocalEndpoint).Port; } finally { listener.Stop(); }
         }
 
         public void Dispose()

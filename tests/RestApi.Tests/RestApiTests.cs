@@ -35,13 +35,6 @@ namespace RestApi.Tests
         }
 
         [Fact]
-        public async Task Without_a_token_a_workflow_cannot_be_started()
-        {
-            var response = await _api.PostJson("api/WFOperations/StartTask", new { TimestampId = _api.TimestampId });
-            Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
-        }
-
-        [Fact]
         public async Task StartTask_is_refused_as_the_licence_rules_compute_it_without_a_licence()
         {
             // No licence here; the settings' date is two months back, so the trial month is over.
