@@ -1,28 +1,29 @@
 // Stand-in for SaasKit.Multitenancy's registration and middleware: AddMultitenancy registers the
-// resolver and hands the request's tenant to whoever takes TTenant or TenantContext<TTenant>;
-// UseMultitenancy resolves the tenant once per request and keeps it in HttpContext.Items.
+// resolver and hands the request's tenant to constructors; UseMultitenancy resolves it per request.
+using System;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.DependencyInjection.Extensions;
 
 namespace SaasKit.Multitenancy
 {
-    public static class MultitenancyExtensions
+    public static class MultitenancyServiceCollectionExtensions
     {
-        private const string TenantContextKey = "SaasKit.TenantContext";
-
         public static IServiceCollection AddMultitenancy<TTenant, TResolver>(this IServiceCollection services)
-            where TTenant : class
             where TResolver : class, ITenantResolver<TTenant>
+            where TTenant : class
         {
-            services.TryAddSingleton<IHttpContextAccessor, HttpContextAccessor>();
+            services.AddSingleton<IHttpContextAccessor, HttpContextAccessor>();
             services.AddScoped<ITenantResolver<TTenant>, TResolver>();
             services.AddScoped(prov => prov.GetRequiredService<IHttpContextAccessor>().HttpContext?.GetTenantContext<TTenant>());
             services.AddScoped(prov => prov.GetService<TenantContext<TTenant>>()?.Tenant);
             return services;
         }
+    }
 
+    public static class MultitenancyApplicationBuilderExtensions
+    {
         public static IApplicationBuilder UseMultitenancy<TTenant>(this IApplicationBuilder app)
         {
             return app.Use(async (context, next) =>
@@ -32,21 +33,20 @@ namespace SaasKit.Multitenancy
                     var resolver = context.RequestServices.GetRequiredService<ITenantResolver<TTenant>>();
                     var tenantContext = await resolver.ResolveAsync(context);
                     if (tenantContext != null)
-                        context.Items[TenantContextKey] = tenantContext;
+                        context.Items[ItemKey] = tenantContext;
                 }
                 await next();
             });
         }
 
+        internal const string ItemKey = "saaskit:tenantContext";
+    }
+
+    public static class MultitenancyHttpContextExtensions
+    {
         public static TenantContext<TTenant> GetTenantContext<TTenant>(this HttpContext context)
         {
-            return context.Items.TryGetValue(TenantContextKey, out var value) ? value as TenantContext<TTenant> : null;
-        }
-
-        public static TTenant GetTenant<TTenant>(this HttpContext context)
-        {
-            var tenantContext = context.GetTenantContext<TTenant>();
-            return tenantContext != null ? tenantContext.Tenant : default(TTenant);
+            return context.Items.TryGetValue(MultitenancyApplicationBuilderExtensions.ItemKey, out var value) ? value as TenantContext<TTenant> : null;
         }
     }
 }
