@@ -142,7 +142,8 @@ namespace RestApi.Tests
             _process.BeginErrorReadLine();
             Client = new HttpClient { BaseAddress = new Uri(address + "/"), Timeout = TimeSpan.FromSeconds(90) };
             Client.DefaultRequestHeaders.Add("X-Tenant-Id", TenantId.ToString());
-            WaitUntilListening(address);
+            try { WaitUntilListening(address); }
+            catch { Dispose(); throw; }
         }
 
         static string ProgramFolder()
