@@ -132,7 +132,7 @@ namespace RestApi.Controllers
                 }                
             }
 
-            var res = await _wfManagementService.GetWorkflowTracking(WorkflowGuid, data.Item3);
+            var res = await _wfManagementService.GetWorkflowTracking(WorkflowGuid, data.Item3, null);
             return res;
         }
         [HttpGet]

@@ -29,6 +29,7 @@ using RALVIDOR.Flowster.EmailManagementService.Interfaces;
 using RALVIDOR.Flowster.EventingManagementService;
 using RALVIDOR.Flowster.EventingManagementService.Interfaces;
 using RALVIDOR.Flowster.HttpClientManagementService;
+using RALVIDOR.Flowster.InstallerUtilsService.Interfaces;
 using RALVIDOR.Flowster.HttpClientManagementService.Interfaces;
 using RALVIDOR.Flowster.LanguageManagementService;
 using RALVIDOR.Flowster.LanguageManagementService.Interfaces;
@@ -61,10 +62,12 @@ using RALVIDOR.Flowster.UserManagementService;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Flowster.UserSessionsManagementService;
 using RALVIDOR.Flowster.UserSessionsManagementService.Interfaces;
+using RALVIDOR.Flowster.VirtualizationManagementService.Interfaces;
 using RALVIDOR.Flowster.WebserviceManagementService;
 using RALVIDOR.Flowster.WebserviceManagementService.Interfaces;
 using RALVIDOR.Flowster.WFManagementService;
 using RALVIDOR.Flowster.WFManagementService.Interfaces;
+using RALVIDOR.Flowster.WorkflowDesignerService.Interfaces;
 using SaasKit.Multitenancy;
 
 namespace RALVIDOR.Flowster.RestApi
@@ -137,6 +140,9 @@ namespace RALVIDOR.Flowster.RestApi
             services.AddScoped<ILicenseManagementService, LicenseManagementService.LicenseManagementService>();
             services.AddScoped<IEventingManagementService, EventingManagementService.EventingManagementService>();
             services.AddScoped<IDashboardSwaggerService, DashboardSwaggerService>();
+            services.AddScoped<IWorkflowDesignerService, WorkflowDesignerService.WorkflowDesignerService>();
+            services.AddScoped<IVirtualizationManagementService, VirtualizationManagementService.VirtualizationManagementService>();
+            services.AddScoped<IInstallerUtilsService, InstallerUtilsService.InstallerUtilsService>();
 
             // Authentication and authorization
             services.AddAuthentication(JwtBearerDefaults.AuthenticationScheme)
