@@ -69,11 +69,11 @@ namespace RALVIDOR.Flowster.RestApi.Controllers{
 
                 if (customUserDto.Password.Equals(credentials.Password))
                 {
-                    if (customUserDto.ChangeAtNextLogon.GetValueOrDefault())
+                    if (customUserDto.ChangeAtNextLogon)
                     {
                         return BadRequest("You must change your password");
                     }
-                    if (!customUserDto.IsActive.GetValueOrDefault())
+                    if (!customUserDto.IsActive)
                     {
                         return BadRequest("Your account is disabled");
                     }
@@ -222,7 +222,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers{
 
         [HttpPost]
         [Route("GenerateEventToken/{webhookID}")]
-        [DefaultFlowsterHeaders(requestToken: true, requestFormat: false, requestFile: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: false, excludeAccessTokenKey: false)]
         [Authorize]
         public async Task<string> GenerateEventToken(string webhookID)
         {
@@ -271,7 +271,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers{
 
         [HttpPost]
         [Route("GenerateEventServiceToken")]
-        [DefaultFlowsterHeaders(requestToken: true, requestFormat: false, requestFile: false)]
+        [DefaultFlowsterHeaders(excludeAuthorization: true, excludeCors: false, excludeAccessTokenKey: false)]
         [Authorize]
         public async Task<string> GenerateEventServiceToken()
         {

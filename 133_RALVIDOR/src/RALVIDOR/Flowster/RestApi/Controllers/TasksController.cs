@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AutoMapper;
-using RALVIDOR.Flowster.DAL.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
@@ -11,7 +10,6 @@ using RALVIDOR.Flowster.WFManagementService.Interfaces;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.AdministrationGlobalVariables;
 using RALVIDOR.Flowster.AssetsManagementService.Interfaces;
 using RALVIDOR.Flowster.ParametersManagementService.Interfaces;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
@@ -213,7 +211,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 var domain = Request.Headers["Domain"];
 
                 var user = await _usermanagementService.GetUserForSamAccountAsync(username, domain);
-                bool isAdmin = await _usermanagementService.IsUserSuperAdmin(username, domain);
+                bool isAdmin = await _usermanagementService.IsUserSuperAdmin(username, domain, null);
 
                 List<WorkflowCategoryDto> result = await _usermanagementService.GetCategoriesForUserAsync(username, domain, isAdmin, user?.Id);
                 return new OkObjectResult(result);
@@ -283,11 +281,11 @@ namespace RALVIDOR.Flowster.RestApi.Controllers
                 }
 
                 List<string> result = new List<string>();
-                var allCategories = (await _usermanagementService.GetAdminCategories(userDetails.UserID, includeDefaultClientCategories: true))
+                var allCategories = (await _usermanagementService.GetAdminCategories(userDetails.UserID))
                     .Where(x => !x.IsSnippetCategory)
                     .OrderBy(x => x.OrderIndex)
                     .ToList();
-                List<WorkflowTimestampDto> timestamps = await _wfManagementService.GetWorkflowTimestamps(null, null, false, categoryIds: allCategories.Select(o => o.IdCategory).ToList());
+                List<WorkflowTimestampDto> timestamps = await _wfManagementService.GetWorkflowTimestamps(null, null, false, false, categoryIds: allCategories.Select(o => o.IdCategory).ToList());
                     
                 foreach (var timestamp in timestamps)
                 {

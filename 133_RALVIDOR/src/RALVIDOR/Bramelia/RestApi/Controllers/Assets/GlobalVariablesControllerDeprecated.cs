@@ -3,7 +3,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Exceptions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.BackwardsCompatibility;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Security;
 using RALVIDOR.Flowster.UserManagementService.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.AspNetCore.Authorization;
@@ -143,7 +142,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                 if (variable.AssignedAdminGroups == null)
                 {// use first group of user if possible
                     var groups = await _userManagementService.GetGroupsForUser(user, false, domain);
-                    var firstGrp = groups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.Admin);
+                    var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == GroupTypeEnum.AdminGroup);
                     if (firstGrp != null)
                     {
                         variable.AssignedAdminGroups = new List<int> { firstGrp.Id };
@@ -202,7 +201,7 @@ namespace RALVIDOR.Flowster.RestApi.Controllers.Assets
                 if (folder.AssignedAdminGroups == null)
                 {// use first group of user if possible
                     var groups = await _userManagementService.GetGroupsForUser(user, false, domain);
-                    var firstGrp = groups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.Admin);
+                    var firstGrp = groups.FirstOrDefault(x => ((Infrastructure.Models.Administration.GroupContainerDto)x).GroupType == GroupTypeEnum.AdminGroup);
                     if (firstGrp != null)
                     {
                         folder.AssignedAdminGroups = new List<int> { firstGrp.Id };
