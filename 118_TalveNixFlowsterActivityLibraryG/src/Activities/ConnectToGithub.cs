@@ -10,7 +10,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using Globals = TalveNix.Flowster.ActivityLibrary.GitHub.Classes.Globals;
 
 namespace TalveNix.Flowster.ActivityLibrary.GitHub.Activities

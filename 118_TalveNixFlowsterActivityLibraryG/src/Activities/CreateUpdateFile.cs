@@ -9,6 +9,7 @@ using TalveNix.Flowster.ActivityLibrary.GitHub.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces;
+using IGitHubClient = TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces.IGitHubClient;
 using System.IO;
 using System.Activities.Presentation.PropertyEditing;
 using Newtonsoft.Json;

@@ -8,6 +8,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Helpers;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces;
+using IGitHubClient = TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces.IGitHubClient;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Classes;
 using Octokit;
 using Globals = TalveNix.Flowster.ActivityLibrary.GitHub.Classes.Globals;

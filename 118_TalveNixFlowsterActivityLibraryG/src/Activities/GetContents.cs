@@ -5,6 +5,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Classes;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Helpers;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces;
+using IGitHubClient = TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces.IGitHubClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
 using Octokit;

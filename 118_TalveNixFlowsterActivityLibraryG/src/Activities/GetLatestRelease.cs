@@ -6,6 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Classes;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Helpers;
 using TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces;
+using IGitHubClient = TalveNix.Flowster.ActivityLibrary.GitHub.Interfaces.IGitHubClient;
 using Octokit;
 using System;
 using System.Activities;
