@@ -92,9 +92,9 @@ namespace TalveNix.Flowster.ActivityLibrary.GitHub.Activities
                             // Owner may be null or empty and is passed on unchanged.
                             var output = JsonConvert.SerializeObject(gitHubClient.GetSingleRelease(RepositoryName.Get(context),ReleaseName.Get(context), RepositoryOwner.Get(context)));
 
-                            // The client is called a second time with the same arguments. Its
-                            // value is stored as it comes, not as JSON.
-                            var downloadOut = gitHubClient.GetSingleRelease(RepositoryName.Get(context), ReleaseName.Get(context), RepositoryOwner.Get(context));
+                            // The client is called a second time with the same arguments for
+                            // the release's download URL.
+                            var downloadOut = gitHubClient.GetSingleReleaseDownloadUrl(RepositoryName.Get(context), ReleaseName.Get(context), RepositoryOwner.Get(context));
 
                             // Both outputs are set only after both calls succeed. If either call
                             // throws, neither output is set.
