@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -6,7 +6,7 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.AlgoSec;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.AlgoSec;
 using RALVIDOR.Flowster.ActivityLibrary.AlgoSec.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.AlgoSec.Classes;
 using System.Activities.Presentation.PropertyEditing;

@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.AlgoSec;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.AlgoSec;
 using RALVIDOR.Flowster.ActivityLibrary.AlgoSec.Designers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AlgoSec.Activities

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.AlgoSec;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.AlgoSec;
 using RALVIDOR.Flowster.ActivityLibrary.AlgoSec.Designers;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AlgoSec.Activities

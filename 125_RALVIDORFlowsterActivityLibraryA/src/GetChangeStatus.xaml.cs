@@ -1,5 +1,5 @@
 using RALVIDOR.Flowster.ActivityLibrary.AlgoSec.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.AlgoSec;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.AlgoSec;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
