@@ -25,20 +25,26 @@ namespace ActivityLibraries.Rest2.Tests
     /// each with the reply set for "METHOD text" whose text the path and query hold (the longest
     /// such text), else 404.
     /// </summary>
-    internal sealed class Service : IDisposable
+    internal class Service : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<string, Tuple<int, string>> replies = new Dictionary<string, Tuple<int, string>>();
 
-        public Service()
+        public Service() : this(true)
         {
+        }
+
+        protected Service(bool listen)
+        {
+            if (!listen)
+                return;
             Url = "http://127.0.0.1:" + FreePort() + "/";
             listener.Prefixes.Add(Url);
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
-        public string Url { get; private set; }
+        public string Url { get; protected set; }
 
         public List<Received> Requests { get; } = new List<Received>();
 
@@ -54,6 +60,26 @@ namespace ActivityLibraries.Rest2.Tests
                 return Requests.FindLast(r => r.Method == method);
         }
 
+        /// <summary>Keeps the request and picks its reply.</summary>
+        protected Tuple<int, string> Answer(Received request)
+        {
+            lock (Requests)
+                Requests.Add(request);
+            Tuple<int, string> reply = Tuple.Create(404, "{\"message\":\"Not Found\"}");
+            int best = -1;
+            foreach (var pair in replies)
+            {
+                int space = pair.Key.IndexOf(' ');
+                string method = pair.Key.Substring(0, space), path = pair.Key.Substring(space + 1);
+                if (method == request.Method && (request.Path + request.Query).Contains(path) && path.Length > best)
+                {
+                    best = path.Length;
+                    reply = pair.Value;
+                }
+            }
+            return reply;
+        }
+
         private void Serve()
         {
             try
@@ -64,20 +90,7 @@ namespace ActivityLibraries.Rest2.Tests
                     var request = new Received { Method = context.Request.HttpMethod, Path = context.Request.Url.AbsolutePath, Query = context.Request.Url.Query, Headers = context.Request.Headers };
                     using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                         request.Body = reader.ReadToEnd();
-                    lock (Requests)
-                        Requests.Add(request);
-                    Tuple<int, string> reply = Tuple.Create(404, "{\"message\":\"Not Found\"}");
-                    int best = -1;
-                    foreach (var pair in replies)
-                    {
-                        int space = pair.Key.IndexOf(' ');
-                        string method = pair.Key.Substring(0, space), path = pair.Key.Substring(space + 1);
-                        if (method == request.Method && (request.Path + request.Query).Contains(path) && path.Length > best)
-                        {
-                            best = path.Length;
-                            reply = pair.Value;
-                        }
-                    }
+                    Tuple<int, string> reply = Answer(request);
                     byte[] bytes = Encoding.UTF8.GetBytes(reply.Item2);
                     context.Response.StatusCode = reply.Item1;
                     context.Response.ContentType = reply.Item2.StartsWith("{") || reply.Item2.StartsWith("[") ? "application/json" : "application/octet-stream";
@@ -91,7 +104,7 @@ namespace ActivityLibraries.Rest2.Tests
             }
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             listener.Close();
         }
