@@ -9,6 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.AzureKeyVault.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.AzureKeyVault.Classes;
 using Newtonsoft.Json;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AzureKeyVault.Activities
 {
@@ -86,7 +87,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureKeyVault.Activities
                     string secretName = this.SecretName.Get(context);
                     string version = this.Version.Get(context);
                     string accessToken = !string.IsNullOrEmpty(this.AccessToken) ?
-                        Cryptography.Decrypt.TripleDES(this.AccessToken, Classes.Globals.GetString(Classes.Globals.lsb)) : null;
+                        Decrypt.TripleDES(this.AccessToken, Classes.Globals.GetString(Classes.Globals.lsb)) : null;
 
                     string bookmarkId = base.CreateBookmark(context);
 

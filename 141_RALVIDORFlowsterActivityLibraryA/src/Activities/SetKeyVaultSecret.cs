@@ -10,6 +10,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.AzureKeyVault.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.AzureKeyVault.Classes;
 using Newtonsoft.Json;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AzureKeyVault.Activities
 {
@@ -89,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureKeyVault.Activities
                     string secretValue = this.SecretValue.Get(context);
                     string tagsJson = this.Tags.Get(context);
                     string accessToken = !string.IsNullOrEmpty(this.AccessToken) ?
-                        Cryptography.Decrypt.TripleDES(this.AccessToken, Classes.Globals.GetString(Classes.Globals.lsb)) : null;
+                        Decrypt.TripleDES(this.AccessToken, Classes.Globals.GetString(Classes.Globals.lsb)) : null;
 
                     Dictionary<string, string> tags = null;
                     if (!string.IsNullOrEmpty(tagsJson))
