@@ -2,13 +2,12 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Threading;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.OnePassword.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.OnePassword.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using TalveNix.Bc;
 using Newtonsoft.Json;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.OnePassword.Activities

@@ -1,7 +1,6 @@
 using System;
 using System.Security;
 using System.Text;
-using TalveNix.Bc;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.OnePassword.Classes
 {
