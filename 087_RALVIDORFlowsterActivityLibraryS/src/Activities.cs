@@ -7,7 +7,6 @@ using System.ServiceModel;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 using System.Runtime.Remoting.Metadata.W3cXsd2001;

@@ -8,14 +8,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Solrovio.Activities
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using LanviZa.SolrovioNamespace;
     using System.ServiceModel;
-    using Globals = RALVIDOR.Flowster.ActivityLibrary.CISCOUCS.Activities.Globals;
+    using Globals = RALVIDOR.Flowster.ActivityLibrary.Solrovio.Classes.Globals;
 
     [ShowInToolbox(true)]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]
-    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.ConnectDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.Solrovio.Designers.ConnectDesigner))]
     [ActivityTreePath("Flowster Solutions/Deployment/Solrovio")]
     [CustomDescription("Connects to Solrovio")]
     [DisplayName("Connect To Solrovio")]

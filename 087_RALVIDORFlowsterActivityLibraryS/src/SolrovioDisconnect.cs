@@ -9,7 +9,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Solrovio.Activities
 
     [ShowInToolbox(true)]
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_down_16x16.png")]
-    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.ActivityLibrary.CISCOUCS.Designers.DisconnectDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.Solrovio.Designers.DisconnectDesigner))]
     [ActivityTreePath("Flowster Solutions/Deployment/Solrovio")]
     [CustomDescription("Solrovio disconnect")]
     [DisplayName("Solrovio disconnect")]
