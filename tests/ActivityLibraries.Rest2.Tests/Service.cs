@@ -22,8 +22,8 @@ namespace ActivityLibraries.Rest2.Tests
 
     /// <summary>
     /// An HTTP service on a free port of 127.0.0.1 that keeps the requests it receives and answers
-    /// each with the reply set for "METHOD text" whose text the path and query hold (the longest
-    /// such text), else 404.
+    /// each with the reply set for "METHOD text" whose text the path and query (or SOAP action)
+    /// hold (the longest such text), else 404.
     /// </summary>
     internal class Service : IDisposable
     {
@@ -71,7 +71,7 @@ namespace ActivityLibraries.Rest2.Tests
             {
                 int space = pair.Key.IndexOf(' ');
                 string method = pair.Key.Substring(0, space), path = pair.Key.Substring(space + 1);
-                if (method == request.Method && (request.Path + request.Query).Contains(path) && path.Length > best)
+                if (method == request.Method && (request.Path + request.Query + " " + request.Headers["SOAPAction"]).Contains(path) && path.Length > best)
                 {
                     best = path.Length;
                     reply = pair.Value;
