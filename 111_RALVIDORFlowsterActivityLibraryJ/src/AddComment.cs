@@ -4,7 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;
 using System.ComponentModel;
 using System.Dynamic;

@@ -11,7 +11,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
 	using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 	using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 	using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;
-	using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+	using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 	using RALVIDOR.Flowster.Jira.ParameterEditor;
 
 	[CustomDescription("Approve or Decline Servicedesk Ticket.")]

@@ -1,7 +1,7 @@
 using System;
 using System.Activities;
 using System.Collections.Generic;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;
 using RALVIDOR.Flowster.Jira.ParameterEditor;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
@@ -78,7 +78,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
 		[DisplayName("Issue Type")]
 		[Description("Enter the text value of the Issue Type. E.g. 'Bug'")]
 		[Browsable(true)]
-		[Editor(typeof(JiraObjectTypeEditor), typeof(DialogPropertyValueEditor))]
+		[Editor(typeof(JiraIssueTypeEditor), typeof(DialogPropertyValueEditor))]
 		public InArgument<string> IssueTypeName
 		{ get; set; }
 

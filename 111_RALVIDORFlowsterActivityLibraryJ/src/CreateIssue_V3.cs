@@ -19,7 +19,7 @@ using JIRA.Classes.Create;
 using JIRA.Classes.CreateMeta;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using System.ComponentModel;
 #endregion
 
@@ -76,7 +76,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
         [DisplayName("Issue Type")]
         [Description("Enter the text value of the Issue Type. E.g. 'Bug'")]
         [Browsable(true)]
-        [Editor(typeof(JiraObjectTypeEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(JiraIssueTypeEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> IssueTypeName { get; set; }
 
         [RequiredArgument]

@@ -3,13 +3,14 @@ using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Diagnostics;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using RALVIDOR.Flowster.ActivityLibrary.Jira.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
 {
@@ -132,12 +133,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
                     // design-time one. Both are decrypted with the same key.
                     if (!string.IsNullOrWhiteSpace(PasswordBinding.Get(context)))
                     {
-                        strPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context),
+                        strPassword = Decrypt.TripleDES(PasswordBinding.Get(context),
                             Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrWhiteSpace(Password))
                     {
-                        strPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        strPassword = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
 
                     // Username

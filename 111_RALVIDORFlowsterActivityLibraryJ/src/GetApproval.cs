@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;
 using Newtonsoft.Json.Linq;
 using System.Activities.Presentation.Model;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using RALVIDOR.Flowster.ActivityLibrary.Jira.Classes;
 using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA.JIRAConnection;
 

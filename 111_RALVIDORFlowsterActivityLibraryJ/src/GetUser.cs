@@ -5,7 +5,7 @@ using System.Linq;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 using System.Linq;
 using System.ComponentModel;
 using System.Dynamic;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.Jira.Classes;
 using Newtonsoft.Json.Linq;
@@ -74,7 +74,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
         [Browsable(true)]
         [ShowDropDown(true)]
         [global::System.ComponentModel.Editor(
-    typeof(JiraResolutionTypeEditor),
+    typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.JiraIssueResolutionTypeEditor),
     typeof(global::System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor)
 )]
         public InArgument<string> Resolution { get; set; }

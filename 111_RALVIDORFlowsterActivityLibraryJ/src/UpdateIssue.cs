@@ -16,9 +16,9 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using JIRA.Classes.Search;
 using RALVIDOR.Flowster.Jira.ParameterEditor;
-using RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
 using RALVIDOR.Flowster.ActivityLibrary.JIRA.Designers;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
 {
@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities
         [DisplayName("Issue Type")]
         [Description("Enter the text value of the Issue Type. E.g. 'Bug'")]
         [Browsable(true)]
-        [Editor(typeof(JiraObjectTypeEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(JiraIssueTypeEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> IssueTypeName { get; set; }
 
         [RequiredArgument]

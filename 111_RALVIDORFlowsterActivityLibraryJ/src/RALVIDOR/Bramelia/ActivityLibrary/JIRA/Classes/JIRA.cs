@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -18,7 +18,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes
         /// time a request is built.
         /// </summary>
         [Serializable]
-        public class JIRAConnection
+        public class JIRAConnection : IDisposable
         {
             private string BaseUrl;
             private string Username;
@@ -177,6 +177,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes
                 this.BaseUrl = "";
                 this.Username = "";
                 this.Password = "";
+            }
+
+            /// <summary>
+            /// The connection holds no open resource (each query opens its own request), so
+            /// disposing it after a using block leaves it usable; Close blanks it.
+            /// </summary>
+            public void Dispose()
+            {
             }
         }
     }
