@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Text;
+using RALVIDOR.Flowster.ActivityLibrary.JIRA.Activities;
+using Xunit;
+using static RALVIDOR.Flowster.ActivityLibrary.JIRA.Classes.JIRA;
+
+namespace ActivityLibraries.Rest2.Tests
+{
+    /// <summary>111, JIRA activities against a local service answering as JIRA's REST API (v2).</summary>
+    public class JiraTests
+    {
+        private static Dictionary<string, object> Inputs(Service service, params object[] pairs)
+        {
+            var inputs = new Dictionary<string, object> { { "Session", new JIRAConnection(service.Url + "rest/api/2/", "ann", "pw1") } };
+            for (int i = 0; i < pairs.Length; i += 2)
+                inputs.Add((string)pairs[i], pairs[i + 1]);
+            return inputs;
+        }
+
+        [Fact]
+        public void AddComment_posts_the_body_with_basic_credentials()
+        {
+            using (var service = new Service().On("POST /rest/api/2/issue/DEMO-1/comment", 201, "{\"id\":\"100\"}"))
+            {
+                Workflow.Run(new AddComment(), Inputs(service, "IssueKeyOrId", "DEMO-1", "JiraComment", "Looks good"));
+
+                var post = service.Last("POST");
+                Assert.Equal("{\"body\":\"Looks good\"}", post.Body);
+                Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("ann:pw1")), post.Headers["Authorization"]);
+                Assert.Equal("opt-in", post.Headers["X-ExperimentalApi"]);
+            }
+        }
+
+        [Fact]
+        public void GetIssueById_returns_the_issue_fields()
+        {
+            using (var service = new Service().On("GET /rest/api/2/issue/DEMO-2", 200,
+                "{\"id\":\"10002\",\"key\":\"DEMO-2\",\"fields\":{\"summary\":\"Disk full\",\"issuetype\":{\"name\":\"Bug\"},\"status\":{\"name\":\"Open\"},\"assignee\":{\"name\":\"bob\",\"displayName\":\"Bob\",\"emailAddress\":\"bob@example.org\"},\"fixVersions\":[{\"name\":\"1.0\"}],\"components\":[],\"versions\":[],\"description\":null,\"duedate\":null,\"environment\":null}}"))
+            {
+                var run = Workflow.Run(new GetIssueById(), Inputs(service, "SpecifiedIssue", "DEMO-2"));
+
+                var output = string.Join("\n", (IEnumerable<string>)run["Output"]);
+                Assert.Contains("10002", output);
+                Assert.Contains("Disk full", output);
+                Assert.Contains("bob@example.org", output);
+            }
+        }
+
+        [Fact]
+        public void GetIssues_searches_with_the_jql_filters()
+        {
+            using (var service = new Service().On("POST /rest/api/2/search/", 200,
+                "{\"issues\":[{\"id\":\"10003\",\"key\":\"DEMO-3\",\"fields\":{\"summary\":\"Printer\"}}]}"))
+            {
+                var run = Workflow.Run(new GetIssues(), Inputs(service, "SpecifiedProject", "DEMO", "SpecifiedAssignee", "bob", "MaxResults", 5));
+
+                var body = service.Last("POST").Body;
+                Assert.Contains("\"jql\":\"project=DEMO&assignee=bob\"", body);
+                Assert.Contains("\"maxResults\":5", body);
+                Assert.Contains("DEMO-3", string.Join("\n", ((IEnumerable<Collection<string>>)run["Output"]).SelectMany(x => x)));
+            }
+        }
+
+        [Fact]
+        public void Projects_and_users_are_listed()
+        {
+            using (var service = new Service()
+                .On("GET /rest/api/2/project/", 200, "[{\"id\":\"10000\",\"key\":\"DEMO\",\"name\":\"Demo\"}]")
+                .On("GET /rest/api/2/user/?username=bob", 200, "{\"key\":\"bob\",\"name\":\"bob\",\"displayName\":\"Bob\",\"emailAddress\":\"bob@example.org\",\"timeZone\":\"UTC\",\"active\":true,\"groups\":{\"items\":[{\"name\":\"jira-users\"},{\"name\":\"admins\"}]}}")
+                .On("GET /rest/api/2/user/search?username=b", 200, "[{\"key\":\"bob\",\"name\":\"bob\",\"active\":false}]"))
+            {
+                var projects = Workflow.Run(new GetProjects(), Inputs(service));
+                Assert.Equal(new[] { "Name:Demo", "Id:10000", "Key:DEMO" }, ((IEnumerable<Collection<string>>)projects["Output"]).First().Take(3));
+
+                var user = (IEnumerable<string>)Workflow.Run(new GetUser(), Inputs(service, "Username", "bob"))["Output"];
+                Assert.Contains("EmailAddress:bob@example.org", user);
+                Assert.Contains(user, s => s.Contains("jira-users,admins"));
+
+                var users = (IEnumerable<Collection<string>>)Workflow.Run(new ListUsers(), Inputs(service, "Filter", "b"))["Output"];
+                Assert.Equal("Active:False", users.Single()[5]);
+            }
+        }
+
+        [Fact]
+        public void DeleteIssue_sends_delete_and_an_unknown_issue_is_reported_not_found()
+        {
+            using (var service = new Service().On("DELETE /rest/api/2/issue/DEMO-4", 204, ""))
+            {
+                Workflow.Run(new DeleteIssue(), Inputs(service, "SpecifiedIssue", "DEMO-4"));
+                Assert.Equal("/rest/api/2/issue/DEMO-4", service.Last("DELETE").Path);
+
+                var missing = Workflow.Run(new GetIssueById(), Inputs(service, "SpecifiedIssue", "NOPE-1"));
+                Assert.Empty((IEnumerable<string>)missing["Output"]);
+                Assert.Contains("No issue could be found", missing.Tracked(""));
+            }
+        }
+
+        [Fact]
+        public void A_bearer_connection_sends_the_token_and_GetUser_needs_a_name()
+        {
+            using (var service = new Service().On("GET /rest/api/2/project/", 200, "[]"))
+            {
+                var inputs = Inputs(service);
+                inputs["Session"] = new JIRAConnection(service.Url + "rest/api/2/", "", "tok9");
+                Workflow.Run(new GetProjects(), inputs);
+                Assert.Equal("Bearer tok9", service.Last("GET").Headers["Authorization"]);
+
+                var error = Assert.ThrowsAny<Exception>(() => Workflow.Run(new GetUser { StopOnError = "Yes" }, Inputs(service)));
+                Assert.Contains("Please specify a valid username or user key", error.ToString());
+            }
+        }
+    }
+}
