@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

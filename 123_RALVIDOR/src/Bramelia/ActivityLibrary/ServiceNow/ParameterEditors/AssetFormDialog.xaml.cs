@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -232,7 +233,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                 // error, the placeholder is inserted instead.
                 if (_ralvidorBase?.DropdownValues != null && _ralvidorBase.DropdownValues.Any())
                 {
-                    var popup = new ServiceNowQuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
+                    var popup = new QuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
                     popup.Owner = this;
                     popup.ShowDialog();
                 }

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -82,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
             var targetTextBox = FindTextBoxByFieldName(fieldName);
             if (targetTextBox != null)
             {
-                var quickBindingPopup = new ServiceNowQuickBindingPopup(QuickBindingValues, targetTextBox, ActivityModelItem);
+                var quickBindingPopup = new QuickBindingPopup(QuickBindingValues, targetTextBox, ActivityModelItem);
                 quickBindingPopup.ShowDialog();
             }
         }

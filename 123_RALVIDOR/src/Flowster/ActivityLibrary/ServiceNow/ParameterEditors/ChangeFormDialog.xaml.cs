@@ -1,8 +1,8 @@
 using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Newtonsoft.Json;
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -131,7 +131,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                 // Use the proper ServiceNow Quick Binding Popup
                 if (_ralvidorBase?.DropdownValues != null && _ralvidorBase.DropdownValues.Any())
                 {
-                    var quickBindingPopup = new ServiceNowQuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
+                    var quickBindingPopup = new QuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
                     quickBindingPopup.Owner = this;
                     quickBindingPopup.ShowDialog();
                 }

@@ -213,7 +213,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                                 {
                                     Name = varName,
                                     Value = variable,
-                                    ValueType = QuickBindingValues.ValueTypeEnum.WorkflowVariable
+                                    ValueType = QuickBindingValues.ValueTypeEnum.Variable
                                 };
 
                                 // Scopes are visited innermost first, so with a repeated name the

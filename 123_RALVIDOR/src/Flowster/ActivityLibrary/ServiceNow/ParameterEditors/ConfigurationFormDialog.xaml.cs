@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Activities.Presentation.Model;
 using System.Collections.Generic;
 using System.Windows;
@@ -101,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
 
         private void Btn_QuickBinding_Click(object sender, RoutedEventArgs e)
         {
-            var popup = new ServiceNowQuickBindingPopup(QuickBindingValues, txt_JsonEditor, ActivityModelItem);
+            var popup = new QuickBindingPopup(QuickBindingValues, txt_JsonEditor, ActivityModelItem);
             popup.ShowDialog();
         }
 
@@ -213,7 +214,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
 
             if (textBox != null)
             {
-                var popup = new ServiceNowQuickBindingPopup(QuickBindingValues, textBox, ActivityModelItem);
+                var popup = new QuickBindingPopup(QuickBindingValues, textBox, ActivityModelItem);
                 popup.ShowDialog();
             }
             else if (comboBox != null)

@@ -219,7 +219,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                                 {
                                     Name = varName,
                                     Value = variable,
-                                    ValueType = QuickBindingValues.ValueTypeEnum.WorkflowVariable
+                                    ValueType = QuickBindingValues.ValueTypeEnum.Variable
                                 };
 
                                 // The innermost scope is visited first, so a repeated name reaches

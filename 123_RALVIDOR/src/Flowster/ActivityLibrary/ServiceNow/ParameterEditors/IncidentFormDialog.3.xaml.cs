@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Media.Animation;
 using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Activities;
 using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.ServiceNow.Settings;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
@@ -140,7 +141,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                     // Decrypt password from binding
                     try
                     {
-                        password = Cryptography.Decrypt.TripleDES(passwordBinding, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(passwordBinding, Globals.GetString(Globals.lsb));
                     }
                     catch (Exception)
                     {
@@ -151,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                 {
                     try
                     {
-                        password = Cryptography.Decrypt.TripleDES(encryptedPassword, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(encryptedPassword, Globals.GetString(Globals.lsb));
                     }
                     catch (Exception)
                     {

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -92,7 +93,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                 if (quickBindingValues != null && quickBindingValues.Any())
                 {
                     // Create and show the quick binding popup for raw JSON
-                    var popup = new ServiceNowQuickBindingPopup(quickBindingValues, txt_RawJsonEditor, _activityModelItem);
+                    var popup = new QuickBindingPopup(quickBindingValues, txt_RawJsonEditor, _activityModelItem);
                     // Owner keeps the modal popup above this dialog while ShowDialog blocks.
                     popup.Owner = this;
                     popup.ShowDialog();
@@ -161,7 +162,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                     if (quickBindingValues != null && quickBindingValues.Any())
                     {
                         // Create and show the quick binding popup
-                        var popup = new ServiceNowQuickBindingPopup(quickBindingValues, targetTextBox, _activityModelItem);
+                        var popup = new QuickBindingPopup(quickBindingValues, targetTextBox, _activityModelItem);
                         popup.Owner = this;
                         popup.ShowDialog();
                     }

@@ -177,7 +177,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                                     {
                                         Name = name,
                                         Value = prop,
-                                        ValueType = QuickBindingValues.ValueTypeEnum.Property
+                                        ValueType = QuickBindingValues.ValueTypeEnum.Argument
                                     };
                                     // The "Argument" and "Variable" key suffixes keep a same-named
                                     // variable and argument apart. TryAdd keeps the first entry

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Activities;
 using System.Activities.Presentation.Model;
 using System.Collections.Generic;
@@ -372,7 +373,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                 // only when those are null or empty.
                 if (_ralvidorBase?.DropdownValues != null && _ralvidorBase.DropdownValues.Any())
                 {
-                    var popup = new ServiceNowQuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
+                    var popup = new QuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
                     popup.Owner = this;
                     popup.ShowDialog();
                 }
@@ -381,7 +382,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                     var workflowVariables = GetWorkflowVariables();
                     if (workflowVariables != null && workflowVariables.Any())
                     {
-                        var popup = new ServiceNowQuickBindingPopup(workflowVariables, targetTextBox, _activityModelItem);
+                        var popup = new QuickBindingPopup(workflowVariables, targetTextBox, _activityModelItem);
                         popup.Owner = this;
                         popup.ShowDialog();
                     }
@@ -427,7 +428,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                                     {
                                         Name = var.Name,
                                         Icon = "📋",
-                                        ValueType = QuickBindingValues.ValueTypeEnum.Any
+                                        ValueType = QuickBindingValues.ValueTypeEnum.Variable
                                     });
                                 }
                             }

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -179,7 +180,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                 if (_ralvidorBase?.DropdownValues != null && _ralvidorBase.DropdownValues.Any())
                 {
                     // Show proper Quick Binding popup with ServiceNow-specific values
-                    var popup = new ServiceNowQuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
+                    var popup = new QuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
                     // ShowDialog blocks until the popup closes. ShowQuickBindingForComboBox relies
                     // on this to read the bound value right afterwards.
                     popup.Owner = this;

@@ -2,6 +2,7 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
@@ -110,7 +111,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                 // First try to use activity's existing QuickBinding values
                 if (QuickBindingValues != null && QuickBindingValues.Any())
                 {
-                    var popup = new ServiceNowQuickBindingPopup(
+                    var popup = new QuickBindingPopup(
                         QuickBindingValues,
                         targetTextBox,
                         ActivityModelItem);
@@ -126,7 +127,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                 var workflowVariables = GetWorkflowVariables();
                 if (workflowVariables != null && workflowVariables.Any())
                 {
-                    var popup = new ServiceNowQuickBindingPopup(
+                    var popup = new QuickBindingPopup(
                         workflowVariables,
                         targetTextBox,
                         ActivityModelItem);
@@ -182,7 +183,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                                     {
                                         Name = vars.Name,
                                         Icon = "📋",
-                                        ValueType = Common.ActivityLibrary.ParameterEditors.Classes.QuickBindingValues.ValueTypeEnum.Output
+                                        ValueType = Common.ActivityLibrary.ParameterEditors.Classes.QuickBindingValues.ValueTypeEnum.Variable
                                     });
                                 }
                             }

@@ -138,7 +138,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                                 string argName = arg.GetType().GetProperty("Name")?.GetValue(arg) as string;
                                 if (!string.IsNullOrEmpty(argName))
                                 {
-                                    var tuple = new QuickBindingValues { Name = argName, Value = arg, ValueType = QuickBindingValues.ValueTypeEnum.WorkflowArgument };
+                                    var tuple = new QuickBindingValues { Name = argName, Value = arg, ValueType = QuickBindingValues.ValueTypeEnum.Argument };
                                     // The "Argument" suffix lets an argument and a variable with
                                     // the same name both stay listed.
                                     ralvidorBase.CurrentItems.TryAdd(argName+ "Argument", tuple);
@@ -180,7 +180,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
                             if (!string.IsNullOrEmpty(varName))
                             {
                                 // Create a binding value for the workflow variable.
-                                var tupleVar = new QuickBindingValues { Name = varName, Value = variable, ValueType = QuickBindingValues.ValueTypeEnum.WorkflowVariable };
+                                var tupleVar = new QuickBindingValues { Name = varName, Value = variable, ValueType = QuickBindingValues.ValueTypeEnum.Variable };
                                 // The "Variable" suffix keeps these keys apart from argument keys.
                                 ralvidorBase.CurrentItems.TryAdd(varName + "Variable", tupleVar);
                             }

@@ -1,12 +1,12 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Activities.Presentation.Model;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Common;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -250,7 +250,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.ServiceNow.ParameterEditors
         private void Btn_QuickBinding_Click(object sender, RoutedEventArgs e)
         {
             // The same list instance and the editor control are passed, not copies.
-            var qb = new ServiceNowQuickBindingPopup(this.QuickBindingValues, txt_JsonEditor, ActivityModelItem);
+            var qb = new QuickBindingPopup(this.QuickBindingValues, txt_JsonEditor, ActivityModelItem);
             qb.ShowDialog();
         }
 
