@@ -1,11 +1,11 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Activities.Presentation.PropertyEditing;
-using TalveNix.Common.Resources;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -20,7 +20,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Sevenio.Activities
     [CustomDescriptionAttribute("Checks if a phone number supports RCS messaging via Seven.io API.")]
     [ActivityTreePathAttribute(@"Flowster Solutions/Notification/Sevenio")]
     [ShowInToolbox(true)]
-    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.SevenioActivities.Designers.CheckRcsCapabilityDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.Sevenio.Designers.CheckRcsCapabilityDesigner))]
     public class CheckRcsCapability : RALVIDORActivityBase
     {
         #region In Parameters
@@ -138,11 +138,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Sevenio.Activities
                 // form field.
                 if (ApiKeyBinding.Get(context) != null)
                 {
-                    apiKey = Cryptography.Decrypt.TripleDES(ApiKeyBinding.Get(context), Globals.GetString(Globals.lsb));
+                    apiKey = Decrypt.TripleDES(ApiKeyBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
                 else
                 {
-                    apiKey = Cryptography.Decrypt.TripleDES(ApiKey, Globals.GetString(Globals.lsb));
+                    apiKey = Decrypt.TripleDES(ApiKey, Globals.GetString(Globals.lsb));
 
                 }
                

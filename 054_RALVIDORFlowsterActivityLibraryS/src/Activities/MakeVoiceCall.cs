@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -6,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Activities.Presentation.PropertyEditing;
-using TalveNix.Common.Resources;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -21,7 +21,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Sevenio.Activities
     [CustomDescriptionAttribute("Makes a voice call via Seven.io API with optional timeout.")]
     [ActivityTreePathAttribute(@"Flowster Solutions/Notification/Sevenio")]
     [ShowInToolbox(true)]
-    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.SevenioActivities.Designers.MakeVoiceCallDesigner))]
+    [Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.Sevenio.Designers.MakeVoiceCallDesigner))]
     public class MakeVoiceCall : RALVIDORActivityBase
     {
         #region In Parameters
@@ -170,11 +170,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Sevenio.Activities
                 // key is sent as "p" for both the call and the hang-up.
                 if (ApiKeyBinding.Get(context) != null)
                 {
-                    apiKey = Cryptography.Decrypt.TripleDES(ApiKeyBinding.Get(context), Globals.GetString(Globals.lsb));
+                    apiKey = Decrypt.TripleDES(ApiKeyBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
                 else
                 {
-                    apiKey = Cryptography.Decrypt.TripleDES(ApiKey, Globals.GetString(Globals.lsb));
+                    apiKey = Decrypt.TripleDES(ApiKey, Globals.GetString(Globals.lsb));
 
                 }
                

@@ -1,7 +1,7 @@
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using CS = Cryptography;
+using CS = RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Net.Http;
@@ -21,7 +21,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Sevenio.Activities
     [CustomDescriptionAttribute("Sends an SMS via Seven.io API.")]
     [ActivityTreePath("Flowster Solutions/Notification/Sevenio")]
     [ShowInToolbox(true)]
-    [System.ComponentModel.Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.SevenioActivities.Designers.SendSmsDesigner))]
+    [System.ComponentModel.Designer(typeof(RALVIDOR.Flowster.ActivityLibrary.Sevenio.Designers.SendSmsDesigner))]
     public class SendSms : RALVIDORActivityBase
     {
         [RequiredArgument]

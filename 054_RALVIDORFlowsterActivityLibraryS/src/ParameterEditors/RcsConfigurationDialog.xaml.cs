@@ -7,12 +7,14 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Media;
 using System.Activities.Presentation.Model;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Sevenio.Classes;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Sevenio.ParameterEditors
 {
@@ -48,7 +50,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Sevenio.ParameterEditors
                 try
                 {
                     var config = JsonConvert.DeserializeObject<RcsConfiguration>(
-                        Cryptography.Decrypt.TripleDES(Configuration, Globals.GetString(Globals.lsb)));
+                        Decrypt.TripleDES(Configuration, Globals.GetString(Globals.lsb)));
 
                     txtTo.Text = config.To ?? "";
                     txtText.Text = config.Text ?? "";
@@ -372,7 +374,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Sevenio.ParameterEditors
             };
 
             string json = JsonConvert.SerializeObject(config);
-            Configuration = Cryptography.Encrypt.TripleDES(json, Globals.GetString(Globals.lsb));
+            Configuration = Encrypt.TripleDES(json, Globals.GetString(Globals.lsb));
             DialogResult = true;
         }
 
