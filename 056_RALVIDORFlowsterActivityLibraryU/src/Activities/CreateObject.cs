@@ -20,7 +20,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
     //Position in Toolbox
     [ActivityTreePathAttribute("Flowster Solutions/ITSM/USU Valuemation/Generic")]
     //Icon
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     //Show in Toolbox
     [ShowInToolboxAttribute(true)]
 

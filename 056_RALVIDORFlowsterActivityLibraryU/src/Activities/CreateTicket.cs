@@ -14,6 +14,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
     using Newtonsoft.Json;
     using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
     using RALVIDOR.Flowster.ActivityLibrary.USU.Designers;
+    using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
     using System.Net;
     #endregion
 

@@ -19,7 +19,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
 {
     [CustomDescription("Get an object via the Valuemation REST-API")]
     [ActivityTreePath("Flowster Solutions/ITSM/USU Valuemation")]
-    [ActivityTreeIcon(Resource = "TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [ShowInToolbox(true)]
     [DisplayName("Get Change")]
     [Designer(typeof(GetObjectDesigner))]

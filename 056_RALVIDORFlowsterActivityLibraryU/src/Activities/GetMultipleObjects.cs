@@ -1,10 +1,7 @@
 #region Using Directives
-using RALVIDOR.Bc.REST;
-using RALVIDOR.Common.Extensions;
 using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Design;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using System;
@@ -16,7 +13,6 @@ using System.Net.Http;
 using System.Text;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.ActivityLibrary.USU.Designers;
-using RALVIDOR.REST;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Validation;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.USU.Designers;
 using System;

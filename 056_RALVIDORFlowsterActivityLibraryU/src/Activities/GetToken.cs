@@ -13,7 +13,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using Newtonsoft.Json;
     using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
+    using TokenResponse = RALVIDOR.Flowster.ActivityLibrary.USU.Classes.TokenResponse;
+    using Cryptography = RALVIDOR.Helpers.Cryptography;
     using RALVIDOR.Flowster.ActivityLibrary.USU.Designers;
+    using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
     #endregion
 
     [CustomDescription("Get the token for authentication for the Valuemation REST-API")]

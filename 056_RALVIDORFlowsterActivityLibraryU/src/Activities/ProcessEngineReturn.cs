@@ -17,7 +17,7 @@ using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.USU.Classes.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using Cryptography = TalveNix.Bc.Cryptography;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;

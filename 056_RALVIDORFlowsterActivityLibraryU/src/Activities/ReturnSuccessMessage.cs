@@ -17,7 +17,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
 {
     [CustomDescriptionAttribute("Returns the Succsess Message to a Valuemation Process Instance.")]
     [ActivityTreePathAttribute("Flowster Solutions/ITSM/USU Valuemation")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.previous_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.previous_16x16.png")]
     [ShowInToolboxAttribute(false)]
     [DisplayName("Return Success Message")]
     [Designer(typeof(ReturnSuccessMessageDesigner))]

@@ -2,7 +2,6 @@ using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.USU.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Json;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
 using System;
@@ -153,8 +152,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
                 //Tracking
                 if (this.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                 {
-                    (this as RALVIDORActivityBase).TrackData("Statuscode", statusCode.ToString(), context);
-                    (this as RALVIDORActivityBase).TrackData("Result", result ?? string.Empty, context);
+                    TrackData("Statuscode", statusCode.ToString(), context);
+                    TrackData("Result", result ?? string.Empty, context);
                 }
 
                 //Return value
@@ -179,7 +178,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
                         outputDictionary.Add("ID", valueMationResult.result.id);
                         outputDictionary.Add("MESSAGEID", valueMationResult.result.message.messageId);
                         //Tracking
-                        (this as RALVIDORActivityBase).TrackData("State", valueMationResult.result.score, context);
+                        TrackData("State", valueMationResult.result.score, context);
 
                         //Tracking
                         if (this.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
@@ -215,7 +214,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
                     // can span many lines.
                     msg = msg + "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                 }
-                (this as RALVIDORActivityBase).TrackData("", msg, context);
+                TrackData("", msg, context);
 
                 //Activity stoppen (Run to Completion)
                 if (this.StopOnError == YesNoEditor.YesNo.Yes.ToString())

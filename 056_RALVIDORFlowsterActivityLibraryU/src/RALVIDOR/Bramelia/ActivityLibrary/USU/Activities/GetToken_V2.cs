@@ -1,5 +1,6 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.USU.Classes;
+using TokenResponse = RALVIDOR.Flowster.ActivityLibrary.USU.Classes.TokenResponse;
 using RALVIDOR.Flowster.ActivityLibrary.USU.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
