@@ -313,6 +313,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.USU.Activities
                             }
 
                             //error response while parsing ticket -> try to parse message
+                            // (the ticket parse may have added SCORE before it failed)
+                            output = new Dictionary<string, string>();
                             var getTicketTokenResponse = new ValuemationResponseMessage().DeserializeFromJson(restRespMessage);
                             output.Add("SCORE", getTicketTokenResponse.score);
                             // The message shape carries no ticket, so the ticket keys are present

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using RALVIDOR.Flowster.ActivityLibrary.USU.Activities;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
+using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
+using Xunit;
+
+namespace ActivityLibraries.Rest2.Tests
+{
+    /// <summary>056, USU Valuemation activities against a local service answering as Valuemation's REST API (gettoken, execwf).</summary>
+    public class UsuTests
+    {
+        private static USUValuemationToken Token(Service service)
+        {
+            return new USUValuemationToken { Url = service.Url.TrimEnd('/'), Token = "t-1", AccessToken = "a-1", System = "Valuemation", ClientId = "01" };
+        }
+
+        [Fact]
+        public void GetToken_posts_the_credentials_and_outputs_the_session()
+        {
+            using (var service = new Service().On("POST /vmweb/services/api/gettoken", 200, "{\"token\":\"t-42\"}"))
+            {
+                var run = Workflow.Run(new GetToken { System = "Valuemation", Password = Service.Secret("pw1") },
+                    new Dictionary<string, object> { { "Username", "ann" }, { "USUUrl", service.Url.TrimEnd('/') }, { "AccessToken", "a-1" }, { "ClientId", "01" } });
+
+                var token = (USUValuemationToken)run["Output"];
+                Assert.Equal("t-42", token.Token);
+                Assert.Equal("{\"username\":\"ann\",\"password\":\"pw1\"}", service.Last("POST").Body);
+            }
+        }
+
+        [Fact]
+        public void ChangeObject_sends_the_fields_and_returns_the_result()
+        {
+            using (var service = new Service().On("POST /vmweb/services/api/execwf", 200, "{\"result\":{\"score\":\"OK\",\"id\":\"INC-7#\",\"message\":{\"messageId\":\"M1\"}}}"))
+            {
+                var activity = new ChangeObject { FieldsToChange = new System.Collections.ObjectModel.ObservableCollection<NameValuePair> { new NameValuePair { Name = "status", Value = "CLOSED" } } };
+                var run = Workflow.Run(activity, new Dictionary<string, object> { { "Token", Token(service) }, { "ObjectType", "INC" }, { "ObjectId", "7" } });
+
+                var output = (Dictionary<string, string>)run["Output"];
+                Assert.Equal("OK", output["SCORE"]);
+                Assert.Equal("M1", output["MESSAGEID"]);
+                string body = service.Last("POST").Body;
+                Assert.Contains("\"service\":\"ChangeObject\"", body);
+                Assert.Contains("\"params\":{\"id\":\"INC-7#\",\"fields\":[{\"name\":\"status\",\"value\":\"CLOSED\"}]}", body);
+            }
+        }
+
+        [Fact]
+        public void CreateIncident_returns_the_ticket_or_the_message_of_a_refusal()
+        {
+            using (var service = new Service().On("POST /vmweb/services/api/execwf", 200, "{\"score\":\"OK\",\"id\":\"1\",\"data\":{\"id\":\"T-9\",\"ticketno\":\"INC000009\"}}"))
+            {
+                var inputs = new Dictionary<string, object> { { "Token", Token(service) }, { "TicketType", "Incident" }, { "TicketShortText", "Printer down" }, { "TicketDescription", "3rd floor" }, { "RequestedBy", "P100" } };
+                var created = (Dictionary<string, string>)Workflow.Run(new CreateIncident(), inputs)["Output"];
+                Assert.Equal("INC000009", created["TICKETNO"]);
+                Assert.Contains("\"tckShorttext\":\"Printer down\"", service.Last("POST").Body);
+
+                service.On("POST /vmweb/services/api/execwf", 200, "{\"score\":\"ERROR\",\"id\":\"2\",\"message\":{\"messageId\":\"E17\"}}");
+                var refused = (Dictionary<string, string>)Workflow.Run(new CreateIncident(), inputs)["Output"];
+                Assert.Equal("ERROR", refused["SCORE"]);
+                Assert.Equal("", refused["TICKETNO"]);
+                Assert.Equal("E17", refused["MESSAGEID"]);
+            }
+        }
+
+        [Fact]
+        public void GetToken_refused_fails_with_the_status()
+        {
+            using (var service = new Service().On("POST /vmweb/services/api/gettoken", 401, "{}"))
+            {
+                var error = Assert.ThrowsAny<Exception>(() => Workflow.Run(new GetToken { System = "Valuemation", Password = Service.Secret("bad"), StopOnError = "Yes" },
+                    new Dictionary<string, object> { { "Username", "ann" }, { "USUUrl", service.Url.TrimEnd('/') }, { "AccessToken", "a-1" }, { "ClientId", "01" } }));
+                Assert.Contains("StatusCode: Unauthorized", error.Message);
+            }
+        }
+    }
+}
