@@ -112,5 +112,44 @@ namespace ActivityLibraries.Rest2.Tests
                 Assert.Contains("Please specify a valid username or user key", error.ToString());
             }
         }
+        [Fact]
+        public void ResolveIssue_and_TransitionIssue_post_the_transition()
+        {
+            using (var service = new Service()
+                .On("POST /rest/api/2/issue/DEMO-5/transitions", 204, "")
+                .On("GET /rest/api/2/issue/DEMO-6/transitions", 200, "{\"transitions\":[{\"id\":\"11\",\"name\":\"Start\"},{\"id\":\"31\",\"name\":\"Done\"}]}")
+                .On("POST /rest/api/2/issue/DEMO-6/transitions", 204, ""))
+            {
+                Workflow.Run(new ResolveIssue { Resolution = "Won't Fix" }, Inputs(service, "SpecifiedIssue", "DEMO-5"));
+                Assert.Equal("{\"fields\":{\"resolution\":{\"name\":\"Won't Fix\"}},\"transition\":{\"id\":\"2\"}}", service.Last("POST").Body);
+
+                Workflow.Run(new TransitionIssue(), Inputs(service, "SpecifiedIssue", "DEMO-6", "Resolution", "done"));
+                Assert.Equal("{\"transition\":{\"id\":\"31\"}}", service.Last("POST").Body);
+
+                var error = Assert.ThrowsAny<Exception>(() => Workflow.Run(new TransitionIssue { StopOnError = "Yes" }, Inputs(service, "SpecifiedIssue", "DEMO-6", "Resolution", "Reopen")));
+                Assert.Contains("Could not find the transition ID", error.ToString());
+            }
+        }
+
+        [Fact]
+        public void Users_are_created_edited_and_deleted()
+        {
+            using (var service = new Service()
+                .On("POST /rest/api/2/user/", 201, "{\"key\":\"carl\",\"name\":\"carl\"}")
+                .On("PUT /rest/api/2/user/?username=carl", 200, "{}")
+                .On("DELETE /rest/api/2/user/?username=carl", 204, ""))
+            {
+                var created = Workflow.Run(new CreateUser { Password = Service.Secret("init1") }, Inputs(service, "Username", "carl", "EmailAddress", "carl@example.org", "UserDisplayName", "Carl"));
+                Assert.Equal("carl", created["OutputKey"]);
+                Assert.Equal("{\"name\":\"carl\",\"displayName\":\"Carl\",\"emailAddress\":\"carl@example.org\",\"password\":\"init1\"}", service.Last("POST").Body);
+
+                var edited = Workflow.Run(new EditUser(), Inputs(service, "ExistingUsername", "carl", "UserDisplayName", "Carl B"));
+                Assert.True((bool)edited["Output"]);
+                Assert.Equal("{\"displayName\":\"Carl B\"}", service.Last("PUT").Body);
+
+                Assert.True((bool)Workflow.Run(new DeleteUser(), Inputs(service, "Username", "carl"))["Output"]);
+                Assert.False((bool)Workflow.Run(new DeleteUser { StopOnError = "No" }, Inputs(service, "Username", "nobody"))["Output"]);
+            }
+        }
     }
 }
