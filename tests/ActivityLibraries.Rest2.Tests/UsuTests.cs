@@ -74,5 +74,40 @@ namespace ActivityLibraries.Rest2.Tests
                 Assert.Contains("StatusCode: Unauthorized", error.Message);
             }
         }
+        [Fact]
+        public void GetObject_reads_the_requested_fields_of_each_object()
+        {
+            using (var service = new Service().On("POST /vmweb/services/api/execwf", 200,
+                "{\"result\":{\"score\":\"OK\",\"data\":{\"objects\":{\"INC-7#\":{\"status\":\"OPEN\",\"prio\":\"2\"}}}}}"))
+            {
+                var activity = new GetObject();
+                activity.ObjectIds.Add(new NameValuePair { Name = "INC-7#" });
+                activity.RequestedFields.Add(new NameValuePair { Name = "status" });
+                var run = Workflow.Run(activity, new Dictionary<string, object> { { "Token", Token(service) } });
+
+                var objects = (Dictionary<string, Dictionary<string, string>>)run["Output"];
+                Assert.Equal("OPEN", objects["INC-7#"]["status"]);
+                Assert.Contains("\"params\":{\"objects\":[{\"id\":\"INC-7#\"}],\"fields\":[{\"name\":\"status\"}]}", service.Last("POST").Body);
+            }
+        }
+
+        [Fact]
+        public void CreateObject_and_ReturnSuccessMessage_create_objects_and_return_score_and_id()
+        {
+            const string reply = "{\"result\":{\"score\":\"OK\",\"data\":{\"id\":\"X-5#\"},\"message\":{\"messageId\":\"M2\"}}}";
+            using (var service = new Service().On("POST /vmweb/services/api/execwf", 200, reply))
+            {
+                var create = new CreateObject();
+                create.ObjectProperties.Add(new NameValuePair { Name = "name", Value = "srv01" });
+                var created = (Dictionary<string, string>)Workflow.Run(create, new Dictionary<string, object> { { "Token", Token(service) }, { "ObjectType", "Server" } })["Output"];
+                Assert.Equal("X-5#", created["ID"]);
+                Assert.Contains("\"params\":{\"type\":\"Server\",\"fields\":[{\"name\":\"name\",\"value\":\"srv01\"}]}", service.Last("POST").Body);
+
+                var returned = (Dictionary<string, string>)Workflow.Run(new ReturnSuccessMessage { TrackOutputs = "Yes" },
+                    new Dictionary<string, object> { { "Token", Token(service) }, { "Message", "done" }, { "ProcessInstance", "P-1" }, { "ReqitemID", "R-1" } })["Output"];
+                Assert.Equal("OK", returned["SCORE"]);
+                Assert.Contains("\"type\":\"XAutomationMessage\"", service.Last("POST").Body);
+            }
+        }
     }
 }
