@@ -109,5 +109,45 @@ namespace ActivityLibraries.Rest2.Tests
                 Assert.Contains("\"type\":\"XAutomationMessage\"", service.Last("POST").Body);
             }
         }
+        [Fact]
+        public void CreateTicket_CreateChangeRequest_and_CreateErrorObject_send_their_objects()
+        {
+            const string ticket = "{\"score\":\"OK\",\"id\":\"1\",\"data\":{\"id\":\"T-3\",\"ticketno\":\"TCK3\"}}";
+            using (var service = new Service().On("POST /vmweb/services/api/execwf", 200, ticket))
+            {
+                var token = Token(service);
+                var tck = (Dictionary<string, string>)Workflow.Run(new CreateTicket(), new Dictionary<string, object> { { "Token", token }, { "TicketShortText", "VPN" }, { "TicketDescription", "no access" } })["Output"];
+                Assert.Equal("TCK3", tck["TICKETNO"]);
+
+                var change = (Dictionary<string, string>)Workflow.Run(new CreateChangeRequest(), new Dictionary<string, object>
+                {
+                    { "Token", token }, { "Ticketclass", "Change" }, { "Tickettype", "Standard" }, { "Ticketstatus", "NEW" }, { "TicketShortText", "Patch" }, { "TicketDescription", "monthly" }
+                })["Output"];
+                Assert.Equal("T-3", change["TICKETID"]);
+                Assert.Contains("\"ticketclass\":\"Change\"", service.Last("POST").Body);
+
+                service.On("POST /vmweb/services/api/execwf", 200, "{\"result\":{\"score\":\"OK\",\"data\":{\"id\":\"C-1#\"},\"message\":{\"messageId\":\"M3\"}}}");
+                Workflow.Run(new CreateErrorObject(), new Dictionary<string, object> { { "Token", token }, { "ErrorMessage", "disk full" }, { "ObjectType", "INC" }, { "ObjectId", "7" } });
+                Assert.Contains("{\"name\":\"reqComment\",\"value\":\"disk full\"}", service.Last("POST").Body);
+            }
+        }
+
+        [Fact]
+        public void ProcessEngineReturn_sends_the_event_and_reads_the_state()
+        {
+            using (var service = new Service().On("POST /services/api/sendMessage", 200, "{\"status\":\"state=DONE|when=2026-01-01|eventId=E5|message=ok\"}"))
+            {
+                var run = Workflow.Run(new ProcessEngineReturn { System = "Valuemation", Password = Service.Secret("pw1") }, new Dictionary<string, object>
+                {
+                    { "USUUrl", service.Url.TrimEnd('/') }, { "Username", "ann" }, { "AccessToken", "a-1" }, { "CorrelationName", "proc" }, { "Message", "finished" }, { "ReturnCode", "OK" }
+                });
+
+                Assert.Equal("DONE", run["ReturnState"]);
+                Assert.Equal("E5", run["EventId"]);
+                var body = service.Last("POST").Body;
+                Assert.Contains("\"password\":\"pw1\"", body);
+                Assert.Contains("\"returnCode\":0", body);
+            }
+        }
     }
 }
