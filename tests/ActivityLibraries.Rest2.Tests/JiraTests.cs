@@ -151,5 +151,29 @@ namespace ActivityLibraries.Rest2.Tests
                 Assert.False((bool)Workflow.Run(new DeleteUser { StopOnError = "No" }, Inputs(service, "Username", "nobody"))["Output"]);
             }
         }
+        [Fact]
+        public void CreateIssue_V3_reads_the_create_metadata_and_posts_the_fields()
+        {
+            const string meta = "{\"projects\":[{\"issuetypes\":[{\"fields\":{\"summary\":{\"required\":true,\"name\":\"Summary\",\"schema\":{\"type\":\"string\"}},"
+                + "\"customfield_1\":{\"required\":true,\"name\":\"Team\",\"schema\":{\"type\":\"string\"}}}}]}]}";
+            using (var service = new Service()
+                .On("GET /rest/api/2/issue/createmeta?projectKeys=DEMO", 200, meta)
+                .On("POST /rest/api/2/issue/", 201, "{\"id\":\"10010\",\"key\":\"DEMO-10\"}"))
+            {
+                var missing = Assert.ThrowsAny<Exception>(() => Workflow.Run(new CreateIssue_V3 { StopOnError = "Yes" },
+                    Inputs(service, "SpecifiedProject", "DEMO", "IssueTypeName", "Bug", "SpecifiedSummary", "Disk full")));
+                Assert.Contains("Name: Team", missing.ToString());
+                Assert.Null(service.Last("POST"));
+
+                var activity = new CreateIssue_V3();
+                activity.parametersCollection.Add(new RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes.NameValuePair { Name = "customfield_1", Value = "Ops" });
+                var run = Workflow.Run(activity, Inputs(service, "SpecifiedProject", "DEMO", "IssueTypeName", "Bug", "SpecifiedSummary", "Disk full"));
+                Assert.Equal("DEMO-10", run["OutputKey"]);
+                var body = service.Last("POST").Body;
+                Assert.Contains("\"project\":{\"key\":\"DEMO\"}", body);
+                Assert.Contains("\"summary\":\"Disk full\"", body);
+                Assert.Contains("\"customfield_1\":\"Ops\"", body);
+            }
+        }
     }
 }
