@@ -175,5 +175,21 @@ namespace ActivityLibraries.Rest2.Tests
                 Assert.Contains("\"customfield_1\":\"Ops\"", body);
             }
         }
+        [Fact]
+        public void Service_desk_approval_is_found_and_approved()
+        {
+            using (var service = new Service()
+                .On("GET /rest/servicedeskapi/request/SD-1/approval", 200, "{\"values\":[{\"id\":\"3\",\"name\":\"Manager\",\"finalDecision\":\"approved\"},{\"id\":\"4\",\"name\":\"CAB\",\"finalDecision\":\"pending\"}]}")
+                .On("GET /rest/servicedeskapi/request/SD-1/approval/4", 200, "{\"id\":\"4\",\"finalDecision\":\"pending\",\"canAnswerApproval\":true}")
+                .On("POST /rest/servicedeskapi/request/SD-1/approval/4", 200, "{\"id\":\"4\",\"finalDecision\":\"approved\"}"))
+            {
+                var session = new JIRAConnection(service.Url + "rest/api/latest/", "ann", "pw1");
+                var found = Workflow.Run(new GetApproval(), new Dictionary<string, object> { { "Session", session }, { "SpecifiedIssue", "SD-1" }, { "Name", "CAB" } });
+                Assert.Equal(4, found["ApprovalId"]);
+
+                Workflow.Run(new Approve(), new Dictionary<string, object> { { "Session", session }, { "SpecifiedIssue", "SD-1" }, { "ApprovalId", 4 } });
+                Assert.Equal("{\"decision\":\"approve\"}", service.Last("POST").Body);
+            }
+        }
     }
 }
