@@ -10,13 +10,13 @@ using System.Windows.Input;
 using System.Net;
 using System.IO;
 using System.Web.Script.Serialization;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RestSharp;
 
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Designers;
 
@@ -33,7 +33,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         public AddGVAttribute() : base()
         {
             // when actvity is being dropped from toolboox, set custom dialog properties from inside constructor
-            CustomData.Add("GVType", GVType.Attribute);
+            CustomData.Add("GVType", GVType.VariableAttribute);
 
             // Add available values for attribute type
             DynamicValuesEditor.LoadValues(new String[] { "Text", "Password", "Binary" });
@@ -133,7 +133,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
                     string payload = jss.Serialize(attribute);
 
                     // Do the request
-                    KeyValuePair <HttpStatusCode, string> content = connection.Invoke("AddAttribute", RALVIDORRestAPISession.InvokeMethod.Post, payload).Result;
+                    KeyValuePair <HttpStatusCode, string> content = connection.Invoke("AddAttribute", RALVIDORRestAPISession.InvokeMethod.POST, payload).Result;
 
                     if (content.Key != HttpStatusCode.OK)
                     {

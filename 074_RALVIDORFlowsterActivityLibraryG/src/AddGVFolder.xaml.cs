@@ -7,13 +7,13 @@ using System.Activities.Statements;
 using System.Windows.Input;
 using System.Net;
 using System.Web.Script.Serialization;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RestSharp;
 
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Designers;
 
@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         public AddGVFolder() : base()
         {
             // when actvity is being dropped from toolboox, set custom dialog properties from inside constructor
-            CustomData.Add("GVType", GVType.Folder);
+            CustomData.Add("GVType", GVType.CFolder);
 
             // Load the assigning group into memory
             GlobalVariablesEditor.CheckAssigningGroup();
@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
                     string payload = jss.Serialize(folder);
 
                     // Do the request
-                    KeyValuePair <HttpStatusCode, string> content = connection.Invoke("AddFolder", RALVIDORRestAPISession.InvokeMethod.Post, payload).Result;
+                    KeyValuePair <HttpStatusCode, string> content = connection.Invoke("AddFolder", RALVIDORRestAPISession.InvokeMethod.POST, payload).Result;
 
                     if (content.Key != HttpStatusCode.OK)
                     {

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -5,7 +6,7 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using System.Web.Script.Serialization;
 using System.Net;
@@ -26,7 +27,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         public AddGlobalVariable()
         {
             //set default value for GVType
-            CustomData.Add("GVType", GVType.Variable);
+            CustomData.Add("GVType", GVType.CVariable);
 
             //add default dynamic values items to the combo
             DynamicValuesEditor.LoadValues(new string[] { "Text", "Password", "Binary" });
@@ -129,7 +130,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
                     GV_Variable.Type = VariableType.ToLower();
                     if (VariableType == "Password")
                     {
-                        GV_Variable.Value = Cryptography.Encrypt.TripleDES(VariableValue.Get(context), Globals.GetString(Globals.lsb));
+                        GV_Variable.Value = Encrypt.TripleDES(VariableValue.Get(context), Globals.GetString(Globals.lsb));
                     }
                     else
                     {

@@ -6,12 +6,12 @@ using System.Linq;
 using System.Text;
 using System.Activities.Statements;
 using System.Data.Odbc;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Designers;
 

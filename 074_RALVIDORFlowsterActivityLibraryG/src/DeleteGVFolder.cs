@@ -8,7 +8,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
 {
@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         {
             // The GVType value is the only constructor difference from the attribute and variable
             // delete activities.
-            CustomData.Add("GVType", GVType.GlobalVariablesFolder);
+            CustomData.Add("GVType", GVType.CFolder);
         }
 
         [Category("Parameters")]
@@ -78,7 +78,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
 
                     // Result blocks until the call ends; a faulted task throws an
                     // AggregateException, whose inner exception the catch appends.
-                    KeyValuePair<HttpStatusCode, String> pair = conn.Invoke("folder/" + FolderID.Get(context).ToString(), RALVIDORRestAPISession.InvokeMethod.Delete, null).Result;
+                    KeyValuePair<HttpStatusCode, String> pair = conn.Invoke("folder/" + FolderID.Get(context).ToString(), RALVIDORRestAPISession.InvokeMethod.DELETE, null).Result;
                     // A non-OK status is only tracked: Output is not set and nothing is thrown, so
                     // StopOnError has no effect here.
                     if (pair.Key != HttpStatusCode.OK)

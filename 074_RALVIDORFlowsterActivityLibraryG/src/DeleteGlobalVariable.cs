@@ -7,7 +7,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
 {
@@ -29,7 +29,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         {
             // The GVType value is the only constructor difference from the attribute and folder
             // delete activities.
-            CustomData.Add("GVType", GVType.GlobalVariable);
+            CustomData.Add("GVType", GVType.CVariable);
         }
 
         [Category("Parameters")]
@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
 
                     // The bare ID is the request path, with no prefix as the attribute and folder
                     // paths have; Result blocks, and a faulted task throws an AggregateException.
-                    KeyValuePair<HttpStatusCode, String> pair = conn.Invoke(VariableID.Get(context).ToString(), RALVIDORRestAPISession.InvokeMethod.Delete, null).Result;
+                    KeyValuePair<HttpStatusCode, String> pair = conn.Invoke(VariableID.Get(context).ToString(), RALVIDORRestAPISession.InvokeMethod.DELETE, null).Result;
                     // A non-OK status is only tracked: Output is not set and nothing is thrown, so
                     // StopOnError has no effect here.
                     if (pair.Key != HttpStatusCode.OK)

@@ -5,12 +5,12 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.IO;
 using System.Net;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -28,7 +28,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
     {
         public EditGVAttribute()
         {
-            CustomData.Add("GVType", GVType.Attribute);
+            CustomData.Add("GVType", GVType.VariableAttribute);
             DynamicValuesEditor.LoadValues(new string[] { "Text", "Password", "Binary" });
         }
 

@@ -4,7 +4,7 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Net;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -25,7 +25,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
     {
         public EditGVFolder()
         {
-            CustomData.Add("GVType", GVType.Folder);
+            CustomData.Add("GVType", GVType.CFolder);
         }
 
         [Category("Parameters")]

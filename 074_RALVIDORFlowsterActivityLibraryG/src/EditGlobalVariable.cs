@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.IO;
 using System.Net;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -13,7 +13,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Text.RegularExpressions;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
@@ -28,7 +28,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
     {
         public EditGlobalVariable()
         {
-            CustomData.Add("GVType", GVType.Variable);
+            CustomData.Add("GVType", GVType.CVariable);
             DynamicValuesEditor.LoadValues(new string[] { "Text", "Password", "Binary" });
         }
 

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using System.Web.Script.Serialization;
 using System.Net;
@@ -24,7 +24,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         public GetGVAttribute()
         {
             //set default value for GVType
-            CustomData.Add("GVType", GVType.Attribute);
+            CustomData.Add("GVType", GVType.VariableAttribute);
         }
 
         [Category("Parameters")]

@@ -6,7 +6,7 @@ using System.Linq;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using System.Web.Script.Serialization;
 using System.Net;
@@ -25,7 +25,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         public GetGVAttributes()
         {
             //set default value for GVType
-            CustomData.Add("GVType", GVType.Attributes);
+            CustomData.Add("GVType", GVType.VariableAttribute);
         }
 
         [Category("Parameters")]

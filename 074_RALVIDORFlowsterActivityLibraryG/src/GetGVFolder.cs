@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -28,7 +28,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         /// </summary>
         public GetGVFolder()
         {
-            ((System.Collections.Generic.Dictionary<string, object>)base.CustomData).Add("GVType", GVType.dropdown);
+            ((System.Collections.Generic.Dictionary<string, object>)base.CustomData).Add("GVType", GVType.CFolder);
         }
 
         [DefaultValue("")]

@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.GlobalVariablesManager.Activities
         /// </summary>
         public GetGlobalVariables()
         {
-            ((Dictionary<string, object>)base.CustomData).Add("GVType", GVType.dropdown);
+            ((Dictionary<string, object>)base.CustomData).Add("GVType", GVType.CFolder);
         }
 
         [DefaultValue("")]
