@@ -12,7 +12,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Assign")]
     [CustomDescriptionAttribute("Custom Assign")]
     [ActivityTreePathAttribute("Flowster Solutions/Workflow")]

@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Convert From DateTime To FileTime")]
     [CustomDescriptionAttribute("Converts the DateTime value to FileTime")]
     [ActivityTreePathAttribute("Flowster Solutions/Workflow")]

@@ -8,7 +8,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
     [DisplayName("Convert From FileTime To DateTime")]
     [CustomDescriptionAttribute("Converts the FileTime value to DateTime")]
     [ActivityTreePathAttribute("Flowster Solutions/Workflow")]

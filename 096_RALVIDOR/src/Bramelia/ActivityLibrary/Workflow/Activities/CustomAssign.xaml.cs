@@ -12,7 +12,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.search_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.search_16x16.png")]
     [DisplayName("Custom Assign")]
     [CustomDescriptionAttribute("Assigns a new value to the specified parameter")]
     [ActivityTreePathAttribute("Flowster Solutions/Workflow")]

@@ -3,17 +3,11 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.ActivityLibrary.Workflow.DomainModel;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Helpers.Logger.LogRepository;
 using System.IO;
 using System.Linq;
-using RALVIDOR.Helpers.Logger.Loggers;
-using RALVIDOR.Base.ApiCommunication.Clients;
-using RALVIDOR.Base.ApiCommunication;
-using RALVIDOR.Base.ApiCommunication.Models;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 {
@@ -25,7 +19,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
     [CustomDescription("Choose a custom file to be downloaded from storage")]
     [ActivityTreePath("Flowster Solutions/Workflow")]
     [Designer(typeof(LogTrackDataDesigner))]
-    [ShowInToolbox(showInToolbox: true)]
+    [ShowInToolbox(true)]
     public sealed class SetStorageCustomFile : RALVIDORActivityBase
     {
         #region Constructor

@@ -1,14 +1,9 @@
-using RALVIDOR.Base.ApiCommunication.Clients;
-using RALVIDOR.Base.ApiCommunication.Models;
-using RALVIDOR.DomainModel;
 using RALVIDOR.Flowster.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
-using RALVIDOR.Helpers.Data.Mappers;
-using RALVIDOR.Helpers.Logger.LogRepository;
 using System;
 using System.Activities;
 using System.Activities.DynamicUpdate;
@@ -28,7 +23,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
     [DisplayName("Start Snippet Workflow")]
     [CustomDescription("Starts the specified snippet workflow")]
     [ActivityTreePath("Flowster Solutions/Workflow")]
-    [ShowInToolbox(showInToolbox: true)]
+    [ShowInToolbox(true)]
     [Designer(typeof(StartSnippetWorkflowDesigner))]
     public sealed class StartSnippetWorkflow : RALVIDORActivityBase
     {

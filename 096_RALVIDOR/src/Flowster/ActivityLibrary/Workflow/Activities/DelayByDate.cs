@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     // It is removed in BookmarkResumed.
                     _bookmark = context.CreateBookmark("DelayByDateBookmark", this.BookmarkResumed);
 
-                    DateTime inputDateTime = Date.formatedStringToDate(this.inputDate.Get(context));
+                    DateTime inputDateTime = RALVIDOR.Utils.Date.formatedStringToDate(this.inputDate.Get(context));
 
                     //get the time span till the given date in miliseconds
                     TimeSpan TimeDiff = inputDateTime.Subtract(DateTime.Now);

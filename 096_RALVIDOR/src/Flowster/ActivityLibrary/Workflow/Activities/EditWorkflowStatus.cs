@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -41,7 +42,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
         {
             // The defaults are the Active status and a timeout of 1. Timeout is read as minutes
             // when the HTTP client is set up.
-            Status = WorkflowStatusEditor.Status.Active.ToString();
+            Status = WorkflowStatusEditor.Status.Activate.ToString();
             Timeout = 1;
 
         }
@@ -208,11 +209,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     // TripleDES-encrypted form and are decrypted with the same key.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        pass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     string wfServer = restAPIAddress.Get(context);
@@ -334,11 +335,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
             // or "False". "Active" sends status=True, and any other status sends status=False.
             if(WorkflowTimestampId.Get(context).HasValue)
             {
-                uri = new Uri(string.Format("{0}WfOperations/EditWorkflowStatus?status={1}&timestampId={2}", restApiAddress, Status.Get(context) == WorkflowStatusEditor.Status.Active.ToString(), WorkflowTimestampId.Get(context).Value));
+                uri = new Uri(string.Format("{0}WfOperations/EditWorkflowStatus?status={1}&timestampId={2}", restApiAddress, Status.Get(context) == WorkflowStatusEditor.Status.Activate.ToString(), WorkflowTimestampId.Get(context).Value));
             }
             else
             {
-                uri = new Uri(string.Format("{0}WfOperations/EditWorkflowStatus?status={1}&workflowId={2}", restApiAddress, Status.Get(context) == WorkflowStatusEditor.Status.Active.ToString(), WorkflowId.Get(context).Value));
+                uri = new Uri(string.Format("{0}WfOperations/EditWorkflowStatus?status={1}&workflowId={2}", restApiAddress, Status.Get(context) == WorkflowStatusEditor.Status.Activate.ToString(), WorkflowId.Get(context).Value));
             }
 
             try

@@ -39,7 +39,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
             // Status is later matched by exact string equality against this enum name, so this
             // default sends status=True; any other text, including a mistyped name, sends False
             // and deactivates.
-            Status = WorkflowStatusEditor.Status.Active.ToString();
+            Status = WorkflowStatusEditor.Status.Activate.ToString();
             // Timeout is in minutes and is cast from uint to int before the call. Unchecked,
             // values above int.MaxValue wrap negative, so 4294967295 becomes -1.
             Timeout = 1; // 1 minute by default
@@ -155,8 +155,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 
                     // The status query value is the bool's text. Status "Active" with timestamp 12
                     // gives "api/WFOperations/EditWorkflowStatus?status=True&timestampId=12".
-                    string lRestUrl = WorkflowTimestampId.Get(context) != null ? "api/WFOperations/EditWorkflowStatus?status=" + (Status.Get(context) == WorkflowStatusEditor.Status.Active.ToString()) + "&timestampId=" + WorkflowTimestampId.Get(context)
-                                                                               : "api/WFOperations/EditWorkflowStatus?status=" + (Status.Get(context) == WorkflowStatusEditor.Status.Active.ToString()) + "&workflowId=" + WorkflowId.Get(context);
+                    string lRestUrl = WorkflowTimestampId.Get(context) != null ? "api/WFOperations/EditWorkflowStatus?status=" + (Status.Get(context) == WorkflowStatusEditor.Status.Activate.ToString()) + "&timestampId=" + WorkflowTimestampId.Get(context)
+                                                                               : "api/WFOperations/EditWorkflowStatus?status=" + (Status.Get(context) == WorkflowStatusEditor.Status.Activate.ToString()) + "&workflowId=" + WorkflowId.Get(context);
 
                     // .Result blocks this thread until the PUT completes or times out. A faulted
                     // task surfaces as AggregateException, whose own message is generic, so the

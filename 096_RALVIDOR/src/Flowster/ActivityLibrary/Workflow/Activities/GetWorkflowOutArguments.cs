@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -105,7 +106,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     try
                     {
                         //Call the API and get the out parameter header.
-                        Task<List<OutputArgumentDto>> wfOutputArguments = flowsterRestAPISession.Invoke<List<OutputArgumentDto>>($"api/WFLogs/GetWorkflowOutput/{this.WfGuid.Get(context)}", FlowsterRestAPISession.MethodEnum.Get, null, (int)this.Timeout.Get(context));
+                        Task<List<OutputArgumentDto>> wfOutputArguments = flowsterRestAPISession.Invoke<List<OutputArgumentDto>>($"api/WFLogs/GetWorkflowOutput/{this.WfGuid.Get(context)}", FlowsterRestAPISession.MethodEnum.GET, null, (int)this.Timeout.Get(context));
 
                         var wfOutputDictionaries = new List<KeyValuePair<string, object>>();
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
@@ -117,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     //Get the flowster connection.
                     FlowsterRestAPISession flowsterRestAPISession = (FlowsterRestAPISession)this.Connection.Get(context);
 
-                    var requestBody = new ParametersRequestBody();
+                    var requestBody = new ParametersWorkflowDataVM();
 
                     // Order of these branches sets the precedence. When a higher selector is set,
                     // the lower ones are ignored even if filled in.
@@ -150,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     string apiRouter = "api/WfOperations/GetParameters";
 
                     //Call the API and get the data.
-                    Task<WorkflowParameter[]> wfParameter = flowsterRestAPISession.Invoke<WorkflowParameter[]>(apiRouter, FlowsterRestAPISession.MethodEnum.Post, requestBody, (int)this.Timeout.Get(context));
+                    Task<WorkflowParameter[]> wfParameter = flowsterRestAPISession.Invoke<WorkflowParameter[]>(apiRouter, FlowsterRestAPISession.MethodEnum.POST, requestBody, (int)this.Timeout.Get(context));
 
                     Collection<Dictionary<string, string>> parameterCollection = new Collection<Dictionary<string, string>>();
 

@@ -1,3 +1,5 @@
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
@@ -123,7 +125,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     try
                     {
                         //Call the API and get the tracking data.
-                        Task<ReportingDataDto> wfReportingArguments = flowsterRestAPISession.Invoke<ReportingDataDto>(apiRouter, FlowsterRestAPISession.MethodEnum.Get, null, (int)this.Timeout.Get(context));
+                        Task<ReportingDataDto> wfReportingArguments = flowsterRestAPISession.Invoke<ReportingDataDto>(apiRouter, FlowsterRestAPISession.MethodEnum.GET, null, (int)this.Timeout.Get(context));
                         Collection<string> trackingOutputColl = new Collection<string>();
                         // The server's error text is passed through as is. It is set before the
                         // tracking text is processed, so it keeps its value if the processing
@@ -181,7 +183,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     try
                     {
                         //Call the API and get the out parameter header.
-                        Task<List<OutputArgumentDto>> wfOutputArguments = flowsterRestAPISession.Invoke<List<OutputArgumentDto>>(apiRouter1, FlowsterRestAPISession.MethodEnum.Get, null, (int)this.Timeout.Get(context));
+                        Task<List<OutputArgumentDto>> wfOutputArguments = flowsterRestAPISession.Invoke<List<OutputArgumentDto>>(apiRouter1, FlowsterRestAPISession.MethodEnum.GET, null, (int)this.Timeout.Get(context));
 
                         var wfOutputDictionaries = new List<Dictionary<string, object>>();
 

@@ -4,7 +4,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.BusinessLogic.Designer;
 using RALVIDOR.Flowster.Common.DesignPool;
 using Newtonsoft.Json;
 using System;

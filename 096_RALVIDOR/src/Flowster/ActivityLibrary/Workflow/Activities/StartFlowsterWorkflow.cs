@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -235,7 +236,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (this.Enabled == YesNoEditor.YesNo.Enabled.ToString())
+            if (this.Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -261,11 +262,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     //Decrypt the password
                     if (PasswordBinding.Get(context) == null)
                     {
-                        pass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     
                     //Find the IP addresses                    
@@ -313,7 +314,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                         errors += "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                     }
                     base.TrackData("", errors, context);
-                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Enabled.ToString())
+                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errors);
                     }                    
@@ -459,7 +460,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 
                         OutputGuid.Set(context, obj.WorkflowGuid);
                         Output.Set(context, true);
-                        if (base.TrackOutputs == YesNoEditor.YesNo.Enabled.ToString())
+                        if (base.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             base.TrackData("ResponseMessage", obj.Message, context);
                             base.TrackData("Guid", obj.WorkflowGuid, context);
@@ -468,7 +469,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     else
                     {
                         Output.Set(context, false);
-                        if (base.TrackOutputs == YesNoEditor.YesNo.Enabled.ToString())
+                        if (base.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             base.TrackData("ResponseMessage", responseJSON, context);
                         }

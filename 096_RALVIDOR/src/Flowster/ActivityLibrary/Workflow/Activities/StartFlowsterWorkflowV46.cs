@@ -1,12 +1,12 @@
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Designers;
 using RALVIDOR.Flowster.Common;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.TrueFalseWithoutTextBoxEditor;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ViewModels.WorkflowDisplay;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.TrueFalseWithoutTextBoxEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
 using Newtonsoft.Json;
 using System;
@@ -20,7 +20,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Web.Script.Serialization;
 using System.IO;
 
@@ -237,7 +237,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 
 		protected override void Execute(NativeActivityContext context)
 		{
-			if (Enabled == YesNo.True.ToString())
+			if (Enabled == YesNo.Yes.ToString())
 			{
 				try
 				{
@@ -258,11 +258,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 					string password = "";
 					if (PasswordBinding.Get(context) == null)
 					{
-						password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+						password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
 					}
 					else
 					{
-						password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+						password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 					}
 
 					//IP Address check for remote server
@@ -324,7 +324,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 
 					TrackData("", logData, context);
 
-					if (StopOnError == YesNo.True.ToString())
+					if (StopOnError == YesNo.Yes.ToString())
 						throw new Exception(logData);
 
 				}
@@ -412,7 +412,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 			client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
 			client.Timeout = TimeSpan.FromMinutes(Timeout.Get(context));
 
-			TaskData task = new TaskData()
+			TaskDataDto task = new TaskDataDto()
 			{
 				ClientHash = clientHash.Get(context),
 				UserName = inputCredentials.Last(),//Takes just the username without domain(user) as credential for the RestAPI
@@ -468,7 +468,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 
 						Output.Set(context, true);
 
-						if (TrackOutputs == YesNo.True.ToString())
+						if (TrackOutputs == YesNo.Yes.ToString())
 						{
 							TrackData("ResponseMessage", taskData.Message, context);
 
@@ -486,7 +486,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
 					{//no result obtained
 						Output.Set(context, false);
 
-						if (TrackOutputs == YesNo.True.ToString())
+						if (TrackOutputs == YesNo.Yes.ToString())
 						{
 							TrackData("ResponseMessage", resultMsg, context);
 						}

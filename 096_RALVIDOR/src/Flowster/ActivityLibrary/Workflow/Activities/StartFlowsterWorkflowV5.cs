@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -8,13 +9,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Web;
 using RALVIDOR.Flowster.Common.Utils;
-using RALVIDOR.Flowster.Common.BusinessLogic.Designer;
 using RALVIDOR.Flowster.Common.DesignPool;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
-using RALVIDOR.Flowster.Common.ActivityLibrary.AttributeFilters;
 using RALVIDOR.Flowster.ActivityLibrary.Workflow.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI;
 using System.Net.Http;

@@ -1,3 +1,5 @@
+using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using System;
 using System.Activities;
 using System.Activities.Expressions;
@@ -144,11 +146,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities.Flowster_v5
                     // anything else votes no.
                     if(this.Approval.Get(context) == "yes")
                     {
-                        userVoteDetailsVMByGuid.Vote = Classes.VoteTypeEnum.yes;
+                        userVoteDetailsVMByGuid.Vote = VoteTypeEnum.yes;
                     }
                     else
                     {
-                        userVoteDetailsVMByGuid.Vote = Classes.VoteTypeEnum.no;
+                        userVoteDetailsVMByGuid.Vote = VoteTypeEnum.no;
                     }
 
                     // A null comment leaves the model's default. An empty string is sent as is.

@@ -55,7 +55,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities.Flowster_v5
         {
             // When Enabled is anything other than "yes", the activity does nothing and FileContent
             // is left unset.
-            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities.Flowster_v5
 
                     this.FileContent.Set(context, fileContent);
 
-                    if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("File content set to ", fileContent, context);
                     }
@@ -97,7 +97,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities.Flowster_v5
 
                     // Otherwise the error is only tracked, and the workflow continues with
                     // FileContent unset.
-                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.yes.ToString())
+                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(message);
                     }

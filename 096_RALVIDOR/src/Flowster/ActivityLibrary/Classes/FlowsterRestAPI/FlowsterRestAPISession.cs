@@ -1,0 +1,89 @@
+using RALVIDOR.Helpers.Cryptography;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI
+{
+    /// <summary>
+    /// A session on the REST API for the V5 workflow activities, made by Connect To Flowster RestAPI:
+    /// it signs the user in through api/jwt and sends each call with the bearer token (and the
+    /// tenant, when one is given). The address is kept TripleDES-encrypted, as in 062's
+    /// RALVIDORRestAPISession.
+    /// </summary>
+    [Serializable]
+    public class FlowsterRestAPISession
+    {
+        private string BaseUrl, token, tenantId;
+
+        public bool IsConnected
+        {
+            get { return !string.IsNullOrWhiteSpace(this.token); }
+        }
+
+        public FlowsterRestAPISession(string restApiAddress, string user, string password, string tenant = null)
+        {
+            this.BaseUrl = Encrypt.TripleDES(restApiAddress + (restApiAddress.EndsWith("/") ? "" : "/"), Globals.GetString(Globals.lsb));
+            this.tenantId = tenant;
+            this.token = this.GetAccessToken(user, password);
+        }
+
+        private string GetAccessToken(string user, string password)
+        {
+            try
+            {
+                return (string)JObject.Parse(this.Send(HttpMethod.Post, "api/jwt", new { UserName = user, Password = password }, 100).Result)["access_token"];
+            }
+            catch (Exception err)
+            {
+                throw new Exception(@"An error occured trying to get the access token: " + (err.InnerException ?? err).Message);
+            }
+        }
+
+        /// <summary>Calls the route with the body as JSON and reads the JSON answer as T.</summary>
+        public async Task<T> Invoke<T>(string route, MethodEnum method, object body, int timeoutSec)
+        {
+            HttpMethod httpMethod = method == MethodEnum.POST ? HttpMethod.Post : method == MethodEnum.PUT ? HttpMethod.Put : HttpMethod.Get;
+            string resultJSON = await this.Send(httpMethod, route, body, timeoutSec);
+            if (typeof(T) == typeof(string) && !resultJSON.TrimStart().StartsWith("\""))
+                return (T)(object)resultJSON;
+            return JsonConvert.DeserializeObject<T>(resultJSON);
+        }
+
+        private async Task<string> Send(HttpMethod method, string route, object body, int timeoutSec)
+        {
+            var url = Decrypt.TripleDES(this.BaseUrl, Globals.GetString(Globals.lsb)) + route;
+            using (var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(timeoutSec > 0 ? timeoutSec : 100) })
+            using (var request = new HttpRequestMessage(method, url))
+            {
+                if (this.token != null)
+                    request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", this.token);
+                if (!string.IsNullOrWhiteSpace(this.tenantId))
+                    request.Headers.Add("X-Tenant-Id", this.tenantId);
+                if (body != null)
+                    request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+                using (var response = await httpClient.SendAsync(request))
+                {
+                    var resultJSON = await response.Content.ReadAsStringAsync();
+                    if (!response.IsSuccessStatusCode)
+                        throw new Exception(string.IsNullOrWhiteSpace(resultJSON) ? response.StatusCode.ToString() : resultJSON);
+                    return resultJSON;
+                }
+            }
+        }
+
+        //THE METHOD BELOW CLOSE THE SESSION
+        public void Close()
+        {
+            this.token = null;
+            this.BaseUrl = null;
+            this.tenantId = null;
+        }
+
+        public enum MethodEnum { GET, POST, PUT }
+    }
+}
