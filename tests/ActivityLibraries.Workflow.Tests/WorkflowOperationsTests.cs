@@ -60,7 +60,7 @@ namespace ActivityLibraries.Workflow.Tests
             });
 
             Assert.Equal(false, start["Output"]);
-            Assert.Contains("Workflow could not be started, " + licence.LicenseString, start.AllTracked);
+            Assert.True(start.AllTracked.Contains("Workflow could not be started, " + licence.LicenseString), start.AllTracked);
             using (var tenant = _api.Tenant())
                 Assert.Equal(queuedBefore, tenant.PendingWorkflows.Count());
         }

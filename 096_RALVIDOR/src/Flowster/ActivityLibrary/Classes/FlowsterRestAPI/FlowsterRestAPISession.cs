@@ -36,7 +36,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI
         {
             try
             {
-                return (string)JObject.Parse(this.Send(HttpMethod.Post, "api/jwt", new { UserName = user, Password = password }, 100).Result)["access_token"];
+                return (string)JObject.Parse(this.Send(HttpMethod.Post, "api/jwt", new { UserName = user, Password = password }, 1).Result)["access_token"];
             }
             catch (Exception err)
             {
@@ -44,20 +44,20 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI
             }
         }
 
-        /// <summary>Calls the route with the body as JSON and reads the JSON answer as T.</summary>
-        public async Task<T> Invoke<T>(string route, MethodEnum method, object body, int timeoutSec)
+        /// <summary>Calls the route with the body as JSON and reads the JSON answer as T; the timeout is in minutes.</summary>
+        public async Task<T> Invoke<T>(string route, MethodEnum method, object body, int timeoutMinutes)
         {
             HttpMethod httpMethod = method == MethodEnum.POST ? HttpMethod.Post : method == MethodEnum.PUT ? HttpMethod.Put : HttpMethod.Get;
-            string resultJSON = await this.Send(httpMethod, route, body, timeoutSec);
+            string resultJSON = await this.Send(httpMethod, route, body, timeoutMinutes);
             if (typeof(T) == typeof(string) && !resultJSON.TrimStart().StartsWith("\""))
                 return (T)(object)resultJSON;
             return JsonConvert.DeserializeObject<T>(resultJSON);
         }
 
-        private async Task<string> Send(HttpMethod method, string route, object body, int timeoutSec)
+        private async Task<string> Send(HttpMethod method, string route, object body, int timeoutMinutes)
         {
             var url = Decrypt.TripleDES(this.BaseUrl, Globals.GetString(Globals.lsb)) + route;
-            using (var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(timeoutSec > 0 ? timeoutSec : 100) })
+            using (var httpClient = new HttpClient { Timeout = TimeSpan.FromMinutes(timeoutMinutes > 0 ? timeoutMinutes : 1) })
             using (var request = new HttpRequestMessage(method, url))
             {
                 if (this.token != null)
@@ -70,9 +70,24 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI
                 {
                     var resultJSON = await response.Content.ReadAsStringAsync();
                     if (!response.IsSuccessStatusCode)
-                        throw new Exception(string.IsNullOrWhiteSpace(resultJSON) ? response.StatusCode.ToString() : resultJSON);
+                        throw new Exception(string.IsNullOrWhiteSpace(resultJSON) ? response.StatusCode.ToString() : ErrorText(resultJSON));
                     return resultJSON;
                 }
+            }
+        }
+
+        // A refusal the REST API words as {"message": ...} gives its message; any other answer
+        // (the error model of its exception handler, plain text) is passed on as it came.
+        private static string ErrorText(string answer)
+        {
+            try
+            {
+                JToken message = JToken.Parse(answer) is JObject reply ? reply["message"] : null;
+                return message != null ? (string)message : answer;
+            }
+            catch (JsonException)
+            {
+                return answer;
             }
         }
 
