@@ -30,22 +30,15 @@ namespace ActivityLibraries.Workflow.Tests
 
         string Address => _api.Client.BaseAddress.ToString();
 
-        [Fact]
-        public async System.Threading.Tasks.Task StartFlowsterWorkflowV5_is_refused_as_the_licence_rules_compute_it()
+        /// <summary>Connect To Flowster RestAPI as the local user, made a master user so its rights pass.</summary>
+        FlowsterRestAPISession Connect()
         {
-            // No licence here and the trial month is over; the user is a master user, so its rights pass.
-            var settings = _api.Settings();
-            await settings.SetSettingValue(SettingEnum.SyncTime, DateTime.Now.AddMonths(-2).ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture));
             using (var master = _api.Master())
             {
-                master.User.Add(new RALVIDOR.Flowster.DAL.TenantLibrary.Database.User { SamAccount = RestApiHost.UserName, Domain = "custom", IsMaster = true });
+                if (!master.User.Any(u => u.SamAccount == RestApiHost.UserName))
+                    master.User.Add(new RALVIDOR.Flowster.DAL.TenantLibrary.Database.User { SamAccount = RestApiHost.UserName, Domain = "custom", IsMaster = true });
                 master.SaveChanges();
             }
-            var licence = await new LicenseManagementService(_api.Tenant(), _api.Settings(), _api.Logging()).GetLicenseInfo();
-            int queuedBefore;
-            using (var tenant = _api.Tenant())
-                queuedBefore = tenant.PendingWorkflows.Count();
-
             var connect = Rest2.Tests.Workflow.Run(new ConnectToFlowsterRestAPI
             {
                 RestAPIAddress = Address, TenantId = _api.TenantId.ToString(), Username = RestApiHost.UserName,
@@ -53,6 +46,21 @@ namespace ActivityLibraries.Workflow.Tests
             });
             var session = Assert.IsType<FlowsterRestAPISession>(connect["Connection"]);
             Assert.True(session.IsConnected);
+            return session;
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task StartFlowsterWorkflowV5_is_refused_as_the_licence_rules_compute_it()
+        {
+            // No licence here and the trial month is over; the user is a master user, so its rights pass.
+            var settings = _api.Settings();
+            await settings.SetSettingValue(SettingEnum.SyncTime, DateTime.Now.AddMonths(-2).ToString(Constants.DefaultFullDateFormat, CultureInfo.InvariantCulture));
+            var licence = await new LicenseManagementService(_api.Tenant(), _api.Settings(), _api.Logging()).GetLicenseInfo();
+            int queuedBefore;
+            using (var tenant = _api.Tenant())
+                queuedBefore = tenant.PendingWorkflows.Count();
+
+            var session = Connect();
 
             var start = Rest2.Tests.Workflow.Run(new StartFlowsterWorkflowV5
             {
@@ -63,6 +71,31 @@ namespace ActivityLibraries.Workflow.Tests
             Assert.True(start.AllTracked.Contains("Workflow could not be started, " + licence.LicenseString), start.AllTracked);
             using (var tenant = _api.Tenant())
                 Assert.Equal(queuedBefore, tenant.PendingWorkflows.Count());
+        }
+
+        [Fact]
+        public void EditWorkflowStatusV5_deactivates_the_workflow_version()
+        {
+            var session = Connect();
+            try
+            {
+                var edit = Rest2.Tests.Workflow.Run(new EditWorkflowStatusV5
+                {
+                    Connection = new InArgument<object>(c => session), WorkflowTimestampId = new InArgument<int?>(c => _api.TimestampId),
+                    Status = "Deactivate", StopOnError = "No"
+                });
+                Assert.True((bool)edit["Output"], edit.AllTracked + "\n" + string.Join("\n", _api.Logged));
+                using (var tenant = _api.Tenant())
+                    Assert.False(tenant.WfTimestamp.Single(t => t.Id == _api.TimestampId).IsDefault);
+            }
+            finally
+            {
+                using (var tenant = _api.Tenant())
+                {
+                    tenant.WfTimestamp.Single(t => t.Id == _api.TimestampId).IsDefault = true;
+                    tenant.SaveChanges();
+                }
+            }
         }
 
         [Fact]

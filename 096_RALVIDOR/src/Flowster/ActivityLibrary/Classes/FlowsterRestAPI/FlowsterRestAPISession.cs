@@ -11,14 +11,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI
 {
     /// <summary>
     /// A session on the REST API for the V5 workflow activities, made by Connect To Flowster RestAPI:
-    /// it signs the user in through api/jwt and sends each call with the bearer token (and the
-    /// tenant, when one is given). The address is kept TripleDES-encrypted, as in 062's
+    /// it signs the user in through api/jwt and sends each call with the bearer token, the user's
+    /// UserName/Domain headers and the tenant, when one is given. The address is kept TripleDES-encrypted, as in 062's
     /// RALVIDORRestAPISession.
     /// </summary>
     [Serializable]
     public class FlowsterRestAPISession
     {
-        private string BaseUrl, token, tenantId;
+        private string BaseUrl, token, tenantId, userName, domain;
 
         public bool IsConnected
         {
@@ -30,6 +30,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI
             this.BaseUrl = Encrypt.TripleDES(restApiAddress + (restApiAddress.EndsWith("/") ? "" : "/"), Globals.GetString(Globals.lsb));
             this.tenantId = tenant;
             this.token = this.GetAccessToken(user, password);
+            // The routes read the caller from the UserName (AES-encrypted) and Domain headers, as
+            // the Designer sends them; both come from the token's claims.
+            string payload = this.token.Split('.')[1].Replace('-', '+').Replace('_', '/');
+            JObject claims = JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '='))));
+            this.userName = Encrypt.WithAES((string)claims["unique_name"] ?? user, Globals.GetString(Globals.lsb));
+            this.domain = (string)claims["http://schemas.microsoft.com/ws/2008/06/identity/claims/userdata"];
         }
 
         private string GetAccessToken(string user, string password)
@@ -64,6 +70,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI
                     request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", this.token);
                 if (!string.IsNullOrWhiteSpace(this.tenantId))
                     request.Headers.Add("X-Tenant-Id", this.tenantId);
+                if (this.userName != null)
+                    request.Headers.Add("UserName", this.userName);
+                if (this.domain != null)
+                    request.Headers.Add("Domain", this.domain);
                 if (body != null)
                     request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
                 using (var response = await httpClient.SendAsync(request))
@@ -97,6 +107,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Classes.FlowsterRestAPI
             this.token = null;
             this.BaseUrl = null;
             this.tenantId = null;
+            this.userName = null;
+            this.domain = null;
         }
 
         public enum MethodEnum { GET, POST, PUT }

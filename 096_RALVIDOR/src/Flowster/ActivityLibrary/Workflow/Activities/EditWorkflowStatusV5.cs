@@ -158,10 +158,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities
                     string lRestUrl = WorkflowTimestampId.Get(context) != null ? "api/WFOperations/EditWorkflowStatus?status=" + (Status.Get(context) == WorkflowStatusEditor.Status.Activate.ToString()) + "&timestampId=" + WorkflowTimestampId.Get(context)
                                                                                : "api/WFOperations/EditWorkflowStatus?status=" + (Status.Get(context) == WorkflowStatusEditor.Status.Activate.ToString()) + "&workflowId=" + WorkflowId.Get(context);
 
-                    // .Result blocks this thread until the PUT completes or times out. A faulted
+                    // .Result blocks this thread until the POST completes or times out. A faulted
                     // task surfaces as AggregateException, whose own message is generic, so the
                     // detail comes from the inner-exception text appended in the catch.
-                    bool lResult = lFlowsterConnection.Invoke<bool>(lRestUrl, FlowsterRestAPISession.MethodEnum.PUT, null, (int)Timeout.Get(context)).Result;
+                    bool lResult = lFlowsterConnection.Invoke<bool>(lRestUrl, FlowsterRestAPISession.MethodEnum.POST, null, (int)Timeout.Get(context)).Result;
 
                     // Output is the server's answer. A false reply is not an error here: nothing
                     // is thrown, and StopOnError has no effect.
