@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
 {
@@ -33,5 +34,19 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database
         public bool? ExecutorRunning { get; set; }
         public DateTime? SavedTime { get; set; }
         public DateTime? StartedOn { get; set; }
+
+        // Restore point of a snippet instance, as the execution agent (121) fills it; not stored
+        // in the table.
+        [NotMapped] public string Guid { get; set; }
+        [NotMapped] public string CreateDate { get; set; }
+        [NotMapped] public string UpdateDate { get; set; }
+        [NotMapped] public bool IsActive { get; set; }
+        [NotMapped] public string WfVersionId { get; set; }
+        [NotMapped] public Guid InstanceId { get; set; }
+        [NotMapped] public int? CallingWorkflowTransferId { get; set; }
+        [NotMapped] public int ActivityId { get; set; }
+        [NotMapped] public string ActivityDisplayName { get; set; }
+        [NotMapped] public int Started { get; set; }
+        [NotMapped] public int AccountId { get; set; }
     }
 }

@@ -8,6 +8,7 @@ using RALVIDOR.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Activities;
+using Activity = System.Activities.Activity;
 using System.Activities.DurableInstancing;
 using System.Activities.Statements;
 using System.Activities.Tracking;

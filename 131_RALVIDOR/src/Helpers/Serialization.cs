@@ -45,5 +45,19 @@ namespace RALVIDOR.Helpers
                 return default(T);
             }
         }
+
+        /// <summary>
+        /// Reads the older XML form (XmlSerializer) of an object; removeNewLines as above.
+        /// </summary>
+        public static T DeserializeFromXMLDeprecated<T>(this byte[] data, bool removeNewLines = false)
+        {
+            if (data == null || data.Length == 0)
+                return default(T);
+            string xml = Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
+            if (removeNewLines)
+                xml = xml.Replace("\r", string.Empty).Replace("\n", string.Empty);
+            using (var reader = new System.IO.StringReader(xml))
+                return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+        }
     }
 }

@@ -79,5 +79,12 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow
         [DataMember] public ScheduleWfState? ScheduleWfState { get; set; }
         [DataMember] public string TimeRange { get; set; }
         [DataMember] public string SnippetGuid { get; set; }
+        // Read by the execution agent (121) to find its running entries and the starting user.
+        [DataMember] public string WorkflowIdentifier { get; set; }
+        [DataMember] public int IdTenant_Host { get; set; }
+        [DataMember] public int Status { get; set; }
+        [DataMember] public DateTime datetimenow { get; set; }
+        [DataMember] public string WindowsUser { get; set; }
+        [DataMember] public int? CurrentWorkflowTransferId { get; set; }
     }
 }

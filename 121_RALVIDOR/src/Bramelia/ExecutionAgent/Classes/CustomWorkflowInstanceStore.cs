@@ -12,8 +12,6 @@ using System.Xml.Serialization;
 using System.Xml.Linq;
 using System.Reflection;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using DAL.DtoLibrary.WebApi;
-using RALVIDOR.Flowster.BMWorkflows.Classes;
 using System.Runtime.Serialization;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using System.Xml;

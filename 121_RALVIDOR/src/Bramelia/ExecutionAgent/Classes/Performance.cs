@@ -6,8 +6,6 @@ using System.Diagnostics;
 using System.Timers;
 using RALVIDOR.Flowster.ExecutionAgent.Classes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Agent;
-using RestApi.Infrastructure.Helpers;
 using Microsoft.Win32;
 using RALVIDOR.Base;
 

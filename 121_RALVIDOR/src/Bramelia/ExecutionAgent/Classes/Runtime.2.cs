@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Activities;
+using Activity = System.Activities.Activity;
 using System.Activities.DurableInstancing;
 using System.Activities.Hosting;
 using System.Activities.Tracking;
@@ -25,11 +26,9 @@ using System.Xml.Linq;
 using RALVIDOR.Flowster.Common;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.Models.ParameterEditors;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Files;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using ExecutionAgentService = global::ExecutionAgent.ExecutionAgentService;
@@ -48,7 +47,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
         /// </summary>
         public async Task LoadAndAbortInstance(string wfguid, int wfID, WorkflowStartParametersDto parameters, int tenantId, SystemInstancesTable restorePoint, int? pendingWfId = null)
         {
-            var currentWorkflowState = WorkflowStateEnum.NotCompleted;
+            var currentWorkflowState = WorkflowStateEnum.RuntimeError;
             var source = "";
             // The identifier has to be known before any mail is sent. Both notification paths skip
             // sending when it is empty.
@@ -119,7 +118,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     // OnUnhandledException sets the state to Error before returning Abort, and the
                     // runtime then raises this handler. The check keeps a single failure from
                     // being logged twice, once as Error and again as Aborted.
-                    if (currentWorkflowState != WorkflowStateEnum.Error)
+                    if (currentWorkflowState != WorkflowStateEnum.RuntimeError)
                     {
                         AppGlobal.LogException("Workflow aborted auto load reason", e.Reason);
                         await LogWorkflow(parameters, wfguid, parameters.WorkflowDisplayName + " aborted", WorkflowStateEnum.Aborted,  e.Reason.ToString());
@@ -206,10 +205,10 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                 try
                 {
                     var notificationSettings = Communication.CallAsync<NotificationSettingsVM>("/api/Agent/GetNotificationSettings", MethodEnum.GET).Result;
-                    if (currentWorkflowState != WorkflowStateEnum.Error)
-                        LogWorkflow(parameters, wfguid, parameters.WorkflowDisplayName + " unhandled exception", WorkflowStateEnum.Error, e.UnhandledException.ToString()).Wait();
+                    if (currentWorkflowState != WorkflowStateEnum.RuntimeError)
+                        LogWorkflow(parameters, wfguid, parameters.WorkflowDisplayName + " unhandled exception", WorkflowStateEnum.RuntimeError, e.UnhandledException.ToString()).Wait();
 
-                    currentWorkflowState = WorkflowStateEnum.Error;
+                    currentWorkflowState = WorkflowStateEnum.RuntimeError;
                     trackingParticipant.StopTimer();
                     try
                     {
@@ -261,8 +260,8 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
             }
             catch (Exception ex)
             {
-                await InsertLog(parameters, wfguid, pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.NotCompleted, ex.Message);
-                currentWorkflowState = WorkflowStateEnum.NotCompleted;
+                await InsertLog(parameters, wfguid, pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.RuntimeError, ex.Message);
+                currentWorkflowState = WorkflowStateEnum.RuntimeError;
                 AppGlobal.LogException("Abort workflow error", ex);
             }
         }
@@ -844,7 +843,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                             wf.Id = parameters.SnippetGuid;
                             wfapp.Extensions.Add(wf);
                             snippetWFApps.Add(wfapp);
-                            LogWorkflow(parameters, MainWfGuid.ToString(), parameters.WorkflowDisplayName + " started", WorkflowStateEnum.InProgress).Wait();
+                            LogWorkflow(parameters, MainWfGuid.ToString(), parameters.WorkflowDisplayName + " started", WorkflowStateEnum.Started).Wait();
                             try
                             {
                                 wfapp.Load(new Guid(parameters.SnippetGuid));

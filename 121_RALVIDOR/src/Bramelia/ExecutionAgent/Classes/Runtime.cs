@@ -1,6 +1,4 @@
-using RALVIDOR.DiscoveryServices.Models;
 using RALVIDOR.Exceptions;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Models;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
@@ -9,9 +7,9 @@ using RALVIDOR.Flowster.LinuxRuntimeExtension;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RestApi.Infrastructure;
 using System;
 using System.Activities;
+using Activity = System.Activities.Activity;
 using System.Activities.DurableInstancing;
 using System.Activities.XamlIntegration;
 using System.Collections.Concurrent;
@@ -35,10 +33,8 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using Newtonsoft.Json;
 using System.ServiceProcess;
 using System.Security.Cryptography;
-using Health = RALVIDOR.P360.Common.Resources.Health;
 using System.IO;
 using System.Linq.Expressions;
-using System.Linq.Dynamic;
 using System.Runtime;
 using Helpers = RALVIDOR.Helpers;
 
@@ -199,7 +195,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 
         public async Task<Dictionary<int, string>> RunWorkflowAsync(int pendingWfId, WorkflowStartParametersDto parameters, int tenantId, string centralStoragePath)
         {
-            WorkflowStateEnum currentWorkflowState = WorkflowStateEnum.Error;
+            WorkflowStateEnum currentWorkflowState = WorkflowStateEnum.RuntimeError;
             string workflowGuid = string.Empty;
 
             Dictionary<int, string> returnValue = new Dictionary<int, string>();
@@ -328,7 +324,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 
                 workflowApplication.Extensions.Add(wfLogWriter);
 
-                currentWorkflowState = WorkflowStateEnum.Running;
+                currentWorkflowState = WorkflowStateEnum.Started;
 
                 bool idleRequestsCompletion = false;
 
@@ -357,8 +353,8 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     var affectedBms = new Dictionary<int, string>();
                     await Task.Run(async () =>
                     {
-                        await Communication.CallAsync<object>("/api/Agent/UpdateWorkflowStatus", MethodEnum.POST, new Tuple<object, object>(workflowApplication.Id.ToString(), (int)WorkflowStateEnum.Suspended));
-                        currentWorkflowState = WorkflowStateEnum.Suspended;
+                        await Communication.CallAsync<object>("/api/Agent/UpdateWorkflowStatus", MethodEnum.POST, new Tuple<object, object>(workflowApplication.Id.ToString(), (int)WorkflowStateEnum.Persisted));
+                        currentWorkflowState = WorkflowStateEnum.Persisted;
                         if (e.Bookmarks.Count == 0)
                         {
                             idleRequestsCompletion = true;
@@ -375,11 +371,11 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 
                     if (parameters.RunningFromDesigner == false)
                     {
-                        await InsertLog(parameters, workflowApplication.Id.ToString(), null, "Workflow is idle and persisted", WorkflowStateEnum.Suspended, null);
+                        await InsertLog(parameters, workflowApplication.Id.ToString(), null, "Workflow is idle and persisted", WorkflowStateEnum.Persisted, null);
                     }
                     else
                     {
-                        await Communication.CallAsync<bool>("/api/Agent/NotifyRunningFromDesigner", MethodEnum.POST, parameters.IdGroupChild, "Workflow is idle and persisted", DateTime.Now, null, WorkflowStateEnum.Suspended);
+                        await Communication.CallAsync<bool>("/api/Agent/NotifyRunningFromDesigner", MethodEnum.POST, (parameters.IdGroupChild, "Workflow is idle and persisted", DateTime.Now, (string)null, WorkflowStateEnum.Persisted));
                     }
                     idleRequestsCompletion = true;
                 };
@@ -400,7 +396,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     {
                         Task.Run(async () =>
                         {
-                            currentWorkflowState = WorkflowStateEnum.Error;
+                            currentWorkflowState = WorkflowStateEnum.RuntimeError;
 
                             if (e.ExceptionSource == null)
                                 exceptionAction = UnhandledExceptionAction.Terminate;
@@ -414,7 +410,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                                 {
                                     await Communication.CallAsync<bool>("/api/Agent/ClearPendingWorkflowData", MethodEnum.POST, workflowApplication.Id.ToString());
 
-                                    if (e.UnhandledException is WorkflowAbortingException)
+                                    if (e.UnhandledException is WorkflowApplicationAbortedException)
                                     {
                                         currentWorkflowState = WorkflowStateEnum.Aborted;
                                         await InsertLog(parameters, workflowApplication.Id.ToString(), pendingWfId, parameters.WorkflowDisplayName + "has been aborted", WorkflowStateEnum.Aborted, e.UnhandledException.Message);
@@ -423,13 +419,13 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                                     {
                                         if (e.UnhandledException is BookmarkResumptionException)
                                         {
-                                            currentWorkflowState = WorkflowStateEnum.Error;
-                                            await InsertLog(parameters, workflowApplication.Id.ToString(), pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.Error, e.UnhandledException.Message);
+                                            currentWorkflowState = WorkflowStateEnum.RuntimeError;
+                                            await InsertLog(parameters, workflowApplication.Id.ToString(), pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.RuntimeError, e.UnhandledException.Message);
                                         }
                                         else
                                         {
-                                            currentWorkflowState = WorkflowStateEnum.Error;
-                                            await InsertLog(parameters, workflowApplication.Id.ToString(), pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.Error, e.UnhandledException.Message);
+                                            currentWorkflowState = WorkflowStateEnum.RuntimeError;
+                                            await InsertLog(parameters, workflowApplication.Id.ToString(), pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.RuntimeError, e.UnhandledException.Message);
                                         }
                                     }
                                     exceptionAction = UnhandledExceptionAction.Terminate;
@@ -472,25 +468,25 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                 }
                 catch (Exception ex)
                 {
-                    await InsertLog(parameters, workflowGuid, pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.Error, ex.Message);
+                    await InsertLog(parameters, workflowGuid, pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.RuntimeError, ex.Message);
                     await Communication.CallAsync<bool>("/api/Agent/ClearPendingWorkflowData", MethodEnum.POST, workflowGuid);
-                    currentWorkflowState = WorkflowStateEnum.Error;
+                    currentWorkflowState = WorkflowStateEnum.RuntimeError;
                     System.Threading.Thread.Sleep(1000);
                     AppGlobal.LogException("Run Workflow on Run action error", ex);
 
-                    returnValue.Add((int)WorkflowStateEnum.Error, ex.Message);
+                    returnValue.Add((int)WorkflowStateEnum.RuntimeError, ex.Message);
 
                     return returnValue;
                 }
-                await InsertLog(parameters, workflowGuid, pendingWfId, parameters.WorkflowDisplayName + " started", WorkflowStateEnum.Running, null);
+                await InsertLog(parameters, workflowGuid, pendingWfId, parameters.WorkflowDisplayName + " started", WorkflowStateEnum.Started, null);
             }
             catch (Exception ex)
             {
-                await InsertLog(parameters, workflowGuid, pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.Error, ex.Message);
+                await InsertLog(parameters, workflowGuid, pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.RuntimeError, ex.Message);
                 await Communication.CallAsync<bool>("/api/Agent/ClearPendingWorkflowData", MethodEnum.POST, workflowGuid);
                 AppGlobal.LogException("Run Workflow error", ex);
 
-                returnValue.Add((int)WorkflowStateEnum.Error, ex.ToString());
+                returnValue.Add((int)WorkflowStateEnum.RuntimeError, ex.ToString());
 
                 return returnValue;
             }
@@ -651,7 +647,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 
         #region Find Activity
 
-        private Activity FindActivity(Activity root, string displayName, string id)
+        private System.Activities.Activity FindActivity(System.Activities.Activity root, string displayName, string id)
         {
             if (root != null && root.DisplayName == displayName && root.Id == id)
                 return root;

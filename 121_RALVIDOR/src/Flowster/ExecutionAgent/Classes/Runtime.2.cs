@@ -1,39 +1,16 @@
-using CSScripting;
 using ExecutionAgent;
-using RALVIDOR.Core.Broker.Client;
-using RALVIDOR.Core.ImportWF.Classes;
-using RALVIDOR.Core.ImportWF.Windows;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.Parameters.InputParameters;
-using RALVIDOR.Flowster.ActivityLibrary.Properties;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CommonLibrary;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GenericFilter;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowAssociatedFiles;
-using TalveNix;
-using Microsoft.CodeAnalysis.CSharp.Scripting;
-using Microsoft.CodeAnalysis.Scripting;
-using Microsoft.Linq.Translations;
-using Microsoft.Samples.Activities.Tracking;
-using Microsoft.Samples.Activities.Tracking.Participants.ETW;
-using Microsoft.Samples.Activities.Tracking.Participants.EventLog;
-using Microsoft.Samples.Activities.Tracking.Participants.MSSQL;
-using Microsoft.Samples.Activities.Tracking.Participants.PowerShell;
-using Microsoft.Samples.Activities.Tracking.Participants.Serialization;
-using Microsoft.Samples.Activities.Tracking.Participants.TextFile;
-using Microsoft.Samples.Activities.Tracking.Query;
-using netDxf;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Renci.SshNet;
 using System;
 using System.Activities;
+using Activity = System.Activities.Activity;
 using System.Activities.DurableInstancing;
 using System.Activities.Statements;
 using System.Activities.Tracking;
@@ -45,7 +22,6 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Linq.Dynamic.Core;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Runtime.CompilerServices;
@@ -55,13 +31,9 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
-using System.Web.Http.Routing;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Twilio.Types;
-using WebTetrisClient;
-using Workflows.Models;
 
 namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
@@ -71,7 +43,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
         {
             // Starts as Error and becomes Started only after the bookmark is resumed. The handlers
             // overwrite it, and Aborted checks it for UnhandledException.
-            var currentWorkflowState = WorkflowStateEnum.Error;
+            var currentWorkflowState = WorkflowStateEnum.RuntimeError;
 
             // Notifications are sent only when this identifier is non-empty.
             string userIdentifier = await Communication.CallAsync<string>("/api/Agent/GetUserIdentifierById/" + parameters.IdGroupChild, MethodEnum.GET, null);
@@ -599,8 +571,8 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
             {
                 // Start-up failures are written with InsertLog together with pendingWfId, not with
                 // LogWorkflow.
-                await InsertLog(parameters, wfguid, pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.Error, ex.Message);
-                currentWorkflowState = WorkflowStateEnum.Error;
+                await InsertLog(parameters, wfguid, pendingWfId, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.RuntimeError, ex.Message);
+                currentWorkflowState = WorkflowStateEnum.RuntimeError;
 
                 AppGlobal.LogException("Reload workflow auto error", ex);
             }

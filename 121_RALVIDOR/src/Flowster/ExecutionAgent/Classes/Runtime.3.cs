@@ -1,17 +1,13 @@
-using RALVIDOR.Common;
-using RALVIDOR.Common.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.ExecutionAgent.Properties;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos.General;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos.Linux;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Activities;
+using Activity = System.Activities.Activity;
 using System.Activities.Expressions;
 using System.Activities.Hosting;
 using System.Activities.Statements;
@@ -46,7 +42,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
         private static ConcurrentDictionary<Guid, List<Guid>> RunningSnippets = new ConcurrentDictionary<Guid, List<Guid>>();
 
         #region LoadAndCompleteSnippet
-        public async Task LoadAndCompleteSnippet(WorkflowStartParametersDto parameters, int tenantId, SystemInstancesTable restorePoint, object value, CustomTrackingParticipant _trackingParticipant, bool trackOutputs, WfTimestamp activeSnippet, InstanceStore instanceStore, Guid MainWfGuid, System.Activities.WorkflowApplicationIdleEventArgs e, System.Activities.WorkflowApplication workflowApplication, bool isFromSnippet, Activity startSnippetAct, System.Activities.Hosting.BookmarkInfo startSnippetBookmark)
+        public async Task LoadAndCompleteSnippet(WorkflowStartParametersDto parameters, int tenantId, SystemInstancesTable restorePoint, object value, CustomTrackingParticipant _trackingParticipant, bool trackOutputs, WfTimestamp activeSnippet, InstanceStore instanceStore, Guid MainWfGuid, System.Activities.WorkflowApplicationIdleEventArgs e, System.Activities.WorkflowApplication workflowApplication, bool isFromSnippet, System.Activities.Activity startSnippetAct, System.Activities.Hosting.BookmarkInfo startSnippetBookmark)
         {
             _trackingParticipant.IsFromSnippet = true;
             _trackingParticipant.TrackOutputs = trackOutputs;
@@ -108,7 +104,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     var withoutUnloadBookmark = ea.Bookmarks.FirstOrDefault(x => x.BookmarkName.StartsWith("RALVIDORPersistBookmarkWithoutUnload"));
                     bool requestsCompletion = false;
                     bool cancelExecution = false;
-                    WorkflowStateEnum currentWorkflowState = WorkflowStateEnum.Stopped;
+                    WorkflowStateEnum currentWorkflowState = WorkflowStateEnum.Terminated;
 
                     var mainWfGuid = MainWfGuid.ToString();
                     var handlePersistedResult = handlePersistedSpecialOperations(parameters, tenantId, ea, wfapp, ref requestsCompletion, ref cancelExecution, ref currentWorkflowState);
@@ -316,7 +312,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
             }
             catch (Exception ex)
             {
-                await InsertLog(parameters, MainWfGuid.ToString(), null, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.Error, ex.Message);
+                await InsertLog(parameters, MainWfGuid.ToString(), null, parameters.WorkflowDisplayName + " error", WorkflowStateEnum.RuntimeError, ex.Message);
 
                 AppGlobal.LogException("Reload workflow auto error", ex);
 

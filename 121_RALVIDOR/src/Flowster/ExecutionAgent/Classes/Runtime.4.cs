@@ -22,18 +22,14 @@ using System.Web;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json.Linq;
 using RALVIDOR.Flowster.Common;
-using RALVIDOR.Flowster.Common.Constants;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
-using RestApi.Models.Workflow;
 using System.Net.Http;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
 using ExecutionAgent;
 using System.Activities.DurableInstancing;
 using System.ServiceProcess;
-using static RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.ExtendedEncryptionClass;
 
 namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 {
@@ -305,8 +301,8 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                                 await trackingParticipant.FinishTrackingFromDesigner();
                                 trackingParticipant.StopTimer();
 
-                                await LogWorkflow(parameters, workflowGuid, parameters.WorkflowDisplayName + " completed", WorkflowStateEnum.Complete);
-                                currentWorkflowState = WorkflowStateEnum.Complete;
+                                await LogWorkflow(parameters, workflowGuid, parameters.WorkflowDisplayName + " completed", WorkflowStateEnum.Completed);
+                                currentWorkflowState = WorkflowStateEnum.Completed;
 
                                 try
                                 {

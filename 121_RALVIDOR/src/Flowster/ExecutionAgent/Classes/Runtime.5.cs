@@ -1,9 +1,6 @@
-using RALVIDOR.Communication;
-using RALVIDOR.Core;
 using RALVIDOR.Flowster;
 using RALVIDOR.Flowster.Common;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Core;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
@@ -41,7 +38,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 
                 var requestsCompletion = false;
                 var stopExecutionOnReject = false;
-                var state = WorkflowStateEnum.WaitForMoreInput;
+                var state = WorkflowStateEnum.WaitingForMoreInput;
                 var guid = MainWfGuid.ToString();
                 // Must run before the reject check and the logging, because it sets
                 // requestsCompletion, stopExecutionOnReject and the state that LogWorkflow
@@ -120,7 +117,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     IdRole = roleFromDb.Id,
                     IdGroupChildSubmittedBy = parameters.IdGroupChild,
                     SubmitterEmail = submitterEmail,
-                    Status = ApprovalDetailsStatus.toBeApproved.ToString(),
+                    Status = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.ApprovalDetailsStatusEnum.toBeApproved.ToString(),
                     DaysValid = days,
                     EmailContent = emailNotificationText,
                     IdActivityApprovalRole = null,
@@ -132,7 +129,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     ExpiredMessage = expiredMsgText,
                     NotificationText = null,
                     SendDefaultMails = sendDefaultMails,
-                    ActivityType = ActivityType.Normal
+                    ActivityType = ActivityType.Approval
                 })).ContinueWith(async apId =>
                 {
                     try
@@ -168,7 +165,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 
         /// <summary>
         /// Inserts an approval tied to an activity approval role (IdRole null) with
-        /// ActivityType.WithValues. Parameter values and the pending log are written in the
+        /// ActivityType.ApprovalWithValues. Parameter values and the pending log are written in the
         /// continuation, which the returned task does not wait for.
         /// </summary>
         private static async Task ApprovalOperationApprovalValues(Task<string> address, BookmarkInfo approvalWithValuesBookmark, WorkflowStartParametersDto parameters, WorkflowStartParametersDto timestamp,
@@ -184,7 +181,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                 IdRole = null,
                 IdGroupChildSubmittedBy = parameters.IdGroupChild,
                 SubmitterEmail = await address,
-                Status = ApprovalDetailsStatus.toBeApproved.ToString(),
+                Status = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.ApprovalDetailsStatusEnum.toBeApproved.ToString(),
                 DaysValid = days,
                 EmailContent = emailNotificationText,
                 IdActivityApprovalRole = roleID,
@@ -202,7 +199,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                 ApprovedMailSubject = approvedEmailSubject,
                 DeniedMailSubject = deniedEmailSubject,
                 ExpiredMailSubject = expiredEmailSubject,
-                ActivityType = ActivityType.WithValues,
+                ActivityType = ActivityType.ApprovalWithValues,
                 NotificationSubject = notificationSubject
             })).ContinueWith(async appId =>
             {
@@ -455,7 +452,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 
                 // The entry is logged under the main workflow guid with state Error and the abort
                 // reason.
-                await LogWorkflow(parameters, MainWfGuid.ToString(), parameters.WorkflowDisplayName + " aborted", WorkflowStateEnum.Error, ea.Reason.ToString(), null);
+                await LogWorkflow(parameters, MainWfGuid.ToString(), parameters.WorkflowDisplayName + " aborted", WorkflowStateEnum.RuntimeError, ea.Reason.ToString(), null);
                 Communication.CallAsync<bool>("/api/Agent/UpdatePersistanceLogs", MethodEnum.POST, new Tuple<string, int, DateTime?, DateTime?, string>(MainWfGuid.ToString(), parameters.IdGroupChild, null, DateTime.UtcNow, "exception"));
 
                 using (BackgroundWorker bw = new BackgroundWorker())

@@ -1,10 +1,5 @@
-using RALVIDOR.DeploymentHelpers;
-using RALVIDOR.Flowster.Agent;
-using RALVIDOR.Flowster.Communication;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.ExecutionAgent.Activities;
-using RALVIDOR.Flowster.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
@@ -41,7 +36,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
             // approval handling further down still runs.
             if (e.Bookmarks.Any(x => x.BookmarkName.StartsWith("RALVIDORPersistUntil")))
             {
-                wfStateEnum = WorkflowStateEnum.PersistUntil;
+                wfStateEnum = WorkflowStateEnum.PersistedUntil;
                 Communication.CallAsync<bool>("/api/Agent/UpdatePendingWorkflowBookmark", MethodEnum.POST, new Tuple<string, string>(parameters.Guid, e.Bookmarks.Select(x => x.BookmarkName).FirstOrDefault(x => x.StartsWith("RALVIDORPersistUntil")))).Wait();
                 return true;
             }
@@ -203,7 +198,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     // guid. With neither, no approval is registered, yet the method still returns
                     // true.
                     var timestamps = global::ExecutionAgent.ExecutionAgentService.GetTimestampsRunningForAll();
-                    var timestamp = timestamps.FirstOrDefault(mg => mg.IdTenant_Host == tenantId && mg.WorkflowIdentifier == parameters.WorkflowIdentifier && mg.WorkflowDisplayName == parameters.WorkflowDisplayName && mg.Status == (int)WorkflowStateEnum.Running && mg.IdGroupChild == parameters.IdGroupChild);
+                    var timestamp = timestamps.FirstOrDefault(mg => mg.IdTenant_Host == tenantId && mg.WorkflowIdentifier == parameters.WorkflowIdentifier && mg.WorkflowDisplayName == parameters.WorkflowDisplayName && mg.Status == (int)WorkflowStateEnum.Started && mg.IdGroupChild == parameters.IdGroupChild);
                     var workflow = timestamps.FirstOrDefault(x => x.Guid == _wfguid.ToString());
                     if (timestamp != null || workflow != null)
                     {
@@ -256,7 +251,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                         }
                         // The approval is registered before any mail is sent. Wait blocks until
                         // the continuation has tried every recipient.
-                        Communication.CallAsync<int>("/api/Agent/InsertApprovalFromActivity", MethodEnum.POST, new KeyValuePair<string, ActivityApprovalDetail>(timestamp.Guid, new ActivityApprovalDetail { IdGroupChildSubmittedBy = parameters.IdGroupChild, SubmitterEmail = emailAddress, Status = ApprovalDetailsStatus.toBeApproved.ToString(), DaysValid = idleDays, EmailContent = emailNotificationText, ExcludeInitUser = false, ActivityDisplayName = activityDisplayName, NotificationText = notificationText, SendDefaultMails = sendDefaultMails, ActivityType = ActivityType.WaitForInput })).ContinueWith<Task>(task =>
+                        Communication.CallAsync<int>("/api/Agent/InsertApprovalFromActivity", MethodEnum.POST, new KeyValuePair<string, ActivityApprovalDetail>(timestamp.Guid, new ActivityApprovalDetail { IdGroupChildSubmittedBy = parameters.IdGroupChild, SubmitterEmail = emailAddress, Status = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.ApprovalDetailsStatusEnum.toBeApproved.ToString(), DaysValid = idleDays, EmailContent = emailNotificationText, ExcludeInitUser = false, ActivityDisplayName = activityDisplayName, NotificationText = notificationText, SendDefaultMails = sendDefaultMails, ActivityType = ActivityType.WaitForMoreInput })).ContinueWith<Task>(task =>
                         {
                             try
                             {
@@ -268,14 +263,14 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                                         // whose address lookup gave nothing are skipped.
                                         if ((sendDefaultMails || !string.IsNullOrWhiteSpace(emailNotificationText)) && !string.IsNullOrWhiteSpace(assignedUser.Item1))
                                         {
-                                            Communication.CallAsync<HttpStatusCode>("/api/Agent/SendMailNotificationWithTranslations", MethodEnum.POST, m, assignedUser.Item1).Wait();
+                                            Communication.CallAsync<HttpStatusCode>("/api/Agent/SendMailNotificationWithTranslations", MethodEnum.POST, m).Wait();
                                         }
                                     }
                                     catch
                                     {
                                         // One failed mail is logged and the loop moves on to the
                                         // next user.
-                                        AppGlobal.LogWarning("Issue sending email to" + assignedUser.Item2 + "\\" + assignedUser.Item3 + "for Waiting for Input Notification WFGUID:" + parameters.Guid);
+                                        AppGlobal.LogInfo("Issue sending email to" + assignedUser.Item2 + "\\" + assignedUser.Item3 + "for Waiting for Input Notification WFGUID:" + parameters.Guid);
                                     }
                                 }
                             }
@@ -406,7 +401,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                         }
                         catch { }
                     }
-                    var timestamp = timestamps.FirstOrDefault(mg => mg.IdTenant_Host == tenantId && mg.WorkflowIdentifier == parameters.WorkflowIdentifier && mg.WorkflowDisplayName == parameters.WorkflowDisplayName && mg.Status == (int)WorkflowStateEnum.Running && mg.IdGroupChild == parameters.IdGroupChild);
+                    var timestamp = timestamps.FirstOrDefault(mg => mg.IdTenant_Host == tenantId && mg.WorkflowIdentifier == parameters.WorkflowIdentifier && mg.WorkflowDisplayName == parameters.WorkflowDisplayName && mg.Status == (int)WorkflowStateEnum.Started && mg.IdGroupChild == parameters.IdGroupChild);
                     var workflow = timestamps.FirstOrDefault(x => x.Guid == _wfguid.ToString());
                     if (timestamp != null || workflow != null)
                     {
@@ -414,7 +409,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                         // The role is matched by display name against the full list from the
                         // server. If none matches, the workflow is aborted and the method goes on
                         // to the later checks.
-                        Role roleFromDb = Communication.CallAsync<List<Role>>("/api/Agent/GetRoles", MethodEnum.POST, null).Result.FirstOrDefault(role => role.DisplayName == selectedRole);
+                        Role roleFromDb = Communication.CallAsync<List<Role>>("/api/Agent/GetRoles", MethodEnum.POST, null).Result.FirstOrDefault(role => role.Name == selectedRole);
                         if (roleFromDb != null)
                         {
                             // The continuation does nothing with the result, and it is not awaited
@@ -695,7 +690,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                             catch { }
                         }
 
-                        var timestamp = timestamps.FirstOrDefault(mg => mg.IdTenant_Host == tenantId && mg.WorkflowIdentifier == parameters.WorkflowIdentifier && mg.WorkflowDisplayName == parameters.WorkflowDisplayName && mg.Status == (int)WorkflowStateEnum.Running && mg.IdGroupChild == parameters.IdGroupChild);
+                        var timestamp = timestamps.FirstOrDefault(mg => mg.IdTenant_Host == tenantId && mg.WorkflowIdentifier == parameters.WorkflowIdentifier && mg.WorkflowDisplayName == parameters.WorkflowDisplayName && mg.Status == (int)WorkflowStateEnum.Started && mg.IdGroupChild == parameters.IdGroupChild);
                         var workflow = timestamps.FirstOrDefault(x => x.Guid == _wfguid.ToString());
                         if (timestamp != null || workflow != null)
                         {
@@ -763,7 +758,7 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                                 // The running workflow entry is keyed by this WorkflowApplication
                                 // instance. First throws when it is missing, and that exception is
                                 // caught below and logged.
-                                var oldParams = RALVIDOR.Helpers.Serialization.DeserializeObject<Dictionary<string, object>>(global::ExecutionAgent.ExecutionAgentService.RunningWorkflows.First(a => a.Key == workflowApplication).Value.Parameters, runningFromDesigner: true, asJson: true);
+                                var oldParams = RALVIDOR.Helpers.Serialization.DeserializeObject<Dictionary<string, object>>(global::ExecutionAgent.ExecutionAgentService.RunningWorkflows.First(a => a.Key == workflowApplication).Value.Parameters);
                                 updatedParams.ToList().ForEach(u => oldParams[u.Key] = u.Value);
                                 global::ExecutionAgent.ExecutionAgentService.RunningWorkflows.First(a => a.Key == workflowApplication).Value.Parameters = RALVIDOR.Helpers.Serialization.SerializeObject(oldParams);
                             }
