@@ -1,7 +1,7 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.ExecutionAgent.Classes;
-using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Deprecated;
 using RALVIDOR.Helpers;

@@ -7,7 +7,7 @@ using System.Timers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Base;
 using RALVIDOR.Products;
-using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;

@@ -28,7 +28,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.DesignPool.ParameterEditors.Classes;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using ExecutionAgentService = global::ExecutionAgent.ExecutionAgentService;

@@ -2,7 +2,7 @@ using RALVIDOR.Exceptions;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
 using RALVIDOR.Flowster.LinuxRuntimeExtension;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;

@@ -2,7 +2,7 @@ using ExecutionAgent;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboard;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;

@@ -23,7 +23,7 @@ using System.Web.Script.Serialization;
 using Newtonsoft.Json.Linq;
 using RALVIDOR.Flowster.Common;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
 using System.Net.Http;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Mail;

@@ -8,6 +8,23 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels
     /// </summary>
     public class WorkflowLogVM
     {
+        public WorkflowLogVM()
+        {
+        }
+
+        public WorkflowLogVM(int userId, string guid, string workflowData,
+            DateTime endDate, string errorMessage
+            , WorkflowStateEnum workflowStateEnum, byte[] workflwoStartParameters = null)
+        {
+            UserId = userId;
+            Guid = guid;
+            WorkflowData = workflowData;
+            EndDate = endDate;
+            ErrorMessage = errorMessage;
+            WfStateEnum = workflowStateEnum;
+            WorkflwoStartParameters = workflwoStartParameters;
+        }
+
         public int UserId { get; set; }
         public string Guid { get; set; }
         public string WorkflowData { get; set; }
