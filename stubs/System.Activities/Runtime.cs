@@ -195,6 +195,23 @@ namespace System.Activities
 
         internal WorkflowInstanceProxy Proxy { get; private set; }
 
+        // Called on the run loop's thread each time the workflow has no work left (WorkflowApplication).
+        internal Action OnIdle { get; set; }
+
+        internal List<System.Activities.Hosting.BookmarkInfo> GetBookmarks()
+        {
+            lock (gate)
+            {
+                return bookmarks.Values.Select(x => new System.Activities.Hosting.BookmarkInfo(x.Bookmark.Name, x.Owner.Activity.DisplayName, null)).ToList();
+            }
+        }
+
+        // Ends the run from another thread; the run loop throws the reason.
+        internal void AbortFromHost(Exception reason)
+        {
+            Post(null, () => Terminate(reason));
+        }
+
         internal IDictionary<string, object> Invoke(IDictionary<string, object> arguments, TimeSpan timeout, WorkflowInstanceExtensionManager hostExtensions)
         {
             inputs = arguments ?? new Dictionary<string, object>();
@@ -330,6 +347,11 @@ namespace System.Activities
             }
         }
 
+        internal List<object> GetExtensions()
+        {
+            return extensions.ToList();
+        }
+
         internal T GetExtension<T>() where T : class
         {
             return extensions.OfType<T>().FirstOrDefault();
@@ -381,6 +403,10 @@ namespace System.Activities
 
                 if (item == null)
                 {
+                    if (OnIdle != null)
+                    {
+                        OnIdle();
+                    }
                     // Idle: waits for a bookmark resumption or an async completion from another thread.
                     TimeSpan remaining = deadline == DateTime.MaxValue ? Timeout.InfiniteTimeSpan : deadline - DateTime.UtcNow;
                     if (remaining != Timeout.InfiniteTimeSpan && remaining <= TimeSpan.Zero || !signal.WaitOne(remaining))

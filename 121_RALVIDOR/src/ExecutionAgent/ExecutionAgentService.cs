@@ -468,7 +468,8 @@ namespace ExecutionAgent
         {
             try
             {
-                if (Environment.UserInteractive) //development mode
+                // Mono reports no interactive session: --console asks for the console run.
+                if (Environment.UserInteractive || args.Contains("--console")) //development mode
                 {
 
                     ExecutionAgentService service = new ExecutionAgentService();
