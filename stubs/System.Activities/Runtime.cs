@@ -176,6 +176,7 @@ namespace System.Activities
         private ActivityInstance rootInstance;
         private Exception terminationException;
         private bool finished;
+        private bool workSinceIdle = true;
         private long recordNumber;
         private int instanceCounter;
 
@@ -403,8 +404,10 @@ namespace System.Activities
 
                 if (item == null)
                 {
-                    if (OnIdle != null)
+                    // Once per idle period: again only after some work has run.
+                    if (OnIdle != null && workSinceIdle)
                     {
+                        workSinceIdle = false;
                         OnIdle();
                     }
                     // Idle: waits for a bookmark resumption or an async completion from another thread.
@@ -421,6 +424,7 @@ namespace System.Activities
                     continue;
                 }
 
+                workSinceIdle = true;
                 try
                 {
                     item.Action();
