@@ -480,7 +480,11 @@ namespace ExecutionAgent
                     
 
                     Console.WriteLine("Press any key to stop program");
-                    Console.ReadKey();
+                    // Started without a terminal (input redirected), it runs until its input ends.
+                    if (Console.IsInputRedirected)
+                        Console.In.Read();
+                    else
+                        Console.ReadKey();
                     service.onStop();
                 }
                 else //service mode
