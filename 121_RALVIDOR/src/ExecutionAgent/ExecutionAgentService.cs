@@ -1,13 +1,14 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.ExecutionAgent.Classes;
-using RALVIDOR.Flowster.ExecutionAgent.ViewModels;
+using RALVIDOR.Flowster.PlatformHealth.LoggingService.ViewModels;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Deprecated;
 using RALVIDOR.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Activities;
+using Activity = System.Activities.Activity;
 using System.Activities.DurableInstancing;
 using System.Activities.Statements;
 using System.Activities.Tracking;
@@ -467,7 +468,8 @@ namespace ExecutionAgent
         {
             try
             {
-                if (Environment.UserInteractive) //development mode
+                // Mono reports no interactive session: --console asks for the console run.
+                if (Environment.UserInteractive || args.Contains("--console")) //development mode
                 {
 
                     ExecutionAgentService service = new ExecutionAgentService();
@@ -478,7 +480,11 @@ namespace ExecutionAgent
                     
 
                     Console.WriteLine("Press any key to stop program");
-                    Console.ReadKey();
+                    // Started without a terminal (input redirected), it runs until its input ends.
+                    if (Console.IsInputRedirected)
+                        Console.In.Read();
+                    else
+                        Console.ReadKey();
                     service.onStop();
                 }
                 else //service mode
