@@ -10,6 +10,7 @@ namespace Microsoft.Graph
 {
     public class DirectoryObject
     {
+        public string Id { get; set; }
     }
 
     public class Group
@@ -23,7 +24,7 @@ namespace Microsoft.Graph
             var group = new Group { Id = (string)json["id"], DisplayName = (string)json["displayName"] };
             foreach (JToken member in json["members"] ?? new JArray())
                 group.Members.Add((string)member["@odata.type"] == "#microsoft.graph.user"
-                    ? (DirectoryObject)member.ToObject<User>() : new DirectoryObject());
+                    ? (DirectoryObject)member.ToObject<User>() : new DirectoryObject { Id = (string)member["id"] });
             return group;
         }
     }
@@ -55,10 +56,24 @@ namespace Microsoft.Graph
             _url = url;
         }
 
+        private string _query;
+
+        public GraphServiceGroupsCollectionRequest Filter(string value)
+        {
+            _query = GraphQuery.Add(_query, "$filter", value);
+            return this;
+        }
+
+        public GraphServiceGroupsCollectionRequest Expand(string value)
+        {
+            _query = GraphQuery.Add(_query, "$expand", value);
+            return this;
+        }
+
         /// <summary>The groups of the "value" array of the reply.</summary>
         public async Task<IList<Group>> GetAsync()
         {
-            var reply = await _client.SendAsync(HttpMethod.Get, _url, null);
+            var reply = await _client.SendAsync(HttpMethod.Get, _url + _query, null);
             return (reply["value"] ?? new JArray()).Select(Group.FromJson).ToList();
         }
     }
@@ -75,6 +90,8 @@ namespace Microsoft.Graph
         }
 
         public GroupRequest Request() => new GroupRequest(_client, _url);
+
+        public DirectoryObjectsCollectionRequestBuilder Owners => new DirectoryObjectsCollectionRequestBuilder(_client, _url + "/owners");
     }
 
     public class GroupRequest

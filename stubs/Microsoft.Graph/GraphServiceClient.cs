@@ -39,7 +39,6 @@ namespace Microsoft.Graph
 
     public class User : DirectoryObject
     {
-        public string Id { get; set; }
         public string DisplayName { get; set; }
         public string UserPrincipalName { get; set; }
         public string Mail { get; set; }
@@ -56,6 +55,8 @@ namespace Microsoft.Graph
             AuthenticationProvider = authenticationProvider;
             HttpProvider = httpProvider;
         }
+
+        public GraphServiceUsersCollectionRequestBuilder Users => new GraphServiceUsersCollectionRequestBuilder(this, BaseUrl + "/users");
 
         public UserRequestBuilder Me => new UserRequestBuilder(this, BaseUrl + "/me");
 

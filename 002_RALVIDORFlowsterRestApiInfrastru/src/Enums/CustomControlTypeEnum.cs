@@ -42,7 +42,11 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Enums
         [EnumMember]
         TimePicker = 16,
         [EnumMember]
-        TermsOfUse = 17
+        TermsOfUse = 17,
+        [EnumMember]
+        MultipleTextbox = 18,
+        [EnumMember]
+        Credential = 19
     }
 
 }

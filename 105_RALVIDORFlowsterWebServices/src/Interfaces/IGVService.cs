@@ -244,7 +244,7 @@ namespace RALVIDOR.Flowster.Web.Services.Interfaces
         /// <param name="structure">The structure.</param>
         /// <param name="IsSuperAdminOrMaster">Keeps track if user is SuperAdmin or in the Master Group</param>
         /// <param name="groupIds">comma separated list of group ids the user is member</param>
-        Task<bool> ImportStructureAsync((List<CFolderDto>, List<string>) structure, Boolean IsSuperAdminOrMaster = false, string groupIds = "");
+        Task<bool> ImportStructureAsync((List<CFolderDto> structure, List<string> path) structure, Boolean IsSuperAdminOrMaster = false, string groupIds = "");
 
         /// <summary>
         /// Imports the new gv structure only global variables.
@@ -253,7 +253,7 @@ namespace RALVIDOR.Flowster.Web.Services.Interfaces
         /// <param name="folder">The existing folder id.</param>
         /// <param name="IsSuperAdminOrMaster">Keeps track if user is SuperAdmin or in the Master Group</param>
         /// <param name="groupIds">comma separated list of group ids the user is member</param>
-        Task<bool> ImportAsync((CFolderDto, List<string>) structure, int folder, Boolean IsSuperAdminOrMaster = false, string groupIds = "");
+        Task<bool> ImportAsync((CFolderDto structure, List<string> path) structure, int folder, Boolean IsSuperAdminOrMaster = false, string groupIds = "");
 
         /// <summary>
         /// Deserializes the old GVS to the new structure.

@@ -7,7 +7,7 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 
 namespace RALVIDOR.Flowster.Web.Services.Interfaces
 {

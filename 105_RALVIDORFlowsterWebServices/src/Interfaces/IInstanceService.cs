@@ -110,12 +110,12 @@ namespace RALVIDOR.Flowster.Web.Services.Interfaces
         /// <summary>
         /// Insert binding to the Flowster Application Runtimes
         /// </summary>
-        Task<string> InsertRuntimeBinding((int insId, string sName, string username, string password, string domain, string host, string origin, ValueTuple<int> custom) data);
+        Task<string> InsertRuntimeBinding((int TenantId, string Name, string Description, string HostName, string IpAddress, string Port, string LicenseKey, int ServerType) data);
 
         /// <summary>
         /// Remove runtime binding from FlowsterApplicationRuntimes
         /// </summary>
-        Task<string> RemoveRuntimeBinding((string origin, int instanceId) data);
+        Task<string> RemoveRuntimeBinding((string LicenseKey, int TenantId) data);
 
         /// <summary>
         /// Returns Workflow Categories used for staging upload

@@ -46,7 +46,7 @@ namespace RALVIDOR.Flowster.Web.Services.Interfaces
         /// <summary>
         /// The list has the same List&lt;int&gt; shape that GetAssignedGroups returns.
         /// </summary>
-        Task<bool> EditScriptVersionRights((int, List<int>) scriptDestails);
+        Task<bool> EditScriptVersionRights((int scriptId, List<int> groupRightsIds) scriptDestails);
         Task<List<int>> GetAssignedGroups(int id);
         Task<List<int>> GetScriptAssignedGroups(int id);
         Task<CScriptDto> GetScript(int id);
@@ -64,7 +64,7 @@ namespace RALVIDOR.Flowster.Web.Services.Interfaces
         /// <summary>
         /// Same (int, List&lt;int&gt;) shape as EditScriptVersionRights.
         /// </summary>
-        Task<bool> EditScriptFolderRights((int, List<int>) folderDetails);
+        Task<bool> EditScriptFolderRights((int folderId, List<int> groupRightsIds) folderDetails);
         /// <summary>
         /// timestampId is optional and defaults to null.
         /// </summary>

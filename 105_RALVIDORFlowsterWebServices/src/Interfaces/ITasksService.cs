@@ -1,4 +1,6 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using Agent = RALVIDOR.Flowster.RestApi.Infrastructure.Classes.Agent;
+using AgentSetting = RALVIDOR.Flowster.RestApi.Infrastructure.Classes.AgentSetting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Classes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;

@@ -19,7 +19,7 @@ namespace RALVIDOR.Flowster.Web.Services.Interfaces
         /// <summary>
         /// Each entry is an unnamed pair of two strings, so callers rely on position only.
         /// </summary>
-        Task<List<(string, string)>> GetMasterUsers();
+        Task<List<(string username, string name)>> GetMasterUsers();
         Task<List<GroupContainerDto>> GetAllGroups();
         Task<int> CreateGroup(GroupContainerDto root);
         Task<List<GroupContainerDto>> GetGroupsForUser(string samAccount, bool includeParents, string domain);
@@ -54,14 +54,14 @@ namespace RALVIDOR.Flowster.Web.Services.Interfaces
         /// <summary>
         /// Unnamed pair: group children come first and group containers second.
         /// </summary>
-        Task<(List<GroupChildDto>, List<GroupContainerDto>)> GetRightsForTimestamp(int timestampId);
-        Task<(List<GroupChildDto>, List<GroupContainerDto>)> GetRightsForInfoElement(int infoId);
+        Task<(List<GroupChildDto> userAndGroupsSelected, List<GroupContainerDto> groups)> GetRightsForTimestamp(int timestampId);
+        Task<(List<GroupChildDto> userAndGroupsSelected, List<GroupContainerDto> groups)> GetRightsForInfoElement(int infoId);
         /// <summary>
         /// Each entry pairs an int id with a bool, read by position only, since the tuple items are
         /// unnamed.
         /// </summary>
-        Task<bool> SaveWorkflowUserRights(int timestampId, List<(int, bool)> userAndGroupIds);
-        Task<bool> SaveInfoElementUserRights(int infoId, List<(int, bool)> userAndGroupIds);
+        Task<bool> SaveWorkflowUserRights(int timestampId, List<(int id, bool isUser)> userAndGroupIds);
+        Task<bool> SaveInfoElementUserRights(int infoId, List<(int id, bool isUser)> userAndGroupIds);
         Task<int> EditGroup(GroupContainerEditVM groupVM);
         Task<GroupContainerDto> GetGroupById(int id);
         Task<bool> DeleteGroupById(int id);
@@ -101,7 +101,7 @@ namespace RALVIDOR.Flowster.Web.Services.Interfaces
         Task<bool> EditCustomUser(CustomUser userToEdit, GroupChildDto child);
         Task<bool> ToggleUser((bool state, int id) data);
         Task<CustomUser> GetCustomUserForGChildId(int idGChild);
-        Task<bool> ChangePassword((string passwordHash, string samAccount) data);
+        Task<bool> ChangePassword((string newPassword, string activationGuid) data);
         /// <summary>
         /// Callers read the GroupChild and CustomUser from Item1 and Item2.
         /// </summary>

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -14,6 +15,11 @@ namespace RALVIDOR.Flowster.Web.Services.Services
     /// </summary>
     public class CertificateService : HttpClientService, ICertificateService
     {
+        public CertificateService(HttpClient httpClient, Microsoft.AspNetCore.Http.IHttpContextAccessor contextAccessor)
+            : base(httpClient, contextAccessor.HttpContext.GetAppSettings())
+        {
+        }
+
         /// <summary>
         /// Returns an empty list on failure, so an empty result can also mean the request failed.
         /// </summary>

@@ -11,6 +11,7 @@ using RALVIDOR.Flowster.Web.Infrastructure;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Event;
 using RALVIDOR.Flowster.Web.Services.Extensions;
+using EventVM = RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.EventVM;
 using Microsoft.AspNetCore.Http;
 
 namespace RALVIDOR.Flowster.Web.Services.Services

@@ -1,3 +1,5 @@
+using System.Net.Http;
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
@@ -15,6 +17,11 @@ namespace RALVIDOR.Flowster.Web.Services.Services
     /// </summary>
     public class GVService : HttpClientService, IGVService
     {
+        public GVService(HttpClient httpClient, Microsoft.AspNetCore.Http.IHttpContextAccessor contextAccessor)
+            : base(httpClient, contextAccessor.HttpContext.GetAppSettings())
+        {
+        }
+
         public async Task<List<CFolderDto>> GetGVFolders(bool isSuperAdminOrMaster, string groupIds = "")
         {
             string route = string.Format("api/GlobalVariables/GetGlobalVariableFolders?isSuperAdminOrMaster={0}", isSuperAdminOrMaster);
@@ -216,7 +223,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                 // into an empty list, so callers never receive null from this method.
                 res.ForEach(x =>
                 {
-                    if (x.Type == RestApi.Infrastructure.Enums.GlobalVariableType.GV_PASSWORD)
+                    if (x.Type == RestApi.Infrastructure.Enums.GlobalVariableType.Password)
                     {
                         try
                         {

@@ -75,32 +75,32 @@ namespace RALVIDOR.Flowster.Web.Services.Services
 
         public async Task<T> GetAsync<T>(string route, object body = null, bool deserializeDerivedTypes = false)
         {
-            return await CallAsync<T>(route, MethodEnum.get, body, deserializeDerivedTypes);
+            return await CallAsync<T>(route, MethodEnum.GET, body, deserializeDerivedTypes);
         }
 
         public async Task<T> PutAsync<T>(string route, object body = null, bool deserializeDerivedTypes = false)
         {
-            return await CallAsync<T>(route, MethodEnum.put, body, deserializeDerivedTypes);
+            return await CallAsync<T>(route, MethodEnum.PUT, body, deserializeDerivedTypes);
         }
 
         public async Task<T> PostAsync<T>(string route, object body = null, bool deserializeDerivedTypes = false)
         {
-            return await CallAsync<T>(route, MethodEnum.post, body, deserializeDerivedTypes);
+            return await CallAsync<T>(route, MethodEnum.POST, body, deserializeDerivedTypes);
         }
 
         public async Task<T> DeleteAsync<T>(string route, object body = null, bool deserializeDerivedTypes = false)
         {
-            return await CallAsync<T>(route, MethodEnum.delete, body, deserializeDerivedTypes);
+            return await CallAsync<T>(route, MethodEnum.DELETE, body, deserializeDerivedTypes);
         }
 
         private async Task<T> CallAsync<T>(string route, MethodEnum methodType, object body = null, bool deserializeDerivedTypes = false)
         {
             HttpResponseMessage responseStatusCode = null;
-            if (methodType == MethodEnum.get)
+            if (methodType == MethodEnum.GET)
             {
                 responseStatusCode = await _httpClient.GetAsync(route);
             }
-            else if (methodType == MethodEnum.post)
+            else if (methodType == MethodEnum.POST)
             {
                 try
                 {
@@ -119,11 +119,11 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                     Debug.WriteLine(e);
                 }
             }
-            else if (methodType == MethodEnum.delete)
+            else if (methodType == MethodEnum.DELETE)
             {
                 responseStatusCode = await _httpClient.DeleteAsync(route);
             }
-            else if (methodType == MethodEnum.put)
+            else if (methodType == MethodEnum.PUT)
             {
                 var stringContent = new StringContent(JsonConvert.SerializeObject(body, Formatting.Indented,
                        new JsonSerializerSettings

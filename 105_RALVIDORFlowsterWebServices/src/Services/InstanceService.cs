@@ -2,19 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Servers;
 using RALVIDOR.Flowster.DAL.TenantLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.FlowsterInstances;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.Services.Models;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.Http;
 using RALVIDOR.Flowster.Web.Services.Extensions;
-using RALVIDOR.Flowster.Web.Infrastructure.Helpers;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
@@ -28,6 +24,11 @@ namespace RALVIDOR.Flowster.Web.Services.Services
     /// </summary>
     public class InstanceService : HttpClientService, IInstanceService
     {
+        public InstanceService(HttpClient httpClient, Microsoft.AspNetCore.Http.IHttpContextAccessor contextAccessor)
+            : base(httpClient, contextAccessor.HttpContext.GetAppSettings())
+        {
+        }
+
         public async Task<List<CInstanceFolder>> GetFlowsterInstances()
         {
             var route = "api/FlowsterInstance/GetFlowsterInstances";
@@ -393,7 +394,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
             }
             catch (Exception)
             {
-                return TenantDatabaseEnum.DatabaseConnectionFailed;
+                return TenantDatabaseEnum.Exception;
             }
         }
 
@@ -441,7 +442,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
             {
                 // Transport errors are folded into DatabaseConnectionFailed, the same value a
                 // rejected database connection would give.
-                return TenantDatabaseEnum.DatabaseConnectionFailed;
+                return TenantDatabaseEnum.Exception;
             }
         }
 
@@ -457,7 +458,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
             catch (Exception)
             {
                 // As in AddNewTenant, a failed request reads as DatabaseConnectionFailed.
-                return TenantDatabaseEnum.DatabaseConnectionFailed;
+                return TenantDatabaseEnum.Exception;
             }
         }
 

@@ -5,10 +5,8 @@ using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Infrastructure.Extensions;
 using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Helpers;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Options;
 
@@ -22,6 +20,11 @@ namespace RALVIDOR.Flowster.Web.Services.Services
     /// </summary>
     public class ScriptsService : HttpClientService, IScriptsService
     {
+        public ScriptsService(HttpClient httpClient, Microsoft.AspNetCore.Http.IHttpContextAccessor contextAccessor)
+            : base(httpClient, contextAccessor.HttpContext.GetAppSettings())
+        {
+        }
+
         /// <summary>
         /// Used to create a new script
         /// </summary>
@@ -151,7 +154,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                 // object, so after the call version.Value holds ciphertext, not the plain script.
                 // If encryption throws, nothing is posted and -1 comes back. GetScriptVersion
                 // decrypts with the same key, so both must keep using it.
-                version.Value = Cryptography.Encrypt.WithAES(version.Value, Globals.GetString(Globals.lsb));
+                version.Value = RALVIDOR.Helpers.Cryptography.Encrypt.WithAES(version.Value, Globals.GetString(Globals.lsb));
                 var response = await PostAsync<int>(route, version);
                 return response;
             }
@@ -174,7 +177,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
             {
                 // Same in-place encryption as AddScriptVersion. If it throws, no request is made
                 // and false is returned.
-                scriptVersion.Value = Cryptography.Encrypt.WithAES(scriptVersion.Value, Globals.GetString(Globals.lsb));
+                scriptVersion.Value = RALVIDOR.Helpers.Cryptography.Encrypt.WithAES(scriptVersion.Value, Globals.GetString(Globals.lsb));
                 var response = await PostAsync<bool>(route, scriptVersion);
                 return response;
             }
@@ -197,7 +200,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
             {
                 // Value is encrypted in place here too. ToggleScriptVersionActive below sends it
                 // unchanged.
-                scriptVersion.Value = Cryptography.Encrypt.WithAES(scriptVersion.Value, Globals.GetString(Globals.lsb));
+                scriptVersion.Value = RALVIDOR.Helpers.Cryptography.Encrypt.WithAES(scriptVersion.Value, Globals.GetString(Globals.lsb));
                 var response = await PostAsync<bool>(route, scriptVersion);
                 return response;
             }
@@ -333,7 +336,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                     // including a null response, is caught on its own so the call still returns.
                     // The version then carries Value exactly as received, and a null response is
                     // returned as null.
-                    response.Value = Cryptography.Decrypt.WithAES(response.Value, Globals.GetString(Globals.lsb));
+                    response.Value = RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(response.Value, Globals.GetString(Globals.lsb));
                 }
                 catch
                 {

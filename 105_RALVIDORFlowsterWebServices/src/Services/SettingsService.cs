@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Redirect;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Infrastructure.Extensions;
 using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using Microsoft.Extensions.Configuration;

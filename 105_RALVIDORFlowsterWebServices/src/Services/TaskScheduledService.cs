@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
-using RestApi.Infrastructure.AppSettings.Extensions;
-using RestApi.Infrastructure.Extensions;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using Microsoft.AspNetCore.Http;

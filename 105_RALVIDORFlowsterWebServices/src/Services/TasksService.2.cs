@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.DAL.DtoLibrary.Credentials;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Assembly;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.Web.Services.Extensions;
@@ -28,7 +26,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
             switch (parameter.ControlTypeID)
             {
                 //Simple Textbox ++
-                case Enums.CustomControlTypeEnum.Textbox:
+                case Enums.CustomControlTypeEnum.TextBox:
                     string textboxValue = "";
                     switch (parameter.DataSourceType)
                     {
@@ -40,17 +38,17 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                             break;
 
                         //Active Directory ++
-                        case Enums.DataSourceTypeEnum.ActiveDirectory:
+                        case Enums.DataSourceTypeEnum.AD:
                             textboxValue = (await ExecuteADDTS(parameter.DataSource.First())).FirstOrDefault();
                             break;
 
                         //PowerShell ++
-                        case Enums.DataSourceTypeEnum.Powershell:
+                        case Enums.DataSourceTypeEnum.PS:
                             textboxValue = (await ExecutePSDTS(parameter.DataSource.First())).FirstOrDefault();
                             break;
 
                         //Windows Management Instrumentation [WMI] ++
-                        case Enums.DataSourceTypeEnum.WindowsManagementInstrumentation:
+                        case Enums.DataSourceTypeEnum.WMI:
                             textboxValue = (await ExecuteWMIDTS(parameter.DataSource.First())).FirstOrDefault();
                             break;
 
@@ -145,7 +143,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                             break;
 
                         //Script Active Directory ++
-                        case Enums.DataSourceTypeEnum.ActiveDirectory:
+                        case Enums.DataSourceTypeEnum.AD:
                             List<Tuple<string, string>> g = new List<Tuple<string, string>>();
                             var dispValue = parameter.Config.Where(x => x.Name == "DisplayValueType").FirstOrDefault();
                             var sentValue = parameter.Config.Where(x => x.Name == "SentValueType").FirstOrDefault();
@@ -181,7 +179,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                             break;
 
                         //Script PowerShell ++
-                        case Enums.DataSourceTypeEnum.Powershell:
+                        case Enums.DataSourceTypeEnum.PS:
                             var results2 = await ExecutePSDTS(parameter.DataSource.First());
                             if (loadValues == true)
                             {
@@ -217,7 +215,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                             break;
 
                         //Script Windows Management Instrumentation [WMI] ++
-                        case Enums.DataSourceTypeEnum.WindowsManagementInstrumentation:
+                        case Enums.DataSourceTypeEnum.WMI:
                             var results3 = await ExecuteWMIDTS(parameter.DataSource.First());
                             if (loadValues == true)
                             {
@@ -343,7 +341,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                     return new ValueTuple<WorkflowParameterDto, Dictionary<string, object>>(parameter, extraValues);
 
                 // File selection needs no loading, so the parameter is returned unchanged.
-                case Enums.CustomControlTypeEnum.FileSelect:
+                case Enums.CustomControlTypeEnum.FileBrowser:
                     return new ValueTuple<WorkflowParameterDto, Dictionary<string, object>>(parameter, extraValues);
 
                 case Enums.CustomControlTypeEnum.VMPicker:
@@ -436,7 +434,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                     return new ValueTuple<WorkflowParameterDto, Dictionary<string, object>>(parameter, extraValues);
 
                 //Dropdown ++
-                case Enums.CustomControlTypeEnum.Dropdown:
+                case Enums.CustomControlTypeEnum.ComboBox:
 
                     switch (parameter.DataSourceType)
                     {
@@ -455,7 +453,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                             break;
 
                         // Script Active Directory Script ++
-                        case Enums.DataSourceTypeEnum.ActiveDirectory:
+                        case Enums.DataSourceTypeEnum.AD:
                             List<Tuple<string, string>> g = new List<Tuple<string, string>>();
                             var dispValue = parameter.Config.Where(x => x.Name == "DisplayValueType").FirstOrDefault();
                             var sentValue = parameter.Config.Where(x => x.Name == "SentValueType").FirstOrDefault();
@@ -491,7 +489,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                             break;
 
                         // Script PowerShell Script ++
-                        case Enums.DataSourceTypeEnum.Powershell:
+                        case Enums.DataSourceTypeEnum.PS:
                             var results2 = await ExecutePSDTS(parameter.DataSource.First());
 
                             if (loadValues == true)
@@ -512,7 +510,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                             break;
 
                         // Script Windows Management Instrumentation [WMI] Script ++
-                        case Enums.DataSourceTypeEnum.WindowsManagementInstrumentation:
+                        case Enums.DataSourceTypeEnum.WMI:
                             
                             var results3 = await ExecuteWMIDTS(parameter.DataSource.First());
                             if (loadValues == true)

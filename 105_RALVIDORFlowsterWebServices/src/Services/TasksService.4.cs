@@ -5,14 +5,13 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.Services.Models.Response;
-using RALVIDOR.TenantLibrary.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.DAL.DtoLibrary.ViewModels.FlowsterInstance;
+using Agent = RALVIDOR.Flowster.RestApi.Infrastructure.Classes.Agent;
+using AgentSetting = RALVIDOR.Flowster.RestApi.Infrastructure.Classes.AgentSetting;
 
 namespace RALVIDOR.Flowster.Web.Services.Services
 {
@@ -371,8 +370,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                 // nothing is posted.
                 clientRights.Groups = groups.Cast<GroupContainerDto>().ToList();
 
-                // This is the only call in this class that passes isAutomationCall: true.
-                response = await PostAsync<bool>(route, clientRights, isAutomationCall: true);
+                response = await PostAsync<bool>(route, clientRights);
             }
             catch (Exception ex)
             {

@@ -17,7 +17,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
     /// null, an empty list or a new DTO), so a failed call looks like an ordinary result. Some
     /// catches write the message to the console, the rest discard it.
     /// </summary>
-    public class TasksService : HttpClientService, ITasksService
+    public partial class TasksService : HttpClientService, ITasksService
     {
         public async Task<List<WorkflowTimestampDto>> GetWorkflowsForSnippet(int id)
         {

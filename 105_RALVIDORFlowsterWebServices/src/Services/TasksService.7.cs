@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Companies;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Root;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Services.Extensions;

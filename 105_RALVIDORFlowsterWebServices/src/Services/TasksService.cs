@@ -1,19 +1,10 @@
 #region Imports
 
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Auth;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Identity;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.TenantManagement;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Variables;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Execution;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.ScheduledWorkflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.Services.Models.Admin;
-using RALVIDOR.Flowster.Web.Services.Models.Queues;
-using RALVIDOR.Flowster.Web.Services.Models.WorkflowInstances;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Options;

@@ -126,7 +126,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
             var adminGroupsForUser = new List<GroupContainerDto>();
             foreach (GroupContainerDto a in userGroups)
             {
-                if (a.GroupType == GroupTypeEnum.admin)
+                if (a.GroupType == GroupTypeEnum.AdminGroup)
                 {
                     adminGroupsForUser.Add(a);
                 }

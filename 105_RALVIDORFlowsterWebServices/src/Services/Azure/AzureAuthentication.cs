@@ -57,7 +57,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services.Azure
                 // Prompt.SelectAccount still shows the account picker.
                 result = await app.AcquireTokenInteractive(_scopes)
                         .WithAccount(accounts.FirstOrDefault())
-                        .WithPrompt(Prompt.SelectAccount)
+                        .WithPrompt(Microsoft.Identity.Client.Prompt.SelectAccount)
                         .ExecuteAsync();
 
 

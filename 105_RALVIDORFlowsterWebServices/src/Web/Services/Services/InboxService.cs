@@ -220,7 +220,7 @@ namespace Web.Services.Services
 
             try
             {
-                VoteTypeEnum voteEnum = VoteTypeEnum.Reject;
+                VoteTypeEnum voteEnum = VoteTypeEnum.no;
                 // TryParse matches member names case-sensitively and also accepts numeric strings.
                 // It always assigns its out argument, including when parsing fails.
                 Enum.TryParse<VoteTypeEnum>(vote, out voteEnum);
@@ -264,7 +264,7 @@ namespace Web.Services.Services
 
             try
             {
-                VoteTypeEnum voteEnum = VoteTypeEnum.Reject;
+                VoteTypeEnum voteEnum = VoteTypeEnum.no;
                 // The string vote is parsed here the same way as in VoteUser.
                 Enum.TryParse<VoteTypeEnum>(vote, out voteEnum);
 
@@ -293,7 +293,7 @@ namespace Web.Services.Services
                 {
                     IdGroupChild = userId,
                     IdDetails = idApprovalDetails,
-                    Vote = vote ? VoteTypeEnum.Accept : VoteTypeEnum.Reject,
+                    Vote = vote ? VoteTypeEnum.yes : VoteTypeEnum.no,
                     comment = comment,
                     Value = value
                 }, false);

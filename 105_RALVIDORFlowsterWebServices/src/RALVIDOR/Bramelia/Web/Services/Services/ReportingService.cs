@@ -6,6 +6,7 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using Microsoft.AspNetCore.Http;
 using System;
 using System.Collections.Generic;
@@ -123,16 +124,16 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                 model.ViewByAllUsers = scheduledWf.OnlyUserView.HasValue ? !scheduledWf.OnlyUserView.Value : false;
                 model.Fallback = scheduledWf.Fallback;
                 // A missing scheduler type opens the Minutely tab.
-                model.SelectedTab = (ScheduleType)(scheduledWf.SchedulerType.GetValueOrDefault((int)ScheduleType.Minutely));
+                model.SelectedTab = (ScheduleType)(scheduledWf.SchedulerType.GetValueOrDefault((int)ScheduleType.Minute));
 
                 // Every tab uses the same stop rule: an occurrence count wins over an end date,
                 // and EndNever applies only when both are null. For example, StopAfterMinute = 5
                 // with StopOnMinute also set gives EndByOccurrences.
                 model.MinutelyTab = new AdministratorEditScheduleTabVM {
-                    ScheduleType = ScheduleType.Minutely,
+                    ScheduleType = ScheduleType.Minute,
                     RepeatEach = scheduledWf.RepeatEachMinute,
                     StartTime = scheduledWf.StartMinute,
-                    StopOnType = scheduledWf.StopAfterMinute != null ? StopOnType.EndByOccurrences : (scheduledWf.StopOnMinute != null ? StopOnType.EndBy : StopOnType.EndNever),
+                    StopOnType = scheduledWf.StopAfterMinute != null ? StopOnType.After : (scheduledWf.StopOnMinute != null ? StopOnType.OnDate : StopOnType.Never),
                     StopAfter = scheduledWf.StopAfterMinute,
                     StopOnDate = scheduledWf.StopOnMinute,
                     StopNever = scheduledWf.StopNeverMinute
@@ -142,10 +143,10 @@ namespace RALVIDOR.Flowster.Web.Services.Services
                 // other tabs copy their start value as stored.
                 model.HourlyTab = new AdministratorEditScheduleTabVM
                 {
-                    ScheduleType = ScheduleType.Hourly,
+                    ScheduleType = ScheduleType.Hour,
                     RepeatEach = scheduledWf.RepeatEachHour,
                     StartTime = scheduledWf.StartHour.HasValue ? scheduledWf.StartHour.GetValueOrDefault() : DateTime.Now,
-                    StopOnType = scheduledWf.StopAfterHour != null ? StopOnType.EndByOccurrences : (scheduledWf.StopOnHour != null ? StopOnType.EndBy : StopOnType.EndNever),
+                    StopOnType = scheduledWf.StopAfterHour != null ? StopOnType.After : (scheduledWf.StopOnHour != null ? StopOnType.OnDate : StopOnType.Never),
                     StopAfter = scheduledWf.StopAfterHour,
                     StopOnDate = scheduledWf.StopOnHour,
                     StopNever = scheduledWf.StopNeverHour
@@ -153,10 +154,10 @@ namespace RALVIDOR.Flowster.Web.Services.Services
 
                 model.DailyTab = new AdministratorEditScheduleTabVM
                 {
-                    ScheduleType = ScheduleType.Daily,
+                    ScheduleType = ScheduleType.Day,
                     RepeatEach = scheduledWf.RepeatEachDaily,
                     StartTime = scheduledWf.StartTimeDaily,
-                    StopOnType = scheduledWf.StopAfterDaily != null ? StopOnType.EndByOccurrences : (scheduledWf.StopDaily != null ? StopOnType.EndBy : StopOnType.EndNever),
+                    StopOnType = scheduledWf.StopAfterDaily != null ? StopOnType.After : (scheduledWf.StopDaily != null ? StopOnType.OnDate : StopOnType.Never),
                     StopAfter = scheduledWf.StopAfterDaily,
                     StopOnDate = scheduledWf.StopDaily,
                     StopNever = scheduledWf.StopNeverDaily
@@ -164,10 +165,10 @@ namespace RALVIDOR.Flowster.Web.Services.Services
 
                 model.WeeklyTab = new AdministratorEditScheduleTabVM
                 {
-                    ScheduleType = ScheduleType.Weekly,
+                    ScheduleType = ScheduleType.Week,
                     RepeatEach = scheduledWf.RepeatEachWeek,
                     StartTime = scheduledWf.StartWeek,
-                    StopOnType = scheduledWf.Stop_AfterWeek != null ? StopOnType.EndByOccurrences : (scheduledWf.Stop_onWeek != null ? StopOnType.EndBy : StopOnType.EndNever),
+                    StopOnType = scheduledWf.Stop_AfterWeek != null ? StopOnType.After : (scheduledWf.Stop_onWeek != null ? StopOnType.OnDate : StopOnType.Never),
                     StopAfter = scheduledWf.Stop_AfterWeek,
                     StopOnDate = scheduledWf.Stop_onWeek,
                     StopNever = scheduledWf.Stop_neverWeek,
@@ -182,10 +183,10 @@ namespace RALVIDOR.Flowster.Web.Services.Services
 
                 model.MonthlyTab = new AdministratorEditScheduleTabVM
                 {
-                    ScheduleType = ScheduleType.Monthly,
+                    ScheduleType = ScheduleType.Month,
                     RepeatEach = scheduledWf.RepeatEachMonth,
                     StartTime = scheduledWf.StartMonth,
-                    StopOnType = scheduledWf.StopAfterMonth != null ? StopOnType.EndByOccurrences : (scheduledWf.StopOnMonth != null ? StopOnType.EndBy : StopOnType.EndNever),
+                    StopOnType = scheduledWf.StopAfterMonth != null ? StopOnType.After : (scheduledWf.StopOnMonth != null ? StopOnType.OnDate : StopOnType.Never),
                     StopAfter = scheduledWf.StopAfterMonth,
                     StopOnDate = scheduledWf.StopOnMonth,
                     StopNever = scheduledWf.StopNeverMonth,
@@ -193,10 +194,10 @@ namespace RALVIDOR.Flowster.Web.Services.Services
 
                 model.YearlyTab = new AdministratorEditScheduleTabVM
                 {
-                    ScheduleType = ScheduleType.Yearly,
+                    ScheduleType = ScheduleType.Year,
                     RepeatEach = scheduledWf.RepeatEachYearly,
                     StartTime = scheduledWf.StartTimeYearly,
-                    StopOnType = scheduledWf.StopAfterYearly != null ? StopOnType.EndByOccurrences : (scheduledWf.StopOnYearly != null ? StopOnType.EndBy : StopOnType.EndNever),
+                    StopOnType = scheduledWf.StopAfterYearly != null ? StopOnType.After : (scheduledWf.StopOnYearly != null ? StopOnType.OnDate : StopOnType.Never),
                     StopAfter = scheduledWf.StopAfterYearly,
                     StopOnDate = scheduledWf.StopOnYearly,
                     StopNever = scheduledWf.StopNeverYearly
