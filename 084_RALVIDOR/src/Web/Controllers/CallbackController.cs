@@ -10,12 +10,14 @@ using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.WebApps.Models;
+using RALVIDOR.Flowster.Web.Infrastructure.Models;
+using RALVIDOR.Flowster.Web.Infrastructure.Models.External;
 using RALVIDOR.Flowster.WebApps.OpenID;
-using RALVIDOR.Flowster.WebApps.Services;
+using RALVIDOR.Flowster.Web.Services.Interfaces;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.Enums;
 using RALVIDOR.Helpers;
 using RALVIDOR.WebApps.Classes;
-using RALVIDOR.WebApps.Extensions;
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Cors;
 using Microsoft.AspNetCore.Http;
@@ -24,7 +26,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NETCore.Encrypt;
 
 namespace Web.Controllers
 {
@@ -112,7 +113,7 @@ namespace Web.Controllers
                     {
                         AccessToken = username,
                         TenantName = _sessionService.GetValueForKey<string>("TenantName").ToString(),
-                        providerType = (int)ExternalUserProviderTypeEnum.OPENID
+                        providerType = (int)AuthProviderType.OpenID
                     },
                     null
                 ).Result;

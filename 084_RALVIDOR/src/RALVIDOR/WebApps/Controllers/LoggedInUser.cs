@@ -1,7 +1,8 @@
 using System.ComponentModel.DataAnnotations;
 using System.Security.Claims;
-using RALVIDOR.Flowster.WebApps.Models;
-using RALVIDOR.Flowster.WebApps.Services;
+using RALVIDOR.Flowster.Web.Infrastructure.Models;
+using RALVIDOR.Flowster.Web.Infrastructure.Models.External;
+using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.WebApps.Classes;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;
