@@ -3,7 +3,6 @@ using Newtonsoft.Json.Serialization;
 using System;
 using Microsoft.Extensions.Configuration;
 using System.Security.Cryptography;
-using TalveNix;
 
 namespace Custom
 {

@@ -5,7 +5,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Extensions;
 using RALVIDOR.Flowster.Web.Models;
-using RALVIDOR.Flowster.Web.Models.ViewModels.Inbox;
 using RALVIDOR.Flowster.Web.Services;
 using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Web.Services.Interfaces;

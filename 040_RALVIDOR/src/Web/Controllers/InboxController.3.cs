@@ -1,13 +1,10 @@
-using RALVIDOR.Flowster.RestApi.Infrastructure.ErrorCodes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Extensions;
-using RALVIDOR.Flowster.Web.Models.Inbox;
 using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using Microsoft.AspNetCore.Authorization;

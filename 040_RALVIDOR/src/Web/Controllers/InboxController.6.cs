@@ -3,33 +3,21 @@ using System.Linq;
 using System.Threading.Tasks;
 using Web.Services;
 using System.Collections.Generic;
-using RALVIDOR.Flowster.Web.Models.Administration;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.Utility;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.AuditTrails;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Custom;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Migration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.UserLanguageDtos;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Users;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkCalendar;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Infrastructure.Enums;
-using RALVIDOR.Flowster.Web.Infrastructure.Helpers;
 using RALVIDOR.Flowster.Web.Resources;
 using RALVIDOR.Helpers;
-using RALVIDOR.ScriptEditor.Ide.ViewModels;
-using RALVIDOR.Web.Models;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Localization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using ClaimTypes = RALVIDOR.Flowster.Web.Infrastructure.Enums.ClaimTypes;
-using FloatingHeaderMode = RALVIDOR.Flowster.Web.Infrastructure.Enums.FloatingHeaderMode;
 
 namespace Web.Controllers
 {

@@ -14,11 +14,9 @@ using System.Net;
 using System.Net.Http;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Approval;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Tasks;
 using RALVIDOR.Flowster.Web.Extensions;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Infrastructure;
@@ -34,7 +32,7 @@ namespace Web.Controllers
     /// Requests authenticated by either the cookie scheme or the token cookie scheme are accepted.
     /// </summary>
     [Authorize(AuthenticationSchemes = "Cookies,TokenCookie")]
-    public class InboxController : Controller
+    public partial class InboxController : Controller
     {
         private readonly IApprovalService _approvalService;
         private readonly IInboxService _inboxService;

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.Web.Services.Filters;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Flowster.Web.Services.Services;
 using Microsoft.AspNetCore.Authorization;

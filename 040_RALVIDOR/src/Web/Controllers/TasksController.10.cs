@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Queues;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.ParameterValues;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Exceptions;
 using RALVIDOR.Flowster.Web.Extensions;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Models;
-using RALVIDOR.Flowster.Web.Models.DTO;
 using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using Microsoft.AspNetCore.Authorization;
@@ -18,7 +14,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using ParameterTypes = RALVIDOR.Flowster.Web.Models.Enums.ParameterTypes;
 
 namespace Web.Controllers
 {

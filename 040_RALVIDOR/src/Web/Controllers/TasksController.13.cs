@@ -1,17 +1,10 @@
-using RALVIDOR.Flowster.RestApi.External.Infrastructure.Services;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Constants;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.External;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Modules;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.Web.Attributes;
 using RALVIDOR.Flowster.Web.Services;
 using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.ViewModels;
-using TalveNix.Base;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;

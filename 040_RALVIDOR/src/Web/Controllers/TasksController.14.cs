@@ -6,35 +6,20 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Authorization;
-using RALVIDOR.Flowster.Web.Models.Tasks;
 using RALVIDOR.Flowster.Web.Services;
-using RestApi.Consumer;
 using Web.Services;
-using Web.Services.Shared;
 using RALVIDOR.Flowster.Web.Services.Services;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.Web.Models.Workflows;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Classes.Workflow;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Net;
 using RALVIDOR.Flowster.Web.Helper;
-using RALVIDOR.Flowster.ViewModels.Workflow.Tasks;
-using DAL.TenantLibrary.Repository.Interface;
-using RALVIDOR.Consts;
-using RALVIDOR.Flowster.ViewModels.Workflow.Folders;
-using DAL.TenantLibrary.Repository.Repositories;
-using DAL.TenantLibrary.Repository.Context;
 using RALVIDOR.Flowster.Web.Extensions;
-using DAL.TenantLibrary.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using DAL.TenantLibrary.Repository.Models;
 using RALVIDOR.Flowster.Web.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using Framework.Flowster.AppConfiguration.Interfaces;
 
 namespace Web.Controllers
 {

@@ -11,15 +11,11 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
 using RALVIDOR.Flowster.DAL.TenantLibrary;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Models;
-using RALVIDOR.Flowster.DAL.TenantLibrary.Repositories;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Helper;
-using RALVIDOR.Flowster.Web.Models.ViewModels;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 
 namespace Web.Controllers

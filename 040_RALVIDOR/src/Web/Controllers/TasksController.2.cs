@@ -1,14 +1,8 @@
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Globalization;
 using RALVIDOR.Flowster.Web.Helper;
-using RALVIDOR.Flowster.Web.Infrastructure.Managers;
-using RALVIDOR.Flowster.Web.Infrastructure.Managers.Interfaces;
 using RALVIDOR.Flowster.Web.Models;
-using RALVIDOR.Flowster.Web.Models.ControlModels;
-using RALVIDOR.Flowster.Web.Models.ControlModels.Interfaces;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.ViewModels;
 using RALVIDOR.Products;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
@@ -22,13 +16,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using Web.Controllers.Base;
 using Web.Models;
-using Web.Models.DashboardControlModels.Base;
-using Web.Models.DashboardControlModels.Base.Interface;
-using Web.Models.DashboardControlModels.Enum;
-using Web.Models.DashboardControlModels.Implementation;
-using Web.ViewModels.Models.Tasks;
 using Path = System.IO.Path;
 
 namespace Web.Controllers

@@ -12,21 +12,15 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.Workflow;
-using RALVIDOR.Flowster.Web.CommonHelpers;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Services.Extensions;
-using RALVIDOR.Flowster.Web.ViewModels.Dashboard;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore.Internal;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
-using Web.Helper;
-using Web.Helper.Attributes;
-using Web.Helper.Auth;
-using Web.Services.Models;
+using RALVIDOR.Flowster.Web.Helper;
 
 namespace Web.Controllers
 {

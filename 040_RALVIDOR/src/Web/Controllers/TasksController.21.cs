@@ -6,13 +6,12 @@ using System.Net.Http;
 using Web.Services;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;
-using Web.Infrastructure;
+using RALVIDOR.Flowster.Web.Infrastructure;
 using System.Linq;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.Web.Services;
 using Web.Models;
-using Web.ViewModels;
 
 namespace Web.Controllers
 {

@@ -1,17 +1,12 @@
-using DAL.DtoLibrary;
-using DAL.TenantLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
+using RALVIDOR.Flowster.DAL.TenantLibrary;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Storage;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.Web.Controllers;
 using RALVIDOR.Flowster.Web.Middlewares;
 using RALVIDOR.Flowster.Web.Models;
-using RALVIDOR.Flowster.Web.Models.Cases;
-using RALVIDOR.Flowster.Web.Models.Tasks;
 using RALVIDOR.Flowster.Web.Services;
 using RALVIDOR.Flowster.Web.Services.Extensions;
-using TalveNix;
-using TalveNix.DAL.SqlServer;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -19,7 +14,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
-using RestApi.Infrastructure;
+using RALVIDOR.Flowster.RestApi.Infrastructure;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -27,7 +22,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Web.Infrastructure;
+using RALVIDOR.Flowster.Web.Infrastructure;
 using Web.Services;
 
 namespace Web.Controllers

@@ -1,8 +1,5 @@
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.Web.Helpers;
-using RALVIDOR.Flowster.Web.Models.WorkflowModels;
-using RALVIDOR.Flowster.Web.Services.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Flowster.Web.Extensions;
@@ -17,13 +14,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-using RALVIDOR.Flowster.Web.Services.JsonContracts;
 using Newtonsoft.Json;
-using RALVIDOR.Flowster.Web.Localization;
 using Microsoft.Extensions.Configuration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Serialization;
-using RALVIDOR.Flowster.Web.Infrastructure.Helpers;
-using RALVIDOR.Flowster.Web.HelpersCsm;
 using RALVIDOR.Flowster.Web.Services;
 using RALVIDOR.Flowster.RestApi.Infrastructure;
 using RALVIDOR.Flowster.Web.Services.Services;
@@ -33,9 +25,8 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 namespace Web.Controllers
 {
     [Authorize(AuthenticationSchemes = "Cookies,TokenCookie")]
-    public class TasksController : Controller
+    public partial class TasksController : Controller
     {
-        private readonly ITasksService _tasksService;
 
         internal async Task<JsonResult> CreateGridParameter(WorkflowParameterDto currentParam, bool emptyRow = false)
         {

@@ -15,35 +15,23 @@ using System.Linq;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Classes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using Web.Services;
-using Web.ViewModels;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Localization;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Session;
 using Microsoft.AspNetCore.Hosting;
 using System.Text;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.DataSource;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Email;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
-using WQLParser;
 using RALVIDOR.Flowster.Web.Extensions;
 using RALVIDOR.Flowster.Web.Infrastructure.Enums;
-using RALVIDOR.Flowster.Web.Infrastructure.Extensions;
 using Microsoft.AspNetCore.Http.Extensions;
-using RestApi.Infrastructure.Models.Workflow;
-using WorkflowWizard.Infrastructure.Models;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 
-using Web.Infrastructure.Helpers;
-using Web.Infrastructure.ViewComponents;
 
 using WorkflowParameterDto = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto;
 using WfParameterConfigDto = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WfParameterConfigDto;
 using ParameterHelper = RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.ParameterHelper;
-using WorkflowHistoryDto = RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowHistory.WorkflowHistoryDto;
-using WorkflowTaskDto = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Tasks.WorkflowTaskDto;
 using WorkflowVersionDto = RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowVersionDto;
-using ParameterDto = RestApi.Infrastructure.Models.Parameters.ParameterDto;
 
 
 namespace Web.Controllers
@@ -599,23 +587,6 @@ namespace Web.Controllers
             return new JsonResult(null);
         }
 
-        private static string EscapeLdapFilterValue(string value)
-        {
-            StringBuilder escaped = new StringBuilder();
-            foreach (char c in value)
-            {
-                switch (c)
-                {
-                    case '\\': escaped.Append("\\5c"); break;
-                    case '*': escaped.Append("\\2a"); break;
-                    case '(': escaped.Append("\\28"); break;
-                    case ')': escaped.Append("\\29"); break;
-                    case '\0': escaped.Append("\\00"); break;
-                    default: escaped.Append(c); break;
-                }
-            }
-            return escaped.ToString();
-        }
 
         private static string EscapeWqlValue(string value)
         {

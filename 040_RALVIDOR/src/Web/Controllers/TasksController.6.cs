@@ -17,7 +17,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.XtdModels;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Newtonsoft.Json;
 using System.Net;

@@ -11,14 +11,11 @@ using System.Text;
 using System.Globalization;
 using System.Resources;
 using Microsoft.AspNetCore.Http;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Base;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Security;
 using RALVIDOR.Flowster.Web.Services;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Helpers;
-using RALVIDORModels.DataModel;
 using Microsoft.AspNetCore.Cors;
 using Microsoft.Win32;
 using Constants = RALVIDOR.Helpers.Constants;
@@ -29,8 +26,6 @@ using System.IO;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.Web.Resources;
 using RALVIDOR.Flowster.Web.Helper;
-using DAL.TenantLibrary.Models;
-using RALVIDOR.Helpers.Security;
 
 namespace Web.Controllers
 {

@@ -1,21 +1,12 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Consts;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Against;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExchangeExport;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Exceptions;
 using RALVIDOR.Flowster.Web.Extensions;
 using RALVIDOR.Flowster.Web.Helper;
-using RALVIDOR.Flowster.Web.Http.UploadHelper;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.ViewModels;
-using RALVIDOR.Flowster.Web.ViewModels.Filters;
-using RALVIDOR.Localization.Flowster;
-using RALVIDOR.Plugin;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -36,11 +27,8 @@ using System.Runtime.Serialization.Json;
 namespace Web.Controllers
 {
     [Authorize(AuthenticationSchemes = "Cookies,TokenCookie")]
-    public class TasksController : Controller
+    public partial class TasksController : Controller
     {
-        private readonly ITasksService _tasksService;
-        private readonly IInboxService _inboxService;
-        private readonly IReportingService _reportingService;
 
         [HttpPost]
         public async Task<ActionResult> GetRefreshData(string guid, bool approval, int wfTimestampId, bool isRefresh)

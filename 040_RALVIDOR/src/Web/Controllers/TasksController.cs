@@ -14,7 +14,7 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Web.Services;
 using System.Security.Authentication;
-using DAL.DtoLibrary;
+using RALVIDOR.Flowster.DAL.DtoLibrary;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using Microsoft.AspNetCore.Authorization;

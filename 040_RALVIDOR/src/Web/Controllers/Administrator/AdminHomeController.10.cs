@@ -7,12 +7,9 @@ using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.VMWare;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Controllers.Shared;
-using RALVIDOR.Flowster.Web.Filters.AuthorizationFilters;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Models.EditParametersModals;
 using RALVIDOR.Flowster.Web.Models.ScriptTreeModels.ADPicker;
-using RALVIDOR.Flowster.Web.Models.ViewModels;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.AspNetCore.Authorization;
@@ -157,23 +154,6 @@ namespace Web.Controllers.Administrator
             return new JsonResult(childrenNodes);
         }
 
-        private static string EscapeLdapFilterValue(string value)
-        {
-            var escaped = new StringBuilder();
-            foreach (var character in value)
-            {
-                switch (character)
-                {
-                    case '\\': escaped.Append("\\5c"); break;
-                    case '*': escaped.Append("\\2a"); break;
-                    case '(': escaped.Append("\\28"); break;
-                    case ')': escaped.Append("\\29"); break;
-                    case '\0': escaped.Append("\\00"); break;
-                    default: escaped.Append(character); break;
-                }
-            }
-            return escaped.ToString();
-        }
         #endregion actionresults
 
 

@@ -1,15 +1,9 @@
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Category;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Category.Properties;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Security;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Constraints;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Helpers;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Models.EditParametersModals;
 using Microsoft.AspNetCore.Authorization;
@@ -29,7 +23,6 @@ namespace Web.Controllers.Administrator
         /// string. The Save actions return a numeric source code, or -1 when
         /// SaveWorkflowParameterValues reports failure.
         /// </summary>
-        private RALVIDOR.Flowster.Web.Services.Interfaces.ITasksService _tasksService;
 
         /// <summary>
         /// Every field passes through ReplaceGVariables, so global-variable references are resolved

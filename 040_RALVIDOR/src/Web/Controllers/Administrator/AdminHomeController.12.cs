@@ -10,11 +10,8 @@ using System.Threading.Tasks;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Localization;
-using RALVIDOR.Flowster.Web.Models.WorkflowViewModels;
 using RALVIDOR.Flowster.Web.Models.EditParametersModals;
-using RALVIDOR.Flowster.Web.Models.EditParametersModals.OtherItems;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Localization.Enums;
 using System.Linq.Expressions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using System.Security.Claims;
@@ -29,7 +26,6 @@ namespace Web.Controllers.Administrator
         /// This service persists the assembled parameter view model. Its boolean result is the only
         /// thing the save actions turn into a response code.
         /// </summary>
-        private ITasksService _tasksService;
 
         /// <summary>
         /// Add/Edit SSH Grid Parameter

@@ -3,7 +3,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Enums;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Models.EditParametersModals;
 using RALVIDOR.Flowster.Web.Services.Interfaces;

@@ -1,19 +1,11 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ExecutionController;
-using RALVIDOR.Flowster.RestApi.Infrastructure.SignalR.Hubs;
-using RALVIDOR.Flowster.Services.Instance;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Models;
-using RALVIDOR.Flowster.Web.Models.Database;
-using RALVIDOR.Flowster.Web.Models.Parameter;
-using RALVIDOR.Flowster.Web.Models.Shared;
 using RALVIDOR.Flowster.Web.Models.WorkflowTreeModels;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
-using RALVIDOR.RestApi.Infrastructure.Helpers;
-using RALVIDOR.RestApi.Infrastructure.Helpers.Sockets;
-using RALVIDOR.RestApi.Infrastructure.Models;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
@@ -32,15 +24,11 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.Web.Extensions;
-using RALVIDOR.Flowster.Web.Models.Shared.Tables;
 
 namespace Web.Controllers.Administrator
 {
     public partial class AdminHomeController : Controller
     {
-        private ITasksService _tasksService;
-        private IApprovalService _approvalService;
-        private IInstanceService _instanceService;
 
         public async Task<string> ComposeDatabase(string providerType, bool winAuth, string database, string hostName, string instance, string username, string password, string port)
         {

@@ -1,7 +1,4 @@
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Filters;
-using RALVIDOR.Flowster.Services;
-using RALVIDOR.Flowster.Web.Classes;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Services;
@@ -17,19 +14,14 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
-using DAL.TenantLibrary.DAL.Database;
 using Newtonsoft.Json;
 using System.Text;
 using Microsoft.Extensions.Configuration;
-using RALVIDOR.Flowster.Web.Model;
 using Microsoft.AspNetCore.Authorization;
-using RALVIDOR.Flowster.Web.Authentication;
 using RestApi = RALVIDOR.Flowster.RestApi;
 
 

@@ -1,9 +1,7 @@
 #region using
 
-using RALVIDOR.Flowster.RestApi.Infrastructure.Interfaces;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CustomGUI;
-using RALVIDOR.Flowster.Web.Controllers.Administrator.Interface;
 using RALVIDOR.Flowster.Web.Extensions;
 using RALVIDOR.Helpers;
 using Microsoft.AspNetCore.Authorization;

@@ -4,24 +4,17 @@ using System.Text;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
-using RALVIDOR.Flowster.Web.Helpers;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.Filter;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Enums.Management;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Management;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Enums.Applications;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using Newtonsoft.Json;
 using System.IO;
 using RALVIDOR.Flowster.Web.Models;
-using DTO = RALVIDOR.Flowster.RestApi.Infrastructure.DTO;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using System.IO.Compression;
 using Microsoft.AspNetCore.Http;
 using RALVIDOR.Flowster.Web.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Users;
 using Microsoft.AspNetCore.Hosting;
 
 namespace Web.Controllers.Administrator

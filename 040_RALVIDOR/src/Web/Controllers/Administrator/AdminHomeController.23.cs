@@ -10,10 +10,8 @@ using System.Xml.Linq;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Filters;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Infrastructure.Models;
-using RALVIDOR.Flowster.Web.Infrastructure.Utils;
 using RALVIDOR.Flowster.Web.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
@@ -23,11 +21,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
-using Web.Controllers.Administrator.Infrastructure;
-using Web.Infrastructure;
-using static RALVIDOR.Flowster.Web.Helper.LicenseHelper;
-using static RALVIDOR.Flowster.Web.Helper.JsonHelper;
-using RALVIDOR.Flowster.Web.Services.Implementations;
+using RALVIDOR.Flowster.Web.Infrastructure;
 using RALVIDOR.Flowster.Web.Extensions;
 
 namespace Web.Controllers.Administrator

@@ -4,16 +4,9 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.Web.Helpers.Attributes;
-using RALVIDOR.Flowster.Web.Helpers.Extensions;
-using RALVIDOR.Flowster.Web.Hubs;
-using RALVIDOR.Flowster.Web.Models.HomeViewModels;
 using Microsoft.AspNetCore.Localization;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using Web.Helpers;
-using Web.Helpers.Attributes;
-using Web.Infrastructure.Extensions;
-using RALVIDOR.Flowster.Web.Helpers;
 using RALVIDOR.Flowster.Web.Models.WorkflowTreeModels;
 using Newtonsoft.Json.Linq;
 

@@ -3,15 +3,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Loader;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos.BasicInfo;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos.DisplayProperties;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos.Tenancy;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
@@ -20,7 +16,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Extensions;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Infrastructure.Models;
-using RALVIDOR.Flowster.Web.Models.ViewModels;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Helpers.Cryptography;
 using Microsoft.AspNetCore.Hosting;
@@ -32,12 +27,9 @@ using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyModel;
 using Microsoft.Net.Http.Headers;
-using Net.Http.Headers;
 using Newtonsoft.Json;
 using Web.Models;
 using Web.Services;
-using Web.Services.Models.Enums;
-using ParameterType = RALVIDOR.Flowster.RestApi.Infrastructure.Dtos.BasicInfo.ParameterType;
 
 #endregion
 

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RALVIDOR.Flowster.Web.Models.EditParametersModals.NewModals;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Flowster.Web.Models;
 

@@ -9,7 +9,6 @@ using Microsoft.AspNetCore.Mvc;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Flowster.Web.Infrastructure.Extensions;
 using RALVIDOR.Flowster.Web.Infrastructure.Models;
 using RALVIDOR.Flowster.Web.Models.ScriptTreeModels;
 using RALVIDOR.Flowster.Web.Models.Staging;

@@ -25,10 +25,6 @@ namespace Web.Controllers.Administrator
 {
     public partial class SettingsController : Controller
     {
-        private readonly IUserService _userService;
-        private IHostingEnvironment _env;
-        private readonly IScriptsService _scriptsService;
-        private readonly ISettingsService _settingsService;
 
         public async Task<JsonResult> ImportScriptsAll(IFormFile file, int? id, ImportItemType importItemType)
         {

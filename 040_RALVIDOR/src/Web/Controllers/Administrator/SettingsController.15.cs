@@ -21,16 +21,9 @@ using RALVIDOR.Helpers.Cryptography;
 
 namespace Web.Controllers.Administrator
 {
-    public class SettingsController : Controller
+    public partial class SettingsController : Controller
     {
         #region Private fields
-        private readonly IApprovalService _approvalService;
-        private readonly ITasksService _taskService;
-        private IHostingEnvironment _env;
-        private readonly ISettingsService _settingsService;
-        private readonly ISessionService _sessionService;
-        private readonly IConfiguration _configuration;
-        private readonly ICertificateService _certService;
 
         #endregion
 

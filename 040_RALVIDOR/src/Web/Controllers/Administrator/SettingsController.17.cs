@@ -2,25 +2,15 @@ using RALVIDOR.Flowster.Administration.DataContracts;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration.GroupRoot;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.FilesProperties;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.FlowsterInstances;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.LicensePoolConfiguration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Profile;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Setting;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.SqlConnectorUtility;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.CustomXmlParameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Integration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.Web.Models;
-using RALVIDOR.Flowster.Web.Models.JSHelpers;
 using RALVIDOR.Flowster.Web.Models.Staging;
-using RALVIDOR.Flowster.Web.Models.Workflow.CustomXmlParameters;
-using RALVIDOR.Flowster.Web.Models.Workflow.Integration;
 using RALVIDOR.Flowster.Web.Models.WorkflowTreeModels;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.AspNetCore.Cors;
@@ -33,13 +23,11 @@ using System.DirectoryServices;
 using System.Linq;
 using System.Net.Http;
 using ClosedXML.Excel;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Security;
-using RALVIDOR.Flowster.Web.App_LocalResources;
 using System.Threading.Tasks;
 
 namespace Web.Controllers.Administrator
 {
-    public class SettingsController : Controller
+    public partial class SettingsController : Controller
     {
 
         public async Task<JsonResult> GetAllWFCategories(bool forPermissionsPage = false, bool skipSnippets = false)

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Security.Claims;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Managment;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using Microsoft.AspNetCore.Authentication;
@@ -18,7 +17,6 @@ using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Setting;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.Web.Models.DynFormBuilder;
 using RALVIDOR.Flowster.Web.Services;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
 

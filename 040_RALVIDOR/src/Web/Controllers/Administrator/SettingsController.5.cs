@@ -12,9 +12,7 @@ using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.Web.Extensions;
-using RALVIDOR.Flowster.Web.Services.Administration;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.Web.Services.Administration.RalvidorMwArchive;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
@@ -23,13 +21,8 @@ using System.Net.Http;
 
 namespace Web.Controllers.Administrator
 {
-    public class SettingsController : Controller
+    public partial class SettingsController : Controller
     {
-        private readonly IUserService _userService;
-        private readonly ITasksService _taskService;
-        private readonly IGVService _gvService;
-        private readonly IScriptsService _scriptsService;
-        private readonly ISettingsService _settingsService;
 
         [HttpPost]
         public async Task<JsonResult> ShowAdminGroupsGV(string folderName, int id)

@@ -14,10 +14,8 @@ using System.Threading.Tasks;
 
 namespace Web.Controllers.Administrator
 {
-    public class SettingsController : Controller
+    public partial class SettingsController : Controller
     {
-        private readonly IUserService _userService;
-        private readonly ITasksService _taskService;
 
         public async Task<JsonResult> GetSecurityByClientId(int clientId)
         {

@@ -1,10 +1,8 @@
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Enums.Settings;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
-using RALVIDOR.Flowster.Web.Infrastructure.Managers;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using RALVIDOR.Helpers;
@@ -21,11 +19,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Web.Services.Interfaces;
-using Web.ViewModels;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Enums.WebServices;
+using RALVIDOR.Flowster.Web.Services.Interfaces;
 using System.Net.Http;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Settings;
 using RALVIDOR.Flowster.Web.Services;
 
 namespace Web.Controllers.Administrator

@@ -1,4 +1,3 @@
-using RALVIDOR.CustomSecurity.Actions.Infrastructure.Attributes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ApprovalRoles;

@@ -2,7 +2,6 @@ using System;
 using RALVIDOR.Flowster.Web.Schemas.Token;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using Microsoft.AspNetCore.Authentication;
-using Microsoft.AspNetCore.Authentication.AzureAD.UI;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;

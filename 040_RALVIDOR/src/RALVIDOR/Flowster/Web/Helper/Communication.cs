@@ -1,4 +1,5 @@
 using RALVIDOR.Flowster.Web.PlatformSafety;
+using RALVIDOR.Flowster.Web.Infrastructure.Enums;
 using Newtonsoft.Json;
 using System;
 using System.Net;

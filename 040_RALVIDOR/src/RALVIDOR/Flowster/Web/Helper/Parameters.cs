@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.RestApi.Infrastructure.Dictionary.Numbers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
@@ -14,6 +13,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Web;
+using HttpContext = Microsoft.AspNetCore.Http.HttpContext;
 
 namespace RALVIDOR.Flowster.Web.Helper
 {

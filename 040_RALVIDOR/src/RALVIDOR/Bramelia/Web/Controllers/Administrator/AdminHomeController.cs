@@ -3,19 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.DictionaryItems;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.Web.Helper;
-using RALVIDOR.Flowster.Web.Helpers;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Models.WorkflowTreeModels;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using RALVIDOR.Flowster.Web.Helpers.Authorization;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Tasks;
 using Microsoft.Extensions.Configuration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Dashboards;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace RALVIDOR.Flowster.Web.Controllers.Administrator

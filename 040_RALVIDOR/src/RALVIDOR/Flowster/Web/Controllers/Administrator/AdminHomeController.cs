@@ -1,9 +1,7 @@
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Enum;
 using RALVIDOR.Flowster.Web.Helper;
 using RALVIDOR.Flowster.Web.Models;
 using RALVIDOR.Flowster.Web.Models.WorkflowTreeModels;
-using RALVIDOR.Flowster.Web.Models.WorkflowViewModels;
 using RALVIDOR.Flowster.Web.Services.Interfaces;
 using System;
 using System.Collections.Generic;

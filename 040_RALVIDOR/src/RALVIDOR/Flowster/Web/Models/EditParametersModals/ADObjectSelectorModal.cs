@@ -2,7 +2,6 @@ using RALVIDOR.Flowster.Web.Resources;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using RALVIDOR.Flowster.Web.Models.SolutionBuilder.EditParameterModels;
 
 namespace RALVIDOR.Flowster.Web.Models.EditParametersModals
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using RALVIDOR.Flowster.Web.Models.SolutionBuilder.EditParameterModels;
 
 namespace RALVIDOR.Flowster.Web.Models.EditParametersModals
 {

@@ -1,5 +1,4 @@
 using RALVIDOR.Flowster.Web.Models.EditParametersModals;
-using RALVIDOR.Flowster.Web.Models.SolutionBuilder.ModalViewModels;
 using System.Collections.Generic;
 
 namespace RALVIDOR.Flowster.Web.Models.EditParametersTree

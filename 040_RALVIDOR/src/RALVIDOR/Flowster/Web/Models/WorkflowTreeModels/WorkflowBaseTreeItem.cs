@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.Data.SqlTypes;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 
 #endregion
 

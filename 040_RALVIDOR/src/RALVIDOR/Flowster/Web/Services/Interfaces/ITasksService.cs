@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.RALVIDORAdmin.Packages;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 using Microsoft.AspNetCore.Http;
 using System;
