@@ -157,11 +157,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Skydrive
                     {
                         // Only the tracking label depends on DocumentType; the rows were already
                         // filtered.
-                        if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.File.ToString())
+                        if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Files.ToString())
                         {
                             base.TrackData("Number of output files", fileCounter.Get(context).ToString(), context);
                         }
-                        else if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Folder.ToString())
+                        else if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Folders.ToString())
                         {
                             base.TrackData("Number of output folders", fileCounter.Get(context).ToString(), context);
                         }
@@ -230,7 +230,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Skydrive
             {
                 var fileProperties = file as IDictionary<string, Object>;
 
-                if (docType == DocumentTypeEditor.DocumentType.File.ToString())
+                if (docType == DocumentTypeEditor.DocumentType.Files.ToString())
                 {
                     if (fileProperties["type"].ToString() != "folder")
                     {
@@ -238,7 +238,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Skydrive
                     }
 
                 }
-                else if (docType == DocumentTypeEditor.DocumentType.Folder.ToString())
+                else if (docType == DocumentTypeEditor.DocumentType.Folders.ToString())
                 {
                     if (fileProperties["type"].ToString() == "folder")
                     {
@@ -348,7 +348,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Skydrive
             foreach (object file in graphApiResponse["data"])
             {
                 var fileProperties = file as IDictionary<string, Object>;
-                if (p == DocumentTypeEditor.DocumentType.File.ToString())
+                if (p == DocumentTypeEditor.DocumentType.Files.ToString())
                 {
                     if (fileProperties["type"].ToString() != "folder")
                     {

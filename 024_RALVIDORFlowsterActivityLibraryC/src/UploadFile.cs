@@ -11,7 +11,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Xaml.Schema;
 using System.Windows;
 using System.Activities.Presentation;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Designers.Skydrive;
 using System.IO;
 using System.Net;
