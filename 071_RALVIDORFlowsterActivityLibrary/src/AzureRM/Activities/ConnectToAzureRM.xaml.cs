@@ -2,7 +2,6 @@ using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureRM.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureRM.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Common.Utilities;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;

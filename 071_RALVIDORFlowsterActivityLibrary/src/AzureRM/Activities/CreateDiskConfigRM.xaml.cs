@@ -9,7 +9,6 @@ using System.Activities.Presentation.PropertyEditing;
 using Newtonsoft.Json;
 
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Common.Utilities;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureRM.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;

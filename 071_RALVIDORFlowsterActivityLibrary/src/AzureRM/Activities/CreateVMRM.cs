@@ -7,7 +7,7 @@ using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Net.Http;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureRM.Classes;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureRM.Interfaces;

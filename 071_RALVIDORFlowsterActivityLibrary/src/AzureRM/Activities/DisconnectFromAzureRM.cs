@@ -7,7 +7,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Presentation.Metadata;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Services;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureRM.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureRM.Interfaces;
 
