@@ -1,6 +1,7 @@
 namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
 {
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+    using RALVIDOR.Helpers.Cryptography;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using System;
@@ -371,11 +372,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
 
                     if (PasswordBinding.Get(context) == null)
                     {
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(Password, ActivityLibrary.Cloud.Azure.Classes.Globals.GetString(ActivityLibrary.Cloud.Azure.Classes.Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(Password, ActivityLibrary.Cloud.Azure.Classes.Globals.GetString(ActivityLibrary.Cloud.Azure.Classes.Globals.lsb));
                     }
                     else
                     {
-                        decryptedPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), ActivityLibrary.Cloud.Azure.Classes.Globals.GetString(ActivityLibrary.Cloud.Azure.Classes.Globals.lsb));
+                        decryptedPassword = Decrypt.TripleDES(PasswordBinding.Get(context), ActivityLibrary.Cloud.Azure.Classes.Globals.GetString(ActivityLibrary.Cloud.Azure.Classes.Globals.lsb));
                     }
 
                     AzureStackConnection oAS = new AzureStackConnection()

@@ -16,7 +16,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Helpers;
 
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureStack.Classes;
@@ -166,7 +165,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
 
       protected override void Execute(NativeActivityContext context)
       {
-         if (Enabled == YesNoEditor.YesNo.YES.ToString())
+         if (Enabled == YesNoEditor.YesNo.Yes.ToString())
          {
             try
             {
@@ -197,7 +196,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
                }
                catch (Exception ex)
                {
-                  if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                  if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                      TrackData("Error", ex.ToString(), context);
                }
             }
@@ -207,7 +206,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
                if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
                   additionalinfo += "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                TrackData("", additionalinfo, context);
-               if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+               if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                   throw new Exception(additionalinfo);
             }
          }

@@ -16,7 +16,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Helpers;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.AzureStack.Classes;
 namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
 {
@@ -91,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
 
       protected override void Execute(NativeActivityContext context)
       {
-         if (Enabled == YesNoEditor.YesNo.YES.ToString())
+         if (Enabled == YesNoEditor.YesNo.Yes.ToString())
          {
             try
             {
@@ -113,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
                }
                catch (Exception ex)
                {
-                  if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                  if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                      TrackData("Error", ex.ToString(), context);
                }
             }
@@ -123,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureStack.Activities
                if (ex.InnerException != null && ex.InnerException.ToString().Length > 0)
                   additionalinfo += "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                TrackData("", additionalinfo, context);
-               if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+               if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                   throw new Exception(additionalinfo);
             }
          }
