@@ -1,5 +1,4 @@
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.DropBox.Classes;
-using TalveNix.Common.Utilities.Platform.Windows;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -14,10 +13,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Dropbox
     /// <summary>
     /// Workflow activity that disposes the Dropbox client held in the Connection argument.
     /// </summary>
-    [ActivityTreeIcon(IconPath: "TalveNix.Common.Resources.Images.globe_down_16x16.png")]
-    [ActivityTreePath(Path: "Flowster Solutions/Cloud/Services/Dropbox")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_down_16x16.png")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Services/Dropbox")]
     [DisplayName(displayName: "Disconnect From Dropbox")]
-    [CustomDescription(Description: "Disconnects the specified Dropbox account")]
+    [CustomDescription("Disconnects the specified Dropbox account")]
     [ShowInToolbox(true)]
     [Designer(typeof(DisconnectFromDropBoxDesigner))]
     public sealed class DisconnectFromDropBox : RALVIDORActivityBase

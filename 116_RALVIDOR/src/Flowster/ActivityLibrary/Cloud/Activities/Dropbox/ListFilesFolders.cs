@@ -20,10 +20,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Dropbox
     /// Lists the direct children of one Dropbox folder, filtered by Document Type. The result is
     /// rows of "Label: value" strings plus a matching collection of lower-cased paths.
     /// </summary>
-    [ActivityTreeIcon(IconPath: "TalveNix.Common.Resources.Images.vm_16x16.png")]
-    [ActivityTreePath(Path: "Flowster Solutions/Cloud/Services/Dropbox")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_16x16.png")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Services/Dropbox")]
     [DisplayName(displayName: "List Files and Folders")]
-    [CustomDescription(Description: "Lists all files and folders from the specified Dropbox account")]
+    [CustomDescription("Lists all files and folders from the specified Dropbox account")]
     [ShowInToolbox(true)]
     [Designer(typeof(ListFilesFoldersDesigner))]
     public sealed class ListFilesFolders : RALVIDORActivityBase
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Dropbox
         {
             // With no choice made, both files and folders are listed. Path starts as "" so the
             // ToString call in Execute has a value and the root is listed.
-            DocumentType = DocumentTypeEditor.DocumentType.Both.ToString();
+            DocumentType = DocumentTypeEditor.DocumentType.All.ToString();
             path = "";
         }
 
@@ -126,7 +126,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Dropbox
 
                     // Any Document Type other than the exact Folder or File text falls through to
                     // the last branch, which lists both.
-                    if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Folder.ToString())
+                    if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Folders.ToString())
                     {
                         for (int i=0;i<entry.Entries.Count;i++)
                         {
@@ -160,7 +160,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Dropbox
                             }
                         }
                     }
-                    else if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.File.ToString())
+                    else if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Files.ToString())
                     {
                         for (int i = 0; i < entry.Entries.Count; i++)
                         {
@@ -223,11 +223,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Dropbox
                     // between star separators, then every path prefixed with "-".
                     if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
-                        if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.File.ToString())
+                        if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Files.ToString())
                         {
                             TrackData("Number of output files", fileCounter.Get(context).ToString(), context);
                         }
-                        else if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Folder.ToString())
+                        else if (DocumentType.Get(context) == DocumentTypeEditor.DocumentType.Folders.ToString())
                         {
                             TrackData("Number of output folders", fileCounter.Get(context).ToString(), context);
                         }

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using TalveNix.Common.Utilities.Platform.Windows;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Designers.Dropbox;
 using System.IO;
@@ -18,10 +17,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Dropbox
     /// Uploads one local file into a Dropbox folder and outputs its lower-cased path. Files up to
     /// 50 MiB go in one request; larger ones go through an upload session in 50 MiB pieces.
     /// </summary>
-    [ActivityTreeIcon(IconPath: "TalveNix.Common.Resources.Images.add_Dir_16x16.png")]
-    [ActivityTreePath(Path: "Flowster Solutions/Cloud/Services/Dropbox")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.add_Dir_16x16.png")]
+    [ActivityTreePath("Flowster Solutions/Cloud/Services/Dropbox")]
     [DisplayName(displayName: "Upload File")]
-    [CustomDescription(Description: "Uploads a selected file to the specified Dropbox Account")]
+    [CustomDescription("Uploads a selected file to the specified Dropbox Account")]
     [ShowInToolbox(true)]
     [Designer(typeof(UploadFileDesigner))]
     public sealed class UploadFile : RALVIDORActivityBase

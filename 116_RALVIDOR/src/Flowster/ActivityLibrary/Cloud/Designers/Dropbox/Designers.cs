@@ -1,0 +1,22 @@
+// The designers of this library's activities, named by their [Designer] attributes. Their XAML
+// views are not in the repository: each is the plain activity designer.
+using System.Activities.Presentation;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Designers.Dropbox
+{
+    public class DeleteFileOrFolderDesigner : ActivityDesigner
+    {
+    }
+
+    public class DisconnectFromDropBoxDesigner : ActivityDesigner
+    {
+    }
+
+    public class ListFilesFoldersDesigner : ActivityDesigner
+    {
+    }
+
+    public class UploadFileDesigner : ActivityDesigner
+    {
+    }
+}
