@@ -112,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
                     // True is set only after CreateTags returned without throwing.
                     Output.Set(context, true);
                     //track the referenced data if enabled
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         base.TrackData("Tag added to Resource " + resourceId.Get(context), "Success", context);
                     }
@@ -123,7 +123,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
                     // below only appears when tracking is on.
                     base.TrackData("Error ", " no Amazon Connection found", context);
                     Output.Set(context, false);
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         base.TrackData("Tag added to Resource " + resourceId.Get(context), "Failed", context);
                     }
@@ -149,7 +149,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
                 //Add custom tracking activity
                 base.TrackData("", errmsg, context);
                 //rethrow the error if it required
-                if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                 {
                     // The thrown exception is a plain Exception carrying only the built message,
                     // so callers cannot catch it by the AWS exception type.

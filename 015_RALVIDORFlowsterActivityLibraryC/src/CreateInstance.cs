@@ -132,7 +132,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
         protected override void Execute(NativeActivityContext context)
         {
             // When Enabled is not yes, nothing runs and Output is left unset.
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -215,7 +215,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
                             Output.Set(context, item.InstanceId);
                         }
                         //track the referenced data if enabled
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             foreach (var item in response)
                             {
@@ -252,7 +252,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
                     //Add custom tracking activity
                     base.TrackData("", errmsg, context);
                     //rethrow the error if it required
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         // Rethrown as a plain Exception with the built message, so the AWS
                         // exception type is not visible to callers.

@@ -87,7 +87,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -106,7 +106,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
                         Output.Set(context, newModelResponse.ImageId);
                     }
                     //track the referenced data if enabled
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         // This runs even when no client was obtained, in which case it tracks an
                         // output that was never set.
@@ -133,7 +133,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
                     //Add custom tracking activity
                     base.TrackData("", errmsg, context);
                     //rethrow the error if it required
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         // Rethrown as a plain Exception with the built message, so callers cannot
                         // catch by the AWS exception type.

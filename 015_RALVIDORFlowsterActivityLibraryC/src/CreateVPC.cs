@@ -19,7 +19,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Activities
     [ActivityTreePathAttribute("Flowster Solutions/Cloud/Infrastructure/AmazonEC2")]
     [ShowInToolbox(true)]
     [Designer(typeof(AddOSImageDesigner))]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     public sealed class CreateVPC : RALVIDORActivityBase
     {
         public CreateVPC() : base() { }

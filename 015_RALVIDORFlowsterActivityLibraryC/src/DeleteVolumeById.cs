@@ -3,6 +3,7 @@ using Amazon.EC2.Model;
 using RALVIDOR.Flowster.ActivityLibrary.AmazonEC2.Designers;
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Hosting;
 using System.ComponentModel;
 using System.Linq;

@@ -1,5 +1,7 @@
 using System;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.AmazonEC2.Designers;
