@@ -9,7 +9,6 @@ using Google.Apis.Drive.v2.Data;
 using Google.Apis.Authentication;
 using Google.Apis.Authentication.OAuth2;
 using Google.Apis.Authentication.OAuth2.DotNetOpenAuth;
-using Google.Apis.Util;
 using DotNetOpenAuth.OAuth2;
 using System.Linq;
 

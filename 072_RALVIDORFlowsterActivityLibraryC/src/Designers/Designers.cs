@@ -1,0 +1,18 @@
+// The designers of this library's activities, named by their [Designer] attributes. Their XAML
+// views are not in the repository: each is the plain activity designer.
+using System.Activities.Presentation;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Designers.Googledrive
+{
+    public class ConnectToGoogleDriveDesigner : ActivityDesigner
+    {
+    }
+
+    public class DeleteFileOrFolderDesigner : ActivityDesigner
+    {
+    }
+
+    public class DisconnectFromGoogleDriveDesigner : ActivityDesigner
+    {
+    }
+}
