@@ -1,4 +1,5 @@
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -6,7 +7,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
 using System.IO;
-using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce.SForceService;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

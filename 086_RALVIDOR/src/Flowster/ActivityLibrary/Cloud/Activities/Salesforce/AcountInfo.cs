@@ -1,6 +1,7 @@
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.SalesForce.Classes;
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

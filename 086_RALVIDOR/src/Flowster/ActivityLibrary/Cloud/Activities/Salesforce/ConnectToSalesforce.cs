@@ -1,6 +1,8 @@
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.SalesForce.Classes;
+using RALVIDOR.Helpers.Cryptography;
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.ComponentModel;
 using System.Web.Services.Protocols;
@@ -104,11 +106,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Salesforce
                     {
                         // Both branches decrypt with the same key, so an externally encrypted
                         // password must be made with that key too.
-                        selectPassword = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        selectPassword = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else //There is an input from outside this task and so must decrypt with the decrypt from outside.(Security levels insurance)
                     {
-                        selectPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        selectPassword = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
 

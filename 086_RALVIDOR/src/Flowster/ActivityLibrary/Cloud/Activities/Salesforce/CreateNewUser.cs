@@ -1,6 +1,7 @@
 #region Using
 
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
@@ -11,9 +12,8 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce.SForceService;
 using RALVIDOR.Flowster.ActivityLibrary.SalesForce.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Xml;
-using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce.BulkSOAP;
 
 #endregion
 
@@ -40,8 +40,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Salesforce
             userpermissionscallcenterautologin = TrueFalseWithoutTextBoxEditor.TrueFalse.False.ToString();
             userpermissionsmarketinguser = TrueFalseWithoutTextBoxEditor.TrueFalse.False.ToString();
             userpermissionsofflineuser = TrueFalseWithoutTextBoxEditor.TrueFalse.False.ToString();
-            digestfrequency = DigestfrequencyEditor.Digestfrequency.Daily.ToString();
-            DefaultGroupNotificationFrequency = DefaultGroupNotificationFrequencyEditor.DefaultGroupNotificationFrequency.Never.ToString();
+            digestfrequency = DigestfrequencyEditor.Digestfrequency.D.ToString();
+            DefaultGroupNotificationFrequency = DefaultGroupNotificationFrequencyEditor.DefaultGroupNotificationFrequency.N.ToString();
         }
 
         [Category("Parameters")]
@@ -295,11 +295,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Salesforce
                         string pass = string.Empty;
                         if (PasswordBinding.Get(context) == null)
                         {
-                           pass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                           pass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                         }
                         else
                         { 
-                            pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                            pass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
                         oSforce.setPassword(saveResults[0].id, pass);
                         outputMessage = saveResults[0].id;

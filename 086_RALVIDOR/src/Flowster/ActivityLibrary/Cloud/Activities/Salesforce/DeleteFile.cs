@@ -1,6 +1,7 @@
 #region Using
 
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
@@ -10,9 +11,8 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce.SForceService;
 using RALVIDOR.Flowster.ActivityLibrary.SalesForce.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.IO;
-using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce.BulkSOAP;
 
 #endregion
 

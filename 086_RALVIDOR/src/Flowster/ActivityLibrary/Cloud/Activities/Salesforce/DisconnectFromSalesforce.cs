@@ -1,6 +1,7 @@
 #region Using
 
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
@@ -10,8 +11,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce.SForceService;
 using RALVIDOR.Flowster.ActivityLibrary.SalesForce.Classes;
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Cloud.SalesForce.BulkSOAP;
+using RALVIDOR.Helpers.Cryptography;
 
 #endregion
 
