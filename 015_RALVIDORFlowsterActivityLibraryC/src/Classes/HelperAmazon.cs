@@ -1,4 +1,3 @@
-using System;
 using Amazon.EC2;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Classes
@@ -11,10 +10,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.AmazonEC2.Classes
     {
         public static IAmazonEC2 CheckPersistanceConnection(object session)
         {
-            IAmazonEC2 client = session as IAmazonEC2;
-            if (client == null)
-                throw new Exception("Please specify a valid Amazon EC2 connection");
-            return client;
+            // Anything else than a client gives null: the activities then output nothing and raise no error.
+            return session as IAmazonEC2;
         }
 
         public static void CloseConnection(object session, IAmazonEC2 client)
