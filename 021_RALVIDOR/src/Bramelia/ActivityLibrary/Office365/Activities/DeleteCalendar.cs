@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
@@ -60,7 +61,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
 
                 // The stored password is decrypted again on every call, and nothing is cached
                 // between requests.
-                request.Credentials = new NetworkCredential(connection.Username, Cryptography.Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
+                request.Credentials = new NetworkCredential(connection.Username, Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
 
                 using (var response = request.GetResponse() as HttpWebResponse) {
                     // HttpWebRequest already throws a WebException for 4xx and 5xx replies, so
@@ -84,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
         protected override void Execute(NativeActivityContext context) {
             // Enabled is stored as text, so it is compared with the enum's number as a string.
             // When the activity is disabled nothing runs and OutputStatus is left unset.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Enable).ToString()) { // check if the activity is enabled
+            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check if the activity is enabled
                 try {
                     // cast the input parameters into their real type
                     var conn = (Connection)connection.Get(context);

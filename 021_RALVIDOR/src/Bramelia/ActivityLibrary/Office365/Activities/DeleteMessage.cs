@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
@@ -58,7 +59,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
                 request.Method = "DELETE";
                 request.ContentType = "application/json";
                 // The password is decrypted again for each request.
-                request.Credentials = new NetworkCredential(connection.Username, Cryptography.Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
+                request.Credentials = new NetworkCredential(connection.Username, Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
 
 
                 using (var response = request.GetResponse() as HttpWebResponse) {
@@ -83,7 +84,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
         protected override void Execute(NativeActivityContext context) {
             // Enabled is compared as the enum's number in string form. When the activity is
             // disabled nothing happens and OutputContact is left unset.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Enable).ToString()) { // check if the activity is enabled
+            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check if the activity is enabled
                 try {
                     // cast the input parameters into their real type
                     var conn = (Connection)this.connection.Get(context);

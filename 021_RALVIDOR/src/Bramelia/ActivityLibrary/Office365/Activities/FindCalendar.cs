@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
@@ -57,7 +58,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
             try {
                 //Create request
                 var request = WebRequest.Create(requestUrl) as HttpWebRequest;
-                request.Credentials = new NetworkCredential(connection.Username, Cryptography.Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
+                request.Credentials = new NetworkCredential(connection.Username, Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
 
                 //Perform request
                 using (var response = request.GetResponse() as HttpWebResponse) {
@@ -94,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
         protected override void Execute(NativeActivityContext context) {
             // Enabled is compared as a string. When the activity is disabled nothing runs and
             // OutputCalendar is left unset.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Enable).ToString()) { // check if the activity is enabled
+            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check if the activity is enabled
                 try {
                     // cast the input parameters into their real type
                     var conn = (Connection)connection.Get(context);

@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
@@ -107,7 +108,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
                 request.ContentType = "application/json";
                 // The stored password is decrypted on every call, so the plain text exists only
                 // while the request is being built.
-                request.Credentials = new NetworkCredential(connection.Username, Cryptography.Decrypt.TripleDES(
+                request.Credentials = new NetworkCredential(connection.Username, Decrypt.TripleDES(
                     connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
                 System.IO.Stream newStream = request.GetRequestStream();
                 string jsonString = new JavaScriptSerializer().Serialize(contact);

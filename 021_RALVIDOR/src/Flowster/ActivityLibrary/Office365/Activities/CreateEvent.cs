@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
@@ -85,7 +86,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
 
                 request.Method = "POST";
                 request.ContentType = "application/json";
-                request.Credentials = new NetworkCredential(connection.Username, Cryptography.Decrypt.TripleDES(
+                request.Credentials = new NetworkCredential(connection.Username, Decrypt.TripleDES(
                     connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
                 System.IO.Stream newStream = request.GetRequestStream();
                 string jsonString = new JavaScriptSerializer().Serialize(eventNew);

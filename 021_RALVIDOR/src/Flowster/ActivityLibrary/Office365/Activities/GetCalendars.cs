@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
@@ -62,7 +63,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
             try
             {
                 var request = WebRequest.Create(requestUrl) as HttpWebRequest;
-                request.Credentials = new NetworkCredential(connection.Username, Cryptography.Decrypt.TripleDES((string)connection.EncryptedPassword, RALVIDOR.Flowster.ActivityLibrary.Office365.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Office365.Classes.Globals.lsb)));
+                request.Credentials = new NetworkCredential(connection.Username, Decrypt.TripleDES((string)connection.EncryptedPassword, RALVIDOR.Flowster.ActivityLibrary.Office365.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Office365.Classes.Globals.lsb)));
                 using (var response = request.GetResponse() as HttpWebResponse)
                 {
                     if (response.StatusCode != HttpStatusCode.OK)

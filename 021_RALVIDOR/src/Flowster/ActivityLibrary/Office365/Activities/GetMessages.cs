@@ -4,6 +4,8 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -47,7 +49,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
             try
             {
                 HttpWebRequest request = WebRequest.Create(requestUrl) as HttpWebRequest;
-                request.Credentials = new NetworkCredential(connection.Username, Cryptography.Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
+                request.Credentials = new NetworkCredential(connection.Username, Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
 
                 using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
                 {

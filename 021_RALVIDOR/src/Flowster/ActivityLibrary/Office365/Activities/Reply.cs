@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Text;
 using System.IO;
@@ -91,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
                 request.Method = "POST";
                 request.ContentType = "application/json";
                 // The stored password is decrypted for every request; the key comes from Globals.
-                request.Credentials = new NetworkCredential(connection.Username, Cryptography.Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
+                request.Credentials = new NetworkCredential(connection.Username, Decrypt.TripleDES(connection.EncryptedPassword, Globals.GetString(Globals.lsb)));
               
                   // The body has to be written and the stream closed before GetResponse sends the
                   // request.

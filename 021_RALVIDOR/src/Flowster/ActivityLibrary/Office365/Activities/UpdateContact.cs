@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
@@ -11,7 +12,6 @@ using System.Text;
 using System.Web.Script.Serialization;
 using RALVIDOR.Flowster.ActivityLibrary.Office365.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Office365.Designers;
-using RALVIDOR.Flowster.Bc.WorkflowEditors.PropertyGridEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -151,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
                 // The connection holds the password only in encrypted form, so it is decrypted for
                 // each request.
                 httpWebRequest.Credentials = new NetworkCredential(connection.Username,
-                    Cryptography.Decrypt.TripleDES((String)connection.EncryptedPassword, Globals.GetString(Globals.lsb))); ;
+                    Decrypt.TripleDES((String)connection.EncryptedPassword, Globals.GetString(Globals.lsb))); ;
 
 
                 //Send the message
@@ -196,7 +196,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.Y.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -274,7 +274,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
 
                     // With any value other than "Y", the error is only logged and the workflow
                     // goes on.
-                    if (StopOnError == YesNoEditor.YesNo.Y.ToString()) //if continue else exit
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString()) //if continue else exit
                     {
                         throw new Exception(err);
                     }

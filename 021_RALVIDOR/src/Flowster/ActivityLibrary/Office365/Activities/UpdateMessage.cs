@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
@@ -11,7 +12,6 @@ using System.Text;
 using System.Web.Script.Serialization;
 using RALVIDOR.Flowster.ActivityLibrary.Office365.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Office365.Designers;
-using RALVIDOR.Flowster.Bc.WorkflowEditors.PropertyGridEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -89,7 +89,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
                 httpWebRequest.Method = "PATCH";
                 httpWebRequest.ContentType = "application/json";
                 httpWebRequest.Credentials = new NetworkCredential(connection.Username,
-                    Cryptography.Decrypt.TripleDES((String)connection.EncryptedPassword, Globals.GetString(Globals.lsb))); ;
+                    Decrypt.TripleDES((String)connection.EncryptedPassword, Globals.GetString(Globals.lsb))); ;
 
 
                 //Send the message
@@ -127,7 +127,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.Y.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -144,7 +144,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
                         // null when the parameter is unset. IsRead is always sent as well.
                         var data = MakeRequest<List<Message>>("https://outlook.office365.com/api/v1.0/me/messages/" + inMessage.Id, accountConnection, new {
                                     Categories = new List<string>() { MessageCategory.Get(context)} ,
-                                    IsRead = IsReadMessage == YesNoEditor.YesNo.Y.ToString()? true:false}).FirstOrDefault();
+                                    IsRead = IsReadMessage == YesNoEditor.YesNo.Yes.ToString()? true:false}).FirstOrDefault();
 
                         // A missing From, Sender or body in the response, or an empty result list,
                         // throws here. That exception ends in the catch block below.
@@ -177,7 +177,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities
 
                     // With any value other than "Y", the error is only logged and the workflow
                     // goes on.
-                    if (StopOnError == YesNoEditor.YesNo.Y.ToString()) //if continue else exit
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString()) //if continue else exit
                     {
                         throw new Exception(err);
                     }

@@ -1,0 +1,30 @@
+// The designers of this library's activities, named by their [Designer] attributes. Their XAML
+// views are not in the repository: each is the plain activity designer.
+using System.Activities.Presentation;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Designers
+{
+    public class CreateContactDesigner : ActivityDesigner
+    {
+    }
+
+    public class DeleteContactDesigner : ActivityDesigner
+    {
+    }
+
+    public class FindContactDesigner : ActivityDesigner
+    {
+    }
+
+    public class GetContactsDesigner : ActivityDesigner
+    {
+    }
+
+    public class GetMessagesDesigner : ActivityDesigner
+    {
+    }
+
+    public class Office365ConnectionDesigner : ActivityDesigner
+    {
+    }
+}
