@@ -7,7 +7,6 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
     using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Interfaces;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
     using PropertyEditors = System.Activities.Presentation.PropertyEditing;
     using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using Designers = RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
@@ -38,7 +37,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [DisplayName("Connection Token")]
         [Description("Input the Connection Token that you got from the MS Teams activity 'TokenGet'.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public InArgument<Object> ConnectionToken { get; set; }
 
@@ -50,7 +49,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [DisplayName("Team Name / ID")]
         [Description("Enter the Name or ID of the Team. Upper/Lower case is important!")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public InArgument<string> TeamName { get; set; }
 
@@ -64,7 +63,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
             "Example 1. to search a specific Channel by name: $filter=(displayName eq 'Channelname') 2. to retrive only specific Properties: " +
             "$select=displayName. 3. Combination of both: $filter=(displayName eq 'Channelname')&$select=displayName")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public InArgument<string> Filter { get; set; }
 
@@ -77,7 +76,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
             "keyvaluepair<string,string>) include the channel attributes id, createdDateTime, displayName, description, " +
             "membershipType and can be accessed by the get keyvaluepair activity. The main collection can be accessed by the index or the custom for each activity.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsForOutArgumentEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public OutArgument<Collection<Collection<KeyValuePair<string, string>>>> Channellist { get; set; }
 
@@ -89,7 +88,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [Description("Outputs collection (of Dictionary<string,Object>) of Channels. The Dictionary Values can be accessed by the Keyname / Propertyname example:" +
             " variable(<index>)(\"Propertyname\"). The main collection can be accessed by the index or the custom for each activity.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsForOutArgumentEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public OutArgument<Collection<Dictionary<string, string>>> ChannelListDic { get; set; }
 
@@ -112,7 +111,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
             /// <summary>
             /// Code runs when the activity is enabled and a team is given.
             /// </summary>
-            if (Enabled == ParameterEditors.YesNoEditor.YesNo.Yes.ToString() && !string.IsNullOrWhiteSpace(TeamName.Get(context)))
+            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString() && !string.IsNullOrWhiteSpace(TeamName.Get(context)))
             {
                 // This catch sees only failures before the worker thread starts. Errors inside the
                 // thread are handled there and never reach StopOnError.
@@ -256,7 +255,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
 
                                             // Tracking writes one line per property, so the log
                                             // grows with channels times properties.
-                                            if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                                            if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                                             {
                                                 BookmarkTrackData(bookmarkId, child.Name + ": " + child.Value.ToString());
                                             }
@@ -265,7 +264,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                                         channeldicoll.Add(channelrowdic);
                                         // The separator line is written only when there is more
                                         // than one channel to tell apart.
-                                        if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString() & channelList.Count > 1)
+                                        if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString() & channelList.Count > 1)
                                         {
                                             BookmarkTrackData(bookmarkId, "##############################");
                                         }
@@ -278,7 +277,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                             }
                             catch (Exception e)
                             {
-                                if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                                if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     // Inside the worker thread, StopOnError is not consulted.
                                     // Failures are only tracked, and the workflow continues.
@@ -298,7 +297,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                     {
                         // A missing token creates no bookmark. The activity completes at once with
                         // no outputs and does not throw, even when StopOnError is set.
-                        if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                        if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("Error", "Could not connect to Teams. Please check your input parameters!",
                                  context);
@@ -307,13 +306,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                 }
                 catch (Exception e)
                 {
-                    if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Error", "Could not connect to Teams. Please check your input parameters!",
                              context);
                     }
                     // Only failures before the worker thread starts can stop the workflow.
-                    if (StopOnError == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         ThrowException(context, e, "Execute");
                     }

@@ -7,7 +7,6 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
     using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Interfaces;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
     using PropertyEditors = System.Activities.Presentation.PropertyEditing;
     using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using Designers = RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
@@ -36,7 +35,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [DisplayName("Connection Token")]
         [Description("Input the Connection Token that you got from the MS Teams activity 'TokenGet'.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public InArgument<Object> ConnectionToken { get; set; }
 
@@ -48,7 +47,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [DisplayName("Channel Name / ID")]
         [Description("Enter the Name or ID of the Channel which you want to delete. Upper/Lower case is important!")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public InArgument<string> ChannelName { get; set; }
 
@@ -61,7 +60,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [Description("Enter the Name or ID of the Team where you want to delete the Channel. This information is needed, when you enter a Channel Name instead of a Channel Id. Upper/Lower case is important!")]
 
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
         public InArgument<string> TeamName { get; set; }
 
         /// <summary>
@@ -71,7 +70,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [DisplayName("Success")]
         [Description("Outputs a boolean with the result. True if successful.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsForOutArgumentEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public OutArgument<bool> Success { get; set; }
 
@@ -82,7 +81,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [DisplayName("E-Mail")]
         [Description("Outputs the channel e-mail address.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsForOutArgumentEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(PropertyEditors.DialogPropertyValueEditor))]
 
         public OutArgument<string> ChannelMail { get; set; }
 
@@ -105,7 +104,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
             /// <summary>
             /// Code runs when the activity is enabled and a channel is given.
             /// </summary>
-            if (Enabled == ParameterEditors.YesNoEditor.YesNo.Yes.ToString() && !string.IsNullOrWhiteSpace(ChannelName.Get(context)))
+            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString() && !string.IsNullOrWhiteSpace(ChannelName.Get(context)))
             {
                 // This catch sees only failures before the worker thread starts. Errors inside the
                 // thread set Success to false instead.
@@ -205,7 +204,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                                 // throws and the catch reports the failure.
                                 string email = data["email"].ToString();
 
-                                if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                                if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     BookmarkTrackData(bookmarkId, "Channel e-mail " + email + ", was successfully created!");
                                 }
@@ -220,7 +219,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                             }
                             catch (Exception e)
                             {
-                                if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                                if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     BookmarkTrackData(bookmarkId, "Couldn't create Channel e-mail sucessfully. | Exception -> " + e.Message);
                                 }
@@ -240,7 +239,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                     {
                         // A missing token creates no bookmark. The activity completes without
                         // setting Success and does not throw.
-                        if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                        if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("Error", "Could not connect to Teams. Please check your input parameters!",
                                  context);
@@ -249,13 +248,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                 }
                 catch (Exception e)
                 {
-                    if (TrackOutputs == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Error", "Could not connect to Teams. Please check your input parameters!",
                              context);
                     }
                     // Only failures before the worker thread starts can stop the workflow.
-                    if (StopOnError == ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
+                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         ThrowException(context, e, "Execute");
                     }

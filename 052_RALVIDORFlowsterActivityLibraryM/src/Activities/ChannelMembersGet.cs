@@ -1,4 +1,5 @@
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,14 +1,13 @@
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Continuation;
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Continuation;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;

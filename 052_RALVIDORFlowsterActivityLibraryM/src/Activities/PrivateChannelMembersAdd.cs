@@ -1,5 +1,6 @@
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Classes;
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Net.Http;
 using System.ComponentModel;
@@ -8,7 +9,6 @@ using System.Windows.Markup;
 using System.Collections.Generic;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Interfaces;
 using Newtonsoft.Json;

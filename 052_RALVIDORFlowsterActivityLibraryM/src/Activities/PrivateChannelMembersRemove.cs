@@ -1,11 +1,11 @@
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Net.Http;
 using System.Activities;
 using System.Collections.Generic;
 
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Properties;
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Interfaces;
@@ -84,7 +84,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         {
             // Enabled is compared against the string form of the YES value, so any other value
             // skips the whole activity silently.
-            if (Enabled == ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -214,7 +214,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                                         var response = teams.RemoveMember(url).Result;
 
                                         //--> Track Data
-                                        if (this.TrackOutputs == ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                                        if (this.TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                                         {
                                             base.BookmarkTrackData(bookmarkId, "User " + member + " was successfully removed!");
                                         }
@@ -225,7 +225,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                             }
                             catch (Exception ex)
                             {
-                                if (this.TrackOutputs == ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                                if (this.TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     base.BookmarkTrackData(bookmarkId, "ERROR: Did not execute successfully. |Exception -> " + ex.Message);
                                 }
@@ -238,18 +238,18 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                                 base.ResumeBookmark(bookmarkId);
                             }
                         });
-                    } else if (this.TrackOutputs == ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                    } else if (this.TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         base.TrackData("Error", "ERROR: Could not be executed. Please check your input parameters!", context);
                     }
                 }
                 catch (Exception ex)
                 {
-                    if (this.TrackOutputs == ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                    if (this.TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         base.TrackData("Error", ex.Message, context);
                     }
-                    if (this.StopOnError == ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                    if (this.StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         base.ThrowException(context, ex, "Execute");
                     }

@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.ComponentModel;
 using System.Collections.Generic;

@@ -32,7 +32,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [DisplayName("Connection Token")]
         [Description("Input the Connection Token that you got from the MS Teams activity 'TokenGet'.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<Object> ConnectionToken { get; set; }
 
         [RequiredArgument]
@@ -40,35 +40,35 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         [DisplayName("Team Name / ID")]
         [Description("Enter the Name or ID of the Team, where you want to add the Members. Upper/Lower case is important!")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> TeamName { get; set; }
 
         [Category("Parameters")]
         [DisplayName("Team Owners")]
         [Description("Enter the upn of the Team Owners you want to add as owner. The Users must be part of the organization! Multiple Members sepereated by semicolon.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> TeamOwners { get; set; }
 
         [Category("Parameters")]
         [DisplayName("Team Members")]
         [Description("Enter the upn of the Team Members you want to add. The Users must be part of the organization! Multiple Members sepereated by semicolon.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> TeamMembers { get; set; }
 
         [Category("Parameters")]
         [DisplayName("External Team Members")]
         [Description("Enter the upn of the External Team Members you want to add. The users must not be part of the organization and will be added as guest! Multiple Members sepereated by semicolon.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ExternalTeamMembers { get; set; }
 
         [Category("Read-Only Output")]
         [DisplayName("Success")]
         [Description("Outputs a boolean with the result. True if successful.")]
         [ShowDropDown(true)]
-        [Editor(typeof(ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
+        [Editor(typeof(RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<bool> Success { get; set; }
 
         public TeamMembersAdd()
@@ -112,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
         {
             // Enabled is a string setting, so it is compared with the text of YesNo.Yes. Any other
             // value skips the activity and leaves Success unset.
-            if (Enabled == (ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
+            if (Enabled == (RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
             {
                 try
                 {
@@ -251,7 +251,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                                         body.Add("values", memberBodies);
 
                                         var requestUriAddMember = "https://graph.microsoft.com/v1.0/teams/" + teamId + "/members/add";
-                                        HttpContent content = new StringContent(JsonConvert.SerializeObject(body, new JsonSerializerSettings { ContractResolver = new CamelCasePropertyNamesContractResolver() }), UnicodeEncoding.UTF8, "application/json");
+                                        StringContent content = new StringContent(JsonConvert.SerializeObject(body, new JsonSerializerSettings { ContractResolver = new CamelCasePropertyNamesContractResolver() }), UnicodeEncoding.UTF8, "application/json");
                                         // .Result blocks this worker thread, not the workflow
                                         // thread. A failed task throws an AggregateException,
                                         // whose message is what gets tracked below.
@@ -283,7 +283,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                                     // Errors raised on the worker thread are only tracked here.
                                     // StopOnError is never applied to them, because the outer
                                     // catch has already finished.
-                                    if (TrackOutputs == (ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
+                                    if (TrackOutputs == (RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
                                     {
                                         BookmarkTrackData(bookmarkId,
                                            "ERROR: Did not execute successfully. |" +
@@ -302,7 +302,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                         }
                         else
                         {
-                            if (TrackOutputs == (ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
+                            if (TrackOutputs == (RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
                             {
                                 TrackData("Error", "ERROR: Could not be created. Please check your input parameters!", context);
                             }
@@ -314,12 +314,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                 {
                     // This catch covers only the synchronous part: reading the arguments and
                     // splitting the lists.
-                    if (TrackOutputs == (ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
+                    if (TrackOutputs == (RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
                     {
                         TrackData("Error", ex.Message, context);
                     }
 
-                    if (StopOnError == (ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
+                    if (StopOnError == (RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes).ToString())
                     {
                         // Only here can an error stop the workflow, and only when StopOnError is
                         // Yes.

@@ -6,6 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using Newtonsoft.Json;
 using System;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -11,8 +11,6 @@ using Newtonsoft.Json.Linq;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.Logging;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Activities;
 
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Interfaces;
@@ -174,7 +172,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                                             continue;
                                         }
                                         string removeQuery = "https://graph.microsoft.com/v1.0/teams/" + teamId + "/members/" + userId;
-                                        string result = msTeams.RemoveMember(removeQuery).Result;
+                                        bool result = msTeams.RemoveMember(removeQuery).Result;
                                         if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                         {
                                             BookmarkTrackData(bookmarkId, "User " + member + " was successfully removed!");

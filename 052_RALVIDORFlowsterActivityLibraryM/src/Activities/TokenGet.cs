@@ -1,12 +1,12 @@
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Continuation;
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.MSTeams.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Continuation;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.ComponentModel;
 using System.Threading;
@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                     {
                         ClientId = ClientId.Get(context),
                         Username = Username.Get(context),
-                        Password = string.IsNullOrWhiteSpace(PasswordBinding.Get(context)) ? Cryptography.Decrypt.TripleDES(Password.Get(context), Globals.GetString(Globals.lsb)) : Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb)),
+                        Password = string.IsNullOrWhiteSpace(PasswordBinding.Get(context)) ? Decrypt.TripleDES(Password.Get(context), Globals.GetString(Globals.lsb)) : Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb)),
                     };
 
                     if (connectionToken != null)

@@ -1,4 +1,6 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -110,15 +112,15 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.Activities
                         // Client credentials (preferred method)
                         ClientId = ClientId.Get(context),
                         ClientSecret = !String.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? 
-                            Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb)) : 
+                            Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb)) : 
                             (!String.IsNullOrWhiteSpace(ClientSecret.Get(context)) ? 
-                                Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb)) : 
+                                Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb)) : 
                                 String.Empty),
                         TenantId = TenantId.Get(context) ?? String.Empty,
                         
                         // User credentials (Legacy)
                         Username = Username.Get(context) ?? String.Empty,
-                        Password = !String.IsNullOrWhiteSpace(PasswordBinding.Get(context)) ? Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb)) : (!string.IsNullOrWhiteSpace(Password.Get(context)) ? Cryptography.Decrypt.TripleDES(Password.Get(context), Globals.GetString(Globals.lsb)) : String.Empty),
+                        Password = !String.IsNullOrWhiteSpace(PasswordBinding.Get(context)) ? Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb)) : (!string.IsNullOrWhiteSpace(Password.Get(context)) ? Decrypt.TripleDES(Password.Get(context), Globals.GetString(Globals.lsb)) : String.Empty),
                     };
 
                     if (connectionToken != null)

@@ -126,7 +126,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.ParameterEditors
                             {
                                 variables.Add(new RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes.QuickBindingValues() { 
                                     Name = (nameProp.ComputedValue.ToString()),
-                                    ValueType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes.QuickBindingValues.ValueTypeEnum.variable
+                                    ValueType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes.QuickBindingValues.ValueTypeEnum.Variable
                                 });
                             }
                         }
@@ -147,7 +147,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.ParameterEditors
                                     variables.Add(new RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes.QuickBindingValues()
                                     {
                                         Name = (nameProp.ComputedValue.ToString()),
-                                        ValueType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes.QuickBindingValues.ValueTypeEnum.property
+                                        ValueType = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes.QuickBindingValues.ValueTypeEnum.Argument
                                     });
 
                                 }

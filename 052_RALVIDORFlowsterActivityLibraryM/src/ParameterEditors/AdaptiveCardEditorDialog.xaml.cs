@@ -567,8 +567,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.ParameterEditors
             {
                 try
                 {
-                    // Open MSTeamsQuickBindingPopup
-                    var popup = new MSTeamsQuickBindingPopup(_ralvidorBase?.DropdownValues ?? new List<QuickBindingValues>(), targetTextBox, _activityModelItem)
+                    // Open QuickBindingPopup
+                    var popup = new RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs.QuickBindingPopup(_ralvidorBase?.DropdownValues ?? new List<QuickBindingValues>(), targetTextBox, _activityModelItem)
                     {
                         Owner = this
                     };
@@ -677,7 +677,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.MSTeams.ParameterEditors
                                         variables.Add(new QuickBindingValues
                                         {
                                             Name = propName,
-                                            ValueType = QuickBindingValues.ValueTypeEnum.Property
+                                            ValueType = QuickBindingValues.ValueTypeEnum.Argument
                                         });
                                     }
                                 }
