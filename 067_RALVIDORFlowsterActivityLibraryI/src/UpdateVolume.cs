@@ -8,7 +8,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Activities.Presentation.Model;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.IBMSVC.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.IBMSVC.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.IBMSVC.Classes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.IBMSVC.Activities
