@@ -10,7 +10,7 @@ using System.Security;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Veeam.Classes;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.VeeamBackup.Designers;
 namespace RALVIDOR.Flowster.VeeamBackup.Activities
 {
@@ -147,11 +147,11 @@ namespace RALVIDOR.Flowster.VeeamBackup.Activities
                 {
                     // Both password sources hold TripleDES-encrypted text and are decrypted with
                     // the same key.
-                    passwordDecypted = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                    passwordDecypted = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                 } // get the password from password binding variable
                 else if (!(String.IsNullOrWhiteSpace(this.PasswordBinding.Get(context))))
                 {
-                    passwordDecypted = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                    passwordDecypted = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
 
                 // Disposing the runspace at the end of the using block closes it, even when Invoke
@@ -182,7 +182,7 @@ namespace RALVIDOR.Flowster.VeeamBackup.Activities
                     {
                         // Only the exact True value selects monthly. Empty or any other value
                         // falls back to daily.
-                        String schedulerFreqquency = this.SchedulerType == VeeamSchedulerEditor.TrueFalse.True.ToString() ? " -Monthly" : " -Daily";
+                        String schedulerFreqquency = this.SchedulerType == VeeamSchedulerEditor.TrueFalse.Monthly.ToString() ? " -Monthly" : " -Daily";
                         // RunManually must be false, or the schedule set on the next line has no
                         // effect. $backupTime is the 'HH:mm' string passed through ArgumentList.
                         schedulerPart = @"$NewJobOption = New-VBRJobOptions; 

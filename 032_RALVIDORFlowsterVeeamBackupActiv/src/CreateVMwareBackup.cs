@@ -7,9 +7,9 @@ using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Security;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Base;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.VeeamBackup.Designers;
 
 namespace RALVIDOR.Flowster.VeeamBackup.Activities
@@ -24,7 +24,7 @@ namespace RALVIDOR.Flowster.VeeamBackup.Activities
     {
         public CreateVMwareBackup() : base()
         {
-            backupMode = VeeamBackupModeEditor.BackupModes.SyntheticFull.ToString("g");
+            backupMode = VeeamBackupModeEditor.BackupModes.ForwardIncremental.ToString("g");
         }
 
         #region Properties
@@ -176,24 +176,24 @@ namespace RALVIDOR.Flowster.VeeamBackup.Activities
                     int _retentionPolicy = RetentionPolicy.Get(context);
                     string _backupModeCli = "";
 
-                    if (backupMode == VeeamBackupModeEditor.BackupModes.SyntheticFull.ToString("g"))
+                    if (backupMode == VeeamBackupModeEditor.BackupModes.ForwardIncremental.ToString("g"))
                     {
                         _backupModeCli = "-Algorithm Incremental -TransformFullToSyntethic $False -EnableFullBackup";
                     }
-                    else if (backupMode == VeeamBackupModeEditor.BackupModes.Reverse.ToString("g"))
+                    else if (backupMode == VeeamBackupModeEditor.BackupModes.ReverseIncremental.ToString("g"))
                     {
                         _backupModeCli = "-Algorithm ReverseIncremental";
                     }
-                    else if (backupMode == VeeamBackupModeEditor.BackupModes.Increment.ToString("g"))
+                    else if (backupMode == VeeamBackupModeEditor.BackupModes.Incremental.ToString("g"))
                     {
                         _backupModeCli = "-Algorithm Incremental";
                     }
 
                     // password may be defined by configuration parameters (encrypted password) or Password (unenscrypted)
                     if (String.IsNullOrWhiteSpace(PasswordBinding.Get(context)) && !String.IsNullOrWhiteSpace(Password))
-                        _password = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.Veeam.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Veeam.Classes.Globals.lsb));
+                        _password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     else if (!String.IsNullOrWhiteSpace(PasswordBinding.Get(context)))
-                        _password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.Veeam.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Veeam.Classes.Globals.lsb));
+                        _password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
 
                     // Create a runspace and add the required snap-in and the command invocation
                     using (var myRunSpace = RunspaceFactory.CreateRunspace(InitialSessionState.CreateDefault()))
@@ -218,7 +218,7 @@ namespace RALVIDOR.Flowster.VeeamBackup.Activities
                         string _scheduler = "";
                         if (!String.IsNullOrWhiteSpace(BackupTime.Get(context)))
                         {
-                            string schedulerType = (SchedulerType == VeeamSchedulerEditor.TrueFalse.True.ToString("g") ? " -Monthly" : " -Daily");
+                            string schedulerType = (SchedulerType == VeeamSchedulerEditor.TrueFalse.Monthly.ToString("g") ? " -Monthly" : " -Daily");
                             _scheduler = @"$NewJobOption = New-VBRJobOptions; 
                             $NewJobOption.JobOptions.RunManually = $false;
                              $job | Set-VBRJobOptions -Options $NewJobOption;

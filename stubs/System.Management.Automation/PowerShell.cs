@@ -157,6 +157,27 @@ namespace System.Management.Automation
         }
     }
 
+    /// <summary>A script's text, passed on as a command's parameter (nothing here parses it).</summary>
+    public class ScriptBlock
+    {
+        private readonly string text;
+
+        private ScriptBlock(string text)
+        {
+            this.text = text;
+        }
+
+        public static ScriptBlock Create(string script)
+        {
+            return new ScriptBlock(script);
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+    }
+
     public class RuntimeException : SystemException
     {
         public RuntimeException(string message) : base(message) { }

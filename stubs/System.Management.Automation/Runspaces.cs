@@ -173,8 +173,26 @@ namespace System.Management.Automation.Runspaces
         }
     }
 
+    /// <summary>The commands and modules a new local runspace starts with (the default set).</summary>
+    public sealed class InitialSessionState
+    {
+        private InitialSessionState()
+        {
+        }
+
+        public static InitialSessionState CreateDefault()
+        {
+            return new InitialSessionState();
+        }
+    }
+
     public static class RunspaceFactory
     {
+        public static Runspace CreateRunspace(InitialSessionState initialSessionState)
+        {
+            return new Runspace(null);
+        }
+
         public static Runspace CreateRunspace()
         {
             return new Runspace(null);

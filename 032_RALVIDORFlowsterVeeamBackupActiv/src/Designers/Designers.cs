@@ -1,0 +1,14 @@
+// The designers of this library's activities, named by their [Designer] attributes. Their XAML
+// views are not in the repository: each is the plain activity designer.
+using System.Activities.Presentation;
+
+namespace RALVIDOR.Flowster.ActivityLibrary.VeeamBackup.Designers
+{
+    public class CreateHyperVBackupDesigner : ActivityDesigner
+    {
+    }
+
+    public class CreateVMwareBackupDesigner : ActivityDesigner
+    {
+    }
+}
