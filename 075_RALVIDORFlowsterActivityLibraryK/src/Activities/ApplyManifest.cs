@@ -2,12 +2,11 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using Flowster.Common.Bc;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Kubernetes.Designers;
-using RALVIDOR.Flowster.Linq.Activities;
 using RALVIDOR.Flowster.ActivityLibrary.Kubernetes.Classes;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace  RALVIDOR.Flowster.ActivityLibrary.Kubernetes.Activities
 {
@@ -61,7 +60,7 @@ namespace  RALVIDOR.Flowster.ActivityLibrary.Kubernetes.Activities
             // Globals.GetString(Globals.lsb), then parsed as JSON. Bad ciphertext or malformed
             // JSON ends in the outer catch with status Error.
             var config = Newtonsoft.Json.JsonConvert.DeserializeObject<KubernetesManifestConfiguration>(
-                Cryptography.Decrypt.TripleDES(ManifestConfig, Globals.GetString(Globals.lsb)));
+                Decrypt.TripleDES(ManifestConfig, Globals.GetString(Globals.lsb)));
 
             string result;
             string status;

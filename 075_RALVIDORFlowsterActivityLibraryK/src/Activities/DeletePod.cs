@@ -2,11 +2,9 @@ using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
-using Flowster.Common.Bc;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Kubernetes.Designers;
-using RALVIDOR.Flowster.Linq.Activities;
 using RALVIDOR.Flowster.ActivityLibrary.Kubernetes.Classes;
 
 namespace  RALVIDOR.Flowster.ActivityLibrary.Kubernetes.Activities
