@@ -11,17 +11,14 @@ using System.Activities.Presentation.Services;
 using System.Windows;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Validators;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.DataCore.Properties;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Database;
+using RALVIDOR.Helpers.Cryptography;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 {
@@ -88,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     DataCoreConnection Connection = (DataCoreConnection)session.Get(context);
                     // The decrypted connection script goes first, so Add-DcsClient runs inside the
                     // session it opens.
-                    command = Decrypt.TripleDES(Connection.getDataCoreConnection(), Classes.Globals.GetString(Classes.Globals.lsb));
+                    command = Decrypt.TripleDES(Connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // Single quotes are doubled because both values sit inside single-quoted
                     // PowerShell strings, so O'Brien becomes 'O''Brien'. A null name becomes an
                     // empty string.

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Language;
-using Cryptography = RALVIDOR.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 {
@@ -120,7 +120,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     string targetMachine = string.IsNullOrEmpty(TargetMachine.Get(context)) ? string.Empty : string.Format("-TargetHost '{0}'", EscapeQuoted(TargetMachine.Get(context)));
 
                     RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter.DataCoreConnection connection = (RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter.DataCoreConnection)session.Get(context);
-                    string commandString = Cryptography.Decrypt.TripleDES(connection.getDataCoreConnection(), Classes.Globals.GetString(Classes.Globals.lsb));
+                    string commandString = Decrypt.TripleDES(connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // The format string ends with a space so that the optional "-TargetHost '...'"
                     // appended next is separated from the -InitiatorHost argument.
                     commandString += string.Format(" $vDisk = Add-DcsVirtualLogicalUnit -InitiatorPort '{0}' -TargetPort '{1}' -LogicalDisk '{2}' -MappingType '{3}' -InitiatorHost '{4}' ", EscapeQuoted(InitiatorPort.Get(context)), EscapeQuoted(TargetPort.Get(context)), EscapeQuoted(LogicalDisk.Get(context)), EscapeQuoted(MappingType.Get(context)), EscapeQuoted(InitiatorMachine.Get(context)));

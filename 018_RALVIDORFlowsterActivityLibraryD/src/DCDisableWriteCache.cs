@@ -1,9 +1,10 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -63,7 +64,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     DataCoreConnection GcenterConnector = (DataCoreConnection)session.Get(context);
                     // The decrypted connection script goes first, so the cmdlet appended after it
                     // runs inside that session.
-                    string Statements = Cryptography.Decrypt.TripleDES(GcenterConnector.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string Statements = Decrypt.TripleDES(GcenterConnector.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     //Statements
                     Statements += String.Format("$disabledServer = Disable-DcsServerWriteCache -Server '{0}'; $disabledServer;", PowerShellQuoting.EscapeSingleQuoted(specifiedServer.Get(context)));
                     // Disconnect comes last so the session closes in the same run, after the

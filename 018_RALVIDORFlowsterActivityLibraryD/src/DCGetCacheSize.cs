@@ -1,9 +1,10 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -61,7 +62,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     DataCoreConnection GcenterConnector = (DataCoreConnection)session.Get(context);
                     // The connection script comes first and the disconnect script last. Everything
                     // written by either part also lands in PSOutput.
-                    string Statements = Cryptography.Decrypt.TripleDES(GcenterConnector.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string Statements = Decrypt.TripleDES(GcenterConnector.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     //Statements
                     Statements += String.Format("$cacheSize = Get-DcsServerCacheSize -Server '{0}'; $cacheSize;", PowerShellQuoting.EscapeSingleQuoted(specifiedServer.Get(context)));
                     Statements += GcenterConnector.getDisconnectString();

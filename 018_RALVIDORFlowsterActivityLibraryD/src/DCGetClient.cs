@@ -11,17 +11,14 @@ using System.Activities.Presentation.Services;
 using System.Windows;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Validators;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.DataCore.Properties;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Database;
+using RALVIDOR.Helpers.Cryptography;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 {
@@ -90,7 +87,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     DataCoreConnection Connection = (DataCoreConnection)session.Get(context);
                     // The decrypted connection script comes first, so Get-DcsClient runs in the
                     // session it opens.
-                    string command = Decrypt.TripleDES(Connection.getDataCoreConnection(), Classes.Globals.GetString(Classes.Globals.lsb));
+                    string command = Decrypt.TripleDES(Connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 
                     // The value is quoted with single quotes doubled. The stored result is emitted
                     // again with $GetClient so it reaches the pipeline output.

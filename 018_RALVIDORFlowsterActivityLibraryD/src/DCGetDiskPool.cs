@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Management.Automation;
@@ -150,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 
                     // The script starts from the session's connection text, passed through the
                     // TripleDES decryption. The pool commands are then appended to it.
-                    string dcString = Cryptography.Decrypt.TripleDES(connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string dcString = Decrypt.TripleDES(connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 
                     // Both names are escaped for single-quoted PowerShell strings, so a pool named
                     // a'b is sent as 'a''b'. Each Start-Sleep adds 10 seconds, so with the one

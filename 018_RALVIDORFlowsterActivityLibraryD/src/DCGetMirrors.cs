@@ -9,7 +9,7 @@ using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Management.Automation;
 using System.Management.Automation.Language;
 

@@ -1,9 +1,10 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -65,7 +66,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                 try
                 {
                     DataCoreConnection GcenterConnector = (DataCoreConnection)session.Get(context);
-                    string Statements = Cryptography.Decrypt.TripleDES(GcenterConnector.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string Statements = Decrypt.TripleDES(GcenterConnector.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     //Statements
                     if (String.IsNullOrEmpty(specifiedServer.Get(context)))
                     {

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Language;
-using Cryptography = RALVIDOR.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 {
@@ -74,7 +74,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                 try
                 {
                     RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter.DataCoreConnection connection = (RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter.DataCoreConnection)session.Get(context);
-                    string commandString = Cryptography.Decrypt.TripleDES(connection.getDataCoreConnection(), Classes.Globals.GetString(Classes.Globals.lsb));
+                    string commandString = Decrypt.TripleDES(connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // LogicalDisk is passed to -Disk and InitiatorMachine to -Server, both escaped
                     // and single-quoted.
                     commandString += string.Format(" $vDiskPath =  Get-DcsDiskPath -Disk '{0}' -Server '{1}'; $vDiskPath; ", EscapeQuoted(LogicalDisk.Get(context)), EscapeQuoted(InitiatorMachine.Get(context)));

@@ -4,12 +4,12 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Management.Automation;
 using System.Management.Automation.Language;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -168,9 +168,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     // appended to it, so they all run in one script in one session.
                     var passphrase1 = Decrypt.TripleDES(@dcConnection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 
-                    // The comparison is exact and case-sensitive, so only the editor's "ALL" text
+                    // The comparison is exact and case-sensitive, so only the editor's "None" text
                     // removes the type filter.
-                    if (PortType.Equals(DatacorePortTypeEditor.PortType.ALL.ToString()))
+                    if (PortType.Equals(DatacorePortTypeEditor.PortType.None.ToString()))
                     {
                         passphrase1 += string.Format(" $GetPort = Get-DcsPort  -Port '{0}' ; $GetPort; ", EscapeQuotes(Port.Get(context)));
                     }

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Management.Automation;
@@ -121,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     // and the catch block handles it.
                     RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter.DataCoreConnection connection = (RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter.DataCoreConnection)session.Get<object>(context);
 
-				    string dcString = Cryptography.Decrypt.TripleDES(connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+				    string dcString = Decrypt.TripleDES(connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 				    // The host name is escaped for a single-quoted string, so a'b is sent as
 				    // 'a''b'. A null name reaches the script as ''.
 				    dcString += string.Format("$Server = Get-DcsServer -Server '{0}'; $Server;", EscapeSingleQuoted(specifiedServer.Get<string>(context)));

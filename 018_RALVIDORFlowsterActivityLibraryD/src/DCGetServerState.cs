@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Language;
-using Cryptography = RALVIDOR.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 {
@@ -84,7 +84,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     // The connection script must come first so that the query runs inside that
                     // session. The disconnect string is appended last so the session closes only
                     // after the results have been emitted.
-                    string commandString = Cryptography.Decrypt.TripleDES(connection.getDataCoreConnection(), Classes.Globals.GetString(Classes.Globals.lsb));
+                    string commandString = Decrypt.TripleDES(connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // "$ServerState;" echoes the monitors so they reach the pipeline output
                     // returned by Invoke.
                     commandString += string.Format("$ServerState = Get-DcsServer -Server '{0}' | Get-DcsMonitor; $ServerState;", EscapeQuoted(specifiedServer.Get(context)));

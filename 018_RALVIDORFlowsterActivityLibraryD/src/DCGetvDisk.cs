@@ -1,11 +1,11 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -100,7 +100,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     string storageName = string.Empty;
                     string size = string.Empty;
                     DataCoreConnection input = (DataCoreConnection)session.Get(context);
-                    string decrypted = Cryptography.Decrypt.TripleDES(input.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string decrypted = Decrypt.TripleDES(input.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // The script runs in this order: connect prefix, query, then disconnect. Both
                     // names are single-quoted with their quotes doubled, and a null value becomes
                     // the empty argument ''.

@@ -6,13 +6,12 @@ using System.ComponentModel;
 using System.Linq;
 using System.Management.Automation;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Activities;
 using System.Management.Automation.Runspaces;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 {
@@ -36,7 +35,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
         {
             // Defaults are ascending order and pool mode on, so a newly added activity queries
             // shared pools unless this is changed.
-            orderByDirection = Common.ActivityLibrary.ParameterEditors.SortDirectionEditor.SortDirection.ASC.ToString();
+            orderByDirection = Common.ActivityLibrary.ParameterEditors.SortDirectionEditor.SortDirection.Ascending.ToString();
             InSharedMode = Common.ActivityLibrary.ParameterEditors.TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
         }
 
@@ -114,7 +113,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 
                     // The script opens with the text decrypted from the connection and ends with
                     // its disconnect string; every command goes between the two.
-                    string script = Cryptography.Decrypt.TripleDES(connDC.getDataCoreConnection(), RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes.Globals.lsb));
+                    string script = Decrypt.TripleDES(connDC.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     script += "$hash = @{}; ";
 
                     if (usePool == true)
@@ -194,10 +193,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 
                     if (arrayKvp.Count != 0)
                     {
-                        // Only the exact text "ASC" sorts ascending; any other value, including
+                        // Only the exact text "Ascending" sorts ascending; any other value, including
                         // null, sorts descending. Latencies are compared as text, not as numbers,
                         // so ascending puts "10" before "9".
-                        if (orderByDirection.Get(context) == Flowster.Common.ActivityLibrary.ParameterEditors.SortDirectionEditor.SortDirection.ASC.ToString())
+                        if (orderByDirection.Get(context) == Flowster.Common.ActivityLibrary.ParameterEditors.SortDirectionEditor.SortDirection.Ascending.ToString())
                         {
                             arrayKvp = arrayKvp.OrderBy(x => x.Value).ToList();
                         }

@@ -1,11 +1,11 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -83,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     // The decrypted connection string is a script prefix. The pool query and then
                     // the disconnect commands are appended to it, so all three run as one
                     // PowerShell script.
-                    string decrypted = Cryptography.Decrypt.TripleDES(input.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string decrypted = Decrypt.TripleDES(input.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // A null or empty server name drops the -Server filter, so pools from every
                     // server are listed.
                     if (string.IsNullOrEmpty(specifiedServer.Get(context)))

@@ -1,14 +1,15 @@
 using System;
 using System.Activities;
 using System.Collections.ObjectModel;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Management.Automation;
 using System.Management.Automation.Language;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using RALVIDOR.Helpers.Cryptography;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 

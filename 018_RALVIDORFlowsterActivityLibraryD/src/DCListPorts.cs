@@ -12,17 +12,14 @@ using System.Windows;
 using System.Collections.Generic;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Validators;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.DataCore.Properties;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Classes.Database;
+using RALVIDOR.Helpers.Cryptography;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 {
@@ -100,7 +97,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     Collection<string> output = new Collection<string>();
                     Collection<PSObject> OutObj = new Collection<PSObject>();
                     DataCoreConnection Connection = (DataCoreConnection)session.Get(context);
-                    string command = Decrypt.TripleDES(Connection.getDataCoreConnection(), Classes.Globals.GetString(Classes.Globals.lsb));
+                    string command = Decrypt.TripleDES(Connection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 
                     // A null Unassigned reads as false. Text other than "True" or "False" throws
                     // FormatException.

@@ -1,10 +1,11 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.ObjectModel;
@@ -128,7 +129,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     // cmdlets appended below run in the same PowerShell session after it connects.
                     // The appended commands must stay between this prefix and the disconnect
                     // suffix.
-                    string cmd = Cryptography.Decrypt.TripleDES(con.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string cmd = Decrypt.TripleDES(con.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 
                     // Each value is escaped and then placed between single quotes. For example, a
                     // pool named a'b becomes -Pool 'a''b', so the quote cannot end the argument
@@ -290,7 +291,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                 try
                 {
                     var con = (DataCoreConnection)session.Get(context);
-                    string cmd = Cryptography.Decrypt.TripleDES(con.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string cmd = Decrypt.TripleDES(con.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 
                     if (string.IsNullOrEmpty(specifiedServer.Get(context)))
                     {
@@ -460,7 +461,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     string destinationServer = string.IsNullOrWhiteSpace(this.destinationServer.Get(context)) ? string.Empty : string.Format(" -DestinationServer '{0}'", ScriptArgument.Escape(this.destinationServer.Get(context)));
                     string specifiedVDisk = string.IsNullOrWhiteSpace(this.specifiedVDisk.Get(context)) ? string.Empty : string.Format(" -VirtualDisk '{0}'", ScriptArgument.Escape(this.specifiedVDisk.Get(context)));
 
-                    string cmd = Cryptography.Decrypt.TripleDES(con.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string cmd = Decrypt.TripleDES(con.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 
                     // Both names below refer to this variable because PowerShell variable names
                     // are case-insensitive. When no virtual disk is given, {1} is empty and every
@@ -595,7 +596,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                 {
                     var con = (DataCoreConnection)session.Get(context);
 
-                    string cmd = Cryptography.Decrypt.TripleDES(con.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string cmd = Decrypt.TripleDES(con.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     
                     cmd += " $Servers = Get-DcsServer;";
                     cmd += " $Servers;";

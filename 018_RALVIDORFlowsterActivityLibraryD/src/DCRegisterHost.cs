@@ -1,5 +1,5 @@
-using Cryptography;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using RALVIDOR.Helpers.Cryptography;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -152,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     var dcConnection = (DataCoreConnection) session.Get(context);
                     // The decrypted connection text opens the script, and the register and
                     // disconnect commands are appended so they run in the same session.
-                    var passphrase = Decrypt.TripleDES(@dcConnection.getDataCoreConnection(), RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes.Globals.lsb));
+                    var passphrase = Decrypt.TripleDES(@dcConnection.getDataCoreConnection(), Globals.GetString(Globals.lsb));
 
                     // Exact, case-sensitive match on "None".
                     if (PortType == "None")

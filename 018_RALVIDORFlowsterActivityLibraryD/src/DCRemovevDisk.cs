@@ -5,12 +5,11 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Management.Automation;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Activities;
 using System.Management.Automation.Runspaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
 {
@@ -73,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     DataCoreConnection connDC = (DataCoreConnection)session.Get(context);
                     // The script opens with the text decrypted from the connection and ends with
                     // its disconnect string; the removal goes between the two.
-                    string script = Cryptography.Decrypt.TripleDES(connDC.getDataCoreConnection(), RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes.Globals.lsb));
+                    string script = Decrypt.TripleDES(connDC.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // Single quotes in the name are doubled so it stays inside the PowerShell
                     // literal; a null name becomes ''.
                     script += string.Format("Remove-DcsVirtualDisk -VirtualDisk '{0}' -Yes ; ", (specifiedVDisk.Get(context) ?? string.Empty).Replace("'", "''"));

@@ -1,8 +1,9 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -83,7 +84,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                                       // The connection script is decrypted and placed first, so
                                       // Serve-DcsVirtualDisk runs in that session; the disconnect
                                       // string follows the cmdlet.
-                                      string script = Cryptography.Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                                      string script = Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // Both values sit inside single-quoted literals and are escaped so that quotes
                     // in a machine or disk name cannot end them. Null values become empty strings.
                     script += " Serve-DcsVirtualDisk -Machine '" + CodeGeneration.EscapeSingleQuotedStringContent(Machine.Get(context) ?? string.Empty) + "' -VirtualDisk '" + CodeGeneration.EscapeSingleQuotedStringContent(specifiedVDisk.Get(context) ?? string.Empty) + "';";

@@ -1,9 +1,10 @@
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -71,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                 try
                 {
                     DataCoreConnection GcenterConnector = (DataCoreConnection)session.Get(context);
-                    string Statements = Cryptography.Decrypt.TripleDES(GcenterConnector.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                    string Statements = Decrypt.TripleDES(GcenterConnector.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     //Only a plain size literal such as 256MB or 1GB may be passed on to the script
                     string CacheSizeValue = (specifiedCacheSize.Get(context) ?? "").Trim();
                     // The size is inserted into the script without quotes, so only digits with an

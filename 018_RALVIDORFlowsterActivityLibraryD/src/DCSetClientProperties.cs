@@ -1,9 +1,10 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -90,7 +91,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                 try
                 {
                     DataCoreConnection conn = (DataCoreConnection)session.Get(context);
-                                     string script = Cryptography.Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                                     string script = Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // Convert.ToBoolean accepts "True" or "False" in any case. Any other text
                     // throws a FormatException, which is handled by the catch below.
                     string _multipath = Convert.ToBoolean(Multipath) ? "$true" : "$false";

@@ -1,9 +1,10 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -72,7 +73,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                                         // The decrypted connection script goes first, so the
                                         // cmdlet appended after it runs in the session that script
                                         // opens. The disconnect string is appended last.
-                                        string script = Cryptography.Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                                        string script = Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // The server name sits inside single quotes, so it is escaped to keep a quote
                     // in the name from ending the literal. A null name becomes an empty string.
                     script += "$Server = Start-DcsServer -Server '" + CodeGeneration.EscapeSingleQuotedStringContent(specifiedServer.Get(context) ?? string.Empty) + "'; $Server;";

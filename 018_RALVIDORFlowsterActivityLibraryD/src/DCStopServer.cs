@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Linq;
@@ -7,7 +8,7 @@ using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using System.Activities.Presentation.PropertyEditing;
 using System.Management.Automation;
 using System.Management.Automation.Language;
@@ -72,7 +73,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                                      // The decrypted connection script goes first, so
                                      // Stop-DcsServer runs in the session it opens. The disconnect
                                      // string closes the script.
-                                     string script = Cryptography.Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
+                                     string script = Decrypt.TripleDES(conn.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // Escaping keeps a single quote in the server name inside the quoted literal.
                     // A null name is sent as an empty string.
                     script += "$Server = Stop-DcsServer -Server '" + CodeGeneration.EscapeSingleQuotedStringContent(specifiedServer.Get(context) ?? string.Empty) + "'; $Server;";

@@ -4,14 +4,13 @@ using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Management.Automation;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Activities;
 using System.Management.Automation.Runspaces;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
@@ -86,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DataCore.Activities
                     DataCoreConnection connDC = (DataCoreConnection)session.Get(context);
                     // The script opens with the text decrypted from the connection and ends with
                     // its disconnect string; the removal goes between the two.
-                    string script = Cryptography.Decrypt.TripleDES(connDC.getDataCoreConnection(), RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.DataCore.Classes.Globals.lsb));
+                    string script = Decrypt.TripleDES(connDC.getDataCoreConnection(), Globals.GetString(Globals.lsb));
                     // Both values have their single quotes doubled so each one stays inside its
                     // PowerShell literal; a null value becomes ''.
                     script += string.Format("Remove-DcsClientPort -Port '{0}' -Client '{1}' ;", (Port.Get(context) ?? string.Empty).Replace("'", "''"), (Client.Get(context) ?? string.Empty).Replace("'", "''"));

@@ -1,7 +1,7 @@
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
+using static RALVIDOR.Flowster.ActivityLibrary.Classes.DCenter;
 using RALVIDOR.Flowster.ActivityLibrary.DataCore.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.ComponentModel;

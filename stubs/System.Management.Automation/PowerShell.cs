@@ -38,6 +38,22 @@ namespace System.Management.Automation
         public object Value { get; set; }
     }
 
+    /// <summary>An object's properties, also found by name (null when it has none of that name).</summary>
+    public class PSMemberInfoCollection<T> : Collection<T> where T : PSPropertyInfo
+    {
+        public T this[string name]
+        {
+            get
+            {
+                foreach (T member in this)
+                {
+                    if (string.Equals(member.Name, name, StringComparison.OrdinalIgnoreCase)) return member;
+                }
+                return null;
+            }
+        }
+    }
+
     public class PSObject
     {
         public PSObject(object obj)
@@ -46,7 +62,7 @@ namespace System.Management.Automation
         }
 
         public object BaseObject { get; private set; }
-        public Collection<PSPropertyInfo> Properties { get; } = new Collection<PSPropertyInfo>();
+        public PSMemberInfoCollection<PSPropertyInfo> Properties { get; } = new PSMemberInfoCollection<PSPropertyInfo>();
 
         public override string ToString()
         {
@@ -123,6 +139,12 @@ namespace System.Management.Automation
         public PowerShell AddCommand(string cmdlet)
         {
             Commands.AddCommand(cmdlet);
+            return this;
+        }
+
+        public PowerShell AddScript(string script)
+        {
+            Commands.AddCommand(script);
             return this;
         }
 

@@ -19,7 +19,8 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
         {
             None,
             iSCSI,
-            FibreChannel
+            FibreChannel,
+            Wwn
         }
 
         public DatacorePortTypeEditor()
