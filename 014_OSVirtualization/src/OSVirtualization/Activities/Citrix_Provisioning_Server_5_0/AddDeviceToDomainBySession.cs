@@ -2,7 +2,6 @@ using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Contracts;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
@@ -17,12 +16,12 @@ namespace OSVirtualization.Activities.Citrix_Provisioning_Server_5_0
     /// <summary>
     /// Adds the Device By Session
     /// </summary>
-    [ActivityTreeIcon(ActivityIconResourceName = "TalveNix.Common.Resources.Images.vm_add_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Add Device to Domain")]
     [CustomDescription("Creates an Active Directory Machine Account for an existing Device on a Citrix Provisioning Server farm")]
-    [ActivityTreePath(ActivityTreePath = "Flowster Solutions/OS Virtualization/Citrix Provisioning Server")]
+    [ActivityTreePath("Flowster Solutions/OS Virtualization/Citrix Provisioning Server")]
     [Designer(typeof(AddDeviceToDomainBySessionDesigner))]
-    [ShowInToolbox(ShowInToolbox = true)]
+    [ShowInToolbox(true)]
     public sealed class AddDeviceToDomainBySession : RALVIDORActivityBase
     {
         /// <summary>
@@ -39,7 +38,7 @@ namespace OSVirtualization.Activities.Citrix_Provisioning_Server_5_0
         [Description("Enter the name of an existing device")]
         [Browsable(true)]
         [RequiredArgument]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> deviceName { get; set; }
 
@@ -49,7 +48,7 @@ namespace OSVirtualization.Activities.Citrix_Provisioning_Server_5_0
         [Description("PVS Host Connection. The Output from Connect to PVS activity should be used as Input for this parameter")]
         [Browsable(true)]
         [RequiredArgument]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<object> session
         {
@@ -62,7 +61,7 @@ namespace OSVirtualization.Activities.Citrix_Provisioning_Server_5_0
         [DisplayName("Server Domain")]
         [Description("Domain to add the Device(s) to. If not included, the first Domain Controller found on the Server is used")]
         [Browsable(true)]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> deviceDomain { get; set; }
 
@@ -71,14 +70,14 @@ namespace OSVirtualization.Activities.Citrix_Provisioning_Server_5_0
         [DisplayName("Device OU")]
         [Description("This parameter is optional. Enter the Organizational Unit to add the Device to within the Domain named above. If more than one is needed, put a comma between them. If a comma is needed in the name, put a \\ in front of it. For example: namewith\\,comma for nested, the child goes first. - example: \"ChildOU_Name,parentOU_Name\"")]
         [Browsable(true)]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<string> ou { get; set; }
         
         [Category("Read-Only Output")]
         [DisplayName("Output status")]
         [Description("Outputs the activity execution result")]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> OutputStatus { get; set; }
 

@@ -9,7 +9,6 @@ using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.SOAP;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.WorkflowDesigners;
 using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Classes;
 using System.Activities.Presentation.PropertyEditing;
 

@@ -2,7 +2,6 @@ using System.Activities;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.ParameterEditors;
 using System;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

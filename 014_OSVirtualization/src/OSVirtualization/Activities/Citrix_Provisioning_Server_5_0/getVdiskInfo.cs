@@ -4,7 +4,6 @@ using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.SOAP;
 using System.Collections.ObjectModel;
 using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.ParameterEditors;
 using System;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -134,7 +133,7 @@ namespace OSVirtualization.Activities.Citrix_Provisioning_Server_5_0
                         new System.Collections.Generic.KeyValuePair<string, string>("siteName", siteName.Get(context)), 
                         new System.Collections.Generic.KeyValuePair<string, string>("storeName", storeName.Get(context))
                     };
-                    MapiReturn lastResult = client.ExecuteGet(out collections, "DiskInfo", collection, null, true);
+                    MapiReturn lastResult = client.ExecuteGet(out collections, "DiskInfo", collection, null, true, null);
 
                     // The records are flattened: each name/value pair of every returned record
                     // becomes one two-item row [name, value]. For example, 2 records with 3

@@ -2,7 +2,6 @@ using System;
 using System.Activities;
 using System.ComponentModel;
 using System.Collections.Generic;
-using RALVIDOR.Flowster.Common.Enums;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;

@@ -18,7 +18,8 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
             Group,
             LocalServer,
             MapiErrorCode,
-            Version
+            Version,
+            BootstrapsInfo
         }
 
         /// <summary>

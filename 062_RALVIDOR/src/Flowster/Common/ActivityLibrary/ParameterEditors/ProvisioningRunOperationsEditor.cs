@@ -26,7 +26,8 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
             RemoveAuthGroup, RemoveDevice, RemoveDeviceFromDomain, RemoveDiskLocator, ResetDatabaseConnection, ResetDeviceForDomain, RestartStreamService,
             Shutdown, StartStreamService, StopStreamService, UnlockAllDisk, UnlockDisk, ActivateDevice, AddDiskVersion, ArchiveAuditTrail, AssignDisk, AssignServer,
             AuditAddDeviceToDomain, AuditRemoveDeviceFromDomain, AuditResetDeviceForDomain, CancelTask, ClearTask, CreateDirectory, DiskUpdateCancel, DiskUpdateStart,
-            ForceInventory, MergeDisk, PromoteDiskVersion, RemoveDirectory, RemoveDisk, RevertDiskVersion, SetOverrideVersion, UpdateBDM, ValidateDirectory
+            ForceInventory, MergeDisk, PromoteDiskVersion, RemoveDirectory, RemoveDisk, RevertDiskVersion, SetOverrideVersion, UpdateBDM, ValidateDirectory,
+            PushVDiskSecurity
         }
 
         public ProvisioningRunOperationsEditor()

@@ -44,7 +44,8 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
             ServerStoreActiveDeviceCount,
             Shutdown,
             StoreFreeSpace,
-            TaskStatus
+            TaskStatus,
+            ExportDevice
         }
 
         public ProvisioningRunWithReturnOperationsEditor()

@@ -3,10 +3,8 @@ using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.SOAP;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Contracts;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.Interfaces;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -21,12 +19,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Activities.Citrix_P
     /// Runs a named PVS add command with caller-supplied name/value parameters and returns the
     /// server's status message and the GUID of the new record.
     /// </summary>
-    [ActivityTreeIcon(ActivityIconResourceName = "TalveNix.Common.Resources.Images.vm_add_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [DisplayName("Execute Add")]
     [CustomDescription("Citrix PVS - SOAP ExecuteAdd")]
-    [ActivityTreePath(ActivityTreePath = "Flowster Solutions/OS Virtualization/Citrix Provisioning Server/Generic")]
+    [ActivityTreePath("Flowster Solutions/OS Virtualization/Citrix Provisioning Server/Generic")]
     [Designer(typeof(ExecuteAddDesigner))]
-    [ShowInToolbox(ShowInToolbox = true)]
+    [ShowInToolbox(true)]
     public sealed class ExecuteAdd : RALVIDORActivityBase
     {
         /// <summary>
@@ -45,7 +43,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Activities.Citrix_P
         [Description("ExecuteAdd command")]
         [Browsable(true)]
         [Editor(typeof(ProvisioningAddOperationsEditor), typeof(ExtendedPropertyValueEditor))]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         public InArgument<string> command { get; set; }
 
         [DefaultValue("")]
@@ -63,7 +61,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Activities.Citrix_P
         [DisplayName("Connection")]
         [Description("PVS Host connection.The Output from Connect to PVS activity should be used as Input here")]
         [Browsable(true)]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsFromValueEditor), typeof(DialogPropertyValueEditor))]
         public InArgument<object> session
         {
@@ -74,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Activities.Citrix_P
         [Category("Read-Only Output")]
         [DisplayName("Output guid")]
         [Description("Outputs resulting GUID")]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> OutputGUID
         {
@@ -85,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.OSVirtualization.Activities.Citrix_P
         [Category("Read-Only Output")]
         [DisplayName("Output status")]
         [Description("Outputs the activity execution result")]
-        [ShowDropDown(ShowDropDownValues = true)]
+        [ShowDropDown(true)]
         [Editor(typeof(ComboArgsForOutArgumentEditor), typeof(DialogPropertyValueEditor))]
         public OutArgument<string> OutputStatus { get; set; }
 
