@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
         public CreateNewDiskV2()
             : base()
         {
-            DiskType = HyperVDiskTypeEditor.HyperVDiskType.Differencing.ToString();
+            DiskType = HyperVDiskTypeEditor.HyperVDiskType.DifferencingDisk.ToString();
         }
 
         [DefaultValue("")]

@@ -40,7 +40,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
             /// </summary>
             public CreateNewDisk()
             {
-                DiskType = HyperVDiskTypeEditor.HyperVDiskType.Differencing.ToString();
+                DiskType = HyperVDiskTypeEditor.HyperVDiskType.DifferencingDisk.ToString();
             }
         #endregion
 
@@ -149,11 +149,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     // Differencing uses BaseImage and ignores Size. Dynamic and Fixed use Size and
                     // ignore BaseImage. Any DiskType value other than Differencing or Dynamic
                     // creates a fixed disk.
-                    if (DiskType.Equals(HyperVDiskTypeEditor.HyperVDiskType.Differencing.ToString()))
+                    if (DiskType.Equals(HyperVDiskTypeEditor.HyperVDiskType.DifferencingDisk.ToString()))
                     {
                         result = CreateDifferencingDisk(NewImage.Get(context), BaseImage.Get(context), scope);
                     }
-                    else if (DiskType.Equals(HyperVDiskTypeEditor.HyperVDiskType.Dynamic.ToString()))
+                    else if (DiskType.Equals(HyperVDiskTypeEditor.HyperVDiskType.DynamicDisk.ToString()))
                     {
                         result = CreateDynamicDisk(NewImage.Get(context), Size.Get(context), scope);
                     }

@@ -5,7 +5,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Management;
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -83,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -188,7 +188,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     // The list is built in query order: heartbeat, kvpexchange, shutdown,
                     // timesync, vss. Entries are tracked in that order, each followed by a
                     // separator line.
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         foreach (KeyValuePair<string, bool> keyvalue in lstIntegrationServices)
                         {
@@ -213,7 +213,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     TrackData("", outputMessage, context);
                     // When StopOnError is not YES, the error is only tracked and the workflow
                     // continues with the outputs unset.
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(outputMessage);
                     }

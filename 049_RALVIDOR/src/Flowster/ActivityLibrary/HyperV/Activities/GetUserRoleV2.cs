@@ -52,7 +52,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
         #region chk
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -83,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 
                     OutputScope.Set(context, scope);
 
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Scope", scope, context);
                     }
@@ -104,7 +104,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     TrackData("", outputMessage, context);
                     // When StopOnError is not YES, the error is only tracked and OutputScope stays
                     // unset.
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(outputMessage);
                     }

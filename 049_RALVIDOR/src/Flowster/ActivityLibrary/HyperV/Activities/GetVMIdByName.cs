@@ -4,7 +4,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
     using System.Activities;
     using System.ComponentModel;
     using System.Management;
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -62,7 +62,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
         #region chk
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -83,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                         break;
                     }
 
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         // Reads back the value just set, or the unset default when nothing
                         // matched.
@@ -103,7 +103,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     TrackData("", outputMessage, context);
                     // When StopOnError is not YES, the error is only tracked and the workflow goes
                     // on without a VM ID.
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(outputMessage);
                     }

@@ -7,7 +7,7 @@ using RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Management;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
 {
     [ActivityTreeIcon("TalveNix.Common.Resources.Images.globe_up_16x16.png")]

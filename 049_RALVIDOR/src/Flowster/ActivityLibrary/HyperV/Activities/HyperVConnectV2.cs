@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.Data;
@@ -93,11 +94,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     // both are expected in encrypted form and are decrypted with the same key.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        dpass = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        dpass = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        dpass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        dpass = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     // Empty or False gives a live scope; any other value takes the persistable
@@ -141,7 +142,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                         PersistanceConnection pc = new PersistanceConnection();
                         pc.Authority = authority.Get(context);
                         pc.HostName = hostName.Get(context);
-                        pc.Password = Cryptography.Encrypt.TripleDES(dpass, Globals.GetString(Globals.lsb));
+                        pc.Password = Encrypt.TripleDES(dpass, Globals.GetString(Globals.lsb));
                         pc.Username = username.Get(context);
 
                         Output.Set(context, pc);

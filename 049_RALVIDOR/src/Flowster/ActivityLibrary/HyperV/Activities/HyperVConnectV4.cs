@@ -4,7 +4,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
     using System.Activities;
     using System.ComponentModel;
     using System.Management;
-    using Cryptography;
+    using RALVIDOR.Helpers.Cryptography;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -71,7 +71,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled != YesNoEditor.YesNo.YES.ToString()) return;
+            if (Enabled != YesNoEditor.YesNo.Yes.ToString()) return;
 
             try
             {
@@ -80,7 +80,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                 // activities take it as their Connection input.
                 Output.Set(context, scope);
 
-                if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                 {
                     TrackData("Output", "Connected successfully", context);
                 }
@@ -93,7 +93,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                 string errorMsg = "Connection failed: " + ex.Message;
                 TrackData("", errorMsg, context);
 
-                if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                 {
                     throw new Exception(errorMsg, ex);
                 }

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
@@ -107,7 +108,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
             // The stored password is decrypted only when one is set. Otherwise it is null, and
             // EscapeSingleQuoted later turns it into an empty string.
             var password = !string.IsNullOrEmpty(Password)
-                ? Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb))
+                ? Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb))
                 : null;
 
             using (var process = Process.Start(new ProcessStartInfo

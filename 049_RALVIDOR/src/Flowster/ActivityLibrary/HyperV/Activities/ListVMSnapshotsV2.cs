@@ -24,7 +24,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
     [Act.Attributes.ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
     [Act.Attributes.ShowInToolbox(true)]
     [Designer(typeof(Designers.ListVMSnapshotsDesigner))]
-    public sealed class ListVMSnapshotsV2 : Classes.RALVIDORActivityBase
+    public sealed class ListVMSnapshotsV2 : RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase
     {
         #region Constructor
         public ListVMSnapshotsV2()
@@ -75,7 +75,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
         }
         protected override void Execute(NativeActivityContext context)
         {
-            if (this.Enabled == yesno.yes.ToString())
+            if (this.Enabled == yesno.Yes.ToString())
             {
                 try
                 {
@@ -95,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     }
                     OutputSnapshots.Set(context, snaps);
                     OutputSnapshotsNames.Set(context, snapsNames);
-                    if (this.TrackOutputs == yesno.yes.ToString())
+                    if (this.TrackOutputs == yesno.Yes.ToString())
                     {
                         // Each name is tracked under its own indexed key, for example
                         // "Checkpoint(Snapshot) Names List[0]".
@@ -120,7 +120,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     TrackData("", errMessage, context);
                     // When StopOnError is not "yes", the error is only logged and the workflow
                     // goes on. Any output not set before the failure keeps its default.
-                    if (this.StopOnError == yesno.yes.ToString())
+                    if (this.StopOnError == yesno.Yes.ToString())
                     {
                         throw new System.Exception(errMessage);
                     }

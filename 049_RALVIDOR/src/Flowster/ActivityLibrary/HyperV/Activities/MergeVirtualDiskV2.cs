@@ -22,7 +22,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
     [Act.Attributes.ActivityTreePath("Flowster Solutions/Server virtualization/Microsoft HyperV/V2 V3")]
     [Act.Attributes.ShowInToolbox(true)]
     [Designer(typeof(Designers.MergeVirtualDiskDesigner))]
-    public sealed class MergeVirtualDiskV2 : Classes.RALVIDORActivityBase
+    public sealed class MergeVirtualDiskV2 : RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase
     {
         #region Constructor
         public MergeVirtualDiskV2()
@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
         #region Implementation of the Execute method
         protected override void Execute(NativeActivityContext context)
         {
-            if (this.Enabled == yesno.yes.ToString())
+            if (this.Enabled == yesno.Yes.ToString())
             {
                 try
                 {
@@ -146,7 +146,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     // Set whether or not the merge succeeded, so the output is defined once the
                     // try block gets this far.
                     OutputStatus.Set(context, succeeded);
-                    if (this.TrackOutputs == yesno.yes.ToString())
+                    if (this.TrackOutputs == yesno.Yes.ToString())
                     {
                         TrackData("", tResult, context);
                     }
@@ -164,7 +164,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Activities
                     TrackData("", errMessage, context);
                     // When StopOnError is not "yes", the failure is only logged and the workflow
                     // goes on, with OutputStatus possibly unset.
-                    if (this.StopOnError == yesno.yes.ToString())
+                    if (this.StopOnError == yesno.Yes.ToString())
                     {
                         throw new System.Exception(errMessage);
                     }
