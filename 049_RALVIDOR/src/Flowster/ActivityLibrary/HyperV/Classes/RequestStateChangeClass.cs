@@ -9,7 +9,39 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes
         public static void RequestStateChange(ManagementScope scope, string vmName, string action)
         {
             // v1 states: 2 Enabled, 3 Disabled, 10 Reboot, 11 Reset, 32768 Paused, 32769 Suspended.
+            // v1 has no shut-down state: the guest is asked through its shutdown integration component.
+            if (action == "shutdown")
+            {
+                ShutdownGuest(scope, vmName);
+                return;
+            }
             Change(scope, vmName, action, action == "pause" ? 32768 : action == "suspend" ? 32769 : 0);
+        }
+
+        private static void ShutdownGuest(ManagementScope scope, string vmName)
+        {
+            ManagementObject vm = Utility.GetTargetComputer(vmName, scope);
+            if (vm == null)
+            {
+                throw new ArgumentException("Virtual machine not found: " + vmName);
+            }
+            foreach (ManagementObject component in vm.GetRelated("Msvm_ShutdownComponent"))
+            {
+                using (ManagementBaseObject inParams = component.GetMethodParameters("InitiateShutdown"))
+                {
+                    inParams["Force"] = true;
+                    inParams["Reason"] = "Flowster";
+                    using (ManagementBaseObject outParams = component.InvokeMethod("InitiateShutdown", inParams, null))
+                    {
+                        if (!Utility.JobCompleted(outParams, scope))
+                        {
+                            throw new InvalidOperationException("Shutting down " + vmName + " failed (ReturnValue " + outParams["ReturnValue"] + ").");
+                        }
+                    }
+                }
+                return;
+            }
+            throw new InvalidOperationException("The shutdown integration service of " + vmName + " is not available.");
         }
 
         internal static void Change(ManagementScope scope, string vmName, string action, int specific)
@@ -19,7 +51,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.HyperV.Classes
             {
                 case "start": state = 2; break;
                 case "stop": state = 3; break;
-                case "shutdown": state = 4; break;
+                case "shutdown": state = 4; break; // v2 only (v1 shuts down through the guest)
                 case "reboot": state = 10; break;
                 case "reset": state = 11; break;
                 default:
