@@ -1,7 +1,7 @@
 namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums
 {
     /// <summary>
-    /// Explicit numbers from -6 to 8, plus 255 for RuntimeError; order is irrelevant.
+    /// Explicit numbers from -6 to 17, plus 255 for RuntimeError; order is irrelevant.
     /// </summary>
     public enum WorkflowStateEnum
     {
@@ -20,6 +20,16 @@ namespace RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums
         PersistedUntil = 6,
         WaitingForEvent = 7,
         Pending = 8,
-        RuntimeError = 255
+        RuntimeError = 255,
+        // States the scheduler (090) reads or sets besides the ones above.
+        TimedOut = 9,
+        Suspended = 10,
+        Discarded = 11,
+        Unknown = 12,
+        ForceCompleted = 13,
+        ForceAborted = 14,
+        Redirected = 15,
+        Compensating = 16,
+        Approved = 17
     }
 }

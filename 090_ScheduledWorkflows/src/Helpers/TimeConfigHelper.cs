@@ -17,7 +17,7 @@ namespace ScheduledWorkflows.Helpers
 
             // Null input throws here, outside the try. Empty input or a double space gives an
             // empty word, which returns Zero.
-            string[] words = timeString.Split(" ");
+            string[] words = timeString.Split(' ');
 
             // A repeated suffix overwrites the earlier value, so "1h 2h" gives 2 hours.
             foreach (string word in words){

@@ -132,7 +132,7 @@ namespace ScheduledWorkflows.Workers
                             // Only Pending details are loaded, and the status is compared as the
                             // enum's name string.
                             var approvals = await flowsterContext.ActivityApprovalDetail
-                                .Where(a => a.Status == ApprovalDetailsStatusEnum.Pending.ToString())
+                                .Where(a => a.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString())
                                 .ToListAsync();
 
                             // Reminder mails read this setting's Value, so UserPortalUrl must
@@ -227,7 +227,7 @@ namespace ScheduledWorkflows.Workers
                                         }
                                         else
                                         {
-                                            await DatabaseHelper.ChangeStatusForApprovalFromActivityAsync(approvalDetail.WfGuid, ApprovalDetailsStatusEnum.Expired.ToString(), flowsterContext);
+                                            await DatabaseHelper.ChangeStatusForApprovalFromActivityAsync(approvalDetail.WfGuid, ApprovalDetailsStatusEnum.expired.ToString(), flowsterContext);
 
                                             if (!string.IsNullOrWhiteSpace(approvalDetail.NotifyUser))
                                             {
@@ -401,11 +401,11 @@ namespace ScheduledWorkflows.Workers
                             foreach (var expiredWfGuid in listActivityApproved)
                             {
                                 var approvalDetail = await flowsterContext.ActivityApprovalDetail
-                                    .FirstOrDefaultAsync(x => x.WfGuid == expiredWfGuid && x.Status == ApprovalDetailsStatusEnum.Expired.ToString() && x.NotifiedByMailForExpired == true);
+                                    .FirstOrDefaultAsync(x => x.WfGuid == expiredWfGuid && x.Status == ApprovalDetailsStatusEnum.expired.ToString() && x.NotifiedByMailForExpired == true);
 
                                 if (approvalDetail != null)
                                 {
-                                    await DatabaseHelper.ChangeStatusForApprovalFromActivityAsync(expiredWfGuid, ApprovalDetailsStatusEnum.Expired.ToString(), flowsterContext);
+                                    await DatabaseHelper.ChangeStatusForApprovalFromActivityAsync(expiredWfGuid, ApprovalDetailsStatusEnum.expired.ToString(), flowsterContext);
 
                                     var wfLog = await flowsterContext.WfLog
                                         .FirstOrDefaultAsync(w => w.WfGuid == approvalDetail.WfGuid);
@@ -444,7 +444,7 @@ namespace ScheduledWorkflows.Workers
                 if (runningWf != null && wfLog != null)
                 {
                     runningWf.Status = "stoprequired";
-                    wfLog.WorkflowStatusId = WorkflowStateEnum.StopRequired;
+                    wfLog.WorkflowStatusId = WorkflowStateEnum.Stopping;
                     // The start and persist markers in the log text become stopping markers.
                     wfLog.Data = wfLog.Data
                         .Replace(" started", " stopping")

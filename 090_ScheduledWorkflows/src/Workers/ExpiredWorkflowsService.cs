@@ -159,7 +159,7 @@ namespace ScheduledWorkflows.Workers
                                     // tenant's requests for this pass.
                                     Database.ApprovalDetail app = context.ApprovalDetail
                                                                    .First(x => x.Id == approval.Id);
-                                    app.Status = ApprovalDetailsStatusEnum.Expired.ToString();
+                                    app.Status = ApprovalDetailsStatusEnum.expired.ToString();
                                     // The Expired status is saved before the log entry and the
                                     // email. A failure there still leaves the request expired, and
                                     // since only Waiting requests are loaded, it is never expired
@@ -167,7 +167,7 @@ namespace ScheduledWorkflows.Workers
                                     await context.SaveChangesAsync();
 
 
-                                    await Helpers.WfLogHelper.SaveInWFLogAsync(approval, "expired", "Workflow expired", context, Database.Enums.WorkflowStateEnum.TimestampExpired);
+                                    await Helpers.WfLogHelper.SaveInWFLogAsync(approval, "expired", "Workflow expired", context, Database.Enums.WorkflowStateEnum.Expired);
 
                                     SendMailWithTranslationsModel sendMailWithTranlsationsModel =
                                         new SendMailWithTranslationsModel
@@ -445,15 +445,15 @@ namespace ScheduledWorkflows.Workers
                 .Include(m => m.ApprovalMapping.WfTimestampApproval.WfVersion.WfDisplayName)
                 .Include(m => m.ApprovalMapping.WfTimestampApproval.WfVersion.WfDisplayName.Category)
                 .Include(m => m.ApprovalMapping.WfTimestampApproval.RoleMapping)
-                .Include(m => m.ApprovalMapping.WfTimestampApproval.RoleMapping.Role)
+                .Include("ApprovalMapping.WfTimestampApproval.RoleMapping.Role")
                 .Include(m => m.ApprovalMapping.WfTimestampAction.RoleMapping)
-                .Include(m => m.ApprovalMapping.WfTimestampAction.RoleMapping.Role)
-                .Include(m => m.ApprovalMapping.WfTimestampApproval.RoleMapping.Role.RoleGroup)
-                .Include(m => m.ApprovalMapping.WfTimestampAction.RoleMapping.Role.RoleGroup)
-                .Include(m => m.ApprovalMapping.WfTimestampApproval.RoleMapping.Role.RoleUser)
-                .Include(m => m.ApprovalMapping.WfTimestampAction.RoleMapping.Role.RoleUser)
+                .Include("ApprovalMapping.WfTimestampAction.RoleMapping.Role")
+                .Include("ApprovalMapping.WfTimestampApproval.RoleMapping.Role.RoleGroup")
+                .Include("ApprovalMapping.WfTimestampAction.RoleMapping.Role.RoleGroup")
+                .Include("ApprovalMapping.WfTimestampApproval.RoleMapping.Role.RoleUser")
+                .Include("ApprovalMapping.WfTimestampAction.RoleMapping.Role.RoleUser")
                 .Include(m => m.Vote)
-                .Where(a => a.Status == ApprovalDetailsStatusEnum.Waiting.ToString())
+                .Where(a => a.Status == ApprovalDetailsStatusEnum.toBeApproved.ToString())
                 .Select(a => new ApprovalDetailsDto(a));
 
             return query.ToList();

@@ -206,7 +206,7 @@ namespace ScheduledWorkflows.Workers
 
                     // A null state counts as ACTIVE. WAITING and STOPPED schedules are left in
                     // place.
-                    if (details.ScheduleWfState.GetValueOrDefault(ScheduleWfState.ACTIVE) != ScheduleWfState.ACTIVE)
+                    if (details.ScheduleWfState.GetValueOrDefault(ScheduleWfState.Activated) != ScheduleWfState.Activated)
                         return false;
 
                     //Remove sechduler
@@ -316,7 +316,7 @@ namespace ScheduledWorkflows.Workers
             {
                 try
                 {
-                    startParametersDto = compiledWorkflow.DeserializeObject<WorkflowStartParametersDto>(isCompressed: false);
+                    startParametersDto = Serialization.DeserializeObject<WorkflowStartParametersDto>(compiledWorkflow, throwExceptionIfXMLDeserialization: true);
 
                     //Update the start parameters for scheduled workflows
                     var database = await _flowsterMasterContext.MappingTenantDatabase
@@ -349,7 +349,7 @@ namespace ScheduledWorkflows.Workers
                             {
                                 try
                                 {
-                                    startingParameters = startParametersDto.Parameters.DeserializeObject<Dictionary<string, dynamic>>();
+                                    startingParameters = Serialization.DeserializeObject<Dictionary<string, dynamic>>(startParametersDto.Parameters);
 
                                     //update the parameters existing in the altready scheduled parameters
                                     foreach (KeyValuePair<string, dynamic> entry in scheduledParametersDict)
@@ -360,12 +360,12 @@ namespace ScheduledWorkflows.Workers
                                         }
                                     }
 
-                                    byte[] wfParameters = startingParameters.SerializeObject<Dictionary<string, dynamic>>();
+                                    byte[] wfParameters = Serialization.SerializeObject<Dictionary<string, dynamic>>(startingParameters);
                                     startParametersDto.Parameters = wfParameters;
                                 }
                                 catch (Exception exception)
                                 {
-                                    var xmlDeprecated = compiledWorkflow.DeserializeFromXMLDeprecated<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Deprecated.WorkflowStartParametersDeprecated>(isCompressed: true);
+                                    var xmlDeprecated = Serialization.DeserializeFromXMLDeprecated<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Deprecated.WorkflowStartParametersDeprecated>(compiledWorkflow, true);
                                     startParametersDto = xmlDeprecated.ConvertToCurrentDto();
                                     await _loggingService.LogException(exception, "Error in serialization while updating Scheduler parameters", -1);
                                 }
@@ -375,7 +375,7 @@ namespace ScheduledWorkflows.Workers
                 }
                 catch (XMLSerializationDeprecatedException)
                 {
-                    var xmlDeprecated = compiledWorkflow.DeserializeFromXMLDeprecated<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Deprecated.WorkflowStartParametersDeprecated>(isCompressed: true);
+                    var xmlDeprecated = Serialization.DeserializeFromXMLDeprecated<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Deprecated.WorkflowStartParametersDeprecated>(compiledWorkflow, true);
                     startParametersDto = xmlDeprecated.ConvertToCurrentDto();
                 }
             }
@@ -458,7 +458,7 @@ namespace ScheduledWorkflows.Workers
                             var lastScheduledWorkflows = await context.WfSchedule
                                 .Include(w => w.WfScheduleProcessingQueue)
                                 .Where(w => !w.Aborted
-                                            && w.ScheduleWfState != ScheduleWfState.STOPPED
+                                            && w.ScheduleWfState != ScheduleWfState.Deactivated
                                             && ((!(bool)w.HasRun && w.WfScheduleProcessingQueue.Count == 0)
                                                 || (w.SchedulerType != null && w.WfScheduleProcessingQueue.Count == 0)))
                                 .OrderBy(w => w.StartTime)
@@ -488,9 +488,9 @@ namespace ScheduledWorkflows.Workers
                                         // A WAITING schedule becomes ACTIVE when first picked up,
                                         // whether or not it turns out to be due. StopScheduled
                                         // removes only ACTIVE or state-less schedules.
-                                        if (workflow.ScheduleWfState == ScheduleWfState.WAITING)
+                                        if (workflow.ScheduleWfState == ScheduleWfState.ActivationPending)
                                         {
-                                            workflow.ScheduleWfState = ScheduleWfState.ACTIVE;
+                                            workflow.ScheduleWfState = ScheduleWfState.Activated;
                                         }
 
                                         processingList.Add(newProcessingItem);

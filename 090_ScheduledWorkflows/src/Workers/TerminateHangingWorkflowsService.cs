@@ -70,7 +70,7 @@ namespace ScheduledWorkflows.Workers
             // its agent is gone.
             var runningStatuses = new List<WorkflowStateEnum?>
             {
-                WorkflowStateEnum.Running,
+                WorkflowStateEnum.Started,
                 WorkflowStateEnum.ForceCompleted,
                 WorkflowStateEnum.Redirected,
                 WorkflowStateEnum.Aborted,

@@ -275,7 +275,7 @@ namespace ScheduledWorkflows.Workers
                     // The first result set of sp_spaceused holds database_size in column 1 as text
                     // like "1234.56 MB"; the number before the space is taken.
                     var sizeObj = dataSet.Tables[0].Rows[0][1];
-                    double size = Convert.ToDouble((sizeObj as string).Split(" ")[0], CultureInfo.InvariantCulture);
+                    double size = Convert.ToDouble((sizeObj as string).Split(' ')[0], CultureInfo.InvariantCulture);
                     // Size is in megabytes, so xValue 5 means a 5120 MB limit.
                     if ((xValue * 1024) < size)
                     {
@@ -285,11 +285,11 @@ namespace ScheduledWorkflows.Workers
                         // start first.
                         var runningStatuses = new List<WorkflowStateEnum?>()
                     {
-                        WorkflowStateEnum.Running,
+                        WorkflowStateEnum.Started,
                         WorkflowStateEnum.Persisted,
                         WorkflowStateEnum.TimedOut,
-                        WorkflowStateEnum.Error,
-                        WorkflowStateEnum.Exception,
+                        WorkflowStateEnum.RuntimeError,
+                        WorkflowStateEnum.UnhandledException,
                         WorkflowStateEnum.Suspended
                     };
 
@@ -327,8 +327,8 @@ namespace ScheduledWorkflows.Workers
                 {
                      WorkflowStateEnum.Persisted,
                      WorkflowStateEnum.TimedOut,
-                     WorkflowStateEnum.Error,
-                     WorkflowStateEnum.Exception,
+                     WorkflowStateEnum.RuntimeError,
+                     WorkflowStateEnum.UnhandledException,
                      WorkflowStateEnum.Suspended
                 };
 
@@ -406,11 +406,11 @@ namespace ScheduledWorkflows.Workers
         {
             var runningStatuses = new List<WorkflowStateEnum?>()
                 {
-                    WorkflowStateEnum.Running,
+                    WorkflowStateEnum.Started,
                     WorkflowStateEnum.Persisted,
                     WorkflowStateEnum.TimedOut,
-                    WorkflowStateEnum.Error,
-                    WorkflowStateEnum.Exception,
+                    WorkflowStateEnum.RuntimeError,
+                    WorkflowStateEnum.UnhandledException,
                     WorkflowStateEnum.Suspended
                 };
 
@@ -569,10 +569,10 @@ namespace ScheduledWorkflows.Workers
                 string json = System.IO.File.ReadAllText(filePath);
                 dynamic jsonObj = Newtonsoft.Json.JsonConvert.DeserializeObject(json);
 
-                var keyArray = key.Split(":")[0];
+                var keyArray = key.Split(':')[0];
                 if (!String.IsNullOrEmpty(keyArray))
                 {
-                    var propertyKey = key.Split(":")[1];
+                    var propertyKey = key.Split(':')[1];
                     jsonObj[keyArray][propertyKey] = value;
                 }
                 else

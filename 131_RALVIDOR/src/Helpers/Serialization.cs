@@ -1,5 +1,8 @@
 using System;
+using System.IO;
+using System.IO.Compression;
 using System.Text;
+using System.Xml.Serialization;
 using Newtonsoft.Json;
 using RALVIDOR.Exceptions;
 
@@ -44,6 +47,19 @@ namespace RALVIDOR.Helpers
                     throw new XMLSerializationDeprecatedException("The data is in the older XML form.", ex);
                 return default(T);
             }
+        }
+
+        /// <summary>
+        /// Reads the older XML form (XmlSerializer), GZip-compressed when isCompressed is set; used
+        /// where DeserializeObject threw XMLSerializationDeprecatedException (121, 090).
+        /// </summary>
+        public static T DeserializeFromXMLDeprecated<T>(byte[] data, bool isCompressed)
+        {
+            if (data == null || data.Length == 0)
+                return default(T);
+            using (Stream raw = new MemoryStream(data))
+            using (Stream stream = isCompressed ? new GZipStream(raw, CompressionMode.Decompress) : raw)
+                return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
         }
     }
 }
