@@ -9,7 +9,7 @@ namespace Custom
 
         /// <summary>
         /// Runs once, on first access. appsettings.json is required and read from the executable's
-        /// directory, which can differ from the working directory.
+        /// directory (with the "flowster_" environment variables over it), which can differ from the working directory.
         /// </summary>
         static ConfigurationManager()
         {
@@ -17,6 +17,8 @@ namespace Custom
 
             AppSetting = new ConfigurationBuilder().SetBasePath(basePath)
                      .AddJsonFile("appsettings.json")
+                     // As Program reads it: "flowster_" variables override appsettings.json.
+                     .AddEnvironmentVariables(prefix: "flowster_")
                      .Build();
         }
     }
