@@ -76,7 +76,8 @@ namespace ScheduledWorkflows
                         connectionString = connectionString.Replace(pass, Decrypt.WithAES(pass, RALVIDOR.Globals.GetString(RALVIDOR.Globals.lsb)));
                     }
 
-                    services.AddDbContext<FlowsterMasterContext>(options => options.UseNpgsql(connectionString));
+                    // Transient: the hosted services run at once, and each needs its own master context.
+                    services.AddDbContext<FlowsterMasterContext>(options => options.UseNpgsql(connectionString), ServiceLifetime.Transient);
 
                     services.AddTransient<SettingsDelegatingHandler>();
                     services.AddScoped<IFlowsterContextFactory, FlowsterContextFactory>();

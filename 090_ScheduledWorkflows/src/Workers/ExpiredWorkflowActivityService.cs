@@ -453,7 +453,7 @@ namespace ScheduledWorkflows.Workers
                 }
 
                 var appDetail = await flowsterContext.ActivityApprovalDetail
-                    .LastOrDefaultAsync(x => x.WfGuid == guid);
+                    .OrderBy(x => x.Id).LastOrDefaultAsync(x => x.WfGuid == guid);
 
                 if (appDetail != null)
                 {

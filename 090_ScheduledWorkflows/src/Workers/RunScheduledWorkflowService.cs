@@ -735,7 +735,7 @@ namespace ScheduledWorkflows.Workers
                             // this point. Rows from other machines stay for those machines to
                             // clear.
                             var machineProcesses = await context.WfScheduleProcessingQueue
-                                    .Where(w => w.TriggerMachine.ToLowerInvariant() == machineName)
+                                    .Where(w => w.TriggerMachine.ToLower() == machineName)
                                     .ToListAsync();
 
                             context.WfScheduleProcessingQueue.RemoveRange(machineProcesses);
@@ -793,7 +793,7 @@ namespace ScheduledWorkflows.Workers
             var isFinished = false;
             try
             {
-                var scheduleLog = await context.ScheduleLog.LastOrDefaultAsync(a => a.ScheduleId == schedule.Id);
+                var scheduleLog = await context.ScheduleLog.OrderBy(a => a.Id).LastOrDefaultAsync(a => a.ScheduleId == schedule.Id);
                 if (scheduleLog != null && scheduleLog.Type == ScheduleLogType.FINISHED)
                 {
                     return false;
