@@ -1,8 +1,5 @@
 using System;
-using System.IO;
-using System.IO.Compression;
 using System.Text;
-using System.Xml.Serialization;
 using Newtonsoft.Json;
 using RALVIDOR.Exceptions;
 
@@ -50,16 +47,17 @@ namespace RALVIDOR.Helpers
         }
 
         /// <summary>
-        /// Reads the older XML form (XmlSerializer), GZip-compressed when isCompressed is set; used
-        /// where DeserializeObject threw XMLSerializationDeprecatedException (121, 090).
+        /// Reads the older XML form (XmlSerializer) of an object; removeNewLines as above.
         /// </summary>
-        public static T DeserializeFromXMLDeprecated<T>(byte[] data, bool isCompressed)
+        public static T DeserializeFromXMLDeprecated<T>(this byte[] data, bool removeNewLines = false)
         {
             if (data == null || data.Length == 0)
                 return default(T);
-            using (Stream raw = new MemoryStream(data))
-            using (Stream stream = isCompressed ? new GZipStream(raw, CompressionMode.Decompress) : raw)
-                return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
+            string xml = Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
+            if (removeNewLines)
+                xml = xml.Replace("\r", string.Empty).Replace("\n", string.Empty);
+            using (var reader = new System.IO.StringReader(xml))
+                return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
         }
     }
 }
