@@ -1,3 +1,4 @@
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
@@ -37,7 +38,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("Connection")]
         [Description("VMware Host connection. The Output from Connect to host activity should be used as Input here")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
         [DefaultValue("")]
@@ -46,7 +47,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("VirtualMachine ID")]
         [Description("Specify the virtual machine you want to upgrade Tools (Enter the ID of the virtual machine or bind this parameter with the output parameter from Get VM activity)")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> VM { get; set; }
 
         [DefaultValue("true")]
@@ -54,7 +55,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("Wait")]
         [Description("If the parameter is set to 'true', the activity waits for the task execution to complete before moving to the next activity")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> Wait { get; set; }
 
         /// <summary>
@@ -66,7 +67,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("Installer Options")]
         [Description("Enter Installer Options that you want to upgrade")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> installerOptions { get; set; }
 
         protected override void Execute(NativeActivityContext context)

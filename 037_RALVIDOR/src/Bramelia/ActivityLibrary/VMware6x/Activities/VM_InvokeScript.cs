@@ -1,3 +1,5 @@
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -41,7 +43,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("Connection")]
         [Description("VMware Host connection. The Output from Connect to host activity should be used as Input here")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<object> connection { get; set; }
 
         [DefaultValue("")]
@@ -50,7 +52,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("VirtualMachine name")]
         [Description("Specify virtual machine name")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> VMname { get; set; }
 
         [DefaultValue("")]
@@ -58,7 +60,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("User")]
         [Description("Enter the User name")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> User { get; set; }
 
         [DefaultValue("")]
@@ -66,7 +68,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("DatacenterName")]
         [Description("Enter the VM datacenter")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> DatacenterName { get; set; }
 
         /// <summary>
@@ -78,14 +80,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("OS Type")]
         [Description("Choose OS")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.OSPieckEditor.typeofEditor, ParameterEditors.OSPieckEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.OSPieckEditor), typeof(System.Activities.Presentation.PropertyEditing.PropertyValueEditor))]
         public string OSType { get; set; }
 
         [Description("Enter password")]
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password")]
-        [Editor(ParameterEditors.PasswordEditor.typeofEditor, ParameterEditors.PasswordEditor.typeofPropertyValueEditor)]
+        [Editor(typeof(ParameterEditors.PasswordEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public string Password
         {
             get;
@@ -100,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [Category("Parameters")]
         [Browsable(true)]
         [DisplayName("Password Binding")]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> PasswordBinding { get; set; }
 
         [DefaultValue("")]
@@ -108,14 +110,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         [DisplayName("Script code")]
         [Description("Enter the Powershell script code that you want to be executed. For example: mkdir 'C:\\\\Flowster Solutions' (this command creates a folder with the specified path)")]
         [Browsable(true)]
-        [ShowDropDown(true), Editor(ParameterEditors.ComboArgsFromValueEditor.typeofEditor, ParameterEditors.ComboArgsFromValueEditor.typeofPropertyValueEditor)]
+        [ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsFromValueEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         public InArgument<string> scriptCode { get; set; }
 
         /// <summary>
         /// True when the guest process exited with code 0 or its exit code could not be read, false
         /// for any other code. It is left unset when an error is caught.
         /// </summary>
-        [Category("Read-Only Output"), ShowDropDown(true), Editor(ParameterEditors.ComboArgsForOutArgumentEditor.typeofEditor, ParameterEditors.ComboArgsForOutArgumentEditor.typeofPropertyValueEditor)]
+        [Category("Read-Only Output"), ShowDropDown(true), Editor(typeof(ParameterEditors.ComboArgsForOutArgumentEditor), typeof(System.Activities.Presentation.PropertyEditing.DialogPropertyValueEditor))]
         [DisplayName("Output status")]
         [Description("Outputs the result status. If the item was deleted successfully then TRUE, otherwise FALSE.")]
         public OutArgument<bool> Output
@@ -135,11 +137,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // key.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -122,11 +123,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 String passwordCleared = "";
                 if (PasswordBinding.Get(context) == null)
                 {
-                    passwordCleared = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                    passwordCleared = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                 }
                 else
                 {
-                    passwordCleared = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                    passwordCleared = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                 }
 
                 VMwareSVC.Connect client;
@@ -143,7 +144,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     PersistanceConnection conn = new PersistanceConnection();
                     conn.Address = url;
                     conn.Username = username.Get(context);
-                    conn.Password = Cryptography.Encrypt.TripleDES(passwordCleared, Globals.GetString(Globals.lsb));
+                    conn.Password = Encrypt.TripleDES(passwordCleared, Globals.GetString(Globals.lsb));
                     Output.Set(context, conn);
                 }
 

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

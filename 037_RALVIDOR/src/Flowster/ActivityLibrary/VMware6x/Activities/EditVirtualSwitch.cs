@@ -8,7 +8,6 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Windows;
 using System.Activities.Statements;
-using RALVIDOR.Common.Authentication;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using System.Windows.Media.Converters;
 using System.Activities.Presentation.PropertyEditing;

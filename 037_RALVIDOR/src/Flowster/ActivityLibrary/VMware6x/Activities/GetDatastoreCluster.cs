@@ -1,19 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalveNix.Common.Core.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using System.Activities;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.Designer;
-using TalveNix.Common.Core.Helpers.Ez;
 using System.ComponentModel;
 using VMware.Vim;
 using System.Collections.ObjectModel;
-using TalveNix.Common.Classes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using TalveNix.Common.Core.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -11,10 +10,7 @@ using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Properties;
 using System.Activities;
 using System.Net.Http;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.Designer;
 using VMware.Vim;
-using TalveNix.Common.Core.Helpers.Ez;
-using TalveNix.Common.Classes;
 using System.Collections.Specialized;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -155,9 +156,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                                 {
                                     string decryptPassword = "";
                                     if(PasswordBinding.Get(context) == null)
-                                        decryptPassword = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.lsb));
+                                        decryptPassword = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.lsb));
                                     else
-                                        decryptPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.lsb));
+                                        decryptPassword = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.lsb));
                                     hcs.UserName = username.Get(context);
                                     hcs.Password = decryptPassword;
                                 }
@@ -203,9 +204,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                                 {
                                     string decryptPassword = "";
                                     if (PasswordBinding.Get(context) == null)
-                                        decryptPassword = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.lsb));
+                                        decryptPassword = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.lsb));
                                     else
-                                        decryptPassword = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.lsb));
+                                        decryptPassword = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.Globals.lsb));
                                     hcs.UserName = username.Get(context);
                                     hcs.Password = decryptPassword;
                                 }

@@ -9,7 +9,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using VMware.Vim;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Common;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 
 

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.Common.ActivityLibrary.ActivityTemplates.ActivityDesigner;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;

@@ -11,7 +11,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using VMware.Vim;
-using CV = Cryptography;
+using CV = RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 using System.IO;
 using Newtonsoft.Json;

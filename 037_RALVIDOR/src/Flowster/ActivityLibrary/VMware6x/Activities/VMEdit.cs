@@ -8,7 +8,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using VMware.Vim;
-using RALVIDOR.Flowster.Common.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {

@@ -3,15 +3,12 @@ using System.Linq;
 using System.Activities.Presentation;
 using System.ComponentModel;
 using System.Activities;
-using TalveNix.Common;
-using TalveNix.PowerShell;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using VMware.Vim;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
-using static RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.VirtualMachinesSVC;
 using System.Management.Automation;
 using System.Linq.Expressions;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using VMware.Vim;
-using VMwareSVC;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes
 {

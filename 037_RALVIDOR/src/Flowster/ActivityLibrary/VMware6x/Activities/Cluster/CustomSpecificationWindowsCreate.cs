@@ -8,7 +8,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.ComponentModel.Design;
 using VMware.Vim;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.IPPickerEditor;
