@@ -34,8 +34,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             // plain string properties against the same ToString() values.
             this.expandableReservationCPU = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
             this.expandableReservationMemory = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
-            this.cpuSharesLevel = VMSharesLevelEditor.SharesLevel.Normal.ToString();
-            this.memorySharesLevel = VMSharesLevelEditor.SharesLevel.Normal.ToString();
+            this.cpuSharesLevel = VMSharesLevelEditor.SharesLevel.normal.ToString();
+            this.memorySharesLevel = VMSharesLevelEditor.SharesLevel.normal.ToString();
             // Zero limits and reservations are the starting values; the parent checks in Execute
             // accept zero against any parent limit.
             this.memoryLimit = 0;
@@ -226,7 +226,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // The connection argument is the output of the connect activity. It is closed
                     // again at the end of the try block.
-                    VMwareSVC.Connect  connectResults = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect  connectResults = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference parentEntity = new ManagedObjectReference();
 
@@ -333,7 +333,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         SharesInfo cpuShares = new SharesInfo();
                         // Only exact, case-sensitive matches of "Custom", "High" and "Low" map to
                         // those levels. Any other text, including "Normal", becomes normal.
-                        cpuShares.Level = (this.cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Custom.ToString()) ? SharesLevel.custom : (this.cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.High.ToString()) ? SharesLevel.high : (this.cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Low.ToString()) ? SharesLevel.low : SharesLevel.normal)));
+                        cpuShares.Level = (this.cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.custom.ToString()) ? SharesLevel.custom : (this.cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? SharesLevel.high : (this.cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? SharesLevel.low : SharesLevel.normal)));
                         // The local cpuShares shadows the property, hence this.cpuShares. The
                         // property is null when nothing is bound in the designer. In that case
                         // Shares keeps its default.
@@ -354,7 +354,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     {
 
                         SharesInfo memShares = new SharesInfo();
-                        memShares.Level = (this.memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Custom.ToString()) ? SharesLevel.custom : (this.memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.High.ToString()) ? SharesLevel.high : (this.memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Low.ToString()) ? SharesLevel.low : SharesLevel.normal)));
+                        memShares.Level = (this.memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.custom.ToString()) ? SharesLevel.custom : (this.memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? SharesLevel.high : (this.memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? SharesLevel.low : SharesLevel.normal)));
 
                         if (this.memoryShares != null)
                             memShares.Shares = this.memoryShares.Get(context);
@@ -400,7 +400,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     }
 
-                    Utils.CloseConnection(this.connection.Get(context), connectResults);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connectResults);
 
                 }
                 catch (Exception e)

@@ -246,7 +246,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     bool networkReconfig = false;
                     // connObj is the checked connection used for all calls. The raw input object
                     // is kept separately because CloseConnection needs both.
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     object connectionObj = connection.Get(context);
                     TrackData("", "connection init complete", context);
 
@@ -702,7 +702,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 double countDiff = (currentCount - startCount).TotalSeconds;
 
                 // Closed only after the folder scan, which still needs the connection.
-                Utils.CloseConnection(inputConnection, connObj);
+                Classes.Utils.CloseConnection(inputConnection, connObj);
 
                 if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                 {

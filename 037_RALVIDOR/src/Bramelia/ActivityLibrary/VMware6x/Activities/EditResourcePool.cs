@@ -190,7 +190,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 #region Implementation
                 bool opStatus = false;
                 DateTime t1 = DateTime.Now;
-                VMwareSVC.Connect connex = Utils.PersistanceConnectionCheck(connection.Get(context));
+                VMwareSVC.Connect connex = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 // An empty ID is rejected before any server call. The ID is the bare managed
                 // object value, such as the Output of Get Resource Pool.
                 if (ResourcePoolID.Get(context) == null || ResourcePoolID.Get(context) == string.Empty)
@@ -340,7 +340,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 DateTime t2 = DateTime.Now;
                 double elapsedMs = (t2 - t1).Milliseconds / 1000.0;
                 int elapsedSec = (t2 - t1).Seconds;
-                Utils.CloseConnection(connection.Get(context), connex);
+                Classes.Utils.CloseConnection(connection.Get(context), connex);
                 #endregion
             }
             #endregion

@@ -98,7 +98,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 #region Implementation
                 DateTime t1 = DateTime.Now;
-                VMwareSVC.Connect connex = Utils.PersistanceConnectionCheck(connection.Get(context));
+                VMwareSVC.Connect connex = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 ManagedObjectReference rootRP = new ManagedObjectReference();
                 ManagedObjectReference srcMor = connex.sic.SearchIndex;
                 var datacenterName = DatacenterName.Get(context);
@@ -151,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 double elapsedMs = (t2 - t1).Milliseconds / 1000.0;
                 int elapsedSec = (t2 - t1).Seconds;
                 TrackData("", "benchmark: " + ((elapsedMs + elapsedSec).ToString()) + " seconds", context);
-                Utils.CloseConnection(connection.Get(context), connex);
+                Classes.Utils.CloseConnection(connection.Get(context), connex);
                 #endregion
             }
             #endregion

@@ -84,9 +84,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     Collection<string> ResourcePoolList = new Collection<string>();
                     // The raw connection argument is passed through
-                    // Utils.PersistanceConnectionCheck before use. The same raw object is handed
-                    // to Utils.CloseConnection at the end.
-                    VMwareSVC.Connect con = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    // Classes.Utils.PersistanceConnectionCheck before use. The same raw object is handed
+                    // to Classes.Utils.CloseConnection at the end.
+                    VMwareSVC.Connect con = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // The reference is built straight from the ID, so the ID must be the pool's
                     // managed object value and not its display name.
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                         }
                     }
-                    Utils.CloseConnection(connection.Get(context), con);
+                    Classes.Utils.CloseConnection(connection.Get(context), con);
 
                     #endregion
                 }
@@ -257,7 +257,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // Start time for the benchmark entry tracked at the end.
                     DateTime start = DateTime.Now;
-                    VMwareSVC.Connect con = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect con = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     String datacenterN = DatacenterName.Get(context);
                     String clusterN = ClusterName.Get(context);
                     // Both names are checked before any path is built. An empty name would
@@ -330,7 +330,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     Double endmili = (end - start).Milliseconds / 1000.000;
                     Double endsec = ((end - start).Seconds);
                     TrackData("", "benchmark: " + (endmili + endsec).ToString() + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), con);
+                    Classes.Utils.CloseConnection(connection.Get(context), con);
 
                     #endregion
                 }

@@ -71,7 +71,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     Boolean returnvalue = false;
-                    VMwareSVC.Connect con = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect con = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // A null or empty ID is rejected before any reference is built or any destroy
                     // is requested.
@@ -111,7 +111,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("OutputStatus", OutputStatus.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), con);
+                    Classes.Utils.CloseConnection(connection.Get(context), con);
                 }
 
                 #region Error handling

@@ -75,7 +75,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             try
             {
                 Boolean result = false;
-                VMwareSVC.Connect client = Utils.PersistanceConnectionCheck(connection.Get(context));
+                VMwareSVC.Connect client = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 ManagedObjectReference virtualMachine = new ManagedObjectReference();
                 virtualMachine.Type = "VirtualMachine";
                 virtualMachine.Value = VMwareSVC.getVMidFromCustomString(VM.Get(context));
@@ -119,7 +119,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     }
                 }
                 
-                Utils.CloseConnection(connection.Get(context), client);
+                Classes.Utils.CloseConnection(connection.Get(context), client);
             }
             catch (Exception ex)
             {

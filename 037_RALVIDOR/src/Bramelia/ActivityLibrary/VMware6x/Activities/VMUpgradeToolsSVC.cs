@@ -78,7 +78,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     // The bound connection value, normally the output of Connect to host, is
                     // turned into a live client before any call to the host.
-                    VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                     ManagedObjectReference virtualMachine = new ManagedObjectReference();
                     virtualMachine.Type = "VirtualMachine";
 
@@ -100,7 +100,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // UpgradeTools_Task only submits a task, so this runs once the host accepts
                     // the request, not when the tools upgrade has finished.
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

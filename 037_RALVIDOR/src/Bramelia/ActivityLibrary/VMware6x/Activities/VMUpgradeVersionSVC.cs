@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                     ManagedObjectReference virtualMachine = new ManagedObjectReference();
                     virtualMachine.Type = "VirtualMachine";
 
@@ -107,7 +107,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         VM.UpgradeVM_Task(newVersion.Get(context));
                     }
                     
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

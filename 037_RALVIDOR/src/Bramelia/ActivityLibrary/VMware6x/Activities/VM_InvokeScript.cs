@@ -144,7 +144,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         password = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
-                    VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     // The VM is looked up by name only within the datacenter found here, so a VM
                     // with the same name in another datacenter is not matched.
@@ -216,7 +216,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     {
                         Output.Set(context, false);
                     }
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connection);
 
                 }
                 catch (Exception ex)

@@ -44,7 +44,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
             try
             {
-                VMwareSVC.Connect client = Utils.PersistanceConnectionCheck(connection.Get(context));
+                VMwareSVC.Connect client = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 client.client.Logout();
                 client.client = null;
                 TrackData("", "Disconnected successfully.", context);

@@ -120,7 +120,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     Classes.VMwareSVC.Connect vmclient;
-                    vmclient = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    vmclient = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference sourceHost = new ManagedObjectReference();
                     ManagedObjectReference hostMOR = new ManagedObjectReference();
                     var objSearch = vmclient.sic.SearchIndex;
@@ -187,7 +187,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // When connecting using the pipeline there is no need to close the connection so we return to facilitate persistance.
                     // To close a persistance connection please use the Close Connection Activity
 
-                    Utils.CloseConnection(connection.Get(context), vmclient);
+                    Classes.Utils.CloseConnection(connection.Get(context), vmclient);
 
                 }
                 catch (Exception ex)

@@ -160,7 +160,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 Boolean eState = false;
                 string msg = string.Empty;
 
-                Classes.VMwareSVC.Connect theSVC = Utils.PersistanceConnectionCheck(connection.Get(context));
+                Classes.VMwareSVC.Connect theSVC = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
             
                 ManagedObjectReference viewHost = new ManagedObjectReference();
           
@@ -272,7 +272,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                 // Reached after both success and inner failure. Errors raised before the inner try
                 // skip this and go to the outer catch.
-                Utils.CloseConnection(connection.Get(context), theSVC);
+                Classes.Utils.CloseConnection(connection.Get(context), theSVC);
     
             }
             catch (Exception ex)

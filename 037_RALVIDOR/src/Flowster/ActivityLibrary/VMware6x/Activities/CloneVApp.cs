@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     VMwareSVC.Connect vmwareHostConn = null;
 
                     // check if there is a parameter passed
-                    vmwareHostConn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    vmwareHostConn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     var rootFolder = vmwareHostConn.sic.SearchIndex;
 
@@ -162,7 +162,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("Output vApp id", Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), vmwareHostConn);
+                    Classes.Utils.CloseConnection(connection.Get(context), vmwareHostConn);
                 }
                 catch (Exception ex)  // error handling
                 {

@@ -99,7 +99,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     string vmname = vmName.Get(context);
 
                     // ----------------------- PERSISTANCE  & CONNECTION HANDLING -----------------------
-                    VMwareSVC.Connect vmware = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect vmware = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     #region activity Specific Logic
 
@@ -261,7 +261,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     int executionTime = diff.Seconds;
 
                     // ----------------------- PERSISTANCE & CONNECTION HANDLING -----------------------
-                    Utils.CloseConnection(connection.Get(context), vmware);
+                    Classes.Utils.CloseConnection(connection.Get(context), vmware);
                 }
                 catch (Exception ex)
                 {

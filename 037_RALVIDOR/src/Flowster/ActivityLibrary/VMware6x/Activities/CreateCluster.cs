@@ -108,7 +108,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     DateTime startTime = System.DateTime.Now;
 
                     //VMware credentials argument
-                    Connect vSphereConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Connect vSphereConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     //Get activity arguments values
                     String datacenterName = DatacenterName.Get(context);
@@ -155,12 +155,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                             ccspecEx.DrsConfig.DefaultVmBehavior = DrsBehavior.manual;
                         }
                         //Check if settings is full automation
-                        else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.Automatic.ToString())
+                        else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.FullyAutomated.ToString())
                         {
                             ccspecEx.DrsConfig.DefaultVmBehavior = DrsBehavior.fullyAutomated;
                         }
                         //Check if settings is partial automation
-                        else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.PartialAutomatic.ToString())
+                        else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.PartiallyAutomated.ToString())
                         {
                             ccspecEx.DrsConfig.DefaultVmBehavior = DrsBehavior.partiallyAutomated;
                         }
@@ -239,7 +239,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     TrackData("", "benchmark: " + executionTime + " seconds", context);
                     #endregion
                     // Reached only when the cluster was created and the timing was tracked.
-                    Utils.CloseConnection(connection.Get(context), vSphereConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), vSphereConnection);
                 }
                 catch (Exception e)
                 {

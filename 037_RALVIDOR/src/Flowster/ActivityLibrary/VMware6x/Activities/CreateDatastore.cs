@@ -76,7 +76,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect powerCLI = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect powerCLI = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference locationRef = new ManagedObjectReference();
                     // Checked after the connection is obtained, so an empty name still goes
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         // The tracked value is read back from the Output argument in the context.
                         base.TrackData("Output", Output.Get(context).ToString(), context);
                     }
-                    Utils.CloseConnection(connection.Get(context), powerCLI );
+                    Classes.Utils.CloseConnection(connection.Get(context), powerCLI );
                 }
                 catch (Exception ex)
                 {

@@ -244,7 +244,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 VMware.Vim.ManagedObjectReference parent = new VMware.Vim.ManagedObjectReference();
 
                 //Check if the connection with the server is persisted
-                conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                 // A missing parent ID is rejected before any server lookup is made.
                 if (ParentID.Get(context) == null || ParentID.Get(context) == string.Empty)
@@ -387,7 +387,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     this.TrackData("Output", Output.Get(context).ToString(), context);
                 }
 
-                Utils.CloseConnection(connection.Get(context), conn);
+                Classes.Utils.CloseConnection(connection.Get(context), conn);
 
             }
             catch (Exception e)

@@ -134,7 +134,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect myconn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect myconn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // validate the inputs
                     if (string.IsNullOrWhiteSpace(this.vmName.Get(context)))
@@ -207,7 +207,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), myconn);
+                    Classes.Utils.CloseConnection(connection.Get(context), myconn);
                 }
                 catch (Exception e)
                 {

@@ -98,7 +98,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     ManagedObjectReference output = null;
 
                     //VMware credentials
-                    Connect vSphereConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Connect vSphereConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     //Get activity arguments values
                     String datacenterName = DatacenterName.Get(context);
@@ -154,7 +154,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     TrackData("", "benchmark: " + executionTime + " seconds", context);
                     #endregion
                     // Reached only when the deletion and the tracking above succeeded.
-                    Utils.CloseConnection(connection.Get(context), vSphereConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), vSphereConnection);
                 }
                 catch (Exception e)
                 {

@@ -116,7 +116,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     DateTime dtStart = System.DateTime.Now;
-                    vmware.Connect persistentVmwareConnect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    vmware.Connect persistentVmwareConnect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     // The ID is wrapped as a ClusterComputeResource reference without being
                     // checked here. GetView below is the first call that uses it.
                     ManagedObjectReference clusterId = new ManagedObjectReference { Type = "ClusterComputeResource", Value = ClusterID.Get(context) };
@@ -163,7 +163,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // example, 2 s 345 ms gives 0.345 + 2 = 2.345.
                     Double bench = ((dtEnd - dtStart).Milliseconds / 1000.0) + (dtEnd - dtStart).Seconds;
                     TrackData("", "benchmark: " + bench + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), persistentVmwareConnect);
+                    Classes.Utils.CloseConnection(connection.Get(context), persistentVmwareConnect);
                 }
                 catch (System.Exception ex)
                 {

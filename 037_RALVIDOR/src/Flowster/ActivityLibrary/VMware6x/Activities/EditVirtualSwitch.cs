@@ -170,7 +170,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     Boolean eState = false;
                     string msg = string.Empty;
 
-                    Classes.VMwareSVC.Connect theSVC = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Classes.VMwareSVC.Connect theSVC = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference viewHost = new ManagedObjectReference();
 
@@ -280,7 +280,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 			        }
                     // Reached after success or inner failure. Exceptions before the inner try skip
                     // this call.
-                    Utils.CloseConnection(connection.Get(context), theSVC);
+                    Classes.Utils.CloseConnection(connection.Get(context), theSVC);
     
             }
             catch (Exception ex)

@@ -80,7 +80,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     Collection<Collection<string>> pathCollection = new Collection<Collection<string>>();
-                    VMwareSVC.Connect powerCLI = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect powerCLI = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference locationRef = new ManagedObjectReference();
                     if (string.IsNullOrEmpty(DatastoreName.Get(context)))
@@ -185,7 +185,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         }
                         
                     }
-                    Utils.CloseConnection(connection.Get(context), powerCLI);
+                    Classes.Utils.CloseConnection(connection.Get(context), powerCLI);
                 }
                 catch (Exception ex)
                 {

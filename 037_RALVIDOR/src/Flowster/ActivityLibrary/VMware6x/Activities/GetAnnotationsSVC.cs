@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 			{
 				DateTime start = DateTime.Now;
 
-				Classes.VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+				Classes.VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
 				// just in case..
 				outputSingleAnnotation.Set(context, string.Empty);
@@ -174,7 +174,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 				TrackData("", "benchmark: " + diffSeconds + " seconds", context);
 
 				// Reached only when nothing above threw.
-				Utils.CloseConnection(this.connection.Get(context), conn);
+				Classes.Utils.CloseConnection(this.connection.Get(context), conn);
 			}
 			catch (Exception exc)
 			{

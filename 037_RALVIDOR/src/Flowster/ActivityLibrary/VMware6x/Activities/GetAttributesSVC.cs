@@ -244,7 +244,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 			{
 				DateTime start = DateTime.Now;
 
-				Classes.VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+				Classes.VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
 				Collection<Collection<string>> output = new Collection<Collection<string>>();
 
@@ -330,7 +330,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 				// Output is assigned only after tracking, so a failure before this point leaves it
 				// unset.
 				this.Output.Set(context, output);
-				Utils.CloseConnection(this.connection.Get(context), conn);
+				Classes.Utils.CloseConnection(this.connection.Get(context), conn);
 			}
 			catch (Exception exc)
 			{

@@ -70,7 +70,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     DateTime dtStart = System.DateTime.Now;
-                    vmware.Connect persistentVmwareConnect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    vmware.Connect persistentVmwareConnect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference sic = persistentVmwareConnect.sic.SearchIndex;
 
@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // gives 0.007 + 3 = 3.007.
                     double bench = ((dtEnd - dtStart).Milliseconds / 1000.0) + (dtEnd - dtStart).Seconds;
                     TrackData("", "benchmark: " + bench + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), persistentVmwareConnect);
+                    Classes.Utils.CloseConnection(connection.Get(context), persistentVmwareConnect);
                 }
                 catch (System.Exception ex)
                 {

@@ -84,7 +84,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                 try
                 {
-                    VMwareSVC.Connect myconn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect myconn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     //get the object of the cluster
                     ManagedObjectReference _myClusterMOR = new ManagedObjectReference
@@ -157,7 +157,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     double actualtime = span.TotalSeconds;
                     TrackData("", "benchmark: " + actualtime.ToString() + " seconds", context);
 
-                    Utils.CloseConnection(connection.Get(context), myconn);
+                    Classes.Utils.CloseConnection(connection.Get(context), myconn);
 
                 }
                 catch (Exception e)

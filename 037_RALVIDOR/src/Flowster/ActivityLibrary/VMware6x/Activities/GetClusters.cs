@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime dtStart = System.DateTime.Now;
                     Collection<Collection<string>> detailedCusters = new Collection<Collection<string>>();
-                    vmware.Connect persistentVmwareConnect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    vmware.Connect persistentVmwareConnect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     String datacenterName = DatacenterName.Get(context);
 
                     IEnumerable<string> clusters = new List<string>();
@@ -146,7 +146,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // gives 0.05 + 1 = 1.05.
                     double bench = ((dtEnd - dtStart).Milliseconds / 1000.0) + (dtEnd - dtStart).Seconds;
                     TrackData("", "benchmark: " + bench + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), persistentVmwareConnect);
+                    Classes.Utils.CloseConnection(connection.Get(context), persistentVmwareConnect);
                 }
                 catch (System.Exception ex)
                 {

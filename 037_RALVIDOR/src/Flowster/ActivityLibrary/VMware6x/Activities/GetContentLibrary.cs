@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect powerCLI = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect powerCLI = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     string itemType = "";
                     if (!string.IsNullOrWhiteSpace(ItemType.Get(context)))
@@ -205,7 +205,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         }
 
                     }
-                    Utils.CloseConnection(connection.Get(context), powerCLI);
+                    Classes.Utils.CloseConnection(connection.Get(context), powerCLI);
                 }
                 catch (Exception ex)
                 {

@@ -95,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     DateTime tic = DateTime.Now;
-                    svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    svc = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference rootRef = new ManagedObjectReference();
                     rootRef = svc.sic.SearchIndex;
                     string dataCenter = DatacenterName.Get(context);
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     double elapsed = (toc - tic).Milliseconds / 1000.0 + (toc - tic).Seconds;
                     TrackData(CommonStrings.EMPTYSTRING, "benchmark: " + elapsed + " seconds", context);
 
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception e)
                 {

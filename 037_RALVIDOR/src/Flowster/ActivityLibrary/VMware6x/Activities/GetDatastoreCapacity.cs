@@ -96,7 +96,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 
                 try
                 {
-                    VMwareSVC.Connect svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect svc = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                    
                     // The ID is not checked before this point, and DatastoreID is not a required
@@ -125,7 +125,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("PercentFree", freePercent.ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception e)
                 {

@@ -6,6 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
+using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Properties;
 using System.Activities;
 using System.ComponentModel;
 using VMware.Vim;
@@ -103,7 +104,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
 
                     // Start action
-                    VMwareSVC.Connect svc = Utils.PersistanceConnectionCheck(Connection.Get(context));
+                    VMwareSVC.Connect svc = Classes.Utils.PersistanceConnectionCheck(Connection.Get(context));
 
                     Datacenter dataCenter;
                     dataCenter = VMWareRepo.getDatacenterFromName(svc, DatacenterName.Get(context), null);
@@ -144,7 +145,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackOptionalData("FreeSpace", gbFreeSpace.ToString("0.00") + " GB", context);
                         tempCollection.Add(valCollection);
                     }
-                    Utils.CloseConnection(Connection.Get(context), svc);
+                    Classes.Utils.CloseConnection(Connection.Get(context), svc);
                     // Datastores is set only after every datastore has been read, so a failure
                     // partway through the loop leaves it unset.
                     Datastores.Set(context, tempCollection);

@@ -89,7 +89,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     #region User Code
 
@@ -134,7 +134,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     #endregion
 
                     //close the connection
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(connection.Get(context), connObj);
 
                 }
                 catch (Exception ex)

@@ -115,7 +115,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     Collection<Collection<string>> output = new Collection<Collection<string>>();
                     Collection<Collection<string>> outSelectedAttributes = new Collection<Collection<string>>();
                     // Names are comma-separated and each is trimmed. For example,
@@ -233,7 +233,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     #endregion
 
                     //close the connection
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(connection.Get(context), connObj);
 
                 }
                 catch (Exception ex)

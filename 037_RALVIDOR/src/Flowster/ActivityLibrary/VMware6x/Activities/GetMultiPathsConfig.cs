@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     Collection<Collection<string>> output = new Collection<Collection<string>>();
 
                     ManagedObjectReference hMoref = new ManagedObjectReference();
@@ -164,7 +164,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     #endregion
 
                     //close the connection
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(connection.Get(context), connObj);
 
                 }
                 catch (Exception ex)

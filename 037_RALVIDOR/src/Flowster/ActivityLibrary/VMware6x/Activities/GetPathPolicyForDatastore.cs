@@ -101,7 +101,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect svc = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference rootRef = new ManagedObjectReference();
                     ManagedObjectReference locationRef = new ManagedObjectReference();
                     rootRef = svc.sic.SearchIndex;
@@ -197,7 +197,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     {
                         TrackData(CommonStrings.EMPTYSTRING, Output.Get(context), context);
                     }
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception e)
                 {

@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime st = System.DateTime.Now;
 
-                    Classes.VMwareSVC.Connect vsConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Classes.VMwareSVC.Connect vsConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // Only null, empty or whitespace-only paths are rejected here. Empty segments,
                     // as from "A//B" or a trailing slash, still reach the lookup loop as names.
@@ -182,7 +182,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     //TRACK ACTIVITY BENCHMARK
                     TrackData("", "benchmark: " + cs.ToString() + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), vsConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), vsConnection);
                 }
                 catch (System.Exception ex)
                 {

@@ -98,7 +98,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     Collection<Dictionary<string, string>> Out = new Collection<Dictionary<string, string>>();
                     // The connection is resolved before the host lookup, because the IP search
                     // needs its client.
-                    VMwareSVC.Connect VMwareConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect VMwareConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference sic = VMwareConnection.sic.SearchIndex;
                     var target = new ManagedObjectReference();
@@ -169,7 +169,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                             TrackData("Output", "No Virtual Adapters were found", context);
                         }
                     }
-                    Utils.CloseConnection(connection.Get(context), VMwareConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), VMwareConnection);
                 }
                 catch (Exception ex)
                 {

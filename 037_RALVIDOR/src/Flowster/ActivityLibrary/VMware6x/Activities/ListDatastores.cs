@@ -88,7 +88,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // tracking, and is logged whether or not outputs are tracked.
                     DateTime timestart = DateTime.Now;
                     Classes.VMwareSVC.Connect vmclient;
-                    vmclient = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    vmclient = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     if (string.IsNullOrWhiteSpace(ObjectID.Get(context)))
                         throw new Exception("Please specify a valid ID for the object of the type selected");
@@ -149,7 +149,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // When connecting using the pipeline there is no need to close the connection so we return to facilitate persistance.
                     // To close a persistance connection please use the Close Connection Activity
 
-                    Utils.CloseConnection(connection.Get(context), vmclient);
+                    Classes.Utils.CloseConnection(connection.Get(context), vmclient);
                 }
 
                 catch (Exception ex)

@@ -74,7 +74,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect currentConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect currentConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference folder = new ManagedObjectReference();
                     Collection<string> out_datastore = new Collection<string>();
                     var searchIndex = currentConnection.sic.SearchIndex;
@@ -112,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                             TrackData("Host[" + i.ToString() + "]", out_datastore[i], context);
                         }
                     }
-                    Utils.CloseConnection(connection.Get(context), currentConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), currentConnection);
                 }
                 catch (Exception ex)
                 {

@@ -87,7 +87,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect currentConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect currentConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     Collection<Collection<string>> finalOutput = new Collection<Collection<string>>();
                     ManagedObjectReference objref = new ManagedObjectReference();
                     // A non-empty LocationID takes precedence over Location. It becomes a
@@ -196,7 +196,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         }
 
                     }
-                    Utils.CloseConnection(connection.Get(context), currentConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), currentConnection);
                 }
                 catch (Exception ex)
                 {

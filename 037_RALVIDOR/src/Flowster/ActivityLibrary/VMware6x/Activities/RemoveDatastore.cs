@@ -76,7 +76,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {                    
                     Classes.VMwareSVC.Connect vmclient;
-                    vmclient = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    vmclient = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     // Whitespace-only IDs are rejected before any server call.
                     if (string.IsNullOrWhiteSpace(DatastoreId.Get(context)))
                     {
@@ -129,7 +129,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // When connecting using the pipeline there is no need to close the connection so we return to facilitate persistance.
                     // To close a persistance connection please use the Close Connection Activity
 
-                    Utils.CloseConnection(connection.Get(context), vmclient);
+                    Classes.Utils.CloseConnection(connection.Get(context), vmclient);
                 }
 
 

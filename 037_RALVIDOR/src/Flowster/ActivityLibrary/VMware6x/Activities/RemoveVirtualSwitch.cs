@@ -125,7 +125,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // Result stays false unless every removal call returns.
                     bool Result = false;
                     string ErrorMessage = string.Empty;
-                    VMwareSVC.Connect VMwareConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect VMwareConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference target = new ManagedObjectReference();
 
@@ -193,7 +193,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     }
                     // This is also reached after a failed removal, because the inner handler does
                     // not rethrow.
-                    Utils.CloseConnection(connection.Get(context), VMwareConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), VMwareConnection);
                 }
                 catch (Exception ex)
                 {

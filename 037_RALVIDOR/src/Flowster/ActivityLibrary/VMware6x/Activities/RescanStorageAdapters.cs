@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 		public RescanStorageAdapters()
 		{
 			// The default is a full rescan of adapters and VMFS.
-			this.RescanType = (InArgument<string>)RescanStorageAdaptersEditor.RescanType.Both.ToString();
+			this.RescanType = (InArgument<string>)RescanStorageAdaptersEditor.RescanType.All.ToString();
 		}
 
 		[RequiredArgument]
@@ -115,15 +115,15 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 				HostConfigManager configMgr = hs.ConfigManager;
 				HostStorageSystem ss = (HostStorageSystem)objConnection.client.GetView(configMgr.StorageSystem, null);
 				// The comparison is an exact, case-sensitive match on enum names. Any value other
-				// than "Both" or "HostBusAdaptersOnly" falls through to a VMFS-only rescan.
-				if (this.RescanType.Get(context).Equals(RescanStorageAdaptersEditor.RescanType.Both.ToString()))
+				// than "All" or "StorageDevices" falls through to a VMFS-only rescan.
+				if (this.RescanType.Get(context).Equals(RescanStorageAdaptersEditor.RescanType.All.ToString()))
 				{
 					// Adapters are rescanned first so that the VMFS rescan can pick up volumes on
 					// devices just found.
 					ss.RescanAllHba();
 					ss.RescanVmfs();
 				}
-				else if (this.RescanType.Get(context).Equals(RescanStorageAdaptersEditor.RescanType.HostBusAdaptersOnly.ToString()))
+				else if (this.RescanType.Get(context).Equals(RescanStorageAdaptersEditor.RescanType.StorageDevices.ToString()))
 				{
 					ss.RescanAllHba();
 				}

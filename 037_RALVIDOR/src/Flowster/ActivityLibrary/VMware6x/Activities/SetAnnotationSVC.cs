@@ -100,7 +100,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     DateTime start = DateTime.Now;
-                    VMwareSVC.Connect mycon = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect mycon = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference obj = new ManagedObjectReference();
 
@@ -194,7 +194,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     double delta = (end - start).Milliseconds / 1000d + (end - start).Seconds;
                     TrackData("", "benchmark: " + delta + " seconds", context);
 
-                    Utils.CloseConnection(connection.Get(context), mycon);
+                    Classes.Utils.CloseConnection(connection.Get(context), mycon);
                 }
                 catch (Exception e)
                 {

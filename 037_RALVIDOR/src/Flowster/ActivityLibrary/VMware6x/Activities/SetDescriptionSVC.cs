@@ -72,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect mycon = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect mycon = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference obj = new ManagedObjectReference();
 
@@ -99,7 +99,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     VirtualMachine vm = (VirtualMachine)mycon.client.GetView(obj, null);
                     vm.ReconfigVM(vmcs);
 
-                    Utils.CloseConnection(connection.Get(context), mycon);
+                    Classes.Utils.CloseConnection(connection.Get(context), mycon);
                 }
                 catch (Exception e)
                 {

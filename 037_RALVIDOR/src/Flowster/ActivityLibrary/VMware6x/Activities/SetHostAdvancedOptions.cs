@@ -118,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 					bool res = false;
 					string msg = string.Empty;
 
-					VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+					VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 					ManagedObjectReference host = new ManagedObjectReference();
 
@@ -236,7 +236,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
 					// Reached after a failed UpdateOptions as well, but not when an earlier step
 					// threw.
-					Utils.CloseConnection(connection.Get(context), conn);
+					Classes.Utils.CloseConnection(connection.Get(context), conn);
 				}
 				catch (Exception ex)
 				{

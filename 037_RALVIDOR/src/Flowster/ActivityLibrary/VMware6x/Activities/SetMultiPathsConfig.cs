@@ -118,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 			{
 				try
 				{
-					VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+					VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 					ManagedObjectReference host = new ManagedObjectReference();
 
@@ -188,7 +188,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 					}
 
 					// Not reached when any step above threw.
-					Utils.CloseConnection(connection.Get(context), conn);
+					Classes.Utils.CloseConnection(connection.Get(context), conn);
 				}
 				catch (Exception ex)
 				{

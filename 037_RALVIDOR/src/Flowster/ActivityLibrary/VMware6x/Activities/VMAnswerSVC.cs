@@ -82,7 +82,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect mycon = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect mycon = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference obj = new ManagedObjectReference();
 
@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // currently pending on the VM.
                     vm.AnswerVM(questionID.Get(context), answerChoice.Get(context));
 
-                    Utils.CloseConnection(connection.Get(context), mycon);
+                    Classes.Utils.CloseConnection(connection.Get(context), mycon);
                 }
                 catch (Exception e)
                 {

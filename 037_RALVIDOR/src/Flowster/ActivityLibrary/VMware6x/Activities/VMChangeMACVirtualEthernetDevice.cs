@@ -125,7 +125,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities {
 				try {
 					bool retVal = false;
 
-					VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+					VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 					ManagedObjectReference vmRng = new ManagedObjectReference();
 					vmRng.Type = "VirtualMachine";
@@ -181,7 +181,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities {
 						TrackData("Output", Output.Get(context).ToString(), context);
 					}
 
-					Utils.CloseConnection(connection.Get(context), connObj);
+					Classes.Utils.CloseConnection(connection.Get(context), connObj);
 				}
 				catch (Exception ex) {
 					string error = "An error has occurred. The error is \"" + ex.Message + "\"";

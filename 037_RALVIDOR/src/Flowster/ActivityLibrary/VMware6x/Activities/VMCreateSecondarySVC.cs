@@ -114,7 +114,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     // validation
                     // connection check
-                    RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.VMwareSVC.Connect connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference location = new ManagedObjectReference();
 
@@ -178,7 +178,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         serverVM.CreateSecondaryVM(location);
                     }
 
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

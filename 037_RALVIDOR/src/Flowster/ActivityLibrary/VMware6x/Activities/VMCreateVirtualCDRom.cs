@@ -216,7 +216,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
 
                     //we handle persistant connection
-                    Classes.VMwareSVC.Connect vsConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Classes.VMwareSVC.Connect vsConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     //we get the VM based on the second parameter
 
@@ -299,7 +299,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("Output", Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), vsConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), vsConnection);
                 }
                 catch (System.Exception ex)
                 {

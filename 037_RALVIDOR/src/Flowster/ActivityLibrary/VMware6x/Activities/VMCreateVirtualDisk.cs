@@ -173,7 +173,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try {
                     bool vdReconfigured = false;
 
-                    VMwareSVC.Connect vmContext = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect vmContext = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // Get VM MOR ref
                     ManagedObjectReference vmRef = new ManagedObjectReference();
@@ -280,7 +280,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("Output", Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), vmContext);
+                    Classes.Utils.CloseConnection(connection.Get(context), vmContext);
 
                  
                 }

@@ -208,7 +208,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     bool status = false;
 
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference tempVM = new ManagedObjectReference();
                     tempVM.Type = "VirtualMachine";
@@ -334,7 +334,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("Output", this.Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(this.connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connObj);
                 }
                 catch (Exception e)
                 {

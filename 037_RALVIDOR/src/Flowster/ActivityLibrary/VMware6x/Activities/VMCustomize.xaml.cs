@@ -94,7 +94,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     bool completion = false;
 
-                    VMwareSVC.Connect client = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect client = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     //Getting the virtual machine
                     ManagedObjectReference mor = new ManagedObjectReference();
@@ -159,7 +159,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     }
 
                     //Closing connection
-                    Utils.CloseConnection(connection.Get(context), client);
+                    Classes.Utils.CloseConnection(connection.Get(context), client);
                 }
                 catch (Exception ex)
                 {

@@ -80,7 +80,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 // Yes.
                 try
                 {
-                    VMwareSVC.Connect client = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect client = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                                         
                     //Getting the virtual machine
                     ManagedObjectReference mor = new ManagedObjectReference();
@@ -99,7 +99,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     vmTwo.DefragmentAllDisks();                    
 
                     //Closing connection
-                    Utils.CloseConnection(connection.Get(context), client);
+                    Classes.Utils.CloseConnection(connection.Get(context), client);
                 }
                 catch (Exception ex)
                 {

@@ -113,7 +113,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 // Yes.
                 try
                 {
-                    VMwareSVC.Connect client = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect client = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                                         
                     //Getting the host
                     ManagedObjectReference hostmor = new ManagedObjectReference();
@@ -194,7 +194,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     }
 
                     //Closing connection
-                    Utils.CloseConnection(connection.Get(context), client);
+                    Classes.Utils.CloseConnection(connection.Get(context), client);
                 }
                 catch (Exception ex)
                 {

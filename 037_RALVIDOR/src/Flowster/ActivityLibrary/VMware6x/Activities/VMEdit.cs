@@ -278,7 +278,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 bool success = false;
 
-                var service = Utils.PersistanceConnectionCheck(connection.Get(context));//create a new connection or use a persistance one
+                var service = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));//create a new connection or use a persistance one
                 // The ID text goes through getVMidFromCustomString before it becomes the managed
                 // object reference value.
                 ManagedObjectReference vmMor = new ManagedObjectReference(){Type = "VirtualMachine",Value = VMwareSVC.getVMidFromCustomString(VM.Get(context))};
@@ -395,7 +395,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                 // The connection is closed only on this path. An exception thrown earlier skips
                 // this call.
-                Utils.CloseConnection(connection.Get(context), service);
+                Classes.Utils.CloseConnection(connection.Get(context), service);
             }
            catch (Exception e)
            {

@@ -277,8 +277,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // activity returns.
                     if (this.TrackOutputs == ((int)YesNoEditor.YesNo.Yes).ToString())
                     {
-                        TrackData<string>("OutputStatus", this.OutputStatus.Get(context).ToString(), context);
-                        TrackData<string>("Output", this.Output.Get(context).ToString(), context);
+                        TrackData("OutputStatus", this.OutputStatus.Get(context).ToString(), context);
+                        TrackData("Output", this.Output.Get(context).ToString(), context);
                     }
 
                     Classes.Utils.CloseConnection(this.connection.Get(context), v);
@@ -295,7 +295,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // The error is always tracked, whatever TrackOutputs says. It is rethrown only
                     // when StopOnError is Yes; otherwise the step ends normally.
-                    TrackData<string>("", message, context);
+                    TrackData("", message, context);
 
                     if (this.StopOnError == ((int)YesNoEditor.YesNo.Yes).ToString())
                     {

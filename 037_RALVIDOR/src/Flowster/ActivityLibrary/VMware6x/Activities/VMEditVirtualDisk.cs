@@ -191,7 +191,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     DateTime activityStartTime = System.DateTime.Now;
 
                     //Create connection object
-                    VMwareSVC.Connect _connectionObject = Utils.PersistanceConnectionCheck(new VMware6x.Classes.VMC().GetConnection(connection.Get(context)));
+                    VMwareSVC.Connect _connectionObject = Classes.Utils.PersistanceConnectionCheck(new VMware6x.Classes.VMC().GetConnection(connection.Get(context)));
 
                     ManagedObjectReference vmRef = new ManagedObjectReference();
                     vmRef.Type = "VirtualMachine";
@@ -292,7 +292,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // The connection is looked up again from the same input so that it can be
                     // closed together with the session object.
-                    Utils.CloseConnection(new VMware6x.Classes.VMC().GetConnection(connection.Get(context)), _connectionObject);
+                    Classes.Utils.CloseConnection(new VMware6x.Classes.VMC().GetConnection(connection.Get(context)), _connectionObject);
                     //End of the activity execution
 
                 }

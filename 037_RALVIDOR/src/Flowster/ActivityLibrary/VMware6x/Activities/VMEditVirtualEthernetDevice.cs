@@ -177,23 +177,23 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         /// </summary>
         public VMEditVirtualEthernetDevice()
         {
-            AllowGuestControl = TrueFalseWithoutTextBoxEditor.TrueFalse.TRUE.ToString();
-            Connected = TrueFalseWithoutTextBoxEditor.TrueFalse.TRUE.ToString();
-            StartConnected = TrueFalseWithoutTextBoxEditor.TrueFalse.TRUE.ToString();
-            UseAutoDetect = TrueFalseWithoutTextBoxEditor.TrueFalse.TRUE.ToString();
-            AddressType = VMMacAddressTypeEditor.AddressType.MANUAL.ToString();
-            WakeOnLanEnabled = TrueFalseWithoutTextBoxEditor.TrueFalse.TRUE.ToString();
+            AllowGuestControl = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
+            Connected = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
+            StartConnected = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
+            UseAutoDetect = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
+            AddressType = VMMacAddressTypeEditor.AddressType.Manual.ToString();
+            WakeOnLanEnabled = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
         }
 
         protected override void Execute(NativeActivityContext context)
         {
             // If the activity is disabled, do not do anything.
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
                     bool opStatus = false;
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 
                     ManagedObjectReference vmRef = new ManagedObjectReference();
@@ -268,13 +268,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     }
 
                     // Outputs are tracked only after both have been set above.
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         this.TrackData("OutputStatus", OutputStatus.Get(context).ToString(), context);
                         this.TrackData("Output", Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(connection.Get(context), connObj);
                 }
                 catch (Exception ex)
                 {
@@ -288,7 +288,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     this.TrackData("", exStr, context);
                     // Unless StopOnError is YES, the error is only tracked and the activity
                     // completes with its outputs unset.
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(exStr);
                     }

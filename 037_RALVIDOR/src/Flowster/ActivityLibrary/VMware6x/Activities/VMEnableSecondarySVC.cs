@@ -128,7 +128,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     object connObject = connection.Get(context);
 
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connObject);
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connObject);
 
                     ManagedObjectReference location = new ManagedObjectReference();
                     // A non-empty LocationID wins over Location. It is used directly as a
@@ -203,7 +203,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(connection.Get(context), connObj);
                 }
                 catch (Exception ex)
                 {

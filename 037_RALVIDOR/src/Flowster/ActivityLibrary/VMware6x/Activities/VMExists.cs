@@ -80,7 +80,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // This starts as false, so anything short of a successful lookup with a name
                     // reports that the VM does not exist.
                     bool isValid = false;
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference VMmor = new ManagedObjectReference();
                     VMmor.Type = "VirtualMachine";
@@ -106,7 +106,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         base.TrackData("Output", Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(connection.Get(context), connObj);
                 }
                 catch (Exception ex)
                 {

@@ -113,7 +113,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         throw new Exception("The specified destination path could not be found.");
                     }
 
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference VMmor = new ManagedObjectReference();
                     VMmor.Type = "VirtualMachine";
@@ -243,7 +243,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(connection.Get(context), connObj);
                 }
                 catch (Exception ex)
                 {

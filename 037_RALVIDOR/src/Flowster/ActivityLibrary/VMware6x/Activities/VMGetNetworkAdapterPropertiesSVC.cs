@@ -26,8 +26,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
     public sealed class VMGetNetworkAdapterPropertiesSVC : RALVIDORActivityBase
     {
         /// <summary>
-        /// The value is handed to Utils.PersistanceConnectionCheck at the start of Execute. It goes
-        /// back to Utils.CloseConnection only when the run succeeds.
+        /// The value is handed to Classes.Utils.PersistanceConnectionCheck at the start of Execute. It goes
+        /// back to Classes.Utils.CloseConnection only when the run succeeds.
         /// </summary>
         [Category("Parameters")]
         /// <summary>

@@ -143,7 +143,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities {
                 Collection<Collection<string>> lSwitches = new Collection<Collection<string>>();
                 Collection<string> lPortGroupKeys = new Collection<string>();
 
-                VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                 ManagedObjectReference oParentResource;
                 ManagedObjectReference siRef = conn.sic.SearchIndex;

@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     //Moment of time when the process starts its execution  
                     DateTime startTime = DateTime.Now;
 
-                    VMwareSVC.Connect serviceConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect serviceConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference SearchIdx = serviceConnection.sic.SearchIndex;
 
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     double diffTime = ((endTime - startTime).Milliseconds / 1000.0) + ((endTime - startTime).Seconds);
 
                     TrackData("", "benchmark: " + diffTime.ToString() + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), serviceConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), serviceConnection);
                 }
                 catch (Exception ex)
                 {

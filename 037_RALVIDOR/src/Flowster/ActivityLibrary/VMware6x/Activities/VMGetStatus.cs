@@ -75,7 +75,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect serviceConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect serviceConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     VMware.Vim.ManagedObjectReference VMMoRef = new VMware.Vim.ManagedObjectReference();
                     VMMoRef.Type = "VirtualMachine";
@@ -129,7 +129,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), serviceConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), serviceConnection);
                 }
                 catch (Exception ex)
                 {

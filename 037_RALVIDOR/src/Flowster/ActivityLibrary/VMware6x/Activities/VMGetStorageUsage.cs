@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect serviceConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect serviceConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference VMMoRef = new ManagedObjectReference();
                     VMMoRef.Type = "VirtualMachine";
@@ -126,7 +126,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("Total Unshared Space", unsharedSpace, context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), serviceConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), serviceConnection);
                 }
                 catch (Exception ex)
                 {

@@ -62,7 +62,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     DateTime opStart = System.DateTime.Now;
 
                     //check the connection persistance
-                    RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.VMwareSVC.Connect vmwareConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes.VMwareSVC.Connect vmwareConnection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // The reference is built by hand with the type "VirtualMachine"; only its
                     // Value comes from the user's input, via the id extracted from that string.
@@ -93,7 +93,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     base.TrackData("", "benchmark: " + opDuration.ToString() + " seconds", context);
 
                     // Reached only when every step above succeeded.
-                    Utils.CloseConnection(connection.Get(context), vmwareConnection);
+                    Classes.Utils.CloseConnection(connection.Get(context), vmwareConnection);
 
                 }
                 catch (System.Exception ex)

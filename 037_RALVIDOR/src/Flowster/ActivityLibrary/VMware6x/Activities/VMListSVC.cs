@@ -154,7 +154,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     DateTime start = DateTime.Now;
-                    VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference mor = new ManagedObjectReference();
 
@@ -228,7 +228,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // The connection is released before logging. The logging below only reads the
                     // collection already stored in Output.
-                    Utils.CloseConnection(connection.Get(context), connect);
+                    Classes.Utils.CloseConnection(connection.Get(context), connect);
 
                     if (TrackOutputs == ((YesNoEditor.YesNo)0).ToString())
                     {

@@ -137,7 +137,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     DateTime start = DateTime.Now;
-                    VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference mor = new ManagedObjectReference();
 
@@ -235,7 +235,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // Released only after all logging and the benchmark, so the elapsed time does
                     // not include closing the connection.
-                    Utils.CloseConnection(connection.Get(context), connect);
+                    Classes.Utils.CloseConnection(connection.Get(context), connect);
                 }
                 catch (Exception ex)
                 {

@@ -25,7 +25,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
     {
         /// <summary>
         /// Typed as Object so the output of the connect activity can be bound here directly.
-        /// Execute turns it into a VMwareSVC.Connect through Utils.PersistanceConnectionCheck.
+        /// Execute turns it into a VMwareSVC.Connect through Classes.Utils.PersistanceConnectionCheck.
         /// </summary>
         [DefaultValue("")]
         [RequiredArgument]
@@ -70,7 +70,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime d0 = DateTime.Now;
 
-                    VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     
                     // The managed object reference is built by hand from the ID string. Only Type
                     // and Value are filled in.
@@ -121,7 +121,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // 0.5 = 2.5.
                     double s = ((r.Milliseconds / 1000.0) + r.Seconds);
                     base.TrackData("", "benchmark: " + s.ToString() + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), connect);
+                    Classes.Utils.CloseConnection(connection.Get(context), connect);
 
                 }
                 catch (Exception e)

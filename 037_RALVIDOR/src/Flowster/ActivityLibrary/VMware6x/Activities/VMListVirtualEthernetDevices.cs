@@ -26,7 +26,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
     {
         /// <summary>
         /// Object so the connect activity's output binds without a cast.
-        /// Utils.PersistanceConnectionCheck converts it at run time.
+        /// Classes.Utils.PersistanceConnectionCheck converts it at run time.
         /// </summary>
         [DefaultValue("")]
         [RequiredArgument]
@@ -72,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime d0 = DateTime.Now;
 
-                    VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // Only Type and Value are set on the reference. Value comes from passing the
                     // user's ID string through VMwareSVC.getVMidFromCustomString.
@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // Seconds 1 plus Milliseconds 750 / 1000.0, so s = 1.75.
                     double s = ((r.Milliseconds / 1000.0) + r.Seconds);
                     base.TrackData("", "benchmark: " + s.ToString() + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), connect);
+                    Classes.Utils.CloseConnection(connection.Get(context), connect);
 
                 }
                 catch (Exception e)

@@ -89,7 +89,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime startTime = DateTime.Now;
                     /// checkhing the persistance connection
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     /// retrieving VM & search index & search managed object
                     ManagedObjectReference rootRef = new ManagedObjectReference();
@@ -119,7 +119,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     double lApproxMs = lMs / 1000.0;
                     double deltaTime = lSec + lApproxMs;
 
-                    Utils.CloseConnection(this.connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), conn);
                 }
                 catch (Exception Ex)
                 {

@@ -34,7 +34,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             Wait = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
             // Priority is also a plain design-time string. Values the editor does not name fall
             // back to the default move priority.
-            Priority = VMwarePriorityEditor.PriorityType.DefaultPriority.ToString();
+            Priority = VMwarePriorityEditor.PriorityType.Default.ToString();
             // "Change host" is the default migration type, so a host ID is needed unless the type
             // is changed.
             MigrationType = (InArgument<string>)"Change host";
@@ -154,7 +154,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime startTime = DateTime.Now;
                     /// checkhing the persistance connection
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     /// retrieving VM & search index & search managed object
                     ManagedObjectReference rootRef = new ManagedObjectReference();
@@ -175,11 +175,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     VirtualMachineMovePriority priority;
                     // The editor's enum names are matched as text. Anything other than high or
                     // low, including null, maps to defaultPriority.
-                    if (prio == VMwarePriorityEditor.PriorityType.HighPriority.ToString())
+                    if (prio == VMwarePriorityEditor.PriorityType.High.ToString())
                     {
                         priority = VirtualMachineMovePriority.highPriority;
                     }
-                    else if (prio == VMwarePriorityEditor.PriorityType.LowPriority.ToString())
+                    else if (prio == VMwarePriorityEditor.PriorityType.Low.ToString())
                     {
                         priority = VirtualMachineMovePriority.lowPriority;
                     }
@@ -341,7 +341,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // covers the connection check and view lookups too.
                     TrackData("", "benchmark: " + deltaTime.ToString() + " seconds", context);
 
-                    Utils.CloseConnection(this.connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), conn);
                 }
                 catch (Exception Ex)
                 {

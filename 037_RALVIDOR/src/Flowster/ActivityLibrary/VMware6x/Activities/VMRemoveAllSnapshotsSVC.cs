@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     DateTime start = DateTime.Now;
 
-                    VMware6x.Classes.VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMware6x.Classes.VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference vmMoRef = new ManagedObjectReference();
                     vmMoRef.Type = "VirtualMachine";
@@ -135,7 +135,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     Double _LastExecutionTime = ((double)durationTS.Milliseconds / 1000);
                     String _LastExecutionTimeFormatted = durationTS.Seconds.ToString();
 
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(connection.Get(context), connObj);
 
                 }
 

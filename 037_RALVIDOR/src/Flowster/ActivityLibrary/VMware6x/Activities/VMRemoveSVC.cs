@@ -64,7 +64,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime startTime = DateTime.Now;
 
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     VMware.Vim.ManagedObjectReference vmview= new VMware.Vim.ManagedObjectReference();
                     // The reference pairs the managed object type with the server-side ID, so the
                     // ID must name a virtual machine.
@@ -94,7 +94,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     this.TrackData("", "benchmark: " + tickCount.ToString() + " seconds",  context);
 
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception ex)
                 {

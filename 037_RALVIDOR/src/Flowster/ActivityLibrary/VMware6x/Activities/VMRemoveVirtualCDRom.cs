@@ -76,7 +76,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     Boolean tmpStatus = false;
                     DateTime d0 = DateTime.Now;
 
-                    VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference currentVM = new ManagedObjectReference();
                     currentVM.Type = "VirtualMachine";
                     currentVM.Value = VMwareSVC.getVMidFromCustomString(VM.Get(context));
@@ -131,7 +131,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     DateTime d1 = DateTime.Now;
                     TimeSpan r = (d1 - d0);
                     double s = ((r.Milliseconds / 1000.0) + r.Seconds);
-                    Utils.CloseConnection(connection.Get(context), connect);
+                    Classes.Utils.CloseConnection(connection.Get(context), connect);
 
                 }
                 catch (Exception e)

@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime startTime = DateTime.Now;
 
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     VMware.Vim.ManagedObjectReference vmview = new VMware.Vim.ManagedObjectReference();
                     // The type tells the server which kind of managed object the ID refers to.
                     vmview.Type = "VirtualMachine";
@@ -138,7 +138,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     double tickCount = (endTime - startTime).Milliseconds / 1000.0 + (endTime - startTime).Seconds;
 
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception ex)
                 {

@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime startTime = DateTime.Now;
 
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     VMware.Vim.ManagedObjectReference vmview= new VMware.Vim.ManagedObjectReference();
                     vmview.Type = "VirtualMachine";
@@ -125,7 +125,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     double tickCount = (endTime - startTime).Milliseconds / 1000.0 + (endTime - startTime).Seconds;
 
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception ex)
                 {

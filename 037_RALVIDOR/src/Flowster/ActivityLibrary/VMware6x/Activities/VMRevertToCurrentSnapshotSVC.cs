@@ -152,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     // The connection is resolved before the VM is checked, so a connection error
                     // is reported ahead of a missing VM.
-                    VMwareSVC.Connect c = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect c = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     // Only null and "" are rejected. A whitespace-only value reaches
                     // getVMidFromCustomString.
                     if (VM.Get(context) == null || VM.Get(context) == string.Empty)
@@ -211,7 +211,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // This is reached only when nothing above threw. It gets both the raw
                     // connection argument and the resolved Connect.
-                    Utils.CloseConnection(connection.Get(context), c);
+                    Classes.Utils.CloseConnection(connection.Get(context), c);
                 }
                 catch (Exception ex)
                 {

@@ -172,7 +172,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     {
                         throw new Exception("The specified Datacenter is invalid.");
                     }
-                    VMwareSVC.Connect c = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect c = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     if (string.IsNullOrEmpty(VM.Get(context)))
                     {
                         throw new Exception("The specified Virtual Machine is invalid."); ;
@@ -235,7 +235,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // This is reached only when nothing above threw. It gets both the raw
                     // connection argument and the resolved Connect.
-                    Utils.CloseConnection(connection.Get(context), c);
+                    Classes.Utils.CloseConnection(connection.Get(context), c);
                 }
                 catch (Exception ex)
                 {

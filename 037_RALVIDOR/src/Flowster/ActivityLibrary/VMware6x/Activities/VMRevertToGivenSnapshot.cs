@@ -140,7 +140,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect c = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect c = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     //Validate snapshotID 
                     ManagedObjectReference mor = new ManagedObjectReference();
                     mor.Type = "VirtualMachineSnapshot";
@@ -206,7 +206,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // This is reached only when nothing above threw. It gets both the raw
                     // connection argument and the resolved Connect.
-                    Utils.CloseConnection(connection.Get(context), c);
+                    Classes.Utils.CloseConnection(connection.Get(context), c);
                 }
                 catch (Exception ex)
                 {

@@ -91,7 +91,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities {
                 {       
                 DateTime start = DateTime.Now;
                 VMwareSVC.Connect connection = null;
-                connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                 ManagedObjectReference virtualMachineMor = new ManagedObjectReference { Type = "VirtualMachine", Value = VMwareSVC.getVMidFromCustomString(this.VM.Get(context)) };
                     // A null or empty VM ID is rejected before the view is fetched.
@@ -112,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities {
                 int seconds = Convert.ToInt32(stop.Subtract(start).Seconds);
 
 
-                Utils.CloseConnection(this.connection.Get(context), connection);
+                Classes.Utils.CloseConnection(this.connection.Get(context), connection);
 
                 }
                 catch (Exception err)

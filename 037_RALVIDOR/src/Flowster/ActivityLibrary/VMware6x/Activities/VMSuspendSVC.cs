@@ -63,7 +63,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
         {
             // Enabled is compared with the text of the YES member, so any other value skips the
             // activity and tracks nothing.
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -123,7 +123,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // A new Exception carries only the combined text, so the original exception
                     // type and stack are not passed on.
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                         throw new Exception(err);
                 }
             }

@@ -94,7 +94,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -138,7 +138,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // stopped.
                     this.TrackData("", err, context);
 
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                         throw new Exception(err);
                 }
             }

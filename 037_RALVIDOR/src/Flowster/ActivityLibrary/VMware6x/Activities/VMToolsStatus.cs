@@ -66,7 +66,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -108,7 +108,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                     // Tracking reads the values back from the context, so it sees exactly what was
                     // just set.
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         this.TrackData("Output", Output.Get(context).ToString(), context);
                         this.TrackData("Output Running Status", OutputRunningStatus.Get(context).ToString(), context);
@@ -128,7 +128,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // workflow continue.
                     this.TrackData("", err, context);
 
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                         throw new Exception(err);
                 }
             }

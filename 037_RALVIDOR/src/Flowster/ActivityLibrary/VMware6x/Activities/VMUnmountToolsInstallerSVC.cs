@@ -58,7 +58,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -97,7 +97,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     this.TrackData("", err, context);
 
                     // The rethrow carries only the combined text, not the original exception.
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                         throw new Exception(err);
                 }
             }

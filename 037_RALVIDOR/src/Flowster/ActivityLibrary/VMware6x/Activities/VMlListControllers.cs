@@ -33,7 +33,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
         /// <summary>
         /// Accepts the connect activity's output as a plain Object.
-        /// Utils.PersistanceConnectionCheck turns it into a VMwareSVC.Connect.
+        /// Classes.Utils.PersistanceConnectionCheck turns it into a VMwareSVC.Connect.
         /// </summary>
         [DefaultValue("")]
         [RequiredArgument]
@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     DateTime d0 = DateTime.Now;
 
-                    VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connect = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // Reference assembled by hand. Its Value is the ID extracted from the VM
                     // argument by VMwareSVC.getVMidFromCustomString.
@@ -142,7 +142,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // Milliseconds 200, so s = 3 + 0.2 = 3.2.
                     double s = ((r.Milliseconds / 1000.0) + r.Seconds);
                     base.TrackData("", "benchmark: " + s.ToString() + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), connect);
+                    Classes.Utils.CloseConnection(connection.Get(context), connect);
                 }
                 catch (Exception e)
                 {

@@ -30,7 +30,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
         {
             // Defaults are stored as enum names because Execute compares and parses these
             // properties as strings.
-            this.IPType = IPPickerEditor.IpTypes.DHCP.ToString();
+            this.IPType = IPPickerEditor.IpTypes.UseDhcp.ToString();
             this.ChangeSIDprop = true.ToString(); 
             this.HWClockType = HWClockPickerEditor.HWTimeTypes.UTC.ToString();
         }
@@ -183,7 +183,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
 
                     // This is an exact, case-sensitive string match. Any IPType other than "DHCP"
                     // takes the static branch.
-                    if (IPType == IPPickerEditor.IpTypes.DHCP.ToString())
+                    if (IPType == IPPickerEditor.IpTypes.UseDhcp.ToString())
                     {
                         if (this.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
@@ -267,7 +267,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
                     {
                         base.TrackData("CustomSpecification:", "Completed", context);
                     }
-                    Utils.CloseConnection(connection.Get(context), myConnect);
+                    Classes.Utils.CloseConnection(connection.Get(context), myConnect);
                 }
                 catch (Exception ex)
                 {

@@ -89,7 +89,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
                     DateTime checkTime = DateTime.Now;
                     DateTime repeatTime = checkTime.AddMinutes(minutes);
 
-                    Classes.VMwareSVC.Connect c = Utils.PersistanceConnectionCheck(Connection.Get(context));
+                    Classes.VMwareSVC.Connect c = Classes.Utils.PersistanceConnectionCheck(Connection.Get(context));
 
                     VMware.Vim.VirtualMachine vm = Classes.VMWareRepo.getVirtualMachineFromName(c, VMName.Get(context));
                     if (vm == null)
@@ -120,7 +120,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
                         System.Threading.Thread.Sleep(1000);
                     }
 
-                    Utils.CloseConnection(Connection.Get(context), c);
+                    Classes.Utils.CloseConnection(Connection.Get(context), c);
                     TrackOptionalData("Status: ", Status.Get(context).ToString(), context);
                 }
                 catch (Exception e)

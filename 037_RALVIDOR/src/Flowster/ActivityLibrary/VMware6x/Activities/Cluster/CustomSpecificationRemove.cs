@@ -62,7 +62,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
 
             try
             {
-                VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                VMwareSVC.Connect connection = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                 var CustomSpec = connection.client.GetView(connection.client.ServiceContent.CustomizationSpecManager, null);
                (( VMware.Vim.CustomizationSpecManager)CustomSpec).DeleteCustomizationSpec(this.CustomizationName.Get(context));            
                 if (this.TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
@@ -73,7 +73,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
                 }
 
                 // The raw argument and the checked connection are both passed when closing.
-                Utils.CloseConnection(this.connection.Get(context), connection);
+                Classes.Utils.CloseConnection(this.connection.Get(context), connection);
             }
 
             catch (Exception ex)

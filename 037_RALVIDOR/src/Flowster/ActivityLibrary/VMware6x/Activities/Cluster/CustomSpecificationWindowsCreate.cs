@@ -29,7 +29,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
 
         public CustomSpecificationWindowsCreate()
         {
-            IPType = IpTypes.DHCP.ToString();
+            IPType = IpTypes.UseDhcp.ToString();
             ChangeSIDprop = true.ToString();
         }
 
@@ -216,7 +216,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
                     }
                     
 
-                    Classes.VMwareSVC.Connect c = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Classes.VMwareSVC.Connect c = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     CustomizationSpecManager customSpecManager = (CustomizationSpecManager)c.client.GetView(c.client.ServiceContent.CustomizationSpecManager, null);
                     CustomizationSpec specification = new CustomizationSpec();
                     CustomizationSpecInfo info = new CustomizationSpecInfo()
@@ -240,7 +240,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
                         DnsServerList = DNSServer.Get(context).Split(',')
                     };
 
-                    if (IPType == IpTypes.DHCP.ToString())
+                    if (IPType == IpTypes.UseDhcp.ToString())
                     {
                         if (TrackOutputs == YesNo.Yes.ToString()) TrackData("CustomSpecification:", "Using DHCP", context); 
 
@@ -330,7 +330,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities.Cluster
                     customSpecManager.CreateCustomizationSpec(item);
                     if (TrackOutputs == YesNo.Yes.ToString()) TrackData("CustomSpecification:", "Completed", context);
 
-                    Utils.CloseConnection(connection.Get(context), c);
+                    Classes.Utils.CloseConnection(connection.Get(context), c);
                 }
                 catch (Exception e)
                 {
