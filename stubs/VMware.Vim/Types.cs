@@ -5,7 +5,7 @@ using System;
 
 namespace VMware.Vim
 {
-    public class VirtualMachine : EntityViewBase
+    public class VirtualMachine : ManagedEntity
     {
         public ManagedObjectReference PowerOnVM_Task(ManagedObjectReference host) => throw Unreachable();
         public void PowerOnVM(ManagedObjectReference host) => throw Unreachable();
@@ -65,7 +65,7 @@ namespace VMware.Vim
         public VirtualMachineCapability Capability { get; set; }
     }
 
-    public class HostSystem : EntityViewBase
+    public class HostSystem : ManagedEntity
     {
         public ManagedObjectReference DisconnectHost_Task() => throw Unreachable();
         public void DisconnectHost() => throw Unreachable();
@@ -88,7 +88,7 @@ namespace VMware.Vim
         public ManagedObjectReference[] Network { get; set; }
     }
 
-    public class Folder : EntityViewBase
+    public class Folder : ManagedEntity
     {
         public ManagedObjectReference CreateClusterEx(string name, ClusterConfigSpecEx spec) => throw Unreachable();
         public ManagedObjectReference CreateVM_Task(VirtualMachineConfigSpec config, ManagedObjectReference pool, ManagedObjectReference host) => throw Unreachable();
@@ -99,7 +99,7 @@ namespace VMware.Vim
         public string[] ChildType { get; set; }
     }
 
-    public class Datacenter : EntityViewBase
+    public class Datacenter : ManagedEntity
     {
         public ManagedObjectReference VmFolder { get; set; }
         public ManagedObjectReference HostFolder { get; set; }
@@ -109,7 +109,7 @@ namespace VMware.Vim
         public ManagedObjectReference[] Network { get; set; }
     }
 
-    public class Datastore : EntityViewBase
+    public class Datastore : ManagedEntity
     {
         public DatastoreSummary Summary { get; set; }
         public DatastoreInfo Info { get; set; }
@@ -123,7 +123,7 @@ namespace VMware.Vim
         public StoragePodSummary Summary { get; set; }
     }
 
-    public class ComputeResource : EntityViewBase
+    public class ComputeResource : ManagedEntity
     {
         public ManagedObjectReference ResourcePool { get; set; }
         public ManagedObjectReference EnvironmentBrowser { get; set; }
@@ -139,7 +139,7 @@ namespace VMware.Vim
         public ClusterConfigInfo Configuration { get; set; }
     }
 
-    public class ResourcePool : EntityViewBase
+    public class ResourcePool : ManagedEntity
     {
         public ManagedObjectReference[] resourcePool { get; set; }
         public void UpdateConfig(string name, ResourceConfigSpec config) => throw Unreachable();
@@ -157,7 +157,7 @@ namespace VMware.Vim
         public VAppConfigInfo VAppConfig { get; set; }
     }
 
-    public class Network : EntityViewBase
+    public class Network : ManagedEntity
     {
         public NetworkSummary Summary { get; set; }
         public ManagedObjectReference[] Host { get; set; }
@@ -959,6 +959,7 @@ namespace VMware.Vim
 
     public class HostVirtualNic : DynamicData
     {
+        public string Port { get; set; }
         public HostVirtualNicSpec Spec { get; set; }
         public string Device { get; set; }
         public string Key { get; set; }
@@ -1065,11 +1066,20 @@ namespace VMware.Vim
 
     public class ClusterDasConfigInfo : DynamicData
     {
+        public bool? AdmissionControlEnabled { get; set; }
+        public ClusterDasAdmissionControlPolicy AdmissionControlPolicy { get; set; }
+        public int? FailoverLevel { get; set; }
+        public string HBDatastoreCandidatePolicy { get; set; }
+        public string HostMonitoring { get; set; }
+        public string VmComponentProtecting { get; set; }
+        public string VmMonitoring { get; set; }
+        public ClusterDasVmSettings DefaultVmSettings { get; set; }
         public bool? Enabled { get; set; }
     }
 
     public class ClusterDrsConfigInfo : DynamicData
     {
+        public bool? EnableVmBehaviorOverrides { get; set; }
         public bool? Enabled { get; set; }
         public DrsBehavior? DefaultVmBehavior { get; set; }
         public int? VmotionRate { get; set; }
@@ -1409,6 +1419,7 @@ namespace VMware.Vim
 
     public class ManagedEntity : EntityViewBase
     {
+        public void Reload() => throw Unreachable();
     }
 
     public class ServiceInstance : ViewBase
@@ -1569,6 +1580,7 @@ namespace VMware.Vim
 
     public class VirtualMachineFlagInfo : DynamicData
     {
+        public bool? DiskUuidEnabled { get; set; }
         public bool? DisableAcceleration { get; set; }
         public bool? EnableLogging { get; set; }
         public bool? UseToe { get; set; }
@@ -1597,11 +1609,13 @@ namespace VMware.Vim
 
     public class VAppConfigSpec : DynamicData
     {
+        public bool? InstallBootRequired { get; set; }
         public string Annotation { get; set; }
     }
 
     public class VAppCloneSpec : DynamicData
     {
+        public ManagedObjectReference VmFolder { get; set; }
         public ManagedObjectReference Location { get; set; }
         public ManagedObjectReference Host { get; set; }
         public ManagedObjectReference ResourcePool { get; set; }
@@ -1701,6 +1715,7 @@ namespace VMware.Vim
 
     public class ClusterComputeResourceSummary : ComputeResourceSummary
     {
+        public string CurrentEVCModeKey { get; set; }
         public int CurrentFailoverLevel { get; set; }
         public int NumVmotions { get; set; }
         public int? CurrentBalance { get; set; }
@@ -1844,7 +1859,7 @@ namespace VMware.Vim
     public class CustomizationIPSettings : DynamicData
     {
         public CustomizationIpGenerator Ip { get; set; }
-        public string[] SubnetMask { get; set; }
+        public string SubnetMask { get; set; }
         public string[] Gateway { get; set; }
         public string[] DnsServerList { get; set; }
         public string DnsDomain { get; set; }

@@ -36,7 +36,7 @@ namespace VMware.Vim
         UserSession Login(string username, string password);
         void Logout();
         ViewBase GetView(ManagedObjectReference moRef, string[] properties);
-        IList<EntityViewBase> FindEntityViews(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties);
+        List<EntityViewBase> FindEntityViews(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties);
         EntityViewBase FindEntityView(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties);
         void DownloadFile(string url, string fileName);
         void UploadFile(string url, string method, string fileName);
@@ -54,7 +54,7 @@ namespace VMware.Vim
 
         public ViewBase GetView(ManagedObjectReference moRef, string[] properties) => throw Unreachable();
 
-        public IList<EntityViewBase> FindEntityViews(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties) => throw Unreachable();
+        public List<EntityViewBase> FindEntityViews(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties) => throw Unreachable();
 
         public EntityViewBase FindEntityView(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties) => throw Unreachable();
 

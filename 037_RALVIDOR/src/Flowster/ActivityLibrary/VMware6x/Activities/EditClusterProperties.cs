@@ -129,15 +129,15 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     ccs.DrsConfig.EnableVmBehaviorOverrides = true;
                     // If DRSManual matches none of the three levels, DefaultVmBehavior is left
                     // unset in the spec.
-                    if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.NON_AUTOMATED.ToString())
+                    if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.Manual.ToString())
                     {
                         ccs.DrsConfig.DefaultVmBehavior = DrsBehavior.manual;
                     }
-                    else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.FULLY_AUTOMATED.ToString())
+                    else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.FullyAutomated.ToString())
                     {
                         ccs.DrsConfig.DefaultVmBehavior = DrsBehavior.fullyAutomated;
                     }
-                    else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.PARTIALLY_AUTOMATED.ToString())
+                    else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.PartiallyAutomated.ToString())
                     {
                         ccs.DrsConfig.DefaultVmBehavior = DrsBehavior.partiallyAutomated;
                     }

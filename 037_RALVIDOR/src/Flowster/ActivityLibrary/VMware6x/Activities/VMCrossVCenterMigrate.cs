@@ -601,7 +601,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // Download the file
                     client.DownloadFile(ldu.Url, filePath);
                     // Create OVF file entry
-                    var fileInfo = new FileInfo(filePath);
+                    var fileInfo = new System.IO.FileInfo(filePath);
                     VMware.Vim.OvfFile ovfFile = new VMware.Vim.OvfFile();
                     ovfFile.Path = deviceFile;
                     // The device key links this file to the descriptor. The import side matches

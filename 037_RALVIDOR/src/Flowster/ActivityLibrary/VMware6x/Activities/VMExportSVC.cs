@@ -175,7 +175,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 
                                     CheckForError(connObj, httpNfcLease);
 
-                                    actDownloaded = (new FileInfo(diskLocalPath)).Length;
+                                    actDownloaded = (new System.IO.FileInfo(diskLocalPath)).Length;
 
                                     try
                                     {
@@ -194,7 +194,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                                 t.Join();
                                 if (File.Exists(diskLocalPath))
                                 {
-                                    actDownloaded = (new FileInfo(diskLocalPath)).Length;
+                                    actDownloaded = (new System.IO.FileInfo(diskLocalPath)).Length;
                                 }
 
                                 OvfFile file = new OvfFile();

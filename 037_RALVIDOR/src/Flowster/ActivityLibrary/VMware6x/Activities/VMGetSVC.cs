@@ -112,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     Classes.VMwareSVC.Connect Connection = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference finalReference = new ManagedObjectReference();
 
-                    SearchIndex searchindex = Connection.sic.SearchIndex;
+                    ManagedObjectReference searchindex = Connection.sic.SearchIndex;
                     // A non-empty LocationID takes precedence, and Location is then never read.
                     // The reference Type is taken from LocationType as given, without any check.
                     if (LocationID.Get(context) != null && LocationID.Get(context) != string.Empty)

@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     ManagedObjectReference finalReference = new ManagedObjectReference();
 
 
-                    SearchIndex searchindex = Connection.sic.SearchIndex;
+                    ManagedObjectReference searchindex = Connection.sic.SearchIndex;
                     // A non-empty LocationID takes precedence over the IP. Its Type is always
                     // HostSystem, so the ID must be a host ID.
                     if (LocationID.Get(context) != null && LocationID.Get(context) != string.Empty)
