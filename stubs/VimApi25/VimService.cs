@@ -18,6 +18,10 @@ namespace VimApi25
         public ManagedObjectReference propertyCollector { get; set; }
         public ManagedObjectReference searchIndex { get; set; }
         public ManagedObjectReference sessionManager { get; set; }
+        public ManagedObjectReference customFieldsManager { get; set; }
+        public ManagedObjectReference customizationSpecManager { get; set; }
+        public ManagedObjectReference ovfManager { get; set; }
+        public AboutInfo about { get; set; }
     }
 
     public class UserSession
@@ -70,6 +74,8 @@ namespace VimApi25
         public ManagedObjectReference task { get; set; }
         public string name { get; set; }
         public object result { get; set; }
+        public TaskInfoState state { get; set; }
+        public LocalizedMethodFault error { get; set; }
     }
 
     public class CustomFieldDef
@@ -88,7 +94,7 @@ namespace VimApi25
         public string value { get; set; }
     }
 
-    public class VimService : IDisposable
+    public partial class VimService : IDisposable
     {
         public string Url { get; set; }
         public string UserAgent { get; set; }

@@ -1,5 +1,6 @@
 namespace RALVIDOR.Flowster.VMware.Activities
 {
+using RALVIDOR.Helpers.Cryptography;
     using System;
     using System.Activities;
     using System.Activities.Statements;
@@ -124,11 +125,11 @@ namespace RALVIDOR.Flowster.VMware.Activities
 
                   if (string.IsNullOrWhiteSpace(this.PasswordBinding.Get(context)) && !string.IsNullOrWhiteSpace(this.Password))
                   {
-                      decryptedPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                      decryptedPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                   }
                   else if (!string.IsNullOrWhiteSpace(this.PasswordBinding.Get(context)))
                   {
-                      decryptedPassword = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                      decryptedPassword = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                   }
 
 

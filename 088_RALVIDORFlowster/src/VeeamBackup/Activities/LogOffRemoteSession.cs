@@ -1,5 +1,6 @@
 namespace RALVIDOR.Flowster.VeeamBackup.Activities
 {
+using RALVIDOR.Helpers.Cryptography;
     using System;
     using System.Activities;
     using System.Activities.Statements;
@@ -128,11 +129,11 @@ namespace RALVIDOR.Flowster.VeeamBackup.Activities
 
                   if (string.IsNullOrWhiteSpace(this.PasswordBinding.Get(context)) && !string.IsNullOrWhiteSpace(this.Password))
                   {
-                      decryptedPassword = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                      decryptedPassword = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
                   }
                   else if (!string.IsNullOrWhiteSpace(this.PasswordBinding.Get(context)))
                   {
-                      decryptedPassword = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                      decryptedPassword = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                   }
 
 

@@ -122,7 +122,7 @@ public sealed class AddScsiSendTargetServer : RALVIDORActivityBase
     {
       try
       {
-        VMwareSVC.Connect s = Utils.PersistanceConnectionCheck(connection.Get(context));
+        VMwareSVC.Connect s = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
         ManagedObjectReference root = new ManagedObjectReference();
         ManagedObjectReference h = new ManagedObjectReference();
         root = s.sic.searchIndex;
@@ -183,7 +183,7 @@ public sealed class AddScsiSendTargetServer : RALVIDORActivityBase
         {
           base.TrackData("", "The set operation succeeded", context);
         }
-        Utils.CloseConnection(connection.Get(context), s);
+        RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), s);
       }
       catch (Exception ex)
       { 

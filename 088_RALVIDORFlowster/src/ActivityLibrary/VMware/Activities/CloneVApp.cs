@@ -112,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         throw new Exception("Please specify an existing VirtualApp to be cloned.");
                     }
 
-                    VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference rootFolder = new ManagedObjectReference();
                     ManagedObjectReference _searcher = connection.sic.searchIndex;
@@ -180,7 +180,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     double benchmark = (end_time - start_time).Milliseconds / 1000.0 + (double)(end_time - start_time).Seconds;
 
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

@@ -1,4 +1,5 @@
 #region
+using System.Activities.Presentation.PropertyEditing;
 
 using System;
 using System.Activities;
@@ -96,7 +97,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     var name = vmName.Get(context);
 
-                    VMwareSVC.Connect svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect svc = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     var vmRef = new ManagedObjectReference
                     {
@@ -220,7 +221,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                             Output.Get(context) ?? string.Empty, context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception e)
                 {

@@ -101,7 +101,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     DateTime StartExecutionTime = DateTime.Now;
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     VimApi25.ManagedObjectReference mor_search_index = new VimApi25.ManagedObjectReference();
                     mor_search_index = conn.sic.searchIndex;
 
@@ -141,11 +141,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                         // An unrecognised or empty DRSManual falls back to fully automated. Edit
                         // Cluster Properties instead keeps the current level in that case.
-                        if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.manual.ToString())
+                        if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.Manual.ToString())
                             clusterSpec.drsConfig.defaultVmBehavior = VimApi25.DrsBehavior.manual;
-                        else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.fullyAutomated.ToString())
+                        else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.FullyAutomated.ToString())
                             clusterSpec.drsConfig.defaultVmBehavior = VimApi25.DrsBehavior.fullyAutomated;
-                        else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.partiallyAutomated.ToString())
+                        else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.PartiallyAutomated.ToString())
                             clusterSpec.drsConfig.defaultVmBehavior = VimApi25.DrsBehavior.partiallyAutomated;
                         else
                             clusterSpec.drsConfig.defaultVmBehavior = VimApi25.DrsBehavior.fullyAutomated;
@@ -209,7 +209,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     double BenchmarkTime = ((((StopExecutionTime - StartExecutionTime).Milliseconds / 1000.0) + ((StopExecutionTime - StartExecutionTime).Seconds)));
                     TrackData("", "benchmark: " + BenchmarkTime + " seconds", context);
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception Exc)
                 {

@@ -96,7 +96,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect cnh = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect cnh = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                     ManagedObjectReference searchIndex = new ManagedObjectReference();
                     ManagedObjectReference MOR = new ManagedObjectReference();
                     searchIndex = cnh.sic.searchIndex;
@@ -177,7 +177,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // Reached only when nothing above threw. The catch block does not close the
                     // connection.
-                    Utils.CloseConnection(this.connection.Get(context), cnh);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), cnh);
                 }
                 catch (Exception ex)
                 {

@@ -6,8 +6,6 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
     using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
     using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.Common;
-    using RALVIDOR.Flowster.Common.ActivityLibrary.Modifiers;
     using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
     using System;
     using System.Activities;
@@ -38,8 +36,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
         {
             this.expandableReservationCPU = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
             this.expandableReservationMemory = TrueFalseWithoutTextBoxEditor.TrueFalse.True.ToString();
-            this.cpuSharesLevel = VMSharesLevelEditor.SharesLevel.Normal.ToString();
-            this.memorySharesLevel = VMSharesLevelEditor.SharesLevel.Normal.ToString();
+            this.cpuSharesLevel = VMSharesLevelEditor.SharesLevel.normal.ToString();
+            this.memorySharesLevel = VMSharesLevelEditor.SharesLevel.normal.ToString();
             this.memoryLimit = new InArgument<long>() { Expression = 0 };
             this.memoryReservation = new InArgument<long>() { Expression = 0 };
             this.cpuLimit = new InArgument<long>() { Expression = 0 };
@@ -372,7 +370,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                         // Custom, High and Low map to their SharesLevel values; everything else
                         // becomes normal.
-                        SharesInfoCPU.level = cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Custom.ToString()) ? VimApi25.SharesLevel.custom : cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.High.ToString()) ? VimApi25.SharesLevel.high : cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Low.ToString()) ? VimApi25.SharesLevel.low : VimApi25.SharesLevel.normal;
+                        SharesInfoCPU.level = cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.custom.ToString()) ? VimApi25.SharesLevel.custom : cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? VimApi25.SharesLevel.high : cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? VimApi25.SharesLevel.low : VimApi25.SharesLevel.normal;
                         // The share count is attached with any level, not only custom.
                         if (cpuShares != null)
                         {
@@ -394,7 +392,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     {
                         VimApi25.SharesInfo SharesInfoMem = new VimApi25.SharesInfo();
                         // Same mapping and fallback to normal as for CPU.
-                        SharesInfoMem.level = memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Custom.ToString()) ? VimApi25.SharesLevel.custom : memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.High.ToString()) ? VimApi25.SharesLevel.high : memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Low.ToString()) ? VimApi25.SharesLevel.low : VimApi25.SharesLevel.normal;
+                        SharesInfoMem.level = memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.custom.ToString()) ? VimApi25.SharesLevel.custom : memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? VimApi25.SharesLevel.high : memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? VimApi25.SharesLevel.low : VimApi25.SharesLevel.normal;
                         if (memoryShares != null)
                         {
                             SharesInfoMem.shares = memoryShares.Get(context);

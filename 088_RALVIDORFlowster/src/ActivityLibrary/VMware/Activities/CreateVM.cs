@@ -234,16 +234,16 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
 
             // When the activity is disabled, nothing runs and Output is never set.
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
-                    VMwareSVC.Connect vmwareconn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect vmwareconn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     VimApi25.ManagedObjectReference rootFolderMor = new VimApi25.ManagedObjectReference();
                     rootFolderMor = vmwareconn.sic.searchIndex;
                     string datacentername = datacenter.Get(context);
                     VimApi25.ManagedObjectReference datacenterMor = vmwareconn.service.FindByInventoryPath(rootFolderMor, datacentername);
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("datacenter found", datacenterMor.Value, context);
                     }
@@ -260,7 +260,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     VimApi25.ManagedObjectReference hostFolder = (VimApi25.ManagedObjectReference)VMwareSVC.getObjectProperty(vmwareconn, datacenterMor, "hostFolder");
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("hostFolder found", hostFolder.Value, context);
                     }
@@ -278,7 +278,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     else if (Location.Get(context) != null && Location.Get(context) != string.Empty)
                     {
                         vmFolder = vmwareconn.service.FindByInventoryPath(rootFolderMor, Location.Get(context));
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("vmFolder found", vmFolder.Value, context);
                         }
@@ -295,7 +295,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     {
                         throw new Exception("Host " + Host.Get(context) + " not found");
                     }
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("host found", hostMor.Value, context);
                     }
@@ -324,7 +324,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                                 if (netSummary.accessible == true)
                                 {
                                     networkName = netSummary.name;
-                                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                     {
                                         TrackData("network found", networkName, context);
                                     }
@@ -376,7 +376,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         {
                             throw new Exception("No Datastore found on host");
                         }
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("datastore found", datastorename, context);
                         }
@@ -447,7 +447,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         cdRom.unitNumberSpecified = true;
                         cdRom.unitNumber = 0;
                         vmDevSpec.device = cdRom;
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("IDEController found", ideController.key.ToString(), context);
                         }
@@ -579,7 +579,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         }
                         else
                         {
-                            if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                            if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                             {
                                 TrackData("vm created", "", context);
                             }
@@ -604,7 +604,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         {
                             // Both config.name and config.template are requested, but only the
                             // name at index 0 is compared.
-                            String[] name = VMwareSVC.getProperties(vmwareconn, vmArr[v], new string[] { "config.name", "config.template" });
+                            object[] name = VMwareSVC.getProperties(vmwareconn, vmArr[v], new string[] { "config.name", "config.template" });
                             if (name[0].ToString().ToLower() == vmName.Get(context).ToLower())
                             {
                                 Output.Set(context, vmArr[v].Value);
@@ -615,11 +615,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
 
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Output", Output.Get(context), context);
                     }
-                    Utils.CloseConnection(connection.Get(context), vmwareconn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), vmwareconn);
                 }
                 catch (Exception e)
                 {
@@ -634,7 +634,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
                     TrackData("", errorMessage, context);
 
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw (new Exception(errorMessage));
                     }

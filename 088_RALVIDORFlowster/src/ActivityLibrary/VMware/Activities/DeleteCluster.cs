@@ -98,7 +98,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     DateTime dtStart = DateTime.Now;
 
-                    VMwareSVC.Connect newClient = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect newClient = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     var rootRef = new ManagedObjectReference();
                     rootRef = newClient.sic.searchIndex;
                     ManagedObjectReference clusRef = null;
@@ -180,7 +180,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     TrackData(@"", @"benchmark: " + executionTime + @" seconds", context);
 
                     //close connection if is not persistant
-                    Utils.CloseConnection(connection.Get(context), newClient);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), newClient);
                 }
                 catch (Exception e)
                 {

@@ -258,9 +258,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 bool addedNewNetworkAdapter = false;
                 
                 // connObj is the checked connection used for all calls. The raw input object is
-                // kept separately because Utils.CloseConnection needs both when the thread
+                // kept separately because RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection needs both when the thread
                 // finishes.
-                VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                VMwareSVC.Connect connObj = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 object connectionObj = connection.Get(context);
                 ManagedObjectReference searchIndex = new ManagedObjectReference();
                 searchIndex = connObj.sic.searchIndex;
@@ -674,7 +674,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 // The connection is closed on every path once the clone call has been made or has
                 // failed. This includes the no-wait path, after the asynchronous call was issued.
-                Utils.CloseConnection(inputConnection, connObj);
+                RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(inputConnection, connObj);
             }
         }
 

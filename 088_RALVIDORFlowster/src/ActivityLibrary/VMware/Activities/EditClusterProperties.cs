@@ -121,7 +121,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     DateTime StartExecutionTime = DateTime.Now;
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     // ClusterID must be the cluster's managed object id, not its display name. The
                     // Output of Create Cluster or element [0] of a Get Clusters detail entry both
                     // fit.
@@ -146,11 +146,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     clusterSpec.drsConfig.defaultVmBehavior = clusterEx.drsConfig.defaultVmBehavior;
                     // A DRSManual that is not one of the three level names keeps the automation
                     // level copied from the current configuration.
-                    if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.manual.ToString())
+                    if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.Manual.ToString())
                         clusterSpec.drsConfig.defaultVmBehavior = VimApi25.DrsBehavior.manual;
-                    else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.fullyAutomated.ToString())
+                    else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.FullyAutomated.ToString())
                         clusterSpec.drsConfig.defaultVmBehavior = VimApi25.DrsBehavior.fullyAutomated;
-                    else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.partiallyAutomated.ToString())
+                    else if (DRSManual == DRSAutomationLevel.DRSAutomationLevelEnum.PartiallyAutomated.ToString())
                         clusterSpec.drsConfig.defaultVmBehavior = VimApi25.DrsBehavior.partiallyAutomated;
 
                     clusterSpec.dasConfig = new VimApi25.ClusterDasConfigInfo();
@@ -186,7 +186,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime StopExecutionTime = DateTime.Now;
                     double BenchmarkTime = ((((StopExecutionTime - StartExecutionTime).Milliseconds / 1000.0) + ((StopExecutionTime - StartExecutionTime).Seconds)));
                     TrackData("", "benchmark: " + BenchmarkTime + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception Exc)
                 {

@@ -208,7 +208,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     //  Extract Parameter Values
                     //**********************************************************/
 
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 
                     // A missing pool ID stops the step here, before the first server call.
@@ -297,9 +297,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                         // Matching is exact and case-sensitive against the editor's enum names.
                         // Unmatched text falls through to normal.
-                        cpuShare.level = cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Custom.ToString()) ? SharesLevel.custom :
-                                cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.High.ToString()) ? SharesLevel.high :
-                                    cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Low.ToString()) ? SharesLevel.low : SharesLevel.normal;
+                        cpuShare.level = cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.custom.ToString()) ? SharesLevel.custom :
+                                cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? SharesLevel.high :
+                                    cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? SharesLevel.low : SharesLevel.normal;
 
 
                         // If the shares argument is unbound, the numeric shares keep their default
@@ -331,9 +331,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     {
                         SharesInfo memShare = new SharesInfo();
 
-                        memShare.level = memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Custom.ToString()) ? SharesLevel.custom :
-                                memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.High.ToString()) ? SharesLevel.high :
-                                    memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.Low.ToString()) ? SharesLevel.low : SharesLevel.normal;
+                        memShare.level = memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.custom.ToString()) ? SharesLevel.custom :
+                                memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? SharesLevel.high :
+                                    memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? SharesLevel.low : SharesLevel.normal;
 
                         if (memoryShares.Expression != null)
                         {
@@ -391,7 +391,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     #region ___________Close connection____________
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
 
                     #endregion
 

@@ -151,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // failed update then becomes Output "False" rather than an exception.
                     bool isOk = false;
                     string exStr = string.Empty;
-                    VMwareSVC.Connect myConnection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect myConnection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference SearchIndex = new ManagedObjectReference();
                     ManagedObjectReference hostRefObj = new ManagedObjectReference();
@@ -269,7 +269,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // Reached even when the inner update failed, since that failure was caught
                     // above.
-                    Utils.CloseConnection(connection.Get(context), myConnection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), myConnection);
                 }
                 catch (Exception ex)
                 {

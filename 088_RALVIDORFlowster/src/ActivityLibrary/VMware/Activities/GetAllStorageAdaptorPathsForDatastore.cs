@@ -105,7 +105,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     Collection<Collection<String>> returnData = new Collection<Collection<String>>();
-                    VMwareSVC.Connect cnh = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect cnh = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                     VimApi25.ManagedObjectReference searchIndex = new ManagedObjectReference();
                     VimApi25.ManagedObjectReference MOR = new ManagedObjectReference();
                     // This search index serves both the host lookup by IP and the datastore lookup
@@ -228,7 +228,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // Reached only when nothing above threw. The catch block does not close the
                     // connection.
-                    Utils.CloseConnection(this.connection.Get(context), cnh);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), cnh);
                 }
                 catch (Exception ex)
                 {

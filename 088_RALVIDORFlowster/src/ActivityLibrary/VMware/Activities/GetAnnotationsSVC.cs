@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     DateTime timeStart = DateTime.Now;
 
-                    Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // Set first so that the single-value output is empty when no row name matches
                     // selectedAnnotation.
@@ -204,7 +204,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
 
                     // Reached only when every step above succeeded.
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception ex)
                 {

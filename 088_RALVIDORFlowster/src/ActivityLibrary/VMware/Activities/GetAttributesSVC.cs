@@ -254,7 +254,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     DateTime timeStart = DateTime.Now;
-                    Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     Collection<Collection<string>> outputCollection = new Collection<Collection<string>>();
                     ManagedObjectReference vm = new ManagedObjectReference();
@@ -340,7 +340,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // earlier leaves it unset.
                     this.Output.Set(context, outputCollection);
                    
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception ex)
                 {

@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     //  Extract Parameter Values
                     //**********************************************************/
 
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // The search index comes from the connection's service content and is used for
                     // the inventory path lookup.
@@ -186,7 +186,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     #region ___________Close connection____________
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
 
                     #endregion
 

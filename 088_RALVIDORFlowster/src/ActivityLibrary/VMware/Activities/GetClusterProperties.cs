@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime dtStart = DateTime.Now;
 
 
-                    VMwareSVC.Connect newClient = Utils.PersistanceConnectionCheck(connection.Get(context));            
+                    VMwareSVC.Connect newClient = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));            
 
                     // The ID is used directly as a ClusterComputeResource reference.
                     // RequiredArgument makes the designer demand a binding, but an empty value
@@ -181,7 +181,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     TrackData(@"", @"benchmark: " + executionTime + @" seconds", context);
 
                     //close connection if is not persistant
-                    Utils.CloseConnection(connection.Get(context), newClient);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), newClient);
                 }
                 catch (Exception e)
                 {

@@ -72,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     List<string> Clusters = new List<string>();
                     Collection<Collection<String>> ClustersDetails = new Collection<Collection<String>>();
 
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     VimApi25.ManagedObjectReference mor_search_index = new VimApi25.ManagedObjectReference();
                     mor_search_index = conn.sic.searchIndex;
 
@@ -145,7 +145,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime StopExecutionTime = DateTime.Now;
                     double BenchmarkTime = ((((StopExecutionTime - StartExecutionTime).Milliseconds / 1000.0) + ((StopExecutionTime - StartExecutionTime).Seconds)));
                     TrackData("", "benchmark: " + BenchmarkTime + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception Exc)
                 {

@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 				try
 				{
 					DateTime start = DateTime.Now;
-					VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck( connection.Get( context ) );
+					VMwareSVC.Connect connect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck( connection.Get( context ) );
 					ManagedObjectReference rootFolder = new ManagedObjectReference();
 					rootFolder = connect.sic.searchIndex;
 
@@ -138,7 +138,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
 					TrackData( string.Empty, "benchmark: " + t.ToString() + " seconds", context );
 
-					Utils.CloseConnection( connection.Get( context ), connect );
+					RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection( connection.Get( context ), connect );
 				}
 				catch( Exception ex )
 				{

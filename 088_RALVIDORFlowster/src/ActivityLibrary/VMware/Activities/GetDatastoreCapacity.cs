@@ -90,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     // establish a connection to the host
-                    VMwareSVC.Connect cnh = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect cnh = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference mor_datastore = new ManagedObjectReference();
                     mor_datastore.type = "Datastore";
@@ -127,7 +127,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // The connection is closed only on this success path. The catch block does not
                     // close it.
-                    Utils.CloseConnection(this.connection.Get(context), cnh);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), cnh);
                 }
                 catch (Exception ex)
                 {

@@ -77,7 +77,7 @@ public sealed class GetHostState : RALVIDORActivityBase
     {
       try
       {
-        VMwareSVC.Connect s = Utils.PersistanceConnectionCheck(connection.Get(context));
+        VMwareSVC.Connect s = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
         ManagedObjectReference root = new ManagedObjectReference();
         root = s.sic.searchIndex;
         ManagedObjectReference h = new ManagedObjectReference();
@@ -115,7 +115,7 @@ public sealed class GetHostState : RALVIDORActivityBase
           // uses an empty key.
           base.TrackData("Output", ps, context);
         }
-        Utils.CloseConnection(connection.Get(context), s);
+        RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), s);
       }
       catch (Exception ex)
       { 

@@ -88,7 +88,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     //Handle Guid Persistance and override credentials
                     //First persistance gets higher prio.
-                    VMwareSVC.Connect clientSessionObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect clientSessionObj = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // Holds one inner collection per device, in the order the server returns the
                     // devices. An empty device list gives an empty Output rather than an error.
@@ -173,7 +173,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     //Close the VMware Client connection
-                    Utils.CloseConnection(connection.Get(context), clientSessionObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), clientSessionObj);
 
                 }
                 catch (Exception e)

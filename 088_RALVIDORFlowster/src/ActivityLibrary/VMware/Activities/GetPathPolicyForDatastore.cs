@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 				try
 				{
 
-					VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck( connection.Get( context ) );
+					VMwareSVC.Connect connect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck( connection.Get( context ) );
 
 					ManagedObjectReference rootFolder = new ManagedObjectReference();
 					ManagedObjectReference hostMor = new ManagedObjectReference();
@@ -182,7 +182,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 						TrackData( string.Empty, Output.Get( context ).ToString(), context );
 					}
 
-					Utils.CloseConnection( connection.Get( context ), connect );
+					RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection( connection.Get( context ), connect );
 				}
 				catch( Exception ex )
 				{

@@ -104,7 +104,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     //Start Benchmark
                     var startTime = System.DateTime.Now;
                     //Get connection
-                    VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     VimApi25.ManagedObjectReference propCol = new VimApi25.ManagedObjectReference();
                     // FindByInventoryPath is called on the search index, not on a property
@@ -162,7 +162,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     var appDataTime = (endTime - startTime).Milliseconds / 1000d + (endTime - startTime).Seconds;
                     TrackData("", "benchmark: " + appDataTime.ToString() + " seconds", context);
 
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

@@ -77,7 +77,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // The raw input is passed again to CloseConnection at the end, together with
                     // this resolved connection.
-                    VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     // The reference is built locally from the ID string. Its type must be
                     // "ResourcePool" for the server to resolve the summary property.
@@ -134,7 +134,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         }
                     }
 
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

@@ -95,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime start_time = DateTime.Now;
                     #region Parameters initialization
 
-                    VMwareSVC.Connect connection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     #endregion Parameters initialization
 
@@ -165,7 +165,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     double benchmark = (end_time - start_time).Milliseconds / 1000.0 + (double)(end_time - start_time).Seconds;
                     TrackData("", "benchmark: " + benchmark + " seconds", context);
 
-                    Utils.CloseConnection(this.connection.Get(context), connection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), connection);
                 }
                 catch (Exception ex)
                 {

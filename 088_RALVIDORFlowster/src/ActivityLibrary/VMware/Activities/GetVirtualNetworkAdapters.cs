@@ -70,7 +70,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     Collection<Dictionary<string, string>> output = new Collection<Dictionary<string, string>>();
-                    VMwareSVC.Connect myConnection = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect myConnection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference SearchIndex = new ManagedObjectReference();
                     ManagedObjectReference hostRefObj = new ManagedObjectReference();
@@ -143,7 +143,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     // The connection is closed only after Output is set and tracking is done.
-                    Utils.CloseConnection(connection.Get(context), myConnection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), myConnection);
                 }
                 catch (Exception ex)
                 {

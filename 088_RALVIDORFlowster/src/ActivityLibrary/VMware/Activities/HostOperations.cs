@@ -1,4 +1,5 @@
-using RALVIDOR.Flowster.ActivityLibrary.VMware.ActivityDesigners;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -155,7 +156,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     string exMessage = "";
                     DateTime startTimer = DateTime.Now;
-                    VMwareSVC.Connect svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect svc = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     //  VMware objects.
                     VimApi25.ManagedObjectReference seachInd = new VimApi25.ManagedObjectReference();
@@ -213,9 +214,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                                 {
                                     string passwd = "";
                                     if (PasswordBinding.Get(context) != null)
-                                        passwd = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                                        passwd = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                                     else
-                                        passwd = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                                        passwd = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
 
                                     hostConnectSpec.userName = username.Get(context);
                                     hostConnectSpec.password = passwd;
@@ -279,9 +280,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                                 {
                                     string passwd = "";
                                     if (PasswordBinding.Get(context) != null)
-                                        passwd = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                                        passwd = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                                     else
-                                        passwd = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                                        passwd = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
 
                                     hostConnectSpec.userName = username.Get(context);
                                     hostConnectSpec.password = passwd;
@@ -327,7 +328,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // Logged on every successful run, whatever TrackOutputs is.
                     this.TrackData("", "benchmark: " + seconds.ToString() + " seconds", context);
 
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception ex)
                 {

@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 				{
 					DateTime start = DateTime.Now;
 					Collection<string> OutputLocally = new Collection<string>();
-					VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck( connection.Get( context ) );
+					VMwareSVC.Connect connect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck( connection.Get( context ) );
 					ManagedObjectReference cEnv = new ManagedObjectReference();
 
 					// Precedence is virtual machine, then datacenter, then cluster, then host.
@@ -184,7 +184,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
 					TrackData( string.Empty, "benchmark: " + t.ToString() + " seconds", context );
 
-					Utils.CloseConnection( connection.Get( context ), connect );
+					RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection( connection.Get( context ), connect );
 				}
 				catch( Exception ex )
 				{

@@ -64,7 +64,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect sic = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect sic = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference searchIndex = new ManagedObjectReference();
                     System.Collections.ObjectModel.Collection<string> result = new System.Collections.ObjectModel.Collection<string>();
 
@@ -123,7 +123,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     // Close the Web Service Connection if it's not persistent.
-                    Utils.CloseConnection(connection.Get(context), sic);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), sic);
                 }
                 catch (Exception ex)
                 {

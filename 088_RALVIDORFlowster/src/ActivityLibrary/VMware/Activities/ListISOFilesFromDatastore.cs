@@ -72,7 +72,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect sic = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect sic = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     System.Collections.ObjectModel.Collection<System.Collections.ObjectModel.Collection<string>> result = new System.Collections.ObjectModel.Collection<System.Collections.ObjectModel.Collection<string>>();
                     ManagedObjectReference searchIndex = new ManagedObjectReference();
                     ManagedObjectReference mor_host = new ManagedObjectReference();
@@ -197,7 +197,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     // Close the Web Service Connection if it's not persistent.
-                    Utils.CloseConnection(connection.Get(context), sic);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), sic);
                 }
                 catch (Exception ex)
                 {

@@ -105,7 +105,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     String result = "";
                     DateTime start = DateTime.Now;
                                         
-                    VMwareSVC.Connect ic = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect ic = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference searchIndex = new ManagedObjectReference();                    
 
@@ -213,7 +213,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     double totalElapsedTimeSeconds = elapsedTimeMilliseconds + elapsedTimeSeconds;
                     TrackData("", "benchmark: " + totalElapsedTimeSeconds.ToString() + " seconds", context);
 
-                    Utils.CloseConnection(connection.Get(context), ic);                                                            
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), ic);                                                            
                 }
                 catch (Exception e)
                 {

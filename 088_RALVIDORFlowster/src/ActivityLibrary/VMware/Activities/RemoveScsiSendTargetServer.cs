@@ -1,4 +1,4 @@
-using RALVIDOR.Flowster.ActivityLibrary.VMware.ActivityDesigners;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -112,7 +112,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect svc = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     //  VMware objects.
                     VimApi25.ManagedObjectReference seachInd = new VimApi25.ManagedObjectReference();
@@ -170,7 +170,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         this.TrackData("", "The Target has been removed", context);
 
 
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception ex)
                 {

@@ -27,7 +27,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
         {
             // The default is set here so that a new step rescans both unless the user changes it.
             // The string converts implicitly to a literal InArgument.
-            RescanType = RescanStorageAdaptersEditor.RescanType.Both.ToString();
+            RescanType = RescanStorageAdaptersEditor.RescanType.All.ToString();
         }
         #endregion
 
@@ -85,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     bool result = false;
-                    VMwareSVC.Connect sic = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect sic = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference searchIndex = new ManagedObjectReference();
                     ManagedObjectReference mor_host = new ManagedObjectReference();
 
@@ -127,14 +127,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // RescanType is compared by exact, case-sensitive string equality with the
                     // enum names. Any other value runs only the VMFS rescan, and a null value
                     // throws and ends in the catch block.
-                    if (RescanType.Get(context).Equals(RescanStorageAdaptersEditor.RescanType.Both.ToString()))
+                    if (RescanType.Get(context).Equals(RescanStorageAdaptersEditor.RescanType.All.ToString()))
                     {
                         // The adapter rescan runs first so that the VMFS rescan can see devices
                         // the adapters have just discovered.
                         sic.service.RescanAllHba(storageSystem);
                         sic.service.RescanVmfs(storageSystem);
                     }
-                    else if (RescanType.Get(context).Equals(RescanStorageAdaptersEditor.RescanType.Hba.ToString()))
+                    else if (RescanType.Get(context).Equals(RescanStorageAdaptersEditor.RescanType.StorageDevices.ToString()))
                     {
                         sic.service.RescanAllHba(storageSystem);
                     }
@@ -161,7 +161,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     // Close the Web Service Connection if it's not persistent.
-                    Utils.CloseConnection(connection.Get(context), sic);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), sic);
                 }
                 catch (Exception ex)
                 {

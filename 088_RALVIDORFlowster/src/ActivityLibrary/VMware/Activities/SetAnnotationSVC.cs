@@ -1,3 +1,4 @@
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -128,7 +129,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime dtStarted = DateTime.Now;
 
                     // Aquire variables: INPUTS
-                    VMwareSVC.Connect s = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect s = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference mor = new ManagedObjectReference();
                     mor.type = this.VMObjectType.Get(context);
@@ -170,7 +171,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
 		            // This line is reached only when every call above succeeded; an exception
 		            // jumps straight to the catch.
-		            Utils.CloseConnection(this.connection.Get(context), s);
+		            RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), s);
                }
                 catch (Exception ex)
                 {

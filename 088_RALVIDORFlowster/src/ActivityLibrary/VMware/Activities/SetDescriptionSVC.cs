@@ -1,3 +1,4 @@
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
 using System.ComponentModel;
@@ -113,7 +114,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime dtStarted = DateTime.Now;
 
                     // Aquire variables: INPUTS
-                    VMwareSVC.Connect s = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect s = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference mor = new ManagedObjectReference();
                     mor.type = this.VMObjectType.Get(context);
@@ -158,7 +159,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     Double dBenchmark = ts.Milliseconds / 1000.0 + ts.Seconds;
 
                     // This line is reached only when no exception was thrown above.
-                    Utils.CloseConnection(this.connection.Get(context), s);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), s);
                 }
                 catch (Exception ex)
                 {

@@ -1,3 +1,4 @@
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -126,7 +127,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime dtStarted = DateTime.Now;
 
                     // Aquire variables: INPUTS
-                    VMwareSVC.Connect s = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect s = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference mor = new ManagedObjectReference();
                     // The manager reference is read from the service content held by the
@@ -174,7 +175,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     Double dBenchmark = ts.Milliseconds / 1000.0 + ts.Seconds;
 
                     // This line is reached only when the SetField call returned without throwing.
-                    Utils.CloseConnection(this.connection.Get(context), s);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), s);
                 }
                 catch (Exception ex)
                 {

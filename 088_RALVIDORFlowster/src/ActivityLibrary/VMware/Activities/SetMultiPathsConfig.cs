@@ -119,7 +119,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     //Handle Guid Persistance and override credentials
                     //First persistance gets higher prio.
-                    VMwareSVC.Connect clientSessionObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect clientSessionObj = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference servInstance = new ManagedObjectReference();
 
@@ -190,7 +190,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     //Close the VMware Client connection
-                    Utils.CloseConnection(connection.Get(context), clientSessionObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), clientSessionObj);
 
                 }
                 catch (Exception e)

@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     // Aquire variables: INPUTS
-                    VMwareSVC.Connect s = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect s = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference mor = new ManagedObjectReference();
                     ManagedObjectReference manager = s.sic.searchIndex;
@@ -155,7 +155,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
  
                     // This line is reached only when neither answer call threw.
-                    Utils.CloseConnection(this.connection.Get(context), s);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), s);
                 }
                 catch (Exception ex)
                 {

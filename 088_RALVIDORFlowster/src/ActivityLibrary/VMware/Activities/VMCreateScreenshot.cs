@@ -70,7 +70,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect VMwareStack = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect VMwareStack = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                     ManagedObjectReference searchVM = new ManagedObjectReference();
                     searchVM.type = "VirtualMachine";
                     searchVM.Value = VMwareSVC.getVMidFromCustomString(VM.Get(context));
@@ -102,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         // The request is sent without reading its result or polling the task.
                         VMwareStack.service.CreateScreenshot_TaskAsync(searchVM);
                     }
-                    Utils.CloseConnection(this.connection.Get(context), VMwareStack);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), VMwareStack);
                 }
                 catch (Exception ex)
                 {

@@ -87,7 +87,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect VMwareStack = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect VMwareStack = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
                     var svcRoot = VMwareStack.sic.searchIndex;
 
                     ManagedObjectReference currentHost = new ManagedObjectReference();
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         // Sent without reading the result or polling the task.
                         VMwareStack.service.CreateSecondaryVM_TaskAsync(searchVM, currentHost);
                     }
-                    Utils.CloseConnection(this.connection.Get(context), VMwareStack);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), VMwareStack);
                 }
                 catch (Exception ex)
                 {

@@ -148,7 +148,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     bool resultOut = false;
 
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference virtualMachine = new ManagedObjectReference();
                     virtualMachine.type = "VirtualMachine";
                     virtualMachine.Value = VMwareSVC.getVMidFromCustomString(VM.Get(context));
@@ -228,7 +228,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         TrackData("Output", Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connObj);
 
                 }
                 catch (Exception ex)

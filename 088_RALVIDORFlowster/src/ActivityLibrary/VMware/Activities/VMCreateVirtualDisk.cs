@@ -1,4 +1,5 @@
 #region
+using System.Activities.Presentation.PropertyEditing;
 
 using System;
 using System.Activities;
@@ -169,7 +170,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     var success = false;
 
-                    VMwareSVC.Connect svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect svc = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     var vmRef = new ManagedObjectReference
                     {
@@ -299,7 +300,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                             Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception e)
                 {

@@ -183,7 +183,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 				try
 				{
 					bool status = false;
-					VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+					VMwareSVC.Connect connObj = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 					VimApi.ManagedObjectReference searchIndex = new VimApi.ManagedObjectReference();
 
 					searchIndex = connObj.sic.searchIndex;
@@ -310,7 +310,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 						base.TrackData("Output", Output.Get(context).ToString(), context);
 					}
 
-					Utils.CloseConnection(connection.Get(context), connObj);
+					RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connObj);
 
 				}
 				catch (Exception e)

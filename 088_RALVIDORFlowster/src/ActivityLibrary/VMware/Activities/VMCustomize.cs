@@ -69,7 +69,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     bool customizationStatus = false;
-                VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                 ManagedObjectReference target = new ManagedObjectReference();
                 target.type = "VirtualMachine";
                 target.Value = VMwareSVC.getVMidFromCustomString(VM.Get(context));
@@ -127,7 +127,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         this.TrackData("Output", Output.Get(context).ToString(), context);
                 }
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception e)
                 {

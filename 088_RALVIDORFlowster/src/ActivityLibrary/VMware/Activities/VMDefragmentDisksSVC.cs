@@ -69,7 +69,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect VMwareStack = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect VMwareStack = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference searchVM = new ManagedObjectReference();
                     searchVM.type = "VirtualMachine";
@@ -88,7 +88,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         // Sent without reading its result.
                         VMwareStack.service.DefragmentAllDisksAsync(searchVM);
                     }
-                    Utils.CloseConnection(this.connection.Get(context), VMwareStack);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), VMwareStack);
                 }
                 catch (Exception ex)
                 {

@@ -313,7 +313,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     bool Task_Successful = false;
-                    VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                   
                     ManagedObjectReference VM_MO_REF = new ManagedObjectReference();
                     VM_MO_REF.type = "VirtualMachine";
@@ -603,7 +603,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     #endregion Track Outputs
 
                     // Reached only when everything before it completed without an exception.
-                    Utils.CloseConnection(connection.Get(context), connect);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connect);
                 }
                 catch (Exception ex)
                 {

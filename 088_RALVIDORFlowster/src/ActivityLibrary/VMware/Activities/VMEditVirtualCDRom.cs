@@ -129,13 +129,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
         protected override void Execute(NativeActivityContext context) /*Activity code*/
         {
             // When the activity is disabled nothing runs and no output is set.
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
                     Boolean result = false;
 
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference vmRef = new ManagedObjectReference();
                     vmRef.type = "VirtualMachine";
@@ -259,13 +259,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
                     // Tracking reads the outputs back after they are set, so it must stay after
                     // both Set calls.
-                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("OutputStatus", OutputStatus.Get(context).ToString(), context);
                         TrackData("Output", Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connObj);
 
                 }
                 catch (Exception ex)
@@ -281,7 +281,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     TrackData("", errMsg, context);
                     // When StopOnError is not YES the error is only tracked, the workflow goes on,
                     // and OutputStatus and Output are not set by this run.
-                    if (StopOnError == YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(errMsg);
                     }

@@ -187,7 +187,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     #region ACTIVITY LOGIC
 
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference vmRef = new ManagedObjectReference { type = "VirtualMachine", Value = VMwareSVC.getVMidFromCustomString(VM.Get(context)) };
 
@@ -324,7 +324,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     #endregion PERFORMANCE CHECK
                     // This line is reached only when nothing above threw.
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connObj);
                 }
                 catch (Exception ex)
                 {

@@ -189,7 +189,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities {
             if (this.Enabled == YesNoEditor.YesNo.Yes.ToString()) {
                 try {
                     Boolean edited = false;
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference searchIndex = new ManagedObjectReference();
                     searchIndex = conn.sic.searchIndex;
@@ -263,7 +263,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities {
                     }
 
                     //check persistent connection
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 } catch (Exception ex) {
                     // The message includes the inner exception text when there is one, so the
                     // tracked entry keeps the underlying cause.

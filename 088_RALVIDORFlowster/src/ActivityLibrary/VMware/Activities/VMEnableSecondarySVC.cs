@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 
 using VimApi25;
-using RALVIDOR.Flowster.DataContracts;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -207,7 +206,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     double milliSeconds = (end - start).Milliseconds / 1000.0;
                     double seconds = (end - start).Seconds;
 
-                    Utils.CloseConnection(this.connection.Get(context), connObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), connObj);
 
                 }
                 catch (System.Exception e)

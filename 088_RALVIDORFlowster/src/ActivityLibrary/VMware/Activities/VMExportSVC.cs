@@ -13,7 +13,6 @@ using System.Xml;
 
 
 using VimApi25;
-using RALVIDOR.Flowster.DataContracts;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -135,7 +134,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         throw new Exception("The specified Virtual Machine is invalid.");
                     // The VM's name becomes the .ovf file name; File.WriteAllText overwrites an
                     // existing file of that name.
-                    string vmName = VMwareSVC.getObjectProperty(connObj, (object)VMname, "name") as string;
+                    string vmName = VMwareSVC.getObjectProperty(connObj, VMname, "name") as string;
 
                     ManagedObjectReference lease = connObj.service.ExportVm(VMname);
                     // The lease state comes back as XML nodes; its value is the first text node.
@@ -182,7 +181,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                                 CheckForError(connObj, lease);                                
                                 // Length of the partly written file. After the loop it holds this
                                 // file's last polled size, which goes into the OVF entry.
-                                size = (long)(new FileInfo(diskLocalPath).Length);
+                                size = (long)(new System.IO.FileInfo(diskLocalPath).Length);
                                 try
                                 {
                                     // Example: 1,073,741,824 earlier bytes plus 536,870,912 now,
@@ -248,7 +247,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     double seconds = (end - start).Seconds;
 
                     
-                    Utils.CloseConnection(this.connection.Get(context), connObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), connObj);
 
                 }
                 catch (System.Exception e)

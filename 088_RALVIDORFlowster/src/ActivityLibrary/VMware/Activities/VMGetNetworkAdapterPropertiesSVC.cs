@@ -4,7 +4,6 @@ using System.Activities.Statements;
 using System.Linq;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Types;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -183,7 +182,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // The connection is resolved from the bound input and closed only after all
                     // outputs have been set.
-                    VMwareSVC.Connect vim = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect vim = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference SIC = new ManagedObjectReference();
                     SIC = vim.sic.searchIndex;
@@ -329,7 +328,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // The second tracking block reads only the Output already stored in the
                     // context, so it runs after the connection is closed.
-                    Utils.CloseConnection(connection.Get(context), vim);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), vim);
 
                     //Track output
                     if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())

@@ -4,7 +4,6 @@ using System.Activities.Statements;
 using System.Linq;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Types;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -106,7 +105,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     //Start Benchmark
                     DateTime StartTime = DateTime.Now;
 
-                    VMwareSVC.Connect vim = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect vim = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference SIC = new ManagedObjectReference();
                     ManagedObjectReference FolderObject = new ManagedObjectReference();
@@ -177,7 +176,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     TrackData("", "benchmark: " + timeElapsed.ToString() + " seconds", context);
 
                     //Close connection
-                    Utils.CloseConnection(connection.Get(context), vim);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), vim);
                 }
                 catch (Exception ex)
                 {

@@ -65,7 +65,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     //building mo type reference manually for performance
                     ManagedObjectReference target = new ManagedObjectReference();
@@ -114,7 +114,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 }
                 catch (Exception e)
                 {

@@ -89,7 +89,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     DateTime startTime = DateTime.Now;
 
-                    Classes.VMwareSVC.Connect c = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Classes.VMwareSVC.Connect c = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 
                     Collection<Collection<string>> listCynoTecByHost = new Collection<Collection<string>>();
@@ -183,7 +183,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     TrackData("", "benchmark: " + dif.ToString() + " seconds", context);
 
 
-                    Utils.CloseConnection(connection.Get(context), c);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), c);
 
                 }
                 catch (Exception myEX)

@@ -143,7 +143,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     DateTime startTime = DateTime.Now;
 
-                    Classes.VMwareSVC.Connect c = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    Classes.VMwareSVC.Connect c = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     VimApi25.ManagedObjectReference searcher = new VimApi25.ManagedObjectReference();
                     VimApi25.ManagedObjectReference moref = new VimApi25.ManagedObjectReference();
@@ -262,7 +262,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     TrackData("", "benchmark: " + dif.ToString() + " seconds", context);
 
 
-                    Utils.CloseConnection(connection.Get(context), c);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), c);
 
                 }
                 catch (Exception myEX)

@@ -149,7 +149,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             if (Enabled == YesNoEditor.YesNo.Yes.ToString()) {
                 try {
                     DateTime b = DateTime.Now;
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
 		            VimApi25.ManagedObjectReference searchIndex = new VimApi25.ManagedObjectReference();
                     VimApi25.ManagedObjectReference folder = new VimApi25.ManagedObjectReference();
@@ -253,7 +253,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // Reached only when nothing above threw. The catch block does not close the
                     // connection.
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 } catch (Exception any) {
                     string exception;
                     exception = "An error has occurred. The error is \"" + any.Message.ToString() + "\"";

@@ -29,7 +29,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
         /// <summary>
         /// Expects the object produced by the Connect to host activity. It is passed to
-        /// Utils.PersistanceConnectionCheck and later to Utils.CloseConnection.
+        /// RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck and later to RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection.
         /// </summary>
         [DefaultValue("")]
         [RequiredArgument]
@@ -97,7 +97,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // Every later call uses these refreshed parameters rather than the raw
                     // connection input.
-                    VMwareSVC.Connect ConnectionParameters = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect ConnectionParameters = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     #endregion
 
@@ -170,7 +170,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     #region --- Step 5: Close the connection ---
 
-                    Utils.CloseConnection(connection.Get(context), ConnectionParameters);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), ConnectionParameters);
 
                     #endregion
 

@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // The bound connection object goes through the check, and the returned Connect
                     // is what both calls below use.
-                    VMwareSVC.Connect connect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference VMref = new ManagedObjectReference();
                     VMref.type = "VirtualMachine";
                     VMref.Value = VMwareSVC.getVMidFromCustomString(VM.Get(context));
@@ -146,7 +146,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     #endregion
                     // Called last in the try block, after both outputs have been set and logged;
                     // it receives both the bound input and the checked connection.
-                    Utils.CloseConnection(connection.Get(context), connect);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connect);
                 }
                 catch (System.Exception ex)
                 {

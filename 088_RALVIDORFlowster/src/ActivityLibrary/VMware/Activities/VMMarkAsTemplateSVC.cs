@@ -91,7 +91,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             if (Enabled == YesNoEditor.YesNo.Yes.ToString()) {
                 try
                 {
-                    VMwareSVC.Connect conn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect conn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     VimApi25.ManagedObjectReference vMachine = new VimApi25.ManagedObjectReference();
                     vMachine.type = "VirtualMachine";
@@ -116,7 +116,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     // Reached only when nothing above threw.
-                    Utils.CloseConnection(connection.Get(context), conn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), conn);
                 } catch (Exception any) {
                     string exception;
                     exception = "An error has occurred. The error is \"" + any.Message.ToString() + "\"";

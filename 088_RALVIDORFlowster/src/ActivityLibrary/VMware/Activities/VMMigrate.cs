@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     DateTime beginTime = DateTime.Now;
-                    VMwareSVC.Connect cn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect cn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference root = cn.sic.searchIndex;
 
 
@@ -137,9 +137,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // Any Priority text other than the LowPriority or HighPriority editor names,
                     // including null, keeps the default priority.
                     var priority = VirtualMachineMovePriority.defaultPriority;
-                    if (Priority == VMwarePriorityEditor.PriorityType.LowPriority.ToString())
+                    if (Priority == VMwarePriorityEditor.PriorityType.Low.ToString())
                         priority = VirtualMachineMovePriority.lowPriority;
-                    else if (Priority == VMwarePriorityEditor.PriorityType.HighPriority.ToString())
+                    else if (Priority == VMwarePriorityEditor.PriorityType.High.ToString())
                         priority = VirtualMachineMovePriority.highPriority;
 
                     // Host, datastore and resource pool references are built only from non-blank
@@ -261,7 +261,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // the request dispatch. It is tracked even when TrackOutputs is No.
                     double seconds = (endTime - beginTime).TotalSeconds;
                     base.TrackData("", "benchmark: " + seconds.ToString() + " seconds", context);
-                    Utils.CloseConnection(connection.Get(context), cn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), cn);
                 }
                 catch (Exception ex)
                 {

@@ -99,7 +99,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
 
                     //*get settings
-                    VMwareSVC.Connect vConnect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect vConnect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                    
 
                     VimApi25.ManagedObjectReference rootFolder = new VimApi25.ManagedObjectReference();
@@ -183,7 +183,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     TrackData("", "benchmark: " + tmp.ToString() + " seconds", context);
 
 
-                    Utils.CloseConnection(connection.Get(context), vConnect);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), vConnect);
                 }
                 catch (Exception ex)
                 {

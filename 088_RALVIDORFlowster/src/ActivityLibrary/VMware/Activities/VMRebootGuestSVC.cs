@@ -79,7 +79,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
 
                     //*get settings
-                    VMwareSVC.Connect vConnect = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect vConnect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                   
 
                     VimApi25.ManagedObjectReference rootFolder = new VimApi25.ManagedObjectReference();
@@ -124,7 +124,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     double tmp = (t1 - t0).Milliseconds / 1000.0 + (t1 - t0).Seconds;
 
 
-                    Utils.CloseConnection(connection.Get(context), vConnect);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), vConnect);
                 }
                 catch (Exception ex)
                 {

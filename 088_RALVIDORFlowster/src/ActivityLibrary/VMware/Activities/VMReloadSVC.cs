@@ -6,7 +6,6 @@ using System.ComponentModel;
 
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.VMware.ActivityItems;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -90,7 +89,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     DateTime startTime = System.DateTime.Now;
 
-                    VMwareSVC.Connect vmConnect = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect vmConnect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference objmor = new ManagedObjectReference();
 
@@ -128,7 +127,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime finalTime = System.DateTime.Now;
                     double time = ((finalTime - startTime).Milliseconds / 1000.0) + (finalTime - startTime).Seconds;
 
-                    Utils.CloseConnection(this.connection.Get(context), vmConnect);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), vmConnect);
                 }
                 catch (Exception ex)
                 {

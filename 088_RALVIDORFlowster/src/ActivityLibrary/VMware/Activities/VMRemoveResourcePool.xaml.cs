@@ -64,7 +64,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     bool resultOut = false;
 
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connObj = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     // A null or empty ID is rejected before any call reaches the server.
                     if (ResourcePoolID.Get(context) == null || ResourcePoolID.Get(context) == string.Empty)
@@ -108,7 +108,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         TrackData("OutputStatus", OutputStatus.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), connObj);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connObj);
 
                 }
                 catch (Exception ex)

@@ -6,7 +6,6 @@ using System.ComponentModel;
 
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.VMware.ActivityItems;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -75,7 +74,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     DateTime startTime = System.DateTime.Now;
 
-                    VMwareSVC.Connect vmConnect = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect vmConnect = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
              
                     ManagedObjectReference mor_Host = new ManagedObjectReference();
@@ -104,7 +103,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // deletion itself.
                     this.TrackData("", "benchmark: " + time.ToString() + " seconds", context);
 
-                    Utils.CloseConnection(this.connection.Get(context), vmConnect);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(this.connection.Get(context), vmConnect);
                 }
                 catch (Exception ex)
                 {

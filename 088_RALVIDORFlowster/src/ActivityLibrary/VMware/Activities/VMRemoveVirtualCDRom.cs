@@ -3,7 +3,6 @@ using System.Activities;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.ActivityLibrary.VMware.Iterators;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
@@ -94,7 +93,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // Stays false unless the reconfigure task reports success.
                     Boolean status = false;
 
-                    VMwareSVCClass.Connect connection00 = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVCClass.Connect connection00 = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     VimApi25.ManagedObjectReference VirtualMachine = new VimApi25.ManagedObjectReference();
                     VirtualMachine.type = "VirtualMachine";
@@ -161,7 +160,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
 
                     // Close connection to VSphere
-                    Utils.CloseConnection(connection.Get(context), connection00);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connection00);
                 }
                 catch (Exception ex)
                 {

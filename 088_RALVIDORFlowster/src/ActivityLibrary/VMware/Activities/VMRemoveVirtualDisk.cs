@@ -94,7 +94,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     #region --- Step 1: Verify the connection with VMware and find the fresh connection parameters ---
 
-                    VMwareSVC.Connect ConnectionParameters = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect ConnectionParameters = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     #endregion
 
@@ -198,7 +198,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     #region --- Step 5: Close the connection ---
 
-                    Utils.CloseConnection(connection.Get(context), ConnectionParameters);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), ConnectionParameters);
 
                     #endregion
 

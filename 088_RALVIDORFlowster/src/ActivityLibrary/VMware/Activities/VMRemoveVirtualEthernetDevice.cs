@@ -75,7 +75,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     Boolean Status = false;
 
-                    VMwareSVC.Connect ic = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect ic = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference vm = new ManagedObjectReference();
                     vm.type = "VirtualMachine";
@@ -133,7 +133,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), ic);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), ic);
                 }
                 catch (Exception e)
                 {

@@ -81,7 +81,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect myConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect myConnection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference morhost = new ManagedObjectReference();
 
                     morhost = myConnection.sic.searchIndex;
@@ -118,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // Runs only after a successful call. When an exception is thrown, the
                     // connection is left as it is.
-                    Utils.CloseConnection(connection.Get(context), myConnection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), myConnection);
                 }
                 catch (Exception ex)
                 {

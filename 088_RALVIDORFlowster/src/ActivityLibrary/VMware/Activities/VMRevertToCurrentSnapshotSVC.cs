@@ -132,7 +132,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 
                 try
                 {
-                    VMwareSVC.Connect myConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect myConnection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference morhost = new ManagedObjectReference();
 
                     morhost = myConnection.sic.searchIndex;
@@ -205,7 +205,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     // Reached only when no step threw. The catch path does not close the
                     // connection.
-                    Utils.CloseConnection(connection.Get(context), myConnection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), myConnection);
                 }
                 catch (Exception ex)
                 {

@@ -99,7 +99,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect cn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect cn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference si = new ManagedObjectReference();
                     si = cn.sic.searchIndex;
                     
@@ -163,7 +163,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         ManagedObjectReference task = cn.service.RevertToSnapshot_Task(snapMor, hostMor, supresPoweron.Equals(YesNoEditor.YesNo.Yes.ToString()), true);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), cn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), cn);
                 }
                 catch (Exception ex)
                 {

@@ -11,8 +11,6 @@ using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.TypeConverters;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Editors;
 using VimApi25;
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 {
@@ -129,7 +127,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     
-                    VMwareSVC.Connect sc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect sc = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference hostnameRef = new ManagedObjectReference();
 
                     // FindByIp below queries this search index for the host.
@@ -198,7 +196,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     }
 
-                    Utils.CloseConnection(connection.Get(context), sc);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), sc);
                 }
                 catch (Exception exc)
                 {

@@ -11,8 +11,6 @@ using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.TypeConverters;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Editors;
 using VimApi25;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
@@ -106,7 +104,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     
-                    VMwareSVC.Connect sc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect sc = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference hostnameRef = new ManagedObjectReference();
 
                     hostnameRef = sc.sic.searchIndex;
@@ -138,7 +136,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                     }
 
-                    Utils.CloseConnection(connection.Get(context), sc);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), sc);
                 }
                 catch (Exception exc)
                 {

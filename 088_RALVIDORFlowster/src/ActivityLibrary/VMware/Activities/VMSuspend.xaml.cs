@@ -16,7 +16,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
     [System.ComponentModel.Designer(typeof(VMSuspendSVCDesigner))]
     [System.ComponentModel.DisplayName("VM Suspend")]
     [CustomDescriptionAttribute("Suspends the specified virtual machine")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.pause_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.pause_16x16.png")]
     [ActivityTreePathAttribute("Flowster Solutions/Server virtualization/VMware/VMware5x/Virtual Machine")]
     [ShowInToolboxAttribute(false)]
     public sealed class VMSuspendSVC : RALVIDORActivityBase

@@ -18,7 +18,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
     [System.ComponentModel.Designer(typeof(VMTakeSnapshotSVCDesigner))]
     [System.ComponentModel.DisplayName("VM Take Snapshot")]
     [CustomDescriptionAttribute("Takes a snapshot of the specified virtual machine")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.snapshot_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.snapshot_16x16.png")]
     [ActivityTreePathAttribute("Flowster Solutions/Server virtualization/VMware/VMware5x/Virtual Machine")]
     [ShowInToolboxAttribute(false)]
     public sealed class VMTakeSnapshotSVC : RALVIDORActivityBase

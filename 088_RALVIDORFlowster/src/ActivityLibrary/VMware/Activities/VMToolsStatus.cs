@@ -75,7 +75,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 {
                     String temp = "";
                     String temp2 = "";
-                    VMwareSVC.Connect cn = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect cn = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     ManagedObjectReference vmMor = new ManagedObjectReference();
                     vmMor.type = "VirtualMachine";
@@ -105,7 +105,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         base.TrackData("Output", Output.Get(context).ToString(), context);
                         base.TrackData("Output Running Status", OutputRunningStatus.Get(context).ToString(), context);
                     }
-                    Utils.CloseConnection(connection.Get(context), cn);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), cn);
                 }
                 catch (Exception ex)
                 {

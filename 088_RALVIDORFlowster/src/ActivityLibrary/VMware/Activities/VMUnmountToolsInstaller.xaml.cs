@@ -16,7 +16,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
     [System.ComponentModel.Designer(typeof(VMUnmountToolsInstallerSVCDesigner))]
     [System.ComponentModel.DisplayName("VM Unmount Tools Installer")]
     [CustomDescriptionAttribute("Unmounts Tools Installer for the selected virtual machine")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.setting_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.setting_16x16.png")]
     [ActivityTreePathAttribute("Flowster Solutions/Server virtualization/VMware/VMware5x/Virtual Machine")]
     [ShowInToolboxAttribute(false)]
     public sealed class VMUnmountToolsInstallerSVC : RALVIDORActivityBase

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.ActivityLibrary.VMware.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -70,7 +69,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     // the start time for this activity, used for timeing length of execution
                     DateTime startTime = System.DateTime.Now;
 
-                    VMwareSVC.Connect parameterConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect parameterConnection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     VimApi25.ManagedObjectReference parameterDC = new VimApi25.ManagedObjectReference();
                     VimApi25.ManagedObjectReference parameterRootFolder = parameterConnection.sic.searchIndex;
 
@@ -96,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     double seconds = (timeNow - startTime).Milliseconds / 1000.0;
                     double secondsRound = (timeNow - startTime).Seconds;
                   
-                    Utils.CloseConnection(connection.Get(context),parameterConnection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context),parameterConnection);
 
                 }
                 catch (Exception errorException)

@@ -105,7 +105,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     DateTime startTime = DateTime.Now;
                     // The connection input is passed through the persistence check before use, and
                     // the same input is handed to CloseConnection at the end.
-                    VMwareSVC.Connect connection00 = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect connection00 = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     VimApi25.ManagedObjectReference VirtualMachine = new VimApi25.ManagedObjectReference();
                     VirtualMachine.type = "VirtualMachine";
@@ -162,7 +162,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     TrackData("", "benchmark: " + result.ToString() + " seconds", context);
 
                     // Close connection to VSphere
-                    Utils.CloseConnection(connection.Get(context), connection00);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), connection00);
                 }
                 catch (Exception ex)
                 {

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.ActivityLibrary.VMware.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -8,7 +7,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using ComponentModel = System.ComponentModel;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.ActivityLibrary.VMware.ParameterEditors;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -42,7 +41,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
             {
                 try
                 {
-                    VMwareSVC.Connect temp = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect temp = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     temp.service.Logout(temp.sic.sessionManager);
                     temp.service = null;
                     temp = null;

@@ -1,5 +1,6 @@
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Classes
 {
+using RALVIDOR.Helpers.Cryptography;
     using System;
     using System.Text;
 
@@ -52,7 +53,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Classes
             else if (vmwareConnection is PersistanceConnection)
             {
                 PersistanceConnection pcon = ((PersistanceConnection)vmwareConnection);
-                VMwareSVC.Connect sessionObj = new VMwareSVC.Connect(pcon.Address, pcon.Username, Cryptography.Decrypt.TripleDES(pcon.Password, Globals.GetString(Globals.lsb)));
+                VMwareSVC.Connect sessionObj = new VMwareSVC.Connect(pcon.Address, pcon.Username, Decrypt.TripleDES(pcon.Password, Globals.GetString(Globals.lsb)));
                 sessionObj.Login();
 
                 return sessionObj;

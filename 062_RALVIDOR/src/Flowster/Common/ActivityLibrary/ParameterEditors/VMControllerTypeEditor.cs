@@ -68,6 +68,7 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors
         /// </summary>
         public enum ControllerType
         {
+            All,
             VirtualIDEController,
             VirtualLsiLogicSASController
         }

@@ -10,11 +10,9 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
-using RALVIDOR.Flowster.Common.Win32;
 using RALVIDOR.Flowster.Common;
 using com.vmware.vcloud.sdk;
 using com.vmware.vcloud.sdk.utility;
-using TalveNix.Bc;
 using VMware.Vim;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 

@@ -9,11 +9,9 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
-using RALVIDOR.Flowster.Common.Win32;
 using RALVIDOR.Flowster.Common;
 using com.vmware.vcloud.sdk;
 using com.vmware.vcloud.sdk.utility;
-using TalveNix.Bc;
 using VMware.Vim;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 
@@ -77,7 +75,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities.Cloud
                     com.vmware.vcloud.sdk.VM cloudVM = (com.vmware.vcloud.sdk.VM)CloudVM.Get(context);
                     // Only the exact text of PowerOn powers the VM on. Any other value, including
                     // null, powers it off.
-                    if (BootOperation != PowerOnOffEditor.PowerOnOff.PowerOn.ToString())
+                    if (BootOperation != PowerOnOffEditor.PowerOnOff.On.ToString())
                     {
                         cloudVM.PowerOff();
                     }

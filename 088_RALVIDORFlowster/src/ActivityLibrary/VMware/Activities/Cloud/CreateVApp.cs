@@ -19,7 +19,6 @@ using RALVIDOR.Flowster.ActivityLibrary.VMware.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.VMware.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Controls;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Net.Security;
 

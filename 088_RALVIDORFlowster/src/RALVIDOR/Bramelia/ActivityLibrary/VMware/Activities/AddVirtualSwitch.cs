@@ -309,7 +309,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     }
                     
                     //Close connectiion
-                    Utils.CloseConnection(connection.Get(context), rc);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), rc);
 
 
                 }

@@ -88,7 +88,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                 try
                 {
                     DateTime start = DateTime.Now;
-                    VMwareSVC.Connect con = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect con = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                     VimApi25.ManagedObjectReference vimSearchRef = new VimApi25.ManagedObjectReference();
                     vimSearchRef = con.sic.searchIndex;
@@ -162,7 +162,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     var benchmark = ((((TimeSpan)(finish - start)).Milliseconds / 1000.0) + ((TimeSpan)(finish - start)).Seconds);
                     TrackData("", "benchmark: " + benchmark.ToString() + " seconds", context);
 
-                    Utils.CloseConnection(connection.Get(context), con);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), con);
                 }
                 catch (Exception ex)
                 {

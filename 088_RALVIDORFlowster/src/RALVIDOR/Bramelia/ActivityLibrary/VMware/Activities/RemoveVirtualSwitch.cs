@@ -175,7 +175,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     Output.Set(context, bolComplete.ToString());
                     
                     //Close connectiion
-                    Utils.CloseConnection(connection.Get(context), rc);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), rc);
 
 
                     //Track outputs

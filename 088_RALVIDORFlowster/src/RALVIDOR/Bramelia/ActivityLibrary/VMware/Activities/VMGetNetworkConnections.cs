@@ -143,7 +143,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                     Collection<string> pgResultkeys = new Collection<string>();
 
                     // create VIM client (VMware API Connection)
-                    VMwareSVC.Connect cynotecConnection = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect cynotecConnection = RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     VimApi25.ManagedObjectReference vimSearchRef = new VimApi25.ManagedObjectReference();
                     vimSearchRef = cynotecConnection.sic.searchIndex;
 
@@ -333,7 +333,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
                         }
                     }
 
-                    Utils.CloseConnection(connection.Get(context), cynotecConnection);
+                    RALVIDOR.Flowster.ActivityLibrary.VMware.Classes.Utils.CloseConnection(connection.Get(context), cynotecConnection);
                 }
                 catch (Exception ex)
                 {

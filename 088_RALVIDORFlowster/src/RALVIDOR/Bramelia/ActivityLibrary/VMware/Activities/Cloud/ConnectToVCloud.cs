@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -117,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities.Cloud
                         {
                             CertLocation = this.CertificateLocation.Get(context),
                             HostUrl = this.URLHost.Get(context),
-                            Password = Cryptography.Decrypt.TripleDES(tmpSecur, Globals.GetString(Globals.lsb)),
+                            Password = Decrypt.TripleDES(tmpSecur, Globals.GetString(Globals.lsb)),
                             Username = tmpusername
                         });
                         this.Output.Set(context, "true");
