@@ -1,5 +1,6 @@
 using System;
 using System.Security;
+using System.Text;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Classes
 {
@@ -7,17 +8,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Classes
     internal static class Globals
     {
         // vmware login
-        internal static readonly byte[] lsb = {
-            0X50, 0X00, 0X4C, 0X00, 0X41, 0X00, 0X43, 0X00, 0X45, 0X00, 0X48, 0X00, 0X4F,
-            0X00, 0X4C, 0X00, 0X44, 0X00, 0X45, 0X00, 0X52, 0X00, 0X5F, 0X00, 0X4B, 0X00,
-            0X45, 0X00, 0X59, 0X00, 0X5F, 0X00, 0X31, 0X00
-        };
+        internal static readonly byte[] lsb = Encoding.Unicode.GetBytes("LSB_KEY_PLACEHOLDER");
 
-        internal static readonly byte[] msb = {
-            0X50, 0X00, 0X4C, 0X00, 0X41, 0X00, 0X43, 0X00, 0X45, 0X00, 0X48, 0X00, 0X4F,
-            0X00, 0X4C, 0X00, 0X44, 0X00, 0X45, 0X00, 0X52, 0X00, 0X5F, 0X00, 0X4B, 0X00,
-            0X45, 0X00, 0X59, 0X00, 0X5F, 0X00, 0X32, 0X00
-        };
+        internal static readonly byte[] msb = Encoding.Unicode.GetBytes("MSB_KEY_PLACEHOLDER");
 
         internal static SecureString GetString(byte[] bytes)
         {
