@@ -176,8 +176,6 @@ namespace VMware.Vim
         public ManagedObjectReference FindByInventoryPath(string inventoryPath) => throw Unreachable();
         public ManagedObjectReference FindByIp(ManagedObjectReference datacenter, string ip, bool vmSearch) => throw Unreachable();
         public ManagedObjectReference FindChild(ManagedObjectReference entity, string name) => throw Unreachable();
-        public ManagedObjectReference FindByDnsName(ManagedObjectReference datacenter, string dnsName, bool vmSearch) => throw Unreachable();
-        public ManagedObjectReference FindByUuid(ManagedObjectReference datacenter, string uuid, bool vmSearch, bool? instanceUuid) => throw Unreachable();
     }
 
     public class Task : ExtensibleManagedObject
@@ -268,7 +266,6 @@ namespace VMware.Vim
         public void CreateCustomizationSpec(CustomizationSpecItem item) => throw Unreachable();
         public void DeleteCustomizationSpec(string name) => throw Unreachable();
         public CustomizationSpecItem GetCustomizationSpec(string name) => throw Unreachable();
-        public bool DoesCustomizationSpecExist(string name) => throw Unreachable();
         public CustomizationSpecInfo[] Info { get; set; }
     }
 
@@ -1425,7 +1422,6 @@ namespace VMware.Vim
     public class ServiceInstance : ViewBase
     {
         public ServiceContent RetrieveServiceContent() => throw Unreachable();
-        public DateTime CurrentTime() => throw Unreachable();
     }
 
     public class PropertyCollector : ViewBase

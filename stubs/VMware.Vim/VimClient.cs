@@ -11,18 +11,6 @@ namespace VMware.Vim
 {
     public class ManagedObjectReference
     {
-        public ManagedObjectReference()
-        {
-        }
-
-        // "VirtualMachine-vm-55": the type, a dash, then the value.
-        public ManagedObjectReference(string moId)
-        {
-            int dash = moId.IndexOf('-');
-            Type = dash > 0 ? moId.Substring(0, dash) : null;
-            Value = dash > 0 ? moId.Substring(dash + 1) : moId;
-        }
-
         public string Type { get; set; }
         public string Value { get; set; }
 
@@ -37,7 +25,6 @@ namespace VMware.Vim
         void Logout();
         ViewBase GetView(ManagedObjectReference moRef, string[] properties);
         List<EntityViewBase> FindEntityViews(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties);
-        EntityViewBase FindEntityView(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties);
         void DownloadFile(string url, string fileName);
         void UploadFile(string url, string method, string fileName);
     }
@@ -55,8 +42,6 @@ namespace VMware.Vim
         public ViewBase GetView(ManagedObjectReference moRef, string[] properties) => throw Unreachable();
 
         public List<EntityViewBase> FindEntityViews(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties) => throw Unreachable();
-
-        public EntityViewBase FindEntityView(Type viewType, ManagedObjectReference beginEntity, NameValueCollection filter, string[] properties) => throw Unreachable();
 
         public void DownloadFile(string url, string fileName) => throw Unreachable();
 
@@ -94,7 +79,6 @@ namespace VMware.Vim
         public ManagedObjectReference Destroy_Task() => throw Unreachable();
         public void Rename(string newName) => throw Unreachable();
         public void Destroy() => throw Unreachable();
-        public void SetCustomValue(string key, string value) => throw Unreachable();
     }
 
     public enum ManagedEntityStatus { gray, green, yellow, red }
