@@ -50,5 +50,32 @@ namespace ActivityLibraries.VMware.Tests
 
             Assert.Contains("no vCenter is reached from here (https://127.0.0.1/sdk)", error.Message);
         }
+
+        [Fact]
+        public void PowerOn_without_a_connection_tracks_the_error_and_goes_on()
+        {
+            Workflow run = Workflow.Run(new Legacy.VMPowerOnSVC
+            {
+                connection = new InArgument<object>(ctx => null),
+                VM = new InArgument<string>("vm-55"),
+                Wait = new InArgument<string>("true"),
+                StopOnError = "No",
+            });
+
+            Assert.StartsWith("An error has occurred.", run.Tracked("")[0]);
+        }
+
+        [Fact]
+        public void PowerOn_disabled_does_nothing()
+        {
+            Workflow run = Workflow.Run(new Legacy.VMPowerOnSVC
+            {
+                connection = new InArgument<object>(ctx => null),
+                VM = new InArgument<string>("vm-55"),
+                Enabled = "No",
+            });
+
+            Assert.Equal("", run.AllTracked);
+        }
     }
 }
