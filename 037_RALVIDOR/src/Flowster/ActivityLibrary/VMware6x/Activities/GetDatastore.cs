@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using TalveNix.Common.Core.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -10,10 +9,7 @@ using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Properties;
 using System.Activities;
 using System.Net.Http;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.Designer;
 using VMware.Vim;
-using TalveNix.Common.Core.Helpers.Ez;
-using TalveNix.Common.Classes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
@@ -99,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 try
                 {
                     DateTime tic = DateTime.Now;
-                    svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    svc = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
                     ManagedObjectReference rootRef = new ManagedObjectReference();
                     rootRef = svc.sic.SearchIndex;
                     string dataCenter = DatacenterName.Get(context);
@@ -145,7 +141,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     double elapsed = (toc - tic).Milliseconds / 1000.0 + (toc - tic).Seconds;
                     TrackData(CommonStrings.EMPTYSTRING, "benchmark: " + elapsed + " seconds", context);
 
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception e)
                 {

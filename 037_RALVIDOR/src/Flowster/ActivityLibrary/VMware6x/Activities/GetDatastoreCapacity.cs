@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using TalveNix.Common.Core.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -10,10 +9,7 @@ using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Properties;
 using System.Activities;
 using System.Net.Http;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes.Designer;
 using VMware.Vim;
-using TalveNix.Common.Core.Helpers.Ez;
-using TalveNix.Common.Classes;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
 {
@@ -100,7 +96,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 
                 try
                 {
-                    VMwareSVC.Connect svc = Utils.PersistanceConnectionCheck(connection.Get(context));
+                    VMwareSVC.Connect svc = Classes.Utils.PersistanceConnectionCheck(connection.Get(context));
 
                    
                     // The ID is not checked before this point, and DatastoreID is not a required
@@ -129,7 +125,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("PercentFree", freePercent.ToString(), context);
                     }
 
-                    Utils.CloseConnection(connection.Get(context), svc);
+                    Classes.Utils.CloseConnection(connection.Get(context), svc);
                 }
                 catch (Exception e)
                 {

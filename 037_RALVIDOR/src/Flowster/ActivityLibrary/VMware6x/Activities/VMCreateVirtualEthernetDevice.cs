@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.Common.ActivityLibrary.ActivityTemplates.ActivityDesigner;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -209,7 +208,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                 {
                     bool status = false;
 
-                    VMwareSVC.Connect connObj = Utils.PersistanceConnectionCheck(this.connection.Get(context));
+                    VMwareSVC.Connect connObj = Classes.Utils.PersistanceConnectionCheck(this.connection.Get(context));
 
                     ManagedObjectReference tempVM = new ManagedObjectReference();
                     tempVM.Type = "VirtualMachine";
@@ -335,7 +334,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                         TrackData("Output", this.Output.Get(context).ToString(), context);
                     }
 
-                    Utils.CloseConnection(this.connection.Get(context), connObj);
+                    Classes.Utils.CloseConnection(this.connection.Get(context), connObj);
                 }
                 catch (Exception e)
                 {

@@ -11,7 +11,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using VMware.Vim;
-using CV = Cryptography;
+using CV = RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.VMware6x.Classes;
 using System.IO;
 using Newtonsoft.Json;
@@ -601,7 +601,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware6x.Activities
                     // Download the file
                     client.DownloadFile(ldu.Url, filePath);
                     // Create OVF file entry
-                    var fileInfo = new FileInfo(filePath);
+                    var fileInfo = new System.IO.FileInfo(filePath);
                     VMware.Vim.OvfFile ovfFile = new VMware.Vim.OvfFile();
                     ovfFile.Path = deviceFile;
                     // The device key links this file to the descriptor. The import side matches
