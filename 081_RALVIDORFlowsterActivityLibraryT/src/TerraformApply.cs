@@ -11,7 +11,7 @@ using RALVIDOR.Flowster.ActivityLibrary.Terraform.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.ActivityLibrary.Terraform.Classes;
 using Renci.SshNet;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Terraform
 {

@@ -11,15 +11,13 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Activities.Presentation.Metadata;
 using System.Activities.DynamicUpdate;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Designer.ViewModels;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Designer.Controls;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Windows;
 using System.Windows.Markup;
 
 using System.IO;
 using System.Threading;
-using Cryptography;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 
 using Renci.SshNet;
 

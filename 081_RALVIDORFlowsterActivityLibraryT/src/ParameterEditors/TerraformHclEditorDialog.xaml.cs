@@ -779,7 +779,7 @@ IMPORTANT: Return ONLY the HCL code with inline comments. No explanations, no ma
         /// </summary>
         private void ShowQuickBindingDialog(TextBox targetTextBox)
         {
-            var quickBindingWindow = new TerraformQuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
+            var quickBindingWindow = new RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.WPFDialogs.QuickBindingPopup(_ralvidorBase.DropdownValues, targetTextBox, _activityModelItem);
             
             // Set the owner to the current dialog
             quickBindingWindow.Owner = this;
