@@ -6,7 +6,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Galdalor.Designers;
 using System.Activities.Presentation.PropertyEditing;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Finders;
 using RALVIDOR.Flowster.ActivityLibrary.Galdalor.Classes;
 
 

@@ -7,7 +7,6 @@ using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Utilities;
 using Renci.SshNet;
 using RALVIDOR.Flowster.ActivityLibrary.Galdalor.Classes;
 

@@ -49,7 +49,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Galdalor.Activities
         [Description("Enter the galdalor script. Use $using:variableName for external workflow variables / arguments or ${using:varname.propertyName[index]} when using properties and/or indexes")]
         [Browsable(true)]
         [ShowDropDown(true)]
-        [ScriptType(ScriptTypeAttribute.ScriptTypes.Galdalor)]
+        [ScriptType(ScriptTypeAttribute.ScriptTypes.SSH)]
         [Editor(typeof(InlineScriptEditor), typeof(DialogPropertyValueEditor))]
         public string Script { get; set; }
 
