@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Galdalor.Activities
 
                         strPassword = Cryptography.Decrypt.TripleDES(strPassword, Classes.Globals.GetString(Classes.Globals.lsb));
 
-                        var serverSshClient = new SshClient(IPAddress.Get(context), Username.Get(context),  strPassword);
+                        var serverSshClient = new SshClient(IPAddress.Get(context), Port.Get(context), Username.Get(context), strPassword);
                         serverSshClient.ConnectionInfo.Timeout = new TimeSpan(0, 0, 10);
                         serverSshClient.Connect();
 
