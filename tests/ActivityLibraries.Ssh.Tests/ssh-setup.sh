@@ -33,9 +33,10 @@ install -d -m 700 -o "$TESTUSER" -g "$TESTUSER" "$HOME_DIR/.ssh"
 install -m 600 -o "$TESTUSER" -g "$TESTUSER" "$DIR/id_test.pub" "$HOME_DIR/.ssh/authorized_keys"
 
 # Root-only or absent tools that activities call (package managers, useradd, shutdown, service,
-# yum, the 3PAR CLI's shutdownsys, terraform: not in Debian): small stand-ins first on the test
-# user's PATH that print the command line they got, so the tests check the command an activity
-# builds. Real tools (cat, mkdir, cp, unzip, wget, dpkg-query, free, ansible, ...) stay the real ones.
+# yum, the 3PAR CLI's shutdownsys, terraform (not in Debian), the GaldaLor storage CLI's quota):
+# small stand-ins first on the test user's PATH that print the command line they got, so the tests
+# check the command an activity builds. Real tools (cat, mkdir, cp, unzip, wget, dpkg-query, free,
+# ansible, ...) stay the real ones.
 FAKEBIN="$HOME_DIR/fakebin"
 install -d -m 755 -o "$TESTUSER" -g "$TESTUSER" "$FAKEBIN"
 cat > "$FAKEBIN/fake-tool" <<'TOOL'
@@ -51,7 +52,7 @@ case "$name $1" in
 esac
 TOOL
 chmod 755 "$FAKEBIN/fake-tool"
-for t in yum apt-get dpkg useradd groupadd shutdown service shutdownsys terraform; do ln -sf fake-tool "$FAKEBIN/$t"; done
+for t in yum apt-get dpkg useradd groupadd shutdown service shutdownsys terraform quota; do ln -sf fake-tool "$FAKEBIN/$t"; done
 # Commands (sshd's PermitUserEnvironment) and login shells (/etc/profile sets PATH anew).
 echo "PATH=$FAKEBIN:/usr/local/bin:/usr/bin:/bin" > "$HOME_DIR/.ssh/environment"
 chown "$TESTUSER:$TESTUSER" "$HOME_DIR/.ssh/environment"
