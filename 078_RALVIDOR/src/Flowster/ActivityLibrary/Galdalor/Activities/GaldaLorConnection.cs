@@ -7,9 +7,9 @@ using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Utilities;
 using System.Net;
 using Renci.SshNet;
+using Cryptography = RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Galdalor.Activities
 {
@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Galdalor.Activities
 
                         strPassword = Cryptography.Decrypt.TripleDES(strPassword, Classes.Globals.GetString(Classes.Globals.lsb));
 
-                        var serverSshClient = new SshClient(IPAddress.Get(context), Username.Get(context),  strPassword);
+                        var serverSshClient = new SshClient(IPAddress.Get(context), Port.Get(context), Username.Get(context), strPassword);
                         serverSshClient.ConnectionInfo.Timeout = new TimeSpan(0, 0, 10);
                         serverSshClient.Connect();
 
