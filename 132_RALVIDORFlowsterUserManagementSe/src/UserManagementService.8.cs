@@ -29,10 +29,11 @@ namespace RALVIDOR.Flowster.UserManagementService
             try
             {
                 var dbUsers = _flowsterContext.GroupChild;
+                // Matched case-insensitively with lower() on both sides (EF Core 3.1 can't translate Equals with a StringComparison).
 
                 var newUsers = users
-                    .Where(userAdmin => !dbUsers.Any(urs => urs.Identifier.Equals(userAdmin.Identifier, StringComparison.InvariantCultureIgnoreCase)
-                                                           && urs.Domain.Equals(userAdmin.Domain, StringComparison.InvariantCultureIgnoreCase)))
+                    .Where(userAdmin => !dbUsers.Any(urs => urs.Identifier.ToLower() == userAdmin.Identifier.ToLower()
+                                                           && urs.Domain.ToLower() == userAdmin.Domain.ToLower()))
                     .Select(user => new GroupChild
                     {
                         IdGroupChildType = (int)user.ChildType,
@@ -49,8 +50,8 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                 // existing local users that now come with an external domain
                 var usersWithExternalDomain = users
-                    .Where(userAdmin => dbUsers.Any(urs => urs.Identifier.Equals(userAdmin.Identifier, StringComparison.InvariantCultureIgnoreCase)
-                                                          && urs.Domain.Equals(userAdmin.Domain, StringComparison.InvariantCultureIgnoreCase)
+                    .Where(userAdmin => dbUsers.Any(urs => urs.Identifier.ToLower() == userAdmin.Identifier.ToLower()
+                                                          && urs.Domain.ToLower() == userAdmin.Domain.ToLower()
                                                           && string.IsNullOrEmpty(urs.ExternalDomain))
                                         && !string.IsNullOrEmpty(userAdmin.ExternalDomain))
                     .ToList();
@@ -74,8 +75,8 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                 foreach (var user in users)
                 {
-                    var queryUser = dbUsers.Where(urs => urs.Identifier.Equals(user.Identifier, StringComparison.InvariantCultureIgnoreCase)
-                                                         && urs.Domain.Equals(user.Domain, StringComparison.InvariantCultureIgnoreCase))
+                    var queryUser = dbUsers.Where(urs => urs.Identifier.ToLower() == user.Identifier.ToLower()
+                                                         && urs.Domain.ToLower() == user.Domain.ToLower())
                                            .FirstOrDefault();
 
                     // A listed user that still cannot be found is skipped without failing the

@@ -13,7 +13,7 @@ using Xunit;
 namespace RestApi.Tests
 {
     // Each test goes through HTTP to the running REST API (one program for the class).
-    public class RestApiTests : IClassFixture<RestApiHost>
+    public partial class RestApiTests : IClassFixture<RestApiHost>
     {
         readonly RestApiHost _api;
 
