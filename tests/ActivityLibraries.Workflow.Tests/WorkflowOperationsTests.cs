@@ -124,5 +124,17 @@ namespace ActivityLibraries.Workflow.Tests
             Assert.Null(connect["Connection"]);
             Assert.Contains("An error occured trying to get the access token: ", connect.AllTracked);
         }
+
+        static InArgument<object> NoSession => new InArgument<object>(context => null);
+
+        [Fact]
+        public void GVManager_delete_activities_refuse_a_negative_id_before_any_call()
+        {
+            // No session can be had (the connect above is refused), so only the checks the
+            // activities make before their request run.
+            Assert.Contains("Please specify a valid 'FolderID'", Rest2.Tests.Workflow.Run(new DeleteGVFolder { Connection = NoSession, FolderID = -1, StopOnError = "No" }).AllTracked);
+            Assert.Contains("Please specify a valid 'VariableID'", Rest2.Tests.Workflow.Run(new DeleteGlobalVariable { Connection = NoSession, VariableID = -1, StopOnError = "No" }).AllTracked);
+            Assert.Contains("Please specify a valid 'AttributeID'", Rest2.Tests.Workflow.Run(new DeleteGVAttribute { Connection = NoSession, AttributeID = -1, StopOnError = "No" }).AllTracked);
+        }
     }
 }
