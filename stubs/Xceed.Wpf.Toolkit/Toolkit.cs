@@ -187,9 +187,34 @@ namespace Xceed.Wpf.Toolkit
         }
     }
 
-    /// <summary>A button with a drop-down part; IsOpen is whether the drop-down is shown.</summary>
+    /// <summary>A button with a drop-down part; IsOpen is whether the drop-down is shown, DropDownContent
+    /// what it shows; a left click on the button part raises Click.</summary>
     public class SplitButton : ContentControl
     {
+        public static readonly RoutedEvent ClickEvent =
+            EventManager.RegisterRoutedEvent("Click", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SplitButton));
+
+        public static readonly DependencyProperty DropDownContentProperty =
+            DependencyProperty.Register("DropDownContent", typeof(object), typeof(SplitButton), new PropertyMetadata(null));
+
+        public event RoutedEventHandler Click
+        {
+            add { AddHandler(ClickEvent, value); }
+            remove { RemoveHandler(ClickEvent, value); }
+        }
+
+        public object DropDownContent
+        {
+            get { return GetValue(DropDownContentProperty); }
+            set { SetValue(DropDownContentProperty, value); }
+        }
+
+        protected override void OnMouseLeftButtonUp(System.Windows.Input.MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonUp(e);
+            RaiseEvent(new RoutedEventArgs(ClickEvent, this));
+        }
+
         public static readonly DependencyProperty IsOpenProperty =
             DependencyProperty.Register("IsOpen", typeof(bool), typeof(SplitButton), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 

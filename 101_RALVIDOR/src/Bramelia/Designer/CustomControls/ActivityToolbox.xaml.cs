@@ -1,6 +1,4 @@
 using RALVIDOR.Flowster.Designer.Classes;
-using RALVIDOR.Flowster.Designer.Common.Extensions;
-using RALVIDOR.Flowster.Designer.Common.Helpers;
 using RALVIDOR.Flowster.Designer.Dialogs;
 using RALVIDOR.Flowster.Designer.Models;
 using System;

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Activities.Tracking;
 using System.Windows.Threading;
 using RALVIDOR.Flowster.Designer.CustomControls;
-using WF45.TrackingOutputXamlDesigner;
 using System.Windows.Media;
 using System.Activities.Presentation;
 using System.Runtime.InteropServices;

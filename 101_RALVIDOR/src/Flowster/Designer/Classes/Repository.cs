@@ -9,7 +9,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Windows;
 using RALVIDOR.Flowster.Common.Utils;
-using RALVIDOR.Flowster.Common;
 using System.Threading.Tasks;
 
 namespace RALVIDOR.Flowster.Designer.Classes

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.Common;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Flowster.Designer.Models;

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.Designer.Extensions;
 using RALVIDOR.Flowster.Designer.Models;
 using System;
 using System.Activities;

@@ -1,11 +1,8 @@
 using RALVIDOR.Flowster.Designer.Classes;
-using RALVIDOR.Flowster.Designer.CustomControls.LanguageSupport;
 using RALVIDOR.Flowster.Designer.Dialogs;
 using RALVIDOR.Flowster.Designer.Models;
 using RALVIDOR.Flowster.Designer.Services;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-using TalveNix.Bc;
 using System;
 using System.Collections.Generic;
 using System.IO;

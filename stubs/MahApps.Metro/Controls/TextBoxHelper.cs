@@ -1,0 +1,22 @@
+// Stand-in for MahApps.Metro's TextBoxHelper: the Watermark attached property (the hint a text box
+// shows while empty), kept as a value on the element.
+using System.Windows;
+
+namespace MahApps.Metro.Controls
+{
+    public static class TextBoxHelper
+    {
+        public static readonly DependencyProperty WatermarkProperty =
+            DependencyProperty.RegisterAttached("Watermark", typeof(string), typeof(TextBoxHelper), new FrameworkPropertyMetadata(string.Empty));
+
+        public static string GetWatermark(DependencyObject obj)
+        {
+            return (string)obj.GetValue(WatermarkProperty);
+        }
+
+        public static void SetWatermark(DependencyObject obj, string value)
+        {
+            obj.SetValue(WatermarkProperty, value);
+        }
+    }
+}
