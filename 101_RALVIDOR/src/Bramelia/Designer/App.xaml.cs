@@ -379,10 +379,10 @@ namespace RALVIDOR.Flowster.Designer
                             var globalVariables = new GlobalVariablesService();
                             await globalVariables.GetGVFolders(isSuperAdmin);
 
-                            var groups = await _usersService.GetGroupsForUser(GlobalData.Instance.LoggedInUser, GlobalData.Instance.LoggedInDomain);
-                            // The first group of type Default becomes the default assigning group.
+                            var groups = await _usersService.GetGroupsForUser(GlobalData.Instance.LoggedInUser, GlobalData.Instance.LoggedInDomain, false);
+                            // The first group of type UserGroup becomes the default assigning group.
                             // If there is none, DefaultAssigningGrp stays null.
-                            var group = groups?.Where(x => x.GroupType == GroupTypeEnum.Default).FirstOrDefault();
+                            var group = groups?.Where(x => x.GroupType == GroupTypeEnum.UserGroup).FirstOrDefault();
 
                             if (group != null)
                             {

@@ -1,4 +1,5 @@
 using MahApps.Metro;
+using RALVIDOR.Flowster.Administrator.Classes;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;

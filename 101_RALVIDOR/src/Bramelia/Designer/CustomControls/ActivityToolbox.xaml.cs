@@ -355,7 +355,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                     Point position = mouseEvtArgs.GetPosition((UIElement)sender_);
                     HitTestResult hitTestResult = VisualTreeHelper.HitTest(ui_treeviewActivities, position);
                     if (hitTestResult != null && hitTestResult.VisualHit is FrameworkElement)
-                        WpfHelpers.AddSelectedActivityToDesigner(MainWindow.ui_tabcontrolWorkflows.SelectedItem.As<GridWorkingArea>().workflowRuntime, ItemData);
+                        WpfHelpers.AddSelectedActivityToDesigner(((GridWorkingArea)MainWindow.ui_tabcontrolWorkflows.SelectedItem).workflowRuntime, ItemData);
                 }
                 // Left unhandled so the event keeps moving to the parent items, which return
                 // early.

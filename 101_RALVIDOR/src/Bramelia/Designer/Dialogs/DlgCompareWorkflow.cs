@@ -269,7 +269,7 @@ namespace RALVIDOR.Flowster.Designer.Dialogs
             // unchanged.
             if (xmlDoc.GetElementsByTagName("EncryptedData")[0] != null && xmlDoc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
             {//document is encrypted - decrypt it
-                Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(xmlDoc, Globals.GetString(Globals.msb));
+                RALVIDOR.Helpers.Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(xmlDoc, Globals.GetString(Globals.msb));
             }
             // The declared encoding matches File.WriteAllText, which writes UTF-8.
             string docDecrypt = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + xmlDoc.InnerXml;

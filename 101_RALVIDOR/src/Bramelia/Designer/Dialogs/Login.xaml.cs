@@ -20,6 +20,7 @@ using RALVIDOR.Flowster.Designer.Properties;
 using RALVIDOR.Flowster.Designer.Services;
 using RALVIDOR.Flowster.Designer.UserControls;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
 using Button = System.Windows.Controls.Button;
 using MessageBox = System.Windows.MessageBox;
@@ -275,18 +276,18 @@ namespace RALVIDOR.Flowster.Designer.Dialogs
                     var providerVM = cb_Providers.SelectedItem as GetProviderTypeViewModel;
                     var provider = await AuthService.GetProviderForTenantByTypeAsync(providerVM);
 
-                    // The return for AzureADOpenIdConnect still runs the finally block, so
+                    // The return for OpenID still runs the finally block, so
                     // IsLoading is reset. That type is also filtered out of cb_Providers when the
                     // list is filled.
                     switch (providerVM.ProviderType)
                     {
-                        case ProviderTypes.AzureAD:
+                        case (int)AuthProviderType.AzureActiveDirectory:
                             tokenResponse = await AuthService.AuthenticateViaOtherProviderAsync(provider, providerVM.Tenant);
                             break;
-                        case ProviderTypes.Google:
+                        case (int)AuthProviderType.Google:
                             tokenResponse = await AuthService.AuthenticateViaGoogleProviderAsync(provider, providerVM.Tenant);
                             break;
-                        case ProviderTypes.AzureADOpenIdConnect:
+                        case (int)AuthProviderType.OpenID:
                             MessageBox.Show("This provider is not valid for desktop applications, please use another way to login.", "Login Error", MessageBoxButton.OK, MessageBoxImage.Error);
                             return;
                     }
@@ -307,7 +308,7 @@ namespace RALVIDOR.Flowster.Designer.Dialogs
 
                     if (tokenResponse.Token.Domain != "google" && tokenResponse.Token.Domain != "azure")
                     {
-                        var logonResult = await AuthService.LogonTenant(HttpClientService.GetUserDomain());
+                        var logonResult = await AuthService.LogonTenant(HttpClientService.GetUserDomain(), -1);
                         if (logonResult.Item2)
                         {
                             Globals.TenantId = logonResult.Item1;
@@ -905,7 +906,7 @@ namespace RALVIDOR.Flowster.Designer.Dialogs
             var providerType = await AuthService.GetProviderTypesForTenantAsync("");
             if (providerType != null && providerType.Any())
             {
-                cb_Providers.ItemsSource = providerType.Where(x => x.ProviderType != ProviderTypes.AzureADOpenIdConnect).ToList();
+                cb_Providers.ItemsSource = providerType.Where(x => x.ProviderType != (int)AuthProviderType.OpenID).ToList();
                 lb_TenantName.Visibility = Visibility.Collapsed;
                 txt_TenantName.Visibility = Visibility.Collapsed;
                 btn_Next.IsEnabled = false;
@@ -943,7 +944,7 @@ namespace RALVIDOR.Flowster.Designer.Dialogs
 
             if (providerType != null && providerType.Any())
             {
-                cb_Providers.ItemsSource = providerType.Where(x => x.ProviderType != ProviderTypes.AzureADOpenIdConnect).ToList();
+                cb_Providers.ItemsSource = providerType.Where(x => x.ProviderType != (int)AuthProviderType.OpenID).ToList();
                 lb_TenantName.Visibility = Visibility.Collapsed;
                 txt_TenantName.Visibility = Visibility.Collapsed;
                 btn_Next.IsEnabled = false;

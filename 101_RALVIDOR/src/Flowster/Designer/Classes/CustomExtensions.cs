@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Controls;
+using RALVIDOR.Flowster.CompatibilityService.Models;
 
 namespace RALVIDOR.Flowster.Designer.Classes
 {

@@ -108,7 +108,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                         {
                             // Every designer is reset to black, size 12, before the executing one
                             // is highlighted, so at most one stays green.
-                            var designers = grdArea.workflowRuntime.Designer.View.GetChildrenOfType<ActivityDesigner>().ToList();
+                            var designers = WpfHelpers.GetChildrenOfType<ActivityDesigner>(grdArea.workflowRuntime.Designer.View).ToList();
                             designers.ForEach(a => { a.Foreground = new SolidColorBrush(System.Windows.Media.Colors.Black); a.FontSize = 12; });
 
                             if ((record as ActivityStateRecord).State == "Executing")

@@ -68,7 +68,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
             // the new values.
             App.ParamGroups = paramGroups;
             App.Roles = allRoles;
-            App.RefreshParamGroupsAndRolesFinished();
+            App.RefreshParamGroupsAndRolesFinished(null);
 
             int error = 0;
             try
@@ -116,7 +116,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                     WindowsExecutionGroups = (await _wfManagementService.GetWindowsRuntimeGroups()).Values.ToList(),
                     LanguageType = await Models.LMC.GetLanguageType(),
                     IsTestModeEnabled = workflowTimestamp.IsTestModeEnabled,
-                    CentralStoragePath = await _settingsService.GetSettingValue(SettingEnum.CentralExternalStoragePath),
+                    CentralStoragePath = await _settingsService.GetSettingValue(SettingEnum.CentralShare),
                     ExecutionGUID = guid,
                     Roles = allRoles,
                     ParameterGroups = paramGroups
@@ -496,7 +496,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
         {
             using (var work = new Common.ActivityLibrary.Classes.Isolated<WorkflowHelper.Work>())
             {
-                WorkflowHelper.WorkflowData result = work.Value.DoSomething(new WorkflowHelper.OriginalSource(){ Value = originalSource});
+                WorkflowHelper.OriginalSource result = work.Value.DoSomething(new WorkflowHelper.OriginalSource(){ Value = originalSource});
                 string cleanedSource = result.SentValue;
 
                 XmlDocument srcDoc = new XmlDocument { PreserveWhitespace = true };
@@ -514,7 +514,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
         {
             using (var work = new Common.ActivityLibrary.Classes.Isolated<WorkflowHelper.Work>())
             {
-                WorkflowHelper.WorkflowData result = work.Value.DoSomething(new WorkflowHelper.OriginalSource(){ Value = originalSource});
+                WorkflowHelper.OriginalSource result = work.Value.DoSomething(new WorkflowHelper.OriginalSource(){ Value = originalSource});
                 string cleanedSource = result.SentValue;
                 XmlDocument srcDoc = new XmlDocument();
                 srcDoc.PreserveWhitespace = true;

@@ -9,6 +9,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.Windows;
 using RALVIDOR.Flowster.Common.Utils;
+using RALVIDOR.Flowster.CompatibilityService.Models;
 using System.Threading.Tasks;
 
 namespace RALVIDOR.Flowster.Designer.Classes

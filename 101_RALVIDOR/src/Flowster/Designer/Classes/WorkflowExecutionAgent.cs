@@ -400,7 +400,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                             return true;
                     }
                     else
-                        result = await _wfManagementService.ResumeIdleWorkflow(WorkflowGuid);
+                        result = await _wfManagementService.ResumeIdleWorkflow(WorkflowGuid, null);
                 }
             }
             catch (Exception ex)
@@ -485,7 +485,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                 if (continueExecution)
                 {
                     if (bookmark.StartsWith("RALVIDORActivityApprovalWithValuesBookmark"))
-                        await _wfManagementService.ResumeIdleWorkflow(WorkflowGuid);
+                        await _wfManagementService.ResumeIdleWorkflow(WorkflowGuid, null);
                 }
                 else
                 {

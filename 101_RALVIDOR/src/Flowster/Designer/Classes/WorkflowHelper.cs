@@ -26,6 +26,7 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.ObjectModel;
 using Microsoft.Win32;
+using RALVIDOR.Flowster.Administrator.Classes;
 
 namespace RALVIDOR.Flowster.Designer.Classes
 {
@@ -586,7 +587,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
 
             if (doc.GetElementsByTagName("EncryptedData")[0] != null && doc.GetElementsByTagName("EncryptedData")[0].Name == "EncryptedData")
             {
-                Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(doc, Globals.GetString(Globals.msb));
+                RALVIDOR.Helpers.Cryptography.Decrypt.RijndaelSymetricKeyDecrypt(doc, Globals.GetString(Globals.msb));
             }
            
             var converted_xml = XElement.Load(new XmlNodeReader(doc));

@@ -1573,7 +1573,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
         private delegate void MethodInvoker();
 
         /// <summary>
-        /// Edit and ReadOnly copy the workflow from the details into a temporary file and a backup
+        /// ActionCheckout (a write checkout) and ReadOnly copy the workflow from the details into a temporary file and a backup
         /// file, then load it. Other modes only set the ids and the new-workflow flag. ReadOnly is
         /// set after loading. A failure while reading the arguments is shown, and the method goes
         /// on.
@@ -1595,7 +1595,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                 MessageBox.Show("Cannot read commandline arguments. Error was: " + e.Message);
             }
 
-            if (CheckoutMode == CommandLineArguments.Edit.ToString() || CheckoutMode == CommandLineArguments.ReadOnly.ToString())
+            if (CheckoutMode == CommandLineArguments.ActionCheckout.ToString() || CheckoutMode == CommandLineArguments.ReadOnly.ToString())
             {
                 details = wfDetails;
                 GlobalData.Instance.WindowsExecutionGroups = details.WindowsExecutionGroups;

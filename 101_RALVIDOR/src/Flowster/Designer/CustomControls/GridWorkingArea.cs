@@ -13,7 +13,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
     public class GridWorkingArea : TabItem
     {
         public WorkflowRuntime workflowRuntime;
-        public ListView ui_listviewWorkflowTrackingData;
+        public DataGrid ui_listviewWorkflowTrackingData;
         private readonly Grid designerGrid = new Grid();
 
         public GridWorkingArea(WorkflowRuntime runtime)
@@ -25,11 +25,10 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
             designerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) });
             designerGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
 
-            var tracking = new GridView();
-            tracking.Columns.Add(new GridViewColumn { Header = "Time", DisplayMemberBinding = new Binding("TimeStamp") });
-            tracking.Columns.Add(new GridViewColumn { Header = "Sender", DisplayMemberBinding = new Binding("Sender") });
-            tracking.Columns.Add(new GridViewColumn { Header = "Data", DisplayMemberBinding = new Binding("Data") });
-            ui_listviewWorkflowTrackingData = new ListView { View = tracking, ItemsSource = runtime.TrackingGridViewSource, Height = 160 };
+            ui_listviewWorkflowTrackingData = new DataGrid { ItemsSource = runtime.TrackingGridViewSource, IsReadOnly = true, AutoGenerateColumns = false, Height = 160 };
+            ui_listviewWorkflowTrackingData.Columns.Add(new DataGridTextColumn { Header = "Time", Binding = new Binding("TimeStamp") });
+            ui_listviewWorkflowTrackingData.Columns.Add(new DataGridTextColumn { Header = "Sender", Binding = new Binding("Sender") });
+            ui_listviewWorkflowTrackingData.Columns.Add(new DataGridTextColumn { Header = "Data", Binding = new Binding("Data") });
 
             var layout = new DockPanel();
             DockPanel.SetDock(ui_listviewWorkflowTrackingData, Dock.Bottom);

@@ -69,9 +69,9 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
 
             if (HideAdmins)
             {
-                // Keeps only Library groups. Combined with ShowOnlyAdminUsers, which keeps only
-                // Administrators groups, this leaves the tree empty.
-                admins = admins.Where(item => item is GroupContainerDto && ((GroupContainerDto)item).GroupType == GroupTypeEnum.Library).ToList();
+                // Keeps only user groups. Combined with ShowOnlyAdminUsers, which keeps only
+                // admin groups, this leaves the tree empty.
+                admins = admins.Where(item => item is GroupContainerDto && ((GroupContainerDto)item).GroupType == GroupTypeEnum.UserGroup).ToList();
             }
 
             foreach (var group in admins)
@@ -85,15 +85,15 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
             if (ShowOnlyAdminUsers)
             {
                 var adminUsers = new List<GroupUserBaseDto>();
-                admins = admins.Where(item => item is GroupContainerDto && ((GroupContainerDto)item).GroupType == GroupTypeEnum.Administrators).ToList();
+                admins = admins.Where(item => item is GroupContainerDto && ((GroupContainerDto)item).GroupType == GroupTypeEnum.AdminGroup).ToList();
                 foreach (var item in admins)
                 {
-                    // The cast throws if any child of an Administrators group is not a
+                    // The cast throws if any child of an admin group is not a
                     // GroupChildDto.
                     foreach (GroupChildDto child in item.Children)
                     {
-                        if (child.ChildType == GroupChildTypeEnum.forUser || child.ChildType == GroupChildTypeEnum.forLocalUser ||
-                            child.ChildType == GroupChildTypeEnum.forLocalUserGroup)
+                        if (child.ChildType == GroupChildTypeEnum.User || child.ChildType == GroupChildTypeEnum.LocalUser ||
+                            child.ChildType == GroupChildTypeEnum.LocalGroup)
                         {
                             adminUsers.Add(child);
                         }

@@ -925,12 +925,12 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
             {
                 if (readOnly)
                 {
-                    await DesignerCommunication.Instance(this).CheckoutWorkflow(existingWorkflow, CommandLineArguments.READONLY_MODE_COMMAND, false, existingWorkflow.IsSnippet);
+                    await DesignerCommunication.Instance(this).CheckoutWorkflow(existingWorkflow, CommandLineArguments.ReadOnly, false, existingWorkflow.IsSnippet);
                     await _wfManagementService.AddWorkflowHistoryLog(existingWorkflow.Parent.Parent.IdWorkflowDisplayName, existingWorkflow.Id, GlobalData.Instance.LoggedInDomain + @"\" + GlobalData.Instance.LoggedInUser, "Checked out read only timestamp '" + existingWorkflow.Timestamp.ToString() + "'.");
                 }
                 else
                 {
-                    await DesignerCommunication.Instance(this).CheckoutWorkflow(existingWorkflow, CommandLineArguments.WRITE_MODE_COMMAND, false, existingWorkflow.IsSnippet);
+                    await DesignerCommunication.Instance(this).CheckoutWorkflow(existingWorkflow, CommandLineArguments.ActionCheckout, false, existingWorkflow.IsSnippet);
                     await _wfManagementService.AddWorkflowHistoryLog(existingWorkflow.Parent.Parent.IdWorkflowDisplayName, existingWorkflow.Id, GlobalData.Instance.LoggedInDomain + @"\" + GlobalData.Instance.LoggedInUser, "Checked out timestamp '" + existingWorkflow.Timestamp.ToString() + "'.");
                 }
             }
@@ -1173,7 +1173,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
 
                 // Blocks a second write checkout of a timestamp that is already open for writing
                 // in this designer. Read-only copies do not block.
-                if (mainWin.localWorkflows.Any(x => x.workflowRuntime.WorkflowTimestampID == wfTimestamp.Id && x.workflowRuntime.CheckoutMode == CommandLineArguments.WRITE_MODE_COMMAND.ToString()))
+                if (mainWin.localWorkflows.Any(x => x.workflowRuntime.WorkflowTimestampID == wfTimestamp.Id && x.workflowRuntime.CheckoutMode == CommandLineArguments.ActionCheckout.ToString()))
                 {
                     MessageBox.Show("The selected workflow is already checked out.", Models.LMC.Phrase["error"], MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
@@ -1308,7 +1308,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                 if (newTsId > -1)
                 {
                     WorkflowTimestampDto timestamp = await _wfManagementService.GetWorkflowTimestamp(newTsId);
-                    await DesignerCommunication.Instance(this).CheckoutWorkflow(timestamp, CommandLineArguments.WRITE_MODE_COMMAND, true, dlg.newWfTimespamp.IsSnippet);
+                    await DesignerCommunication.Instance(this).CheckoutWorkflow(timestamp, CommandLineArguments.ActionCheckout, true, dlg.newWfTimespamp.IsSnippet);
                 }
             }
         }
@@ -1500,7 +1500,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                     if (newTimestampId > 0)
                     {
                         WorkflowTimestampDto timestamp = await _wfManagementService.GetWorkflowTimestamp(newTimestampId);
-                        await DesignerCommunication.Instance(this).CheckoutWorkflow(timestamp, CommandLineArguments.WRITE_MODE_COMMAND, true, dlg.newWfTimespamp.IsSnippet);
+                        await DesignerCommunication.Instance(this).CheckoutWorkflow(timestamp, CommandLineArguments.ActionCheckout, true, dlg.newWfTimespamp.IsSnippet);
                     }
                 }
             }
@@ -1602,7 +1602,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                     {
                         // DataField translations are set to the cloned display name, so the clone
                         // does not keep the source's text.
-                        dlg.ClonedWorkflow.Parent.Parent.WfDisplayNameTranslations.Where(o => o.TranslationFieldType == DAL.DtoLibrary.Database.Enums.TranslationFieldTypes.DataField).ToList().ForEach(o => o.TranslationValue = dlg.ClonedWorkflow.Parent.Parent.DisplayName);
+                        dlg.ClonedWorkflow.Parent.Parent.WfDisplayNameTranslations.Where(o => o.TranslationFieldType == DAL.DtoLibrary.Database.Enums.TranslationFieldTypes.DisplayName).ToList().ForEach(o => o.TranslationValue = dlg.ClonedWorkflow.Parent.Parent.DisplayName);
                     }
 
                     int result = await _wfManagementService.CreateWorkflowTimestamp(dlg.ClonedWorkflow, true);
@@ -1760,7 +1760,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                         prm.Config = param.Config;
                         prm.ControlTypeID = param.ControlTypeID;
                         prm.CustomValue = param.CustomValue;
-                        if (param.DataSourceType == DataSourceTypeEnum.DataSourcePowershell) //Just in case of null exception
+                        if (param.DataSourceType == DataSourceTypeEnum.PS) //Just in case of null exception
                         {
                             // Null PowerShell username, password and server become empty strings
                             // before the data source is copied.

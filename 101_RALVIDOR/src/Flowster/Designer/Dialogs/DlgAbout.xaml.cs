@@ -3,6 +3,7 @@ using RALVIDOR.Flowster.Designer.Models;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using MahApps.Metro.Controls;
 using System;
+using RALVIDOR.Helpers;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
@@ -101,9 +102,9 @@ namespace RALVIDOR.Flowster.Designer.Dialogs
             // This is the file's last write time in local time, so copying or reinstalling the
             // file changes it.
             var buildDate = File.GetLastWriteTime(Assembly.GetExecutingAssembly().Location);
-            BuildDate = LMC.Phrase["build_date"] + ": " + buildDate.ToString(Constants.defaultDateFormat, CultureInfo.InvariantCulture);
+            BuildDate = LMC.Phrase["build_date"] + ": " + buildDate.ToString(Constants.DefaultDateFormat, CultureInfo.InvariantCulture);
 
-            var installDate = await _settingsService.GetSettingValue(SettingEnum.SoftwareInstallDate);
+            var installDate = await _settingsService.GetSettingValue(SettingEnum.InstallDate);
 
             // When the setting is missing, the install date label stays blank.
             if (installDate != null)

@@ -222,7 +222,7 @@ namespace RALVIDOR.Flowster.Designer.Dialogs
 
             // These bytes come from whatever imgIcon shows, which is the default icon unless one
             // was picked.
-            var iconBytes = imgIcon.Source.ImageSourceToBytes();
+            var iconBytes = WpfHelpers.ImageSourceToBytes(imgIcon.Source);
 
             var displayname = new WorkflowDisplayNameDto()
             {

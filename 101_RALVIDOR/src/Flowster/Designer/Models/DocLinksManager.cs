@@ -29,5 +29,18 @@ namespace RALVIDOR.Flowster.Designer.Models
                 new ActivityLink{Name = "azure", Link = "https://azure.microsoft.com/en-us/documentation/articles/cache-dotnet-how-to-use-service//"}
             };
         }
+
+        /// <summary>
+        /// Every link known, built once: the system links, then the Azure links.
+        /// </summary>
+        public static List<ActivityLink> GetAllLinks()
+        {
+            if (links == null)
+            {
+                links = new List<ActivityLink>(GetSystemLinks());
+                links.AddRange(GetAzureLinks());
+            }
+            return links;
+        }
     }
 }

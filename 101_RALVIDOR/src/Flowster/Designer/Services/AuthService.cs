@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Web.Script.Serialization;
 using RALVIDOR.Flowster.Designer.Classes;
 using RALVIDOR.Flowster.Designer.Models;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Net.Http;
 using Microsoft.Identity.Client;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
@@ -219,8 +220,8 @@ namespace RALVIDOR.Flowster.Designer.Services
 
             if (result != null)
             {
-                Globals.ExternalId = result.UniqueId;
-                Globals.ExternalToken = result.AccessToken;
+                Classes.Globals.ExternalId = result.UniqueId;
+                Classes.Globals.ExternalToken = result.AccessToken;
                 var accessToken = result.AccessToken;
                 if (result.ExpiresOn > DateTime.UtcNow)
                 {

@@ -13,6 +13,10 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
         [DataMember]
         public bool QBFilterByType { get; set; }
 
+        /// <summary>The Designer keeps one HttpClient for all its REST calls instead of one per call.</summary>
+        [DataMember]
+        public bool UseStaticHttpConnection { get; set; }
+
         /// <summary>The AI assistant's configuration (JSON with encrypted tokens) the AI script generators read.</summary>
         [DataMember]
         public string AIConfiguration { get; set; }
