@@ -17,7 +17,7 @@ namespace System.Windows
         }
     }
 
-    public class FrameworkElement
+    public class FrameworkElement : UIElement
     {
     }
 
@@ -56,6 +56,24 @@ namespace System.Windows.Controls
     public class Button : System.Windows.Controls.Primitives.ButtonBase
     {
     }
+
+    // The controls the Designer's main window holds in fields (its REST client reads one of them).
+    public class TabControl : System.Windows.Controls.Primitives.Selector
+    {
+    }
+
+    public class TextBlock : FrameworkElement
+    {
+        public string Text { get; set; }
+    }
+
+    public class UserControl : ContentControl
+    {
+    }
+
+    public class ProgressBar : System.Windows.Controls.Primitives.RangeBase
+    {
+    }
 }
 
 namespace System.Windows.Controls.Primitives
@@ -66,5 +84,18 @@ namespace System.Windows.Controls.Primitives
 
     public class ButtonBase : System.Windows.Controls.ContentControl
     {
+    }
+
+    public class RangeBase : System.Windows.Controls.Control
+    {
+    }
+}
+
+namespace System.Windows.Markup
+{
+    // Implemented by the XAML-compiled Designer controls that hook events inside styles/templates.
+    public interface IStyleConnector
+    {
+        void Connect(int connectionId, object target);
     }
 }

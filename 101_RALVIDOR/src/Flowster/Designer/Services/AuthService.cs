@@ -287,7 +287,10 @@ namespace RALVIDOR.Flowster.Designer.Services
 
     public class JWTToken
     {
+        // The REST API's api/jwt answer names these access_token and expires_in.
+        [Newtonsoft.Json.JsonProperty("access_token")]
         public string AccessToken { get; set; }
+        [Newtonsoft.Json.JsonProperty("expires_in")]
         public string ExpiresIn { get; set; }
         public string UserName { get; set; }
         public int UserId { get; set; }

@@ -1,0 +1,22 @@
+// Stand-in of WPF's PresentationCore: no element is laid out or drawn here; an element only keeps
+// its Visibility (the Designer's REST client shows or hides its error label).
+using System.Reflection;
+
+[assembly: AssemblyTitle("PresentationCore (Flowster stand-in)")]
+[assembly: AssemblyVersion("4.0.0.0")]
+[assembly: AssemblyFileVersion("4.0.0.0")]
+
+namespace System.Windows
+{
+    public enum Visibility
+    {
+        Visible = 0,
+        Hidden = 1,
+        Collapsed = 2
+    }
+
+    public class UIElement
+    {
+        public Visibility Visibility { get; set; }
+    }
+}
