@@ -69,7 +69,13 @@ namespace RALVIDOR.Flowster.Designer
             commands.Children.Add(CommandButton("Save", (s, e) => Current?.workflowRuntime.SaveWorkflow("Workflow successfully saved in file: " + Current.workflowRuntime.FileName)));
             commands.Children.Add(CommandButton("Save as", (s, e) => Current?.workflowRuntime.SaveAsWorkflow("Workflow successfully saved.")));
             commands.Children.Add(CommandButton("Close", async (s, e) => await CloseWorkflow(Current)));
-            uiRibbonBtnHomeCheckOut = CommandButton("Check out", (s, e) => workflowsToolbox.ui_menuCheckoutClick(s, e));
+            // Shown by the workflow tree while a timestamp is selected.
+            uiRibbonBtnHomeCheckOut = CommandButton("Check out", (s, e) =>
+            {
+                if (workflowsToolbox.W_treeWorkflows.SelectedItem is WorkflowTimestampViewModel)
+                    workflowsToolbox.ui_menuCheckoutClick(s, e);
+            });
+            uiRibbonBtnHomeCheckOut.Visibility = Visibility.Collapsed;
             commands.Children.Add(uiRibbonBtnHomeCheckOut);
             commands.Children.Add(CommandButton("Check in", async (s, e) => await CheckIn(Current)));
             commands.Children.Add(CommandButton("Validate", (s, e) => Validate(Current)));
@@ -77,6 +83,8 @@ namespace RALVIDOR.Flowster.Designer
             commands.Children.Add(agents);
             commands.Children.Add(CommandButton("Run on agent", async (s, e) => await RunOnAgent(Current)));
             commands.Children.Add(CommandButton("Stop", async (s, e) => await Stop(Current)));
+            commands.Children.Add(CommandButton("Resume", async (s, e) => await Resume(Current, true)));
+            commands.Children.Add(CommandButton("Deny", async (s, e) => await Resume(Current, false)));
             commands.Children.Add(CommandButton("Settings", (s, e) => ShowSettings()));
             commands.Children.Add(loadingRing);
             commands.Children.Add(tb_loadingGVTree);
@@ -238,6 +246,19 @@ namespace RALVIDOR.Flowster.Designer
                 await area.workflowRuntime.Agent.Stop();
             else
                 await area.workflowRuntime.StopWorkflow();
+        }
+
+        /// <summary>A run waiting at an approval bookmark: resumed (approved) or denied, locally or on
+        /// its agent.</summary>
+        private async Task Resume(GridWorkingArea area, bool approve)
+        {
+            if (area == null || !area.workflowRuntime.IsIdle)
+                return;
+            var agent = area.workflowRuntime.Agent;
+            if (approve)
+                await (agent != null ? agent.ResumeIdleWorkflow() : area.workflowRuntime.ResumeIdleWorkflow());
+            else if (area.workflowRuntime.IsIdleWfDeniable)
+                await (agent != null ? agent.DenyIdleWorkflow() : area.workflowRuntime.DenyIdleWorkflow());
         }
 
         private void ShowSettings()
