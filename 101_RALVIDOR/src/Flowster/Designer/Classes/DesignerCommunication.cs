@@ -56,7 +56,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
 
             // -1 means no checkout flag was set. It is still passed to OpenCheckedOutTask and to
             // RemoveCheckoutFlag on rollback.
-            int checkoutID = (type == CommandLineArguments.ActionCheckout ? await _wfManagementService.AddCheckoutFlag(workflowTimestamp.Id) : -1);
+            int checkoutID = (type == CommandLineArguments.CheckOut ? await _wfManagementService.AddCheckoutFlag(workflowTimestamp.Id) : -1);
             string guid = Guid.NewGuid().ToString();
 
             List<WorkflowParameterGroupDto> resultGroups = await _parametersService.GetParameterGroups(workflowTimestamp.Id);
@@ -195,7 +195,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
             return false;
         }
         /// <summary>
-        /// Only the ActionCheckout mode saves anything; other modes return true with nothing
+        /// Only the CheckOut (write) mode saves anything; other modes return true with nothing
         /// written. A new workflow overwrites its existing timestamp in place, while an existing
         /// one is saved as a new timestamp under the version picked in the dialog.
         /// </summary>
@@ -205,7 +205,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
 
             try
             {
-                if (workflowRuntime.CheckoutMode == CommandLineArguments.ActionCheckout.ToString())
+                if (workflowRuntime.CheckoutMode == CommandLineArguments.CheckOut.ToString())
                 {
                     WorkflowTimestampDto timestamp = await _wfManagementService.GetWorkflowTimestamp(workflowRuntime.WorkflowTimestampID);
 

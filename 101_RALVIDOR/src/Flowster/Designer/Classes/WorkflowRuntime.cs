@@ -1573,10 +1573,10 @@ namespace RALVIDOR.Flowster.Designer.Classes
         private delegate void MethodInvoker();
 
         /// <summary>
-        /// ActionCheckout (a write checkout) and ReadOnly copy the workflow from the details into a temporary file and a backup
-        /// file, then load it. Other modes only set the ids and the new-workflow flag. ReadOnly is
-        /// set after loading. A failure while reading the arguments is shown, and the method goes
-        /// on.
+        /// CheckOut (a write checkout) and CheckoutReadOnly copy the workflow from the details into a
+        /// temporary file and a backup file, then load it. Other modes only set the ids and the
+        /// new-workflow flag. ReadOnly is set after loading. A failure while reading the arguments
+        /// is shown, and the method goes on.
         /// </summary>
         public void SetCheckOut(WorkflowDetails wfDetails, bool isNewWorkflow, CommandLineArguments type)
         {
@@ -1595,7 +1595,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                 MessageBox.Show("Cannot read commandline arguments. Error was: " + e.Message);
             }
 
-            if (CheckoutMode == CommandLineArguments.ActionCheckout.ToString() || CheckoutMode == CommandLineArguments.ReadOnly.ToString())
+            if (CheckoutMode == CommandLineArguments.CheckOut.ToString() || CheckoutMode == CommandLineArguments.CheckoutReadOnly.ToString())
             {
                 details = wfDetails;
                 GlobalData.Instance.WindowsExecutionGroups = details.WindowsExecutionGroups;
@@ -1617,7 +1617,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                 LoadWorkflow();
             }
 
-            if (CheckoutMode == CommandLineArguments.ReadOnly.ToString())
+            if (CheckoutMode == CommandLineArguments.CheckoutReadOnly.ToString())
             {
                 ReadOnly = true;
             }

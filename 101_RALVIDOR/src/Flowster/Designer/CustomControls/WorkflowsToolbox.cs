@@ -925,12 +925,12 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
             {
                 if (readOnly)
                 {
-                    await DesignerCommunication.Instance(this).CheckoutWorkflow(existingWorkflow, CommandLineArguments.ReadOnly, false, existingWorkflow.IsSnippet);
+                    await DesignerCommunication.Instance(this).CheckoutWorkflow(existingWorkflow, CommandLineArguments.CheckoutReadOnly, false, existingWorkflow.IsSnippet);
                     await _wfManagementService.AddWorkflowHistoryLog(existingWorkflow.Parent.Parent.IdWorkflowDisplayName, existingWorkflow.Id, GlobalData.Instance.LoggedInDomain + @"\" + GlobalData.Instance.LoggedInUser, "Checked out read only timestamp '" + existingWorkflow.Timestamp.ToString() + "'.");
                 }
                 else
                 {
-                    await DesignerCommunication.Instance(this).CheckoutWorkflow(existingWorkflow, CommandLineArguments.ActionCheckout, false, existingWorkflow.IsSnippet);
+                    await DesignerCommunication.Instance(this).CheckoutWorkflow(existingWorkflow, CommandLineArguments.CheckOut, false, existingWorkflow.IsSnippet);
                     await _wfManagementService.AddWorkflowHistoryLog(existingWorkflow.Parent.Parent.IdWorkflowDisplayName, existingWorkflow.Id, GlobalData.Instance.LoggedInDomain + @"\" + GlobalData.Instance.LoggedInUser, "Checked out timestamp '" + existingWorkflow.Timestamp.ToString() + "'.");
                 }
             }
@@ -1173,7 +1173,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
 
                 // Blocks a second write checkout of a timestamp that is already open for writing
                 // in this designer. Read-only copies do not block.
-                if (mainWin.localWorkflows.Any(x => x.workflowRuntime.WorkflowTimestampID == wfTimestamp.Id && x.workflowRuntime.CheckoutMode == CommandLineArguments.ActionCheckout.ToString()))
+                if (mainWin.localWorkflows.Any(x => x.workflowRuntime.WorkflowTimestampID == wfTimestamp.Id && x.workflowRuntime.CheckoutMode == CommandLineArguments.CheckOut.ToString()))
                 {
                     MessageBox.Show("The selected workflow is already checked out.", Models.LMC.Phrase["error"], MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
@@ -1308,7 +1308,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                 if (newTsId > -1)
                 {
                     WorkflowTimestampDto timestamp = await _wfManagementService.GetWorkflowTimestamp(newTsId);
-                    await DesignerCommunication.Instance(this).CheckoutWorkflow(timestamp, CommandLineArguments.ActionCheckout, true, dlg.newWfTimespamp.IsSnippet);
+                    await DesignerCommunication.Instance(this).CheckoutWorkflow(timestamp, CommandLineArguments.CheckOut, true, dlg.newWfTimespamp.IsSnippet);
                 }
             }
         }
@@ -1500,7 +1500,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                     if (newTimestampId > 0)
                     {
                         WorkflowTimestampDto timestamp = await _wfManagementService.GetWorkflowTimestamp(newTimestampId);
-                        await DesignerCommunication.Instance(this).CheckoutWorkflow(timestamp, CommandLineArguments.ActionCheckout, true, dlg.newWfTimespamp.IsSnippet);
+                        await DesignerCommunication.Instance(this).CheckoutWorkflow(timestamp, CommandLineArguments.CheckOut, true, dlg.newWfTimespamp.IsSnippet);
                     }
                 }
             }
@@ -1600,7 +1600,7 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
                 {
                     if (dlg.ClonedWorkflow.Parent.Parent.WfDisplayNameTranslations != null && dlg.ClonedWorkflow.Parent.Parent.WfDisplayNameTranslations.Count > 0)
                     {
-                        // DataField translations are set to the cloned display name, so the clone
+                        // DisplayName translations are set to the cloned display name, so the clone
                         // does not keep the source's text.
                         dlg.ClonedWorkflow.Parent.Parent.WfDisplayNameTranslations.Where(o => o.TranslationFieldType == DAL.DtoLibrary.Database.Enums.TranslationFieldTypes.DisplayName).ToList().ForEach(o => o.TranslationValue = dlg.ClonedWorkflow.Parent.Parent.DisplayName);
                     }

@@ -57,10 +57,6 @@ namespace RALVIDOR.Flowster.Common.Communication
 		CheckoutReadOnly,
 		IsNewWorkflow,
 		Guid,
-		CheckoutID,
-		/// <summary>A write checkout: flagged on the server, opened for editing, checked in.</summary>
-		ActionCheckout,
-		/// <summary>A read-only checkout: opened, never checked in.</summary>
-		ReadOnly
+		CheckoutID
 	}
 }
