@@ -7,10 +7,8 @@ using RALVIDOR.Flowster.Designer.Models;
 using RALVIDOR.Flowster.Designer.Services;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Administration;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Directories;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.GlobalVariables;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Licenses;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Parameters;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RALVIDOR.Helpers;
@@ -381,10 +379,10 @@ namespace RALVIDOR.Flowster.Designer
                             var globalVariables = new GlobalVariablesService();
                             await globalVariables.GetGVFolders(isSuperAdmin);
 
-                            var groups = await _usersService.GetGroupsForUser(GlobalData.Instance.LoggedInUser, GlobalData.Instance.LoggedInDomain);
-                            // The first group of type Default becomes the default assigning group.
+                            var groups = await _usersService.GetGroupsForUser(GlobalData.Instance.LoggedInUser, GlobalData.Instance.LoggedInDomain, false);
+                            // The first group of type UserGroup becomes the default assigning group.
                             // If there is none, DefaultAssigningGrp stays null.
-                            var group = groups?.Where(x => x.GroupType == GroupTypeEnum.Default).FirstOrDefault();
+                            var group = groups?.Where(x => x.GroupType == GroupTypeEnum.UserGroup).FirstOrDefault();
 
                             if (group != null)
                             {

@@ -56,7 +56,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
 
             // -1 means no checkout flag was set. It is still passed to OpenCheckedOutTask and to
             // RemoveCheckoutFlag on rollback.
-            int checkoutID = (type == CommandLineArguments.ActionCheckout ? await _wfManagementService.AddCheckoutFlag(workflowTimestamp.Id) : -1);
+            int checkoutID = (type == CommandLineArguments.CheckOut ? await _wfManagementService.AddCheckoutFlag(workflowTimestamp.Id) : -1);
             string guid = Guid.NewGuid().ToString();
 
             List<WorkflowParameterGroupDto> resultGroups = await _parametersService.GetParameterGroups(workflowTimestamp.Id);
@@ -68,7 +68,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
             // the new values.
             App.ParamGroups = paramGroups;
             App.Roles = allRoles;
-            App.RefreshParamGroupsAndRolesFinished();
+            App.RefreshParamGroupsAndRolesFinished(null);
 
             int error = 0;
             try
@@ -116,7 +116,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                     WindowsExecutionGroups = (await _wfManagementService.GetWindowsRuntimeGroups()).Values.ToList(),
                     LanguageType = await Models.LMC.GetLanguageType(),
                     IsTestModeEnabled = workflowTimestamp.IsTestModeEnabled,
-                    CentralStoragePath = await _settingsService.GetSettingValue(SettingEnum.CentralExternalStoragePath),
+                    CentralStoragePath = await _settingsService.GetSettingValue(SettingEnum.CentralShare),
                     ExecutionGUID = guid,
                     Roles = allRoles,
                     ParameterGroups = paramGroups
@@ -195,7 +195,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
             return false;
         }
         /// <summary>
-        /// Only the ActionCheckout mode saves anything; other modes return true with nothing
+        /// Only the CheckOut (write) mode saves anything; other modes return true with nothing
         /// written. A new workflow overwrites its existing timestamp in place, while an existing
         /// one is saved as a new timestamp under the version picked in the dialog.
         /// </summary>
@@ -205,7 +205,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
 
             try
             {
-                if (workflowRuntime.CheckoutMode == CommandLineArguments.ActionCheckout.ToString())
+                if (workflowRuntime.CheckoutMode == CommandLineArguments.CheckOut.ToString())
                 {
                     WorkflowTimestampDto timestamp = await _wfManagementService.GetWorkflowTimestamp(workflowRuntime.WorkflowTimestampID);
 
@@ -496,7 +496,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
         {
             using (var work = new Common.ActivityLibrary.Classes.Isolated<WorkflowHelper.Work>())
             {
-                WorkflowHelper.WorkflowData result = work.Value.DoSomething(new WorkflowHelper.OriginalSource(){ Value = originalSource});
+                WorkflowHelper.OriginalSource result = work.Value.DoSomething(new WorkflowHelper.OriginalSource(){ Value = originalSource});
                 string cleanedSource = result.SentValue;
 
                 XmlDocument srcDoc = new XmlDocument { PreserveWhitespace = true };
@@ -514,7 +514,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
         {
             using (var work = new Common.ActivityLibrary.Classes.Isolated<WorkflowHelper.Work>())
             {
-                WorkflowHelper.WorkflowData result = work.Value.DoSomething(new WorkflowHelper.OriginalSource(){ Value = originalSource});
+                WorkflowHelper.OriginalSource result = work.Value.DoSomething(new WorkflowHelper.OriginalSource(){ Value = originalSource});
                 string cleanedSource = result.SentValue;
                 XmlDocument srcDoc = new XmlDocument();
                 srcDoc.PreserveWhitespace = true;

@@ -25,16 +25,13 @@ using System.Xml;
 using System.Xml.Linq;
 using RALVIDOR.Flowster.Designer.Models;
 using RALVIDOR.Helpers.Cryptography;
-using RALVIDOR.Flowster.Designer.Communication;
 using RALVIDOR.Flowster.Designer.Dialogs;
-using RALVIDOR.Flowster.Designer.Utils;
 using System.Activities.Core.Presentation;
 using System.Activities.Statements;
 using System.Activities.Validation;
 using System.Activities.Presentation.Model;
 using System.Activities.Presentation.Services;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Entities.GlobalVariables;
 using System.Activities.Presentation.View;
 using System.Xaml.Permissions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
@@ -1576,10 +1573,10 @@ namespace RALVIDOR.Flowster.Designer.Classes
         private delegate void MethodInvoker();
 
         /// <summary>
-        /// Edit and ReadOnly copy the workflow from the details into a temporary file and a backup
-        /// file, then load it. Other modes only set the ids and the new-workflow flag. ReadOnly is
-        /// set after loading. A failure while reading the arguments is shown, and the method goes
-        /// on.
+        /// CheckOut (a write checkout) and CheckoutReadOnly copy the workflow from the details into a
+        /// temporary file and a backup file, then load it. Other modes only set the ids and the
+        /// new-workflow flag. ReadOnly is set after loading. A failure while reading the arguments
+        /// is shown, and the method goes on.
         /// </summary>
         public void SetCheckOut(WorkflowDetails wfDetails, bool isNewWorkflow, CommandLineArguments type)
         {
@@ -1598,7 +1595,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                 MessageBox.Show("Cannot read commandline arguments. Error was: " + e.Message);
             }
 
-            if (CheckoutMode == CommandLineArguments.Edit.ToString() || CheckoutMode == CommandLineArguments.ReadOnly.ToString())
+            if (CheckoutMode == CommandLineArguments.CheckOut.ToString() || CheckoutMode == CommandLineArguments.CheckoutReadOnly.ToString())
             {
                 details = wfDetails;
                 GlobalData.Instance.WindowsExecutionGroups = details.WindowsExecutionGroups;
@@ -1620,7 +1617,7 @@ namespace RALVIDOR.Flowster.Designer.Classes
                 LoadWorkflow();
             }
 
-            if (CheckoutMode == CommandLineArguments.ReadOnly.ToString())
+            if (CheckoutMode == CommandLineArguments.CheckoutReadOnly.ToString())
             {
                 ReadOnly = true;
             }

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Web.Script.Serialization;
 using RALVIDOR.Flowster.Designer.Classes;
 using RALVIDOR.Flowster.Designer.Models;
+using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Net.Http;
 using Microsoft.Identity.Client;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication;
@@ -219,8 +220,8 @@ namespace RALVIDOR.Flowster.Designer.Services
 
             if (result != null)
             {
-                Globals.ExternalId = result.UniqueId;
-                Globals.ExternalToken = result.AccessToken;
+                Classes.Globals.ExternalId = result.UniqueId;
+                Classes.Globals.ExternalToken = result.AccessToken;
                 var accessToken = result.AccessToken;
                 if (result.ExpiresOn > DateTime.UtcNow)
                 {
@@ -286,7 +287,10 @@ namespace RALVIDOR.Flowster.Designer.Services
 
     public class JWTToken
     {
+        // The REST API's api/jwt answer names these access_token and expires_in.
+        [Newtonsoft.Json.JsonProperty("access_token")]
         public string AccessToken { get; set; }
+        [Newtonsoft.Json.JsonProperty("expires_in")]
         public string ExpiresIn { get; set; }
         public string UserName { get; set; }
         public int UserId { get; set; }
