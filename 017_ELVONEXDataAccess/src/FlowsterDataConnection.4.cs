@@ -53,6 +53,7 @@ namespace ELVONEX.DataAccess
                     {
                         await tenantContext.ServicePortal.AddAsync(newServicePortalEntry);
                         await tenantContext.SaveChangesAsync();
+                        servicePortalId = newServicePortalEntry.Id;
                     }
                 }
                 else
