@@ -577,8 +577,8 @@ namespace ELVONEX.DataAccess
                                 // change. ClientId, AdDomainId, visibility and icon are left as
                                 // they are.
                                 var updatedAuthProviderEntry = await tenantContext.AuthProviders
-                                                                                  .FirstOrDefaultAsync(x => x.Name.Equals(adDomainsEntry.ShortName, StringComparison.InvariantCultureIgnoreCase)
-                                                                                                       || x.Name.Equals(adDomainsEntry.NameFQ, StringComparison.InvariantCultureIgnoreCase));
+                                                                                  .FirstOrDefaultAsync(x => x.Name.ToLower() == adDomainsEntry.ShortName.ToLower()
+                                                                                                       || x.Name.ToLower() == adDomainsEntry.NameFQ.ToLower());
                                 if (updatedAuthProviderEntry == null) await tenantContext.AuthProviders.AddAsync(newAuthProviderEntry);
                                 else
                                 {

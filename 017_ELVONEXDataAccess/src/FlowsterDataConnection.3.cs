@@ -152,7 +152,7 @@ namespace ELVONEX.DataAccess
 				{
 					// An existing group with the same name in any case is kept as it is. Its
 					// parent, description and type are not updated.
-					Group existingGroup = await tenantContext.Group.FirstOrDefaultAsync(x => x.Name.Equals(groupName, StringComparison.InvariantCultureIgnoreCase));
+					Group existingGroup = await tenantContext.Group.FirstOrDefaultAsync(x => x.Name.ToLower() == groupName.ToLower());
 					if (existingGroup == null)
 					{
 						await tenantContext.Group.AddAsync(newGroupEntry);
@@ -160,7 +160,7 @@ namespace ELVONEX.DataAccess
 					await tenantContext.SaveChangesAsync();
 					// The Id is read back after saving because the database assigns it. It is 0 if
 					// no row with that name exists.
-					groupId = await tenantContext.Group.Where(x => x.Name.Equals(groupName, StringComparison.InvariantCultureIgnoreCase)).Select(x => x.Id).FirstOrDefaultAsync();
+					groupId = await tenantContext.Group.Where(x => x.Name.ToLower() == groupName.ToLower()).Select(x => x.Id).FirstOrDefaultAsync();
 				}
 			}
 			return groupId;
@@ -204,7 +204,7 @@ namespace ELVONEX.DataAccess
 					// An existing logon name in any case is updated in place. DisplayName, Email
 					// and Password are overwritten, while IsActive and ChangeAtNextLogon keep
 					// their stored values.
-					CustomUser updatedCustomUserEntry = await tenantContext.CustomUser.FirstOrDefaultAsync(x => x.LogonName.Equals(username, StringComparison.InvariantCultureIgnoreCase));
+					CustomUser updatedCustomUserEntry = await tenantContext.CustomUser.FirstOrDefaultAsync(x => x.LogonName.ToLower() == username.ToLower());
 					if (updatedCustomUserEntry == null)
 					{
 						await tenantContext.CustomUser.AddAsync(newCustomUserEntry);
@@ -218,7 +218,7 @@ namespace ELVONEX.DataAccess
 					await tenantContext.SaveChangesAsync();
 
 					//Determine CustomUser ID to be associated with GroupChildEntry when used with SSO
-					customUserId = await tenantContext.CustomUser.Where(x => x.LogonName.Equals(newCustomUserEntry.LogonName, StringComparison.InvariantCultureIgnoreCase)).Select(x => x.Id).FirstOrDefaultAsync();
+					customUserId = await tenantContext.CustomUser.Where(x => x.LogonName.ToLower() == newCustomUserEntry.LogonName.ToLower()).Select(x => x.Id).FirstOrDefaultAsync();
 				}
 			}
 			return customUserId;

@@ -208,21 +208,21 @@ namespace ELVONEX.DataAccess
 
             string connectionString = DataAccessUtils.ComposeConnectionString(mainServer, mainInstance, mainDatabaseName, mainUser, mainPassword);
 
-            FlowsterDataConnection fsDbConnection = new FlowsterDataConnection(connectionString);
+            // One FlowsterDataConnection per call: each call disposes the main context it holds.
 
             try
             {
                 // The six seeding calls run in this order inside one try block. A throw skips the
                 // remaining calls, while rows written by earlier calls stay. Re-running the method
                 // after a partial failure calls the earlier seeds again.
-                await fsDbConnection.Tenant_Data_CustomControlType(tenantDatabaseName);
-                await fsDbConnection.Tenant_Data_DataSourceType(tenantDatabaseName);
-                await fsDbConnection.Tenant_Data_GroupChildType(tenantDatabaseName);
-                await fsDbConnection.Tenant_Data_PermissionDefault(tenantDatabaseName);
-                await fsDbConnection.Tenant_Data_RuntimeType(tenantDatabaseName);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_CustomControlType(tenantDatabaseName);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_DataSourceType(tenantDatabaseName);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_GroupChildType(tenantDatabaseName);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_PermissionDefault(tenantDatabaseName);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_RuntimeType(tenantDatabaseName);
                 // defaultLanguage reaches only the language seed; the other five calls take just
                 // the tenant database name.
-                await fsDbConnection.Tenant_Data_Language(tenantDatabaseName, defaultLanguage);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_Language(tenantDatabaseName, defaultLanguage);
             }
             catch (Exception exception)
             {
@@ -241,16 +241,16 @@ namespace ELVONEX.DataAccess
 
             string connectionString = DataAccessUtils.ComposeConnectionString(mainServer, mainInstance, mainDatabaseName, mainUser, mainPassword);
 
-            FlowsterDataConnection fsDbConnection = new FlowsterDataConnection(connectionString);
+            // One FlowsterDataConnection per call: each call disposes the main context it holds.
 
             try
             {
                 // Flags such as useLdapConnection and ldapSSL are forwarded as strings without
                 // parsing. The password value is passed through as received.
-                await fsDbConnection.Tenant_Data_AdDomains(tenantDatabaseName, useLdapConnection, ldapAddress, domainName, adUser, adPassEncr, domainShort, ldapSSL, adSite, domainFull, localHostname);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_AdDomains(tenantDatabaseName, useLdapConnection, ldapAddress, domainName, adUser, adPassEncr, domainShort, ldapSSL, adSite, domainFull, localHostname);
                 // Auth providers are seeded only if the domain insert did not throw. Unlike every
                 // other call here, this one receives no tenant database name.
-                await fsDbConnection.Tenant_Data_AuthProviders();
+                await new FlowsterDataConnection(connectionString).Tenant_Data_AuthProviders();
             }
             catch (Exception exception)
             {
@@ -270,7 +270,7 @@ namespace ELVONEX.DataAccess
 
             string connectionString = DataAccessUtils.ComposeConnectionString(mainServer, mainInstance, mainDatabaseName, mainUser, mainPassword);
 
-            FlowsterDataConnection fsDbConnection = new FlowsterDataConnection(connectionString);
+            // One FlowsterDataConnection per call: each call disposes the main context it holds.
             try
             {
                 int? customUserId = null;
@@ -278,7 +278,7 @@ namespace ELVONEX.DataAccess
                 // its Trim throws. If the custom-user insert fails, that also throws. In both
                 // cases the group stays in place with no child attached, and the exception is only
                 // logged.
-                int groupId = await fsDbConnection.Tenant_Data_Group(tenantDatabaseName, "SuperAdmins", 0, "Administrators", "AdminGroup");
+                int groupId = await new FlowsterDataConnection(connectionString).Tenant_Data_Group(tenantDatabaseName, "SuperAdmins", 0, "Administrators", "AdminGroup");
                 // The match trims surrounding whitespace and ignores case, so " Custom " and
                 // "CUSTOM" both take the custom-user path. Every other domain name leaves
                 // customUserId null.
@@ -287,11 +287,11 @@ namespace ELVONEX.DataAccess
                     // userEmail and userPasswordEncr are read only on this path, so for directory
                     // domains they can stay at their null defaults. The password value is
                     // forwarded as received; nothing here encrypts or checks it.
-                    customUserId = await fsDbConnection.Tenant_Data_CustomUser(tenantDatabaseName, userIdentifier, userDisplayName, userEmail, userPasswordEncr);
+                    customUserId = await new FlowsterDataConnection(connectionString).Tenant_Data_CustomUser(tenantDatabaseName, userIdentifier, userDisplayName, userEmail, userPasswordEncr);
                 }
                 // The child row gets the custom user id when one was created and null otherwise.
                 // This lets one call cover both custom and directory accounts.
-                await fsDbConnection.Tenant_Data_GroupChild(tenantDatabaseName, userIdentifier, userDisplayName, domainName, groupId, customUserId);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_GroupChild(tenantDatabaseName, userIdentifier, userDisplayName, domainName, groupId, customUserId);
             }
             catch (Exception exception)
             {
@@ -312,16 +312,16 @@ namespace ELVONEX.DataAccess
 
             string connectionString = DataAccessUtils.ComposeConnectionString(mainServer, mainInstance, mainDatabaseName, mainUser, mainPassword);
 
-            FlowsterDataConnection fsDbConnection = new FlowsterDataConnection(connectionString);
+            // One FlowsterDataConnection per call: each call disposes the main context it holds.
             try
             {
                 // The three components share address, protocol, host and IP. They differ only in
                 // display name, port and type key ("restapi", "health", "compatibility").
                 // localAddress fills two arguments of each call.
-                await fsDbConnection.Tenant_Data_Components(tenantDatabaseName, "Flowster Studio RestApi Service", platformGuid, localAddress, localProtocol, localAddress, restApiPort, localHostname, localIp, "restapi");
+                await new FlowsterDataConnection(connectionString).Tenant_Data_Components(tenantDatabaseName, "Flowster Studio RestApi Service", platformGuid, localAddress, localProtocol, localAddress, restApiPort, localHostname, localIp, "restapi");
                 // loggingPort is the port registered for the health component.
-                await fsDbConnection.Tenant_Data_Components(tenantDatabaseName, "Flowster Studio Platform Health Service", platformGuid, localAddress, localProtocol, localAddress, loggingPort, localHostname, localIp, "health");
-                await fsDbConnection.Tenant_Data_Components(tenantDatabaseName, "Flowster Studio Compatibility Service", platformGuid, localAddress, localProtocol, localAddress, compatibilityPort, localHostname, localIp, "compatibility");
+                await new FlowsterDataConnection(connectionString).Tenant_Data_Components(tenantDatabaseName, "Flowster Studio Platform Health Service", platformGuid, localAddress, localProtocol, localAddress, loggingPort, localHostname, localIp, "health");
+                await new FlowsterDataConnection(connectionString).Tenant_Data_Components(tenantDatabaseName, "Flowster Studio Compatibility Service", platformGuid, localAddress, localProtocol, localAddress, compatibilityPort, localHostname, localIp, "compatibility");
             }
             catch (Exception exception)
             {
@@ -342,31 +342,31 @@ namespace ELVONEX.DataAccess
 
             string connectionString = DataAccessUtils.ComposeConnectionString(mainServer, mainInstance, mainDatabaseName, mainUser, mainPassword);
 
-            FlowsterDataConnection fsDbConnection = new FlowsterDataConnection(connectionString);
+            // One FlowsterDataConnection per call: each call disposes the main context it holds.
             try
             {
                 // Every later step in this block uses this portal id. If the insert throws, no
                 // feature, setting, group, mapping or user rows are written for the client. Steps
                 // that finished before a later throw are not undone here.
-                int servicePortalId = await fsDbConnection.Tenant_Data_ServicePortal(tenantDatabaseName, localAddress, restApiClientName, restApiClientDescription, restApiClientHash, restApiPort, false, "restapi", localProtocol, localHostname, localIp);
+                int servicePortalId = await new FlowsterDataConnection(connectionString).Tenant_Data_ServicePortal(tenantDatabaseName, localAddress, restApiClientName, restApiClientDescription, restApiClientHash, restApiPort, false, "restapi", localProtocol, localHostname, localIp);
                 // Read against the parameter order of the Tenant_Data_ServicePortalFeature
                 // wrapper, this turns on settings, security and configuration. It leaves agent and
                 // session options off.
-                await fsDbConnection.Tenant_Data_ServicePortalFeature(tenantDatabaseName, servicePortalId, true, true, false, true, false);
-                await fsDbConnection.Tenant_Data_ServicePortalSetting(tenantDatabaseName, servicePortalId, "RestApiDocumentation", $"{localProtocol}://{localAddress}:{restApiPort}/swagger", "RestApi Documentation URL");
+                await new FlowsterDataConnection(connectionString).Tenant_Data_ServicePortalFeature(tenantDatabaseName, servicePortalId, true, true, false, true, false);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_ServicePortalSetting(tenantDatabaseName, servicePortalId, "RestApiDocumentation", $"{localProtocol}://{localAddress}:{restApiPort}/swagger", "RestApi Documentation URL");
 
                 // The admin and user groups share a description and differ only in name and group
                 // type. The API user is mapped into both below.
-                int adminGroupId = await fsDbConnection.Tenant_Data_Group(tenantDatabaseName, "FSRestApiSecGroupAdmin", 0, "Flowster studio RestApi security group", "AdminGroup");
-                int userGroupId = await fsDbConnection.Tenant_Data_Group(tenantDatabaseName, "FSRestApiSecGroupUser", 0, "Flowster studio RestApi security group", "UserGroup");
+                int adminGroupId = await new FlowsterDataConnection(connectionString).Tenant_Data_Group(tenantDatabaseName, "FSRestApiSecGroupAdmin", 0, "Flowster studio RestApi security group", "AdminGroup");
+                int userGroupId = await new FlowsterDataConnection(connectionString).Tenant_Data_Group(tenantDatabaseName, "FSRestApiSecGroupUser", 0, "Flowster studio RestApi security group", "UserGroup");
                 // The API user's group child is created once, and its id is reused for both
                 // mappings. The user reaches both groups through the same child row.
-                int groupChildId = await fsDbConnection.Tenant_Data_GroupChild(tenantDatabaseName, restApiUser, restApiUserDisplayName, domainName, 1);
-                await fsDbConnection.Tenant_Data_GroupChildMapping(tenantDatabaseName, adminGroupId, groupChildId);
-                await fsDbConnection.Tenant_Data_GroupChildMapping(tenantDatabaseName, userGroupId, groupChildId);
+                int groupChildId = await new FlowsterDataConnection(connectionString).Tenant_Data_GroupChild(tenantDatabaseName, restApiUser, restApiUserDisplayName, domainName, 1);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_GroupChildMapping(tenantDatabaseName, adminGroupId, groupChildId);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_GroupChildMapping(tenantDatabaseName, userGroupId, groupChildId);
                 // The token is stored for this user and domain against the portal created at the
                 // top of the block.
-                await fsDbConnection.Tenant_Data_ServicePortalUser(tenantDatabaseName, servicePortalId, restApiUser, domainName, restApiToken);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_ServicePortalUser(tenantDatabaseName, servicePortalId, restApiUser, domainName, restApiToken);
             }
             catch (Exception exception)
             {
@@ -418,16 +418,16 @@ namespace ELVONEX.DataAccess
             int executionAgentId = -1;
             string connectionString = DataAccessUtils.ComposeConnectionString(mainServer, mainInstance, mainDatabaseName, mainUser, mainPassword);
 
-            FlowsterDataConnection fsDbConnection = new FlowsterDataConnection(connectionString);
+            // One FlowsterDataConnection per call: each call disposes the main context it holds.
             try
             {
                 // The group has to exist before its security mapping and the binding, because both
                 // take its id.
-                executionGroupId = await fsDbConnection.Tenant_Data_RuntimeGroup(tenantDatabaseName, executionGroupName);
-                await fsDbConnection.Tenant_Data_RuntimeGroupSecurityGroupMapping(tenantDatabaseName, executionGroupId, 1);
+                executionGroupId = await new FlowsterDataConnection(connectionString).Tenant_Data_RuntimeGroup(tenantDatabaseName, executionGroupName);
+                await new FlowsterDataConnection(connectionString).Tenant_Data_RuntimeGroupSecurityGroupMapping(tenantDatabaseName, executionGroupId, 1);
                 // The method returns the binding id, not the group id. If any of the three steps
                 // throws, it returns -1, even when the group was already created.
-                executionAgentId = await fsDbConnection.Tenant_Data_RuntimeBinding(tenantDatabaseName, executionAgentEndpoint, executionGroupId, localHostname, localIp);
+                executionAgentId = await new FlowsterDataConnection(connectionString).Tenant_Data_RuntimeBinding(tenantDatabaseName, executionAgentEndpoint, executionGroupId, localHostname, localIp);
             }
             catch (Exception exception)
             {

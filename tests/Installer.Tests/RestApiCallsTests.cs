@@ -13,21 +13,20 @@ using Xunit;
 namespace Installer.Tests
 {
     // The installer's calls to the REST API (/api/Installer/*), answered by an HttpListener on
-    // 127.0.0.1 that checks the signature headers as the REST API's receiver would.
+    // 127.0.0.1 that reads the signature headers as the REST API's Receiver does.
     public class RestApiCallsTests
     {
         [Fact]
         public void Tenant_id_is_read_with_a_signed_post_and_the_keys_file()
         {
-            using (RSACryptoServiceProvider installer = new RSACryptoServiceProvider(2048))
-            using (RSACryptoServiceProvider restApi = new RSACryptoServiceProvider(2048))
+            using (RSACryptoServiceProvider platform = new RSACryptoServiceProvider(2048))
             {
-                // the keys file as the installer is given it: its own key pair, then the REST API's public key, each encrypted
+                // the keys file as the installer is given it: the platform's private key, then its public key (RSA XML), each encrypted
                 string keysFile = Path.GetTempFileName();
                 File.WriteAllLines(keysFile, new[]
                 {
-                    StringOperations.EncryptString(KeyJson(installer.ExportParameters(true))),
-                    StringOperations.EncryptString(KeyJson(restApi.ExportParameters(false)))
+                    StringOperations.EncryptString(platform.ToXmlString(true)),
+                    StringOperations.EncryptString(platform.ToXmlString(false))
                 });
 
                 string received = null;
@@ -42,8 +41,9 @@ namespace Installer.Tests
                     HttpListenerContext context = listener.GetContext();
                     byte[] cipher = Convert.FromBase64String(context.Request.Headers["CipherText"]);
                     byte[] signature = Convert.FromBase64String(context.Request.Headers["SignatureText"]);
-                    Assert.True(installer.VerifyData(cipher, "SHA256", signature));
-                    Assert.Equal(Communication.restApiGuid, Encoding.UTF8.GetString(restApi.Decrypt(cipher, true)));
+                    byte[] message = platform.Decrypt(cipher, false);
+                    Assert.True(platform.VerifyData(message, "SHA256", signature));
+                    Assert.Equal(Communication.restApiGuid, Encoding.UTF8.GetString(message));
                     Assert.Equal("POST /api/Installer/GetTenantIdForTenantName", context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath);
                     received = new StreamReader(context.Request.InputStream).ReadToEnd();
                     Reply(context, 200, "7");
@@ -67,16 +67,6 @@ namespace Installer.Tests
                 Assert.Throws<AggregateException>(() => call.Result);
                 Assert.False(listener.GetContextAsync().Wait(500));
             }
-        }
-
-        static string KeyJson(RSAParameters p)
-        {
-            Func<byte[], string> b64 = b => b == null ? null : Convert.ToBase64String(b);
-            return JsonConvert.SerializeObject(new RSAParametersJson
-            {
-                Modulus = b64(p.Modulus), Exponent = b64(p.Exponent), P = b64(p.P), Q = b64(p.Q),
-                DP = b64(p.DP), DQ = b64(p.DQ), InverseQ = b64(p.InverseQ), D = b64(p.D)
-            });
         }
 
         static void Reply(HttpListenerContext context, int status, string body)

@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -6,10 +5,11 @@ using System.Text;
 namespace NorreLor.RestApi
 {
     /// <summary>
-    /// Signs the installer's calls to the REST API: the message (the platform GUID) is encrypted
-    /// with the REST API's public key (RSA, OAEP) and the cipher text is signed with the
-    /// installer's own private key (RSA, SHA-256). Both keys are RSAParametersJson texts, loaded
-    /// from the RSA keys file the installer is given.
+    /// Signs the installer's calls to the REST API as its Receiver reads them: the message (the
+    /// platform GUID) is encrypted with the public key (RSA, PKCS#1) and the message is signed with
+    /// the private key (RSA, SHA-256). Both keys are RSA XML texts of the platform key pair (the
+    /// pair the REST API keeps as KeyPv/KeyPb), loaded from the RSA keys file the installer is
+    /// given: its first line the private key, its second the public key.
     /// </summary>
     public class Sender
     {
@@ -18,19 +18,20 @@ namespace NorreLor.RestApi
 
         public DigitalSignatureResult BuildSignedMessage(string message)
         {
+            if (string.IsNullOrWhiteSpace(_myRsaKeys) || string.IsNullOrWhiteSpace(_receiversPublicKey))
+                throw new InvalidOperationException("No RSA keys are loaded.");
+
+            byte[] data = Encoding.UTF8.GetBytes(message ?? string.Empty);
             using (RSACryptoServiceProvider receiver = new RSACryptoServiceProvider())
             using (RSACryptoServiceProvider me = new RSACryptoServiceProvider())
             {
-                receiver.ImportParameters(RSAParametersJson.ToParameters(_receiversPublicKey));
-                me.ImportParameters(RSAParametersJson.ToParameters(_myRsaKeys));
-
-                byte[] cipher = receiver.Encrypt(Encoding.UTF8.GetBytes(message ?? string.Empty), true);
-                byte[] signature = me.SignData(cipher, "SHA256");
+                receiver.FromXmlString(_receiversPublicKey);
+                me.FromXmlString(_myRsaKeys);
 
                 return new DigitalSignatureResult
                 {
-                    CipherText = Convert.ToBase64String(cipher),
-                    SignatureText = Convert.ToBase64String(signature)
+                    CipherText = Convert.ToBase64String(receiver.Encrypt(data, false)),
+                    SignatureText = Convert.ToBase64String(me.SignData(data, CryptoConfig.MapNameToOID("SHA256")))
                 };
             }
         }
@@ -44,35 +45,5 @@ namespace NorreLor.RestApi
         public string CipherText { get; set; }
 
         public string SignatureText { get; set; }
-    }
-
-    /// <summary>
-    /// Base64 copies of RSAParameters fields; every field after Exponent belongs to the private key.
-    /// </summary>
-    public class RSAParametersJson
-    {
-        public string Modulus { get; set; }
-        public string Exponent { get; set; }
-        public string P { get; set; }
-        public string Q { get; set; }
-        public string DP { get; set; }
-        public string DQ { get; set; }
-        public string InverseQ { get; set; }
-        public string D { get; set; }
-
-        internal static RSAParameters ToParameters(string json)
-        {
-            if (string.IsNullOrWhiteSpace(json))
-                throw new InvalidOperationException("No RSA keys are loaded.");
-
-            RSAParametersJson p = JsonConvert.DeserializeObject<RSAParametersJson>(json);
-            return new RSAParameters
-            {
-                Modulus = Bytes(p.Modulus), Exponent = Bytes(p.Exponent), P = Bytes(p.P), Q = Bytes(p.Q),
-                DP = Bytes(p.DP), DQ = Bytes(p.DQ), InverseQ = Bytes(p.InverseQ), D = Bytes(p.D)
-            };
-        }
-
-        private static byte[] Bytes(string value) => string.IsNullOrEmpty(value) ? null : Convert.FromBase64String(value);
     }
 }
