@@ -1,4 +1,5 @@
 using System.Configuration;
+using InteractiveAgent.Models;
 using InteractiveAgent.Providers;
 using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Builder;
@@ -6,6 +7,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Owin.Security.OAuth;
+using RALVIDOR.WebApps.Classes;
 
 namespace InteractiveAgent
 {
@@ -13,12 +15,14 @@ namespace InteractiveAgent
 	// the pipeline of Startup.Configuration runs on ASP.NET Core 2.2 with the Web API compatibility
 	// shim: OAuth token endpoint /token (2 h tokens, plain HTTP allowed) and bearer authentication,
 	// CORS for every origin, the Web API controllers on "{controller}/{action}/{id}" and the welcome
-	// page at /help. Kestrel listens on the InteractiveAgentAddress of App.config.
+	// page at /help. Kestrel listens on the InteractiveAgentAddress of App.config; the REST API calls
+	// (084's Communication) go to its FlowsterRestApi address.
 	public class Program
 	{
 		public static void Main(string[] args)
 		{
 			string address = ConfigurationManager.AppSettings["InteractiveAgentAddress"];
+			Communication.URL = ServiceInterface.GetAPIEndoint();
 
 			new WebHostBuilder()
 				.UseKestrel()
