@@ -3,7 +3,8 @@ using Xunit;
 
 namespace Installer.Tests
 {
-    // The string operations the installer uses for its RSA keys file and the REST API address.
+    // The string operations the installer uses for its RSA keys file, the REST API address and the
+    // REST API client token.
     public class StringOperationsTests
     {
         [Fact]
@@ -14,6 +15,16 @@ namespace Installer.Tests
             Assert.NotEqual("{\"Modulus\":\"AQAB\"}", secret);
             Assert.Equal("{\"Modulus\":\"AQAB\"}", StringOperations.DecryptString(secret));
             Assert.Equal("not encrypted" + "noDecr", StringOperations.DecryptString("not encrypted"));
+        }
+
+        [Fact]
+        public void Rest_api_token_is_a_sha256_hex_that_follows_the_password()
+        {
+            string token = StringOperations.GenerateRestAPIToken("Passw0rd");
+
+            Assert.Matches("^[0-9A-F]{64}$", token);
+            Assert.Equal(token, StringOperations.GenerateRestAPIToken("Passw0rd"));
+            Assert.NotEqual(token, StringOperations.GenerateRestAPIToken("Other"));
         }
 
         [Fact]
