@@ -5,10 +5,10 @@ using System.ServiceModel;
 namespace RALVIDOR.Bl.FlowsterIntegration.BL
 {
     /// <summary>
-    /// A WCF channel to a service whose contract is known only at run time (ComponentBase pings each
-    /// client endpoint of its configuration through the contract type found in the calling
-    /// assembly): the endpoint configuration names the binding, the address is the component's
-    /// endpoint, optional Windows credentials are sent, and operations are invoked by name.
+    /// A WCF channel to a service whose contract type is known only at run time (ComponentBase pings
+    /// each dependency through its own contract): the endpoint configuration names the binding, the
+    /// address is the dependency's endpoint, operations are invoked by name. With credentials, the
+    /// channel signs in as that Windows user.
     /// </summary>
     public class ChannelFactory2
     {
@@ -38,9 +38,7 @@ namespace RALVIDOR.Bl.FlowsterIntegration.BL
         public object InvokeMethod(string operationName, object[] arguments)
         {
             if (channel == null)
-            {
                 CreateChannel();
-            }
             return contractType.GetMethod(operationName).Invoke(channel, arguments);
         }
     }
