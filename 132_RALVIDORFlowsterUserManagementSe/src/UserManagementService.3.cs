@@ -268,16 +268,10 @@ namespace RALVIDOR.Flowster.UserManagementService
                                 // The token is built as SHA256hex(SHA256hex(secret) + PASSWORD).
                                 // The password is upper-cased, so its case does not matter. The
                                 // stored token must be upper-case hex to compare equal.
-#if RESTAPI_ENCRYPTION
                                 string powerHash = sha256encrypt(Decrypt.WithAES(RestAPIEncryption.getGuid(Globals.GetString(Globals.lsb)), Globals.GetString(Globals.lsb)));
                                 powerHash += pass;
                                 powerHash = sha256encrypt(powerHash);
                                 return user.RestApitoken == powerHash;
-#else
-                                // RestAPIEncryption (the hidden secret holder the token is built from) exists
-                                // nowhere in the product, so no token can be verified and the check refuses.
-                                return false;
-#endif
                             }
                         }
                     }
