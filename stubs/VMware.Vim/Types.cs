@@ -7,10 +7,10 @@ namespace VMware.Vim
 {
     public class VirtualMachine : ManagedEntity
     {
-        public ManagedObjectReference PowerOnVM_Task(ManagedObjectReference host) => throw Unreachable();
-        public void PowerOnVM(ManagedObjectReference host) => throw Unreachable();
-        public ManagedObjectReference PowerOffVM_Task() => throw Unreachable();
-        public void PowerOffVM() => throw Unreachable();
+        public ManagedObjectReference PowerOnVM_Task(ManagedObjectReference host) => Task("PowerOnVM_Task", x => x.PowerOn(this, host));
+        public void PowerOnVM(ManagedObjectReference host) => Server().PowerOn(this, host);
+        public ManagedObjectReference PowerOffVM_Task() => Task("PowerOffVM_Task", x => x.PowerOff(this));
+        public void PowerOffVM() => Server().PowerOff(this);
         public ManagedObjectReference ResetVM_Task() => throw Unreachable();
         public void ResetVM() => throw Unreachable();
         public ManagedObjectReference SuspendVM_Task() => throw Unreachable();
@@ -27,30 +27,30 @@ namespace VMware.Vim
         public void EnableSecondaryVM(ManagedObjectReference vm, ManagedObjectReference host) => throw Unreachable();
         public ManagedObjectReference DisableSecondaryVM_Task(ManagedObjectReference vm) => throw Unreachable();
         public void DisableSecondaryVM(ManagedObjectReference vm) => throw Unreachable();
-        public ManagedObjectReference CreateSnapshot_Task(string name, string description, bool memory, bool quiesce) => throw Unreachable();
-        public ManagedObjectReference CreateSnapshot(string name, string description, bool memory, bool quiesce) => throw Unreachable();
+        public ManagedObjectReference CreateSnapshot_Task(string name, string description, bool memory, bool quiesce) => Task("CreateSnapshot_Task", x => x.CreateSnapshot(this, name, description, memory, quiesce));
+        public ManagedObjectReference CreateSnapshot(string name, string description, bool memory, bool quiesce) => Server().CreateSnapshot(this, name, description, memory, quiesce);
         public ManagedObjectReference CustomizeVM_Task(CustomizationSpec spec) => throw Unreachable();
         public void DefragmentAllDisks() => throw Unreachable();
         public void MarkAsTemplate() => throw Unreachable();
         public void MountToolsInstaller() => throw Unreachable();
         public void UnmountToolsInstaller() => throw Unreachable();
-        public ManagedObjectReference ReconfigVM_Task(VirtualMachineConfigSpec spec) => throw Unreachable();
-        public void ReconfigVM(VirtualMachineConfigSpec spec) => throw Unreachable();
+        public ManagedObjectReference ReconfigVM_Task(VirtualMachineConfigSpec spec) => Task("ReconfigVM_Task", x => x.Reconfigure(this, spec));
+        public void ReconfigVM(VirtualMachineConfigSpec spec) => Server().Reconfigure(this, spec);
         public void RefreshStorageInfo() => throw Unreachable();
         public ManagedObjectReference RelocateVM_Task(VirtualMachineRelocateSpec spec, VirtualMachineMovePriority? priority) => throw Unreachable();
         public void RelocateVM(VirtualMachineRelocateSpec spec, VirtualMachineMovePriority? priority) => throw Unreachable();
-        public ManagedObjectReference RemoveAllSnapshots_Task(bool? consolidate) => throw Unreachable();
-        public void RemoveAllSnapshots(bool? consolidate) => throw Unreachable();
+        public ManagedObjectReference RemoveAllSnapshots_Task(bool? consolidate) => Task("RemoveAllSnapshots_Task", x => x.RemoveAllSnapshots(this));
+        public void RemoveAllSnapshots(bool? consolidate) => Server().RemoveAllSnapshots(this);
         public void ResetGuestInformation() => throw Unreachable();
-        public ManagedObjectReference RevertToCurrentSnapshot_Task(ManagedObjectReference host, bool? suppressPowerOn) => throw Unreachable();
-        public void RevertToCurrentSnapshot(ManagedObjectReference host, bool? suppressPowerOn) => throw Unreachable();
+        public ManagedObjectReference RevertToCurrentSnapshot_Task(ManagedObjectReference host, bool? suppressPowerOn) => Task("RevertToCurrentSnapshot_Task", x => x.RevertToCurrent(this, host, suppressPowerOn));
+        public void RevertToCurrentSnapshot(ManagedObjectReference host, bool? suppressPowerOn) => Server().RevertToCurrent(this, host, suppressPowerOn);
         public void SetScreenResolution(int width, int height) => throw Unreachable();
         public void UnregisterVM() => throw Unreachable();
         public ManagedObjectReference UpgradeTools_Task(string installerOptions) => throw Unreachable();
         public ManagedObjectReference UpgradeVM_Task(string version) => throw Unreachable();
         public void UpgradeVM(string version) => throw Unreachable();
-        public ManagedObjectReference CloneVM_Task(ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec) => throw Unreachable();
-        public ManagedObjectReference CloneVM(ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec) => throw Unreachable();
+        public ManagedObjectReference CloneVM_Task(ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec) => Task("CloneVM_Task", x => x.Clone(this, folder, name, spec));
+        public ManagedObjectReference CloneVM(ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec) => Server().Clone(this, folder, name, spec);
         public ManagedObjectReference ExportVm() => throw Unreachable();
         public VirtualMachineConfigInfo Config { get; set; }
         public VirtualMachineSummary Summary { get; set; }
@@ -173,9 +173,9 @@ namespace VMware.Vim
 
     public class SearchIndex : ViewBase
     {
-        public ManagedObjectReference FindByInventoryPath(string inventoryPath) => throw Unreachable();
-        public ManagedObjectReference FindByIp(ManagedObjectReference datacenter, string ip, bool vmSearch) => throw Unreachable();
-        public ManagedObjectReference FindChild(ManagedObjectReference entity, string name) => throw Unreachable();
+        public ManagedObjectReference FindByInventoryPath(string inventoryPath) => Server().FindByInventoryPath(inventoryPath);
+        public ManagedObjectReference FindByIp(ManagedObjectReference datacenter, string ip, bool vmSearch) => Server().FindByIp(datacenter, ip, vmSearch);
+        public ManagedObjectReference FindChild(ManagedObjectReference entity, string name) => Server().FindChild(entity, name);
     }
 
     public class Task : ExtensibleManagedObject
@@ -207,9 +207,16 @@ namespace VMware.Vim
 
     public class VirtualMachineSnapshot : ExtensibleManagedObject
     {
-        public ManagedObjectReference RemoveSnapshot_Task(bool removeChildren, bool? consolidate) => throw Unreachable();
-        public ManagedObjectReference RevertToSnapshot_Task(ManagedObjectReference host, bool? suppressPowerOn) => throw Unreachable();
+        public ManagedObjectReference RemoveSnapshot_Task(bool removeChildren, bool? consolidate) => Task("RemoveSnapshot_Task", x => x.RemoveSnapshot(this, removeChildren));
+        public ManagedObjectReference RevertToSnapshot_Task(ManagedObjectReference host, bool? suppressPowerOn) => Task("RevertToSnapshot_Task", x => x.Revert(this, host, suppressPowerOn));
         public VirtualMachineConfigInfo Config { get; set; }
+
+        // The in-memory vCenter's hold of the snapshot: its machine, parent, node of the tree, and
+        // whether the memory was kept.
+        internal VirtualMachine Machine;
+        internal VirtualMachineSnapshot ParentSnapshot;
+        internal VirtualMachineSnapshotTree Tree;
+        internal bool Memory;
     }
 
     public class HostNetworkSystem : ExtensibleManagedObject
