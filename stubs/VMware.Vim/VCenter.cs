@@ -89,6 +89,9 @@ namespace VMware.Vim
             return entity;
         }
 
+        /// <summary>The inventory's object with that reference (for the host to look at or seed further).</summary>
+        public T Get<T>(ManagedObjectReference moRef) where T : ViewBase => (T)Find(moRef);
+
         public void Dispose()
         {
             lock (Running)
