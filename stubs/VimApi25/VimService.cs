@@ -1,6 +1,7 @@
 // Stands in for VimApi25 (the VMware vSphere 2.5 SDK web-service proxy, not served here). vSphere is
 // a whole management plane that can't be had here: this plain stand-in holds the data types the
-// callers build and read, and its service calls fail as an unreachable vCenter would.
+// callers build and read; its service calls reach the in-memory vCenter (VCenter.cs) made at its Url,
+// and at any other address they fail as an unreachable vCenter would.
 using System;
 using System.Net;
 
@@ -100,21 +101,63 @@ namespace VimApi25
         public string UserAgent { get; set; }
         public CookieContainer CookieContainer { get; set; }
 
-        public ServiceContent RetrieveServiceContent(ManagedObjectReference _this) => throw Unreachable();
+        private string session;
 
-        public UserSession Login(ManagedObjectReference _this, string userName, string password, string locale) => throw Unreachable();
+        public ServiceContent RetrieveServiceContent(ManagedObjectReference _this) => Server().Content;
 
-        public void Logout(ManagedObjectReference _this) => throw Unreachable();
+        public UserSession Login(ManagedObjectReference _this, string userName, string password, string locale)
+        {
+            UserSession user = Server().Login(userName, password);
+            session = user.key;
+            return user;
+        }
 
-        public ObjectContent[] RetrieveProperties(ManagedObjectReference _this, PropertyFilterSpec[] specSet) => throw Unreachable();
+        public void Logout(ManagedObjectReference _this)
+        {
+            Server().Logout(session);
+            session = null;
+        }
 
-        public ManagedObjectReference FindByInventoryPath(ManagedObjectReference _this, string inventoryPath) => throw Unreachable();
+        public ObjectContent[] RetrieveProperties(ManagedObjectReference _this, PropertyFilterSpec[] specSet) => Session().RetrieveProperties(specSet);
+
+        public ManagedObjectReference FindByInventoryPath(ManagedObjectReference _this, string inventoryPath) => Session().FindByInventoryPath(inventoryPath);
 
         public void Dispose()
         {
         }
 
-        private WebException Unreachable() =>
-            new WebException("VMware vSphere SDK stand-in: no vCenter is reached from here (" + Url + ").", WebExceptionStatus.ConnectFailure);
+        // A call the in-memory vCenter doesn't carry out, or, at an address without one, unreachable.
+        private Exception Unreachable() => VCenter.At(Url) == null
+            ? (Exception)new WebException("VMware vSphere SDK stand-in: no vCenter is reached from here (" + Url + ").", WebExceptionStatus.ConnectFailure)
+            : new NotSupportedException("VMware vSphere SDK stand-in: the in-memory vCenter at " + Url + " does not carry out this call.");
+
+        private VCenter Server() => VCenter.At(Url) ?? throw Unreachable();
+
+        /// <summary>The vCenter, once this service's session is checked.</summary>
+        private VCenter Session()
+        {
+            VCenter vcenter = Server();
+            vcenter.Check(session);
+            return vcenter;
+        }
+
+        // An operation run as a task of the vCenter on an object of the type.
+        private ManagedObjectReference Task(ManagedObjectReference _this, string type, string name, Func<VCenter, VCenter.ManagedObject, object> operation)
+        {
+            VCenter vcenter = Session();
+            return vcenter.Run(_this, type, name, x => operation(vcenter, x));
+        }
+
+        // An ...Async call: the task runs, and its outcome goes to the completion event no caller handles.
+        private void Background(Func<ManagedObjectReference> call)
+        {
+            try
+            {
+                call();
+            }
+            catch (Exception)
+            {
+            }
+        }
     }
 }

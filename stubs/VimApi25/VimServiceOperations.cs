@@ -1,6 +1,7 @@
 // Stands in for VimApi25 (the VMware vSphere 2.5 SDK web-service proxy, not served here): the service
-// operations the callers invoke. Each would reach vCenter and fails as an unreachable one would; an
-// ...Async call fails in the background, its error going to the completion event no caller handles.
+// operations the callers invoke. Those the in-memory vCenter (VCenter.cs) carries out run there; the
+// others fail as a vCenter that doesn't carry them out (or an unreachable one) would. An ...Async call
+// runs in the background, its outcome going to the completion event no caller handles.
 namespace VimApi25
 {
     public partial class VimService
@@ -25,14 +26,16 @@ namespace VimApi25
 
         public ManagedObjectReference CloneVApp_Task(ManagedObjectReference _this, string name, ManagedObjectReference target, VAppCloneSpec spec) => throw Unreachable();
 
-        public ManagedObjectReference CloneVM_Task(ManagedObjectReference _this, ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec) => throw Unreachable();
+        public ManagedObjectReference CloneVM_Task(ManagedObjectReference _this, ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec) => Task(_this, "VirtualMachine", "CloneVM_Task", (x, vm) => x.Clone(vm, folder, name, spec));
 
         public void CloneVM_TaskAsync(ManagedObjectReference _this, ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec)
         {
+            Background(() => CloneVM_Task(_this, folder, name, spec));
         }
 
         public void CloneVM_TaskAsync(ManagedObjectReference _this, ManagedObjectReference folder, string name, VirtualMachineCloneSpec spec, object userState)
         {
+            Background(() => CloneVM_Task(_this, folder, name, spec));
         }
 
         public ManagedObjectReference CreateCluster(ManagedObjectReference _this, string name, ClusterConfigSpec spec) => throw Unreachable();
@@ -61,14 +64,16 @@ namespace VimApi25
         {
         }
 
-        public ManagedObjectReference CreateSnapshot_Task(ManagedObjectReference _this, string name, string description, bool memory, bool quiesce) => throw Unreachable();
+        public ManagedObjectReference CreateSnapshot_Task(ManagedObjectReference _this, string name, string description, bool memory, bool quiesce) => Task(_this, "VirtualMachine", "CreateSnapshot_Task", (x, vm) => x.CreateSnapshot(vm, name, description, memory, quiesce));
 
         public void CreateSnapshot_TaskAsync(ManagedObjectReference _this, string name, string description, bool memory, bool quiesce)
         {
+            Background(() => CreateSnapshot_Task(_this, name, description, memory, quiesce));
         }
 
         public void CreateSnapshot_TaskAsync(ManagedObjectReference _this, string name, string description, bool memory, bool quiesce, object userState)
         {
+            Background(() => CreateSnapshot_Task(_this, name, description, memory, quiesce));
         }
 
         public ManagedObjectReference CreateVApp(ManagedObjectReference _this, string name, ResourceConfigSpec resSpec, VAppConfigSpec configSpec, ManagedObjectReference vmFolder) => throw Unreachable();
@@ -127,7 +132,7 @@ namespace VimApi25
 
         public ManagedObjectReference ExportVm(ManagedObjectReference _this) => throw Unreachable();
 
-        public ManagedObjectReference FindByIp(ManagedObjectReference _this, ManagedObjectReference datacenter, string ip, bool vmSearch) => throw Unreachable();
+        public ManagedObjectReference FindByIp(ManagedObjectReference _this, ManagedObjectReference datacenter, string ip, bool vmSearch) => Session().FindByIp(datacenter, ip, vmSearch);
 
         public ManagedObjectReference FindChild(ManagedObjectReference _this, ManagedObjectReference entity, string name) => throw Unreachable();
 
@@ -171,24 +176,28 @@ namespace VimApi25
 
         public ManagedObjectReference PowerDownHostToStandBy_Task(ManagedObjectReference _this, int timeoutSec, bool evacuatePoweredOffVms, bool evacuatePoweredOffVmsSpecified) => throw Unreachable();
 
-        public ManagedObjectReference PowerOffVM_Task(ManagedObjectReference _this) => throw Unreachable();
+        public ManagedObjectReference PowerOffVM_Task(ManagedObjectReference _this) => Task(_this, "VirtualMachine", "PowerOffVM_Task", (x, vm) => x.PowerOff(vm));
 
         public void PowerOffVM_TaskAsync(ManagedObjectReference _this)
         {
+            Background(() => PowerOffVM_Task(_this));
         }
 
         public void PowerOffVM_TaskAsync(ManagedObjectReference _this, object userState)
         {
+            Background(() => PowerOffVM_Task(_this));
         }
 
-        public ManagedObjectReference PowerOnVM_Task(ManagedObjectReference _this, ManagedObjectReference host) => throw Unreachable();
+        public ManagedObjectReference PowerOnVM_Task(ManagedObjectReference _this, ManagedObjectReference host) => Task(_this, "VirtualMachine", "PowerOnVM_Task", (x, vm) => x.PowerOn(vm, host));
 
         public void PowerOnVM_TaskAsync(ManagedObjectReference _this, ManagedObjectReference host)
         {
+            Background(() => PowerOnVM_Task(_this, host));
         }
 
         public void PowerOnVM_TaskAsync(ManagedObjectReference _this, ManagedObjectReference host, object userState)
         {
+            Background(() => PowerOnVM_Task(_this, host));
         }
 
         public ManagedObjectReference PowerUpHostFromStandBy_Task(ManagedObjectReference _this, int timeoutSec) => throw Unreachable();
@@ -213,7 +222,7 @@ namespace VimApi25
 
         public ManagedObjectReference RebootHost_Task(ManagedObjectReference _this, bool force) => throw Unreachable();
 
-        public ManagedObjectReference ReconfigVM_Task(ManagedObjectReference _this, VirtualMachineConfigSpec spec) => throw Unreachable();
+        public ManagedObjectReference ReconfigVM_Task(ManagedObjectReference _this, VirtualMachineConfigSpec spec) => Task(_this, "VirtualMachine", "ReconfigVM_Task", (x, vm) => x.Reconfigure(vm, spec));
 
         public ManagedObjectReference ReconfigureCluster_Task(ManagedObjectReference _this, ClusterConfigSpec spec, bool modify) => throw Unreachable();
 
@@ -249,14 +258,16 @@ namespace VimApi25
         {
         }
 
-        public ManagedObjectReference RemoveAllSnapshots_Task(ManagedObjectReference _this) => throw Unreachable();
+        public ManagedObjectReference RemoveAllSnapshots_Task(ManagedObjectReference _this) => Task(_this, "VirtualMachine", "RemoveAllSnapshots_Task", (x, vm) => x.RemoveAllSnapshots(vm));
 
         public void RemoveAllSnapshots_TaskAsync(ManagedObjectReference _this)
         {
+            Background(() => RemoveAllSnapshots_Task(_this));
         }
 
         public void RemoveAllSnapshots_TaskAsync(ManagedObjectReference _this, object userState)
         {
+            Background(() => RemoveAllSnapshots_Task(_this));
         }
 
         public void RemoveDatastore(ManagedObjectReference _this, ManagedObjectReference datastore) => throw Unreachable();
@@ -301,24 +312,28 @@ namespace VimApi25
         {
         }
 
-        public ManagedObjectReference RevertToCurrentSnapshot_Task(ManagedObjectReference _this, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified) => throw Unreachable();
+        public ManagedObjectReference RevertToCurrentSnapshot_Task(ManagedObjectReference _this, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified) => Task(_this, "VirtualMachine", "RevertToCurrentSnapshot_Task", (x, vm) => x.RevertToCurrent(vm, host, suppressPowerOnSpecified && suppressPowerOn));
 
         public void RevertToCurrentSnapshot_TaskAsync(ManagedObjectReference _this, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified)
         {
+            Background(() => RevertToCurrentSnapshot_Task(_this, host, suppressPowerOn, suppressPowerOnSpecified));
         }
 
         public void RevertToCurrentSnapshot_TaskAsync(ManagedObjectReference _this, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified, object userState)
         {
+            Background(() => RevertToCurrentSnapshot_Task(_this, host, suppressPowerOn, suppressPowerOnSpecified));
         }
 
-        public ManagedObjectReference RevertToSnapshot_Task(ManagedObjectReference _this, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified) => throw Unreachable();
+        public ManagedObjectReference RevertToSnapshot_Task(ManagedObjectReference _this, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified) => Task(_this, "VirtualMachineSnapshot", "RevertToSnapshot_Task", (x, vm) => x.Revert(vm, host, suppressPowerOnSpecified && suppressPowerOn));
 
         public void RevertToSnapshot_TaskAsync(ManagedObjectReference _this, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified)
         {
+            Background(() => RevertToSnapshot_Task(_this, host, suppressPowerOn, suppressPowerOnSpecified));
         }
 
         public void RevertToSnapshot_TaskAsync(ManagedObjectReference _this, ManagedObjectReference host, bool suppressPowerOn, bool suppressPowerOnSpecified, object userState)
         {
+            Background(() => RevertToSnapshot_Task(_this, host, suppressPowerOn, suppressPowerOnSpecified));
         }
 
         public ManagedObjectReference SearchDatastoreSubFolders_Task(ManagedObjectReference _this, string datastorePath, HostDatastoreBrowserSearchSpec searchSpec) => throw Unreachable();

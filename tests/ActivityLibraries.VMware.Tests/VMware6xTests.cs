@@ -19,7 +19,6 @@ namespace ActivityLibraries.VMware.Tests
         private const string Address = "127.0.0.1:9437";
 
         private readonly VCenter vcenter = new VCenter("https://" + Address + "/sdk", "administrator", "secret");
-        private readonly HostSystem host;
         private readonly VirtualMachine web01;
 
         public VMware6xTests()
@@ -27,7 +26,7 @@ namespace ActivityLibraries.VMware.Tests
             Datacenter dc = vcenter.Add(vcenter.RootFolder, new Datacenter { Name = "dc1" });
             ComputeResource compute = vcenter.Add(vcenter.Get<Folder>(dc.HostFolder), new ComputeResource { Name = "esx01" });
             compute.ResourcePool = vcenter.Add(compute, new ResourcePool { Name = "Resources" }).MoRef;
-            host = vcenter.Add(compute, new HostSystem { Name = "esx01" });
+            HostSystem host = vcenter.Add(compute, new HostSystem { Name = "esx01" });
             web01 = vcenter.Add(vcenter.Get<Folder>(dc.VmFolder), new VirtualMachine
             {
                 Name = "web01",
