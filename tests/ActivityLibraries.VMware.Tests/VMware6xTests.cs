@@ -205,6 +205,15 @@ namespace ActivityLibraries.VMware.Tests
         }
 
         [Fact]
+        public void Exists_tells_a_vm_of_the_inventory_from_an_unknown_one()
+        {
+            Connection conn = Connected();
+
+            Assert.True((bool)Workflow.Run(new VMExists { connection = Arg(conn), VM = Id(web01) })["Output"]);
+            Assert.False((bool)Workflow.Run(new VMExists { connection = Arg(conn), VM = new InArgument<string>("vm-404") })["Output"]);
+        }
+
+        [Fact]
         public void List_finds_the_vms_of_a_folder_by_inventory_path()
         {
             Workflow run = Workflow.Run(new VMListSVC { connection = Arg(Connected()), Location = new InArgument<string>("dc1/vm"), VMName = new InArgument<string>("web01") });
