@@ -14,7 +14,6 @@ using System.Collections.ObjectModel;
 using System.Runtime.Serialization;
 using RALVIDOR.Classes.Logging;
 using RALVIDOR.Classes.Products.Flowster;
-using RALVIDOR.Bl.FlowsterIntegration.BL;
 using RALVIDOR.Classes.Flowster;
 
 namespace RALVIDOR.Classes.Products

@@ -696,7 +696,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
         /// Remote logging needs a working connection. If it fails, the exception propagates, so
         /// calling this from a catch block can throw again.
         /// </summary>
-        internal static void LogException(RALVIDOR.Classes.Logging.SerializableException ex, string message)
+        internal static void LogException(RALVIDOR.Exceptions.SerializableException ex, string message)
         {
             using (AdministrationClient clientAdmin = openConnection())
             {

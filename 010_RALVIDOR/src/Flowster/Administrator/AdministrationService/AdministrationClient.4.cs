@@ -559,11 +559,11 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
             return base.Channel.GetLogDataAsync(tenantId, token);
         }
         
-        public void LogException(LoggingDetail log, string client, string Message, RALVIDOR.Classes.Logging.SerializableException ex, int tenantId) {
+        public void LogException(LoggingDetail log, string client, string Message, RALVIDOR.Exceptions.SerializableException ex, int tenantId) {
             base.Channel.LogException(log, client, Message, ex, tenantId);
         }
         
-        public System.Threading.Tasks.Task LogExceptionAsync(LoggingDetail log, string client, string Message, RALVIDOR.Classes.Logging.SerializableException ex, int tenantId) {
+        public System.Threading.Tasks.Task LogExceptionAsync(LoggingDetail log, string client, string Message, RALVIDOR.Exceptions.SerializableException ex, int tenantId) {
             return base.Channel.LogExceptionAsync(log, client, Message, ex, tenantId);
         }
         

@@ -1283,10 +1283,10 @@ namespace RALVIDOR.Flowster.Administrator.AdministrationService {
         System.Threading.Tasks.Task<System.Collections.Generic.List<Log_DTO>> GetLogDataAsync(int tenantId, string token);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/LogException", ReplyAction="http://tempuri.org/IAdministration/LogExceptionResponse")]
-        void LogException(LoggingDetail log, string client, string Message, RALVIDOR.Classes.Logging.SerializableException ex, int tenantId);
+        void LogException(LoggingDetail log, string client, string Message, RALVIDOR.Exceptions.SerializableException ex, int tenantId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/LogException", ReplyAction="http://tempuri.org/IAdministration/LogExceptionResponse")]
-        System.Threading.Tasks.Task LogExceptionAsync(LoggingDetail log, string client, string Message, RALVIDOR.Classes.Logging.SerializableException ex, int tenantId);
+        System.Threading.Tasks.Task LogExceptionAsync(LoggingDetail log, string client, string Message, RALVIDOR.Exceptions.SerializableException ex, int tenantId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAdministration/LogInfo", ReplyAction="http://tempuri.org/IAdministration/LogInfoResponse")]
         void LogInfo(LoggingDetail log, string client, string username, string Message, int tenantId);

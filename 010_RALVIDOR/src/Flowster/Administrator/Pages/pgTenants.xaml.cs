@@ -153,7 +153,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                 }
                 catch (Exception exc)
                 {
-                    ServiceInterface.LogException(new RALVIDOR.Classes.Logging.SerializableException(exc), exc.Message);
+                    ServiceInterface.LogException(new RALVIDOR.Exceptions.SerializableException(exc), exc.Message);
                 }
                 //add default wf categories populated with wf snippet category
                 ServiceInterface.CreateSimpleCategory(new WorkflowCategory() { Description = "Workflow Snippets", IsReadOnly = true, IsSnippetCategory = true, Name = "Snippets", OrderIndex = 1, ParentID = -1, Icon=data }, targetTenantID);

@@ -1,14 +1,16 @@
 using System;
+using System.Net;
 using System.ServiceModel;
 
-namespace RALVIDOR.Flowster.Administrator.Classes
+namespace RALVIDOR.Classes.Products
 {
     /// <summary>
-    /// A WCF channel to a service whose contract is known only at run time (the engine chooser
-    /// pings each discovered component through its own contract): the endpoint configuration names
-    /// the binding, the address is the component's endpoint, and operations are invoked by name.
+    /// A WCF channel to a service whose contract is known only at run time (a component's
+    /// dependencies, and the engine chooser, ping each component through its own contract): the
+    /// endpoint configuration names the binding, the address is the component's endpoint, and
+    /// operations are invoked by name.
     /// </summary>
-    internal class ChannelFactory2
+    public class ChannelFactory2
     {
         private readonly Type contractType;
         private readonly ChannelFactory factory;
@@ -19,6 +21,15 @@ namespace RALVIDOR.Flowster.Administrator.Classes
             this.contractType = contractType;
             Type factoryType = typeof(ChannelFactory<>).MakeGenericType(contractType);
             factory = (ChannelFactory)Activator.CreateInstance(factoryType, endpointConfigurationName, new EndpointAddress(address));
+        }
+
+        /// <summary>
+        /// The channel authenticates with the given Windows credentials (impersonation).
+        /// </summary>
+        public ChannelFactory2(Type contractType, string endpointConfigurationName, string address, NetworkCredential credential)
+            : this(contractType, endpointConfigurationName, address)
+        {
+            factory.Credentials.Windows.ClientCredential = credential;
         }
 
         public object CreateChannel()
