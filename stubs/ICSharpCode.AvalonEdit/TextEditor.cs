@@ -1,5 +1,6 @@
 // Stand-in for AvalonEdit's TextEditor: a plain WPF text box (no syntax colouring or line numbers
 // are drawn; the chosen highlighting is kept in SyntaxHighlighting).
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -15,7 +16,18 @@ namespace ICSharpCode.AvalonEdit
         public TextEditor()
         {
             TextArea = new TextArea();
+            TextArea.TextChanged += (sender, e) => TextChanged?.Invoke(this, EventArgs.Empty);
             Content = TextArea;
+        }
+
+        /// <summary>Raised on every change of the text, typed or set from code.</summary>
+        public event EventHandler TextChanged;
+
+        /// <summary>The caret's offset where nothing is selected, else the selection's start.</summary>
+        public int SelectionStart
+        {
+            get { return TextArea.SelectionStart; }
+            set { TextArea.SelectionStart = value; }
         }
 
         public TextArea TextArea { get; private set; }

@@ -951,7 +951,7 @@ namespace RALVIDOR.Flowster.Administrator
                 // started.
                 int ID_Timestamp = ServiceInterface.CreateWorkflowTimestamp(dlg.newWfTimespamp, false);
                 if(ID_Timestamp > -1)
-                    DesignerCommunication.Instance().StartDesigner(ID_Timestamp, CommandLineArguments.New, true, dlg.newWfTimespamp.IsSnippet);
+                    DesignerCommunication.Instance().StartDesigner(ID_Timestamp, CommandLineArguments.CheckOut, true, dlg.newWfTimespamp.IsSnippet);
             }
         }
         private void mnuMain_File_Import_Workflow_Click(object sender, RoutedEventArgs e)
@@ -1110,7 +1110,7 @@ namespace RALVIDOR.Flowster.Administrator
             {
                 int ID_Timestamp = ServiceInterface.CreateWorkflowTimestamp(dlg.newWfTimespamp, false);
                 if(ID_Timestamp > -1)
-                    DesignerCommunication.Instance().StartDesigner(ID_Timestamp, CommandLineArguments.New, true, dlg.newWfTimespamp.IsSnippet);
+                    DesignerCommunication.Instance().StartDesigner(ID_Timestamp, CommandLineArguments.CheckOut, true, dlg.newWfTimespamp.IsSnippet);
             }
         }
         private void tlbImportWorkflow_Click(object sender, RoutedEventArgs e)

@@ -149,7 +149,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                     int id = ServiceInterface.CreateWorkflowTimestamp(dlg.newWfTimespamp, false);
                     // start the designer..
                     if (id > -1)
-                        DesignerCommunication.Instance().StartDesigner(id, Common.Communication.CommandLineArguments.CREATE, true, dlg.newWfTimespamp.IsSnippet);
+                        DesignerCommunication.Instance().StartDesigner(id, Common.Communication.CommandLineArguments.CheckOut, true, dlg.newWfTimespamp.IsSnippet);
                 }
             }
         }

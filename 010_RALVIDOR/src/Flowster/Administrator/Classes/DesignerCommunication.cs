@@ -66,7 +66,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 
         public void StartDesigner(int timestampID, CommandLineArguments type, bool isNewWorkflow, bool isSnippet)
         {
-            int FlagID = type == CommandLineArguments.EditMode ? ServiceInterface.AddCheckoutFlag(timestampID) : -1;
+            int FlagID = type == CommandLineArguments.CheckOut ? ServiceInterface.AddCheckoutFlag(timestampID) : -1;
 
             var mainView = App.mainView;
 
@@ -121,13 +121,13 @@ namespace RALVIDOR.Flowster.Administrator.Classes
             Process process = Process.Start(new ProcessStartInfo
             (
                 designerpath,
-                CommandLineArguments.RequestType.ToString() + " " +
+                CommandLineArguments.CheckoutMode.ToString() + " " +
                 type + " " +
-                CommandLineArguments.TimeStampID.ToString() + " " +
+                CommandLineArguments.WorkflowTimestampID.ToString() + " " +
                 timestampID.ToString() + " " +
-                CommandLineArguments.isNewWorkflow + " " +
+                CommandLineArguments.IsNewWorkflow + " " +
                 isNewWorkflow.ToString() + " " +
-                CommandLineArguments.ExecutionGUID.ToString() + " " +
+                CommandLineArguments.Guid.ToString() + " " +
                 uniquid.ToString() + " " +
                 CommandLineArguments.CheckoutID.ToString() + " " +
                 checkoutID.ToString() + " " +
@@ -196,7 +196,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 
                 bf.Serialize(br.BaseStream, details);
 
-                if (type.Equals(CommandLineArguments.EditMode))
+                if (type.Equals(CommandLineArguments.CheckOut))
                 {
                     // Receive the edited workflow
 

@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using RALVIDOR.Classes.Logging;
 using RALVIDOR.Exceptions;
+using RALVIDOR.Classes.Flowster;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 
 namespace RALVIDOR.Flowster.Administrator.Classes

@@ -251,12 +251,12 @@ namespace RALVIDOR.Flowster.Administrator.Classes
             {
                 if (ReadOnly)
                 {
-                    DesignerCommunication.Instance().StartDesigner(existingWorkflow.ID_Timestamp, CommandLineArguments.ReadOnlyX64, false, existingWorkflow.IsSnippet);
+                    DesignerCommunication.Instance().StartDesigner(existingWorkflow.ID_Timestamp, CommandLineArguments.CheckoutReadOnly, false, existingWorkflow.IsSnippet);
                     AddWFHistoryLog(existingWorkflow.Parent.Parent.ID_WorkflowDisplayName, existingWorkflow.ID_Timestamp, GlobalData.Instance.loggedinDomain + "\\" + GlobalData.Instance.loggedinUser, "Checked out read only timestamp '" + existingWorkflow.Timestamp.ToString() + "'.");
                 }
                 else
                 {
-                    DesignerCommunication.Instance().StartDesigner(existingWorkflow.ID_Timestamp, CommandLineArguments.EditX64, false, existingWorkflow.IsSnippet);
+                    DesignerCommunication.Instance().StartDesigner(existingWorkflow.ID_Timestamp, CommandLineArguments.CheckOut, false, existingWorkflow.IsSnippet);
                     AddWFHistoryLog(existingWorkflow.Parent.Parent.ID_WorkflowDisplayName, existingWorkflow.ID_Timestamp, GlobalData.Instance.loggedinDomain + "\\" + GlobalData.Instance.loggedinUser, "Checked out timestamp '" + existingWorkflow.Timestamp.ToString() + "'.");
                 }
             }

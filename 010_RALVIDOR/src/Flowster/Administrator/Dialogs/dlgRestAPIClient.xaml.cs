@@ -42,6 +42,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             if (!string.IsNullOrEmpty(txtPass.Password))
             { 
                 string sha256 = sha256encrypt(txtPass.Password);
+#if RESTAPI_ENCRYPTION
                 // token = SHA256(SHA256(decrypted value) + SHA256(password)), with each hash as 64
                 // upper-case hex characters. The inner concatenation is therefore 128 characters,
                 // and the final hash is 64.
@@ -53,6 +54,11 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 user.RestAPIToken = token;
                 DialogResult = true;
                 Close();
+#else
+                // RestAPIEncryption (the hidden secret holder the token is built from) exists
+                // nowhere in the product, so no token can be built and saving refuses.
+                MessageBox.Show("The REST API token can't be built: its secret holder is not available.", LMC.Word["error", LMC.TranslateTypes.UpperFirstLetters], MessageBoxButton.OK, MessageBoxImage.Stop);
+#endif
             }
             else
             {

@@ -470,7 +470,7 @@ namespace RALVIDOR.Flowster.Administrator.Pages
                 if (IDworkflowTS > -1)
                 {
                     // The designer starts only when the server returned a valid ID.
-                    DesignerCommunication.Instance().StartDesigner(IDworkflowTS, CommandLineArguments.acrNew, true, dlg.newWfTimespamp.IsSnippet);
+                    DesignerCommunication.Instance().StartDesigner(IDworkflowTS, CommandLineArguments.CheckOut, true, dlg.newWfTimespamp.IsSnippet);
                 }
             }
         }
