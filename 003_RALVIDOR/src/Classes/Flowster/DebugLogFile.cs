@@ -6,8 +6,8 @@ using System.Xml.Serialization;
 using System.Security.AccessControl;
 using System.Diagnostics;
 using System.Configuration;
+using RALVIDOR.Bl.FlowsterIntegration.BL;
 using RALVIDOR.Classes.Logging;
-using RALVIDOR.Exceptions;
 using RALVIDOR.Classes.Products.Flowster;
 
 namespace RALVIDOR.Classes.Flowster

@@ -12,9 +12,9 @@ using System.Linq;
 using System.Net;
 using System.Collections.ObjectModel;
 using System.Runtime.Serialization;
-using RALVIDOR.Classes.Logging;
-using RALVIDOR.Classes.Products.Flowster;
-using RALVIDOR.Classes.Flowster;
+using RALVIDOR.Base;
+using RALVIDOR.Products;
+using RALVIDOR.Bl.FlowsterIntegration.BL;
 
 namespace RALVIDOR.Classes.Products
 {
@@ -115,7 +115,7 @@ namespace RALVIDOR.Classes.Products
             }
             catch (Exception ex)
             {
-                DebugLogFile.WriteError(ex, "Error creating ComponentBase status in ComponentDatabase.CreateMeWithDatabase()", LogTypeID.ErrorLog, Name);
+                DebugLogFile.WriteError(ex, "Error creating ComponentBase status in ComponentDatabase.CreateMeWithDatabase()", LogTypeEnum.ErrorLog, Name, ConfigurationManager.AppSettings["PlatformGuid"]);
             }
         }
         public void UpdateDependency()
@@ -133,7 +133,7 @@ namespace RALVIDOR.Classes.Products
             }
             catch (Exception ex)
             {
-                DebugLogFile.WriteError(ex, "Error creating ComponentBase status in ComponentBase.CreateMe()", LogTypeID.ErrorLog, Name);
+                DebugLogFile.WriteError(ex, "Error creating ComponentBase status in ComponentBase.CreateMe()", LogTypeEnum.ErrorLog, Name, ConfigurationManager.AppSettings["PlatformGuid"]);
             }
         }
         private void CreateDependency(ChannelEndpointElement endpointElement)

@@ -5,6 +5,7 @@ using System.Net.NetworkInformation;
 using System.Net;
 using System.Net.Sockets;
 using RALVIDOR.Classes.Logging;
+using RALVIDOR.Bl.FlowsterIntegration.BL;
 using RALVIDOR.Classes.Flowster;
 
 namespace RALVIDOR.Classes.Products.Flowster

@@ -1,6 +1,5 @@
 using RALVIDOR.Flowster.ClientsInterface;
 using RALVIDOR.Flowster.ExecutionAgent;
-using RALVIDOR.Classes.Logging;
 using RALVIDOR.Classes.Products;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 using RALVIDOR.Flowster.Administrator.ExecutionController;

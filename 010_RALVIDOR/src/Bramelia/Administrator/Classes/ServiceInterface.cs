@@ -689,7 +689,7 @@ namespace RALVIDOR.Flowster.Administrator.Classes
 
         public static string LocalIPAddress()
         {
-            return RALVIDOR.Classes.Products.Flowster.Network.getLocalIp();
+            return RALVIDOR.Products.Network.GetLocalIp();
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using RALVIDOR.Flowster.ActivityLibrary.Classes;
 namespace RALVIDOR.Flowster.Administrator.Dialogs
 {
     using RALVIDOR.Classes.Products;
+    using RALVIDOR.Bl.FlowsterIntegration.BL;
     using RALVIDOR.Flowster.Administrator.Classes;
     using MahApps.Metro.Controls;
     using System;

@@ -1,8 +1,9 @@
 using System;
+using System.Configuration;
 using System.Reflection;
-using RALVIDOR.Classes.Logging;
+using RALVIDOR.Base;
 using RALVIDOR.Exceptions;
-using RALVIDOR.Classes.Flowster;
+using RALVIDOR.Products;
 using RALVIDOR.Flowster.Administrator.AdministrationService;
 
 namespace RALVIDOR.Flowster.Administrator.Classes
@@ -26,8 +27,8 @@ namespace RALVIDOR.Flowster.Administrator.Classes
             }
             catch (Exception ex)
             {
-                DebugLogFile.WriteError(ex, "Logging.LogException", LogTypeID.ClassException, Logging.CurrentAppHash);
-                DebugLogFile.WriteError(e, message, LogTypeID.NoLog, Logging.CurrentAppHash);
+                DebugLogFile.WriteError(ex, "Logging.LogException", LogTypeEnum.Error, Logging.CurrentAppHash, ConfigurationManager.AppSettings["PlatformGuid"]);
+                DebugLogFile.WriteError(e, message, LogTypeEnum.ErrorLog, Logging.CurrentAppHash, ConfigurationManager.AppSettings["PlatformGuid"]);
             }
         }
 

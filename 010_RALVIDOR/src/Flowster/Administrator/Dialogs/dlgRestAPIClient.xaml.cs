@@ -42,11 +42,10 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
             if (!string.IsNullOrEmpty(txtPass.Password))
             { 
                 string sha256 = sha256encrypt(txtPass.Password);
-#if RESTAPI_ENCRYPTION
                 // token = SHA256(SHA256(decrypted value) + SHA256(password)), with each hash as 64
                 // upper-case hex characters. The inner concatenation is therefore 128 characters,
                 // and the final hash is 64.
-                string token = sha256encrypt(Decrypt.TripleDES(RestAPIEncryption.getGuid(ServiceInterface.GetString(GlobalData.Instance.lsb)), ServiceInterface.GetString(GlobalData.Instance.lsb))) + sha256;
+                string token = sha256encrypt(Decrypt.WithAES(RestAPIEncryption.getGuid(ServiceInterface.GetString(GlobalData.Instance.lsb)), ServiceInterface.GetString(GlobalData.Instance.lsb))) + sha256;
                 token = sha256encrypt(token);
                 ServiceInterface.SetAsRestAPICLient(client, token, user.ID);
                 // The caller's GroupChild is updated only after the service call returns, so it
@@ -54,11 +53,6 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 user.RestAPIToken = token;
                 DialogResult = true;
                 Close();
-#else
-                // RestAPIEncryption (the hidden secret holder the token is built from) exists
-                // nowhere in the product, so no token can be built and saving refuses.
-                MessageBox.Show("The REST API token can't be built: its secret holder is not available.", LMC.Word["error", LMC.TranslateTypes.UpperFirstLetters], MessageBoxButton.OK, MessageBoxImage.Stop);
-#endif
             }
             else
             {

@@ -6,7 +6,7 @@ namespace RALVIDOR.Flowster.Common.ActivityLibrary.Classes
     /// <summary>
     /// A workflow snippet as the Designer lists it (RALVIDORActivityBase.WfSnippets): its id, name
     /// and the names of its parameters; the Administrator also lists a snippet with its source.
-    /// Serializable, as it travels to the Designer in WorkflowDetails.
+    /// Serializable, as it travels to the designer in the Administrator's WorkflowDetails.
     /// </summary>
     [Serializable]
     public class WfSnippet

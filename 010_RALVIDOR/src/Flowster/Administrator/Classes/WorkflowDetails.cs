@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 
-namespace RALVIDOR.Flowster.Common.Communication
+namespace RALVIDOR.Flowster.Administrator.Classes
 {
     /// <summary>
-    /// A checked-out workflow as the Administrator hands it to the Designer over the checkout pipe
-    /// (binary-serialized), and as the Designer sends it back when it is checked in: its source and
-    /// the lists the Designer offers while editing it.
+    /// A checked-out workflow as the Administrator hands it to the designer it starts, over the
+    /// checkout pipe (binary-serialized), and as that designer sends it back on check-in: its
+    /// source and screenshot, and the lists the designer offers while editing it.
     /// </summary>
     [Serializable]
     public class WorkflowDetails
@@ -15,7 +15,6 @@ namespace RALVIDOR.Flowster.Common.Communication
         public int ID { get; set; }
         public string Filename { get; set; }
         public string Source { get; set; }
-        public string CleanedSource { get; set; }
         public byte[] WfScreenshot { get; set; }
         public string Version { get; set; }
         public string CategoryName { get; set; }

@@ -2,13 +2,13 @@ using System;
 using System.Net;
 using System.ServiceModel;
 
-namespace RALVIDOR.Classes.Products
+namespace RALVIDOR.Bl.FlowsterIntegration.BL
 {
     /// <summary>
-    /// A WCF channel to a service whose contract is known only at run time (a component's
-    /// dependencies, and the engine chooser, ping each component through its own contract): the
-    /// endpoint configuration names the binding, the address is the component's endpoint, and
-    /// operations are invoked by name.
+    /// A WCF channel to a service whose contract type is known only at run time (ComponentBase pings
+    /// each dependency through its own contract): the endpoint configuration names the binding, the
+    /// address is the dependency's endpoint, operations are invoked by name. With credentials, the
+    /// channel signs in as that Windows user.
     /// </summary>
     public class ChannelFactory2
     {
@@ -23,9 +23,6 @@ namespace RALVIDOR.Classes.Products
             factory = (ChannelFactory)Activator.CreateInstance(factoryType, endpointConfigurationName, new EndpointAddress(address));
         }
 
-        /// <summary>
-        /// The channel authenticates with the given Windows credentials (impersonation).
-        /// </summary>
         public ChannelFactory2(Type contractType, string endpointConfigurationName, string address, NetworkCredential credential)
             : this(contractType, endpointConfigurationName, address)
         {
@@ -41,9 +38,7 @@ namespace RALVIDOR.Classes.Products
         public object InvokeMethod(string operationName, object[] arguments)
         {
             if (channel == null)
-            {
                 CreateChannel();
-            }
             return contractType.GetMethod(operationName).Invoke(channel, arguments);
         }
     }
