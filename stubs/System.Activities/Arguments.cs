@@ -4,7 +4,9 @@
 using System.Activities.Expressions;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Linq.Expressions;
+using System.Windows.Markup;
 
 namespace System.Activities
 {
@@ -85,6 +87,8 @@ namespace System.Activities
         }
     }
 
+    [ContentProperty("Expression")]
+    [TypeConverter(typeof(System.Activities.XamlIntegration.ArgumentTextConverter))]
     public sealed class InArgument<T> : InArgument
     {
         public InArgument()
@@ -175,6 +179,8 @@ namespace System.Activities
         }
     }
 
+    [ContentProperty("Expression")]
+    [TypeConverter(typeof(System.Activities.XamlIntegration.ArgumentTextConverter))]
     public sealed class OutArgument<T> : OutArgument
     {
         public OutArgument()
@@ -247,6 +253,8 @@ namespace System.Activities
         }
     }
 
+    [ContentProperty("Expression")]
+    [TypeConverter(typeof(System.Activities.XamlIntegration.ArgumentTextConverter))]
     public sealed class InOutArgument<T> : InOutArgument
     {
         public InOutArgument()

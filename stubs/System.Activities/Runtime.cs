@@ -242,10 +242,33 @@ namespace System.Activities
 
         private List<Activity> CacheMetadataTree()
         {
+            return CacheMetadataTree(true);
+        }
+
+        // WorkflowInspectionServices caches a tree without running it; only CacheMetadata throws
+        // for its validation errors.
+        internal static List<Activity> CacheMetadata(Activity root, bool throwOnErrors)
+        {
+            ActivityExecutor executor = new ActivityExecutor(root);
+            executor.inputs = new Dictionary<string, object>();
+            return executor.CacheMetadataTree(throwOnErrors);
+        }
+
+        // The activities an activity owns, in the order their ids are given.
+        internal static List<Activity> OwnedActivities(Activity activity)
+        {
+            List<Activity> owned = activity.Children.Concat(activity.ImplementationChildren).ToList();
+            owned.AddRange(activity.RuntimeArguments.Where(x => x.BoundArgument != null && x.BoundArgument.Expression != null).Select(x => (Activity)x.BoundArgument.Expression));
+            owned.AddRange(activity.RuntimeVariables.Concat(activity.ImplementationVariables).Where(x => x.Default != null).Select(x => (Activity)x.Default));
+            return owned;
+        }
+
+        private List<Activity> CacheMetadataTree(bool throwOnErrors)
+        {
             List<Activity> tree = new List<Activity>();
             List<string> errors = new List<string>();
             Prepare(root, null, "1", tree, errors);
-            if (errors.Count > 0)
+            if (errors.Count > 0 && throwOnErrors)
             {
                 throw new InvalidWorkflowException("The following errors were encountered while processing the workflow tree:" + Environment.NewLine + string.Join(Environment.NewLine, errors));
             }
@@ -297,10 +320,7 @@ namespace System.Activities
             errors.AddRange(activity.ValidationErrors.Select(x => string.Format("'{0}': {1}", activity.DisplayName, x)));
 
             int number = 1;
-            List<Activity> owned = activity.Children.Concat(activity.ImplementationChildren).ToList();
-            owned.AddRange(activity.RuntimeArguments.Where(x => x.BoundArgument != null && x.BoundArgument.Expression != null).Select(x => (Activity)x.BoundArgument.Expression));
-            owned.AddRange(activity.RuntimeVariables.Concat(activity.ImplementationVariables).Where(x => x.Default != null).Select(x => (Activity)x.Default));
-            foreach (Activity child in owned)
+            foreach (Activity child in OwnedActivities(activity))
             {
                 Prepare(child, activity, id + "." + number++, tree, errors);
             }
