@@ -689,6 +689,7 @@ namespace System.Activities.XamlIntegration
             {
                 inner.WriteStartMember(root.ContentProperty);
                 XamlObjectReader reader = new XamlObjectReader(builder.Implementation, schemaContext);
+                Stack<XamlType> objects = new Stack<XamlType>();
                 while (reader.Read())
                 {
                     if (reader.NodeType == XamlNodeType.NamespaceDeclaration)
@@ -706,7 +707,26 @@ namespace System.Activities.XamlIntegration
                             reader.Read();
                             continue;
                         }
+                        // A text member declared on a base type is written as the object's own:
+                        // Mono's XAML XML writer would qualify it with the base type's namespace.
+                        XamlType owner = objects.Count == 0 ? null : objects.Peek();
+                        if (reader.NodeType == XamlNodeType.Value && owner != null && !member.IsDirective && !member.IsAttachable && member.DeclaringType != owner)
+                        {
+                            member = new XamlMember(member.Name, owner, false);
+                        }
                         inner.WriteStartMember(member);
+                    }
+                    if (reader.NodeType == XamlNodeType.StartObject)
+                    {
+                        objects.Push(reader.Type);
+                    }
+                    else if (reader.NodeType == XamlNodeType.GetObject)
+                    {
+                        objects.Push(null);
+                    }
+                    else if (reader.NodeType == XamlNodeType.EndObject)
+                    {
+                        objects.Pop();
                     }
                     inner.WriteNode(reader);
                 }

@@ -78,8 +78,12 @@ namespace CompatibilityService.Tests
         /// <summary>Posts the body as JSON, as the REST side's HTTP client (035) does, and reads the JSON answer.</summary>
         public T Post<T>(string route, object body)
         {
-            var content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
-            var response = Client.PostAsync(ServiceUrl + "/" + route, content).Result;
+            var request = new HttpRequestMessage(HttpMethod.Post, ServiceUrl + "/" + route)
+            {
+                Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"),
+            };
+            request.Headers.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+            var response = Client.SendAsync(request).Result;
             response.EnsureSuccessStatusCode();
             return JsonConvert.DeserializeObject<T>(response.Content.ReadAsStringAsync().Result);
         }
