@@ -146,7 +146,8 @@ namespace System.Activities.XamlIntegration
         {
             // Property defaults stay text here: Mono's XAML object writer can't convert an argument
             // given as text into an object-typed member.
-            return new XamlObjectReader(WorkflowXaml.Load(WorkflowXaml.ToXml(innerReader), innerReader.SchemaContext, false), innerReader.SchemaContext);
+            object builder = WorkflowXaml.Load(WorkflowXaml.ToXml(innerReader), innerReader.SchemaContext, false);
+            return new ArgumentReader(new XamlObjectReader(builder, innerReader.SchemaContext));
         }
 
         // A writer that takes an ActivityBuilder and writes it to the inner writer as a workflow
@@ -232,6 +233,7 @@ namespace System.Activities.XamlIntegration
         internal static object Load(XDocument document, XamlSchemaContext schemaContext, bool convertValues)
         {
             Dictionary<string, string> defaults = Prepare(document);
+            NameGenericTypesByClrNamespace(document, schemaContext);
             ConvertingWriter writer = new ConvertingWriter(schemaContext);
             // Read from text: Mono's XAML reader resolves x:TypeArguments prefixes through an XML
             // reader that resolves namespaces itself, which an XDocument's reader doesn't.
@@ -349,6 +351,36 @@ namespace System.Activities.XamlIntegration
                 }
             }
             return defaults;
+        }
+
+        // Mono's XAML reader finds a generic type (x:TypeArguments) by its CLR namespace only: such
+        // an element named in an XML namespace mapped by XmlnsDefinition (and its property elements)
+        // is renamed into its clr-namespace.
+        private static void NameGenericTypesByClrNamespace(XDocument document, XamlSchemaContext schemaContext)
+        {
+            foreach (XElement element in document.Root.DescendantsAndSelf().Where(x => x.Attribute(Xaml + "TypeArguments") != null).ToList())
+            {
+                XNamespace ns = element.Name.Namespace;
+                if (ns.NamespaceName.StartsWith("clr-namespace:", StringComparison.Ordinal) || ns == Xaml)
+                {
+                    continue;
+                }
+                int count = element.Attribute(Xaml + "TypeArguments").Value.Split(',').Length;
+                string clrName = element.Name.LocalName + "`" + count;
+                Type definition = schemaContext.GetAllXamlTypes(ns.NamespaceName).Select(x => x.UnderlyingType)
+                    .FirstOrDefault(x => x != null && x.IsGenericTypeDefinition && x.Name == clrName);
+                if (definition == null)
+                {
+                    continue;
+                }
+                XNamespace clr = "clr-namespace:" + definition.Namespace + ";assembly=" + definition.Assembly.GetName().Name;
+                string propertyPrefix = element.Name.LocalName + ".";
+                foreach (XElement property in element.Elements().Where(x => x.Name.Namespace == ns && x.Name.LocalName.StartsWith(propertyPrefix, StringComparison.Ordinal)))
+                {
+                    property.Name = clr + property.Name.LocalName;
+                }
+                element.Name = clr + element.Name.LocalName;
+            }
         }
 
         // ---- argument and expression text ----
@@ -544,9 +576,10 @@ namespace System.Activities.XamlIntegration
         public override void WriteValue(object value)
         {
             string text = value as string;
-            Type type = members.Count == 0 || members.Peek().Type == null ? null : members.Peek().Type.UnderlyingType;
-            object converted;
             XamlType owner = objects.Count == 0 ? null : objects.Peek();
+            XamlType memberType = members.Count == 0 ? null : members.Peek() == XamlLanguage.Initialization ? owner : members.Peek().Type;
+            Type type = memberType == null ? null : memberType.UnderlyingType;
+            object converted;
             if (text != null && members.Peek().Name == "Expression" && owner.UnderlyingType != null && typeof(Argument).IsAssignableFrom(owner.UnderlyingType))
             {
                 // An argument's content: <InArgument x:TypeArguments="x:String">[name]</InArgument>.
@@ -623,6 +656,63 @@ namespace System.Activities.XamlIntegration
         }
     }
 
+    // Reads the nodes of an object with its arguments as argument objects, not text: the XAML
+    // object writer that builds them again can't convert the text.
+    internal sealed class ArgumentReader : XamlReader
+    {
+        private readonly XamlReader reader;
+        private readonly Stack<XamlMember> members = new Stack<XamlMember>();
+        private readonly Stack<XamlType> objects = new Stack<XamlType>();
+        private object value;
+
+        internal ArgumentReader(XamlReader reader)
+        {
+            this.reader = reader;
+        }
+
+        public override bool Read()
+        {
+            bool read = reader.Read();
+            value = reader.Value;
+            switch (reader.NodeType)
+            {
+                case XamlNodeType.StartObject:
+                    objects.Push(reader.Type);
+                    break;
+                case XamlNodeType.GetObject:
+                    objects.Push(null);
+                    break;
+                case XamlNodeType.EndObject:
+                    objects.Pop();
+                    break;
+                case XamlNodeType.StartMember:
+                    members.Push(reader.Member);
+                    break;
+                case XamlNodeType.EndMember:
+                    members.Pop();
+                    break;
+                case XamlNodeType.Value:
+                    // An argument held by a member of a wider type is initialized from its text.
+                    XamlType type = members.Peek() == XamlLanguage.Initialization ? objects.Peek() : members.Peek().Type;
+                    object argument;
+                    if (value is string && type != null && WorkflowXaml.TryConvert((string)value, type.UnderlyingType, out argument))
+                    {
+                        value = argument;
+                    }
+                    break;
+            }
+            return read;
+        }
+
+        public override XamlNodeType NodeType { get { return reader.NodeType; } }
+        public override bool IsEof { get { return reader.IsEof; } }
+        public override NamespaceDeclaration Namespace { get { return reader.Namespace; } }
+        public override XamlType Type { get { return reader.Type; } }
+        public override object Value { get { return value; } }
+        public override XamlMember Member { get { return reader.Member; } }
+        public override XamlSchemaContext SchemaContext { get { return reader.SchemaContext; } }
+    }
+
     // CreateBuilderWriter: rebuilds the ActivityBuilder from the nodes it is given, and when closed
     // writes it to the inner writer as <Activity x:Class="Name"> with x:Members and its body.
     internal sealed class BuilderWriter : ConvertingWriter
@@ -689,50 +779,122 @@ namespace System.Activities.XamlIntegration
             {
                 inner.WriteStartMember(root.ContentProperty);
                 XamlObjectReader reader = new XamlObjectReader(builder.Implementation, schemaContext);
-                Stack<XamlType> objects = new Stack<XamlType>();
-                while (reader.Read())
+                while (reader.Read() && reader.NodeType == XamlNodeType.NamespaceDeclaration)
                 {
-                    if (reader.NodeType == XamlNodeType.NamespaceDeclaration)
-                    {
-                        continue;
-                    }
-                    if (reader.NodeType == XamlNodeType.StartMember)
-                    {
-                        // A member without a value (x:Null) is left out.
-                        XamlMember member = reader.Member;
-                        reader.Read();
-                        if (reader.NodeType == XamlNodeType.StartObject && reader.Type == XamlLanguage.Null)
-                        {
-                            reader.Read();
-                            reader.Read();
-                            continue;
-                        }
-                        // A text member declared on a base type is written as the object's own:
-                        // Mono's XAML XML writer would qualify it with the base type's namespace.
-                        XamlType owner = objects.Count == 0 ? null : objects.Peek();
-                        if (reader.NodeType == XamlNodeType.Value && owner != null && !member.IsDirective && !member.IsAttachable && member.DeclaringType != owner)
-                        {
-                            member = new XamlMember(member.Name, owner, false);
-                        }
-                        inner.WriteStartMember(member);
-                    }
-                    if (reader.NodeType == XamlNodeType.StartObject)
-                    {
-                        objects.Push(reader.Type);
-                    }
-                    else if (reader.NodeType == XamlNodeType.GetObject)
-                    {
-                        objects.Push(null);
-                    }
-                    else if (reader.NodeType == XamlNodeType.EndObject)
-                    {
-                        objects.Pop();
-                    }
-                    inner.WriteNode(reader);
                 }
+                CopyObject(reader, inner);
                 inner.WriteEndMember();
             }
             inner.WriteEndObject();
+        }
+
+        // Copies the object the reader is on (StartObject or GetObject) with its members; text
+        // members first, so that Mono's XAML XML writer writes them as attributes (it reads no text
+        // in a property element back).
+        private static void CopyObject(XamlReader reader, XamlWriter inner)
+        {
+            XamlType owner = reader.NodeType == XamlNodeType.StartObject ? reader.Type : null;
+            inner.WriteNode(reader);
+            HashSet<string> written = new HashSet<string>();
+            List<NodeRecorder> elements = new List<NodeRecorder>();
+            while (reader.Read() && reader.NodeType != XamlNodeType.EndObject)
+            {
+                XamlMember member = reader.Member;
+                reader.Read();
+                // A member without a value (x:Null) is left out, and so is a property hidden by a
+                // derived one of the same name (Variable<T>.Default), which Mono's XAML object
+                // reader reads twice.
+                if (reader.NodeType == XamlNodeType.StartObject && reader.Type == XamlLanguage.Null || !member.IsDirective && !written.Add(member.Name))
+                {
+                    Skip(reader);
+                    continue;
+                }
+                if (reader.NodeType == XamlNodeType.Value)
+                {
+                    // A text member declared on a base type is written as the object's own: Mono's
+                    // XAML XML writer would qualify it with the base type's namespace.
+                    inner.WriteStartMember(owner != null && !member.IsDirective && !member.IsAttachable && member.DeclaringType != owner ? new XamlMember(member.Name, owner, false) : member);
+                    inner.WriteValue(reader.Value);
+                    reader.Read();
+                    inner.WriteEndMember();
+                    continue;
+                }
+                NodeRecorder nodes = new NodeRecorder(inner.SchemaContext);
+                bool items = reader.NodeType == XamlNodeType.GetObject && owner != null && member != owner.ContentProperty;
+                // The items of a collection property other than the content are written in a
+                // member of no type: for a collection member, Mono's XAML XML writer drops the
+                // property element (the XAML reader puts them back into the collection).
+                nodes.WriteStartMember(items ? new XamlMember(member.Name, owner, false) : member);
+                for (; reader.NodeType != XamlNodeType.EndMember; reader.Read())
+                {
+                    if (reader.NodeType == XamlNodeType.Value)
+                    {
+                        nodes.WriteValue(reader.Value);
+                    }
+                    else if (items && reader.NodeType == XamlNodeType.GetObject)
+                    {
+                        reader.Read();
+                        for (reader.Read(); reader.NodeType != XamlNodeType.EndMember; reader.Read())
+                        {
+                            CopyObject(reader, nodes);
+                        }
+                        reader.Read();
+                    }
+                    else
+                    {
+                        CopyObject(reader, nodes);
+                    }
+                }
+                nodes.WriteEndMember();
+                elements.Add(nodes);
+            }
+            foreach (NodeRecorder nodes in elements)
+            {
+                nodes.Replay(inner);
+            }
+            inner.WriteEndObject();
+        }
+
+        // Reads past the rest of the member whose first node the reader is on.
+        private static void Skip(XamlReader reader)
+        {
+            for (int depth = 0; ; reader.Read())
+            {
+                if (reader.NodeType == XamlNodeType.StartMember)
+                {
+                    depth++;
+                }
+                else if (reader.NodeType == XamlNodeType.EndMember && depth-- == 0)
+                {
+                    return;
+                }
+            }
+        }
+
+        // Keeps nodes to write them later (Mono has no XamlNodeList).
+        private sealed class NodeRecorder : XamlWriter
+        {
+            private readonly XamlSchemaContext schemaContext;
+            private readonly List<Action<XamlWriter>> nodes = new List<Action<XamlWriter>>();
+
+            internal NodeRecorder(XamlSchemaContext schemaContext)
+            {
+                this.schemaContext = schemaContext;
+            }
+
+            public override XamlSchemaContext SchemaContext { get { return schemaContext; } }
+            public override void WriteStartObject(XamlType type) { nodes.Add(x => x.WriteStartObject(type)); }
+            public override void WriteGetObject() { nodes.Add(x => x.WriteGetObject()); }
+            public override void WriteEndObject() { nodes.Add(x => x.WriteEndObject()); }
+            public override void WriteStartMember(XamlMember xamlMember) { nodes.Add(x => x.WriteStartMember(xamlMember)); }
+            public override void WriteEndMember() { nodes.Add(x => x.WriteEndMember()); }
+            public override void WriteValue(object value) { nodes.Add(x => x.WriteValue(value)); }
+            public override void WriteNamespace(NamespaceDeclaration namespaceDeclaration) { nodes.Add(x => x.WriteNamespace(namespaceDeclaration)); }
+
+            internal void Replay(XamlWriter writer)
+            {
+                nodes.ForEach(x => x(writer));
+            }
         }
 
         // <Activity>, whose content is the workflow's body.
