@@ -124,7 +124,7 @@ namespace System.Activities.XamlIntegration
 {
     public static class ActivityXamlServices
     {
-        public const string ActivitiesNamespace = "http://schemas.microsoft.com/netfx/2009/xaml/activities";
+        internal const string ActivitiesNamespace = "http://schemas.microsoft.com/netfx/2009/xaml/activities";
 
         public static Activity Load(Stream stream)
         {
