@@ -9,8 +9,7 @@ using Microsoft.WindowsAzure;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Types;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 {

@@ -9,10 +9,8 @@ using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.DataTypes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Types;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 {

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
+using static RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor;
 using Newtonsoft.Json;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;

@@ -1,9 +1,7 @@
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Interfaces;
 using Microsoft.WindowsAzure;
 using System;
 using System.Activities;

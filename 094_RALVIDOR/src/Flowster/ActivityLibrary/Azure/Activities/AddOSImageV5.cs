@@ -117,7 +117,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -160,7 +160,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                                 // failure arrives as an AggregateException and is caught below.
                                 var result = ad.AddImage(uri, theContent).Result;
 
-                                if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     BookmarkTrackData(bookmarkId, this.GetType().Name + " did execute successfully.");
                                     // An empty dictionary is logged as failure, but it is still
@@ -189,7 +189,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                             }
                             catch (Exception ex)
                             {
-                                if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     BookmarkTrackData(bookmarkId, string.Format("{0}: image could not be added. Please check your input parameters! |Exception -> '{1}'", this.GetType().Name, ex));
                                 }
@@ -206,7 +206,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                     }
                     else
                     {
-                        if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("Error", this.GetType().Name + " did NOT execute successfully. Token is not valid!", context);
                         }

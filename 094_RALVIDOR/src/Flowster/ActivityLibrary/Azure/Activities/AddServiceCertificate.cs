@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.ComponentModel;
 using System.IO;
@@ -86,11 +87,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                         string pass = "";
                         if(PasswordBinding.Get(context) == null)
                         {
-                            pass = Cryptography.Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes.Globals.lsb));
+                            pass = Decrypt.TripleDES(Password, RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes.Globals.lsb));
                         }
                         else
                         {
-                            pass = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes.Globals.lsb));
+                            pass = Decrypt.TripleDES(PasswordBinding.Get(context), RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes.Globals.GetString(RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes.Globals.lsb));
                         }
                             ServiceCertificateCreateParameters parameters = new ServiceCertificateCreateParameters
                         {

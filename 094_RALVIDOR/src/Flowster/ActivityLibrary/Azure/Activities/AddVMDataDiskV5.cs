@@ -1,5 +1,4 @@
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
-using RALVIDOR.Flowster.ActivityLibrary.Azure.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

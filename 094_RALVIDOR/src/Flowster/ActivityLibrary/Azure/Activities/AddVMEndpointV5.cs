@@ -92,7 +92,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-                if (Enabled == YesNoEditor.YesNo.YES.ToString())
+                if (Enabled == YesNoEditor.YesNo.Yes.ToString())
                 {
                     try
                     {
@@ -138,11 +138,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
                                     // Both messages require TrackOutputs to be YES. With it off,
                                     // only Output records the outcome.
-                                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString() && result)
+                                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString() && result)
                                     {
                                         BookmarkTrackData(bookmarkId, this.GetType().Name + " did execute successfully. The disk access was successfully added!");
                                     }
-                                    else if (TrackOutputs == YesNoEditor.YesNo.YES.ToString() && result.Equals(false))
+                                    else if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString() && result.Equals(false))
                                     {
                                         BookmarkTrackData(bookmarkId, this.GetType().Name + " did NOT execute successfully. The disk access was not added!");
                                     }
@@ -151,7 +151,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                                 }
                                 catch (Exception ex)
                                 {
-                                    if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                     {
                                         BookmarkTrackData(bookmarkId, string.Format("{0}: disk access could not be added. Please check your input parameters! |Exception -> '{1}'", this.GetType().Name, ex));
                                     }
@@ -170,7 +170,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                         }
                         else
                         {
-                            if (TrackOutputs == YesNoEditor.YesNo.YES.ToString())
+                            if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                             {
                                 TrackData("Error", this.GetType().Name + " did NOT execute successfully. Token is not valid!", context);
                             }

@@ -7,7 +7,7 @@ using System.Windows;
 using Microsoft.WindowsAzure;
 using Microsoft.WindowsAzure.Management.Compute.Models;
 using Microsoft.WindowsAzure.Management.Compute;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 
 // Added References

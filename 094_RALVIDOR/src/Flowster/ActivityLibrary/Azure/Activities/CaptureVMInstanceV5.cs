@@ -8,6 +8,7 @@ using System.Text;
 using System.Net.Http;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;

@@ -7,6 +7,7 @@ using Microsoft.WindowsAzure.Management.Compute.Models;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using System.ComponentModel;
 using System;

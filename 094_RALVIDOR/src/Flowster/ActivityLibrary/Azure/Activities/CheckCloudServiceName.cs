@@ -62,7 +62,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+            if (Enabled == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -83,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                     // stays unassigned.
                     Output.Set(context, result);
 
-                    if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                    if (TrackOutputs == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         if (result)
                             TrackData(string.Empty, "Cloud Service is available", context);
@@ -103,7 +103,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
                     // If StopOnError is not YES, the error is only logged and the workflow carries
                     // on with Output unassigned.
-                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                    if (StopOnError == RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         throw new Exception(error);
                     }

@@ -1,9 +1,8 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
 using Microsoft.WindowsAzure;
@@ -112,20 +111,20 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                     string clientSecret = "";
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     if (ClientSecretBinding.Get(context) == null)
                     {
-                        clientSecret = Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb));
+                        clientSecret = Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        clientSecret = Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
+                        clientSecret = Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     HttpClient client = new HttpClient();

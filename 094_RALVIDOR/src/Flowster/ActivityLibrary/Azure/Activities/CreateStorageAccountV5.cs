@@ -5,13 +5,10 @@ using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Presentation.Model;
 using System.Collections.Generic;
 using RALVIDOR.Flowster.Common.ActivityLibrary;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Activities;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.Classes;
 using System.Linq;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Sessions.Classes;
 using System.Web;
 using Microsoft.WindowsAzure.Management.Compute;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
@@ -113,7 +110,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                             {
                                 IAzureStorage _azureStorage = new AzureStorage(sessionObject);
 
-                                HttpContent _content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(content), System.Text.
+                                StringContent _content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(content), System.Text.
                                     Encoding.UTF8, "application/json");
 
                                 // The subscription comes from the token, while the resource group

@@ -6,8 +6,6 @@ using System.Activities;
 using System.Activities.Presentation.Model;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.TypeConverters;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
@@ -24,7 +22,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
     [DisplayName("Delete VM Data Disk")]
     [CustomDescription("Removes the specified data disk from a virtual machine")]
     [ActivityTreePathAttribute("Flowster Solutions/Cloud/Infrastructure/Azure")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.vm_delete_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.vm_delete_16x16.png")]
     [ShowInToolboxAttribute(false)]
     [Designer(typeof(DeleteVMDataDiskDesigner))]
     public sealed class DeleteVMDataDisk : RALVIDORActivityBase

@@ -56,7 +56,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (base.Enabled == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+            if (base.Enabled == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -83,7 +83,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                                     // finishes. A failed task surfaces here as an exception and is
                                     // handled by the catch below.
                                     List<List<KeyValuePair<String, String>>> response = ad.ListImages(uri).Result;
-                                    if (base.TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                                    if (base.TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                                     {
                                         base.BookmarkTrackData(returnBookmarkId, this.GetType().Name + " did execute successfully.");
                                         if (response.Count == 0)
@@ -114,7 +114,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                                 }
                                 catch (Exception ex)
                                 {
-                                    if (TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                                    if (TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                                     {
                                         base.BookmarkTrackData(returnBookmarkId, string.Format("{0}: images could not be returned. Please check your input parameters! |Exception -> '{1}'", this.GetType().Name, ex));
                                     }
@@ -131,7 +131,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                             }
                         );
                     }
-                    else if (base.TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.YES.ToString())
+                    else if (base.TrackOutputs == Flowster.Common.ActivityLibrary.ParameterEditors.YesNoEditor.YesNo.Yes.ToString())
                     {
                         base.TrackData("Error", this.GetType().Name + " did NOT execute successfully. Token is not valid!", context);
                     }

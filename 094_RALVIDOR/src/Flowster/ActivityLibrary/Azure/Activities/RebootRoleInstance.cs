@@ -5,8 +5,6 @@ using System.Activities;
 using System.Activities.Presentation.Model;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.TypeConverters;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
@@ -24,7 +22,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
     [DisplayName("Reboot Role Instance")]
     [CustomDescription("Requests a reboot of a role instance that is running in a deployment")]
     [ActivityTreePathAttribute("Flowster Solutions/Cloud/Infrastructure/Azure")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.refresh_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.refresh_16x16.png")]
     [ShowInToolboxAttribute(false)]
     [Designer(typeof(RebootRoleInstanceDesigner))]
     public sealed class RebootRoleInstance : RALVIDORActivityBase

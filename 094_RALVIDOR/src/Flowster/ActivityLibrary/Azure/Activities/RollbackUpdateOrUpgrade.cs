@@ -6,8 +6,6 @@ using System.Activities;
 using System.Activities.Presentation.Model;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.TypeConverters;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Helpers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
@@ -25,7 +23,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
     [DisplayName("Rollback update or upgrade")]
     [CustomDescription("Requests a rollback of an update or upgrade")]
     [ActivityTreePathAttribute("Flowster Solutions/Cloud/Infrastructure/Azure")]
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.refresh_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.refresh_16x16.png")]
     [ShowInToolboxAttribute(false)]
     [Designer(typeof(RollbackUpdateOrUpgradeDesigner))]
     public sealed class RollbackUpdateOrUpgrade : RALVIDORActivityBase

@@ -27,7 +27,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
         public UpdateImage()
         {
             // The default makes the VM image API the initial choice in the designer.
-            ImageType = AzureImageType.VMIMAGE.ToString();
+            ImageType = AzureImageType.VM.ToString();
         }
 
         #region » Properties / Parameters «
@@ -86,7 +86,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
         protected override void Execute(NativeActivityContext context)
         {
-            if (base.Enabled == YesNo.YES.ToString())
+            if (base.Enabled == YesNo.Yes.ToString())
             {
                 try
                 {
@@ -97,7 +97,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                     {
                         // Only the exact VMIMAGE text selects the VM image API. Any other value,
                         // including empty, updates an OS image with the same name.
-                        if(ImageType.Equals(AzureImageType.VMIMAGE.ToString()))
+                        if(ImageType.Equals(AzureImageType.VM.ToString()))
                         {
                             var parameters = new VirtualMachineVMImageUpdateParameters();
                             parameters.Label = Label.Get(context);
@@ -122,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                     }
 
                     // Reaching this line means the selected update call returned without throwing.
-                    if (base.TrackOutputs == YesNo.YES.ToString())
+                    if (base.TrackOutputs == YesNo.Yes.ToString())
                     {
                         base.TrackData("", "Image updated successfully", context);
                     }
@@ -136,7 +136,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                     base.TrackData("", errMsg, context);
                     // When StopOnError is not YES, the error is only tracked and the workflow
                     // continues. When it is YES, only the built text is carried forward.
-                    if (StopOnError == YesNo.YES.ToString())
+                    if (StopOnError == YesNo.Yes.ToString())
                     {
                         throw new Exception(errMsg);
                     }

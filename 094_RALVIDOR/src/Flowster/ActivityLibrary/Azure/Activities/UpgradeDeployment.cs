@@ -26,8 +26,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
         {
             // These defaults give the designer a valid Auto mode and Production slot before the
             // user picks anything.
-            UpgradeType = AzureDeploymentUpgradeMode.AUTO.ToString();
-            deploymentSlot = Flowster.Common.ActivityLibrary.ParameterEditors.DeploymentSlotEditor.DeploymentSlot.PRODUCTION.ToString();
+            UpgradeType = AzureDeploymentUpgradeMode.Auto.ToString();
+            deploymentSlot = Flowster.Common.ActivityLibrary.ParameterEditors.DeploymentSlotEditor.DeploymentSlot.Production.ToString();
         }
 
         #region » Properties / Parameters «
@@ -107,7 +107,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
         {
             // Enabled is compared as text with YES. Any other value skips the activity without
             // tracking anything.
-            if (base.Enabled == YesNo.YES.ToString())
+            if (base.Enabled == YesNo.Yes.ToString())
             {
                 try
                 {
@@ -121,11 +121,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
                         // The comparison is exact and case-sensitive. Any value other than the
                         // PRODUCTION text, including empty, selects Staging.
-                        slot = deploymentSlot.Equals(Flowster.Common.ActivityLibrary.ParameterEditors.DeploymentSlotEditor.DeploymentSlot.PRODUCTION.ToString()) ? DeploymentSlot.Production : DeploymentSlot.Staging;
+                        slot = deploymentSlot.Equals(Flowster.Common.ActivityLibrary.ParameterEditors.DeploymentSlotEditor.DeploymentSlot.Production.ToString()) ? DeploymentSlot.Production : DeploymentSlot.Staging;
                         // The same rule applies here: anything other than the exact AUTO text
                         // selects Manual. A null UpgradeType throws here and is reported through
                         // the catch.
-                        upgradeType = UpgradeType.Equals(Flowster.Common.ActivityLibrary.ParameterEditors.AzureDeploymentUpgradeModeEditor.AzureDeploymentUpgradeMode.AUTO.ToString()) ? DeploymentUpgradeMode.Auto : DeploymentUpgradeMode.Manual;
+                        upgradeType = UpgradeType.Equals(Flowster.Common.ActivityLibrary.ParameterEditors.AzureDeploymentUpgradeModeEditor.AzureDeploymentUpgradeMode.Auto.ToString()) ? DeploymentUpgradeMode.Auto : DeploymentUpgradeMode.Manual;
 
                         // new Uri throws if the package URL is null, relative or malformed, so a
                         // bad URL fails before any request is sent.
@@ -148,7 +148,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
                     // The success message is written only when output tracking is on. A failure is
                     // always tracked, whatever this setting is.
-                    if (base.TrackOutputs == YesNo.YES.ToString())
+                    if (base.TrackOutputs == YesNo.Yes.ToString())
                     {
                         if (bSuccess)
                         {
@@ -166,7 +166,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                     // When StopOnError is not YES, the error is only tracked and the activity
                     // completes normally, so the workflow carries on. When it is YES, the new
                     // exception carries only the built text.
-                    if (StopOnError == YesNo.YES.ToString())
+                    if (StopOnError == YesNo.Yes.ToString())
                     {
                         throw new Exception(errMsg);
                     }

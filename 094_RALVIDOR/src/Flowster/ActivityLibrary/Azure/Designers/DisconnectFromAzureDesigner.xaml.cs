@@ -2,7 +2,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System.Windows;
 using System.Windows.Controls;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Enums;
 using System.Activities.Presentation;
 using System.Windows.Markup;
 

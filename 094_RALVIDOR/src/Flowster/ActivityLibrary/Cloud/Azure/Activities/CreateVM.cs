@@ -1,5 +1,6 @@
 using System.Activities;
 using System.Security.Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Azure.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
@@ -271,11 +272,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Activities
                     throw new Exception("Neither password nor password binding is set.");
                 }
 
-                pass = Cryptography.Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
+                pass = Decrypt.TripleDES(this.Password, Globals.GetString(Globals.lsb));
             }
             else
             {
-                pass = Cryptography.Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                pass = Decrypt.TripleDES(this.PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
             }
 
             String skuN = "";

@@ -1,4 +1,3 @@
-using RALVIDOR.Flowster.ActivityLibrary.Azure.Helpers;
 using RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces;
 using Newtonsoft.Json;
 using System;

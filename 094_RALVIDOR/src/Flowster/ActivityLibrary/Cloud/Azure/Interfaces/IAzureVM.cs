@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -15,6 +16,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Azure.Interfaces
         /// </summary>
         Task<Boolean> CreateVM(StringContent content, string url);
         Task<string> GetVMId(string url);
+        Task<Dictionary<string, object>> GetVM(string url);
         Task<string> GetVirtualNetworkLocation(string url);
         Task<Boolean> RestartVM(string url);
         Task<Boolean> ShutdownOrDeallocateVM(string url);
