@@ -1,5 +1,5 @@
-// Stand-in for Microsoft.Graph (GraphServiceClient, DelegateAuthenticationProvider, the /me
-// request builders): the calls go to the Graph v1.0 REST endpoint with the provider's headers.
+// Stand-in for Microsoft.Graph (GraphServiceClient, DelegateAuthenticationProvider): the calls go to
+// the Graph v1.0 REST endpoint with the provider's headers.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -37,13 +37,6 @@ namespace Microsoft.Graph
         }
     }
 
-    public class User : DirectoryObject
-    {
-        public string DisplayName { get; set; }
-        public string UserPrincipalName { get; set; }
-        public string Mail { get; set; }
-    }
-
     public class GraphServiceClient
     {
         public string BaseUrl { get; set; } = "https://graph.microsoft.com/v1.0";
@@ -62,11 +55,20 @@ namespace Microsoft.Graph
 
         public GraphServiceGroupsCollectionRequestBuilder Groups => new GraphServiceGroupsCollectionRequestBuilder(this, BaseUrl + "/groups");
 
-        internal async Task<JToken> SendAsync(HttpMethod method, string url, object body)
+        public GraphServiceInvitationsCollectionRequestBuilder Invitations => new GraphServiceInvitationsCollectionRequestBuilder(this, BaseUrl + "/invitations");
+
+        public GraphServiceSubscriptionsCollectionRequestBuilder Subscriptions => new GraphServiceSubscriptionsCollectionRequestBuilder(this, BaseUrl + "/subscriptions");
+
+        public GraphServiceSubscribedSkusCollectionRequestBuilder SubscribedSkus => new GraphServiceSubscribedSkusCollectionRequestBuilder(this, BaseUrl + "/subscribedSkus");
+
+        /// <summary>Sends one request (the body as Graph's JSON) and returns the reply's JSON, or null for an empty reply.</summary>
+        internal async Task<JToken> SendAsync(HttpMethod method, string url, object body, IDictionary<string, string> headers = null)
         {
             var request = new HttpRequestMessage(method, url);
             if (body != null)
-                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+                request.Content = new StringContent(GraphJson.Write(body), Encoding.UTF8, "application/json");
+            foreach (var header in headers ?? new Dictionary<string, string>())
+                request.Headers.TryAddWithoutValidation(header.Key, header.Value);
             if (AuthenticationProvider != null)
                 await AuthenticationProvider.AuthenticateRequestAsync(request);
             HttpResponseMessage response;
@@ -78,83 +80,12 @@ namespace Microsoft.Graph
             string content = await response.Content.ReadAsStringAsync();
             if (!response.IsSuccessStatusCode)
                 throw new ServiceException(response.StatusCode + ": " + content);
-            return JToken.Parse(content);
+            return string.IsNullOrWhiteSpace(content) ? null : JToken.Parse(content);
         }
     }
 
     public class ServiceException : Exception
     {
         public ServiceException(string message) : base(message) { }
-    }
-
-    public class UserRequestBuilder
-    {
-        private readonly GraphServiceClient _client;
-        private readonly string _url;
-
-        internal UserRequestBuilder(GraphServiceClient client, string url)
-        {
-            _client = client;
-            _url = url;
-        }
-
-        public UserRequest Request() => new UserRequest(_client, _url);
-
-        public UserGetMemberGroupsRequestBuilder GetMemberGroups(bool securityEnabledOnly) =>
-            new UserGetMemberGroupsRequestBuilder(_client, _url + "/getMemberGroups", securityEnabledOnly);
-    }
-
-    public class UserRequest
-    {
-        private readonly GraphServiceClient _client;
-        private readonly string _url;
-
-        internal UserRequest(GraphServiceClient client, string url)
-        {
-            _client = client;
-            _url = url;
-        }
-
-        public async Task<User> GetAsync()
-        {
-            return (await _client.SendAsync(HttpMethod.Get, _url, null)).ToObject<User>();
-        }
-    }
-
-    public class UserGetMemberGroupsRequestBuilder
-    {
-        private readonly GraphServiceClient _client;
-        private readonly string _url;
-        private readonly bool _securityEnabledOnly;
-
-        internal UserGetMemberGroupsRequestBuilder(GraphServiceClient client, string url, bool securityEnabledOnly)
-        {
-            _client = client;
-            _url = url;
-            _securityEnabledOnly = securityEnabledOnly;
-        }
-
-        public UserGetMemberGroupsRequest Request() => new UserGetMemberGroupsRequest(_client, _url, _securityEnabledOnly);
-    }
-
-    public class UserGetMemberGroupsRequest
-    {
-        private readonly GraphServiceClient _client;
-        private readonly string _url;
-        private readonly bool _securityEnabledOnly;
-
-        internal UserGetMemberGroupsRequest(GraphServiceClient client, string url, bool securityEnabledOnly)
-        {
-            _client = client;
-            _url = url;
-            _securityEnabledOnly = securityEnabledOnly;
-        }
-
-        /// <summary>The ids of the groups the user belongs to (the "value" array of the reply).</summary>
-        public async Task<IList<string>> PostAsync()
-        {
-            var reply = await _client.SendAsync(HttpMethod.Post, _url, new { securityEnabledOnly = _securityEnabledOnly });
-            return reply["value"]?.ToObject<List<string>>() ?? new List<string>();
-        }
     }
 }

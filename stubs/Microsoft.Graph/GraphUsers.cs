@@ -1,92 +1,126 @@
-// Stand-in for Microsoft.Graph's /users collection and directory-object collection request
-// builders (with $filter/$expand): the calls go to the Graph v1.0 REST endpoint through
-// GraphServiceClient.SendAsync.
+// Stand-in for Microsoft.Graph's request builders of users, invitations, subscriptions, subscribed
+// SKUs and directory-object links; each names the address of its Graph v1.0 resource.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
-using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 
 namespace Microsoft.Graph
 {
-    internal static class GraphQuery
+    /// <summary>What every builder holds: the client and the resource's address.</summary>
+    public abstract class GraphRequestBuilder
     {
-        internal static string Add(string query, string name, string value) =>
-            (string.IsNullOrEmpty(query) ? "?" : query + "&") + name + "=" + Uri.EscapeDataString(value);
+        internal GraphRequestBuilder(GraphServiceClient client, string url)
+        {
+            Client = client;
+            RequestUrl = url;
+        }
+
+        internal GraphServiceClient Client { get; }
+
+        public string RequestUrl { get; }
     }
 
-    public class GraphServiceUsersCollectionRequestBuilder
+    public class GraphServiceUsersCollectionRequestBuilder : GraphRequestBuilder
     {
-        private readonly GraphServiceClient _client;
-        private readonly string _url;
+        internal GraphServiceUsersCollectionRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
 
-        internal GraphServiceUsersCollectionRequestBuilder(GraphServiceClient client, string url)
-        {
-            _client = client;
-            _url = url;
-        }
+        public UserRequestBuilder this[string id] => new UserRequestBuilder(Client, RequestUrl + "/" + id);
 
-        public UserRequestBuilder this[string id] => new UserRequestBuilder(_client, _url + "/" + id);
+        public GraphCollectionRequest<User> Request() => new GraphCollectionRequest<User>(Client, RequestUrl);
 
-        public GraphServiceUsersCollectionRequest Request() => new GraphServiceUsersCollectionRequest(_client, _url);
+        public UserDeltaRequestBuilder Delta() => new UserDeltaRequestBuilder(Client, RequestUrl + "/delta");
     }
 
-    public class GraphServiceUsersCollectionRequest
+    public class UserDeltaRequestBuilder : GraphRequestBuilder
     {
-        private readonly GraphServiceClient _client;
-        private readonly string _url;
-        private string _query;
+        internal UserDeltaRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
 
-        internal GraphServiceUsersCollectionRequest(GraphServiceClient client, string url)
-        {
-            _client = client;
-            _url = url;
-        }
-
-        public GraphServiceUsersCollectionRequest Filter(string value)
-        {
-            _query = GraphQuery.Add(_query, "$filter", value);
-            return this;
-        }
-
-        /// <summary>The users of the "value" array of the reply.</summary>
-        public async Task<IList<User>> GetAsync()
-        {
-            var reply = await _client.SendAsync(HttpMethod.Get, _url + _query, null);
-            return (reply["value"] ?? new JArray()).Select(u => u.ToObject<User>()).ToList();
-        }
+        public GraphCollectionRequest<User> Request() => new GraphCollectionRequest<User>(Client, RequestUrl);
     }
 
-    public class DirectoryObjectsCollectionRequestBuilder
+    public class UserRequestBuilder : GraphRequestBuilder
     {
-        private readonly GraphServiceClient _client;
-        private readonly string _url;
+        internal UserRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
 
-        internal DirectoryObjectsCollectionRequestBuilder(GraphServiceClient client, string url)
-        {
-            _client = client;
-            _url = url;
-        }
+        public GraphRequest<User> Request() => new GraphRequest<User>(Client, RequestUrl);
 
-        public DirectoryObjectsCollectionRequest Request() => new DirectoryObjectsCollectionRequest(_client, _url);
+        public DirectoryObjectWithReferenceRequestBuilder Manager => new DirectoryObjectWithReferenceRequestBuilder(Client, RequestUrl + "/manager");
+
+        /// <summary>The ids of the groups the user belongs to (the "value" array of the reply).</summary>
+        public GraphActionRequestBuilder<IList<string>> GetMemberGroups(bool securityEnabledOnly) =>
+            new GraphActionRequestBuilder<IList<string>>(Client, RequestUrl + "/getMemberGroups", new { securityEnabledOnly },
+                reply => reply?["value"]?.ToObject<List<string>>() ?? new List<string>());
+
+        public GraphActionRequestBuilder<User> AssignLicense(IEnumerable<AssignedLicense> addLicenses, IEnumerable<Guid> removeLicenses) =>
+            new GraphActionRequestBuilder<User>(Client, RequestUrl + "/assignLicense", new { addLicenses, removeLicenses }, GraphJson.Read<User>);
     }
 
-    public class DirectoryObjectsCollectionRequest
+    public class GraphActionRequestBuilder<TResult> : GraphRequestBuilder
     {
-        private readonly GraphServiceClient _client;
-        private readonly string _url;
+        private readonly object _parameters;
+        private readonly Func<JToken, TResult> _read;
 
-        internal DirectoryObjectsCollectionRequest(GraphServiceClient client, string url)
+        internal GraphActionRequestBuilder(GraphServiceClient client, string url, object parameters, Func<JToken, TResult> read) : base(client, url)
         {
-            _client = client;
-            _url = url;
+            _parameters = parameters;
+            _read = read;
         }
 
-        public async Task<IList<DirectoryObject>> GetAsync()
-        {
-            var reply = await _client.SendAsync(HttpMethod.Get, _url, null);
-            return (reply["value"] ?? new JArray()).Select(o => new DirectoryObject { Id = (string)o["id"] }).ToList();
-        }
+        public GraphActionRequest<TResult> Request() => new GraphActionRequest<TResult>(Client, RequestUrl, _parameters, _read);
+    }
+
+    /// <summary>A collection of directory-object links (members, owners, memberOf).</summary>
+    public class DirectoryObjectsCollectionRequestBuilder : GraphRequestBuilder
+    {
+        internal DirectoryObjectsCollectionRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
+
+        public DirectoryObjectWithReferenceRequestBuilder this[string id] => new DirectoryObjectWithReferenceRequestBuilder(Client, RequestUrl + "/" + id);
+
+        public GraphCollectionRequest<DirectoryObject> Request() => new GraphCollectionRequest<DirectoryObject>(Client, RequestUrl);
+
+        public DirectoryObjectReferencesRequestBuilder References => new DirectoryObjectReferencesRequestBuilder(Client, RequestUrl + "/$ref");
+    }
+
+    public class DirectoryObjectReferencesRequestBuilder : GraphRequestBuilder
+    {
+        internal DirectoryObjectReferencesRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
+
+        public DirectoryObjectReferencesRequest Request() => new DirectoryObjectReferencesRequest(Client, RequestUrl);
+    }
+
+    public class DirectoryObjectWithReferenceRequestBuilder : GraphRequestBuilder
+    {
+        internal DirectoryObjectWithReferenceRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
+
+        public DirectoryObjectReferenceRequestBuilder Reference => new DirectoryObjectReferenceRequestBuilder(Client, RequestUrl + "/$ref");
+    }
+
+    public class DirectoryObjectReferenceRequestBuilder : GraphRequestBuilder
+    {
+        internal DirectoryObjectReferenceRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
+
+        public DirectoryObjectReferenceRequest Request() => new DirectoryObjectReferenceRequest(Client, RequestUrl);
+    }
+
+    public class GraphServiceInvitationsCollectionRequestBuilder : GraphRequestBuilder
+    {
+        internal GraphServiceInvitationsCollectionRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
+
+        public GraphCollectionRequest<Invitation> Request() => new GraphCollectionRequest<Invitation>(Client, RequestUrl);
+    }
+
+    public class GraphServiceSubscriptionsCollectionRequestBuilder : GraphRequestBuilder
+    {
+        internal GraphServiceSubscriptionsCollectionRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
+
+        public GraphCollectionRequest<Subscription> Request() => new GraphCollectionRequest<Subscription>(Client, RequestUrl);
+    }
+
+    public class GraphServiceSubscribedSkusCollectionRequestBuilder : GraphRequestBuilder
+    {
+        internal GraphServiceSubscribedSkusCollectionRequestBuilder(GraphServiceClient client, string url) : base(client, url) { }
+
+        public GraphCollectionRequest<SubscribedSku> Request() => new GraphCollectionRequest<SubscribedSku>(Client, RequestUrl);
     }
 }

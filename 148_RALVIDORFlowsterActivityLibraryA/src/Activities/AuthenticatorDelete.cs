@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -154,7 +155,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                     {
                         //If no ExistingConnection is given create New Connection     
                         string clientId = ClientId.Get(context);
-                        string clientSecret = !string.IsNullOrWhiteSpace(this.ClientSecretBinding.Get(context)) ? Cryptography.Decrypt.TripleDES(this.ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb)) : Cryptography.Decrypt.TripleDES(this.ClientSecret.Get(context), Globals.GetString(Globals.lsb));
+                        string clientSecret = !string.IsNullOrWhiteSpace(this.ClientSecretBinding.Get(context)) ? Decrypt.TripleDES(this.ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb)) : Decrypt.TripleDES(this.ClientSecret.Get(context), Globals.GetString(Globals.lsb));
                         string tenantId = TenantId.Get(context);
 
                         azureADConnectionToken = GetConnection(clientId, clientSecret, tenantId).Result;

@@ -8,6 +8,7 @@ using System;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Activities.Presentation.PropertyEditing;
 using System.Linq;
 using System.Text;
 
@@ -89,7 +90,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
         protected override void Execute(NativeActivityContext context)
         {
             //Only if activity should be executed 
-            if (Enabled == YesNoEditor.YesNo.True.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 // Without a name or id the activity does nothing and GroupsList stays unset.
                 if (!string.IsNullOrWhiteSpace(GroupDisplayName.Get(context)) || !string.IsNullOrWhiteSpace(GroupID.Get(context)))
@@ -129,14 +130,14 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
 
                                     // An empty result cannot tell a failure from a group with no
                                     // parent groups, so both get the same message.
-                                    if (TrackOutputs == YesNoEditor.YesNo.True.ToString() && local_Result != null && local_Result.Any())
+                                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString() && local_Result != null && local_Result.Any())
                                         BookmarkTrackData(local_BookmarkName, this.GetType().Name + " did execute successfully!");
-                                    else if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                    else if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                     {
                                         if (local_Result == null || !local_Result.Any())
                                             BookmarkTrackData(local_BookmarkName, this.GetType().Name + $" did NOT execute successfully or this group is not member of any other group.");
                                     }
-                                    if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                     {
                                         #region log output
                                         // Only DisplayName and Id of each group are logged, with a
@@ -164,7 +165,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                                 {
                                     // On failure the output is an empty list, so later steps can
                                     // iterate it without a null check.
-                                    if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                         BookmarkTrackData(local_BookmarkName, $"{this.GetType().Name} did not execute successfully. Exception -> '{e}'");
                                     //Setting the outarguments
                                     BookmarkSetValue(local_BookmarkName, GroupsList, new List<List<KeyValuePair<string, string>>>());
@@ -182,7 +183,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                         {
                             // No bookmark was created on this path, so the workflow continues at
                             // once with GroupsList unset.
-                            if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                            if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                 TrackData(LogItemTypes.Error.ToString(), GetType().Name + " could not be executed. Please check your input parameters and token!", context);
                         }
                     }

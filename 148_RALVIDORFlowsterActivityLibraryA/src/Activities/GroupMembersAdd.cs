@@ -8,6 +8,7 @@ using System;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Activities.Presentation.PropertyEditing;
 using System.Linq;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
@@ -100,7 +101,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
         protected override void Execute(NativeActivityContext context)
         {
             //Only if activity should be executed 
-            if (Enabled == YesNoEditor.YesNo.True.ToString() && (!string.IsNullOrWhiteSpace(GroupDisplayName.Get(context)) | !string.IsNullOrWhiteSpace(GroupID.Get(context))) && !string.IsNullOrWhiteSpace(Members.Get(context)))
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString() && (!string.IsNullOrWhiteSpace(GroupDisplayName.Get(context)) | !string.IsNullOrWhiteSpace(GroupID.Get(context))) && !string.IsNullOrWhiteSpace(Members.Get(context)))
             {
                 // Reached only when the activity is enabled, a group name or id is given and
                 // Members is not blank. Otherwise nothing runs and Success is never set.
@@ -157,9 +158,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                                                 // without throwing, for example when the user is
                                                 // already a member.
                                                 bool result = service.AddMemberToGroup(local_GroupId, local_member_id).GetAwaiter().GetResult();
-                                                if (TrackOutputs == YesNoEditor.YesNo.True.ToString() & result)
+                                                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString() & result)
                                                     BookmarkTrackData(local_BookmarkName, GetType().Name + $" successfully added member '{member}' to the group '{local_GroupName ?? "No group name given!"}'!");
-                                                else if (TrackOutputs == YesNoEditor.YesNo.True.ToString() & !result)
+                                                else if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString() & !result)
                                                     BookmarkTrackData(local_BookmarkName, GetType().Name + $" could NOT add member '{member}' to the group '{local_GroupName ?? "No group name given!"}'! Please check if the user exists and is not already a member of the group!");
                                                 local_results.Add(result);
                                             }
@@ -168,13 +169,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                                                 // A thrown member counts as a failed add, so it
                                                 // turns Success false just as a false result does.
                                                 local_results.Add(false);
-                                                if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                                     BookmarkTrackData(local_BookmarkName, GetType().Name + $" -> Member '{member}' could not be added! | Exception -> " + x.Message);
                                             }
                                         }
                                     }
                                 }
-                                if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                 {
                                     // The two checks are mutually exclusive, so exactly one
                                     // summary line is logged.
@@ -188,7 +189,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                             }
                             catch (Exception e)
                             {
-                                if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                     BookmarkTrackData(local_BookmarkName, $"{this.GetType().Name} did not execute successfully. Exception -> '{e}'");
                                 //Setting the outarguments
                                 BookmarkSetValue(local_BookmarkName, Success, false);
@@ -206,7 +207,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                     {
                         // No bookmark was created on this path, so the workflow continues at once.
                         // Success stays unset and nothing is thrown.
-                        if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                             TrackData(LogItemTypes.Error.ToString(), GetType().Name + " could not be executed. Please check your input parameters and token!", context);
                     }
                 }

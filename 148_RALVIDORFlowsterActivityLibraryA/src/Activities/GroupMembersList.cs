@@ -8,6 +8,7 @@ using System;
 using System.Activities;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Activities.Presentation.PropertyEditing;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
 {
@@ -87,7 +88,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
         protected override void Execute(NativeActivityContext context)
         {
             //Only if activity should be executed 
-            if (Enabled == YesNoEditor.YesNo.True.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 // Without a name or id the activity does nothing and MembersList stays unset.
                 if (!string.IsNullOrWhiteSpace(GroupDisplayName.Get(context)) || !string.IsNullOrWhiteSpace(GroupID.Get(context)))
@@ -124,7 +125,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                                         List<string> result = service.GetMembersUPNOfGroup(local_GroupId).Result;
                                         //Setting the outarguments
                                         BookmarkSetValue(local_BookmarkName, MembersList, result);
-                                        if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                         {
                                             BookmarkTrackData(local_BookmarkName, this.GetType().Name + " did execute successfully!");
                                             string local_List = "";
@@ -152,7 +153,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                                 catch (Exception e)
                                 {
                                     // On any failure the output is an empty list rather than null.
-                                    if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                         BookmarkTrackData(local_BookmarkName, $"{this.GetType().Name} did not execute successfully. Exception -> '{e}'");
                                     //Setting the outarguments
                                     BookmarkSetValue(local_BookmarkName, MembersList, new List<string>());
@@ -170,7 +171,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                         {
                             // No bookmark was created on this path, so the workflow continues at
                             // once with MembersList unset.
-                            if (TrackOutputs == YesNoEditor.YesNo.True.ToString())
+                            if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                                 TrackData(LogItemTypes.Error.ToString(), GetType().Name + " could not be executed. Please check your input parameters and token!", context);
                         }
                     }

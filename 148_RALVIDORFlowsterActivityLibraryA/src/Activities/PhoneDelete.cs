@@ -2,6 +2,7 @@
 
 //--System
 
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Collections.Generic;
@@ -138,8 +139,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                         // A non-blank binding takes precedence over ClientSecret. Both are
                         // decrypted, so whichever is used must hold encrypted text.
                         String clientSecret = String.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ?
-                                Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb)) :
-                                Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
+                                Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb)) :
+                                Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
                         String tenantId = TenantId.Get(context);
                         // Result blocks until the token is fetched; a failure arrives wrapped in
                         // an AggregateException and reaches the outer catch.

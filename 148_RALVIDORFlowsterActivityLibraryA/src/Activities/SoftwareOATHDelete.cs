@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -139,7 +140,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                         // The binding wins whenever it is non-blank. Either value always goes
                         // through the decrypt call, so ClientSecret must hold the encrypted form
                         // too.
-                        var _ClientSecret = String.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb)) : Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
+                        var _ClientSecret = String.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb)) : Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
                         var _TenantId = TenantId.Get(context);
 
                         // Proper connection for app context

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces;
@@ -147,8 +148,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                             if (!string.IsNullOrWhiteSpace(CertificatePath.Get(context)))
                             {
                                 string decryptedCertificatePassword = (!string.IsNullOrWhiteSpace(CertificatePasswordBinding.Get(context)))
-                                    ? Cryptography.Decrypt.TripleDES(CertificatePasswordBinding.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb))
-                                    : Cryptography.Decrypt.TripleDES(CertificatePassword.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb));
+                                    ? Decrypt.TripleDES(CertificatePasswordBinding.Get(context), Globals.GetString(Globals.lsb))
+                                    : Decrypt.TripleDES(CertificatePassword.Get(context), Globals.GetString(Globals.lsb));
 
                                 azureADConnectionToken = new AzureADConnectionToken()
                                 {
@@ -174,8 +175,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                                 ClientId = ClientId.Get(context),
                                 TenantId = TenantId.Get(context),
                                 ClientSecret = (!string.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)))
-                                    ? Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb))
-                                    : Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb))
+                                    ? Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb))
+                                    : Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb))
                             };
                         }
 

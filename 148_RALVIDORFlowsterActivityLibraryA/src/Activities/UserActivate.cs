@@ -9,7 +9,6 @@ using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using TalveNix.Common.Logging;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities

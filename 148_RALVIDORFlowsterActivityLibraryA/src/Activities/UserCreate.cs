@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Statements;
@@ -10,7 +11,6 @@ using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using TalveNix.Common.Logging;
 using Microsoft.Graph;
 
 
@@ -146,11 +146,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                         }
                         else if (!string.IsNullOrWhiteSpace(this.UserPasswordBinding.Get(context)))
                         {
-                            clearPassword = Cryptography.Decrypt.TripleDES(this.UserPasswordBinding.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb));
+                            clearPassword = Decrypt.TripleDES(this.UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
                         else
                         {
-                            clearPassword = Cryptography.Decrypt.TripleDES(this.UserPassword.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb));
+                            clearPassword = Decrypt.TripleDES(this.UserPassword.Get(context), Globals.GetString(Globals.lsb));
                         }
 
                         User newUser = new User

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces;
@@ -168,11 +169,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                             _pwd = UserPasswordPlaintext.Get(context);
                         } else if (!String.IsNullOrWhiteSpace(UserPasswordBinding.Get(context)))
                         {
-                            _pwd = Cryptography.Decrypt.TripleDES(UserPasswordBinding.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb));
+                            _pwd = Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
                         else
                         {
-                            _pwd = Cryptography.Decrypt.TripleDES(UserPassword.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb));
+                            _pwd = Decrypt.TripleDES(UserPassword.Get(context), Globals.GetString(Globals.lsb));
                         }
 
                         var newUser = new Microsoft.Graph.User

@@ -1,7 +1,7 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces;
-using RALVIDOR.Flowster.Auth.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
@@ -338,8 +338,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
             var mobilePhone = MobilePhone.Get(context);
             var officeLocation = OfficeLocation.Get(context);
             var password = !string.IsNullOrWhiteSpace(UserPasswordBinding.Get(context)) ?
-                Cryptography.Decrypt.TripleDES(UserPasswordBinding.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb)) : !string.IsNullOrWhiteSpace(UserPassword.Get(context)) ?
-                Cryptography.Decrypt.TripleDES(UserPassword.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb)) : null;
+                Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb)) : !string.IsNullOrWhiteSpace(UserPassword.Get(context)) ?
+                Decrypt.TripleDES(UserPassword.Get(context), Globals.GetString(Globals.lsb)) : null;
             var postalCode  = PostalCode.Get(context);
             var preferredLanguage = PreferredLanguage.Get(context);
             var otherMails = OtherMails.Get(context);

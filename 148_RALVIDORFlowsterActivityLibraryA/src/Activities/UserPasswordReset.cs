@@ -1,12 +1,14 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.IO;
 using System.Collections.Generic;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using Attributes = RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using viewWIZ.BusinessCenter.ExpressRecordset;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using System.Net.Http;
@@ -150,9 +152,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                 try
                 {
                     string clientId = ClientId.Get(context);
-                    string clientSecret = string.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb)) : Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
+                    string clientSecret = string.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb)) : Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
                     string username = Username.Get(context);
-                    string password = string.IsNullOrWhiteSpace(AzurePasswordBinding.Get(context)) ? Cryptography.Decrypt.TripleDES(AzurePassword.Get(context), Globals.GetString(Globals.lsb)) : Cryptography.Decrypt.TripleDES(AzurePasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                    string password = string.IsNullOrWhiteSpace(AzurePasswordBinding.Get(context)) ? Decrypt.TripleDES(AzurePassword.Get(context), Globals.GetString(Globals.lsb)) : Decrypt.TripleDES(AzurePasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     HttpClient azureADConnectionToken = GetConnection(clientId, clientSecret, password, username).Result;
 
                     var upn = UserPrincipalName.Get(context);
@@ -161,7 +163,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
 
                     if (!string.IsNullOrWhiteSpace(UserPasswordBinding.Get(context)))
                     {
-                        CleartextPasswordParameter = Cryptography.Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        CleartextPasswordParameter = Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrWhiteSpace(CleartextUserPasswordBinding.Get(context)))
                     {
@@ -169,7 +171,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                     }
                     else
                     {
-                        CleartextPasswordParameter = Cryptography.Decrypt.TripleDES(UserPassword.Get(context), Globals.GetString(Globals.lsb));
+                        CleartextPasswordParameter = Decrypt.TripleDES(UserPassword.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     if (string.IsNullOrWhiteSpace(CleartextPasswordParameter))

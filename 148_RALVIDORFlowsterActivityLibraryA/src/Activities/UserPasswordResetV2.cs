@@ -1,5 +1,6 @@
 #region
 
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -148,11 +149,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                         string decClientSecret;
                         if (!string.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)))
                         {
-                            decClientSecret = Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
+                            decClientSecret = Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
                         else
                         {
-                            decClientSecret = Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb));
+                            decClientSecret = Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb));
                         }
                         var tenantId = TenantId.Get(context);
 
@@ -169,7 +170,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
 
                     if (!string.IsNullOrWhiteSpace(UserPasswordBinding.Get(context)))
                     {
-                        password = Cryptography.Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     else if (!string.IsNullOrWhiteSpace(CleartextUserPasswordBinding.Get(context)))
                     {
@@ -177,7 +178,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(UserPassword.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(UserPassword.Get(context), Globals.GetString(Globals.lsb));
 
                     }
 

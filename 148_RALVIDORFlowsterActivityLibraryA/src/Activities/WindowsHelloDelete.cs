@@ -13,11 +13,11 @@ using System.Net.Http;
 using Microsoft.Graph;
 using System.Net.Http.Headers;
 using System.Collections.Generic;
-using static RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes.Globals;
+using static RALVIDOR.Flowster.ActivityLibrary.AzureAD.Globals;
 using Microsoft.Identity.Client;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 
 namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities

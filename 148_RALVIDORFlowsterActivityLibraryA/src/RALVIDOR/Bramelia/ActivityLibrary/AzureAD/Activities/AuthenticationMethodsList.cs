@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
@@ -128,7 +129,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                 if (existingConnection == null)
                 {
                     var clientId = ClientId.Get(context);
-                    var clientSecret = !string.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb)) : Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb));
+                    var clientSecret = !string.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb)) : Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb));
                     var tenatId = TenantId.Get(context);
                     httpConnection = GetConnection(clientId, clientSecret, tenatId).Result;
                 }

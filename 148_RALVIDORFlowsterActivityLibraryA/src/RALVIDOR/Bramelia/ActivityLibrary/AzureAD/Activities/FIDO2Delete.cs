@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using System;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
@@ -105,7 +106,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
                             // A non-blank ClientSecretBinding takes precedence over ClientSecret.
                             // Both paths are decrypted, so ClientSecret is also expected in
                             // encrypted form.
-                            string clientSecret = !string.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? Cryptography.Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb)) : Cryptography.Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb));
+                            string clientSecret = !string.IsNullOrWhiteSpace(ClientSecretBinding.Get(context)) ? Decrypt.TripleDES(ClientSecretBinding.Get(context), Globals.GetString(Globals.lsb)) : Decrypt.TripleDES(ClientSecret.Get(context), Globals.GetString(Globals.lsb));
                             string tenantId = TenantId.Get(context);
                             var contoken = GetConnection(clientId, clientSecret, tenantId);
                             // .Result blocks the workflow thread until the token request finishes.

@@ -1,3 +1,4 @@
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Designers;
 using RALVIDOR.Flowster.ActivityLibrary.AzureAD.Interfaces;
@@ -159,11 +160,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities
             }
             else if (!string.IsNullOrWhiteSpace(UserPasswordBinding.Get(context)))
             {
-                userP = Cryptography.Decrypt.TripleDES(UserPasswordBinding.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb));
+                userP = Decrypt.TripleDES(UserPasswordBinding.Get(context), Globals.GetString(Globals.lsb));
             }
             else
             {
-                userP = Cryptography.Decrypt.TripleDES(UserPassword.Get(context), CryptographyGlobals.GetString(CryptographyGlobals.lsb));
+                userP = Decrypt.TripleDES(UserPassword.Get(context), Globals.GetString(Globals.lsb));
             }
 
             User user = new User
