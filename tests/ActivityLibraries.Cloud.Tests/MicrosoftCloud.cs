@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using ActivityLibraries.Rest.Tests;
+
+namespace ActivityLibraries.Cloud.Tests
+{
+    /// <summary>
+    /// Microsoft's cloud endpoints that the Azure (094) and Azure AD (148) activities fix in their code
+    /// (login.microsoftonline.com, management.azure.com, graph.microsoft.com, a storage account's
+    /// blob host), answered on this machine: the process's HTTPS proxy setting (https_proxy, read by
+    /// HttpClient) points at a local service that answers the requests tunnelled to it.
+    /// </summary>
+    public sealed class MicrosoftCloud : IDisposable
+    {
+        public const string BlobHost = "acct.blob.core.windows.net";
+
+        private readonly X509Certificate2 certificate;
+
+        public MicrosoftCloud()
+        {
+            certificate = RestService.TrustedCertificate(true, "login.microsoftonline.com", "management.azure.com", "graph.microsoft.com", BlobHost);
+            Service = new RestService(Answer, certificate, proxy: true);
+            Environment.SetEnvironmentVariable("https_proxy", Service.Url);
+            Environment.SetEnvironmentVariable("no_proxy", "127.0.0.1,localhost");
+        }
+
+        internal RestService Service { get; }
+
+        /// <summary>The test's answer to a request other than a sign-in.</summary>
+        internal Func<Received, Tuple<int, string>> Reply { get; set; } = r => RestService.Reply(404, "{}");
+
+        private Tuple<int, string> Answer(Received r)
+        {
+            if (r.Path.EndsWith("/oauth2/v2.0/token"))
+                return RestService.Reply(200, "{\"token_type\":\"Bearer\",\"expires_in\":3599,\"ext_expires_in\":3599,\"access_token\":\"TOKEN-1\"}");
+            if (r.Path.EndsWith("/discovery/instance"))
+                return RestService.Reply(200, "{\"tenant_discovery_endpoint\":\"https://login.microsoftonline.com/tenant-1/v2.0/.well-known/openid-configuration\",\"api-version\":\"1.1\"," +
+                    "\"metadata\":[{\"preferred_network\":\"login.microsoftonline.com\",\"preferred_cache\":\"login.windows.net\",\"aliases\":[\"login.microsoftonline.com\",\"login.windows.net\"]}]}");
+            return Reply(r);
+        }
+
+        /// <summary>The requests other than sign-ins, in order.</summary>
+        internal List<Received> Calls
+        {
+            get
+            {
+                lock (Service.Requests)
+                    return Service.Requests.Where(r => !r.Path.EndsWith("/oauth2/v2.0/token") && !r.Path.EndsWith("/discovery/instance")).ToList();
+            }
+        }
+
+        internal List<Received> SignIns
+        {
+            get
+            {
+                lock (Service.Requests)
+                    return Service.Requests.Where(r => r.Path.EndsWith("/oauth2/v2.0/token")).ToList();
+            }
+        }
+
+        internal void Clear()
+        {
+            lock (Service.Requests)
+                Service.Requests.Clear();
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("https_proxy", null);
+            Environment.SetEnvironmentVariable("no_proxy", null);
+            RestService.RemoveTrust(certificate);
+            Service.Dispose();
+        }
+    }
+}
