@@ -21,6 +21,25 @@ namespace ActivityLibraries.Cloud.Tests
             cloud.Clear();
         }
 
+        /// <summary>Answers each "METHOD /path" with its status and body, anything else with 404.</summary>
+        private void Answer(params object[] routes)
+        {
+            var replies = new Dictionary<string, Tuple<int, string>>();
+            for (int i = 0; i < routes.Length; i += 3)
+                replies[(string)routes[i]] = RestService.Reply((int)routes[i + 1], (string)routes[i + 2]);
+            cloud.Reply = r => replies.TryGetValue(r.Method + " " + r.Path, out var reply) ? reply : RestService.Reply(404, "{\"error\":{\"code\":\"Request_ResourceNotFound\"}}");
+        }
+
+        private List<string> Calls() => cloud.Calls.Select(r => r.Method + " " + r.Path + r.Query).ToList();
+
+        private Dictionary<string, object> Inputs(params object[] pairs)
+        {
+            var inputs = new Dictionary<string, object> { { "ConnectionToken", token } };
+            for (int i = 0; i < pairs.Length; i += 2)
+                inputs.Add((string)pairs[i], pairs[i + 1]);
+            return inputs;
+        }
+
         [Fact]
         public void TokenGet_signs_in_with_the_client_secret_and_outputs_the_connection_once_Graph_answers()
         {
@@ -41,6 +60,142 @@ namespace ActivityLibraries.Cloud.Tests
             Assert.Equal("GET /v1.0/subscriptions", call.Method + " " + call.Path);
             Assert.Equal("Bearer TOKEN-1", call.Headers["Authorization"]);
             Assert.Contains("Token is valid!", run.AllTracked);
+        }
+    
+
+        [Fact]
+        public void UserCreate_posts_the_user_with_its_decrypted_password()
+        {
+            Answer("POST /v1.0/users", 201, "{\"id\":\"u-1\",\"userPrincipalName\":\"ann@example.org\"}");
+            var run = Workflow.Run(new UserCreate { Enabled = "Yes", AccountEnabled = "True", ForceChangePasswordNextSignIn = "False" }, Inputs(
+                "UserDisplayName", "Ann Smith", "MailNickname", " ann ", "UserPrincipalName", "ann@example.org", "UserPassword", RestService.Secret("Pa55word!")));
+
+            Assert.True((bool)run["Success"]);
+            var body = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls.Single().Body);
+            Assert.Equal("Ann Smith", (string)body["displayName"]);
+            Assert.Equal("ann", (string)body["mailNickname"]);
+            Assert.True((bool)body["accountEnabled"]);
+            Assert.Equal("Pa55word!", (string)body["passwordProfile"]["password"]);
+            Assert.False((bool)body["passwordProfile"]["forceChangePasswordNextSignIn"]);
+        }
+
+        [Fact]
+        public void UserGetAttributes_lists_the_user_as_Graph_returns_it_or_only_the_selected_attributes()
+        {
+            Answer("GET /v1.0/users/ann@example.org", 200, "{\"id\":\"u-1\",\"displayName\":\"Ann Smith\",\"businessPhones\":[\"+1 555\",\"+1 556\"],\"mail\":null,\"employeeHireDate\":\"2020-01-01\"}");
+            var all = (List<KeyValuePair<string, string>>)Workflow.Run(new UserGetAttributes { Enabled = "Yes" }, Inputs("UserPrincipalName", "ann@example.org"))["UserAttributes"];
+
+            Assert.Contains(new KeyValuePair<string, string>("DisplayName", "Ann Smith"), all);
+            Assert.Contains(new KeyValuePair<string, string>("BusinessPhones", "+1 555;+1 556"), all);
+            Assert.Contains(new KeyValuePair<string, string>("Id", "u-1"), all);
+            Assert.Contains(new KeyValuePair<string, string>("JobTitle", ""), all);
+
+            var selected = (List<KeyValuePair<string, string>>)Workflow.Run(new UserGetAttributes { Enabled = "Yes" }, Inputs("UserPrincipalName", "ann@example.org", "Filter", "displayName,employeeHireDate"))["UserAttributes"];
+            Assert.Equal("GET /v1.0/users/ann@example.org?$select=displayName%2CemployeeHireDate", Calls().Last());
+            Assert.Contains(new KeyValuePair<string, string>("displayName", "Ann Smith"), selected);
+            Assert.Contains(new KeyValuePair<string, string>("employeeHireDate", "2020-01-01"), selected);
+        }
+
+        [Fact]
+        public void UserDeactivate_and_UserDelete_patch_and_delete_the_user()
+        {
+            Answer("PATCH /v1.0/users/ann@example.org", 204, "", "DELETE /v1.0/users/ann@example.org", 204, "");
+            Assert.True((bool)Workflow.Run(new UserDeactivate { Enabled = "Yes" }, Inputs("UserPrincipalName", "ann@example.org"))["Success"]);
+            Assert.Equal("{\"accountEnabled\":false}", cloud.Calls.Single().Body);
+
+            Assert.True((bool)Workflow.Run(new UserDelete { Enabled = "Yes" }, Inputs("UserPrincipalName", "ann@example.org"))["Success"]);
+            Assert.Equal("DELETE /v1.0/users/ann@example.org", Calls().Last());
+        }
+
+        [Fact]
+        public void GroupMembersAdd_adds_each_member_by_its_id_and_reports_one_it_cannot_find()
+        {
+            Answer("GET /v1.0/groups", 200, "{\"value\":[{\"id\":\"g-1\",\"displayName\":\"Sales\"},{\"id\":\"g-2\",\"displayName\":\"Support\"}]}",
+                "GET /v1.0/users/ann@example.org", 200, "{\"id\":\"u-1\"}",
+                "POST /v1.0/groups/g-1/members/$ref", 204, "");
+            var run = Workflow.Run(new GroupMembersAdd { Enabled = "Yes", TrackOutputs = "Yes" }, Inputs("GroupDisplayName", "Sales", "Members", "ann@example.org, bob@example.org"));
+
+            Assert.False((bool)run["Success"]);
+            Assert.Contains("POST /v1.0/groups/g-1/members/$ref", Calls());
+            Assert.Equal("{\"@odata.id\":\"https://graph.microsoft.com/v1.0/directoryObjects/u-1\"}", cloud.Calls.Single(r => r.Method == "POST").Body);
+            Assert.Contains("Member 'bob@example.org' could not be added!", run.AllTracked);
+        }
+
+        [Fact]
+        public void GroupMembersList_lists_the_user_principal_names_of_the_user_members()
+        {
+            Answer("GET /v1.0/groups/g-1/members", 200, "{\"value\":[{\"@odata.type\":\"#microsoft.graph.user\",\"id\":\"u-1\",\"userPrincipalName\":\"ann@example.org\"}," +
+                "{\"@odata.type\":\"#microsoft.graph.group\",\"id\":\"g-9\",\"displayName\":\"Nested\"}]}");
+            var run = Workflow.Run(new GroupMembersList { Enabled = "Yes" }, Inputs("GroupID", "g-1"));
+
+            Assert.Equal(new List<string> { "ann@example.org" }, (List<string>)run["MembersList"]);
+        }
+
+        [Fact]
+        public void GroupOwnersRemove_keeps_the_last_owner_of_a_group()
+        {
+            Answer("GET /v1.0/users/ann@example.org", 200, "{\"id\":\"u-1\"}",
+                "GET /v1.0/groups/g-1/owners", 200, "{\"value\":[{\"@odata.type\":\"#microsoft.graph.user\",\"id\":\"u-1\"}]}");
+            var run = Workflow.Run(new GroupOwnersRemove { Enabled = "Yes", TrackOutputs = "Yes", StopOnError = "No" }, Inputs("GroupID", "g-1", "Owners", "ann@example.org"));
+
+            Assert.False((bool)run["Success"]);
+            Assert.DoesNotContain(cloud.Calls, r => r.Method == "DELETE");
+            Assert.Contains("Owner 'ann@example.org' could not be removed!", run.AllTracked);
+        }
+
+        [Fact]
+        public void GroupGet_lists_the_attributes_of_the_group()
+        {
+            Answer("GET /v1.0/groups/g-1", 200, "{\"id\":\"g-1\",\"displayName\":\"Sales\",\"groupTypes\":[\"Unified\",\"DynamicMembership\"],\"securityEnabled\":false}");
+            var attributes = (List<KeyValuePair<string, string>>)Workflow.Run(new GroupGet { Enabled = "Yes" }, Inputs("GroupID", "g-1"))["GroupAttributes"];
+
+            Assert.Contains(new KeyValuePair<string, string>("DisplayName", "Sales"), attributes);
+            Assert.Contains(new KeyValuePair<string, string>("GroupTypes", "Unified;DynamicMembership"), attributes);
+            Assert.Contains(new KeyValuePair<string, string>("SecurityEnabled", "False"), attributes);
+        }
+
+        [Fact]
+        public void LicenseAdd_assigns_a_sku_given_by_guid_and_refuses_a_name_no_licence_file_lists()
+        {
+            const string sku = "6fd2c87f-b296-42f0-b197-1e91e994b900";
+            Answer("POST /v1.0/users/ann@example.org/assignLicense", 200, "{\"id\":\"u-1\"}");
+            var run = Workflow.Run(new LicenseAdd { Enabled = "Yes" }, Inputs("Usernames", "ann@example.org", "AddedSku", sku, "DisabledPlans", "a23b959c-7ce8-4e57-9140-b90eb88a9e97"));
+
+            Assert.True((bool)run["Success"]);
+            var body = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls.Single().Body);
+            Assert.Equal(sku, (string)body["addLicenses"][0]["skuId"]);
+            Assert.Equal("a23b959c-7ce8-4e57-9140-b90eb88a9e97", (string)body["addLicenses"][0]["disabledPlans"][0]);
+            Assert.Empty(body["removeLicenses"]);
+
+            var refused = Workflow.Run(new LicenseAdd { Enabled = "Yes", TrackOutputs = "Yes" }, Inputs("Usernames", "ann@example.org", "AddedSku", "ENTERPRISEPACK"));
+            Assert.False((bool)refused["Success"]);
+            Assert.Contains("Sku could not be matched to predefined skus: ENTERPRISEPACK", refused.AllTracked);
+            Assert.Single(cloud.Calls);
+        }
+
+        [Fact]
+        public void LicenseGet_flattens_the_subscribed_skus_and_their_service_plans()
+        {
+            Answer("GET /v1.0/subscribedSkus", 200, "{\"value\":[{\"id\":\"s-1\",\"skuId\":\"6fd2c87f-b296-42f0-b197-1e91e994b900\",\"skuPartNumber\":\"ENTERPRISEPACK\",\"consumedUnits\":3," +
+                "\"prepaidUnits\":{\"enabled\":25,\"suspended\":0,\"warning\":0},\"servicePlans\":[{\"servicePlanId\":\"a23b959c-7ce8-4e57-9140-b90eb88a9e97\",\"servicePlanName\":\"SWAY\",\"provisioningStatus\":\"Success\"}]}]}");
+            var run = Workflow.Run(new LicenseGet { Enabled = "Yes" }, Inputs());
+
+            var sku = ((List<List<KeyValuePair<string, string>>>)run["SkuList"]).Single();
+            Assert.Contains(new KeyValuePair<string, string>("SkuPartNumber", "ENTERPRISEPACK"), sku);
+            Assert.Contains(new KeyValuePair<string, string>("ConsumedUnits", "3"), sku);
+            Assert.Contains(new KeyValuePair<string, string>("PrePaidUnits_Enabled", "25"), sku);
+            var plan = ((List<List<KeyValuePair<string, string>>>)run["ServicePlanList"]).Single();
+            Assert.Contains(new KeyValuePair<string, string>("ServicePlanName", "SWAY"), plan);
+            Assert.Contains(new KeyValuePair<string, string>("sku_id", "6fd2c87f-b296-42f0-b197-1e91e994b900"), plan);
+        }
+
+        [Fact]
+        public void An_activity_without_a_connection_token_calls_nothing_and_says_so()
+        {
+            var run = Workflow.Run(new UserDelete { Enabled = "Yes", TrackOutputs = "Yes" }, new Dictionary<string, object> { { "ConnectionToken", "not a token" }, { "UserPrincipalName", "ann@example.org" } });
+
+            Assert.Empty(cloud.Calls);
+            Assert.Contains("UserDelete could not be executed", run.AllTracked);
         }
     }
 }
