@@ -111,9 +111,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
                                     }
                                 }
 
-                                // The output is addressed by name, so this string must stay equal
-                                // to the VmInfo property name.
-                                BookmarkSetValue(bookmarkId, "VmInfo", retVal);
+                                BookmarkSetValue(bookmarkId, VmInfo, retVal);
 
                             }
                             catch (Exception ex)
@@ -125,7 +123,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Azure.Activities
 
                                 // A new empty dictionary rather than null, so VmInfo is never null
                                 // after a failure.
-                                BookmarkSetValue(bookmarkId, "VmInfo", new System.Collections.Generic.Dictionary<String, Object>());
+                                BookmarkSetValue(bookmarkId, VmInfo, new System.Collections.Generic.Dictionary<String, Object>());
                             }
                             finally
                             {
