@@ -190,6 +190,72 @@ namespace ActivityLibraries.Cloud.Tests
         }
 
         [Fact]
+        public void UserEdit_patches_the_attributes_given_and_sets_the_manager()
+        {
+            Answer("PATCH /v1.0/users/ann@example.org", 204, "", "PUT /v1.0/users/ann@example.org/manager/$ref", 204, "");
+            var run = Workflow.Run(new UserEdit { Enabled = "Yes" }, Inputs("UserPrincipalName", "ann@example.org", "JobTitle", "Engineer",
+                "BusinessPhones", "+1 555;+1 556", "Manager", "bob@example.org"));
+
+            Assert.True((bool)run["Success"]);
+            var patch = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls[0].Body);
+            Assert.Equal("Engineer", (string)patch["jobTitle"]);
+            Assert.Equal(new[] { "+1 555", "+1 556" }, patch["businessPhones"].ToObject<string[]>());
+            Assert.Null(patch["passwordProfile"]);
+            Assert.Equal("{\"@odata.id\":\"https://graph.microsoft.com/v1.0/users/bob@example.org\"}", cloud.Calls[1].Body);
+        }
+
+        [Fact]
+        public void GuestUserCreate_invites_the_guest_by_mail()
+        {
+            Answer("POST /v1.0/invitations", 201, "{\"id\":\"i-1\",\"status\":\"PendingAcceptance\"}");
+            var run = Workflow.Run(new GuestUserCreate { Enabled = "Yes" }, Inputs("UserDisplayName", "Guest One", "Mail", "guest@partner.example", "InviteRedirectUrl", "https://apps.example.org"));
+
+            Assert.True((bool)run["Success"]);
+            var body = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls.Single().Body);
+            Assert.Equal("guest@partner.example", (string)body["invitedUserEmailAddress"]);
+            Assert.Equal("https://apps.example.org", (string)body["inviteRedirectUrl"]);
+            Assert.True((bool)body["sendInvitationMessage"]);
+            Assert.Equal("Guest One", (string)body["invitedUser"]["displayName"]);
+        }
+
+        [Fact]
+        public void SecurityGroupCreate_creates_the_group_and_adds_its_owner()
+        {
+            Answer("POST /v1.0/groups", 201, "{\"id\":\"g-7\",\"displayName\":\"Field Sales\"}",
+                "GET /v1.0/users/ann@example.org", 200, "{\"id\":\"u-1\"}",
+                "POST /v1.0/groups/g-7/owners/$ref", 204, "");
+            var run = Workflow.Run(new SecurityGroupCreate { Enabled = "Yes" }, Inputs("GroupDisplayName", "Field Sales", "Description", "Sales in the field", "Owners", "ann@example.org"));
+
+            Assert.True((bool)run["Success"]);
+            Assert.Equal("g-7", run["GroupId"]);
+            var body = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls[0].Body);
+            Assert.Equal("FieldSales", (string)body["mailNickname"]);
+            Assert.True((bool)body["securityEnabled"]);
+            Assert.False((bool)body["isAssignableToRole"]);
+            Assert.Contains("POST /v1.0/groups/g-7/owners/$ref", Calls());
+        }
+
+        [Fact]
+        public void UserGetDelta_asks_for_minimal_changes()
+        {
+            Answer("GET /v1.0/users/delta", 200, "{\"value\":[{\"id\":\"u-1\",\"displayName\":\"Ann Smith\"}]}");
+            var users = (List<List<KeyValuePair<string, string>>>)Workflow.Run(new UserGetDelta { Enabled = "Yes" }, Inputs())["UserAttributes"];
+
+            Assert.Contains(new KeyValuePair<string, string>("DisplayName", "Ann Smith"), users.Single());
+            Assert.Equal("return=minimal", cloud.Calls.Single().Headers["Prefer"]);
+        }
+
+        [Fact]
+        public void AuthenticationMethodsList_outputs_the_users_methods()
+        {
+            Answer("GET /v1.0/users/ann@example.org/authentication/methods", 200, "{\"value\":[{\"@odata.type\":\"#microsoft.graph.passwordAuthenticationMethod\",\"id\":\"m-1\"}]}");
+            var run = Workflow.Run(new RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities.AuthenticationMethodsList { Enabled = "Yes" }, Inputs("UserPrincipalName", "ann@example.org"));
+
+            Assert.Equal("m-1", (string)((Newtonsoft.Json.Linq.JArray)run["ResultJArray"])[0]["id"]);
+            Assert.Equal("Bearer TOKEN-1", cloud.Calls.Single().Headers["Authorization"]);
+        }
+
+        [Fact]
         public void An_activity_without_a_connection_token_calls_nothing_and_says_so()
         {
             var run = Workflow.Run(new UserDelete { Enabled = "Yes", TrackOutputs = "Yes" }, new Dictionary<string, object> { { "ConnectionToken", "not a token" }, { "UserPrincipalName", "ann@example.org" } });

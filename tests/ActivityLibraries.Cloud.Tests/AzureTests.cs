@@ -163,6 +163,51 @@ namespace ActivityLibraries.Cloud.Tests
         }
 
         [Fact]
+        public void DownloadBlobV5_writes_the_blob_into_the_folder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "azure-blob-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Answer(200, "hello world");
+            var run = Workflow.Run(new DownloadBlobV5 { Enabled = "Yes" }, new Dictionary<string, object>
+            {
+                { "Session", SharedKey }, { "StorageAccountName", "acct" }, { "ContainerName", "files" }, { "BlobName", "report.txt" }, { "FolderPath", folder },
+            });
+
+            Assert.True((bool)run["Output"]);
+            Assert.Equal("hello world", File.ReadAllText(Path.Combine(folder, "report.txt")));
+            Assert.Equal("GET /files/report.txt", Call().Method + " " + Call().Path);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void CopyBlobV5_copies_from_the_source_blob_of_the_account()
+        {
+            Answer(202, "");
+            var run = Workflow.Run(new CopyBlobV5 { Enabled = "Yes" }, new Dictionary<string, object>
+            {
+                { "Session", SharedKey }, { "StorageAccountName", "acct" }, { "ContainerName", "files" }, { "BlobName", "report.txt" },
+                { "DestinationContainerName", "archive" }, { "NewBlobName", "report-1.txt" },
+            });
+
+            Assert.True((bool)run["Output"]);
+            Assert.Equal("PUT /archive/report-1.txt", Call().Method + " " + Call().Path);
+            Assert.Equal("https://acct.blob.core.windows.net/files/report.txt", Call().Headers["x-ms-copy-source"]);
+        }
+
+        [Fact]
+        public void ShutdownVMInstanceV5_powers_off_or_deallocates_the_vm()
+        {
+            Answer(202, "");
+            var inputs = new Dictionary<string, object> { { "Session", Session() }, { "ResourceGroup", "rg-1" }, { "VMName", "vm-1" } };
+            Assert.True((bool)Workflow.Run(new ShutdownVMInstanceV5 { Enabled = "Yes" }, inputs)["Output"]);
+            Assert.EndsWith("/virtualMachines/vm-1/powerOff", Call().Path);
+
+            cloud.Clear();
+            Assert.True((bool)Workflow.Run(new ShutdownVMInstanceV5 { Enabled = "Yes", Deallocate = "True" }, inputs)["Output"]);
+            Assert.EndsWith("/virtualMachines/vm-1/deallocate", Call().Path);
+        }
+
+        [Fact]
         public void A_blob_activity_without_a_shared_key_calls_nothing()
         {
             var run = Workflow.Run(new ListBlobV5 { Enabled = "Yes", TrackOutputs = "Yes" }, new Dictionary<string, object> { { "Session", " " }, { "StorageAccountName", "acct" }, { "ContainerName", "files" } });
