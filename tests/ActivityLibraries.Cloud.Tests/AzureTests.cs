@@ -208,6 +208,63 @@ namespace ActivityLibraries.Cloud.Tests
         }
 
         [Fact]
+        public void AddEmptyVMDisk_and_ListVMDisksV5_create_and_list_the_managed_disks_of_the_group()
+        {
+            Answer(200, "{}");
+            var created = Workflow.Run(new AddEmptyVMDisk { Enabled = "Yes" }, new Dictionary<string, object>
+            {
+                { "Session", Session() }, { "Location", "westeurope" }, { "ResourceGroup", "rg-1" }, { "DiskName", "data-1" }, { "DiskSize", "200" },
+            });
+
+            Assert.True((bool)created["Output"]);
+            Assert.Equal("PUT /subscriptions/sub-1/resourceGroups/rg-1/providers/Microsoft.Compute/disks/data-1", Call().Method + " " + Call().Path);
+            Assert.Equal("{\"location\":\"westeurope\",\"properties\":{\"creationData\":{\"createOption\":\"Empty\"},\"diskSizeGB\":200}}", Call().Body);
+
+            cloud.Clear();
+            Answer(200, "{\"value\":[{\"name\":\"data-1\",\"id\":\"/subscriptions/sub-1/resourceGroups/rg-1/providers/Microsoft.Compute/disks/data-1\",\"location\":\"westeurope\"," +
+                "\"sku\":{\"name\":\"Premium_LRS\",\"tier\":\"Premium\"},\"properties\":{\"diskSizeGB\":200,\"timeCreated\":\"2026-12-13T10:00:00.1234567+00:00\"," +
+                "\"provisioningState\":\"Succeeded\",\"diskState\":\"Unattached\",\"diskSizeBytes\":214748364800,\"uniqueId\":\"9a1b\"}}]}");
+            var disk = ((List<List<KeyValuePair<string, string>>>)Workflow.Run(new ListVMDisksV5 { Enabled = "Yes" },
+                new Dictionary<string, object> { { "Session", Session() }, { "ResourceGroup", "rg-1" } })["Output"]).Single();
+
+            Assert.Contains(new KeyValuePair<string, string>("Name", "data-1"), disk);
+            Assert.Contains(new KeyValuePair<string, string>("Tier", "Premium"), disk);
+            Assert.Contains(new KeyValuePair<string, string>("DiskSizeGB", "200"), disk);
+            Assert.Contains(new KeyValuePair<string, string>("TimeCreated", "2026-12-13T10:00:00.1234567+00:00"), disk);
+        }
+
+        [Fact]
+        public void ListContainerV5_lists_the_containers_of_the_account()
+        {
+            Answer(200, "<?xml version=\"1.0\" encoding=\"utf-8\"?><EnumerationResults ServiceEndpoint=\"https://acct.blob.core.windows.net/\"><Containers>" +
+                "<Container><Name>files</Name><Properties><Last-Modified>Sun, 13 Dec 2026 10:00:00 GMT</Last-Modified><LeaseState>available</LeaseState>" +
+                "<PublicAccess>blob</PublicAccess></Properties></Container><Container><Name>logs</Name><Properties /></Container></Containers></EnumerationResults>");
+            var containers = (List<List<KeyValuePair<string, string>>>)Workflow.Run(new ListContainerV5 { Enabled = "Yes" },
+                new Dictionary<string, object> { { "Session", SharedKey }, { "StorageAccountName", "acct" } })["Output"];
+
+            Assert.Equal(new[] { "files", "logs" }, containers.Select(c => c.Single(p => p.Key == "Name").Value));
+            Assert.Contains(new KeyValuePair<string, string>("PublicAccess", "blob"), containers[0]);
+            Assert.Contains(new KeyValuePair<string, string>("PublicAccess", "private"), containers[1]);
+            Assert.Equal("GET /?comp=list", Call().Method + " " + Call().Path + Call().Query);
+        }
+
+        [Fact]
+        public void GetDeploymentV5_outputs_the_deployment_and_DeleteDeploymentV5_deletes_it()
+        {
+            Answer(200, "{\"name\":\"dep-1\",\"properties\":{\"provisioningState\":\"Succeeded\"}}");
+            var inputs = new Dictionary<string, object> { { "Session", Session() }, { "ResourceGroup", "rg-1" }, { "DeploymentName", "dep-1" } };
+            var deployment = (Dictionary<string, object>)Workflow.Run(new GetDeploymentV5 { Enabled = "Yes" }, inputs)["Output"];
+
+            Assert.Equal("dep-1", deployment["name"]);
+            Assert.Equal("/subscriptions/sub-1/resourcegroups/rg-1/providers/Microsoft.Resources/deployments/dep-1", Call().Path, ignoreCase: true);
+
+            cloud.Clear();
+            Answer(202, "");
+            Assert.True((bool)Workflow.Run(new DeleteDeploymentV5 { Enabled = "Yes" }, inputs)["Output"]);
+            Assert.Equal("DELETE", Call().Method);
+        }
+
+        [Fact]
         public void A_blob_activity_without_a_shared_key_calls_nothing()
         {
             var run = Workflow.Run(new ListBlobV5 { Enabled = "Yes", TrackOutputs = "Yes" }, new Dictionary<string, object> { { "Session", " " }, { "StorageAccountName", "acct" }, { "ContainerName", "files" } });
