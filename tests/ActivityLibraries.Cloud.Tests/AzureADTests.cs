@@ -256,6 +256,63 @@ namespace ActivityLibraries.Cloud.Tests
         }
 
         [Fact]
+        public void PhoneDelete_deletes_each_phone_method_of_the_user()
+        {
+            Answer("GET /v1.0/users/ann@example.org/authentication/phoneMethods", 200, "{\"value\":[{\"id\":\"p-1\",\"phoneNumber\":\"+1 555\",\"phoneType\":\"mobile\"}]}",
+                "DELETE /v1.0/users/ann@example.org/authentication/phoneMethods/p-1", 204, "");
+            var run = Workflow.Run(new PhoneDelete { Enabled = "Yes" }, Inputs("UserPrincipalName", "ann@example.org"));
+
+            Assert.True((bool)run["Success"]);
+            Assert.Equal("DELETE /v1.0/users/ann@example.org/authentication/phoneMethods/p-1", Calls().Last());
+        }
+
+        [Fact]
+        public void UserPasswordResetV2_patches_the_password_profile()
+        {
+            Answer("PATCH /v1.0/users/ann@example.org", 204, "");
+            var run = Workflow.Run(new UserPasswordResetV2 { Enabled = "Yes", ForceChangePasswordNextSignIn = "True" }, Inputs("UserPrincipalName", "ann@example.org", "UserPassword", RestService.Secret("N3w-pass!")));
+
+            Assert.True((bool)run["Success"]);
+            var body = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls.Single().Body);
+            Assert.Equal("N3w-pass!", (string)body["passwordProfile"]["password"]);
+            Assert.True((bool)body["passwordProfile"]["forceChangePasswordNextSignIn"]);
+        }
+
+        [Fact]
+        public void GroupDelete_finds_the_group_by_its_name_and_deletes_it()
+        {
+            Answer("GET /v1.0/groups", 200, "{\"value\":[{\"id\":\"g-1\"}]}", "DELETE /v1.0/groups/g-1", 204, "");
+            var run = Workflow.Run(new RALVIDOR.Flowster.ActivityLibrary.AzureAD.Activities.GroupDelete { Enabled = "Yes" }, Inputs("GroupDisplayName", "O'Brien team"));
+
+            Assert.True((bool)run["Success"]);
+            Assert.Equal("GET /v1.0/groups?$select=Id&$filter=" + Uri.EscapeDataString("displayName eq 'O''Brien team'"), Calls()[0]);
+            Assert.Equal("DELETE /v1.0/groups/g-1", Calls()[1]);
+        }
+
+        [Fact]
+        public void GroupOwnersList_lists_id_name_and_mail_of_each_owner()
+        {
+            Answer("GET /v1.0/groups/g-1/owners", 200, "{\"value\":[{\"@odata.type\":\"#microsoft.graph.user\",\"id\":\"u-1\",\"displayName\":\"Ann Smith\",\"userPrincipalName\":\"ann@example.org\"}]}");
+            var owners = (List<List<KeyValuePair<string, string>>>)Workflow.Run(new GroupOwnersList { Enabled = "Yes" }, Inputs("GroupID", "g-1"))["OwnersList"];
+
+            Assert.Equal(new[] { "id", "displayName", "userPrincipalName", "mail" }, owners.Single().Select(p => p.Key));
+            Assert.Equal(new[] { "u-1", "Ann Smith", "ann@example.org", "" }, owners.Single().Select(p => p.Value));
+        }
+
+        [Fact]
+        public void LicenseRemove_removes_the_skus_from_the_users()
+        {
+            const string sku = "6fd2c87f-b296-42f0-b197-1e91e994b900";
+            Answer("POST /v1.0/users/ann@example.org/assignLicense", 200, "{\"id\":\"u-1\"}");
+            var run = Workflow.Run(new LicenseRemove { Enabled = "Yes" }, Inputs("Usernames", "ann@example.org", "RemoveSkuIds", sku));
+
+            Assert.True((bool)run["Success"]);
+            var body = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls.Single().Body);
+            Assert.Empty(body["addLicenses"]);
+            Assert.Equal(sku, (string)body["removeLicenses"][0]);
+        }
+
+        [Fact]
         public void An_activity_without_a_connection_token_calls_nothing_and_says_so()
         {
             var run = Workflow.Run(new UserDelete { Enabled = "Yes", TrackOutputs = "Yes" }, new Dictionary<string, object> { { "ConnectionToken", "not a token" }, { "UserPrincipalName", "ann@example.org" } });
