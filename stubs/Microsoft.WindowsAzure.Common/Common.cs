@@ -5,6 +5,10 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Microsoft.WindowsAzure.Management")]
+[assembly: InternalsVisibleTo("Microsoft.WindowsAzure.Management.Compute")]
 
 namespace Microsoft.WindowsAzure
 {
@@ -57,7 +61,7 @@ namespace Microsoft.WindowsAzure
         public HttpResponseMessage Response { get; private set; }
     }
 
-    /// <summary>What every management client does with its credentials; not part of the SDK's surface.</summary>
+    /// <summary>The base of the management clients: the credentials and the endpoint their calls go to.</summary>
     public abstract class ServiceManagementClient : IDisposable
     {
         protected ServiceManagementClient(SubscriptionCloudCredentials credentials)
@@ -72,7 +76,7 @@ namespace Microsoft.WindowsAzure
         public Uri BaseUri { get; } = new Uri("https://management.core.windows.net/");
 
         /// <summary>The failure of every call: the classic management endpoint can't be reached from here.</summary>
-        public HttpRequestException Unreachable()
+        internal HttpRequestException Unreachable()
         {
             return new HttpRequestException("Classic Azure management SDK stand-in: the Service Management endpoint " + BaseUri +
                 Credentials.SubscriptionId + " can't be reached from here.", new WebException("No such host is known.", WebExceptionStatus.NameResolutionFailure));
