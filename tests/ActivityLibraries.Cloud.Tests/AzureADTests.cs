@@ -313,6 +313,29 @@ namespace ActivityLibraries.Cloud.Tests
         }
 
         [Fact]
+        public void UserCreate_SocialIdentity_creates_the_user_with_its_federated_identity()
+        {
+            Answer("POST /v1.0/users", 201, "{\"id\":\"u-2\"}");
+            var run = Workflow.Run(new UserCreate_SocialIdentity { Enabled = "Yes" }, Inputs("UserDisplayName", "Social User", "UserPasswordPlaintext", "Pa55!",
+                "IdentityFederatedDomain", "facebook.com", "IdentityFederatedIdentifier", "5eecb5cd"));
+
+            Assert.True((bool)run["Success"]);
+            var body = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls.Single().Body);
+            Assert.Equal("DisablePasswordExpiration", (string)body["passwordPolicies"]);
+            Assert.Contains(body["identities"], i => (string)i["issuer"] == "facebook.com" && (string)i["issuerAssignedId"] == "5eecb5cd");
+        }
+
+        [Fact]
+        public void GroupMembersRemove_deletes_the_members_link()
+        {
+            Answer("GET /v1.0/users/ann@example.org", 200, "{\"id\":\"u-1\"}", "DELETE /v1.0/groups/g-1/members/u-1/$ref", 204, "");
+            var run = Workflow.Run(new GroupMembersRemove { Enabled = "Yes" }, Inputs("GroupID", "g-1", "Members", "ann@example.org"));
+
+            Assert.True((bool)run["Success"]);
+            Assert.Equal("DELETE /v1.0/groups/g-1/members/u-1/$ref", Calls().Last());
+        }
+
+        [Fact]
         public void An_activity_without_a_connection_token_calls_nothing_and_says_so()
         {
             var run = Workflow.Run(new UserDelete { Enabled = "Yes", TrackOutputs = "Yes" }, new Dictionary<string, object> { { "ConnectionToken", "not a token" }, { "UserPrincipalName", "ann@example.org" } });

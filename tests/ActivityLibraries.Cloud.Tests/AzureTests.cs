@@ -265,6 +265,24 @@ namespace ActivityLibraries.Cloud.Tests
         }
 
         [Fact]
+        public void CreateStorageAccountV5_puts_the_account_and_DeleteVMInstanceV5_deletes_the_vm()
+        {
+            Answer(200, "{}");
+            var created = Workflow.Run(new CreateStorageAccountV5 { Enabled = "Yes" }, new Dictionary<string, object>
+            {
+                { "Session", Session() }, { "Location", "westeurope" }, { "ResourceGroup", "rg-1" }, { "StorageAccountName", "acct" },
+            });
+
+            Assert.True((bool)created["Output"]);
+            Assert.Equal("PUT /subscriptions/sub-1/resourceGroups/rg-1/providers/Microsoft.Storage/storageAccounts/acct", Call().Method + " " + Call().Path);
+            Assert.Equal("westeurope", (string)Newtonsoft.Json.Linq.JObject.Parse(Call().Body)["location"]);
+
+            cloud.Clear();
+            Assert.True((bool)Workflow.Run(new DeleteVMInstanceV5 { Enabled = "Yes" }, new Dictionary<string, object> { { "Session", Session() }, { "ResourceGroup", "rg-1" }, { "VMName", "vm-1" } })["Output"]);
+            Assert.Equal("DELETE /subscriptions/sub-1/resourceGroups/rg-1/providers/Microsoft.Compute/virtualMachines/vm-1", Call().Method + " " + Call().Path);
+        }
+
+        [Fact]
         public void A_blob_activity_without_a_shared_key_calls_nothing()
         {
             var run = Workflow.Run(new ListBlobV5 { Enabled = "Yes", TrackOutputs = "Yes" }, new Dictionary<string, object> { { "Session", " " }, { "StorageAccountName", "acct" }, { "ContainerName", "files" } });
