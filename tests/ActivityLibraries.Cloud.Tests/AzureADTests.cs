@@ -255,15 +255,23 @@ namespace ActivityLibraries.Cloud.Tests
             Assert.Equal("Bearer TOKEN-1", cloud.Calls.Single().Headers["Authorization"]);
         }
 
-        [Fact]
-        public void PhoneDelete_deletes_each_phone_method_of_the_user()
+        [Theory]
+        [InlineData(typeof(PhoneDelete), "phoneMethods")]
+        [InlineData(typeof(AuthenticatorDelete), "microsoftAuthenticatorMethods")]
+        [InlineData(typeof(EmailDelete), "emailMethods")]
+        [InlineData(typeof(SoftwareOATHDelete), "softwareOathMethods")]
+        [InlineData(typeof(WindowsHelloDelete), "windowsHelloForBusinessMethods")]
+        [InlineData(typeof(FIDO2Delete), "fido2Methods")]
+        public void The_authentication_method_deletes_delete_each_method_of_their_kind(Type activity, string methods)
         {
-            Answer("GET /v1.0/users/ann@example.org/authentication/phoneMethods", 200, "{\"value\":[{\"id\":\"p-1\",\"phoneNumber\":\"+1 555\",\"phoneType\":\"mobile\"}]}",
-                "DELETE /v1.0/users/ann@example.org/authentication/phoneMethods/p-1", 204, "");
-            var run = Workflow.Run(new PhoneDelete { Enabled = "Yes" }, Inputs("UserPrincipalName", "ann@example.org"));
+            string path = "/v1.0/users/ann@example.org/authentication/" + methods;
+            Answer("GET " + path, 200, "{\"value\":[{\"id\":\"m-1\",\"displayName\":\"Method one\"}]}", "DELETE " + path + "/m-1", 204, "");
+            var delete = (RALVIDOR.Flowster.Common.ActivityLibrary.Classes.RALVIDORActivityBase)Activator.CreateInstance(activity);
+            delete.Enabled = "Yes";
+            var run = Workflow.Run(delete, Inputs("UserPrincipalName", "ann@example.org"));
 
             Assert.True((bool)run["Success"]);
-            Assert.Equal("DELETE /v1.0/users/ann@example.org/authentication/phoneMethods/p-1", Calls().Last());
+            Assert.Equal("DELETE " + path + "/m-1", Calls().Last());
         }
 
         [Fact]
@@ -333,6 +341,42 @@ namespace ActivityLibraries.Cloud.Tests
 
             Assert.True((bool)run["Success"]);
             Assert.Equal("DELETE /v1.0/groups/g-1/members/u-1/$ref", Calls().Last());
+        }
+
+        [Fact]
+        public void Office365GroupCreate_creates_a_unified_group_with_its_member()
+        {
+            Answer("POST /v1.0/groups", 201, "{\"id\":\"g-8\"}", "GET /v1.0/users/ann@example.org", 200, "{\"id\":\"u-1\"}", "POST /v1.0/groups/g-8/members/$ref", 204, "");
+            var run = Workflow.Run(new Office365GroupCreate { Enabled = "Yes" }, Inputs("GroupDisplayName", "Sales Team EU", "Description", "EU sales", "Owners", "", "Members", "ann@example.org"));
+
+            Assert.True((bool)run["Success"]);
+            var body = Newtonsoft.Json.Linq.JObject.Parse(cloud.Calls[0].Body);
+            Assert.Equal(new[] { "Unified" }, body["groupTypes"].ToObject<string[]>());
+            Assert.Equal("SalesTeamEU", (string)body["mailNickname"]);
+            Assert.Equal("Public", (string)body["visibility"]);
+            Assert.Contains("POST /v1.0/groups/g-8/members/$ref", Calls());
+        }
+
+        [Fact]
+        public void GroupList_and_GroupMemberOf_list_the_groups_and_the_groups_a_group_belongs_to()
+        {
+            Answer("GET /v1.0/groups", 200, "{\"value\":[{\"id\":\"g-1\",\"displayName\":\"Sales\"}]}",
+                "GET /v1.0/groups/g-1/memberOf", 200, "{\"value\":[{\"@odata.type\":\"#microsoft.graph.group\",\"id\":\"g-0\",\"displayName\":\"All staff\",\"mail\":\"all@example.org\"}]}");
+            Assert.Equal(new[] { new KeyValuePair<string, string>("g-1", "Sales") }, (List<KeyValuePair<string, string>>)Workflow.Run(new GroupList { Enabled = "Yes" }, Inputs())["GroupsList"]);
+
+            var parents = (List<List<KeyValuePair<string, string>>>)Workflow.Run(new GroupMemberOf { Enabled = "Yes" }, Inputs("GroupID", "g-1"))["GroupsList"];
+            Assert.Equal(new[] { "g-0", "All staff", "", "all@example.org" }, parents.Single().Select(p => p.Value));
+        }
+
+        [Fact]
+        public void UserList_lists_every_user_with_the_selected_attributes()
+        {
+            Answer("GET /v1.0/users", 200, "{\"value\":[{\"displayName\":\"Ann Smith\",\"city\":null},{\"displayName\":\"Bob Stone\",\"city\":\"Leeds\"}]}");
+            var users = (List<List<KeyValuePair<string, string>>>)Workflow.Run(new UserList { Enabled = "Yes" }, Inputs("Filter", "DisplayName,City"))["UserAttributes"];
+
+            Assert.Equal("GET /v1.0/users?$select=DisplayName%2CCity", Calls().Single());
+            Assert.Contains(new KeyValuePair<string, string>("City", ""), users[0]);
+            Assert.Contains(new KeyValuePair<string, string>("City", "Leeds"), users[1]);
         }
 
         [Fact]
