@@ -85,6 +85,8 @@ namespace System.Management.Automation.Runspaces
         {
         }
 
+        public int Count => items.Count;
+
         public Collection<T> ReadToEnd()
         {
             return items;
@@ -110,6 +112,10 @@ namespace System.Management.Automation.Runspaces
         {
             runspace.CheckOpen();
             throw new CommandNotFoundException("Windows PowerShell is not available on this machine: " + string.Join(" | ", PowerShell.Names(Commands)) + " can't run.");
+        }
+
+        public void Stop()
+        {
         }
 
         public void Dispose()
@@ -140,6 +146,13 @@ namespace System.Management.Automation.Runspaces
         public Pipeline CreatePipeline()
         {
             return new Pipeline(this);
+        }
+
+        public Pipeline CreatePipeline(string command)
+        {
+            Pipeline pipeline = new Pipeline(this);
+            pipeline.Commands.AddScript(command);
+            return pipeline;
         }
 
         internal void CheckOpen()

@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -6,6 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Management.Automation;
@@ -16,7 +17,7 @@ using System.Windows;
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     //Activity Properties Metadata
-    [ActivityTreeIconAttribute(@"TalveNix.Common.Resources.Images.vm_add_16x16.png")]
+    [ActivityTreeIcon(@"TalveNix.Common.Resources.Images.vm_add_16x16.png")]
     [Designer(typeof(AddMachinestoCatalogDesigner))]
     [DisplayName("Add Machine to Pooled Catalog")]
     [CustomDescription("Adds a random machine to a pooled catalag out of a specified identity pool")]
@@ -112,7 +113,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         #region Build Powershell script
                         // Decrypted once and reused as -AdminAddress for every cmdlet in the
                         // script.
-                        string server = Cryptography.Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb));
+                        string server = Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb));
 
                         // The steps depend on each other in this order: the pool, one new AD
                         // account, that pool's provisioning scheme, a VM built for the account,

@@ -7,7 +7,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Management.Automation;
 using System.Management.Automation.Language;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

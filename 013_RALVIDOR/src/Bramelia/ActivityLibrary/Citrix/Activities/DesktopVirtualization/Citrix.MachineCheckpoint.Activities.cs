@@ -10,7 +10,7 @@ using Designers=RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtua
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities.Tracking;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization

@@ -5,7 +5,7 @@ using System.Activities.Tracking;
 using System.ComponentModel;
 using System.Management.Automation.Language;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using Designers = RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;

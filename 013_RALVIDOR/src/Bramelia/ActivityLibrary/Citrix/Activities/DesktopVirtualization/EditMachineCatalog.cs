@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -6,6 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Management.Automation;
 using System.Resources;
@@ -13,7 +14,7 @@ using System.Resources;
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     //Activity Properties Metadata
-    [ActivityTreeIconAttribute(@"TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
+    [ActivityTreeIcon(@"TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
     [Designer(typeof(EditMachineCatalogDesigner))]
     [DisplayName("Edit Machine Catalog")]
     [CustomDescription("Edits the name or description for the specified Machine Catalog")]
@@ -128,7 +129,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                             // description of O'Brien becomes 'O''Brien'. When both parts apply,
                             // they run as one script.
                             script = script + String.Format(@" Set-BrokerCatalog -AdminAddress '{0}' -Name '{1}'  -Description '{2}'; "
-                                , Cryptography.Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb))
+                                , Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb))
                                 , EscapeSingleQuotes(CatalogName.Get(context))
                                 , EscapeSingleQuotes(NewCatalogDescription.Get(context)));
                         }
@@ -136,7 +137,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         if (!String.IsNullOrWhiteSpace(NewCatalogName.Get(context)))
                         {
                             script = script + String.Format(@" Rename-BrokerCatalog -AdminAddress '{0}' -Name '{1}'  -NewName '{2}'; "
-                                , Cryptography.Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb))
+                                , Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb))
                                 , EscapeSingleQuotes(CatalogName.Get(context))
                                 , EscapeSingleQuotes(NewCatalogName.Get(context)));
                         }

@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -6,6 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using System.Management.Automation;
 using System.Resources;
@@ -13,7 +14,7 @@ using System.Resources;
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     //Activity Properties Metadata
-    [ActivityTreeIconAttribute(@"TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
+    [ActivityTreeIcon(@"TalveNix.Common.Resources.Images.vm_edit_16x16.png")]
     [Designer(typeof(EnableMaintenanceModeDesigner))]
     [DisplayName("Enable Maintenance Mode")]
     [CustomDescription("Puts the desktop into maintenance mode. A delivery group in maintenance mode will not allow users to connect or reconnect to their desktops")]
@@ -97,7 +98,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         // single-quoted literal, e.g. Sales 'A' becomes 'Sales ''A'''. The
                         // -PassThru output is not read.
                         string script = String.Format(@" Set-BrokerDesktopGroup -AdminAddress '{0}' -Name '{1}' -InMaintenanceMode $True -PassThru;"
-                            , Cryptography.Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb))
+                            , Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb))
                             , EscapeSingleQuotes(DesktopGroupName.Get(context)));
                         #endregion
 

@@ -1,4 +1,4 @@
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -161,11 +161,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                         string password = "";
                         if (PasswordBinding.Get(context) == null)
                         {
-                            password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                            password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                         }
                         else
                         {
-                            password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                            password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                         }
                         TrackData("Password", "Password: decrypting ..", context);
                         string _username = username.Get(context).ToString();

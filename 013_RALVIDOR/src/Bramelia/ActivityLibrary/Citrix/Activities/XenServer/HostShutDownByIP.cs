@@ -101,7 +101,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
         protected override void Execute(NativeActivityContext context)
         {
 
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -118,7 +118,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     // even when no host matched or the shutdown failed.
                     Output.Set(context, "off");
 
-                    if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                    if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                     {
                         TrackData("Output", "Please wait until host will be shut down", context);
                     }
@@ -207,7 +207,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     // The tracked text carries an Error prefix, while the rethrown exception
                     // carries the message without it.
                     TrackData("", "Error : " + message, context);
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString()) throw new Exception(message);
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString()) throw new Exception(message);
                 }
             }
 

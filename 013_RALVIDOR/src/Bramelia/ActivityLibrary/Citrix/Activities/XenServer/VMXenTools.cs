@@ -91,7 +91,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
         /// </summary>
         protected override void Execute(NativeActivityContext context)
         {
-            if (Enabled == YesNoEditor.YesNo.yes.ToString())
+            if (Enabled == YesNoEditor.YesNo.Yes.ToString())
             {
                 try
                 {
@@ -181,7 +181,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     {
                         OutputResult.Set(context, "Optimized");
 
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("State", "Optimized", context);
                         }
@@ -191,7 +191,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     {
                         OutputResult.Set(context, "XenServer Tools not installed");
 
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("State", "XenServer Tools not installed", context);
                         }
@@ -200,7 +200,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     {
                         OutputResult.Set(context, "Unknown");
 
-                        if (TrackOutputs == YesNoEditor.YesNo.yes.ToString())
+                        if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString())
                         {
                             TrackData("State", "Unknown", context);
                         }
@@ -216,7 +216,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     TrackData("", message, context);
                     // When StopOnError is not yes, the activity completes without setting
                     // OutputResult, and the error appears only in the tracked data.
-                    if (StopOnError == YesNoEditor.YesNo.yes.ToString()) throw new Exception(message);
+                    if (StopOnError == YesNoEditor.YesNo.Yes.ToString()) throw new Exception(message);
                 }
             }
         }

@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
@@ -87,11 +88,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.Cloud
                     // Password. Both are TripleDES-decrypted with the same key.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     string username = Username.Get(context);

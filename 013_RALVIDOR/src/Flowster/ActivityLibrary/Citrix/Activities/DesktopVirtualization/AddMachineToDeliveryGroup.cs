@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Tracking;
 using System.Data;
@@ -8,7 +9,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Presenters;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using System.Runtime.CompilerServices;
@@ -111,7 +111,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     {
                         // Server goes through the same TripleDES decryption as the passwords
                         // before it is used as -AdminAddress.
-                        string script = @"Add-BrokerMachinesToDesktopGroup -Catalog '" + EscapeForPowerShell(CatalogName.Get(context)) + "' -DesktopGroup '" + EscapeForPowerShell(DeliveryGroup.Get(context)) + "' -Count '" + EscapeForPowerShell(NumberOfMachines.Get(context)) + "' -AdminAddress '" + EscapeForPowerShell(Cryptography.Decrypt.TripleDES(persistObject.Server, Globals.GetString(Globals.lsb))) + @"';";
+                        string script = @"Add-BrokerMachinesToDesktopGroup -Catalog '" + EscapeForPowerShell(CatalogName.Get(context)) + "' -DesktopGroup '" + EscapeForPowerShell(DeliveryGroup.Get(context)) + "' -Count '" + EscapeForPowerShell(NumberOfMachines.Get(context)) + "' -AdminAddress '" + EscapeForPowerShell(Decrypt.TripleDES(persistObject.Server, Globals.GetString(Globals.lsb))) + @"';";
 
                         persistObject.RunScript(script, false);
 

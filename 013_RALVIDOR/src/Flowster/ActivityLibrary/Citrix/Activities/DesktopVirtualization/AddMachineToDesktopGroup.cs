@@ -12,9 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using PowerShellScript;
-using PowerShellScript.PowerShell;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
@@ -90,7 +88,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     try
                     {
                         // The decrypted server address is reused by all three commands.
-                        string adminAddress = Cryptography.Decrypt.TripleDES(activeConnection.Server, Globals.GetString(Globals.lsb));
+                        string adminAddress = Decrypt.TripleDES(activeConnection.Server, Globals.GetString(Globals.lsb));
 
                         // All three commands run as one script. The group and machine lookups must
                         // come first, because their variables feed add-brokermachine.

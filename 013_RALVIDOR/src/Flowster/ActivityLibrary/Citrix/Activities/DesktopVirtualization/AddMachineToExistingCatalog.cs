@@ -12,9 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using PowerShellScript;
-using PowerShellScript.PowerShell;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
@@ -124,7 +122,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
 
                     try
                     {
-                        string adminAddress = Cryptography.Decrypt.TripleDES(activeConnection.Server, Globals.GetString(Globals.lsb));
+                        string adminAddress = Decrypt.TripleDES(activeConnection.Server, Globals.GetString(Globals.lsb));
 
                         // Reads the connection item from the xdhyp: provider path. Its
                         // HypervisorConnectionUid is what links it to the broker's hypervisor

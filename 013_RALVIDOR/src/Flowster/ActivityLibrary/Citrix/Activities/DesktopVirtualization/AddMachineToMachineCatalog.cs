@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
@@ -99,10 +100,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         // lookup is still in scope for New-BrokerMachine, which reads its Uid
                         // property. Both commands target the same admin address, the connection's
                         // decrypted server.
-                        string script ="$CatalogUid = Get-BrokerCatalog -Name '"+EscapeScriptValue(CatalogName.Get(context))+ "' -AdminAddress '"+Cryptography.Decrypt.TripleDES(dvc.Server, Globals.GetString(Globals.lsb))+"'; ";
+                        string script ="$CatalogUid = Get-BrokerCatalog -Name '"+EscapeScriptValue(CatalogName.Get(context))+ "' -AdminAddress '"+Decrypt.TripleDES(dvc.Server, Globals.GetString(Globals.lsb))+"'; ";
                         // The MachineSID value is passed as -MachineName and escaped for a
                         // single-quoted string.
-                        script += "New-BrokerMachine -MachineName '"+EscapeScriptValue(MachineSID.Get(context))+ "' -CatalogUid $CatalogUid.Uid -AdminAddress '"+ Cryptography.Decrypt.TripleDES(dvc.Server, Globals.GetString(Globals.lsb)) +"';";
+                        script += "New-BrokerMachine -MachineName '"+EscapeScriptValue(MachineSID.Get(context))+ "' -CatalogUid $CatalogUid.Uid -AdminAddress '"+ Decrypt.TripleDES(dvc.Server, Globals.GetString(Globals.lsb)) +"';";
                         
                         // The script's output is discarded. Only an exception signals that the add
                         // did not happen.

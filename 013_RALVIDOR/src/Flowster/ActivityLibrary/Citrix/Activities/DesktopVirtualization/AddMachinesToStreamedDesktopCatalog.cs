@@ -11,9 +11,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using PowerShellScript;
-using PowerShellScript.PowerShell;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
@@ -131,7 +129,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     {
                         // Decrypted once and reused for every -AdminAddress in the script,
                         // including the one inside the device loop.
-                        string adminAddress = Cryptography.Decrypt.TripleDES(activeConnection.Server, Globals.GetString(Globals.lsb));
+                        string adminAddress = Decrypt.TripleDES(activeConnection.Server, Globals.GetString(Globals.lsb));
 
                         // The PVS snap-in must be loaded before any of the Pvs cmdlets below.
                         // Out-null keeps its load output out of the script results.

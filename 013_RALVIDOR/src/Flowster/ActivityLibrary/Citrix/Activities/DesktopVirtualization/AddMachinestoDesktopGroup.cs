@@ -12,9 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using PowerShellScript;
-using PowerShellScript.PowerShell;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
@@ -98,7 +96,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         // The server address is stored encrypted on the connection and is
                         // decrypted here for -AdminAddress. Count is passed as quoted text, so a
                         // non-numeric value only fails when the script runs.
-                        string commandResult = "Add-BrokerMachinesToDesktopGroup -Catalog '" + EscapeQuotes(CatalogName.Get(context)) + "' -DesktopGroup '" + EscapeQuotes(DesktopGroupName.Get(context)) + "' -Count '" + EscapeQuotes(NumberOfMachines.Get(context)) + "' -AdminAddress '" + Cryptography.Decrypt.TripleDES(activeConnection.Server, Globals.GetString(Globals.lsb)) + "';";
+                        string commandResult = "Add-BrokerMachinesToDesktopGroup -Catalog '" + EscapeQuotes(CatalogName.Get(context)) + "' -DesktopGroup '" + EscapeQuotes(DesktopGroupName.Get(context)) + "' -Count '" + EscapeQuotes(NumberOfMachines.Get(context)) + "' -AdminAddress '" + Decrypt.TripleDES(activeConnection.Server, Globals.GetString(Globals.lsb)) + "';";
 
                         activeConnection.RunScript(commandResult, false);
                     }

@@ -3,13 +3,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
     #region Imports
 
     using System;
+
+    using RALVIDOR.Helpers.Cryptography;
     using System.Activities;
     using System.Activities.Presentation.PropertyEditing;
     using System.Activities.Tracking;
     using System.ComponentModel;
     using Designers.DesktopVirtualization;
-    using ParameterEditors;
-    using Common.Utilities;
     using Citrix.Classes;
     using Common.ActivityLibrary.Classes;
     using Common.ActivityLibrary.Attributes;
@@ -95,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
         protected override void Execute(NativeActivityContext context)
         {
 
-            if (Enabled.Equals(YesNoEditor.YesNo.True.ToString()))
+            if (Enabled.Equals(YesNoEditor.YesNo.Yes.ToString()))
             {
                 #region Errorhandling
                 try
@@ -111,7 +111,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     try
                     {
 
-                        string dcnode = EscapeSingleQuotes(Cryptography.Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb)));
+                        string dcnode = EscapeSingleQuotes(Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb)));
 
 
                         string script = "$desktopgroup = get-BrokerDesktopGroup \'" + EscapeSingleQuotes(DesktopGroupName.Get(context)) + "\' -AdminAddress \'" + dcnode + "\';";
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     }
 
                     TrackData("", errormessage, context);
-                    if (StopOnError.Equals(YesNoEditor.YesNo.True.ToString()))
+                    if (StopOnError.Equals(YesNoEditor.YesNo.Yes.ToString()))
                     {
                         throw new Exception(errormessage);
                     }

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Tracking;
 using System.Data;
@@ -8,7 +9,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Presenters;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using System.Runtime.CompilerServices;
@@ -161,11 +161,11 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     // Password.
                     if (PasswordBinding.Get(context) == null)
                     {
-                        password = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
-                        password = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        password = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
 
                     if (!string.IsNullOrWhiteSpace(Persistable) && Persistable != TrueFalseWithoutTextBoxEditor.TrueFalse.False.ToString())
@@ -180,7 +180,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         persistObject.Server = server.Get(context);
                         // The password is re-encrypted, so this output object holds it only in
                         // encrypted form.
-                        persistObject.Password = Cryptography.Encrypt.TripleDES(password, Globals.GetString(Globals.lsb));
+                        persistObject.Password = Encrypt.TripleDES(password, Globals.GetString(Globals.lsb));
                         persistObject.Username = username.Get(context);
                         // This is true only on an exact match with the Impersonation name. Any
                         // other value, blank included, gives false.

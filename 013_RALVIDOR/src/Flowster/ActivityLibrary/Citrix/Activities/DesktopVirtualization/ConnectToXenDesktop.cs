@@ -3,14 +3,13 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
     #region Imports
 
     using System;
+
+    using RALVIDOR.Helpers.Cryptography;
     using System.Activities;
     using System.Activities.Presentation.PropertyEditing;
     using System.Activities.Tracking;
-    using ParameterEditors;
-    using Common.Utilities;
     using Designers.DesktopVirtualization;
     using System.ComponentModel;
-    using GenericTypeConverters;
     using Citrix.Classes;
     using Common.ActivityLibrary.Attributes;
     using Common.ActivityLibrary.Classes;
@@ -138,7 +137,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
         protected override void Execute(NativeActivityContext context)
         {
 
-            if (Enabled.Equals(YesNoEditor.YesNo.True.ToString()))
+            if (Enabled.Equals(YesNoEditor.YesNo.Yes.ToString()))
             {
                 #region Errorhandling
                 try
@@ -149,12 +148,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     if (PasswordBinding.Get(context) == null)
                     {
                         //using Password field
-                        pw = Cryptography.Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
+                        pw = Decrypt.TripleDES(Password, Globals.GetString(Globals.lsb));
                     }
                     else
                     {
                         //using PasswordBinding field
-                        pw = Cryptography.Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
+                        pw = Decrypt.TripleDES(PasswordBinding.Get(context), Globals.GetString(Globals.lsb));
                     }
                     int e_logontype = (int)Enum.Parse(typeof(ADLogonTypeEditor.ADLogonType), logonType.Get(context));
                     int e_logonprovider = (int)Enum.Parse(typeof(ADLogonProviderEditor.ADLogonProvider), logonProvider.Get(context));
@@ -176,7 +175,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         pcfg.LogonProvider = ((int)Enum.Parse(typeof(ADLogonProviderEditor.ADLogonProvider), logonProvider.Get(context))).ToString();
                         pcfg.LogonType = ((int)Enum.Parse(typeof(ADLogonTypeEditor.ADLogonType), logonType.Get(context))).ToString();
                         pcfg.Server = server.Get(context);
-                        pcfg.Password = Cryptography.Encrypt.TripleDES(pw, Globals.GetString(Globals.lsb));
+                        pcfg.Password = Encrypt.TripleDES(pw, Globals.GetString(Globals.lsb));
                         pcfg.Username = username.Get(context);
                         
                         pcfg.UseImpersonation = ConnectionType == XenConnectionTypeEditor.XenConnection.Impersonation.ToString();
@@ -214,7 +213,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         errormessage = errormessage + "\nAdditional error info: \"" + ex.InnerException.ToString() + "\"";
                     }
                     TrackData("", errormessage, context);
-                    if (StopOnError.Equals(YesNoEditor.YesNo.True.ToString()))
+                    if (StopOnError.Equals(YesNoEditor.YesNo.Yes.ToString()))
                     {
                         throw new Exception(errormessage);
                     }

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
@@ -161,7 +162,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
 
                         // Decrypted and escaped once, then reused in all three cmdlets of the
                         // script.
-                        string adminAddress = EscapeSingleQuoted(Cryptography.Decrypt.TripleDES(xenapp.Server, Globals.GetString(Globals.lsb)));
+                        string adminAddress = EscapeSingleQuoted(Decrypt.TripleDES(xenapp.Server, Globals.GetString(Globals.lsb)));
                         // The catalog name sits inside a script-block filter. It is escaped too,
                         // so it stays inside its own quotes.
                         string newAppDiskCmd1 = "$cat=Get-BrokerCatalog  -AdminAddress '" + adminAddress + "' -Filter {(Name -eq '" + EscapeSingleQuoted(this.CatalogName.Get(context)) + "')};";

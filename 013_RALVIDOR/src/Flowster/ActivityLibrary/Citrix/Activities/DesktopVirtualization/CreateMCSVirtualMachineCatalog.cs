@@ -10,7 +10,7 @@ using System.Linq;
 using System.Activities.Tracking;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Presentation.PropertyEditing;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Management.Automation;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization

@@ -1,9 +1,11 @@
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
-	using Globals = RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes.Globals;
+	using Globals = RALVIDOR.Globals;
 	using HelperXenapp = RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes.HelperXenapp;
 
 	using System;
+
+	using RALVIDOR.Helpers.Cryptography;
 	using System.Activities;
 	using System.Activities.Tracking;
 	using System.Collections.ObjectModel;
@@ -187,7 +189,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
 					try
 					{
 						string text = "";
-						string text2 = EscapeQuotes(Cryptography.Decrypt.TripleDES(desktopVirtualizationConnection.Server, Globals.GetString(Globals.lsb)));
+						string text2 = EscapeQuotes(Decrypt.TripleDES(desktopVirtualizationConnection.Server, Globals.GetString(Globals.lsb)));
 						// A blank description leaves the -Description parameter out entirely.
 						string str = (string.IsNullOrWhiteSpace(Description.Get(context)) ? "" : string.Format(" -Description '{0}' ", EscapeQuotes(Description.Get(context))));
 						string str2 = string.Format(" -PvsAddress '{0}' ", EscapeQuotes(PvsAddress.Get(context)));

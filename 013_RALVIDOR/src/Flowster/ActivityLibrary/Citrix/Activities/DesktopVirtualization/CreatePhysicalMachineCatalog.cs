@@ -6,7 +6,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities.Tracking;
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities.Presentation.PropertyEditing;
 using System.Security.Cryptography.X509Certificates;
 using System.Linq;
@@ -167,7 +167,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         String psScript = "";
                         // The server address is stored encrypted on the connection and is
                         // decrypted here before it is embedded as -AdminAddress.
-                        String AdminAddress = EscapeForScript(Cryptography.Decrypt.TripleDES(currentConnection.Server, Globals.GetString(Globals.lsb)));
+                        String AdminAddress = EscapeForScript(Decrypt.TripleDES(currentConnection.Server, Globals.GetString(Globals.lsb)));
                         // A blank optional switch collapses to an empty string, so the cmdlet gets
                         // no flag at all rather than an empty value. Each fragment brings its own
                         // surrounding spaces.

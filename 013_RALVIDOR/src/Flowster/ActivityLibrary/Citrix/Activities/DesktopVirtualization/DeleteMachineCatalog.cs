@@ -2,9 +2,9 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
 using System.ComponentModel;
-using Microsoft.PowerShell.Commands;
 using System.Management.Automation;
 
 
@@ -16,7 +16,7 @@ using RALVIDOR.Flowster.ActivityLibrary.Citrix.Classes;
 using RALVIDOR.Flowster.ActivityLibrary.Citrix.Designers.DesktopVirtualization;
 
 
-using Cryptography;
+using RALVIDOR.Helpers.Cryptography;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {

@@ -7,7 +7,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Presenters;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using System.Runtime.CompilerServices;

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
@@ -98,7 +99,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     {   
                         // The server address is stored encrypted on the connection and is
                         // decrypted here only to build the -AdminAddress argument.
-                        string cmdString1 = string.Format("$appdisk =Get-AppLibAppDisk -AdminAddress '{0}' -AppDiskName '{1}' ;", EscapeSingleQuoted(Cryptography.Decrypt.TripleDES(xenapp.Server, Globals.GetString(Globals.lsb))), EscapeSingleQuoted(this.AppDiskName.Get(context)));
+                        string cmdString1 = string.Format("$appdisk =Get-AppLibAppDisk -AdminAddress '{0}' -AppDiskName '{1}' ;", EscapeSingleQuoted(Decrypt.TripleDES(xenapp.Server, Globals.GetString(Globals.lsb))), EscapeSingleQuoted(this.AppDiskName.Get(context)));
                         // The script emits the Uid first and the whole object second. The output
                         // indexes read below depend on this order.
                         cmdString1 = cmdString1 + "$appdisk.AppDiskUid;";

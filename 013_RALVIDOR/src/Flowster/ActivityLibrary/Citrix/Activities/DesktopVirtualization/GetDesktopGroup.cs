@@ -1,6 +1,7 @@
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     using System;
+    using RALVIDOR.Helpers.Cryptography;
     using System.Activities;
     using System.Activities.Tracking;
     using System.Activities.Presentation.PropertyEditing;
@@ -137,7 +138,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     {
 
 
-                        string powershellcmd = "$DesktopGroup = Get-BrokerDesktopGroup -AdminAddress '" + Cryptography.Decrypt.TripleDES(connprestore.Server, Globals.GetString(Globals.lsb)) + "' -name '" + (DesktopGroupName.Get(context) ?? string.Empty).Replace("'", "''") + "';";
+                        string powershellcmd = "$DesktopGroup = Get-BrokerDesktopGroup -AdminAddress '" + Decrypt.TripleDES(connprestore.Server, Globals.GetString(Globals.lsb)) + "' -name '" + (DesktopGroupName.Get(context) ?? string.Empty).Replace("'", "''") + "';";
 
                         powershellcmd += "$DesktopGroup.Count;";
                         powershellcmd += "$DesktopGroup;";

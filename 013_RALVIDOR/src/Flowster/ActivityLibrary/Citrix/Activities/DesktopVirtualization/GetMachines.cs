@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
@@ -132,7 +133,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                         }
                         // The admin address is the connection's server, which is stored encrypted
                         // and decrypted for each script.
-                        string script = string.Format("$machines = Get-BrokerMachine -AdminAddress '{0}' {1} ;", Cryptography.Decrypt.TripleDES(dvc.Server, Globals.GetString(Globals.lsb)), deliverygroupnamevar);
+                        string script = string.Format("$machines = Get-BrokerMachine -AdminAddress '{0}' {1} ;", Decrypt.TripleDES(dvc.Server, Globals.GetString(Globals.lsb)), deliverygroupnamevar);
                         // The count is emitted before the machines, so result[0] holds the count
                         // and the machines start at index 1. Reordering these two lines breaks all
                         // the indexing below.

@@ -1,6 +1,7 @@
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     using System;
+    using RALVIDOR.Helpers.Cryptography;
     using System.Activities;
     using System.Activities.Tracking;
     using System.Activities.Presentation.PropertyEditing;
@@ -101,7 +102,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     try
                     {
                         string psscript = " Add-PSSnapin pvs* ; ";
-                        psscript += " Get-BrokerMachine -AdminAddress '" +Cryptography.Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb)) + "' | where {$_.CatalogName -like '" + (CatalogName.Get(context) ?? string.Empty).Replace("'", "''") + "' } | where {$_.RegistrationState -ne 'Registered' } | select MachineName, CatalogName, RegistrationState ;";
+                        psscript += " Get-BrokerMachine -AdminAddress '" +Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb)) + "' | where {$_.CatalogName -like '" + (CatalogName.Get(context) ?? string.Empty).Replace("'", "''") + "' } | where {$_.RegistrationState -ne 'Registered' } | select MachineName, CatalogName, RegistrationState ;";
 
                         Collection<PSObject> sitecmd = conn.RunScript(psscript, true);
                         Collection<Dictionary<string, string>> services = new Collection<Dictionary<string, string>>();

@@ -1,6 +1,7 @@
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     using System;
+    using RALVIDOR.Helpers.Cryptography;
     using System.Activities;
     using System.Activities.Tracking;
     using System.Activities.Presentation.PropertyEditing;
@@ -98,7 +99,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     DesktopVirtualizationConnection conn = HelperXenapp.CheckPersistanceConnection(connection.Get(context));
                     try
                     {
-                        string psscript  = string.Format(" $a = Get-ProvScheme  -AdminAddress '{0}' -provisioningschemename '{1}' ; $a.MasterImageVm ;", Cryptography.Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb)), (CatalogName.Get(context) ?? string.Empty).Replace("'", "''"));
+                        string psscript  = string.Format(" $a = Get-ProvScheme  -AdminAddress '{0}' -provisioningschemename '{1}' ; $a.MasterImageVm ;", Decrypt.TripleDES(conn.Server, Globals.GetString(Globals.lsb)), (CatalogName.Get(context) ?? string.Empty).Replace("'", "''"));
                         Collection<PSObject> sitecmd = conn.RunScript(psscript, true);
                         if (sitecmd.Count > 0)
                         {

@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
@@ -85,7 +86,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     {   
                         // The Uid is passed as a single-quoted string and escaped like every other
                         // value, so quotes inside it cannot end the argument early.
-                        string cmdString1 = string.Format("Remove-AppLibAppDisk -AdminAddress '{0}' -AppDiskUid '{1}' ;", EscapeSingleQuoted(Cryptography.Decrypt.TripleDES(xenapp.Server, Globals.GetString(Globals.lsb))), EscapeSingleQuoted(this.AppDiskUid.Get(context)));
+                        string cmdString1 = string.Format("Remove-AppLibAppDisk -AdminAddress '{0}' -AppDiskUid '{1}' ;", EscapeSingleQuoted(Decrypt.TripleDES(xenapp.Server, Globals.GetString(Globals.lsb))), EscapeSingleQuoted(this.AppDiskUid.Get(context)));
                         xenapp.RunScript(cmdString1, true);
 
                         //Outputs

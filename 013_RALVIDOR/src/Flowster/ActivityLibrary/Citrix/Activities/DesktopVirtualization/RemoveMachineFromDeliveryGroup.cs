@@ -1,4 +1,5 @@
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Tracking;
 using System.Data;
@@ -8,7 +9,6 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Designers;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
-using RALVIDOR.Flowster.Common.ActivityLibrary.Presenters;
 using System.ComponentModel;
 using System.Activities.Presentation.PropertyEditing;
 using System.Runtime.CompilerServices;
@@ -91,7 +91,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     Classes.DesktopVirtualizationConnection persistObject = HelperXenapp.CheckPersistanceConnection(connection.Get(context));
                     try
                     {
-                        string AdminAddress = Cryptography.Decrypt.TripleDES(persistObject.Server, Globals.GetString(Globals.lsb));
+                        string AdminAddress = Decrypt.TripleDES(persistObject.Server, Globals.GetString(Globals.lsb));
                         // $XAMachine is looked up once and reused by both later commands, so
                         // maintenance mode and removal act on the same machine object.
                         string script = @"$XAMachine = Get-BrokerMachine -machinename '" + EscapeForPowerShell(MachineName.Get(context)) + "' -AdminAddress '" + EscapeForPowerShell(AdminAddress) + "'; ";

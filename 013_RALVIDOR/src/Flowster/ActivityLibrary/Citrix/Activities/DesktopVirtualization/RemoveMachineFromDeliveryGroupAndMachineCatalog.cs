@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
@@ -93,7 +94,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
 
                     try
                     {
-                        string clearadminAddress = Cryptography.Decrypt.TripleDES(XAPPsession.Server, Globals.GetString(Globals.lsb));
+                        string clearadminAddress = Decrypt.TripleDES(XAPPsession.Server, Globals.GetString(Globals.lsb));
                         string script;
 
                         // The statements share $XAMachine and $DesktopGroup, so they must stay in

@@ -4,6 +4,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
+using RALVIDOR.Helpers.Cryptography;
 using System.Activities;
 using System.Activities.Presentation.PropertyEditing;
 using System.Activities.Tracking;
@@ -84,7 +85,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     {
                         // The stored server value is encrypted. The clear address is used only in
                         // the script text below.
-                        string clearadminAddress = Cryptography.Decrypt.TripleDES(XAPPsession.Server, Globals.GetString(Globals.lsb));
+                        string clearadminAddress = Decrypt.TripleDES(XAPPsession.Server, Globals.GetString(Globals.lsb));
                         string script;
 
                         // Both statements go into one script so the $XAMachine set by the first is

@@ -1,6 +1,7 @@
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualization
 {
     using System;
+    using RALVIDOR.Helpers.Cryptography;
     using System.Activities;
     using System.Activities.Tracking;
     using System.Activities.Presentation.PropertyEditing;
@@ -151,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.DesktopVirtualizat
                     try
                     {
 
-                        string brokerconn = Cryptography.Decrypt.TripleDES(connprestore.Server, Globals.GetString(Globals.lsb));
+                        string brokerconn = Decrypt.TripleDES(connprestore.Server, Globals.GetString(Globals.lsb));
                         string powershellinvoke = "$desktopgroup = get-BrokerDesktopGroup " + QuotePowerShellLiteral(DesktopGroupName.Get(context)) + " -AdminAddress '" + brokerconn + "';";
                         powershellinvoke += "$rulelist = get-brokerentitlementpolicyrule -desktopgroupuid $desktopgroup.uid -AdminAddress '" + brokerconn + "';";
                         powershellinvoke += "Set-BrokerEntitlementPolicyRule $rulelist -RemoveIncludedUsers @(" + BuildNameList(GroupOrUserName.Get(context)) +") -AdminAddress '" + brokerconn + "';";

@@ -1,5 +1,6 @@
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

@@ -1,5 +1,7 @@
 using System;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;

@@ -5,6 +5,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer

@@ -5,6 +5,7 @@ using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 
 namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer

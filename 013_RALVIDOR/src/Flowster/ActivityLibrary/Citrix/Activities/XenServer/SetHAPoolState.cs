@@ -17,7 +17,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
     /// Workflow step that turns high availability on or off for the pool whose UUID is given, then
     /// waits on a polling thread for the pool's HA flag to change.
     /// </summary>
-    [ActivityTreeIconAttribute("TalveNix.Common.Resources.Images.play_16x16.png")]
+    [ActivityTreeIcon("TalveNix.Common.Resources.Images.play_16x16.png")]
     [DisplayName("Set HA State")]
     [CustomDescriptionAttribute("Enable High Availability for pool")]
     [ActivityTreePathAttribute("Flowster Solutions/Server virtualization/Citrix Xen Server/Pools")]

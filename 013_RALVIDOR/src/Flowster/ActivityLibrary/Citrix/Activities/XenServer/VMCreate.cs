@@ -189,7 +189,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                             break;
                         }
                     }
-                    if (this.SRType.Get(context) == XenServerSRTypeEditor.XenServerSRType.NFS.ToString())
+                    if (this.SRType.Get(context) == XenServerSRTypeEditor.XenServerSRType.nfs.ToString())
                     {
                         if (XenAPI.SR.get_record(session, var_record.SR.opaque_ref).type == "nfs")
                         {
@@ -197,7 +197,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                             break;
                         }
                     }
-                    if (this.SRType.Get(context) == XenServerSRTypeEditor.XenServerSRType.LVM.ToString())
+                    if (this.SRType.Get(context) == XenServerSRTypeEditor.XenServerSRType.lvm.ToString())
                     {
                         if (XenAPI.SR.get_record(session, var_record.SR.opaque_ref).type == "lvm")
                         {
