@@ -81,10 +81,11 @@ namespace XenAPI
             return Calls<VDI>.Create(session, record);
         }
 
-        /// <summary>A disk still attached to a VM's drive can't be destroyed.</summary>
+        /// <summary>A disk attached to a running (or paused, suspended) VM can't be destroyed.</summary>
         public static void destroy(Session session, string vdi)
         {
-            if (session.Server.All<VBD>().Any(b => b.VDI.opaque_ref == vdi))
+            List<string> inUse = session.Server.All<VBD>().Where(b => b.VDI.opaque_ref == vdi).Select(b => b.VM.opaque_ref).ToList();
+            if (session.Server.Records<VM>().Any(v => inUse.Contains(v.Key) && v.Value.power_state != vm_power_state.Halted))
             {
                 throw new Failure("VDI_IN_USE", vdi, "destroy");
             }
