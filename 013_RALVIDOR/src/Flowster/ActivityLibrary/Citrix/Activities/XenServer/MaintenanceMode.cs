@@ -275,7 +275,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                                 {
                                     // A failed disable leaves res false, which later reports
                                     // isOpSucceeded as false; no exception leaves this block.
-                                    HelperPersistance.CloseConnection(xenSession, session);
+                                    HelperPersistance.CloseConnection(xenSession.Get(context), session);
                                     ResumeBookmark(bookmarkId);
                                 }
                                 try
@@ -291,7 +291,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                                 {
                                     // A failed evacuation leaves res1 false, so the step reports
                                     // failure without throwing.
-                                    HelperPersistance.CloseConnection(xenSession, session);
+                                    HelperPersistance.CloseConnection(xenSession.Get(context), session);
                                     ResumeBookmark(bookmarkId);
                                 }
                             }
@@ -303,7 +303,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                                 {
                                     TrackData("Output", "This is a pool master. Please use Designate Pool activity first to designate a new pool master", context);
                                 }
-                                HelperPersistance.CloseConnection(xenSession, session);
+                                HelperPersistance.CloseConnection(xenSession.Get(context), session);
                                 ResumeBookmark(bookmarkId);
                             }
                         }

@@ -140,7 +140,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                         }
                     }
 
-                    HelperPersistance.CloseConnection(xenSession, s);
+                    HelperPersistance.CloseConnection(xenSession.Get(context), s);
                 }
                 catch (Exception e)
                 {

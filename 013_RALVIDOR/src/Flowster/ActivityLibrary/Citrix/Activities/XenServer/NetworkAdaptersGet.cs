@@ -220,7 +220,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     }
 
                     // End the connection to the XenServer host 
-                    HelperPersistance.CloseConnection(xenSession, session);
+                    HelperPersistance.CloseConnection(xenSession.Get(context), session);
                 }
                 catch (Exception exc)
                 {

@@ -179,7 +179,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     OutputCode.Set(context, true);
                     if (TrackOutputs == YesNoEditor.YesNo.Yes.ToString()) { TrackData("Output Code", true.ToString(), context); }
 
-                    HelperPersistance.CloseConnection(xenSession, session);
+                    HelperPersistance.CloseConnection(xenSession.Get(context), session);
 
                 }
 

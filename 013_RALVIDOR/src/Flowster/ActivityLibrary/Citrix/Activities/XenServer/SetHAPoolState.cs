@@ -152,7 +152,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                     if (!check)
                     {
                         ResumeBookmark(bookmarkId);
-                        HelperPersistance.CloseConnection(xenSession, session);
+                        HelperPersistance.CloseConnection(xenSession.Get(context), session);
                         throw new Exception("Pool UUID not available");
                     }
 
