@@ -97,7 +97,6 @@ namespace XenAPI
         public XenRef<SR> default_SR { get; set; } = XenRef<SR>.Null;
         public bool ha_enabled { get; set; }
         public Dictionary<string, string> ha_configuration { get; set; } = new Dictionary<string, string>();
-        public List<XenRef<SR>> ha_statefiles_SRs { get; set; } = new List<XenRef<SR>>();
 
         public static List<XenRef<Pool>> get_all(Session session) => Calls<Pool>.All(session);
 
@@ -126,7 +125,6 @@ namespace XenAPI
             {
                 session.Server.Live<SR>(sr);
             }
-            pool.ha_statefiles_SRs = heartbeat_srs.ToList();
             pool.ha_configuration = new Dictionary<string, string>(configuration);
             pool.ha_enabled = true;
         }

@@ -232,7 +232,6 @@ namespace XenAPI
     {
         public string name_label { get; set; }
         public task_status_type status { get; set; }
-        public double progress { get; set; }
         public string[] error_info { get; set; } = new string[0];
 
         internal static XenRef<Task> Run(Session session, string name, Action call)
@@ -249,7 +248,6 @@ namespace XenAPI
                 task.status = task_status_type.failure;
                 task.error_info = failure.ErrorDescription.ToArray();
             }
-            task.progress = 1.0;
             return reference;
         }
     }

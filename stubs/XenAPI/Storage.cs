@@ -37,7 +37,6 @@ namespace XenAPI
     {
         public string name_label { get; set; } = "";
         public string type { get; set; } = "";
-        public string content_type { get; set; } = "";
         public long physical_size { get; set; }
         public long physical_utilisation { get; set; }
         public long virtual_allocation { get; set; }

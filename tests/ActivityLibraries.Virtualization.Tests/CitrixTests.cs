@@ -125,6 +125,18 @@ namespace ActivityLibraries.Virtualization.Tests
         }
 
         [Fact]
+        public void Leaving_maintenance_mode_enables_the_host()
+        {
+            Host host = xen.All<Host>().Single();
+            host.enabled = false;
+
+            var run = Run(new MaintenanceMode { MaintenanceModeOption = "Exit", StopOnError = "Yes" }, Connect(), "UUID", host.uuid);
+
+            Assert.True((bool)run["isOpSucceeded"]);
+            Assert.True(host.enabled);
+        }
+
+        [Fact]
         public void Missing_session_stops_the_workflow_and_a_missing_VM_or_refused_login_is_reported()
         {
             var noSession = Assert.ThrowsAny<Exception>(() => Run(new VMStart { StopOnError = "Yes" }, null, "VMName", "web1"));
