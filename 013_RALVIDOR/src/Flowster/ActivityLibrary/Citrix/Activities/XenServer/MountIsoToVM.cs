@@ -1,6 +1,8 @@
 using System;
+using ParameterEditors = RALVIDOR.Flowster.Common.ActivityLibrary.ParameterEditors;
 using System.Collections.Generic;
 using System.Activities;
+using System.Activities.Presentation.PropertyEditing;
 using System.ComponentModel;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Classes;
 using RALVIDOR.Flowster.Common.ActivityLibrary.Attributes;
@@ -138,7 +140,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Citrix.Activities.XenServer
                         }
                     }
 
-                    HelperPersistance.CloseConnection(xenSession, s);
+                    HelperPersistance.CloseConnection(xenSession.Get(context), s);
                 }
                 catch (Exception e)
                 {
