@@ -1,5 +1,6 @@
 // Stand-in of WPF's PresentationCore: no element is laid out or drawn here; an element only keeps
-// its Visibility (the Designer's REST client shows or hides its error label).
+// its Visibility (the Designer's REST client shows or hides its error label). IInputElement is
+// only the type the designer's dialog editors name.
 using System.Reflection;
 
 [assembly: AssemblyTitle("PresentationCore (Flowster stand-in)")]
@@ -13,6 +14,11 @@ namespace System.Windows
         Visible = 0,
         Hidden = 1,
         Collapsed = 2
+    }
+
+    // What takes input (a dialog editor is handed the element that opened it).
+    public interface IInputElement
+    {
     }
 
     public class UIElement

@@ -28,6 +28,16 @@ namespace System.Activities.Presentation.PropertyEditing
         public DialogPropertyValueEditor()
         {
         }
+
+        // Editors that open their own dialog override it (062's GlobalVariablesEditor); no dialog opens here.
+        public virtual void ShowDialog(PropertyValue propertyValue, System.Windows.IInputElement commandSource)
+        {
+        }
+    }
+
+    // The value of a property in the designer's property grid; only the type here (the editors' ShowDialog takes one).
+    public abstract class PropertyValue
+    {
     }
 }
 

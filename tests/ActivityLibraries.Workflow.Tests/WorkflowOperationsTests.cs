@@ -111,18 +111,95 @@ namespace ActivityLibraries.Workflow.Tests
             Assert.Contains("Invalid credentials", connect.AllTracked);
         }
 
-        [Fact]
-        public void ConnectToGVManager_is_refused_by_the_REST_API_token_check()
+        const string ClientUser = "svc-rest", ClientDomain = "CORP", ClientPassword = "Cl1ent!pw";
+        readonly string ClientHash = Guid.NewGuid().ToString("N");
+
+        /// <summary>
+        /// A REST API client user (a domain user in an admin group, which global variables need),
+        /// whose client and token an administrator stores through the REST API's routes; the token
+        /// is built as the product builds it (the installer's generator, 115).
+        /// </summary>
+        void StoreRestApiClient()
         {
-            // The old /token check verifies a token built from a secret the product does not hold,
-            // so it refuses every user: the connection is tried up to the check.
-            var connect = Rest2.Tests.Workflow.Run(new ConnectToGVManager
+            int userId;
+            using (var tenant = _api.Tenant())
             {
-                RestAPIAddress = Address, ClientHash = "client-hash", Username = "custom\\" + RestApiHost.UserName,
-                Password = Encrypted(RestApiHost.Password), StopOnError = "No"
-            });
+                var user = tenant.GroupChild.SingleOrDefault(c => c.Identifier == ClientUser);
+                if (user == null)
+                {
+                    if (!tenant.GroupChildType.Any(t => t.Id == 1))
+                        tenant.GroupChildType.Add(new RALVIDOR.Flowster.DAL.DtoLibrary.Database.GroupChildType { Id = 1, Type = "User" });
+                    user = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.GroupChild { Identifier = ClientUser, DisplayName = "REST API client", Domain = ClientDomain, IdGroupChildType = 1 };
+                    var group = new RALVIDOR.Flowster.DAL.DtoLibrary.Database.Group { Name = "GV admins", Description = "", ParentId = 0, Type = "AdminGroup" };
+                    tenant.GroupChildMapping.Add(new RALVIDOR.Flowster.DAL.DtoLibrary.Database.GroupChildMapping { Group = group, GroupChild = user });
+                    tenant.SaveChanges();
+                }
+                userId = user.Id;
+            }
+            string token = _api.Token().Result;
+            var client = _api.PostJson("api/Tasks/InsertNewClient", new { Name = "FSRestAPI", Description = "Flowster Studio RestAPI Client", Hash = ClientHash }, token).Result;
+            int clientId = int.Parse(client.Content.ReadAsStringAsync().Result);
+            var stored = _api.PostJson("api/Settings/SetClientToken",
+                new { ClientId = clientId, UserId = userId, Password = NorreLor.StringOperations.GenerateRestAPIToken(ClientPassword) }, token).Result;
+            Assert.Equal("true", stored.Content.ReadAsStringAsync().Result);
+        }
+
+        Rest2.Tests.Workflow ConnectToGVManager(string password) => Rest2.Tests.Workflow.Run(new ConnectToGVManager
+        {
+            RestAPIAddress = Address, ClientHash = ClientHash, Username = ClientDomain + "\\" + ClientUser,
+            Password = Encrypted(password), StopOnError = "No"
+        });
+
+        [Fact]
+        public void ConnectToGVManager_refuses_a_wrong_password()
+        {
+            StoreRestApiClient();
+            var connect = ConnectToGVManager("wrong");
             Assert.Null(connect["Connection"]);
             Assert.Contains("An error occured trying to get the access token: ", connect.AllTracked);
+        }
+
+        [Fact]
+        public void GVManager_activities_add_and_delete_a_folder_a_variable_and_an_attribute()
+        {
+            StoreRestApiClient();
+            var connect = ConnectToGVManager(ClientPassword);
+            var connection = connect["Connection"];
+            Assert.True(connection is RALVIDOR.Flowster.ActivityLibrary.Classes.RALVIDORRestAPI.RALVIDORRestAPISession, connect.AllTracked);
+            var session = new InArgument<object>(c => connection);
+            string folderName = "Ops" + ClientHash.Substring(0, 8);
+
+            var folder = Rest2.Tests.Workflow.Run(new AddGVFolder { Connection = session, FolderName = folderName, Description = "Operations", StopOnError = "No" });
+            Assert.True((bool)folder["Output"], folder.AllTracked + "\n" + string.Join("\n", _api.Logged));
+            int folderId = (int)folder["OutputId"];
+            var variable = Rest2.Tests.Workflow.Run(new AddGlobalVariable
+            {
+                Connection = session, FolderID = folderId, VariableName = "ServiceAccount", VariableValue = "svc-flowster", VariableType = "Text", StopOnError = "No"
+            });
+            Assert.True((bool)variable["Output"], variable.AllTracked);
+            int variableId = (int)variable["OutputId"];
+            var attribute = Rest2.Tests.Workflow.Run(new AddGVAttribute
+            {
+                Connection = session, GlobalVariableID = variableId, AttributeName = "Port", AttributeValue = "5432", AttributeType = "Text", StopOnError = "No"
+            });
+            Assert.True((bool)attribute["Output"], attribute.AllTracked);
+            int attributeId;
+            using (var tenant = _api.Tenant())
+            {
+                Assert.Equal(folderName, tenant.GvFolder.Single(f => f.Id == folderId).Name);
+                Assert.Equal("svc-flowster", tenant.GvVariable.Single(v => v.Id == variableId).Value);
+                attributeId = tenant.GvAttribute.Single(a => a.IdGvVariable == variableId && a.Name == "Port").Id;
+            }
+
+            Assert.True((bool)Rest2.Tests.Workflow.Run(new DeleteGVAttribute { Connection = session, AttributeID = attributeId, StopOnError = "No" })["Output"]);
+            Assert.True((bool)Rest2.Tests.Workflow.Run(new DeleteGlobalVariable { Connection = session, VariableID = variableId, StopOnError = "No" })["Output"]);
+            Assert.True((bool)Rest2.Tests.Workflow.Run(new DeleteGVFolder { Connection = session, FolderID = folderId, StopOnError = "No" })["Output"]);
+            using (var tenant = _api.Tenant())
+            {
+                Assert.False(tenant.GvAttribute.Any(a => a.Id == attributeId));
+                Assert.False(tenant.GvVariable.Any(v => v.Id == variableId));
+                Assert.False(tenant.GvFolder.Any(f => f.Id == folderId));
+            }
         }
 
         static InArgument<object> NoSession => new InArgument<object>(context => null);
@@ -130,8 +207,7 @@ namespace ActivityLibraries.Workflow.Tests
         [Fact]
         public void GVManager_delete_activities_refuse_a_negative_id_before_any_call()
         {
-            // No session can be had (the connect above is refused), so only the checks the
-            // activities make before their request run.
+            // The checks the activities make before their request.
             Assert.Contains("Please specify a valid 'FolderID'", Rest2.Tests.Workflow.Run(new DeleteGVFolder { Connection = NoSession, FolderID = -1, StopOnError = "No" }).AllTracked);
             Assert.Contains("Please specify a valid 'VariableID'", Rest2.Tests.Workflow.Run(new DeleteGlobalVariable { Connection = NoSession, VariableID = -1, StopOnError = "No" }).AllTracked);
             Assert.Contains("Please specify a valid 'AttributeID'", Rest2.Tests.Workflow.Run(new DeleteGVAttribute { Connection = NoSession, AttributeID = -1, StopOnError = "No" }).AllTracked);
