@@ -45,7 +45,7 @@ namespace RALVIDOR.Flowster.Administrator.Dialogs
                 // token = SHA256(SHA256(decrypted value) + SHA256(password)), with each hash as 64
                 // upper-case hex characters. The inner concatenation is therefore 128 characters,
                 // and the final hash is 64.
-                string token = sha256encrypt(Decrypt.TripleDES(RestAPIEncryption.getGuid(ServiceInterface.GetString(GlobalData.Instance.lsb)), ServiceInterface.GetString(GlobalData.Instance.lsb))) + sha256;
+                string token = sha256encrypt(Decrypt.WithAES(RestAPIEncryption.getGuid(ServiceInterface.GetString(GlobalData.Instance.lsb)), ServiceInterface.GetString(GlobalData.Instance.lsb))) + sha256;
                 token = sha256encrypt(token);
                 ServiceInterface.SetAsRestAPICLient(client, token, user.ID);
                 // The caller's GroupChild is updated only after the service call returns, so it
