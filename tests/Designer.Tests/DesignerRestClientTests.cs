@@ -1,35 +1,141 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Xml;
+using System.Xml.Linq;
 using RALVIDOR.Flowster.Designer;
+using RALVIDOR.Flowster.Designer.Classes;
 using RALVIDOR.Flowster.Designer.Services;
+using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 using RestApi.Tests;
 using Xunit;
 
 namespace Designer.Tests
 {
-    // The Designer's REST client (AuthService, HttpClientService, WfManagementService) against the
-    // REST API started for the class, as the login dialog and the workflow tree call it.
+    // The Designer's REST client (AuthService, HttpClientService, WfManagementService, UsersService)
+    // against the REST API started for the class, called as its login dialog, workflow tree,
+    // check-in (DesignerCommunication) and "Run on agent" (WorkflowExecutionAgent) call it.
     public class DesignerRestClientTests : IClassFixture<RestApiHost>
     {
         readonly RestApiHost _api;
+        readonly WfManagementService _workflows = new WfManagementService();
 
         public DesignerRestClientTests(RestApiHost api)
         {
             _api = api;
         }
 
-        [Fact]
-        public async Task Signs_in_and_lists_the_workflow_categories()
+        /// <summary>The login dialog's sign-in: token, then the user's id (Login), user and domain (App).</summary>
+        async Task<TokenResponse> SignIn()
         {
             App.RestApiAddress = _api.Client.BaseAddress.ToString();
             RALVIDOR.Globals.TenantId = _api.TenantId;
-
             var signIn = await AuthService.GetTokenAsync(RestApiHost.UserName, RestApiHost.Password);
+            GlobalData.Instance.UserId = await new UsersService().GetGroupChildId(signIn.Token.UserName, signIn.Token.Domain);
+            GlobalData.Instance.LoggedInUser = HttpClientService.GetUserDomain().Split('\\').Last();
+            GlobalData.Instance.LoggedInDomain = HttpClientService.GetUserDomain().Split('\\').First();
+            return signIn;
+        }
+
+        [Fact]
+        public async Task Signs_in_and_lists_the_workflow_categories()
+        {
+            var signIn = await SignIn();
             Assert.True(string.IsNullOrEmpty(signIn.Exception), signIn.Exception);
             Assert.False(string.IsNullOrEmpty(signIn.Token.AccessToken));
+            Assert.Equal(_api.UserId, GlobalData.Instance.UserId);
 
-            var tree = await new WfManagementService().GetWorkflowsTree();
+            var tree = await _workflows.GetWorkflowsTree();
             Assert.Contains(tree, category => category.Name == "IT");
+        }
+
+        [Fact]
+        public async Task Lists_a_categorys_workflows_versions_and_timestamps_as_the_tree_expands_them()
+        {
+            await SignIn();
+            var category = (await _workflows.GetWorkflowsTree()).Single(c => c.Name == "IT");
+
+            var workflows = await _workflows.GetDisplayNamesForCategName(category.Name, category.ParentId);
+            Assert.Contains(workflows, w => w.DisplayName == "Restart service");
+            var versions = await _workflows.GetVersionsForDisplayName(category.Name, "Restart service");
+            Assert.Contains(versions, v => v.VersionName == "1.0");
+            var timestamps = await _workflows.GetWorkflowsTimestampsFiltered(category.Name, "Restart service", false);
+            Assert.Contains(timestamps, t => t.Id == _api.TimestampId);
+        }
+
+        [Fact]
+        public async Task Checks_in_a_workflows_edited_source_and_reads_it_back()
+        {
+            await SignIn();
+            // Check-out, then check-in as DesignerCommunication.CheckinWorkflow does for a new
+            // workflow: the source encrypted, the timestamp edited in place.
+            int checkoutId = await _workflows.AddCheckoutFlag(_api.TimestampId);
+            Assert.True(checkoutId > 0);
+            var timestamp = await _workflows.GetWorkflowTimestamp(_api.TimestampId);
+            const string edited = "<Activity x:Class=\"Restart\" xmlns=\"http://schemas.microsoft.com/netfx/2009/xaml/activities\" xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\" />";
+            var source = new XmlDocument { PreserveWhitespace = true };
+            source.LoadXml(edited);
+            Globals.RijndaelSymetricKeyEncrypt(source, Globals.GetString(Globals.msb));
+            timestamp.Source = XElement.Load(new XmlNodeReader(source)).ToString();
+            timestamp.Timestamp = DateTime.Now;
+            Assert.True(await _workflows.RemoveCheckoutFlag(checkoutId));
+            Assert.True(await _workflows.EditWorkflowTimestamp(timestamp));
+
+            // Read back as DesignerCommunication.CheckoutWorkflow opens it: decrypted.
+            var saved = await _workflows.GetWorkflowTimestamp(_api.TimestampId);
+            Assert.Empty(saved.CheckoutUsers);
+            Assert.Equal(timestamp.Timestamp.ToString("dd/MM/yyyy HH:mm"), saved.Timestamp.ToString("dd/MM/yyyy HH:mm"));
+            var stored = new XmlDocument { PreserveWhitespace = true };
+            stored.LoadXml(saved.Source);
+            Assert.Equal("EncryptedData", stored.DocumentElement.LocalName);
+            Globals.RijndaelSymetricKeyDecrypt(stored, Globals.GetString(Globals.msb));
+            Assert.Equal(XElement.Parse(edited).ToString(), XElement.Load(new XmlNodeReader(stored)).ToString());
+        }
+
+        [Fact]
+        public async Task Adds_a_version_as_the_save_as_dialog_does_and_lists_it()
+        {
+            await SignIn();
+            var timestamp = await _workflows.GetWorkflowTimestamp(_api.TimestampId);
+            // dlgVersionSaveAs: the new version under the workflow's display name.
+            var version = new WorkflowVersionDto { VersionName = "1.1", Parent = timestamp.Parent.Parent };
+            int id = await _workflows.CreateWorkflowVersion(version);
+
+            Assert.True(id > timestamp.Parent.IdWorkflowVersion);
+            var versions = await _workflows.GetVersionsForDisplayName("IT", "Restart service");
+            Assert.Contains(versions, v => v.IdWorkflowVersion == id && v.VersionName == "1.1");
+        }
+
+        [Fact]
+        public async Task Run_on_agent_queues_a_submitted_pending_workflow_from_the_designer()
+        {
+            await SignIn();
+            // The start parameters WorkflowExecutionAgent.RunWorkflow builds for the chosen agent.
+            var start = new WorkflowStartParametersDto
+            {
+                IdGroupChild = GlobalData.Instance.UserId,
+                Type = "fromDesigner",
+                TimestampId = _api.TimestampId,
+                WorkflowDisplayName = "Restart service",
+                Source = XElement.Parse("<Activity />"),
+                Comments = "Workflow started from Designer",
+                LinuxEndpoint = "",
+                Timestamp = DateTime.Now,
+                IdRuntimeGroup = _api.RuntimeGroupId,
+                IdExecutionAgent = -1,
+            };
+
+            int pendingId = await _workflows.RunWorkflow(start);
+
+            Assert.True(pendingId > 0, _api.Output.ToString());
+            using (var tenant = _api.Tenant())
+            {
+                var row = tenant.PendingWorkflows.Single(p => p.Id == pendingId);
+                Assert.Equal("submitted", row.Status);
+                Assert.Equal(_api.TimestampId, row.WfId);
+                Assert.Equal(_api.RuntimeGroupId, row.RuntimeGroupId);
+                Assert.True(row.FromDesigner == true);
+            }
         }
     }
 }

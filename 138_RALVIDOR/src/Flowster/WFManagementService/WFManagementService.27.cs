@@ -125,13 +125,14 @@ namespace RALVIDOR.Flowster.WFManagementService
             try
             {
                 // A live category with the same name under the parent wins. Failing that, a
-                // deleted one is revived, so the name is reused instead of duplicated.
+                // deleted one is revived, so the name is reused instead of duplicated. Names are
+                // matched with lower() (EF Core 3.1 can't translate string.Compare).
                 var existingCat = await context.Category.FirstOrDefaultAsync(c => c.ParentId == newCategory.ParentId
-                                                                 && string.Compare(c.Name, newCategory.Name, true) == 0 && c.IsDeleted != true);
+                                                                 && c.Name.ToLower() == newCategory.Name.ToLower() && c.IsDeleted != true);
                 if (existingCat == null)
                 {
                     existingCat = await context.Category.FirstOrDefaultAsync(c => c.ParentId == newCategory.ParentId
-                                                            && string.Compare(c.Name, newCategory.Name, true) == 0);
+                                                            && c.Name.ToLower() == newCategory.Name.ToLower());
                 }
                 if (existingCat != null)
                 {

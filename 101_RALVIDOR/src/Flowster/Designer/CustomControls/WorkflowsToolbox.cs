@@ -410,8 +410,9 @@ namespace RALVIDOR.Flowster.Designer.CustomControls
         {
             #region Optimization(Manual U2F selection)
             List<WorkflowDisplayNameViewModel> workflows = new List<WorkflowDisplayNameViewModel>();
-            // Holds display names, ordered by OrderIndex and then DisplayName.
-            List<WorkflowDisplayNameDto> timestamps = (await _wfManagementService.GetDisplayNamesForCategName(category.Base.Name, category.Base.IdCategory)).OrderBy(x => x.OrderIndex).ThenBy(x => x.DisplayName).ToList();
+            // Holds display names, ordered by OrderIndex and then DisplayName. The category is
+            // named by its name and its parent's id (the REST API matches the category's ParentId).
+            List<WorkflowDisplayNameDto> timestamps = (await _wfManagementService.GetDisplayNamesForCategName(category.Base.Name, category.Base.ParentId)).OrderBy(x => x.OrderIndex).ThenBy(x => x.DisplayName).ToList();
             // Only the first level is fetched here; the loop below recurses. A refresh therefore
             // costs two service calls per category in the subtree.
             List<WorkflowCategoryViewModel> subcategories = (await _wfManagementService.GetSubCatsFirstLevel(category.Base.IdCategory)).Select(x => new WorkflowCategoryViewModel(x, true)).ToList();

@@ -261,9 +261,9 @@ namespace RALVIDOR.Flowster.Designer.Services
             string url = $"api/Tasks/GetDisplayNamesForCategName";
             try
             {
-                // The name and category id go in one key/value pair. Newtonsoft.Json writes it as
-                // an object with Key and Value. When categId is omitted, the default -1 is sent as
-                // Value.
+                // The name and the id go in one key/value pair. Newtonsoft.Json writes it as an
+                // object with Key and Value; the REST API reads Value as the category's parent id
+                // (-1, the default, matches the name under any parent).
                 KeyValuePair<string, int> parameters = new KeyValuePair<string, int>(name, categId);
                 var result = await HttpClientService.PostAsync<List<WorkflowDisplayNameDto>>(url, parameters);
                 return result;
@@ -314,9 +314,9 @@ namespace RALVIDOR.Flowster.Designer.Services
 
             try
             {
-                // Tuple<string, string> is written as Item1 and Item2, so name must come before
-                // displayName.
-                var result = await HttpClientService.PostAsync<List<WorkflowVersionDto>>(url, new Tuple<string, string>(name, displayName));
+                // Written as Item1, Item2 and Item3 as the REST API reads it, so name must come
+                // before displayName; Item3 -1 matches the category under any parent.
+                var result = await HttpClientService.PostAsync<List<WorkflowVersionDto>>(url, new Tuple<string, string, int>(name, displayName, -1));
                 return result;
             }
             catch (Exception e)

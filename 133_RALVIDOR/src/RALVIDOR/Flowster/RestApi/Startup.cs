@@ -166,10 +166,15 @@ namespace RALVIDOR.Flowster.RestApi
             services.AddCors(options => options.AddPolicy("AnyGET", builder => builder.AllowAnyOrigin().WithMethods("GET").AllowAnyHeader()));
             services.AddScoped<ValidationFilterAttribute>();
             // Answers carry entity graphs (e.g. an approval's RoleMapping -> Role -> RoleMapping);
-            // they are written as the clients (105, 040) read and write them: loops ignored.
+            // they are written as the clients (105, 040) read and write them: loops ignored. Dates
+            // are read and written as the clients (101, 105, 090) write and read them.
             services.AddMvc(options => options.Filters.Add(new FlowsterExceptionFilter()))
                 .SetCompatibilityVersion(CompatibilityVersion.Version_2_2)
-                .AddJsonOptions(options => options.SerializerSettings.ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore);
+                .AddJsonOptions(options =>
+                {
+                    options.SerializerSettings.ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore;
+                    options.SerializerSettings.DateFormatString = RALVIDOR.Helpers.Constants.DefaultFullDateFormat;
+                });
 
             services.AddSwaggerGen(options =>
             {
