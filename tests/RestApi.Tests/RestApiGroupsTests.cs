@@ -138,7 +138,8 @@ namespace RestApi.Tests
             }));
 
             var daily = await Call(HttpMethod.Get, "api/TaskScheduled/GetRepetitiveTimestampScheduled/" + id + "/0"); // SchedulerType.Daily
-            Assert.Equal(start, (DateTime)Field(daily, "nextRunTime"));
+            // Dates are written as the portal reads them (dd/MM/yyyy HH:mm:ss).
+            Assert.Equal(start, DateTime.ParseExact((string)Field(daily, "nextRunTime"), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
             Assert.Equal("nightly", (string)Field(daily, "comment"));
         }
 
