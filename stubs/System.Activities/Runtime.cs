@@ -2,7 +2,7 @@
 // instances and the executor that runs one workflow instance. Work items run one at a time on the
 // invoking thread; other threads (bookmark resumption through WorkflowInstanceProxy, async code
 // activities) only post work items. An unhandled exception terminates the instance and is rethrown
-// to the host.
+// to the host. Instance, activity-state and fault records go to the tracking participants.
 using System.Activities.Hosting;
 using System.Activities.Tracking;
 using System.Collections.Generic;
@@ -221,6 +221,7 @@ namespace System.Activities
             SetupExtensions(hostExtensions, tree);
 
             rootInstance = new ActivityInstance(root, null, NextInstanceId());
+            TrackInstance("Started");
             Post(rootInstance, () => ExecuteInstance(rootInstance));
             RunLoop(timeout);
 
@@ -228,6 +229,7 @@ namespace System.Activities
             {
                 ExceptionDispatchInfo.Capture(terminationException).Throw();
             }
+            TrackInstance("Completed");
 
             Dictionary<string, object> outputs = new Dictionary<string, object>();
             foreach (RuntimeArgument argument in root.RuntimeArguments.Where(x => x.Direction != ArgumentDirection.In))
@@ -348,6 +350,19 @@ namespace System.Activities
             }
         }
 
+        // A host that loads the instance brings its own extensions: they replace the earlier host's
+        // extensions of the same types; the others stay.
+        internal void ReplaceHostExtensions(WorkflowInstanceExtensionManager host)
+        {
+            List<object> added = host.CreateExtensions().ToList();
+            extensions.RemoveAll(x => added.Any(y => y.GetType() == x.GetType()));
+            extensions.InsertRange(0, added);
+            foreach (IWorkflowInstanceExtension extension in added.OfType<IWorkflowInstanceExtension>())
+            {
+                extension.SetInstance(Proxy);
+            }
+        }
+
         internal List<object> GetExtensions()
         {
             return extensions.ToList();
@@ -364,8 +379,19 @@ namespace System.Activities
             {
                 throw new ArgumentNullException("record");
             }
+            record.Activity = new ActivityInfo(instance);
+            Track(record);
+        }
+
+        internal void TrackInstance(string state)
+        {
+            Track(new WorkflowInstanceRecord(InstanceId, root.DisplayName, state));
+        }
+
+        private void Track(TrackingRecord record)
+        {
             record.InstanceId = InstanceId;
-            record.RecordNumber = recordNumber++;
+            record.RecordNumber = Interlocked.Increment(ref recordNumber) - 1;
             foreach (TrackingParticipant participant in extensions.OfType<TrackingParticipant>())
             {
                 participant.Track(record, TimeSpan.FromSeconds(30));
@@ -474,6 +500,7 @@ namespace System.Activities
             {
                 ResolveArguments(instance);
                 InitializeVariables(instance);
+                Track(new ActivityStateRecord(InstanceId, instance, "Executing"));
                 instance.Activity.InternalExecute(instance, this);
             }
             finally
@@ -577,6 +604,7 @@ namespace System.Activities
         {
             instance.State = state;
             RemoveAllBookmarks(instance);
+            Track(new ActivityStateRecord(InstanceId, instance, state.ToString()));
             RuntimeArgument result = instance.Activity.RuntimeArguments.FirstOrDefault(x => x.Name == Argument.ResultValue);
             Location location;
             if (result != null && instance.Locations.TryGetValue(result, out location))
@@ -624,6 +652,7 @@ namespace System.Activities
 
         private void Fault(ActivityInstance instance, Exception exception)
         {
+            Track(new FaultPropagationRecord(InstanceId, instance, exception));
             for (ActivityInstance current = instance; current != null && current.Parent != null; current = current.Parent)
             {
                 if (current.OnFaulted == null || current.Parent.State != ActivityInstanceState.Executing)

@@ -1,5 +1,6 @@
-// Stand-in of the Windows Workflow Foundation 4 runtime (System.Activities): tracking. Custom records
-// an activity tracks go to every TrackingParticipant among the instance's extensions.
+// Stand-in of the Windows Workflow Foundation 4 runtime (System.Activities): tracking. The records the
+// runtime emits (workflow instance states, activity states, fault propagation) and the custom records an
+// activity tracks go to every TrackingParticipant among the instance's extensions (no profiles: all).
 using System.Collections.Generic;
 using System.Diagnostics;
 
@@ -47,7 +48,73 @@ namespace System.Activities.Tracking
 
         public string Name { get; private set; }
 
+        public ActivityInfo Activity { get; internal set; }
+
         public IDictionary<string, object> Data { get; private set; }
+    }
+
+    public sealed class ActivityInfo
+    {
+        internal ActivityInfo(ActivityInstance instance)
+        {
+            Name = instance.Activity.DisplayName;
+            Id = instance.Activity.Id;
+            InstanceId = instance.Id;
+            TypeName = instance.Activity.GetType().FullName;
+        }
+
+        public string Name { get; private set; }
+
+        public string Id { get; private set; }
+
+        public string InstanceId { get; private set; }
+
+        public string TypeName { get; private set; }
+
+        public override string ToString()
+        {
+            return string.Format("Name={0}, ActivityId={1}, ActivityInstanceId={2}, TypeName={3}", Name, Id, InstanceId, TypeName);
+        }
+    }
+
+    public class WorkflowInstanceRecord : TrackingRecord
+    {
+        public WorkflowInstanceRecord(Guid instanceId, string activityDefinitionId, string state) : base(instanceId)
+        {
+            ActivityDefinitionId = activityDefinitionId;
+            State = state;
+        }
+
+        public string ActivityDefinitionId { get; private set; }
+
+        public string State { get; private set; }
+    }
+
+    public sealed class ActivityStateRecord : TrackingRecord
+    {
+        internal ActivityStateRecord(Guid instanceId, ActivityInstance instance, string state) : base(instanceId)
+        {
+            Activity = new ActivityInfo(instance);
+            State = state;
+        }
+
+        public ActivityInfo Activity { get; private set; }
+
+        public string State { get; private set; }
+    }
+
+    public sealed class FaultPropagationRecord : TrackingRecord
+    {
+        internal FaultPropagationRecord(Guid instanceId, ActivityInstance source, Exception fault) : base(instanceId)
+        {
+            FaultSource = new ActivityInfo(source);
+            Fault = fault;
+            Level = TraceLevel.Error;
+        }
+
+        public ActivityInfo FaultSource { get; private set; }
+
+        public Exception Fault { get; private set; }
     }
 
     public abstract class TrackingParticipant

@@ -1,20 +1,27 @@
 // Stand-in of the Windows Workflow Foundation 4 runtime (System.Activities): WorkflowApplication runs a
-// workflow on its own thread with the host's handlers (completed, aborted, idle, unhandled exception).
-// Persistence is not serialized: an idle instance stays loaded in the host while it waits; Persist
-// and Unload only raise the handlers, and Load of a saved instance is refused.
+// workflow on its own thread with the host's handlers (completed, aborted, idle, unhandled exception),
+// tracking and bookmarks. Persist and Unload send a SaveWorkflowCommand to the host's InstanceStore with
+// the instance's bookmarks, status and last update; the running instance itself is not serialized: an
+// unloaded instance stays in memory in this process, and Load (after the store's LoadWorkflowCommand)
+// hands it to the loading WorkflowApplication. A process that didn't unload the instance can't load it.
 using System.Activities.Hosting;
+using System.Activities.DurableInstancing;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.DurableInstancing;
+using System.Runtime.Serialization;
 using System.Threading;
 
 namespace System.Activities.Hosting
 {
+    [DataContract]
     public sealed class BookmarkScopeInfo
     {
     }
 
+    [DataContract]
     public sealed class BookmarkInfo
     {
         public BookmarkInfo(string bookmarkName, string ownerDisplayName, BookmarkScopeInfo scopeInfo)
@@ -24,10 +31,13 @@ namespace System.Activities.Hosting
             ScopeInfo = scopeInfo;
         }
 
+        [DataMember]
         public string BookmarkName { get; private set; }
 
+        [DataMember]
         public string OwnerDisplayName { get; private set; }
 
+        [DataMember]
         public BookmarkScopeInfo ScopeInfo { get; private set; }
     }
 
@@ -150,11 +160,16 @@ namespace System.Activities
 
     public sealed class WorkflowApplication : WorkflowInstance
     {
-        private readonly ActivityExecutor executor;
+        // Instances unloaded in this process, by id, until a WorkflowApplication loads them.
+        private static readonly ConcurrentDictionary<Guid, WorkflowApplication> unloadedInstances = new ConcurrentDictionary<Guid, WorkflowApplication>();
+
+        private ActivityExecutor executor;
         private readonly IDictionary<string, object> inputs;
         private List<object> instanceExtensions = new List<object>();
         private Thread loopThread;
         private int started;
+        // The WorkflowApplication that loaded this instance after it was unloaded: it gets the handlers.
+        private WorkflowApplication successor;
 
         public WorkflowApplication(Activity workflowDefinition) : this(workflowDefinition, null)
         {
@@ -192,6 +207,11 @@ namespace System.Activities
 
         public Func<WorkflowApplicationUnhandledExceptionEventArgs, UnhandledExceptionAction> OnUnhandledException { get; set; }
 
+        private WorkflowApplication Current
+        {
+            get { return successor == null ? this : successor.Current; }
+        }
+
         public void Run()
         {
             if (Interlocked.Exchange(ref started, 1) == 1)
@@ -223,7 +243,17 @@ namespace System.Activities
             return ResumeBookmark(new Bookmark(bookmarkName), value);
         }
 
+        public BookmarkResumptionResult ResumeBookmark(string bookmarkName, object value, TimeSpan timeout)
+        {
+            return ResumeBookmark(new Bookmark(bookmarkName), value, timeout);
+        }
+
         public BookmarkResumptionResult ResumeBookmark(Bookmark bookmark, object value)
+        {
+            return ResumeBookmark(bookmark, value, Timeout.InfiniteTimeSpan);
+        }
+
+        public BookmarkResumptionResult ResumeBookmark(Bookmark bookmark, object value, TimeSpan timeout)
         {
             IAsyncResult result = executor.BeginResumeBookmark(bookmark, value, null, null);
             if (Thread.CurrentThread == loopThread)
@@ -231,22 +261,81 @@ namespace System.Activities
                 // Resumed from a handler on the run loop: it runs once the handler returns.
                 return BookmarkResumptionResult.Success;
             }
-            result.AsyncWaitHandle.WaitOne();
+            if (!result.AsyncWaitHandle.WaitOne(timeout))
+            {
+                throw new TimeoutException(string.Format("The bookmark '{0}' was not resumed within {1}.", bookmark, timeout));
+            }
             return ((ActivityExecutor.ResumeAsyncResult)result).Result;
         }
 
         public void Persist()
         {
+            Save();
         }
 
         public void Unload()
         {
-            Raise(() => { if (Unloaded != null) Unloaded(new WorkflowApplicationEventArgs(Id, instanceExtensions)); });
+            if (Save())
+            {
+                unloadedInstances[Id] = this;
+            }
+            executor.TrackInstance("Unloaded");
+            Raise(() => { if (Unloaded != null) Unloaded(new WorkflowApplicationEventArgs(Id, executor.GetExtensions())); });
         }
 
         public void Load(Guid instanceId)
         {
-            throw new InvalidOperationException("A saved workflow instance cannot be loaded: the stand-in runtime keeps idle instances in memory.");
+            if (InstanceStore == null)
+            {
+                throw new InvalidOperationException("An InstanceStore must be set before a workflow instance can be loaded.");
+            }
+            InstanceHandle handle = InstanceStore.CreateInstanceHandle(instanceId);
+            InstanceView view;
+            try
+            {
+                view = InstanceStore.Execute(handle, new LoadWorkflowCommand(), TimeSpan.FromSeconds(30));
+            }
+            finally
+            {
+                handle.Free();
+            }
+            WorkflowApplication earlier;
+            if (!view.InstanceData.ContainsKey(WorkflowPersistence.Properties + "Workflow") || !unloadedInstances.TryRemove(instanceId, out earlier))
+            {
+                throw new InstancePersistenceException(string.Format("The workflow instance {0} can't be loaded: the stand-in runtime keeps unloaded instances in the memory of the process that ran them.", instanceId));
+            }
+            executor = earlier.executor;
+            loopThread = earlier.loopThread;
+            started = 1;
+            earlier.successor = this;
+            executor.ReplaceHostExtensions(Extensions);
+            executor.OnIdle = RaiseIdle;
+            executor.TrackInstance("Resumed");
+        }
+
+        // Sends the instance's state to the instance store; false when there is none.
+        private bool Save()
+        {
+            if (InstanceStore == null)
+            {
+                return false;
+            }
+            SaveWorkflowCommand command = new SaveWorkflowCommand();
+            command.InstanceData[WorkflowPersistence.Properties + "Workflow"] = new InstanceValue(Id.ToString());
+            command.InstanceData[WorkflowPersistence.Properties + "Bookmarks"] = new InstanceValue(new ReadOnlyCollection<BookmarkInfo>(executor.GetBookmarks()));
+            command.InstanceData[WorkflowPersistence.Properties + "Status"] = new InstanceValue("Executing");
+            command.InstanceData[WorkflowPersistence.Properties + "LastUpdate"] = new InstanceValue(DateTime.UtcNow);
+            InstanceHandle handle = InstanceStore.CreateInstanceHandle(Id);
+            try
+            {
+                InstanceStore.Execute(handle, command, TimeSpan.FromSeconds(30));
+            }
+            finally
+            {
+                handle.Free();
+            }
+            executor.TrackInstance("Persisted");
+            return true;
         }
 
         private void RunToEnd()
@@ -262,26 +351,35 @@ namespace System.Activities
                 fault = ex;
             }
             instanceExtensions = executor.GetExtensions();
+            WorkflowApplication host = Current;
             if (fault is WorkflowApplicationAbortedException)
             {
-                Raise(() => { if (Aborted != null) Aborted(new WorkflowApplicationAbortedEventArgs(Id, instanceExtensions, fault)); });
+                executor.TrackInstance("Aborted");
+                host.Raise(() => { if (host.Aborted != null) host.Aborted(new WorkflowApplicationAbortedEventArgs(Id, instanceExtensions, fault)); });
                 return;
             }
             if (fault != null && !(fault is WorkflowApplicationTerminatedException))
             {
+                executor.TrackInstance("UnhandledException");
                 UnhandledExceptionAction action = UnhandledExceptionAction.Terminate;
-                if (OnUnhandledException != null)
+                if (host.OnUnhandledException != null)
                 {
-                    action = OnUnhandledException(new WorkflowApplicationUnhandledExceptionEventArgs(Id, instanceExtensions, fault, WorkflowDefinition));
+                    action = host.OnUnhandledException(new WorkflowApplicationUnhandledExceptionEventArgs(Id, instanceExtensions, fault, WorkflowDefinition));
                 }
                 if (action == UnhandledExceptionAction.Abort)
                 {
-                    Raise(() => { if (Aborted != null) Aborted(new WorkflowApplicationAbortedEventArgs(Id, instanceExtensions, fault)); });
+                    executor.TrackInstance("Aborted");
+                    host.Raise(() => { if (host.Aborted != null) host.Aborted(new WorkflowApplicationAbortedEventArgs(Id, instanceExtensions, fault)); });
                     return;
                 }
             }
+            if (fault != null)
+            {
+                executor.TrackInstance("Terminated");
+            }
             ActivityInstanceState state = fault == null ? ActivityInstanceState.Closed : ActivityInstanceState.Faulted;
-            Raise(() => { if (Completed != null) Completed(new WorkflowApplicationCompletedEventArgs(Id, instanceExtensions, state, outputs, fault)); });
+            host.Raise(() => { if (host.Completed != null) host.Completed(new WorkflowApplicationCompletedEventArgs(Id, instanceExtensions, state, outputs, fault)); });
+            host.Raise(() => { if (host.Unloaded != null) host.Unloaded(new WorkflowApplicationEventArgs(Id, instanceExtensions)); });
         }
 
         private void RaiseIdle()
@@ -291,15 +389,28 @@ namespace System.Activities
             {
                 return;
             }
+            executor.TrackInstance("Idle");
             List<object> extensions = executor.GetExtensions();
             if (Idle != null)
             {
                 Idle(new WorkflowApplicationIdleEventArgs(Id, extensions, bookmarks));
             }
-            if (PersistableIdle != null && PersistableIdle(new WorkflowApplicationIdleEventArgs(Id, extensions, bookmarks)) == PersistableIdleAction.Unload)
+            PersistableIdleAction action = PersistableIdle == null ? PersistableIdleAction.None : PersistableIdle(new WorkflowApplicationIdleEventArgs(Id, extensions, bookmarks));
+            try
             {
-                // The instance stays loaded (see the file's top): the host's Unloaded handler runs.
-                Unload();
+                if (action == PersistableIdleAction.Unload)
+                {
+                    Unload();
+                }
+                else if (action == PersistableIdleAction.Persist)
+                {
+                    Save();
+                }
+            }
+            catch (Exception ex)
+            {
+                // An instance that can't be saved is aborted with the store's error.
+                executor.Terminate(new WorkflowApplicationAbortedException("The workflow instance could not be persisted: " + ex.Message, ex));
             }
         }
 
