@@ -156,7 +156,8 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 				foreach (XmlElement node in nodes)
 				{
 					XmlElement keyElement = (XmlElement)node.SelectSingleNode("descendant::key");
-					XName key = (XName)DeserializeObject(serializer, keyElement);
+					// The key is stored as its expanded name (see Save).
+					XName key = XName.Get((string)DeserializeObject(serializer, keyElement));
 
 					XmlElement valueElement = (XmlElement)node.SelectSingleNode("descendant::value");
 					InstanceValue value = new InstanceValue(DeserializeObject(serializer, valueElement));
@@ -204,7 +205,9 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 				{
 					var instanceValueNode = xml.CreateElement("InstanceValue");
 
-					XmlElement keyElement = SerializeObject("key", pair.Key, xml);
+					// Stored as its expanded name "{namespace}name": under Mono an XName can't be
+					// serialized (its ISerializable throws PlatformNotSupportedException).
+					XmlElement keyElement = SerializeObject("key", pair.Key.ToString(), xml);
 					instanceValueNode.AppendChild(keyElement);
 
 					XmlElement valueElement = SerializeObject("value", pair.Value.Value, xml);

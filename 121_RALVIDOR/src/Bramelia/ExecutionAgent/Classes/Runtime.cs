@@ -24,6 +24,7 @@ using System.Management;
 using System.Net.Http;
 using System.Runtime.DurableInstancing;
 using System.Runtime.Serialization;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
@@ -333,17 +334,40 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     return PersistableIdleAction.Unload;
                 };
 
-                workflowApplication.Unloaded = (e) =>
+                workflowApplication.Unloaded = async (e) =>
                 {
                     if (idleRequestsCompletion)
                     {
                         currentWorkflowState = WorkflowStateEnum.Completed;
                     }
+                    // An unloaded instance no longer runs here (a resume loads it into a new
+                    // WorkflowApplication): its tracking so far is sent and it leaves RunningWorkflows.
+                    global::ExecutionAgent.ExecutionAgentService.RunningWorkflows.TryRemove(workflowApplication, out _);
+                    await trackingParticipant.updateTracking("");
                 };
 
-                workflowApplication.Completed = (e) =>
+                // A run that completes without being unloaded ends here: its log, outputs and tracking
+                // are handed on as LoadAndCompleteInstance hands on those of a resumed run.
+                workflowApplication.Completed = async (e) =>
                     {
                         currentWorkflowState = WorkflowStateEnum.Completed;
+                        global::ExecutionAgent.ExecutionAgentService.RunningWorkflows.TryRemove(workflowApplication, out _);
+                        // As in LoadAndCompleteInstance, reporting waits one second (here: for the
+                        // "started" log that RunWorkflowAsync inserts after Run).
+                        Thread.Sleep(1000);
+                        if (e.CompletionState == ActivityInstanceState.Closed)
+                        {
+                            var outputs = e.Outputs.Where(x => x.Value != null).ToList();
+                            if (outputs.Any())
+                            {
+                                trackingParticipant.Result = string.Join(Environment.NewLine, outputs.Select(x => x.Key + ": " + x.Value));
+                            }
+                            await LogWorkflow(parameters, e.InstanceId.ToString(), parameters.WorkflowDisplayName + " completed", WorkflowStateEnum.Completed);
+                            await Communication.CallAsync<bool>("/api/Agent/SetWorkflowOutputs", MethodEnum.POST, new KeyValuePair<byte[], string>(Helpers.Serialization.SerializeObject(outputs, false), e.InstanceId.ToString()));
+                        }
+                        var console = e.GetInstanceExtensions<StringWriter>().FirstOrDefault();
+                        await trackingParticipant.updateTracking(console == null ? "" : console.ToString().TrimEnd());
+                        trackingParticipant.StopTimer();
                     };
 
                 List<WorkflowApplication> snippetWfApps = new List<WorkflowApplication>();
@@ -463,8 +487,9 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                     workflowApplication.SynchronizationContext = new CustomSynchronizationContext();
 
                     workflowApplication.Extensions.Add(new WF() { Id = workflowGuid });
-                    workflowApplication.Run();
+                    // Added before it runs, so that its handlers find it there however soon it ends.
                     global::ExecutionAgent.ExecutionAgentService.RunningWorkflows.TryAdd(workflowApplication, parameters);
+                    workflowApplication.Run();
                 }
                 catch (Exception ex)
                 {
