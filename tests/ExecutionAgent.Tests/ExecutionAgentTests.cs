@@ -73,32 +73,7 @@ namespace ExecutionAgent.Tests
 
         Process StartAgent(StringBuilder output)
         {
-            var binDir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            var root = binDir.Parent.Parent.Parent.Parent.Parent.FullName;
-            var programDir = Path.Combine(root, "121_RALVIDOR", "bin", binDir.Parent.Name, "net48");
-            var folder = _agentFolder = Path.Combine(Path.GetTempPath(), "agent_" + Guid.NewGuid().ToString("N"));
-            foreach (var file in Directory.GetFiles(programDir, "*", SearchOption.AllDirectories))
-            {
-                var target = Path.Combine(folder, file.Substring(programDir.Length).TrimStart(Path.DirectorySeparatorChar));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            var config = Path.Combine(folder, "ExecutionAgent.exe.config");
-            File.WriteAllText(config, File.ReadAllText(config).Replace("http://127.0.0.1:5100", _host.Client.BaseAddress.ToString().TrimEnd('/')));
-
-            var process = Process.Start(new ProcessStartInfo("mono", "ExecutionAgent.exe --console")
-            {
-                WorkingDirectory = folder,
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            });
-            process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
-            process.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
-            process.BeginOutputReadLine();
-            process.BeginErrorReadLine();
-            return process;
+            return AgentProcess.Start(_host, output, out _agentFolder);
         }
     }
 }

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
+using Xunit;
+using Serialization = RALVIDOR.Helpers.Serialization;
+
+namespace ExecutionAgent.Tests
+{
+    /// <summary>
+    /// Workflows queued in the tenant database are pulled by the started agent (121) from the agent
+    /// API, loaded from their XAML and run; what they report reaches the tenant database.
+    /// </summary>
+    public class WorkflowRunTests : IClassFixture<RunningAgent>
+    {
+        readonly RunningAgent _agent;
+
+        public WorkflowRunTests(RunningAgent agent)
+        {
+            _agent = agent;
+        }
+
+        // A Designer-saved workflow: the string library's Replace writes its result to the workflow's
+        // out argument Greeting, after the given steps.
+        static string Workflow(string steps) =>
+            "<Activity x:Class=\"Greet\" xmlns=\"http://schemas.microsoft.com/netfx/2009/xaml/activities\" xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\"" +
+            " xmlns:s=\"clr-namespace:RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities;assembly=RALVIDOR.Flowster.ActivityLibrary.StringOperations\"" +
+            " xmlns:w=\"clr-namespace:RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities;assembly=RALVIDOR.Flowster.ActivityLibrary.Workflow\">" +
+            "<x:Members><x:Property Name=\"Greeting\" Type=\"OutArgument(x:String)\" /></x:Members>" +
+            "<Sequence DisplayName=\"Greet\">" + steps +
+            "<s:StringReplace DisplayName=\"Replace\" Source=\"Hello agent\" OldText=\"agent\" NewText=\"Flowster\" Output=\"[Greeting]\" TrackOutputs=\"Yes\" />" +
+            "</Sequence></Activity>";
+
+        WfLog Finished(int pendingId) => _agent.WaitFor("completed run", c =>
+        {
+            var guid = c.WfLog.AsNoTracking().Where(x => x.PendingWfId == pendingId).Select(x => x.WfGuid).FirstOrDefault();
+            return c.WfLog.AsNoTracking().FirstOrDefault(x => x.WfGuid == guid && x.WorkflowStatusId == WorkflowStateEnum.Completed && x.WfOutputs != null);
+        });
+
+        static List<string> Tracking(RALVIDOR.Flowster.DAL.DtoLibrary.Contexts.FlowsterContext context, string guid) =>
+            context.WfTrackingItem.AsNoTracking().Where(x => x.WfGuid == guid).SelectMany(x => x.WfTrackingItemValue).OrderBy(x => x.Timestamp).Select(x => x.Value).ToList();
+
+        [Fact]
+        public void Pending_workflow_is_pulled_run_and_completed_with_its_outputs_and_tracking()
+        {
+            var pendingId = _agent.Submit("Greet", Workflow(""));
+
+            var log = Finished(pendingId);
+            var outputs = Serialization.DeserializeObject<List<KeyValuePair<string, object>>>(log.WfOutputs);
+            Assert.Equal("Hello Flowster", outputs.Single(x => x.Key == "Greeting").Value);
+            var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Completed") ? Tracking(c, log.WfGuid) : null);
+            Assert.Contains("ReplaceResult Hello Flowster", tracking);
+            using (var context = _agent.Api.Tenant())
+                Assert.False(context.PendingWorkflows.Any(x => x.Id == pendingId), "the pending row stays:\n" + _agent.Output);
+        }
+
+        [Fact]
+        public void Workflow_persisted_at_its_bookmark_is_resumed_and_completes()
+        {
+            var pendingId = _agent.Submit("Greet later", Workflow("<w:PersistWorkflowState DisplayName=\"Wait\" PersistAction=\"Unload\" />"));
+
+            // Unloaded at the bookmark: the instance store saved it through the agent API.
+            var instance = _agent.WaitFor("persisted instance", c =>
+            {
+                var guid = c.PendingWorkflows.AsNoTracking().Where(x => x.Id == pendingId).Select(x => x.WfGuid).FirstOrDefault();
+                return guid == null ? null : c.InstancesTable.AsNoTracking().FirstOrDefault(x => x.Id == new System.Guid(guid));
+            });
+            Assert.Equal("RALVIDORPersistBookmarkWithUnload_{Wait}", instance.BlockingBookmarks);
+            using (var context = _agent.Api.Tenant())
+                Assert.False(context.WfLog.Any(x => x.WfGuid == instance.Id.ToString() && x.WorkflowStatusId == WorkflowStateEnum.Completed));
+
+            // Resumed as the REST API resumes a workflow at its bookmark.
+            using (var context = _agent.Api.Tenant())
+            {
+                var pending = context.PendingWorkflows.Single(x => x.Id == pendingId);
+                pending.RequiresResume = true;
+                pending.Status = "handled";
+                pending.BlockingBookmarkName = instance.BlockingBookmarks;
+                context.SaveChanges();
+            }
+
+            var log = Finished(pendingId);
+            Assert.Equal(instance.Id.ToString(), log.WfGuid);
+            var outputs = Serialization.DeserializeObject<List<KeyValuePair<string, object>>>(log.WfOutputs);
+            Assert.Equal("Hello Flowster", outputs.Single(x => x.Key == "Greeting").Value);
+            var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Completed") ? Tracking(c, log.WfGuid) : null);
+            Assert.Contains("Unloaded", tracking);
+            Assert.Contains("Resumed", tracking);
+        }
+    }
+}
