@@ -32,11 +32,17 @@ namespace ExecutionAgent.Tests
             "<s:StringReplace DisplayName=\"Replace\" Source=\"Hello agent\" OldText=\"agent\" NewText=\"Flowster\" Output=\"[Greeting]\" TrackOutputs=\"Yes\" />" +
             "</Sequence></Activity>";
 
-        WfLog Finished(int pendingId) => _agent.WaitFor("completed run", c =>
+        // The run's first log once it has ended (completed with its outputs, or failed).
+        WfLog Finished(int pendingId)
         {
-            var guid = c.WfLog.AsNoTracking().Where(x => x.PendingWfId == pendingId).Select(x => x.WfGuid).FirstOrDefault();
-            return c.WfLog.AsNoTracking().FirstOrDefault(x => x.WfGuid == guid && x.WorkflowStatusId == WorkflowStateEnum.Completed && x.WfOutputs != null);
-        });
+            var log = _agent.WaitFor("finished run", c =>
+            {
+                var guid = c.WfLog.AsNoTracking().Where(x => x.PendingWfId == pendingId).Select(x => x.WfGuid).FirstOrDefault();
+                return c.WfLog.AsNoTracking().FirstOrDefault(x => x.WfGuid == guid && (x.WfOutputs != null || x.WorkflowStatusId == WorkflowStateEnum.RuntimeError || x.WorkflowStatusId == WorkflowStateEnum.Aborted));
+            });
+            Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
+            return log;
+        }
 
         static List<string> Tracking(RALVIDOR.Flowster.DAL.DtoLibrary.Contexts.FlowsterContext context, string guid) =>
             context.WfTrackingItem.AsNoTracking().Where(x => x.WfGuid == guid).SelectMany(x => x.WfTrackingItemValue).OrderBy(x => x.Timestamp).Select(x => x.Value).ToList();
