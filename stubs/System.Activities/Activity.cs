@@ -34,6 +34,9 @@ namespace System.Activities
 
         public string Id { get; internal set; }
 
+        // Held, not evaluated (Validation.cs).
+        protected Collection<System.Activities.Validation.Constraint> Constraints { get; } = new Collection<System.Activities.Validation.Constraint>();
+
         protected virtual Func<Activity> Implementation { get; set; }
 
         internal Func<Activity> ImplementationFactory

@@ -89,7 +89,7 @@ namespace System.Activities
 
     [ContentProperty("Expression")]
     [TypeConverter(typeof(System.Activities.XamlIntegration.ArgumentTextConverter))]
-    public sealed class InArgument<T> : InArgument
+    public sealed partial class InArgument<T> : InArgument
     {
         public InArgument()
         {

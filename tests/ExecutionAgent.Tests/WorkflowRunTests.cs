@@ -38,7 +38,7 @@ namespace ExecutionAgent.Tests
             var log = _agent.WaitFor("finished run", c =>
             {
                 var guid = c.WfLog.AsNoTracking().Where(x => x.PendingWfId == pendingId).Select(x => x.WfGuid).FirstOrDefault();
-                return c.WfLog.AsNoTracking().FirstOrDefault(x => x.WfGuid == guid && (x.WfOutputs != null || x.WorkflowStatusId == WorkflowStateEnum.RuntimeError || x.WorkflowStatusId == WorkflowStateEnum.Aborted));
+                return c.WfLog.AsNoTracking().OrderBy(x => x.Id).FirstOrDefault(x => x.WfGuid == guid && (x.WfOutputs != null || x.WorkflowStatusId == WorkflowStateEnum.RuntimeError || x.WorkflowStatusId == WorkflowStateEnum.Aborted));
             });
             Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
             return log;
@@ -70,7 +70,8 @@ namespace ExecutionAgent.Tests
             var instance = _agent.WaitFor("persisted instance", c =>
             {
                 var guid = c.PendingWorkflows.AsNoTracking().Where(x => x.Id == pendingId).Select(x => x.WfGuid).FirstOrDefault();
-                return guid == null ? null : c.InstancesTable.AsNoTracking().FirstOrDefault(x => x.Id == new System.Guid(guid));
+                System.Guid id;
+                return System.Guid.TryParse(guid, out id) ? c.InstancesTable.AsNoTracking().FirstOrDefault(x => x.Id == id) : null;
             });
             Assert.Equal("RALVIDORPersistBookmarkWithUnload_{Wait}", instance.BlockingBookmarks);
             using (var context = _agent.Api.Tenant())

@@ -23,7 +23,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
         {
             try
             {
-                var log = await _flowsterContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == guid);
+                // The run's first log (lowest Id): unordered, PostgreSQL may return any of its logs.
+                var log = await _flowsterContext.WfLog.OrderBy(x => x.Id).FirstOrDefaultAsync(x => x.WfGuid == guid);
                 if (log != null)
                 {
                     log.WorkflowStatusId = wfState;

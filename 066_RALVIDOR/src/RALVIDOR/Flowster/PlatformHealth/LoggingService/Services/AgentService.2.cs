@@ -54,8 +54,10 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                                 // The prefix filter runs before grouping, so each instance gives
                                 // its latest row among the persist-until rows, not its latest row
                                 // overall.
-                                var instances = await _flowsterContext.InstancesTable.Where(x => x.BlockingBookmarks.StartsWith("RALVIDORPersistUntil"))
-                                    .GroupBy(x => x.Id).Select(g => g.OrderBy(x => x.LastUpdated).LastOrDefault()).ToListAsync();
+                                // Grouped after loading: EF Core 3 can't translate a group's
+                                // last row, and the query would throw.
+                                var instances = (await _flowsterContext.InstancesTable.Where(x => x.BlockingBookmarks.StartsWith("RALVIDORPersistUntil")).ToListAsync())
+                                    .GroupBy(x => x.Id).Select(g => g.OrderBy(x => x.LastUpdated).LastOrDefault()).ToList();
 
 
                                 if (instances != null)

@@ -293,7 +293,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                     {
                         // FirstAsync throws when no WfLog has this guid, so a missing row ends in
                         // the catch and returns false.
-                        var entryToEdit = await _flowsterContext.WfLog.FirstAsync(l => l.WfGuid == guid);
+                        // The run's first log (lowest Id): unordered, PostgreSQL may return any of its logs.
+                        var entryToEdit = await _flowsterContext.WfLog.OrderBy(l => l.Id).FirstAsync(l => l.WfGuid == guid);
                         entryToEdit.EndTimestamp = endTimestamp;
                         entryToEdit.Data = workflowData;
                         entryToEdit.ErrorMessage = errorMessage;
@@ -392,7 +393,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
         {
             try
             {
-                var wfLog = await _flowsterContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == wfGuid);
+                // The run's first log (lowest Id): unordered, PostgreSQL may return any of its logs.
+                var wfLog = await _flowsterContext.WfLog.OrderBy(x => x.Id).FirstOrDefaultAsync(x => x.WfGuid == wfGuid);
                 if (wfLog != null)
                 {
                     wfLog.WfOutputs = binaryOutArgs;
