@@ -696,8 +696,15 @@ namespace System.Activities
                     return;
                 }
             }
+            if (terminationException == null)
+            {
+                FaultSource = instance.Activity;
+            }
             Terminate(exception);
         }
+
+        // The activity whose unhandled exception ended the instance.
+        internal Activity FaultSource { get; private set; }
 
         internal void Terminate(Exception reason)
         {

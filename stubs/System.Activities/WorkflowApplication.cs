@@ -67,9 +67,9 @@ namespace System.Activities
 
     public enum UnhandledExceptionAction
     {
-        Terminate,
-        Cancel,
-        Abort
+        Abort = 0,
+        Cancel = 1,
+        Terminate = 2
     }
 
     public class WorkflowApplicationEventArgs : EventArgs
@@ -364,7 +364,7 @@ namespace System.Activities
                 UnhandledExceptionAction action = UnhandledExceptionAction.Terminate;
                 if (host.OnUnhandledException != null)
                 {
-                    action = host.OnUnhandledException(new WorkflowApplicationUnhandledExceptionEventArgs(Id, instanceExtensions, fault, WorkflowDefinition));
+                    action = host.OnUnhandledException(new WorkflowApplicationUnhandledExceptionEventArgs(Id, instanceExtensions, fault, executor.FaultSource ?? WorkflowDefinition));
                 }
                 if (action == UnhandledExceptionAction.Abort)
                 {

@@ -40,7 +40,6 @@ namespace ExecutionAgent.Tests
                 var guid = c.WfLog.AsNoTracking().Where(x => x.PendingWfId == pendingId).Select(x => x.WfGuid).FirstOrDefault();
                 return c.WfLog.AsNoTracking().OrderBy(x => x.Id).FirstOrDefault(x => x.WfGuid == guid && (x.WfOutputs != null || x.WorkflowStatusId == WorkflowStateEnum.RuntimeError || x.WorkflowStatusId == WorkflowStateEnum.Aborted));
             });
-            Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
             return log;
         }
 
@@ -53,6 +52,7 @@ namespace ExecutionAgent.Tests
             var pendingId = _agent.Submit("Greet", Workflow(""));
 
             var log = Finished(pendingId);
+            Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
             var outputs = Serialization.DeserializeObject<List<KeyValuePair<string, object>>>(log.WfOutputs);
             Assert.Equal("Hello Flowster", outputs.Single(x => x.Key == "Greeting").Value);
             var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Completed") ? Tracking(c, log.WfGuid) : null);
@@ -88,12 +88,25 @@ namespace ExecutionAgent.Tests
             }
 
             var log = Finished(pendingId);
+            Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
             Assert.Equal(instance.Id.ToString(), log.WfGuid);
             var outputs = Serialization.DeserializeObject<List<KeyValuePair<string, object>>>(log.WfOutputs);
             Assert.Equal("Hello Flowster", outputs.Single(x => x.Key == "Greeting").Value);
             var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Completed") ? Tracking(c, log.WfGuid) : null);
             Assert.Contains("Unloaded", tracking);
             Assert.Contains("Resumed", tracking);
+        }
+
+        [Fact]
+        public void Workflow_whose_activity_throws_ends_aborted_with_the_error_logged()
+        {
+            var pendingId = _agent.Submit("Greet wrongly", Workflow("<s:StringRemove DisplayName=\"Cut\" Source=\"Hello\" StartPosition=\"10\" />"));
+
+            var log = Finished(pendingId);
+            Assert.Equal(WorkflowStateEnum.Aborted, log.WorkflowStatusId);
+            Assert.Contains("An error has occurred", log.ErrorMessage);
+            var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Terminated") ? Tracking(c, log.WfGuid) : null);
+            Assert.Contains(tracking, x => x.StartsWith("An error has occurred"));
         }
     }
 }

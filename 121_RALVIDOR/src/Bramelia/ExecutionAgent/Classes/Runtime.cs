@@ -365,6 +365,10 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                             await LogWorkflow(parameters, e.InstanceId.ToString(), parameters.WorkflowDisplayName + " completed", WorkflowStateEnum.Completed);
                             await Communication.CallAsync<bool>("/api/Agent/SetWorkflowOutputs", MethodEnum.POST, new KeyValuePair<byte[], string>(Helpers.Serialization.SerializeObject(outputs, false), e.InstanceId.ToString()));
                         }
+                        else if (e.TerminationException != null)
+                        {
+                            await LogWorkflow(parameters, e.InstanceId.ToString(), parameters.WorkflowDisplayName + " aborted", WorkflowStateEnum.Aborted, e.TerminationException.ToString());
+                        }
                         var console = e.GetInstanceExtensions<StringWriter>().FirstOrDefault();
                         await trackingParticipant.updateTracking(console == null ? "" : console.ToString().TrimEnd());
                         trackingParticipant.StopTimer();
