@@ -17,10 +17,7 @@ namespace System.Activities.DurableInstancing
     {
         public SqlWorkflowInstanceStore(string connectionString)
         {
-            ConnectionString = connectionString;
         }
-
-        public string ConnectionString { get; private set; }
 
         public InstanceCompletionAction InstanceCompletionAction { get; set; }
 

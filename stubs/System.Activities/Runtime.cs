@@ -405,7 +405,7 @@ namespace System.Activities
 
         internal void TrackInstance(string state)
         {
-            Track(new WorkflowInstanceRecord(InstanceId, root.DisplayName, state));
+            Track(new WorkflowInstanceRecord(InstanceId, state));
         }
 
         private void Track(TrackingRecord record)
@@ -672,7 +672,7 @@ namespace System.Activities
 
         private void Fault(ActivityInstance instance, Exception exception)
         {
-            Track(new FaultPropagationRecord(InstanceId, instance, exception));
+            Track(new FaultPropagationRecord(InstanceId, exception));
             for (ActivityInstance current = instance; current != null && current.Parent != null; current = current.Parent)
             {
                 if (current.OnFaulted == null || current.Parent.State != ActivityInstanceState.Executing)

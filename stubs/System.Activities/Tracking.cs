@@ -58,34 +58,20 @@ namespace System.Activities.Tracking
         internal ActivityInfo(ActivityInstance instance)
         {
             Name = instance.Activity.DisplayName;
-            Id = instance.Activity.Id;
-            InstanceId = instance.Id;
             TypeName = instance.Activity.GetType().FullName;
         }
 
         public string Name { get; private set; }
 
-        public string Id { get; private set; }
-
-        public string InstanceId { get; private set; }
-
         public string TypeName { get; private set; }
-
-        public override string ToString()
-        {
-            return string.Format("Name={0}, ActivityId={1}, ActivityInstanceId={2}, TypeName={3}", Name, Id, InstanceId, TypeName);
-        }
     }
 
     public class WorkflowInstanceRecord : TrackingRecord
     {
-        public WorkflowInstanceRecord(Guid instanceId, string activityDefinitionId, string state) : base(instanceId)
+        internal WorkflowInstanceRecord(Guid instanceId, string state) : base(instanceId)
         {
-            ActivityDefinitionId = activityDefinitionId;
             State = state;
         }
-
-        public string ActivityDefinitionId { get; private set; }
 
         public string State { get; private set; }
     }
@@ -105,14 +91,11 @@ namespace System.Activities.Tracking
 
     public sealed class FaultPropagationRecord : TrackingRecord
     {
-        internal FaultPropagationRecord(Guid instanceId, ActivityInstance source, Exception fault) : base(instanceId)
+        internal FaultPropagationRecord(Guid instanceId, Exception fault) : base(instanceId)
         {
-            FaultSource = new ActivityInfo(source);
             Fault = fault;
             Level = TraceLevel.Error;
         }
-
-        public ActivityInfo FaultSource { get; private set; }
 
         public Exception Fault { get; private set; }
     }

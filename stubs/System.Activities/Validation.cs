@@ -5,7 +5,6 @@
 using System.Activities.Expressions;
 using System.Activities.Validation;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 
 namespace System.Activities
 {
@@ -41,11 +40,6 @@ namespace System.Activities
         {
         }
 
-        public DelegateInArgument(string name)
-        {
-            Name = name;
-        }
-
         protected override Type TypeCore
         {
             get { return typeof(T); }
@@ -54,8 +48,6 @@ namespace System.Activities
 
     public abstract class ActivityDelegate
     {
-        public string DisplayName { get; set; }
-
         public Activity Handler { get; set; }
     }
 
