@@ -76,14 +76,14 @@ namespace ELVONEX.DataAccess
                 }
                 else
                 {
-                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase) //Tenant database iteration
+                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database)) //Tenant database iteration
                     {
                         // Each mapped tenant has its own server, instance, database and SQL login.
-                        // The password is kept encrypted in the main database and is decrypted
-                        // with AES using the key from ProtStrings.
+                        // The password is kept encrypted in the main database; ComposeConnectionString
+                        // decrypts it with AES using the key from ProtStrings.
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance,
                                                                                                 databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser,
-                                                                                                Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                                databaseEntry.Database.SqlAuthPassword);
 
                         tenantContext.connectionString = tenantConnectionString;
 
@@ -240,11 +240,11 @@ namespace ELVONEX.DataAccess
                 }
                 else
                 {
-                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase) //Tenant database iteration
+                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database)) //Tenant database iteration
                     {
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance,
                                                                                                 databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser,
-                                                                                                Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                                databaseEntry.Database.SqlAuthPassword);
 
                         tenantContext.connectionString = tenantConnectionString;
 
@@ -365,11 +365,11 @@ namespace ELVONEX.DataAccess
                 }
                 else
                 {
-                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase) //Tenant database iteration
+                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database)) //Tenant database iteration
                     {
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance,
                                                                                                 databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser,
-                                                                                                Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                                databaseEntry.Database.SqlAuthPassword);
 
                         tenantContext.connectionString = tenantConnectionString;
 
@@ -461,11 +461,11 @@ namespace ELVONEX.DataAccess
                 }
                 else
                 {
-                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase) //Tenant database iteration
+                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database)) //Tenant database iteration
                     {
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance,
                                                                                                 databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser,
-                                                                                                Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                                databaseEntry.Database.SqlAuthPassword);
 
                         tenantContext.connectionString = tenantConnectionString;
 
@@ -528,11 +528,11 @@ namespace ELVONEX.DataAccess
 
             using (_mainContext)
             {
-                foreach (var databaseEntry in _mainContext.MappingTenantDatabase) //Tenant database iteration
+                foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database)) //Tenant database iteration
                 {
                     string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance,
                                                                                             databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser,
-                                                                                            Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                            databaseEntry.Database.SqlAuthPassword);
 
                     tenantContext.connectionString = tenantConnectionString;
 

@@ -72,12 +72,12 @@ namespace ELVONEX.DataAccess
 					// This starting instance is never written. The variable is read only after a
 					// matching row has replaced it.
 					GroupChildType updatedGroupChildTypeEntries = new GroupChildType();
-					foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+					foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
 					{
 						//Compose tenant connectionstring to be used with tenantcontext
 						string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName,
 							databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser,
-							Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+							databaseEntry.Database.SqlAuthPassword);
 						tenantContext.connectionString = tenantConnectionString;
 
 						using (tenantContext)
@@ -376,12 +376,12 @@ namespace ELVONEX.DataAccess
 				}
 				else
 				{
-					foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+					foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
 					{
 						//Compose tenant connectionstring to be used with tenantcontext
 						string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName,
 							databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, 
-							Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+							databaseEntry.Database.SqlAuthPassword);
 						tenantContext.connectionString = tenantConnectionString;
 
 						using (tenantContext)
@@ -447,12 +447,12 @@ namespace ELVONEX.DataAccess
 				}
 				else
 				{
-					foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+					foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
 					{
 						//Compose tenant connectionstring to be used with tenantcontext
 						string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName,
 							databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser,
-							Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+							databaseEntry.Database.SqlAuthPassword);
 						tenantContext.connectionString = tenantConnectionString;
 
 						using (tenantContext)
@@ -521,12 +521,12 @@ namespace ELVONEX.DataAccess
 				}
 				else
 				{
-					foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+					foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
 					{
 						//Compose tenant connectionstring to be used with tenantcontext
 						string tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName,
 							databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser,
-							Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+							databaseEntry.Database.SqlAuthPassword);
 						tenantContext.connectionString = tenantConnectionString;
 
 						using (tenantContext)

@@ -60,12 +60,12 @@ namespace ELVONEX.DataAccess
                 {
                     // Every mapped tenant database gets the same record, and tenantDatabaseName is
                     // not used in this branch.
-                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                     {
-                        // The SQL password is stored encrypted in the main database and is
-                        // decrypted with AES before the connection string is composed.
+                        // The SQL password is stored encrypted in the main database;
+                        // ComposeConnectionString decrypts it with AES.
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(
-                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
                         tenantContext.connectionString = tenantConnectionString;
                         using (tenantContext)
                         {
@@ -139,10 +139,10 @@ namespace ELVONEX.DataAccess
                 {
                     // Each mapped tenant database receives the row keyed by the same
                     // servicePortalId.
-                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                     {
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(
-                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
                         tenantContext.connectionString = tenantConnectionString;
                         using (tenantContext)
                         {
@@ -204,10 +204,10 @@ namespace ELVONEX.DataAccess
                 {
                     // Each mapped tenant database receives the setting under the same
                     // servicePortalId.
-                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                     {
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(
-                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
                         tenantContext.connectionString = tenantConnectionString;
                         using (tenantContext)
                         {
@@ -268,10 +268,10 @@ namespace ELVONEX.DataAccess
                 }
                 else
                 {
-                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                     {
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(
-                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
                         tenantContext.connectionString = tenantConnectionString;
                         using (tenantContext)
                         {
@@ -335,10 +335,10 @@ namespace ELVONEX.DataAccess
                 }
                 else
                 {
-                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                     {
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(
-                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
                         tenantContext.connectionString = tenantConnectionString;
                         using (tenantContext)
                         {
@@ -393,10 +393,10 @@ namespace ELVONEX.DataAccess
                 }
                 else
                 {
-                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase)
+                    foreach (MappingTenantDatabase databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                     {
                         string tenantConnectionString = DataAccessUtils.ComposeConnectionString(
-                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                            databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName, databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
                         tenantContext.connectionString = tenantConnectionString;
                         using (tenantContext)
                         {

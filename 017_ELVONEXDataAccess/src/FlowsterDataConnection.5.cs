@@ -71,13 +71,13 @@ namespace ELVONEX.DataAccess
                 else
                 {
                     //Loop through all tenant databases
-                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase)
+                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                     {
                         // Each tenant database has its own server, instance and SQL login. The
-                        // password is stored encrypted in the main database and is decrypted
-                        // before the connection string is built.
+                        // password is stored encrypted in the main database;
+                        // ComposeConnectionString decrypts it.
                         var tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName,
-                                                                                            databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                            databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
 
                         tenantContext.connectionString = tenantConnectionString;
 
@@ -168,10 +168,10 @@ namespace ELVONEX.DataAccess
                 else
                 {
                     //Loop through all tenant databases
-                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase)
+                    foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                     {
                         var tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName,
-                                                                                            databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                            databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
 
                         tenantContext.connectionString = tenantConnectionString;
 
@@ -216,10 +216,10 @@ namespace ELVONEX.DataAccess
             using (_mainContext)
             {
                 //Loop through all tenant databases
-                foreach (var databaseEntry in _mainContext.MappingTenantDatabase)
+                foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     var tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName,
-                                                                                        databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                        databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
 
                     tenantContext.connectionString = tenantConnectionString;
 
@@ -260,10 +260,10 @@ namespace ELVONEX.DataAccess
             using (_mainContext)
             {
                 //Loop through all tenant databases
-                foreach (var databaseEntry in _mainContext.MappingTenantDatabase)
+                foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     var tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName,
-                                                                                        databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                        databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
 
                     tenantContext.connectionString = tenantConnectionString;
 
@@ -320,10 +320,10 @@ namespace ELVONEX.DataAccess
             using (_mainContext)
             {
                 //Loop through all tenant databases
-                foreach (var databaseEntry in _mainContext.MappingTenantDatabase)
+                foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     var tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName,
-                                                                                        databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                        databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
 
                     tenantContext.connectionString = tenantConnectionString;
 
@@ -376,10 +376,10 @@ namespace ELVONEX.DataAccess
             using (_mainContext)
             {
                 //Loop through all tenant databases
-                foreach (var databaseEntry in _mainContext.MappingTenantDatabase)
+                foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     var tenantConnectionString = DataAccessUtils.ComposeConnectionString(databaseEntry.Database.ServerName, databaseEntry.Database.SqlInstance, databaseEntry.Database.DbName,
-                                                                                        databaseEntry.Database.SQLAuthUser, Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                        databaseEntry.Database.SQLAuthUser, databaseEntry.Database.SqlAuthPassword);
 
                     tenantContext.connectionString = tenantConnectionString;
 

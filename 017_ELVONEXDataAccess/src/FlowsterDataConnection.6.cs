@@ -82,14 +82,14 @@ namespace ELVONEX.DataAccess
                     .Select(x => x.Database)
                     .FirstOrDefaultAsync();
 
-                // The stored SQL password is AES-encrypted and is decrypted only to build this
-                // connection string.
+                // The stored SQL password is AES-encrypted; ComposeConnectionString decrypts
+                // it.
                 var tenantConnectionString = DataAccessUtils.ComposeConnectionString(
                     tenantDatabaseEntry.ServerName,
                     tenantDatabaseEntry.SqlInstance,
                     tenantDatabaseEntry.DbName,
                     tenantDatabaseEntry.SQLAuthUser,
-                    Decrypt.WithAES(tenantDatabaseEntry.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                    tenantDatabaseEntry.SqlAuthPassword);
 
                 using (var tenantContext = new InstallerFlowsterTenantContext())
                 {
@@ -125,7 +125,7 @@ namespace ELVONEX.DataAccess
                     tenantDatabaseEntry.SqlInstance,
                     tenantDatabaseEntry.DbName,
                     tenantDatabaseEntry.SQLAuthUser,
-                    Decrypt.WithAES(tenantDatabaseEntry.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                    tenantDatabaseEntry.SqlAuthPassword);
 
                 using (var tenantContext = new InstallerFlowsterTenantContext())
                 {

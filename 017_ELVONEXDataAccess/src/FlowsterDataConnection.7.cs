@@ -48,7 +48,7 @@ namespace ELVONEX.DataAccess
             var output = 0;
             using (this._mainContext)
             {
-                foreach ( var databaseEntry in this._mainContext.MappingTenantDatabase)
+                foreach ( var databaseEntry in this._mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     var tenantConnectionString =
                         DataAccessUtils.ComposeConnectionString(
@@ -56,9 +56,7 @@ namespace ELVONEX.DataAccess
                             databaseEntry.Database.SqlInstance,
                             databaseEntry.Database.DbName,
                             databaseEntry.Database.SQLAuthUser,
-                            Decrypt.WithAES(
-                                databaseEntry.Database.SqlAuthPassword,
-                                ProtStrings.GetString(ProtStrings.lsb)));
+                            databaseEntry.Database.SqlAuthPassword);
                     tenantContext.connectionString = tenantConnectionString;
                     using (tenantContext)
                     {
@@ -185,16 +183,14 @@ namespace ELVONEX.DataAccess
             var count = 0;
             using (this._mainContext)
             {
-                foreach (var databaseEntry in this._mainContext.MappingTenantDatabase)
+                foreach (var databaseEntry in this._mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     var tenantConnectionString = DataAccessUtils.ComposeConnectionString(
                         databaseEntry.Database.ServerName,
                         databaseEntry.Database.SqlInstance,
                         databaseEntry.Database.DbName,
                         databaseEntry.Database.SQLAuthUser,
-                        Decrypt.WithAES(
-                            databaseEntry.Database.SqlAuthPassword,
-                            ProtStrings.GetString(ProtStrings.lsb)));
+                        databaseEntry.Database.SqlAuthPassword);
                     tenantContext.connectionString = tenantConnectionString;
                     using (tenantContext)
                     {
@@ -256,16 +252,14 @@ namespace ELVONEX.DataAccess
             var tenantContext = new InstallerFlowsterTenantContext();
             using (this._mainContext)
             {
-                foreach (var databaseEntry in this._mainContext.MappingTenantDatabase)
+                foreach (var databaseEntry in this._mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     var tenantConnectionString = DataAccessUtils.ComposeConnectionString(
                         databaseEntry.Database.ServerName,
                         databaseEntry.Database.SqlInstance,
                         databaseEntry.Database.DbName,
                         databaseEntry.Database.SQLAuthUser,
-                        Decrypt.WithAES(
-                            databaseEntry.Database.SqlAuthPassword,
-                            ProtStrings.GetString(ProtStrings.lsb)));
+                        databaseEntry.Database.SqlAuthPassword);
                     tenantContext.connectionString = tenantConnectionString;
                     using (tenantContext)
                     {
@@ -303,16 +297,14 @@ namespace ELVONEX.DataAccess
 
             using (this._mainContext)
             {
-                foreach (var databaseEntry in this._mainContext.MappingTenantDatabase)
+                foreach (var databaseEntry in this._mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     var tenantConnectionString = DataAccessUtils.ComposeConnectionString(
                         databaseEntry.Database.ServerName,
                         databaseEntry.Database.SqlInstance,
                         databaseEntry.Database.DbName,
                         databaseEntry.Database.SQLAuthUser,
-                        Decrypt.WithAES(
-                            databaseEntry.Database.SqlAuthPassword,
-                            ProtStrings.GetString(ProtStrings.lsb)));
+                        databaseEntry.Database.SqlAuthPassword);
                     tenantContext.connectionString = tenantConnectionString;
                     using (tenantContext)
                     {

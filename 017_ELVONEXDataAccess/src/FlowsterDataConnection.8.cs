@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using static ELVONEX.DataAccess.DataAccessUtils;
 using ELVONEX.Logging;
+using Microsoft.EntityFrameworkCore;
 
 namespace ELVONEX.DataAccess
 {
@@ -28,16 +29,16 @@ namespace ELVONEX.DataAccess
             // The using block disposes _mainContext when all tenants are done.
             using (_mainContext)
             {
-                foreach (var databaseEntry in _mainContext.MappingTenantDatabase)
+                foreach (var databaseEntry in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
-                    // The stored password is encrypted and is decrypted only to build this
-                    // tenant's connection string.
+                    // The stored password is encrypted; ComposeConnectionString decrypts it
+                    // for this tenant's connection string.
                     string tenantConnectionString = ComposeConnectionString(
                         databaseEntry.Database.ServerName,
                         databaseEntry.Database.SqlInstance,
                         databaseEntry.Database.DbName,
                         databaseEntry.Database.SQLAuthUser,
-                        Decrypt.WithAES(databaseEntry.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb))
+                        databaseEntry.Database.SqlAuthPassword
                     );
 
                     tenantContext.connectionString = tenantConnectionString;

@@ -36,10 +36,10 @@ namespace ELVONEX.DataAccess
             // after this call.
             using (InstallerFlowsterMainContext mainContext = this._mainContext)
             {
-                foreach (var database in _mainContext.MappingTenantDatabase)
+                foreach (var database in _mainContext.MappingTenantDatabase.Include(x => x.Database))
                 {
                     // Load connection string
-                    string connectionString = DataAccessUtils.ComposeConnectionString(database.Database.ServerName, database.Database.SqlInstance, database.Database.DbName, database.Database.SQLAuthUser, Decrypt.WithAES(database.Database.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                    string connectionString = DataAccessUtils.ComposeConnectionString(database.Database.ServerName, database.Database.SqlInstance, database.Database.DbName, database.Database.SQLAuthUser, database.Database.SqlAuthPassword);
 
                     using (InstallerFlowsterTenantContext tenantContext = new InstallerFlowsterTenantContext())
                     {

@@ -126,7 +126,7 @@ namespace ELVONEX.DataAccess
                                                                                                         databaseEntry.SqlInstance,
                                                                                                         databaseEntry.DbName,
                                                                                                         databaseEntry.SQLAuthUser,
-                                                                                                        Decrypt.WithAES(databaseEntry.SqlAuthPassword, ProtStrings.GetString(ProtStrings.lsb)));
+                                                                                                        databaseEntry.SqlAuthPassword);
                                 await tenantContext.Database.MigrateAsync();
                             }
                             logger.Log("Migrated existing tenant database " + databaseEntry.DbName + "@" + databaseEntry.ServerName + "." + databaseEntry.SqlInstance);

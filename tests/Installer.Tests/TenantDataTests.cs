@@ -39,6 +39,24 @@ namespace Installer.Tests
             using (var tenant = Tenant()) tenant.Database.EnsureDeleted();
         }
 
+        // An existing install: the tenant is registered in the main database, its password stored encrypted.
+        void RegisterTenant()
+        {
+            using (var main = Main())
+            {
+                main.MappingTenantDatabase.Add(new MainDatabase.MappingTenantDatabase
+                {
+                    Tenant = new MainDatabase.Tenant { Name = "Tenant " + suffix },
+                    Database = new MainDatabase.Database
+                    {
+                        ServerName = Server.Host, SqlInstance = Server.Port.ToString(), DbName = TenantName, SQLAuthUser = Server.Username,
+                        SqlAuthPassword = Encrypt.WithAES(Server.Password, Globals.GetString(Globals.lsb))
+                    }
+                });
+                main.SaveChanges();
+            }
+        }
+
         [Fact]
         public void General_step_writes_settings_domain_superadmin_and_components_into_the_new_tenant()
         {
@@ -96,25 +114,34 @@ namespace Installer.Tests
         }
 
         [Fact]
+        public void WebApps_step_on_an_existing_install_writes_into_the_registered_tenant()
+        {
+            CreateDatabases();
+            try
+            {
+                RegisterTenant();
+                SQLOperations.ExecuteDatabaseInitialInsert_Tenant_WebApps("0", "0", "unused", "sql", "0", "0", "WebApps", "Flowster Studio WebApps", "hash-1",
+                    "srv01.corp.example", "5095", "guid-1", "10.0.0.5", "srv01", "corp.example", "https", "Windows",
+                    Server.Host, Server.Port.ToString(), MainName, "sql", Server.Username, Server.Password, "https://apps.corp.example/");
+
+                using (var tenant = Tenant())
+                {
+                    var portal = tenant.ServicePortal.Single();
+                    Assert.Single(tenant.ServicePortalFeature.Where(x => x.IdServicePortal == portal.Id));
+                    Assert.Equal("https://apps.corp.example/home/azure/",
+                        tenant.ServicePortalSetting.Single(x => x.IdServicePortal == portal.Id && x.Name == "AzureCallback").Value);
+                }
+            }
+            finally { DropDatabases(); }
+        }
+
+        [Fact]
         public void Event_authentication_types_get_the_ids_the_webhooks_test_once_in_each_registered_tenant()
         {
             CreateDatabases();
             try
             {
-                using (var main = Main())
-                {
-                    main.MappingTenantDatabase.Add(new MainDatabase.MappingTenantDatabase
-                    {
-                        Tenant = new MainDatabase.Tenant { Name = "Tenant " + suffix },
-                        Database = new MainDatabase.Database
-                        {
-                            ServerName = Server.Host, SqlInstance = Server.Port.ToString(), DbName = TenantName, SQLAuthUser = Server.Username,
-                            SqlAuthPassword = Encrypt.WithAES(Server.Password, Globals.GetString(Globals.lsb))
-                        }
-                    });
-                    main.SaveChanges();
-                }
-
+                RegisterTenant();
                 for (int run = 0; run < 2; run++)
                     SQLOperations.UpdateEventAuthentication(Server.Host, Server.Port.ToString(), MainName, "sql", Server.Username, Server.Password,
                         "0", "0", "0", "0", "0", "0", "srv01", "10.0.0.5", "guid-1", "https", "srv01", "5400");
