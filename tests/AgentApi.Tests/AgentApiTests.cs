@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using Xunit;
 using Agents = RALVIDOR.Flowster.DAL.TenantLibrary.Database.Agents;
 
@@ -128,6 +129,34 @@ namespace AgentApi.Tests
                 Assert.Equal(new[] { "Sequence Executing", "WriteLine Closed" }, item.WfTrackingItemValue.OrderBy(v => v.Timestamp).Select(v => v.Value));
                 Assert.Equal(first, item.WfTrackingItemValue.Min(v => v.Timestamp));
             }
+        }
+
+        [Fact]
+        public void Parked_run_marks_its_own_log_persisted_and_deleting_its_instance_clears_it()
+        {
+            var guid = Guid.NewGuid().ToString();
+            var user = new GroupChild { Identifier = "parker", Domain = "local", DisplayName = "Parker" };
+            var timestamp = new WfTimestamp
+            {
+                WfVersion = new WfVersion { Name = "1.0", WfDisplayName = new WfDisplayName { DisplayName = "Park", Category = new Category { Name = "IT", OrderIndex = 1 } } },
+                Timestamp = DateTime.UtcNow, Filename = "Park.xaml", Type = "workflow", Description = "Park", Source = "<Activity />"
+            };
+            using (var context = _host.Tenant())
+            {
+                context.AddRange(user, timestamp);
+                context.SaveChanges();
+            }
+            // The agent logs the run, then its idle row; its status update rewrites the run's log.
+            foreach (var state in new[] { WorkflowStateEnum.Started, WorkflowStateEnum.Persisted })
+                Assert.True(_host.Post<bool>("api/Agent/InsertWorkflowLog", new WfLog { WfGuid = guid, Data = "Park " + state, Type = "workflow", IdGroupChild = user.Id, IdWfTimestamp = timestamp.Id, StartTimestamp = DateTime.Now, WorkflowStatusId = state }));
+            Assert.True(_host.Post<bool>("api/Agent/UpdateWorkflowStatus", Tuple.Create(guid, (int)WorkflowStateEnum.Persisted)));
+
+            Assert.True(_host.Post<bool>("api/Agent/UpdatePersistanceLogs", Tuple.Create<string, int, DateTime?, DateTime?, string>(guid, user.Id, DateTime.UtcNow, null, "started")));
+            Func<bool[]> persisted = () => { using (var context = _host.Tenant()) return context.WfLog.Where(x => x.WfGuid == guid).OrderBy(x => x.Id).Select(x => x.Persisted == true).ToArray(); };
+            Assert.Equal(new[] { true, false }, persisted());
+
+            _host.Post<bool>("api/Agent/DeleteDurableInstance/true", guid);
+            Assert.Equal(new[] { false, false }, persisted());
         }
 
         [Fact]

@@ -363,7 +363,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                         pLogs.Status = status;
                         await _flowsterContext.PersistanceLogs.AddAsync(pLogs);
 
-                        var wfLogFound = await _flowsterContext.WfLog.FirstOrDefaultAsync(a => a.WfGuid == workflowGUID);
+                        var wfLogFound = await _flowsterContext.WfLog.OrderBy(a => a.Id).FirstOrDefaultAsync(a => a.WfGuid == workflowGUID);
                         if (wfLogFound != null)
                         {
                             wfLogFound.Persisted = true;
@@ -420,7 +420,7 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
         {
             try
             {
-                var log = await _flowsterContext.WfLog.FirstOrDefaultAsync(wl => wl.WfGuid == wfGuid);
+                var log = await _flowsterContext.WfLog.OrderBy(wl => wl.Id).FirstOrDefaultAsync(wl => wl.WfGuid == wfGuid);
                 if (log != null)
                 {
                     log.Persisted = false;

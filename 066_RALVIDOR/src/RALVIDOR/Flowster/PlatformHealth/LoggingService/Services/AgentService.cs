@@ -152,8 +152,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                     foreach (var item in wfs)
                     {
                         item.Status = "stopped";
-                        // Only the first log entry with this workflow GUID is marked aborted.
-                        var logEntry = await _flowsterContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == item.WfGuid);
+                        // Only the run's first log (lowest Id) is marked aborted.
+                        var logEntry = await _flowsterContext.WfLog.OrderBy(x => x.Id).FirstOrDefaultAsync(x => x.WfGuid == item.WfGuid);
                         var wflog = logEntry;
 
                         if (wflog != null)
