@@ -60,12 +60,13 @@ namespace RALVIDOR.Flowster.WFManagementService
 
         /// <summary>
         /// Returns the Id of a non-deleted, case-insensitive name match under parentId, or -1.
-        /// parentId -1 is the top level.
+        /// parentId -1 is the top level. Names are matched with lower() (EF Core 3.1 can't
+        /// translate string.Compare).
         /// </summary>
         public async Task<int> CategoryExists(string categoryName, int parentId = -1)
         {
             var existingCategory = await _flowsterContext.Category.FirstOrDefaultAsync(c => c.ParentId == parentId
-                                                             && string.Compare(c.Name, categoryName, true) == 0 && c.IsDeleted != true);
+                                                             && c.Name.ToLower() == categoryName.ToLower() && c.IsDeleted != true);
             return existingCategory != null ? existingCategory.Id : -1;
         }
 
