@@ -1,16 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using ActivityLibraries.Rest.Tests;
 
 namespace ActivityLibraries.Cloud.Tests
 {
     /// <summary>
-    /// Microsoft's cloud endpoints that the Azure (094) and Azure AD (148) activities fix in their code
-    /// (login.microsoftonline.com, management.azure.com, graph.microsoft.com, a storage account's
-    /// blob host), answered on this machine: the process's HTTPS proxy setting (https_proxy, read by
-    /// HttpClient) points at a local service that answers the requests tunnelled to it.
+    /// The cloud endpoints that the cloud activities fix in their code (Microsoft's sign-in,
+    /// management, Graph, blob and Outlook hosts, Live, Dropbox, Google and seven.io), answered on
+    /// this machine: the process's HTTPS proxy settings (https_proxy, read by HttpClient, and the
+    /// default proxy of HttpWebRequest) point at a local service that answers the requests
+    /// tunnelled to it.
     /// </summary>
     public sealed class MicrosoftCloud : IDisposable
     {
@@ -18,11 +20,15 @@ namespace ActivityLibraries.Cloud.Tests
 
         private readonly X509Certificate2 certificate;
 
+        private readonly IWebProxy defaultProxy = WebRequest.DefaultWebProxy;
+
         public MicrosoftCloud()
         {
-            certificate = RestService.TrustedCertificate(true, "login.microsoftonline.com", "management.azure.com", "graph.microsoft.com", BlobHost);
+            certificate = RestService.TrustedCertificate(true, "login.microsoftonline.com", "management.azure.com", "graph.microsoft.com", BlobHost,
+                "outlook.office365.com", "apis.live.net", "api.dropboxapi.com", "content.dropboxapi.com", "accounts.google.com", "www.googleapis.com", "gateway.seven.io");
             Service = new RestService(Answer, certificate, proxy: true);
             Environment.SetEnvironmentVariable("https_proxy", Service.Url);
+            WebRequest.DefaultWebProxy = new WebProxy(Service.Url);
             Environment.SetEnvironmentVariable("no_proxy", "127.0.0.1,localhost");
         }
 
@@ -70,6 +76,7 @@ namespace ActivityLibraries.Cloud.Tests
         {
             Environment.SetEnvironmentVariable("https_proxy", null);
             Environment.SetEnvironmentVariable("no_proxy", null);
+            WebRequest.DefaultWebProxy = defaultProxy;
             RestService.RemoveTrust(certificate);
             Service.Dispose();
         }

@@ -105,7 +105,8 @@ namespace ActivityLibraries.Rest.Tests
                 Requests.Add(request);
             Tuple<int, string> reply = answer(request);
             byte[] content = Encoding.UTF8.GetBytes(reply.Item2 ?? "");
-            Write(stream, $"HTTP/1.1 {reply.Item1} Reply\r\nContent-Type: application/json\r\nContent-Length: {content.Length}\r\nConnection: close\r\n\r\n");
+            string challenge = reply.Item1 == 401 ? "WWW-Authenticate: Basic realm=\"local\"\r\n" : "";
+            Write(stream, $"HTTP/1.1 {reply.Item1} Reply\r\n{challenge}Content-Type: application/json\r\nContent-Length: {content.Length}\r\nConnection: close\r\n\r\n");
             stream.Write(content, 0, content.Length);
             stream.Flush();
         }

@@ -83,9 +83,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
         }
 
         protected override void Execute(NativeActivityContext context) {
-            // Enabled is stored as text, so it is compared with the enum's number as a string.
+            // Enabled holds the enum's name as text ("Yes").
             // When the activity is disabled nothing runs and OutputStatus is left unset.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check if the activity is enabled
+            if (this.Enabled == YesNoEditor.YesNo.Yes.ToString()) { // check if the activity is enabled
                 try {
                     // cast the input parameters into their real type
                     var conn = (Connection)connection.Get(context);
@@ -113,7 +113,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
                     // With StopOnError set, the workflow halts with the same text that was
                     // tracked. Otherwise it carries on and OutputStatus gets no value from this
                     // run.
-                    if (this.StopOnError == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check whether or not to stop this workflow if an error has been encountered
+                    if (this.StopOnError == YesNoEditor.YesNo.Yes.ToString()) { // check whether or not to stop this workflow if an error has been encountered
                         throw new Exception(displayMsg); // an error is found. the value is not null
                     }
                 }

@@ -96,9 +96,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
         }
 
         protected override void Execute(NativeActivityContext context) {
-            // Enabled is compared as a string with the enum's number. When the activity is
+            // Enabled is compared as a string with the enum's name. When the activity is
             // disabled nothing runs and OutputStatus is left unset.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check if the activity is enabled
+            if (this.Enabled == YesNoEditor.YesNo.Yes.ToString()) { // check if the activity is enabled
                 try {
                     // cast the input parameters into their real type
                     var conn = (Connection)this.connection.Get(context);
@@ -128,7 +128,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
                     this.TrackData("", displayMsg, context);
                     // With StopOnError set, the workflow halts with the tracked text. Otherwise it
                     // continues and OutputStatus stays unset.
-                    if (this.StopOnError == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check whether or not to stop this workflow if an error has been encountered
+                    if (this.StopOnError == YesNoEditor.YesNo.Yes.ToString()) { // check whether or not to stop this workflow if an error has been encountered
                         throw new Exception(displayMsg); // an error is found. the value is not null
                     }
                 }

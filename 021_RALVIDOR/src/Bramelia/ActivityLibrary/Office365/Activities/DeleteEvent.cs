@@ -81,9 +81,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
         }
 
         protected override void Execute(NativeActivityContext context) {
-            // Enabled holds the enum's number as text. When the activity is disabled it does
+            // Enabled holds the enum's name as text. When the activity is disabled it does
             // nothing and OutputStatus keeps no value.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check if the activity is enabled
+            if (this.Enabled == YesNoEditor.YesNo.Yes.ToString()) { // check if the activity is enabled
                 try {
                     // cast the input parameters into their real type
                     var conn = (Connection)connection.Get(context);
@@ -110,7 +110,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
                     this.TrackData("", displayMsg, context);
                     // StopOnError turns the tracked message into a workflow-stopping exception.
                     // Without it, execution continues with OutputStatus unset.
-                    if (this.StopOnError == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check whether or not to stop this workflow if an error has been encountered
+                    if (this.StopOnError == YesNoEditor.YesNo.Yes.ToString()) { // check whether or not to stop this workflow if an error has been encountered
                         throw new Exception(displayMsg); // an error is found. the value is not null
                     }
                 }

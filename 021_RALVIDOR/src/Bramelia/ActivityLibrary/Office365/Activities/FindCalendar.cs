@@ -95,7 +95,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
         protected override void Execute(NativeActivityContext context) {
             // Enabled is compared as a string. When the activity is disabled nothing runs and
             // OutputCalendar is left unset.
-            if (this.Enabled == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check if the activity is enabled
+            if (this.Enabled == YesNoEditor.YesNo.Yes.ToString()) { // check if the activity is enabled
                 try {
                     // cast the input parameters into their real type
                     var conn = (Connection)connection.Get(context);
@@ -126,7 +126,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Office365.Activities {
                     this.TrackData("", displayMsg, context);
                     // With StopOnError set, the workflow halts with the tracked text. Otherwise it
                     // continues and OutputCalendar stays unset.
-                    if (this.StopOnError == ((int)YesNoEditor.YesNo.Yes).ToString()) { // check whether or not to stop this workflow if an error has been encountered
+                    if (this.StopOnError == YesNoEditor.YesNo.Yes.ToString()) { // check whether or not to stop this workflow if an error has been encountered
                         throw new Exception(displayMsg); // an error is found. the value is not null
                     }
                 }
