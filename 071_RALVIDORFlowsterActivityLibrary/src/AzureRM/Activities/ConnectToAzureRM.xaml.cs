@@ -205,14 +205,9 @@ namespace RALVIDOR.Flowster.ActivityLibrary.AzureRM.Activities
 
                 string responseString = await response1.Content.ReadAsStringAsync();
 
-                // Slices the token out of raw text. Offset 16 skips the 15 chars of
-                // "access_token": plus the opening quote, and the value is whatever precedes the
-                // marker searched for next.
-                int tokenStartIndex = responseString.IndexOf("\"access_token\":");
-                string secondString = responseString.Substring(tokenStartIndex + 16);
-                int tokenEndIndex = secondString.IndexOf("\",\"access_token_type\":");
-                string access_token = secondString.Substring(0, tokenEndIndex);
-                return access_token;
+                // The token endpoint's reply has no "access_token_type" key to cut the token at:
+                // the access_token value is read from the JSON.
+                return (string)Newtonsoft.Json.Linq.JObject.Parse(responseString)["access_token"];
             }
             catch (Exception e)
             {
