@@ -123,15 +123,16 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Cloud.Activities.Skydrive
                     // -1 disables both timeouts, so a large upload is never cut off by time.
                     http.Timeout = -1;
                     http.ReadWriteTimeout = -1;
-                    // The boundary "AaB03x" must match the header and footer strings exactly, and
-                    // the footer adds the closing "--".
+                    // The boundary "AaB03x" must match the header and footer strings exactly; the
+                    // footer starts on a new line after the file (a boundary follows a line break)
+                    // and adds the closing "--".
                     http.ContentType = "multipart/form-data; boundary=AaB03x";
                     string header = "--AaB03x" + System.Environment.NewLine
                         + "Content-Disposition: form-data; name=\"file\"; filename=\"" + info.Name + "\""
                         + System.Environment.NewLine + "Content-Type: " + contentType
                         + System.Environment.NewLine + System.Environment.NewLine;
 
-                    string footer = "--AaB03x--";
+                    string footer = System.Environment.NewLine + "--AaB03x--";
 
                     byte[] headerbytes = System.Text.Encoding.UTF8.GetBytes(header);
                     byte[] footerbytes = System.Text.Encoding.UTF8.GetBytes(footer);
