@@ -142,7 +142,7 @@ namespace Web.Controllers
                 {
                     switch (param.DataSourceType)
                     {
-                        case DataSourceTypeEnum.Values:
+                        case DataSourceTypeEnum.None:
                             {
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
@@ -175,14 +175,14 @@ namespace Web.Controllers
                                 }
                             }
                             break;
-                        case DataSourceTypeEnum.VMPicker:
+                        case DataSourceTypeEnum.VM:
                             {
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterVMPickerDataSourceDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<VMItemDto>>(param.Value.ToString());
                             }
                             break;
-                        case DataSourceTypeEnum.Powershell:
+                        case DataSourceTypeEnum.PS:
                             {
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterPowershellDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
@@ -203,7 +203,7 @@ namespace Web.Controllers
                                     param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                             }
                             break;
-                        case DataSourceTypeEnum.VMWarePicker:
+                        case DataSourceTypeEnum.VMwareHostPicker:
                             {
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterVMwareHostPickerDataSourceDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
@@ -241,7 +241,7 @@ namespace Web.Controllers
                     var displayValue = parameterLogs.LastOrDefault(x => x.Name == param.Name || x.Name == param.DisplayName);
                     if (displayValue != null)
                     {
-                        if(param.ControlTypeID == CustomControlTypeEnum.ADPasswordField &&
+                        if(param.ControlTypeID == CustomControlTypeEnum.PasswordBox &&
                                     !param.Config.Any(x => x.Name.Equals("IsHidden") && x.Value?.ToLower() == "true"))
                         {
                             try
@@ -257,12 +257,12 @@ namespace Web.Controllers
                         
                     }
 
-                    if (param.ControlTypeID == CustomControlTypeEnum.PasswordGenerator)
+                    if (param.ControlTypeID == CustomControlTypeEnum.PasswordBox)
                     {
                         param.StoreValues(HttpContext);
                     }
 
-                    if (param.ControlTypeID == CustomControlTypeEnum.ADPasswordField) 
+                    if (param.ControlTypeID == CustomControlTypeEnum.PasswordBox) 
                     {
                         // reset VALUE and DefaultValue because they are encrypted
                         param.Value = string.Empty;

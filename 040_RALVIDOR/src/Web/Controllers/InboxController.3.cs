@@ -105,16 +105,16 @@ namespace Web.Controllers
                         // A non-null Value is JSON text and is parsed into a list.
                         switch (param.DataSourceType)
                         {
-                            case DataSourceTypeEnum.SQLServer:
-                                if (param.Value != null)
-                                    param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
-                                break;
-                            case DataSourceTypeEnum.SQLServerWithMultiSources:
+                            // case DataSourceTypeEnum.SQL: (SQLServer and SQLServerWithMultiSources are both DataSourceTypeEnum.SQL: the case below is built)
+                                // if (param.Value != null)
+                                    // param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
+                                // break;
+                            case DataSourceTypeEnum.SQL:
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterSQLDataSourceDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                                 break;
-                            case DataSourceTypeEnum.ActiveDirectory:
+                            case DataSourceTypeEnum.AD:
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterADDatasourceDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
                                 {
@@ -133,17 +133,17 @@ namespace Web.Controllers
                                     }
                                 }
                                 break;
-                            case DataSourceTypeEnum.VirtualMachines:
+                            case DataSourceTypeEnum.VM:
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterVMPickerDataSourceDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<VMItemDto>>(param.Value.ToString());
                                 break;
-                            case DataSourceTypeEnum.PowershellScript:
+                            case DataSourceTypeEnum.PS:
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterPowershellDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                                 break;
-                            case DataSourceTypeEnum.WMIScript:
+                            case DataSourceTypeEnum.WMI:
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterWMIDataSourceDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
@@ -153,12 +153,12 @@ namespace Web.Controllers
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                                 break;
-                            case DataSourceTypeEnum.VMHosts:
+                            case DataSourceTypeEnum.VMwareHostPicker:
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterVMwareHostPickerDataSourceDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                                 break;
-                            case DataSourceTypeEnum.JavaScriptFunction:
+                            case DataSourceTypeEnum.JavaScript:
                                 param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterJavaScriptDataSourceDto>(d.ToString())).ToList<object>();
                                 if (param.Value != null)
                                     param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
@@ -182,7 +182,7 @@ namespace Web.Controllers
                         if ((displayValue = parameterLogs.LastOrDefault(x => param.Name == x.Name || param.DisplayName == x.Name)) != null)
                         {
                             // If is masked control type, decrypt value
-                            if (param.ControlTypeID == CustomControlTypeEnum.MaskedTextBox && !param.Config.Any(x => x.Name.Equals("IsHidden") && x.Value?.ToLower() == "true"))
+                            if (param.ControlTypeID == CustomControlTypeEnum.TextBox && !param.Config.Any(x => x.Name.Equals("IsHidden") && x.Value?.ToLower() == "true"))
                             {
                                 // If decryption fails, DefaultValue keeps what it had before.
                                 try
@@ -199,7 +199,7 @@ namespace Web.Controllers
                         }
 
                         // Get and store file content to memory
-                        if (param.ControlTypeID == CustomControlTypeEnum.FileInput)
+                        if (param.ControlTypeID == CustomControlTypeEnum.FileBrowser)
                         {
                             // File inputs have their content stored through the current
                             // HttpContext before the view is built.
@@ -208,7 +208,7 @@ namespace Web.Controllers
 
                         // Masked fields always reach the view with an empty Value and
                         // DefaultValue, whatever was restored above.
-                        if (param.ControlTypeID == CustomControlTypeEnum.MaskedTextBox)
+                        if (param.ControlTypeID == CustomControlTypeEnum.TextBox)
                         {
                             param.Value = string.Empty;
                             param.DefaultValue = string.Empty;

@@ -193,7 +193,7 @@ namespace Web.Controllers
                     {
                         var selectedValues = item.Value as string[];
 
-                        var multiSeparator = param.ControlTypeID == CustomControlTypeEnum.SelectMulti3
+                        var multiSeparator = param.ControlTypeID == CustomControlTypeEnum.ComboBox
                                            ? Constants.DefaultSeparator
                                            : ",";
 
@@ -204,7 +204,7 @@ namespace Web.Controllers
                             DisplayValue = string.Join(",", sessionValues.Where(x => selectedValues.Any(s => s == x.Value)).Select(x => x.DisplayValue))
                         };
 
-                        if (param.ControlTypeID == CustomControlTypeEnum.SelectMulti3)
+                        if (param.ControlTypeID == CustomControlTypeEnum.ComboBox)
                         {
                             var storedValues = param.GetStoredDisplayValues(HttpContext);
                             var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(param, "DisplaySentValueSeparator", false);
@@ -252,7 +252,7 @@ namespace Web.Controllers
 
                         paramActionLog.Add(log);
                     }
-                    else if (item.Value.GetType() == typeof(string) && param.ControlTypeID == CustomControlTypeEnum.SelectMulti3)
+                    else if (item.Value.GetType() == typeof(string) && param.ControlTypeID == CustomControlTypeEnum.ComboBox)
                     {
                         var selectedValue = item.Value as string;
 

@@ -154,7 +154,7 @@ namespace Web.Controllers
                         }
                         break;
                 }
-                case RunningWfType.Approval:
+                case RunningWfType.PersistedApproval:
                 {
                     var approval = await _inboxService.GetTimestampsApprovalFromActivityByGuid(wfGuid);
                     wfDisplayName = approval?.WorkflowDisplayName;
@@ -167,7 +167,7 @@ namespace Web.Controllers
 
                     break;
                 }
-                case RunningWfType.ApprovalWeb:
+                case RunningWfType.PersistedApprovalWithValues:
                 {
                     var approval = await _inboxService.GetTimestampsApprovalWithValuesByGuid(wfGuid);
                     wfDisplayName = approval?.WorkflowDisplayName;
@@ -180,7 +180,7 @@ namespace Web.Controllers
 
                     break;
                 }
-                case RunningWfType.MoreInput:
+                case RunningWfType.PersistedWaitForMoreInput:
                 {
                     var waiting = await _inboxService.GetWaitingForMoreInputParameter(username, userID, wfGuid);
                     wfDisplayName = waiting?.WorkflowDisplayName;

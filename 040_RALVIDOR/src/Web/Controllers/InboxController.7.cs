@@ -56,7 +56,7 @@ namespace Web.Controllers
 
             switch (type)
             {
-                case RunningWfType.RunningWF:
+                case RunningWfType.Running:
                     var wfStartParams = await _inboxService.GetRunningWfStartParameters(wfGuid);
                     var wfDisplayName = wfStartParams.WorkflowDisplayName;
                     wfGuid = wfStartParams.Guid;
@@ -67,7 +67,7 @@ namespace Web.Controllers
                     ViewData["wfDisplayName"] = wfDisplayName;
                     break;
 
-                case RunningWfType.Approved_Activity:
+                case RunningWfType.PersistedApproval:
                     var wsTimestampApprovalWithActivityInfo = await _inboxService.GetTimestampsApprovalFromActivityByGuid(wfGuid);
                     wfDisplayName = wsTimestampApprovalWithActivityInfo?.WorkflowDisplayName;
                     wfGuid = wsTimestampApprovalWithActivityInfo?.WfGuid;
@@ -79,7 +79,7 @@ namespace Web.Controllers
                     ViewData["wfDisplayName"] = wfDisplayName;
                     break;
 
-                case RunningWfType.Approved_Value:
+                case RunningWfType.PersistedApprovalWithValues:
                     var wfTimestampApprovalWithValue = await _inboxService.GetTimestampsApprovalWithValuesByGuid(wfGuid);
                     wfDisplayName = wfTimestampApprovalWithValue?.WorkflowDisplayName;
                     wfGuid = wfTimestampApprovalWithValue?.Guid;
@@ -91,7 +91,7 @@ namespace Web.Controllers
 
                     ViewData["wfDisplayName"] = wfDisplayName;
                     break;
-                case RunningWfType.WaitingForMoreInput:
+                case RunningWfType.PersistedWaitForMoreInput:
                     var waitingForMoreInputWf = await _inboxService.GetWaitingForMoreInputParameter(username, userID, wfGuid);
                     wfDisplayName = waitingForMoreInputWf?.WorkflowDisplayName;
                     wfGuid = waitingForMoreInputWf?.Guid;
@@ -103,8 +103,8 @@ namespace Web.Controllers
                     ViewData["wfDisplayName"] = wfDisplayName;
 
                     break;
-                case RunningWfType.WfScheduled:
-                    var spWfSchedule = (await _inboxService.GetSpecialPersistedWorkflowsForStartedByUser(userID, Workflow.WorkflowType.WfScheduled, wfGuid)).FirstOrDefault();
+                case RunningWfType.PersistedUntil:
+                    var spWfSchedule = (await _inboxService.GetSpecialPersistedWorkflowsForStartedByUser(userID, Workflow.WorkflowType.PersistUntil, wfGuid)).FirstOrDefault();
                     wfDisplayName = spWfSchedule?.WorkflowDisplayName;
                     wfGuid = spWfSchedule?.Guid;
                     wfId = spWfSchedule?.IdWfTimestamp ?? -1;
@@ -114,8 +114,8 @@ namespace Web.Controllers
                     timestamp = spWfSchedule?.Timestamp;
                     ViewData["wfDisplayName"] = wfDisplayName;
                     break;
-                case RunningWfType.WfWomScheduled:
-                    var spWfWomSchedule = (await _inboxService.GetSpecialPersistedWorkflowsForStartedByUser(userID, Workflow.WorkflowType.WfWomScheduled, wfGuid)).FirstOrDefault();
+                // case RunningWfType.PersistedUntil: (WfScheduled and WfWomScheduled are both RunningWfType.PersistedUntil: the case above is built; this section is not reached)
+                    var spWfWomSchedule = (await _inboxService.GetSpecialPersistedWorkflowsForStartedByUser(userID, Workflow.WorkflowType.PersistUntil, wfGuid)).FirstOrDefault();
                     wfDisplayName = spWfWomSchedule?.WorkflowDisplayName;
                     wfGuid = spWfWomSchedule?.Guid;
                     wfId = spWfWomSchedule?.IdWfTimestamp ?? -1;

@@ -213,7 +213,7 @@ namespace Web.Controllers
                         requestModel.FilterEndDateTime = DateTime.ParseExact(model.FilterEndDateTimeString, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     }
                     // NotSpecified leaves the status filter unset, so all states are returned.
-                    if (model.FilterStatus != WorkflowStateEnum.NotSpecified)
+                    if (model.FilterStatus != WorkflowStateEnum.Unknown)
                     {
                         requestModel.FilterStatus = model.FilterStatus;
                     }
@@ -261,7 +261,7 @@ namespace Web.Controllers
                 }
 
                 List<InboxWorkflowModel> simpleApprovalWfs = inboxInfo.Workflows
-                                .Where(o => o.ApprovalType == InboxWorkflowApprovalType.LightSimpleApprove)
+                                .Where(o => o.ApprovalType == InboxWorkflowApprovalType.SimpleApproval)
                                 .ToList();
                 existingSimpleApprovalWfs.AddRange(simpleApprovalWfs
                                 .Select(x => new KeyValuePair<string, int>(x.Guid, x.ApprovalId))
@@ -278,7 +278,7 @@ namespace Web.Controllers
                 }
 
                 List<InboxWorkflowModel> approveWithValuesWfs = inboxInfo.Workflows
-                                .Where(o => o.ApprovalType == InboxWorkflowApprovalType.LightApproveWitValues)
+                                .Where(o => o.ApprovalType == InboxWorkflowApprovalType.ApproveWithValues)
                                 .ToList();
                 existingApproveWithValuesWfs.AddRange(approveWithValuesWfs
                                 .Select(x => new KeyValuePair<string, int>(x.Guid, x.ApprovalId))
@@ -349,7 +349,7 @@ namespace Web.Controllers
                                                             ShowSentValue = param.ShowSentValue,
                                                             IsVisible = param.IsVisible,
                                                             IsVirtual = param.IsVirtual,
-                                                            ControlType = currentParameter.Item5 ?? CustomControlTypeEnum.Text,
+                                                            ControlType = currentParameter.Item5 ?? CustomControlTypeEnum.TextBox,
                                                         }
                                                         : null)
                                                     .Where(result => result != null)

@@ -69,11 +69,11 @@ namespace Web.Controllers
                         return RedirectToAction("Index", "Dashboard");
                     case RedirectLocation.Inbox:
                         return RedirectToAction("Index", "Inbox");
-                    case RedirectLocation.Tasks:
+                    case RedirectLocation.Workflow:
                         // A landing page without a category is stored as category 0.
                         HttpContext.Session.SetInt32("LandingPageCategoryId", landingPage.CategoryId ?? 0);
                         return RedirectToAction("Index", "Tasks");
-                    case RedirectLocation.Scheduled:
+                    case RedirectLocation.ScheduledWorkflows:
                         return RedirectToAction("Index", "TaskScheduled");
                     case RedirectLocation.History:
                         return RedirectToAction("Index", "History");

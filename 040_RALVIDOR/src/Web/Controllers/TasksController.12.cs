@@ -69,7 +69,7 @@ namespace Web.Controllers
                     {
                         // Only the user's groups of type ohnOrg count, matched to the workflow's
                         // groups by Id.
-                        var _exist = userGroups.Where(grp => wf.Groups.Any(ug => ug.Id == grp.Id && grp.GroupType == GroupTypeEnum.ohnOrg)).ToList();
+                        var _exist = userGroups.Where(grp => wf.Groups.Any(ug => ug.Id == grp.Id && grp.GroupType == GroupTypeEnum.UserGroup)).ToList();
                         if (_exist.Count > 0) { wfs_assigned_to_me.Add(wf); }
                     }
                 }

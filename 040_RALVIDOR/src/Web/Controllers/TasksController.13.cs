@@ -155,7 +155,7 @@ namespace Web.Controllers
                         {
                             // Assigned through a role when one of the user's groups has the same
                             // Id as a workflow group and is of type WorkflowRole.
-                            List<GroupContainerDto> _exist = userGroups.Where(grp => wf.Groups.Any(ug => ug.Id == grp.Id && grp.GroupType == GroupTypeEnum.WorkflowRole)).ToList();
+                            List<GroupContainerDto> _exist = userGroups.Where(grp => wf.Groups.Any(ug => ug.Id == grp.Id && grp.GroupType == GroupTypeEnum.UserGroup)).ToList();
                             if (_exist.Count > 0)
                                 wfs_assigned_to_me.Add(wf);
                         }
@@ -189,7 +189,7 @@ namespace Web.Controllers
                         }
                         if (gs.Count > 0)
                         {
-                            List<GroupContainerDto> _exist = userGroups.Where(grp => wf.Groups.Any(ug => ug.Id == grp.Id && grp.GroupType == GroupTypeEnum.WorkflowRole)).ToList();
+                            List<GroupContainerDto> _exist = userGroups.Where(grp => wf.Groups.Any(ug => ug.Id == grp.Id && grp.GroupType == GroupTypeEnum.UserGroup)).ToList();
                             if (_exist.Count > 0)
                                 wfs_assigned_to_me.Add(wf);
                         }

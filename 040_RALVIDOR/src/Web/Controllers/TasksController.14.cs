@@ -135,7 +135,7 @@ namespace Web.Controllers
 
             switch (parameter.DataSourceType)
             {
-                case DataSourceTypeEnum.ActiveDirectory:
+                case DataSourceTypeEnum.AD:
                     foreach (WfParameterADDatasourceDto dts in parameter.DataSource)
                     {
                         dts.ADObjectType = dts.ADObjectType?.Replace("%" + depName.Name + "%", dependencyParamVal);
@@ -151,7 +151,7 @@ namespace Web.Controllers
                         dts.ConnectionString = dts.ConnectionString?.Replace("%" + depName.Name + "%", dependencyParamVal);
                     }
                     break;
-                case DataSourceTypeEnum.Powershell:
+                case DataSourceTypeEnum.PS:
                     foreach (WfParameterPowershellDto dts in parameter.DataSource)
                     {
                         dependencyParamVal = AvoidPowerShellInjection(dts.Script, "%" + depName.Name + "%", dependencyParamVal);
@@ -161,7 +161,7 @@ namespace Web.Controllers
                         dts.Password = ParametersExtension.GetPasswordFromDependency(dts.Password, depName.Name, dependencyParamVal);
                     }
                     break;
-                case DataSourceTypeEnum.VMPicker:
+                case DataSourceTypeEnum.VM:
                     foreach (WfParameterVMPickerDataSourceDto dts in parameter.DataSource)
                     {
                         dts.Attributes = dts.Attributes?.Replace("%" + depName.Name + "%", dependencyParamVal);
@@ -200,7 +200,7 @@ namespace Web.Controllers
                         dts.Password = ParametersExtension.GetPasswordFromDependency(dts.Password, depName.Name, dependencyParamVal);
                     }
                     break;
-                case DataSourceTypeEnum.VMwarePicker:
+                case DataSourceTypeEnum.VMwareHostPicker:
                     foreach (WfParameterVMwareHostPickerDataSourceDto dts in parameter.DataSource)
                     {
                         dts.Server = dts.Server?.Replace("%" + depName.Name + "%", dependencyParamVal);
@@ -232,7 +232,7 @@ namespace Web.Controllers
                     break;
             }
 
-            if (depName.ControlTypeID == CustomControlTypeEnum.Message)
+            if (depName.ControlTypeID == CustomControlTypeEnum.TextBox)
             {
                 if (defaultValue == null)
                 {
@@ -245,7 +245,7 @@ namespace Web.Controllers
                 parameter.DefaultValue = defaultValue;
             }
 
-            if (parameter.ControlTypeID == CustomControlTypeEnum.DropDownMatrixOption)
+            if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
             {
                 try
                 {
@@ -278,7 +278,7 @@ namespace Web.Controllers
                 ViewData["gridJsonData_" + parameter.Id] = gridJson.Value;
             }
 
-            if (parameter.ControlTypeID == CustomControlTypeEnum.GroupBox)
+            if (parameter.ControlTypeID == CustomControlTypeEnum.TextBox)
             {
                 if (parameter.Config.Any(a => a.Name == "ScriptEnabled" && a.Value?.ToLower() == "true"))
                 {
@@ -306,7 +306,7 @@ namespace Web.Controllers
                     }
 
                     ParameterDefaultValueScriptVM paramDefaultData = new ParameterDefaultValueScriptVM();
-                    paramDefaultData.ControlType = RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.ParameterControlType.DatePicker;
+                    paramDefaultData.ControlType = RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels.ParameterControlType.DateTimePicker;
                     paramDefaultData.Machine = scriptMachine;
                     paramDefaultData.Password = scriptPassword;
                     paramDefaultData.Script = scriptValue;
@@ -366,7 +366,7 @@ namespace Web.Controllers
                 }
             }
 
-            if (parameter.ControlTypeID == CustomControlTypeEnum.Message)
+            if (parameter.ControlTypeID == CustomControlTypeEnum.TextBox)
             {
                 string termsOfUseMessage = RALVIDOR.Flowster.RestApi.Infrastructure.Helpers.ParameterHelper.GetValueFromConfig(parameter, "Message");
 
@@ -377,12 +377,12 @@ namespace Web.Controllers
                 }
             }
 
-            if (parameter.ControlTypeID == CustomControlTypeEnum.SalesForceObjectsPicker)
+            if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
             {
                 parameter.StoreValues(HttpContext);
             }
 
-            if (parameter.ControlTypeID == CustomControlTypeEnum.JsonControl)
+            if (parameter.ControlTypeID == CustomControlTypeEnum.TextBox)
             {
                 if (parameter.CustomValue.Any())
                 {
@@ -409,7 +409,7 @@ namespace Web.Controllers
                 }
             }
 
-            if (parameter.ControlTypeID == CustomControlTypeEnum.FileDrop)
+            if (parameter.ControlTypeID == CustomControlTypeEnum.FileBrowser)
             {
                 parameter.StoreValues(HttpContext);
             }

@@ -27,28 +27,28 @@ namespace Web.Controllers
             switch (parameter.ControlTypeID)
             {
                 #region Custom Control Types
-                case CustomControlTypeEnum.ExplicitValue:
+                case CustomControlTypeEnum.TextBox:
                     // ExplicitValue and List accept the same seven data source types. Any other
                     // type renders the incorrect-association view instead of the control.
-                    if (parameter.DataSourceType != DataSourceTypeEnum.SimpleValuesListCS &&
-                        parameter.DataSourceType != DataSourceTypeEnum.SimpleValuesListDB &&
-                        parameter.DataSourceType != DataSourceTypeEnum.StoreProcedure &&
-                        parameter.DataSourceType != DataSourceTypeEnum.ExeCS &&
-                        parameter.DataSourceType != DataSourceTypeEnum.ExeDB &&
-                        parameter.DataSourceType != DataSourceTypeEnum.MultipleValuesListDB &&
-                        parameter.DataSourceType != DataSourceTypeEnum.MultipleValuesListCS
+                    if (parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL
                         ) return PartialView("Dependencies/IncorrectAssociation", parameter);
 
                     return PartialView("Dependencies/TextBox/TextBoxBase", parameter);
 
-                case CustomControlTypeEnum.List:
-                    if (parameter.DataSourceType != DataSourceTypeEnum.SimpleValuesListCS &&
-                        parameter.DataSourceType != DataSourceTypeEnum.SimpleValuesListDB &&
-                        parameter.DataSourceType != DataSourceTypeEnum.StoreProcedure &&
-                        parameter.DataSourceType != DataSourceTypeEnum.ExeCS &&
-                        parameter.DataSourceType != DataSourceTypeEnum.ExeDB &&
-                        parameter.DataSourceType != DataSourceTypeEnum.MultipleValuesListDB &&
-                        parameter.DataSourceType != DataSourceTypeEnum.MultipleValuesListCS
+                case CustomControlTypeEnum.ComboBox:
+                    if (parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL &&
+                        parameter.DataSourceType != DataSourceTypeEnum.SQL
                         ) return PartialView("Dependencies/IncorrectAssociation", parameter);
 
                     // Drop entries whose display value or key is blank or whitespace, so the combo
@@ -99,7 +99,7 @@ namespace Web.Controllers
 
                     return PartialView("Dependencies/VMwareHostPickerDependency", parameter);
 
-                case CustomControlTypeEnum.ADUS:
+                case CustomControlTypeEnum.ADUsersSelector:
                     ViewData["SearchResultsLocalizer"] = this._viewLocalizer["SearchResults"];
                     ViewData["SelectedResultsLocalizer"] = this._viewLocalizer["SelectedResults"];
                     ViewData["AddSelectedLocalizer"] = this._viewLocalizer["AddSelected"];
@@ -108,12 +108,12 @@ namespace Web.Controllers
                     ViewData["RemoveAllLocalizer"] = this._viewLocalizer["RemoveAll"];
                     return PartialView("Dependencies/ADUSDependency", parameter);
 
-                case CustomControlTypeEnum.Table:
+                case CustomControlTypeEnum.Grid:
                     return PartialView("Dependencies/GridDependency", parameter);
 
-                case CustomControlTypeEnum.Date:
+                case CustomControlTypeEnum.DateTimePicker:
                     return PartialView("Dependencies/DatePickerDependency", parameter);
-                case CustomControlTypeEnum.Time:
+                case CustomControlTypeEnum.TimePicker:
                     return PartialView("Dependencies/TimePickerDependency", parameter);
                 case CustomControlTypeEnum.TermsOfUse:
                     return PartialView("Dependencies/TermsOfUseDependency", parameter);

@@ -129,7 +129,7 @@ namespace Web.Controllers
                         parameter.Config.Where(x => x.Name == "PSPython").First().Value = psPythonScript.Replace("%" + depName.Name + "%", depVal);
                     }
                 }
-                if (parameter.ControlTypeID == CustomControlTypeEnum.DataGrid)
+                if (parameter.ControlTypeID == CustomControlTypeEnum.Grid)
                 {
                     if (!string.IsNullOrWhiteSpace(depVal))
                     {
@@ -180,7 +180,7 @@ namespace Web.Controllers
                     }
                 }
 
-                if (parameter.ControlTypeID == CustomControlTypeEnum.TermsOfUseCheckBox)
+                if (parameter.ControlTypeID == CustomControlTypeEnum.TermsOfUse)
                 {
                     if (!string.IsNullOrWhiteSpace(depName.Name))
                     {
@@ -193,7 +193,7 @@ namespace Web.Controllers
                     }
                 }
 
-                if (parameter.ControlTypeID == CustomControlTypeEnum.DateTimeBox)
+                if (parameter.ControlTypeID == CustomControlTypeEnum.DateTimePicker)
                 {
                     if (parameter.Config.Any(x => x.Name == "ScriptEnabled" && x.Value?.ToLower() == "true"))
                     {
@@ -228,7 +228,7 @@ namespace Web.Controllers
 
                         var paramDefaultData = new ParameterDefaultValueScriptVM
                         {
-                            ControlType = ParameterControlType.DateTime,
+                            ControlType = ParameterControlType.DateTimePicker,
                             Machine = scriptMachine,
                             Password = scriptPassword,
                             Script = scriptValue,
@@ -247,7 +247,7 @@ namespace Web.Controllers
                     }
                 }
 
-                if (parameter.ControlTypeID == CustomControlTypeEnum.TimeBox)
+                if (parameter.ControlTypeID == CustomControlTypeEnum.TimePicker)
                 {
                     if (parameter.Config.Any(x => x.Name == "ScriptEnabled" && x.Value?.ToLower() == "true"))
                     {
@@ -282,7 +282,7 @@ namespace Web.Controllers
 
                         var paramDefaultData = new ParameterDefaultValueScriptVM
                         {
-                            ControlType = ParameterControlType.Time,
+                            ControlType = ParameterControlType.TimePicker,
                             Machine = scriptMachine,
                             Password = scriptPassword,
                             Script = scriptValue,
@@ -301,7 +301,7 @@ namespace Web.Controllers
                     }
                 }
 
-                if (depName.ControlTypeID == CustomControlTypeEnum.TermsOfUseCheckBox)
+                if (depName.ControlTypeID == CustomControlTypeEnum.TermsOfUse)
                 {
                     if (defaultValue == null)
                     {
@@ -313,7 +313,7 @@ namespace Web.Controllers
                 {
                     case DataSourceTypeEnum.None:
                         break;
-                    case DataSourceTypeEnum.ActiveDirectory:
+                    case DataSourceTypeEnum.AD:
                         {
                             foreach (WfParameterADDatasourceDto dts in (List<object>)parameter.DataSource)
                             {
@@ -337,7 +337,7 @@ namespace Web.Controllers
                             }
                             break;
                         }
-                    case DataSourceTypeEnum.PowerShell:
+                    case DataSourceTypeEnum.PS:
                         {
                             foreach (WfParameterPowershellDto dts in (List<object>)parameter.DataSource)
                             {
@@ -349,7 +349,7 @@ namespace Web.Controllers
                             }
                             break;
                         }
-                    case DataSourceTypeEnum.VMWare:
+                    case DataSourceTypeEnum.VM:
                         {
                             foreach (WfParameterVMPickerDataSourceDto dts in (List<object>)parameter.DataSource)
                             {
@@ -402,7 +402,7 @@ namespace Web.Controllers
                             }
                             break;
                         }
-                    case DataSourceTypeEnum.VMWareHost:
+                    case DataSourceTypeEnum.VMwareHostPicker:
                         {
                             foreach (WfParameterVMwareHostPickerDataSourceDto dts in (List<object>)parameter.DataSource)
                             {
@@ -451,7 +451,7 @@ namespace Web.Controllers
                 parameter.DefaultValue = defaultValue;
             }
 
-            if (parameter.ControlTypeID == CustomControlTypeEnum.DataGrid)
+            if (parameter.ControlTypeID == CustomControlTypeEnum.Grid)
             {
                 var gridJson = await CreateGridParameter(parameter, false);
                 if (parameter.DataSourceType == DataSourceTypeEnum.None)
@@ -466,7 +466,7 @@ namespace Web.Controllers
                 parameter.StoreValues(HttpContext);
             }
 
-            if (parameter.ControlTypeID == CustomControlTypeEnum.DropDownList)
+            if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
             {
                 parameter.StoreValues(HttpContext);
             }

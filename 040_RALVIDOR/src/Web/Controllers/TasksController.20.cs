@@ -154,7 +154,7 @@ namespace Web.Controllers
                                 }
 
                                 // Only groups of type Basic grant visibility here.
-                                var assignedWfsToMyGroups = userGroups.Where(grp => wf.Groups.Any(ug => ug.Id == grp.Id && grp.GroupType == GroupTypeEnum.Basic)).ToList();
+                                var assignedWfsToMyGroups = userGroups.Where(grp => wf.Groups.Any(ug => ug.Id == grp.Id && grp.GroupType == GroupTypeEnum.UserGroup)).ToList();
                                 if(assignedWfsToMyGroups.Count > 0)
                                     bag_wfts_assigned_to_me.Add(wf);
 

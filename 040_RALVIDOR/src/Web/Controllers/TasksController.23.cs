@@ -75,7 +75,7 @@ namespace Web.Controllers
             var result = new List<string>();
             if (gridValuesConfig != null)
             {
-                if (parameterMultipleGrid.DataSourceType == DataSourceTypeEnum.Powershell)
+                if (parameterMultipleGrid.DataSourceType == DataSourceTypeEnum.PS)
                 {
                     try
                     {

@@ -59,7 +59,7 @@ namespace Web.Controllers
                 {
                     prmValue.Value = string.Empty;
                 }
-                if (currentParam.DataSourceType == DataSourceTypeEnum.Text)
+                if (currentParam.DataSourceType == DataSourceTypeEnum.None)
                 {
                     if (currentParam.DependsOn.Count == 0)
                     {
@@ -99,11 +99,11 @@ namespace Web.Controllers
                         await ex.LogFlowsterException(HttpContext); //logging
                     }
                 }
-                else if (currentParam.DataSourceType == DataSourceTypeEnum.Powershell)
+                else if (currentParam.DataSourceType == DataSourceTypeEnum.PS)
                 {
                     try
                     {
-                        if (currentParam.DependsOn.Count > 0 && currentParam.DataSourceType == DataSourceTypeEnum.Powershell)
+                        if (currentParam.DependsOn.Count > 0 && currentParam.DataSourceType == DataSourceTypeEnum.PS)
                         {
                             gridPrmValue = (await _tasksService.ExecutePSDTSGrid(currentParam.DataSource.FirstOrDefault(), prmGridColumns, separator)).SelectMany(a => a.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries)).ToList();
                         }
@@ -118,12 +118,12 @@ namespace Web.Controllers
                         await ex.LogFlowsterException(HttpContext); //logging
                     }
                 }
-                else if (currentParam.DataSourceType == DataSourceTypeEnum.WMIQuery)
+                else if (currentParam.DataSourceType == DataSourceTypeEnum.WMI)
                 {
                     try
                     {
 
-                        if (currentParam.DependsOn.Count > 0 && currentParam.DataSourceType == DataSourceTypeEnum.WMIQuery)
+                        if (currentParam.DependsOn.Count > 0 && currentParam.DataSourceType == DataSourceTypeEnum.WMI)
                         {
                             var gridColumns = ParameterHelper.GetValueFromConfig(currentParam, "GridColumns", false);
                             var matrixSeparator = ParameterHelper.GetValueFromConfig(currentParam, "MatrixSeparator", false);
@@ -168,7 +168,7 @@ namespace Web.Controllers
                         await ex.LogFlowsterException(HttpContext); //logging
                     }
                 }
-                else if (currentParam.DataSourceType == DataSourceTypeEnum.Javascript)
+                else if (currentParam.DataSourceType == DataSourceTypeEnum.JavaScript)
                 {
                     try
                     {

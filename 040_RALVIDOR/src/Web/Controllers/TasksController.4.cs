@@ -49,7 +49,7 @@ namespace Web.Controllers
             string displaySentValueSeparator = ParameterHelper.GetValueFromConfig(currentParam, "DisplaySentValueSeparator");
 
             Func<KeyValuePair<string, string>, bool> checkEmptyKeyValues = item => !string.IsNullOrWhiteSpace(item.Key) && !string.IsNullOrWhiteSpace(item.Value);
-            if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.ADDataSource)
+            if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.AD)
             {
                 string filter = string.Empty;
                 if (!string.IsNullOrWhiteSpace(adfilter)) filter = adfilter;
@@ -99,7 +99,7 @@ namespace Web.Controllers
             else
             {
 
-                if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.Static)
+                if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.None)
                 {
                     if (currentParam.DependsOn.Count > 0)
                     {
@@ -125,13 +125,13 @@ namespace Web.Controllers
                         statusCode = 200
                     });
                 }
-                else if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.Powershell)
+                else if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.PS)
                 {
                     if (currentParam.DependsOn.Count == 0)
                     {
                         WfParameterPowershellDto ds = ((List<object>)currentParam.DataSource).First() as WfParameterPowershellDto;
                         List<string> values = new List<string>();
-                        if (HasSearchVariable(ds.Script, SearchVariableType.Powershell))
+                        if (HasSearchVariable(ds.Script, SearchVariableType.PS))
                         {
                             ds.Script = ds.Script.Replace("<%SearchVariable%>", EscapePowershellValue(data));
                             values = await _tasksService.ExecutePSDTS(ds);
@@ -164,7 +164,7 @@ namespace Web.Controllers
 
                         WfParameterPowershellDto ds = JObjectDeserialization.DeserializeFromJObject<WfParameterPowershellDto>(((List<object>)currentParam.DataSource).First());
                         List<string> values = new List<string>();
-                        if (HasSearchVariable(ds.Script, SearchVariableType.Powershell))
+                        if (HasSearchVariable(ds.Script, SearchVariableType.PS))
                         {
                             string oldScript = ds.Script;
                             ds.Script = ds.Script.Replace("<%SearchVariable%>", EscapePowershellValue(data));
@@ -299,7 +299,7 @@ namespace Web.Controllers
                         });
                     }
                 }
-                else if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.SQLConnection)
+                else if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.SQL)
                 {
                     if (currentParam.DependsOn.Count == 0)
                     {
@@ -438,7 +438,7 @@ namespace Web.Controllers
                         });
                     }
                 }
-                else  if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.JSO)
+                else  if (currentParam != null && currentParam.DataSourceType == DataSourceTypeEnum.None)
                 {
                     if (currentParam.DependsOn.Count == 0)
                     {

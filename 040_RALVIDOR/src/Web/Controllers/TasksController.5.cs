@@ -31,7 +31,7 @@ namespace Web.Controllers
                     var before = ind.Split(new[] { "<%SearchVariable%>" }, StringSplitOptions.None).FirstOrDefault() ?? "";
                     switch (type)
                     {
-                        case SearchVariableType.Powershell:
+                        case SearchVariableType.PS:
                             var idx = text.IndexOf(ind);
                             var searchText = text.Substring(0, idx + 1);
                             if (before.Contains("#"))
@@ -51,7 +51,7 @@ namespace Web.Controllers
                             }
                             break;
                         
-                        case SearchVariableType.Sql:
+                        case SearchVariableType.SQL:
                             var idxx = text.IndexOf(ind);
                             var searchTextt = text.Substring(0, idxx + 1);
                             if (before.Contains("--"))
@@ -122,7 +122,7 @@ namespace Web.Controllers
         public async Task<List<RuntimeGroupDto>> GetRuntimeGroupsForUser(string samAccount)
         {
             var result = new List<RuntimeGroupDto>();
-            if (string.Compare((await _tasksService.GetSetting(SettingEnum.AdminGroupName)).ToLower(), HttpContext.Session.GetString("Username").ToLower(), true) == 0)
+            if (string.Compare((await _tasksService.GetSetting(SettingEnum.SuperAdmin)).ToLower(), HttpContext.Session.GetString("Username").ToLower(), true) == 0)
             {
                 result = await _tasksService.GetRuntimeGroups();
                 return result;

@@ -97,7 +97,7 @@ namespace Web.Controllers
 
                 RALVIDOR.Flowster.Web.Helper.Parameters.SetParametersFromRequestForm(form, dbParams, HttpContext, ref parameters, ref virtualParams, ref allParameters);
 
-                List<string> emptyParameters = dbParams.Where(a => !a.IsVirtual && a.ControlTypeID == CustomControlTypeEnum.Combobox
+                List<string> emptyParameters = dbParams.Where(a => !a.IsVirtual && a.ControlTypeID == CustomControlTypeEnum.ComboBox
                     && ParameterHelper.GetValueFromConfig(a, "iscombobox", false) != "true").Select(a => a.Name)
                     .Except(parameters.Select(a => a.Key)).ToList();
                 emptyParameters.ForEach(p =>
@@ -106,7 +106,7 @@ namespace Web.Controllers
                     allParameters.Add(p, ",");
                 });
 
-                var emptyVirtualParameters = dbParams.Where(a => a.IsVirtual && a.ControlTypeID == CustomControlTypeEnum.Combobox && ParameterHelper.GetValueFromConfig(a, "iscombobox", false) != "true").
+                var emptyVirtualParameters = dbParams.Where(a => a.IsVirtual && a.ControlTypeID == CustomControlTypeEnum.ComboBox && ParameterHelper.GetValueFromConfig(a, "iscombobox", false) != "true").
                     Select(a => new { DisplayName = a.DisplayName, Name = a.Name }).Where(a => !virtualParams.Any(b => b.Name == a.DisplayName)).ToList();
                 emptyVirtualParameters.ForEach(p => virtualParams.Add(new ParameterLogVM()
                 {
@@ -203,7 +203,7 @@ namespace Web.Controllers
                 workflowStart.WorkflowDisplayName = timestamp.Parent.Parent.DisplayName;
                 workflowStart.TimestampId = workflowID;
 
-                workflowStart.RuntimeType = RuntimeTypeEnum.Windows;
+                workflowStart.RuntimeType = RuntimeTypeEnum.Default;
                 workflowStart.IdLinuxRuntimeGroup = timestamp.IdLinuxRuntimeGroup;
                 workflowStart.IdRuntimeGroup = timestamp.IdRuntimeGroup;
 
@@ -331,7 +331,7 @@ namespace Web.Controllers
                                 int wfSchedId = 0;
                                 if (startTaskscheduledTaskId <= 0)
                                 {
-                                    await _taskScheduledService.ScheduleWorkflow(workflowStart, startTime, ScheduleType.Daily);
+                                    await _taskScheduledService.ScheduleWorkflow(workflowStart, startTime, ScheduleType.Day);
                                     wfSchedId = await _taskScheduledService.GetLastRepetitiveScheduled();
                                 }
                                 else
@@ -357,7 +357,7 @@ namespace Web.Controllers
                                 int wfSchedId = 0;
                                 if (startTaskscheduledTaskId <= 0)
                                 {
-                                    await _taskScheduledService.ScheduleWorkflow(workflowStart, startTime, ScheduleType.Weekly);
+                                    await _taskScheduledService.ScheduleWorkflow(workflowStart, startTime, ScheduleType.Week);
                                     wfSchedId = await _taskScheduledService.GetLastRepetitiveScheduled();
                                 }
                                 else
@@ -378,7 +378,7 @@ namespace Web.Controllers
                                 int wfSchedId = 0;
                                 if (startTaskscheduledTaskId <= 0)
                                 {
-                                    await _taskScheduledService.ScheduleWorkflow(workflowStart, startTime, ScheduleType.Monthly);
+                                    await _taskScheduledService.ScheduleWorkflow(workflowStart, startTime, ScheduleType.Month);
                                     wfSchedId = await _taskScheduledService.GetLastRepetitiveScheduled();
                                 }
                                 else
@@ -405,7 +405,7 @@ namespace Web.Controllers
                                 int wfSchedId = 0;
                                 if (startTaskscheduledTaskId <= 0)
                                 {
-                                    await _taskScheduledService.ScheduleWorkflow(workflowStart, startTime, ScheduleType.Yearly);
+                                    await _taskScheduledService.ScheduleWorkflow(workflowStart, startTime, ScheduleType.Year);
                                     wfSchedId = await _taskScheduledService.GetLastRepetitiveScheduled();
                                 }
                                 else

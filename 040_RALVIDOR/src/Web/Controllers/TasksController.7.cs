@@ -120,7 +120,7 @@ namespace Web.Controllers
                     if (item.Value.GetType() == typeof(string[]))
                     {
                         var selectedValues = item.Value as string[];
-                        var matrixSeparator = parameter.ControlTypeID == CustomControlTypeEnum.ListSearch || parameter.ControlTypeID == CustomControlTypeEnum.UserOrGroupPicker ? Constants.DefaultSeparator : ",";
+                        var matrixSeparator = parameter.ControlTypeID == CustomControlTypeEnum.ComboBox || parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector ? Constants.DefaultSeparator : ",";
                         var paramLog = new ParameterLogVM()
                         {
                             Name = item.Key,
@@ -130,7 +130,7 @@ namespace Web.Controllers
 
                         paramLog.DisplayValue = string.Join(",", existingValues.Where(x => selectedValues.Any(s => s == x.Value)).Select(x => x.DisplayValue));
 
-                        if (parameter.ControlTypeID == CustomControlTypeEnum.DropDownList)
+                        if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
                         {
                             var isComboBox = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.IsComboBox.ToString(), false)?.ToLower() != "true";
                             if (isComboBox)
@@ -138,7 +138,7 @@ namespace Web.Controllers
                                 paramLog.DisplayValue = string.Join(",", this.GetStoredDisplayValues(parameter, HttpContext));
                             }
                         }
-                        else if (parameter.ControlTypeID == CustomControlTypeEnum.UserOrGroupPicker)
+                        else if (parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector)
                         {
                             var storedDisplayValues = this.GetStoredDisplayValues(parameter, HttpContext);
                             var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.DisplaySentValueSeparator.ToString(), false);
@@ -208,7 +208,7 @@ namespace Web.Controllers
                             }
                         }
 
-                        if (parameter.ControlTypeID == CustomControlTypeEnum.DropDownList)
+                        if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
                         {
                             paramLog.DisplayValue = string.Join(",", this.GetStoredDisplayValues(parameter, HttpContext));
                         }
@@ -217,7 +217,7 @@ namespace Web.Controllers
                             // Display file or folder name path for repository parameters
                             paramLog.DisplayValue = Path.GetFileName(paramLog.Value);
                         }
-                        else if (parameter.ControlTypeID == CustomControlTypeEnum.UserOrGroupPicker)
+                        else if (parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector)
                         {
                             var storedDisplayValues = this.GetStoredDisplayValues(parameter, HttpContext);
                             var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.DisplaySentValueSeparator.ToString(), false);
@@ -227,7 +227,7 @@ namespace Web.Controllers
                             var displayStoredValue = displayValues.FirstOrDefault(a => a.Value == item.Value.ToString());
                             paramLog.DisplayValue = displayStoredValue.Key;
                         }
-                        else if (parameter.ControlTypeID != CustomControlTypeEnum.PasswordTxtBox)
+                        else if (parameter.ControlTypeID != CustomControlTypeEnum.PasswordBox)
                         {
                             paramLog.DisplayValue = existingValues.FirstOrDefault(x => x.Value == paramLog.Value)?.DisplayValue;
                         }

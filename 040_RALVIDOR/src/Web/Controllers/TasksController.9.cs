@@ -42,15 +42,15 @@ namespace Web.Controllers
             }
 
             if (param.DataSource?.Any() == true && !param.DependsOn.Any()
-                    && param.ControlTypeID != CustomControlTypeEnum.Textbox
-                    && param.ControlTypeID != CustomControlTypeEnum.Combobox
+                    && param.ControlTypeID != CustomControlTypeEnum.TextBox
+                    && param.ControlTypeID != CustomControlTypeEnum.ComboBox
                     && param.ControlTypeID != CustomControlTypeEnum.ADPicker
                     && param.ControlTypeID != CustomControlTypeEnum.VMPicker
                     && param.ControlTypeID != CustomControlTypeEnum.VMwareHostPicker
-                    && param.ControlTypeID != CustomControlTypeEnum.ADUserSpecificPicker
+                    && param.ControlTypeID != CustomControlTypeEnum.ADPicker
                     && param.ControlTypeID != CustomControlTypeEnum.Grid)
             {
-                if (param.DataSourceType == DataSourceTypeEnum.SQLQueryDTS)
+                if (param.DataSourceType == DataSourceTypeEnum.SQL)
                 {
                     param.Value = await _tasksService.ExecuteSQLDTS((param.DataSource as List<object>).FirstOrDefault());
                 }
@@ -70,7 +70,7 @@ namespace Web.Controllers
 
                 }
 
-                if (param.DataSourceType == DataSourceTypeEnum.PowerShellQueryDTS)
+                if (param.DataSourceType == DataSourceTypeEnum.PS)
                 {
                     param.Value = await _tasksService.ExecutePSDTS((param.DataSource as List<object>).FirstOrDefault());
                 }
@@ -81,8 +81,8 @@ namespace Web.Controllers
                     List<VMItemDto> resultVM = new List<VMItemDto>();
                     string VMP_sUrl = "";
                     WfParameterVMPickerDataSourceDto vmDTS = param.DataSource.Cast<object>().FirstOrDefault(a => ((WfParameterVMPickerDataSourceDto)a).IdDataSourceType == (int)DataSourceTypeEnum.VM) as WfParameterVMPickerDataSourceDto;
-                    WfParameterVMPickerDataSourceDto vmHV = param.DataSource.Cast<object>().FirstOrDefault(a => ((WfParameterVMPickerDataSourceDto)a).IdDataSourceType == (int)DataSourceTypeEnum.HVVM) as WfParameterVMPickerDataSourceDto;
-                    WfParameterVMPickerDataSourceDto vmXEN = param.DataSource.Cast<object>().FirstOrDefault(a => ((WfParameterVMPickerDataSourceDto)a).IdDataSourceType == (int)DataSourceTypeEnum.XENVM) as WfParameterVMPickerDataSourceDto; //Xen VM
+                    WfParameterVMPickerDataSourceDto vmHV = param.DataSource.Cast<object>().FirstOrDefault(a => ((WfParameterVMPickerDataSourceDto)a).IdDataSourceType == (int)DataSourceTypeEnum.VM) as WfParameterVMPickerDataSourceDto;
+                    WfParameterVMPickerDataSourceDto vmXEN = param.DataSource.Cast<object>().FirstOrDefault(a => ((WfParameterVMPickerDataSourceDto)a).IdDataSourceType == (int)DataSourceTypeEnum.VM) as WfParameterVMPickerDataSourceDto; //Xen VM
                     if (vmDTS != null)
                     {
                         string sProtocol = "";
@@ -112,7 +112,7 @@ namespace Web.Controllers
                 }
 
                 //Grid
-                if (param.DataSourceType == DataSourceTypeEnum.WMIQueryDTS && param.ControlTypeID == CustomControlTypeEnum.Grid)
+                if (param.DataSourceType == DataSourceTypeEnum.WMI && param.ControlTypeID == CustomControlTypeEnum.Grid)
                 {
                     string gridColumns = ParameterHelper.GetValueFromConfig(param, "GridColumns", false);
                     string gridSeparator = ParameterHelper.GetValueFromConfig(param, "MatrixSeparator", false);
@@ -120,17 +120,17 @@ namespace Web.Controllers
 
                     param.Value = await _tasksService.ExecuteGridWMIDataSource((param.DataSource as List<object>).FirstOrDefault(), gridColumnsValues);
                 }
-                else if (param.DataSourceType == DataSourceTypeEnum.WMIQueryDTS)
+                else if (param.DataSourceType == DataSourceTypeEnum.WMI)
                 {
                     param.Value = await _tasksService.ExecuteWMIDTS(param.DataSource as List<object>);
                 }
 
-                if (param.DataSourceType == DataSourceTypeEnum.PickerVMwareHost)
+                if (param.DataSourceType == DataSourceTypeEnum.VMwareHostPicker)
                 {
                     WfParameterVMwareHostPickerDataSourceDto vmSource = (param.DataSource as List<object>).FirstOrDefault() as WfParameterVMwareHostPickerDataSourceDto;
                     if (vmSource != null)
                     {
-                        bool vmwareHostDTS = vmSource.ID_DataSourceType == (int)DataSourceTypeEnum.PickerVMwareHost;
+                        bool vmwareHostDTS = vmSource.ID_DataSourceType == (int)DataSourceTypeEnum.VMwareHostPicker;
                         if (vmwareHostDTS)
                         {
                             string sProtocol = "";
@@ -155,7 +155,7 @@ namespace Web.Controllers
             if (isFromScheduledStartTask && !string.IsNullOrWhiteSpace(scheduledTaskDefaultValue))
             {
                 param.DefaultValue = scheduledTaskDefaultValue;
-                if (param.DataSourceType != DataSourceTypeEnum.None && param.ControlTypeID == CustomControlTypeEnum.Textbox)
+                if (param.DataSourceType != DataSourceTypeEnum.None && param.ControlTypeID == CustomControlTypeEnum.TextBox)
                 {
                     param.DisplaySentValues = param.DisplaySentValues.Select(a => new KeyValuePair<string, string>(scheduledTaskDefaultValue, scheduledTaskDefaultValue)).ToList();
                 }
@@ -196,19 +196,19 @@ namespace Web.Controllers
             get
             {
                 var ControlViews = new Dictionary<string, string>();
-                ControlViews.Add(CustomControlTypeEnum.Textbox.ToString(), "Textbox");
-                ControlViews.Add(CustomControlTypeEnum.Combobox.ToString(), "Combobox");
+                ControlViews.Add(CustomControlTypeEnum.TextBox.ToString(), "Textbox");
+                ControlViews.Add(CustomControlTypeEnum.ComboBox.ToString(), "Combobox");
                 ControlViews.Add(CustomControlTypeEnum.Grid.ToString(), "Grid");
                 ControlViews.Add(CustomControlTypeEnum.ADPicker.ToString(), "ADPicker");
-                ControlViews.Add(CustomControlTypeEnum.ADUserSpecificPicker.ToString(), "ADUS");
+                ControlViews.Add(CustomControlTypeEnum.ADPicker.ToString(), "ADUS");
                 ControlViews.Add(CustomControlTypeEnum.CheckBox.ToString(), "CheckBox");
-                ControlViews.Add(CustomControlTypeEnum.CloudParameter.ToString(), "CloudParameter");
-                ControlViews.Add(CustomControlTypeEnum.DatePicker.ToString(), "DatePicker");
+                ControlViews.Add(CustomControlTypeEnum.CloudParam.ToString(), "CloudParameter");
+                ControlViews.Add(CustomControlTypeEnum.DateTimePicker.ToString(), "DatePicker");
                 ControlViews.Add(CustomControlTypeEnum.FileBrowser.ToString(), "FileBrowser");
-                ControlViews.Add(CustomControlTypeEnum.LoggedInUser.ToString(), "LoggedInUser");
+                ControlViews.Add(CustomControlTypeEnum.LoggedUser.ToString(), "LoggedInUser");
                 ControlViews.Add(CustomControlTypeEnum.PasswordBox.ToString(), "PasswordBox");
                 ControlViews.Add(CustomControlTypeEnum.Slider.ToString(), "Slider");
-                ControlViews.Add(CustomControlTypeEnum.UserSystemInfo.ToString(), "UserSystemInfo");
+                ControlViews.Add(CustomControlTypeEnum.SystemInfo.ToString(), "UserSystemInfo");
                 ControlViews.Add(CustomControlTypeEnum.VMPicker.ToString(), "VMPicker");
                 ControlViews.Add(CustomControlTypeEnum.VMwareHostPicker.ToString(), "VMwareHostPicker");
                 ControlViews.Add(CustomControlTypeEnum.TimePicker.ToString(), "TimePicker");

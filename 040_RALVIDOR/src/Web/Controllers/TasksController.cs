@@ -162,7 +162,7 @@ namespace Web.Controllers
             {
                 switch (param.DataSourceType)
                 {
-                    case DataSourceTypeEnum.INI:
+                    case DataSourceTypeEnum.None:
                         if (param.Value != null)
                             param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                         break;
@@ -174,7 +174,7 @@ namespace Web.Controllers
                         if (param.Value != null)
                             param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                         break;
-                    case DataSourceTypeEnum.ActiveDirectory:
+                    case DataSourceTypeEnum.AD:
                         param.DataSource = ((List<dynamic>) param.DataSource)
                             .Select(d => JsonConvert.DeserializeObject<WfParameterADDatasourceDto>(d.ToString()))
                             .ToList();
@@ -193,7 +193,7 @@ namespace Web.Controllers
                             }
                         }
                         break;
-                    case DataSourceTypeEnum.VirtualMachineWithProperties:
+                    case DataSourceTypeEnum.VM:
 
                         param.DataSource =
                             ((List<dynamic>) param.DataSource)
@@ -202,7 +202,7 @@ namespace Web.Controllers
                         if (param.Value != null)
                             param.Value = JsonConvert.DeserializeObject<List<VMItemDto>>(param.Value.ToString());
                         break;
-                    case DataSourceTypeEnum.PowerShell:
+                    case DataSourceTypeEnum.PS:
 
                         param.DataSource = ((List<dynamic>) param.DataSource)
                             .Select(d => JsonConvert.DeserializeObject<WfParameterPowershellDto>(d.ToString()))
@@ -210,7 +210,7 @@ namespace Web.Controllers
                         if (param.Value != null)
                             param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                         break;
-                    case DataSourceTypeEnum.WmiParameter:
+                    case DataSourceTypeEnum.WMI:
 
                         param.DataSource = ((List<dynamic>) param.DataSource)
                             .Select(d => JsonConvert.DeserializeObject<WfParameterWMIDataSourceDto>(d.ToString()))
@@ -225,7 +225,7 @@ namespace Web.Controllers
                         if (param.Value != null)
                             param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                         break;
-                    case DataSourceTypeEnum.VMWareHostAndCluster:
+                    case DataSourceTypeEnum.VMwareHostPicker:
                         param.DataSource = ((List<dynamic>)param.DataSource)
                             .Select(d => JsonConvert.DeserializeObject<WfParameterVMwareHostPickerDataSourceDto>(d.ToString())).ToList();
                         if (param.Value != null)
@@ -261,7 +261,7 @@ namespace Web.Controllers
                         ?.Value;
                 }
 
-                if (param.ControlTypeID == CustomControlTypeEnum.Storage)
+                if (param.ControlTypeID == CustomControlTypeEnum.TextBox)
                 {
                     param.StoreValues(HttpContext);
                 }
@@ -278,7 +278,7 @@ namespace Web.Controllers
                         var found = scheduledParameters.FirstOrDefault(a => a.Item1 == param.Name);
                         if (found != null)
                         {
-                            if (param.ControlTypeID == CustomControlTypeEnum.Password)
+                            if (param.ControlTypeID == CustomControlTypeEnum.PasswordBox)
                             {
                                 // A stored password is decrypted into the form only when the
                                 // parameter is not hidden. A hidden password gets no scheduled
@@ -289,7 +289,7 @@ namespace Web.Controllers
                                     param.DefaultValue = RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(found.Item2, RALVIDOR.Flowster.Web.Models.Globals.GetString(RALVIDOR.Flowster.Web.Models.Globals.lsb));
                                 }
                             }
-                            else if (param.ControlTypeID == CustomControlTypeEnum.Matrix)
+                            else if (param.ControlTypeID == CustomControlTypeEnum.Grid)
                             {
                                 param.DefaultValue = found.Item2;
                                 string regex = ParameterHelper.GetValueFromConfig(param, "MatrixSeparator");
@@ -317,7 +317,7 @@ namespace Web.Controllers
                                 // of the separator.
                                 param.DefaultValue = param.DefaultValue.ToString().TrimStart(regex[0]);
                             }
-                            else if (param.ControlTypeID == CustomControlTypeEnum.TextList)
+                            else if (param.ControlTypeID == CustomControlTypeEnum.MultipleTextbox)
                             {
                                 param.DefaultValue = found.Item2 + RALVIDOR.Helpers.Constants.DefaultSeparator;
                             }

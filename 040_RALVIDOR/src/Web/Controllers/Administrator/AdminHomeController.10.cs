@@ -247,14 +247,14 @@ namespace Web.Controllers.Administrator
 
             paramVMPicker.SelectedParameterId = modal.Id;
             paramVMPicker.IdCustomControlType = (int)Infrastructure.Enums.CustomControlTypeEnum.VMPicker;
-            paramVMPicker.DataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.XEN;
+            paramVMPicker.DataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VM;
             paramVMPicker.Configs = new List<Infrastructure.Models.Workflow.WfParameterConfigDto>();
             paramVMPicker.VMPickerDataSource = new List<Infrastructure.Models.Workflow.Parameters.WfParameterVMPickerDataSourceDto>();
 
             var vmPickerParameterDataSource = new Infrastructure.Models.Workflow.Parameters.WfParameterVMPickerDataSourceDto();
             vmPickerParameterDataSource.ID_Control_Type = (int)Infrastructure.Enums.CustomControlTypeEnum.VMPicker;
-            vmPickerParameterDataSource.ID_DataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.XEN;
-            vmPickerParameterDataSource.IdDataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.XEN;
+            vmPickerParameterDataSource.ID_DataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VM;
+            vmPickerParameterDataSource.IdDataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VM;
             vmPickerParameterDataSource.ID_WF_Parameter = modal.Id;
 
             vmPickerParameterDataSource.Server = await ReplaceGVariables(modal.Host,false);
@@ -345,7 +345,7 @@ namespace Web.Controllers.Administrator
 
             paramVMPicker.SelectedParameterId = modal.Id;
             paramVMPicker.IdCustomControlType = (int)Infrastructure.Enums.CustomControlTypeEnum.VMPicker;
-            paramVMPicker.DataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VMWare;
+            paramVMPicker.DataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VM;
             paramVMPicker.Configs = new List<Infrastructure.Models.Workflow.WfParameterConfigDto>();
             paramVMPicker.VMPickerDataSource = new List<Infrastructure.Models.Workflow.Parameters.WfParameterVMPickerDataSourceDto>();
 
@@ -355,8 +355,8 @@ namespace Web.Controllers.Administrator
 
             var vmPickerParameterDataSource = new Infrastructure.Models.Workflow.Parameters.WfParameterVMPickerDataSourceDto();
             vmPickerParameterDataSource.ID_Control_Type = (int)Infrastructure.Enums.CustomControlTypeEnum.VMPicker;
-            vmPickerParameterDataSource.ID_DataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VMWare;
-            vmPickerParameterDataSource.IdDataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VMWare;
+            vmPickerParameterDataSource.ID_DataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VM;
+            vmPickerParameterDataSource.IdDataSourceType = (int)Infrastructure.Enums.DataSourceTypeEnum.VM;
             vmPickerParameterDataSource.ID_WF_Parameter = modal.Id;
             vmPickerParameterDataSource.Server = modal.URL ?? "";
             vmPickerParameterDataSource.Attributes = modal.Attributes ?? "";

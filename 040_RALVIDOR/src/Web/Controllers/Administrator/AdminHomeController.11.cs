@@ -152,10 +152,10 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Servername = modal.Machine;
             dataSourceItem.Username = modal.Username;
             dataSourceItem.Password = modal.Password;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.SingleTermMultipleValues;
-            dataSourceItem.DataSource_Type = DataSourceTypeEnum.PowerShellScript;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.MultipleTextbox;
+            dataSourceItem.DataSource_Type = DataSourceTypeEnum.PS;
 
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.PowerShellScript;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.PS;
             paramVM.PSDataSource = new List<WfParameterPowershellDto>();
             paramVM.PSDataSource.Add(dataSourceItem);
             var result = await _tasksService.SaveWorkflowParameterValues(paramVM);
@@ -196,9 +196,9 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Machine = modal.Machine;
             dataSourceItem.Username = modal.Username;
             dataSourceItem.Password = modal.Password;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.SingleTermMultipleValues;
-            dataSourceItem.DataSource_Type = DataSourceTypeEnum.SSHScript;
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.SSHScript;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.MultipleTextbox;
+            dataSourceItem.DataSource_Type = DataSourceTypeEnum.SSH;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.SSH;
             paramVM.SSHDataSource = new List<WfParameterSSHDto>();
             // HasInteractivity is a bool, so the stored value is "true" or "false" in lower case.
             var sshInteractivity = new WfParameterConfigDto
@@ -274,9 +274,9 @@ namespace Web.Controllers.Administrator
             dataSourceItem.LDAP = modal.LDAP;
             // The chosen attribute name is stored in ADObjectType.
             dataSourceItem.ADObjectType = modal.AttributeName;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.SingleTermMultipleValues;
-            dataSourceItem.DataSource_Type = DataSourceTypeEnum.ADModule;
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.ADModule;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.MultipleTextbox;
+            dataSourceItem.DataSource_Type = DataSourceTypeEnum.AD;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.AD;
             paramVM.ADDataSource = new List<WfParameterADDatasourceDto>();
             paramVM.ADDataSource.Add(dataSourceItem);
             var result = await _tasksService.SaveWorkflowParameterValues(paramVM);
@@ -316,7 +316,7 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Machine = modal.Machine;
             dataSourceItem.Username = modal.Username;
             dataSourceItem.Password = modal.Password;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.SingleTermMultipleValues;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.MultipleTextbox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.WMI;
             paramVM.DataSourceType = (int)DataSourceTypeEnum.WMI;
             paramVM.WMIDataSource = new List<WfParameterWMIDataSourceDto>();
@@ -341,14 +341,14 @@ namespace Web.Controllers.Administrator
             // Only the JavaScript and Python sources carry the parameter id on the data source
             // item itself.
             jsDataSourceItem.ID = modal.Id;
-            jsDataSourceItem.Custom_Control_Type = CustomControlTypeEnum.SingleTermMultipleValues;
-            jsDataSourceItem.DataSource_Type = DataSourceTypeEnum.JavaScriptDataSource;
+            jsDataSourceItem.Custom_Control_Type = CustomControlTypeEnum.MultipleTextbox;
+            jsDataSourceItem.DataSource_Type = DataSourceTypeEnum.JavaScript;
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "JSMultipleValues", modal.HasMultipleValues
                                                                .ToString().ToLower());
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "JSRows", modal.Rows.ToString().ToLower());
 
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.JavaScriptDataSource;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.JavaScript;
             paramVM.JavaScriptDataSource = new List<WfParameterJavaScriptDataSourceDto>();
             paramVM.JavaScriptDataSource.Add(jsDataSourceItem);
             var result = await _tasksService.SaveWorkflowParameterValues(paramVM);
@@ -368,14 +368,14 @@ namespace Web.Controllers.Administrator
             var pyDataSourceItem = new WfParameterPythonDataSourceDto();
             pyDataSourceItem.Script = modal.Script;
             pyDataSourceItem.ID = modal.Id;
-            pyDataSourceItem.Custom_Control_Type = CustomControlTypeEnum.SingleTermMultipleValues;
-            pyDataSourceItem.DataSource_Type = DataSourceTypeEnum.PythonScript;
+            pyDataSourceItem.Custom_Control_Type = CustomControlTypeEnum.MultipleTextbox;
+            pyDataSourceItem.DataSource_Type = DataSourceTypeEnum.Python;
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "PYMultipleValues", modal.HasMultipleValues
                                                                .ToString().ToLower());
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "PYRows", modal.Rows.ToString().ToLower());
 
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.PythonScript;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.Python;
             paramVM.PythonDataSource = new List<WfParameterPythonDataSourceDto>();
             paramVM.PythonDataSource.Add(pyDataSourceItem);
             var result = await _tasksService.SaveWorkflowParameterValues(paramVM);
@@ -401,7 +401,7 @@ namespace Web.Controllers.Administrator
 
             paramVM.SelectedParameterId = modal.Id;
             paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Grid;
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.PowerShellScript;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.PS;
             paramVM.Configs = new List<WfParameterConfigDto>();
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DropDownListContent", modal.DropDownListContent);
@@ -482,10 +482,10 @@ namespace Web.Controllers.Administrator
                 Servername = modal.Machine ?? "",
                 Username = modal.Username ?? "",
                 Custom_Control_Type = CustomControlTypeEnum.Grid,
-                DataSource_Type = DataSourceTypeEnum.PowerShellScript
+                DataSource_Type = DataSourceTypeEnum.PS
             };
 
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.PowerShellScript;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.PS;
             paramVM.PSDataSource = new List<WfParameterPowershellDto> { powershellDto };
 
             bool result = await _tasksService.SaveWorkflowParameterValues(paramVM);

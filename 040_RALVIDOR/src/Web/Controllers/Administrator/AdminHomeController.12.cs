@@ -46,7 +46,7 @@ namespace Web.Controllers.Administrator
             // MatrixValue, the data source list attached and the success code.
             WorkflowParameterEditVM paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Matrix;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Grid;
             paramVM.DataSourceType = (int)DataSourceTypeEnum.SSH;
             // Configs is created before any entry is added, so both the helper calls and the
             // direct Add calls below write into this list.
@@ -88,7 +88,7 @@ namespace Web.Controllers.Administrator
 
             // Host and Machine both take modal.Machine. The credentials are saved with the source
             // as posted.
-            var paramSSH = new WfParameterSSHDto() { Script = modal.Command, Password = modal.Password, Host = modal.Machine, Machine = modal.Machine, Username = modal.Username, Custom_Control_Type = CustomControlTypeEnum.Matrix, DataSource_Type = DataSourceTypeEnum.SSH };
+            var paramSSH = new WfParameterSSHDto() { Script = modal.Command, Password = modal.Password, Host = modal.Machine, Machine = modal.Machine, Username = modal.Username, Custom_Control_Type = CustomControlTypeEnum.Grid, DataSource_Type = DataSourceTypeEnum.SSH };
 
             paramVM.DataSourceType = (int)DataSourceTypeEnum.SSH;
 
@@ -160,10 +160,10 @@ namespace Web.Controllers.Administrator
 
             WorkflowParameterEditVM paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Matrix;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Grid;
             // A static grid attaches no data source list. Its content is carried only by the
             // MatrixValue config taken from Command.
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.NoDataSource;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.None;
             paramVM.Configs = new List<WfParameterConfigDto>();
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DropDownListContent", modal.DropDownListContent);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "AllGridData", (modal.AllGridData == "on").ToString());
@@ -225,8 +225,8 @@ namespace Web.Controllers.Administrator
 
             WorkflowParameterEditVM paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Matrix;
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.WMIMachine;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Grid;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.WMI;
             paramVM.Configs = new List<WfParameterConfigDto>();
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DropDownListContent", modal.DropDownListContent);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "AllGridData", (modal.AllGridData == "on").ToString());
@@ -259,9 +259,9 @@ namespace Web.Controllers.Administrator
 
             // Unlike the SSH source, no Host is set here. Machine and the credentials are saved as
             // posted.
-            var paramWMI = new WfParameterWMIDataSourceDto() { Query = modal.Query, Password = modal.Password, Machine = modal.Machine, Username = modal.Username, Custom_Control_Type = CustomControlTypeEnum.Matrix, DataSource_Type = DataSourceTypeEnum.WMIMachine };
+            var paramWMI = new WfParameterWMIDataSourceDto() { Query = modal.Query, Password = modal.Password, Machine = modal.Machine, Username = modal.Username, Custom_Control_Type = CustomControlTypeEnum.Grid, DataSource_Type = DataSourceTypeEnum.WMI };
 
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.WMIMachine;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.WMI;
 
             // The WMI source list always holds exactly one entry for this parameter.
             paramVM.WMIDataSource = new List<WfParameterWMIDataSourceDto>() { paramWMI };
@@ -296,7 +296,7 @@ namespace Web.Controllers.Administrator
 
             WorkflowParameterEditVM paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Matrix;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Grid;
             paramVM.DataSourceType = (int)DataSourceTypeEnum.JavaScript;
             paramVM.Configs = new List<WfParameterConfigDto>();
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DropDownListContent", modal.DropDownListContent);
@@ -331,7 +331,7 @@ namespace Web.Controllers.Administrator
 
             // The JavaScript source carries only the script and the type markers, with no machine
             // or credentials.
-            var paramJavaScript = new WfParameterJavaScriptDataSourceDto() { Custom_Control_Type = CustomControlTypeEnum.Matrix, DataSource_Type = DataSourceTypeEnum.JavaScript, Script = modal.Script };
+            var paramJavaScript = new WfParameterJavaScriptDataSourceDto() { Custom_Control_Type = CustomControlTypeEnum.Grid, DataSource_Type = DataSourceTypeEnum.JavaScript, Script = modal.Script };
 
             paramVM.DataSourceType = (int)DataSourceTypeEnum.JavaScript;
 

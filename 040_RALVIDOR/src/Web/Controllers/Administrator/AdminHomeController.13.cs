@@ -27,7 +27,7 @@ namespace Web.Controllers.Administrator
         {
             var paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int) CustomControlTypeEnum.DataGrid;
+            paramVM.IdCustomControlType = (int) CustomControlTypeEnum.Grid;
             paramVM.DataSourceType = (int) DataSourceTypeEnum.Python;
             paramVM.Configs = new List<WfParameterConfigDto>();
 
@@ -98,7 +98,7 @@ namespace Web.Controllers.Administrator
 
             var paramPythonScript = new WfParameterPythonDataSourceDto()
             {
-                Custom_Control_Type = CustomControlTypeEnum.DataGrid,
+                Custom_Control_Type = CustomControlTypeEnum.Grid,
                 DataSource_Type = DataSourceTypeEnum.Python,
                 Script = modal.Script
             };
@@ -121,8 +121,8 @@ namespace Web.Controllers.Administrator
         {
             var paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int) CustomControlTypeEnum.DataGrid;
-            paramVM.DataSourceType = (int) DataSourceTypeEnum.Sql;
+            paramVM.IdCustomControlType = (int) CustomControlTypeEnum.Grid;
+            paramVM.DataSourceType = (int) DataSourceTypeEnum.SQL;
             paramVM.Configs = new List<WfParameterConfigDto>();
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.DropDownListContent.ToString(),
                 modal.DropDownListContent, isMandatory: true);
@@ -193,11 +193,11 @@ namespace Web.Controllers.Administrator
             {
                 Command = modal.Command,
                 ConnectionString = modal.ConnectionString,
-                Custom_Control_Type = CustomControlTypeEnum.DataGrid,
-                DataSource_Type = DataSourceTypeEnum.Sql
+                Custom_Control_Type = CustomControlTypeEnum.Grid,
+                DataSource_Type = DataSourceTypeEnum.SQL
             };
 
-            paramVM.DataSourceType = (int) DataSourceTypeEnum.Sql;
+            paramVM.DataSourceType = (int) DataSourceTypeEnum.SQL;
             paramVM.SQLDataSource = new List<WfParameterSQLDataSourceDto>() {paramSQL};
 
             var result = await _tasksService.SaveWorkflowParameterValues(paramVM);
@@ -217,8 +217,8 @@ namespace Web.Controllers.Administrator
             var paramADUS = new WorkflowParameterEditVM();
             paramADUS.Values = new List<WfParameterValueDto>();
             paramADUS.SelectedParameterId = modal.Id;
-            paramADUS.IdCustomControlType = (int) CustomControlTypeEnum.ObjectSelector;
-            paramADUS.DataSourceType = (int) DataSourceTypeEnum.Static;
+            paramADUS.IdCustomControlType = (int) CustomControlTypeEnum.ComboBox;
+            paramADUS.DataSourceType = (int) DataSourceTypeEnum.None;
             paramADUS.Configs = new List<WfParameterConfigDto>();
             var configSelection = new WfParameterConfigDto()
             {
@@ -351,9 +351,9 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> SaveTermsOfUse(TermsOfUseVM modal)
         {
             var paramTermsOfUse = new WorkflowParameterEditVM();
-            paramTermsOfUse.IdCustomControlType = (int) CustomControlTypeEnum.TermsOfCondition;
+            paramTermsOfUse.IdCustomControlType = (int) CustomControlTypeEnum.TermsOfUse;
             paramTermsOfUse.SelectedParameterId = modal.Id;
-            paramTermsOfUse.DataSourceType = (int) DataSourceTypeEnum.Static;
+            paramTermsOfUse.DataSourceType = (int) DataSourceTypeEnum.None;
 
             paramTermsOfUse.Configs = new List<WfParameterConfigDto>();
 

@@ -29,8 +29,8 @@ namespace Web.Controllers.Administrator
             WorkflowParameterEditVM paramDatePicker = new WorkflowParameterEditVM();
             paramDatePicker.Values = new List<WfParameterValueDto>();
             paramDatePicker.SelectedParameterId = modal.Id;
-            paramDatePicker.IdCustomControlType = (int)CustomControlTypeEnum.DateInput;
-            paramDatePicker.DataSourceType = (int)DataSourceTypeEnum.Default;
+            paramDatePicker.IdCustomControlType = (int)CustomControlTypeEnum.DateTimePicker;
+            paramDatePicker.DataSourceType = (int)DataSourceTypeEnum.None;
             paramDatePicker.Configs = new List<WfParameterConfigDto>();
 
             if (modal.HasCurrentDate)
@@ -246,14 +246,14 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Filter = modal.ADFilter;
             dataSourceItem.LDAP = ldapJoin;
             dataSourceItem.ADObjectType = modal.ADProperty;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ObjectSelector;
-            dataSourceItem.DataSource_Type = DataSourceTypeEnum.ActiveDirectory;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
+            dataSourceItem.DataSource_Type = DataSourceTypeEnum.AD;
 
             paramADUS.ADDataSource = new List<WfParameterADDatasourceDto>();
             paramADUS.ADDataSource.Add(dataSourceItem);
 
-            paramADUS.IdCustomControlType = (int)CustomControlTypeEnum.ObjectSelector;
-            paramADUS.DataSourceType = (int)DataSourceTypeEnum.ActiveDirectory;
+            paramADUS.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
+            paramADUS.DataSourceType = (int)DataSourceTypeEnum.AD;
 
             ParameterHelper.AddNewConfigFromModalParameter(paramADUS, modal.Id, "DisplayADProperty", modal.DisplayADProperty, true);
 
@@ -278,10 +278,10 @@ namespace Web.Controllers.Administrator
             powershellDto.Password = modal.PSPassword;
             powershellDto.Servername = modal.PSMachine;
             powershellDto.Username = modal.PSUsername;
-            powershellDto.Custom_Control_Type = CustomControlTypeEnum.ObjectSelector;
-            powershellDto.DataSource_Type = DataSourceTypeEnum.Powershell;
+            powershellDto.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
+            powershellDto.DataSource_Type = DataSourceTypeEnum.PS;
 
-            paramADUS.DataSourceType = (int)DataSourceTypeEnum.Powershell;
+            paramADUS.DataSourceType = (int)DataSourceTypeEnum.PS;
             paramADUS.PSDataSource = new List<WfParameterPowershellDto>() { powershellDto };
 
             bool result = await _tasksService.SaveWorkflowParameterValues(paramADUS);
@@ -326,10 +326,10 @@ namespace Web.Controllers.Administrator
             var paramSQL = new WfParameterSQLDataSourceDto();
             paramSQL.Command = modal.SQLScript;
             paramSQL.ConnectionString = modal.ConnectionString;
-            paramSQL.Custom_Control_Type = CustomControlTypeEnum.ObjectSelector;
-            paramSQL.DataSource_Type = DataSourceTypeEnum.SQLServer;
+            paramSQL.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
+            paramSQL.DataSource_Type = DataSourceTypeEnum.SQL;
 
-            paramADUS.DataSourceType = (int)DataSourceTypeEnum.SQLServer;
+            paramADUS.DataSourceType = (int)DataSourceTypeEnum.SQL;
             paramADUS.SQLDataSource = new List<WfParameterSQLDataSourceDto>() { paramSQL };
 
 
@@ -355,7 +355,7 @@ namespace Web.Controllers.Administrator
             paramSSH.Host = modal.SSHMachine;
             paramSSH.Username = modal.SSHUsername;
             paramSSH.Password = modal.SSHPassword;
-            paramSSH.Custom_Control_Type = CustomControlTypeEnum.ObjectSelector;
+            paramSSH.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             paramSSH.DataSource_Type = DataSourceTypeEnum.SSH;
 
             paramADUS.DataSourceType = (int)DataSourceTypeEnum.SSH;
@@ -433,7 +433,7 @@ namespace Web.Controllers.Administrator
 
             WfParameterJavaScriptDataSourceDto paramJS = new WfParameterJavaScriptDataSourceDto();
             paramJS.Script = modal.JavaScript;
-            paramJS.Custom_Control_Type = CustomControlTypeEnum.ObjectSelector;
+            paramJS.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             paramJS.DataSource_Type = DataSourceTypeEnum.JavaScript;
 
             paramADUS.DataSourceType = (int)DataSourceTypeEnum.JavaScript;
@@ -472,10 +472,10 @@ namespace Web.Controllers.Administrator
 
             WfParameterPythonDataSourceDto paramPython = new WfParameterPythonDataSourceDto();
             paramPython.Script = modal.PythonScript;
-            paramPython.Custom_Control_Type = CustomControlTypeEnum.ObjectSelector;
-            paramPython.DataSource_Type = DataSourceTypeEnum.PythonScript;
+            paramPython.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
+            paramPython.DataSource_Type = DataSourceTypeEnum.Python;
 
-            paramADUS.DataSourceType = (int)DataSourceTypeEnum.PythonScript;
+            paramADUS.DataSourceType = (int)DataSourceTypeEnum.Python;
 
             ParameterHelper.AddNewConfigFromModalParameter(paramADUS, modal.Id, "PYSeparator", modal.PYSeparator, true);
 

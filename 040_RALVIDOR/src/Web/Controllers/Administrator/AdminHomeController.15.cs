@@ -41,7 +41,7 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Machine = modal.WMIMachine;
             dataSourceItem.Username = modal.WMIUsername;
             dataSourceItem.Password = modal.WMIPassword;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ObjectSelect;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.WMI;
             paramADUS.DataSourceType = (int)DataSourceTypeEnum.WMI;
             paramADUS.WMIDataSource = new List<WfParameterWMIDataSourceDto>();
@@ -141,7 +141,7 @@ namespace Web.Controllers.Administrator
             var preselectionVM = new PreselectionVM
             {
                 Id = modal.Id,
-                Type = PreselectionType.CustomValues,
+                Type = PreselectionType.Static,
             };
             var displayContent = modal.DisplayValues;
 
@@ -190,7 +190,7 @@ namespace Web.Controllers.Administrator
             var preselectionVM = new PreselectionVM
             {
                 Id = id,
-                Type = PreselectionType.NotSet,
+                Type = PreselectionType.None,
             };
             var result = await _tasksService.SavePreselection(preselectionVM);
             return new JsonResult("none");
@@ -199,15 +199,15 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> GetPreselectionType(int id)
         {
             var preselection = await _tasksService.GetPreselection(id);
-            if (preselection.Type == PreselectionType.NotSet)
+            if (preselection.Type == PreselectionType.None)
             {
                 return new JsonResult("none");
             }
-            if (preselection.Type == PreselectionType.CustomValues)
+            if (preselection.Type == PreselectionType.Static)
             {
                 return new JsonResult("staticpreselection");
             }
-            if (preselection.Type == PreselectionType.SqlServer)
+            if (preselection.Type == PreselectionType.Database)
             {
                 return new JsonResult("sqlserver");
             }
@@ -345,7 +345,7 @@ namespace Web.Controllers.Administrator
             var preselectionVM = new PreselectionVM
             {
                 Id = modal.Id,
-                Type = PreselectionType.SqlServer,
+                Type = PreselectionType.Database,
                 DBCommand = modal.Script ?? "",
                 DBConnection = modal.ConnectionString ?? "",
             };
@@ -361,8 +361,8 @@ namespace Web.Controllers.Administrator
             paramVM = EditComboConfigs(modal.Id, paramVM, modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.Combobox;
-            paramVM.DataSourceType = (int)DataSourceTypeEnum.Unknown;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.None;
             paramVM.Values = new List<WfParameterValueDto>();
             if (modal.DisplayValues != null)
             {
@@ -422,7 +422,7 @@ namespace Web.Controllers.Administrator
                         string gvName = gv.Name;
                         string gvValue = gv.Value;
                         var attributes = gv.Attributes;
-                        if (gv.Type == GlobalVariableType.Encrypted)
+                        if (gv.Type == GlobalVariableType.Password)
                         {
                             try
                             {
@@ -441,7 +441,7 @@ namespace Web.Controllers.Administrator
                         var gvAttributes = gv.Attributes;
                         foreach (var attribute in gvAttributes)
                         {
-                            if (attribute.Type == GlobalVariableType.Encrypted)
+                            if (attribute.Type == GlobalVariableType.Password)
                             {
                                 try
                                 {

@@ -369,7 +369,7 @@ namespace Web.Controllers.Administrator
             // Parameters whose DataSourceType has no branch below keep their DataSource unchanged.
             foreach (var wfParameterDto in parametersList)
             {
-                if (wfParameterDto.DataSourceType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.ADDatasource)
+                if (wfParameterDto.DataSourceType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.AD)
                 {
                     List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterADDatasourceDto> adList = new List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterADDatasourceDto>();
                     // For the types handled here, DataSource must be a List<object>. Any other
@@ -385,7 +385,7 @@ namespace Web.Controllers.Administrator
                     // DTOs instead of raw items.
                     wfParameterDto.DataSource = adList.Cast<object>().ToList();
                 }
-                else if (wfParameterDto.DataSourceType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.Powershell)
+                else if (wfParameterDto.DataSourceType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.PS)
                 {
                     List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterPowershellDto> list = new List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterPowershellDto>();
                     foreach (var obj in (List<object>)wfParameterDto.DataSource)
@@ -396,7 +396,7 @@ namespace Web.Controllers.Administrator
 
                     wfParameterDto.DataSource = list.Cast<object>().ToList();
                 }
-                else if (wfParameterDto.DataSourceType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.SQLDatasource)
+                else if (wfParameterDto.DataSourceType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.SQL)
                 {
                     List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterSQLDataSourceDto> list = new List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterSQLDataSourceDto>();
                     foreach (var obj in (List<object>)wfParameterDto.DataSource)
@@ -418,7 +418,7 @@ namespace Web.Controllers.Administrator
 
                     wfParameterDto.DataSource = list.Cast<object>().ToList();
                 }
-                else if (wfParameterDto.DataSourceType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.VMPicker)
+                else if (wfParameterDto.DataSourceType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.VM)
                 {
                     List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterVMPickerDataSourceDto> list = new List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterVMPickerDataSourceDto>();
                     foreach (var obj in (List<object>)wfParameterDto.DataSource)

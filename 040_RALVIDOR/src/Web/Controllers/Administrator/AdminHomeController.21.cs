@@ -52,7 +52,7 @@ namespace Web.Controllers.Administrator
                             Identifier = a.Identifier,
                             DisplayName = a.DisplayName,
                             Domain = a.Domain,
-                            ChildType = GroupChildTypeEnum.UserGroup,
+                            ChildType = GroupChildTypeEnum.Group,
                             OrderIndex = orderIndex++
                         });
 
@@ -62,7 +62,7 @@ namespace Web.Controllers.Administrator
                                               {
                                                   Id = Convert.ToInt32(a.Id.Replace("gr_", "")),
                                                   Description = a?.NodeDescription,
-                                                  GroupType = GroupTypeEnum.FlowsterGroup,
+                                                  GroupType = GroupTypeEnum.UserGroup,
                                                   Name = a?.DisplayName,
                                                   OrderIndex = orderIndex++
                                               });
@@ -75,7 +75,7 @@ namespace Web.Controllers.Administrator
                                                   Identifier = a.Identifier,
                                                   DisplayName = a.DisplayName,
                                                   Domain = a.Domain,
-                                                  ChildType = GroupChildTypeEnum.DomainGroup,
+                                                  ChildType = GroupChildTypeEnum.Group,
                                                   OrderIndex = orderIndex++
                                               });
 
@@ -257,8 +257,8 @@ namespace Web.Controllers.Administrator
             virtualParameter.DisplayName = displayNameDeserialized[0][0];
             virtualParameter.ControlType = CustomControlTypeEnum.TextBox;
 
-            var translations = await CreateParameterTranslations(displayNameDeserialized, TranslationFieldTypes.ParameterName);
-            translations.AddRange(await CreateParameterTranslations(descriptionDeserialized, TranslationFieldTypes.ParameterDescription));
+            var translations = await CreateParameterTranslations(displayNameDeserialized, TranslationFieldTypes.Name);
+            translations.AddRange(await CreateParameterTranslations(descriptionDeserialized, TranslationFieldTypes.Description));
 
             virtualParameter.WfParameterTranslations = translations;
 
@@ -281,8 +281,8 @@ namespace Web.Controllers.Administrator
             virtualParameter.Description = descriptionDeserialized?[0][0];
             virtualParameter.DisplayName = displayNameDeserialized[0][0];
 
-            var translations = await CreateParameterTranslations(displayNameDeserialized, TranslationFieldTypes.ParameterName);
-            translations.AddRange(await CreateParameterTranslations(descriptionDeserialized, TranslationFieldTypes.ParameterDescription));
+            var translations = await CreateParameterTranslations(displayNameDeserialized, TranslationFieldTypes.Name);
+            translations.AddRange(await CreateParameterTranslations(descriptionDeserialized, TranslationFieldTypes.Description));
 
             virtualParameter.WfParameterTranslations = translations;
 

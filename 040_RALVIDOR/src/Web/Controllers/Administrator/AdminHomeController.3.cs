@@ -343,27 +343,27 @@ namespace Web.Controllers.Administrator
                 // Active Directory sources can return several objects, while every other listed
                 // source type is wrapped as a single-item list. Types not listed keep whatever
                 // DataSource the loaded parameter had.
-                if (workflowParameter.DataSourceType == DataSourceTypeEnum.ActiveDiretory)
+                if (workflowParameter.DataSourceType == DataSourceTypeEnum.AD)
                 {
                     var dataSourcesObjects = await _tasksService.GetADDataSources(pId);
                     workflowParameter.DataSource = dataSourcesObjects.ToList<object>();
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.PowershellQuery)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.PS)
                 {
                     var dataSourceObject = await _tasksService.GetPSDataSource(pId);
                     workflowParameter.DataSource = new List<object> { dataSourceObject };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.SQLQuery)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.SQL)
                 {
                     var dataSourceObject = await _tasksService.GetSQLDataSource(pId);
                     workflowParameter.DataSource = new List<object> { dataSourceObject };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.SSHQuery)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.SSH)
                 {
                     var dataSourceObject = await _tasksService.GetSSHDataSource(pId);
                     workflowParameter.DataSource = new List<object> { dataSourceObject };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.VMPicker)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.VM)
                 {
                     var dataSourceObject = await _tasksService.GetVMDataSource(pId);
                     workflowParameter.DataSource = new List<object> { dataSourceObject };
@@ -373,23 +373,23 @@ namespace Web.Controllers.Administrator
                     var dataSourceObject = await _tasksService.GetVmwareHostPickerDataSource(pId);
                     workflowParameter.DataSource = new List<object> { dataSourceObject };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.WMIQuery)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.WMI)
                 {
                     var dataSourceObject = await _tasksService.GetWMIDataSource(pId);
                     workflowParameter.DataSource = new List<object> { dataSourceObject };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.JavaScriptQuery)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.JavaScript)
                 {
                     var dataSourceObject = await _tasksService.GetJavaScriptDataSource(pId);
                     workflowParameter.DataSource = new List<object> { dataSourceObject };
                 }
-                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.PythonQuery)
+                else if (workflowParameter.DataSourceType == DataSourceTypeEnum.Python)
                 {
                     var dataSourceObject = await _tasksService.GetPythonDataSource(pId);
                     workflowParameter.DataSource = new List<object> { dataSourceObject };
                 }
 
-                if (workflowParameter.ControlTypeID == CustomControlTypeEnum.Password)
+                if (workflowParameter.ControlTypeID == CustomControlTypeEnum.PasswordBox)
                 {
                     workflowParameter.IsPassword = true;
                 }

@@ -222,32 +222,32 @@ namespace Web.Controllers.Administrator
                             // through Cast or foreach.
                             try
                             {
-                                if (profileParamData.DataSourceType == DataSourceTypeEnum.ActiveDirectory)
+                                if (profileParamData.DataSourceType == DataSourceTypeEnum.AD)
                                 {
                                     // Every branch stamps the data source type and the profile's
                                     // control type onto each copied item.
                                     paramNew.ADDataSource = profileParamData.DataSource?.Cast<WfParameterADDatasourceDto>().ToList();
                                     foreach (var adDataSource in paramNew.ADDataSource)
                                     {
-                                        adDataSource.DataSource_Type = DataSourceTypeEnum.ActiveDirectory;
+                                        adDataSource.DataSource_Type = DataSourceTypeEnum.AD;
                                         adDataSource.Custom_Control_Type = profileParamData.ControlTypeID;
                                     }
                                 }
-                                else if (profileParamData.DataSourceType == DataSourceTypeEnum.PowerShell)
+                                else if (profileParamData.DataSourceType == DataSourceTypeEnum.PS)
                                 {
                                     paramNew.PSDataSource = profileParamData.DataSource?.Cast<WfParameterPowershellDto>().ToList();
                                     foreach (var psDataSource in paramNew.PSDataSource)
                                     {
-                                        psDataSource.DataSource_Type = DataSourceTypeEnum.PowerShell;
+                                        psDataSource.DataSource_Type = DataSourceTypeEnum.PS;
                                         psDataSource.Custom_Control_Type = profileParamData.ControlTypeID;
                                     }
                                 }
-                                else if (profileParamData.DataSourceType == DataSourceTypeEnum.SQLServer)
+                                else if (profileParamData.DataSourceType == DataSourceTypeEnum.SQL)
                                 {
                                     paramNew.SQLDataSource = profileParamData.DataSource?.Cast<WfParameterSQLDataSourceDto>().ToList();
                                     foreach (var sqlDataSource in paramNew.SQLDataSource)
                                     {
-                                        sqlDataSource.DataSource_Type = DataSourceTypeEnum.SQLServer;
+                                        sqlDataSource.DataSource_Type = DataSourceTypeEnum.SQL;
                                         sqlDataSource.Custom_Control_Type = profileParamData.ControlTypeID;
                                     }
                                 }
@@ -260,12 +260,12 @@ namespace Web.Controllers.Administrator
                                         sshDataSource.Custom_Control_Type = profileParamData.ControlTypeID;
                                     }
                                 }
-                                else if (profileParamData.DataSourceType == DataSourceTypeEnum.VMPicker)
+                                else if (profileParamData.DataSourceType == DataSourceTypeEnum.VM)
                                 {
                                     paramNew.VMPickerDataSource = profileParamData.DataSource?.Cast<WfParameterVMPickerDataSourceDto>().ToList();
                                     foreach (var vmPickerDataSource in paramNew.VMPickerDataSource)
                                     {
-                                        vmPickerDataSource.DataSource_Type = DataSourceTypeEnum.VMPicker;
+                                        vmPickerDataSource.DataSource_Type = DataSourceTypeEnum.VM;
                                         vmPickerDataSource.Custom_Control_Type = profileParamData.ControlTypeID;
                                     }
                                 }

@@ -221,7 +221,7 @@ namespace Web.Controllers.Administrator
             // An unparsable setting is swallowed and the default of one vote stays. This parsing
             // must match GetActivateDeactivateWfInfo, or the client shows a different vote count
             // than the one enforced.
-            string activeCountSetting = await _tasksService.GetSetting(SettingEnum.WorkflowRequiredVoteCount);
+            string activeCountSetting = await _tasksService.GetSetting(SettingEnum.RequiredActiveVotesCount);
             if (!string.IsNullOrWhiteSpace(activeCountSetting))
             {
                 try
@@ -274,7 +274,7 @@ namespace Web.Controllers.Administrator
             // by default, we need one vote/user for activating/deactivating the workflow
             int requiredVotes = 1;
             // read how many users are needed for activation/deactivation
-            string activeCountSetting = await _tasksService.GetSetting(SettingEnum.WorkflowRequiredVoteCount);
+            string activeCountSetting = await _tasksService.GetSetting(SettingEnum.RequiredActiveVotesCount);
             if (!string.IsNullOrWhiteSpace(activeCountSetting))
             {
                 try

@@ -537,7 +537,7 @@ namespace Web.Controllers.Administrator
 
             visibility.CustomRegexMessage = customRegexMessageDeserialized[0][0];
 
-            var configTranslations = await CreateParameterConfigTranslations(customRegexMessageDeserialized, TranslationFieldTypes.RegexCustomErrorMessage);
+            var configTranslations = await CreateParameterConfigTranslations(customRegexMessageDeserialized, TranslationFieldTypes.CustomRegexMessage);
 
             visibility.WfParameterConfigTranslations = configTranslations;
 

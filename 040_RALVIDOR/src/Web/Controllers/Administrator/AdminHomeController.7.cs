@@ -44,7 +44,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> SaveDisplayName(int id, string name)
         {
             var displayNameDeserialized = JsonConvert.DeserializeObject<string[][]>(name);
-            List<WfDisplayNameTranslation> displayNameTranslations = await CreateDisplayNameTranslations(displayNameDeserialized, TranslationFieldTypes.WfDisplayName);
+            List<WfDisplayNameTranslation> displayNameTranslations = await CreateDisplayNameTranslations(displayNameDeserialized, TranslationFieldTypes.DisplayName);
             bool result = await _tasksService.EditDisplayName(new WorkflowDisplayNameDto { IdWorkflowDisplayName = id, DisplayName = displayNameDeserialized[0][0], WfDisplayNameTranslations = displayNameTranslations  });
             return new JsonResult(result);
         }
@@ -160,10 +160,10 @@ namespace Web.Controllers.Administrator
             // [0][0] of each becomes the base value.
             var nameDeserialized = JsonConvert.DeserializeObject<string[][]>(group.Name);
             var descriptionDeserialized = JsonConvert.DeserializeObject<string[][]>(group.Description);
-            List<WfParameterGroupTranslation> paramGroupTranslations = await CreateParameterGroupTranslations(nameDeserialized, TranslationFieldTypes.WfParameterGroupName);
+            List<WfParameterGroupTranslation> paramGroupTranslations = await CreateParameterGroupTranslations(nameDeserialized, TranslationFieldTypes.Name);
             // Name and description translations share one list and are told apart only by their
             // field type.
-            paramGroupTranslations.AddRange(await CreateParameterGroupTranslations(descriptionDeserialized, TranslationFieldTypes.WFParameterGroupDescription));
+            paramGroupTranslations.AddRange(await CreateParameterGroupTranslations(descriptionDeserialized, TranslationFieldTypes.Description));
             WorkflowParameterGroupDto groupDto = new WorkflowParameterGroupDto
             {
                 Description = descriptionDeserialized[0][0],
@@ -216,8 +216,8 @@ namespace Web.Controllers.Administrator
         {
             var nameDeserialized = JsonConvert.DeserializeObject<string[][]>(group.Name);
             var descriptionDeserialized = JsonConvert.DeserializeObject<string[][]>(group.Description);
-            List<WfParameterGroupTranslation> paramGroupTranslations = await CreateParameterGroupTranslations(nameDeserialized, TranslationFieldTypes.WfParameterGroupName);
-            paramGroupTranslations.AddRange(await CreateParameterGroupTranslations(descriptionDeserialized, TranslationFieldTypes.WFParameterGroupDescription));
+            List<WfParameterGroupTranslation> paramGroupTranslations = await CreateParameterGroupTranslations(nameDeserialized, TranslationFieldTypes.Name);
+            paramGroupTranslations.AddRange(await CreateParameterGroupTranslations(descriptionDeserialized, TranslationFieldTypes.Description));
             WorkflowParameterGroupDto groupDto = new WorkflowParameterGroupDto
             {
                 Description = descriptionDeserialized[0][0],

@@ -366,7 +366,7 @@ namespace Web.Controllers.Administrator
             {
                 WorkflowParameterDto vmwarePicker = await _tasksService.GetParameterValues(parameterId);
 
-                if (vmwarePicker.DataSourceType != DataSourceTypeEnum.VMWARE)
+                if (vmwarePicker.DataSourceType != DataSourceTypeEnum.VM)
                     return new JsonResult("");
 
                 WfParameterVMPickerDataSourceDto resultVMWare = await _tasksService.GetVMDataSource(parameterId);
@@ -388,7 +388,7 @@ namespace Web.Controllers.Administrator
             {
                 WorkflowParameterDto hyperVv2Picker = await _tasksService.GetParameterValues(parameterId);
 
-                if (hyperVv2Picker.DataSourceType != DataSourceTypeEnum.HYPERV_V2)
+                if (hyperVv2Picker.DataSourceType != DataSourceTypeEnum.VM)
                     return new JsonResult("");
 
                 WfParameterVMPickerDataSourceDto resultVHyperV2 = await _tasksService.GetVMDataSource(parameterId);
@@ -410,7 +410,7 @@ namespace Web.Controllers.Administrator
             {
                 WorkflowParameterDto xenServerPicker = await _tasksService.GetParameterValues(parameterId);
 
-                if (xenServerPicker.DataSourceType != DataSourceTypeEnum.XEN_SERVER)
+                if (xenServerPicker.DataSourceType != DataSourceTypeEnum.VM)
                     return new JsonResult("");
 
                 WfParameterVMPickerDataSourceDto resultVXEN = await _tasksService.GetVMDataSource(parameterId);

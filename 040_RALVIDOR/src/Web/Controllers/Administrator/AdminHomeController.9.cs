@@ -117,7 +117,7 @@ namespace Web.Controllers.Administrator
         {
             var paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.Textbox;
+            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.TextBox;
             var paramconfigRows = new WfParameterConfigDto();
             paramVM.Configs = new List<WfParameterConfigDto>();
 
@@ -172,7 +172,7 @@ namespace Web.Controllers.Administrator
             paramVM.Configs.Add(paramconfigTextLength);
 
 
-            paramVM.ControlType = CustomControlTypeEnum.Textbox;
+            paramVM.ControlType = CustomControlTypeEnum.TextBox;
 
             var result = await _tasksService.SaveWorkflowParameterValues(paramVM);
 
@@ -194,7 +194,7 @@ namespace Web.Controllers.Administrator
             WorkflowParameterEditVM paramVM = EditTextBoxCommonConfigs(modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.Textbox;
+            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.TextBox;
 
             //parameter config
             WfParameterConfigDto configRows = new WfParameterConfigDto();
@@ -212,7 +212,7 @@ namespace Web.Controllers.Administrator
 
             dataSourceItem.Command = modal.Script;
             dataSourceItem.ConnectionString = modal.ConnectionString;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.Textbox;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.TextBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.SQL;
 
             paramVM.DataSourceType = (int?)DataSourceTypeEnum.SQL;
@@ -255,12 +255,12 @@ namespace Web.Controllers.Administrator
             paramVM = EditComboConfigs(modal.Id, paramVM, modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.Combobox;
+            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
 
             WfParameterSQLDataSourceDto dataSourceItem = new WfParameterSQLDataSourceDto();
             dataSourceItem.Command = modal.Script;
             dataSourceItem.ConnectionString = modal.ConnectionString;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.Combobox;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.SQL;
 
             paramVM.DataSourceType = (int?)DataSourceTypeEnum.SQL;
@@ -293,8 +293,8 @@ namespace Web.Controllers.Administrator
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DisplaySentValueSeparator", modal.DisplaySentValueSeparator, true);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.Combobox;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SHH;
+            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
+            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SSH;
 
             WfParameterSSHDto dataSourceItem = new WfParameterSSHDto();
             dataSourceItem.Script = modal.Script;
@@ -342,10 +342,10 @@ namespace Web.Controllers.Administrator
             }
 
             dataSourceItem.Password = modal.Password;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.Combobox;
-            dataSourceItem.DataSource_Type = DataSourceTypeEnum.SHH;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
+            dataSourceItem.DataSource_Type = DataSourceTypeEnum.SSH;
 
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SHH;
+            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SSH;
 
             paramVM.SSHDataSource = new List<WfParameterSSHDto>();
             paramVM.SSHDataSource.Add(dataSourceItem);
@@ -374,12 +374,12 @@ namespace Web.Controllers.Administrator
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DisplaySentValueSeparator", modal.DisplaySentValueSeparator, true);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.Combobox;
+            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
             paramVM.DataSourceType = (int?)DataSourceTypeEnum.JavaScript;
 
             WfParameterJavaScriptDataSourceDto dataSourceItem = new WfParameterJavaScriptDataSourceDto();
             dataSourceItem.Script = modal.Script;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.Combobox;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.JavaScript;
 
             paramVM.DataSourceType = (int?)DataSourceTypeEnum.JavaScript;
@@ -411,12 +411,12 @@ namespace Web.Controllers.Administrator
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DisplaySentValueSeparator", modal.DisplaySentValueSeparator, true);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.Combobox;
+            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
             paramVM.DataSourceType = (int?)DataSourceTypeEnum.Python;
 
             WfParameterPythonDataSourceDto dataSourceItem = new WfParameterPythonDataSourceDto();
             dataSourceItem.Script = modal.Script;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.Combobox;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.Python;
 
             paramVM.DataSourceType = (int?)DataSourceTypeEnum.Python;
@@ -439,7 +439,7 @@ namespace Web.Controllers.Administrator
             paramVM = EditComboConfigs(modal.Id, paramVM, modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.Combobox;
+            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
             paramVM.DataSourceType = (int?)DataSourceTypeEnum.WMI;
 
             WfParameterWMIDataSourceDto dataSourceItem = new WfParameterWMIDataSourceDto();
@@ -448,7 +448,7 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Machine = modal.Machine;
             dataSourceItem.Username = modal.Username;
             dataSourceItem.Password = modal.Password;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.Combobox;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.WMI;
             paramVM.DataSourceType = (int?)DataSourceTypeEnum.WMI;
 
@@ -470,8 +470,8 @@ namespace Web.Controllers.Administrator
             paramVM = EditComboConfigs(modal.Id, paramVM, modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.Combobox;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SHH;
+            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
+            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SSH;
 
             var displayValue = new WfParameterConfigDto();
             displayValue.IdWfParameter = modal.Id;
@@ -494,9 +494,9 @@ namespace Web.Controllers.Administrator
             dataSourceItem.LDAP = modal.LDAP;
             // The attribute name from the modal is stored in the ADObjectType field.
             dataSourceItem.ADObjectType = modal.AttributeName;
-            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.Combobox;
-            dataSourceItem.DataSource_Type = DataSourceTypeEnum.ActiveDirectory;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.ActiveDirectory;
+            dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
+            dataSourceItem.DataSource_Type = DataSourceTypeEnum.AD;
+            paramVM.DataSourceType = (int?)DataSourceTypeEnum.AD;
 
             paramVM.ADDataSource = new List<WfParameterADDatasourceDto>();
             paramVM.ADDataSource.Add(dataSourceItem);
@@ -517,7 +517,7 @@ namespace Web.Controllers.Administrator
 
             paramVMPicker.SelectedParameterId = modal.Id;
             paramVMPicker.IdCustomControlType = (int?)CustomControlTypeEnum.VMPicker;
-            paramVMPicker.DataSourceType = (int?)DataSourceTypeEnum.HyperV;
+            paramVMPicker.DataSourceType = (int?)DataSourceTypeEnum.VM;
 
             // The VM picker saves no configs, but an empty list is still created and sent.
             paramVMPicker.Configs = new List<WfParameterConfigDto>();
@@ -526,8 +526,8 @@ namespace Web.Controllers.Administrator
             //data source for vm picker
             WfParameterVMPickerDataSourceDto vmPickerParameterDataSource = new WfParameterVMPickerDataSourceDto();
             vmPickerParameterDataSource.ID_Control_Type = (int)CustomControlTypeEnum.VMPicker;
-            vmPickerParameterDataSource.ID_DataSourceType = (int)DataSourceTypeEnum.HyperV;
-            vmPickerParameterDataSource.IdDataSourceType = (int)DataSourceTypeEnum.HyperV;
+            vmPickerParameterDataSource.ID_DataSourceType = (int)DataSourceTypeEnum.VM;
+            vmPickerParameterDataSource.IdDataSourceType = (int)DataSourceTypeEnum.VM;
             vmPickerParameterDataSource.ID_WF_Parameter = modal.Id;
             // Host and user are resolved through ReplaceGVariables at save time, so the stored
             // values are the resolved text.

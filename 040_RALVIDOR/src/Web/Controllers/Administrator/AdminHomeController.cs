@@ -161,9 +161,9 @@ namespace Web.Controllers.Administrator
                 file = null;
 
 
-            List<CategoryTranslation> categoryTranslations = await CreateCategoryTranslations(nameDeserialized, TranslationFieldTypes.NAME);
+            List<CategoryTranslation> categoryTranslations = await CreateCategoryTranslations(nameDeserialized, TranslationFieldTypes.Name);
 
-            categoryTranslations.AddRange(await CreateCategoryTranslations(descriptionDeserialized, TranslationFieldTypes.DESCRIPTION));
+            categoryTranslations.AddRange(await CreateCategoryTranslations(descriptionDeserialized, TranslationFieldTypes.Description));
 
 
             var categoryFound = await _tasksService.GetCategoryById(id, -2);
@@ -329,7 +329,7 @@ namespace Web.Controllers.Administrator
             var displayNameDeserialized = JsonConvert.DeserializeObject<string[][]>(displayName);
 
             List<WfParameterTranslation> parameterTranslations =
-                await CreateParameterTranslations(displayNameDeserialized, TranslationFieldTypes.DISPLAY_NAME);
+                await CreateParameterTranslations(displayNameDeserialized, TranslationFieldTypes.DisplayName);
 
 
 
@@ -374,7 +374,7 @@ namespace Web.Controllers.Administrator
         {
             ParameterSmallInfoVM info = new ParameterSmallInfoVM();
             info.Id = id;
-            info.Type = SaveType.Hide;
+            info.Type = SaveType.Hidden;
             info.IsHidden = isHidden == true;
             bool result = await _tasksService.SaveParameterInfo(info);
             return new JsonResult(result);
@@ -471,7 +471,7 @@ namespace Web.Controllers.Administrator
             if (!string.IsNullOrEmpty(help))
             {
                 var descriptionDeserialized = JsonConvert.DeserializeObject<string[][]>(help);
-                parameterTranslations = await CreateParameterTranslations(descriptionDeserialized, TranslationFieldTypes.DESCRIPTION);
+                parameterTranslations = await CreateParameterTranslations(descriptionDeserialized, TranslationFieldTypes.Description);
 
                 description = descriptionDeserialized?[0][0];
 

@@ -447,8 +447,8 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Username = modal.Username;
             dataSourceItem.Password = modal.Password;
             dataSourceItem.Custom_Control_Type = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.CustomControlTypeEnum.ComboBox;
-            dataSourceItem.DataSource_Type = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.Powershell;
-            paramVM.DataSourceType = (int)RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.Powershell;
+            dataSourceItem.DataSource_Type = RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.PS;
+            paramVM.DataSourceType = (int)RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.PS;
 
             paramVM.PSDataSource = new List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters.WfParameterPowershellDto>();
             paramVM.PSDataSource.Add(dataSourceItem);
@@ -458,7 +458,7 @@ namespace Web.Controllers.Administrator
 
             var result = await _tasksService.SaveWorkflowParameterValues(paramVM);
 
-            int typeId = (int)RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.Powershell;
+            int typeId = (int)RALVIDOR.Flowster.RestApi.Infrastructure.Enums.DataSourceTypeEnum.PS;
             if (!result)
             {
                 typeId = -1;

@@ -288,7 +288,7 @@ namespace Web.Controllers.Administrator
 
             if (currentApp == "newAdministrator" || isAdmin)
             {
-                var users = (await _userService.GetAllChildrenAsync()).Where(x => x.ChildType == GroupChildTypeEnum.User || x.ChildType == GroupChildTypeEnum.Member).ToList();
+                var users = (await _userService.GetAllChildrenAsync()).Where(x => x.ChildType == GroupChildTypeEnum.User || x.ChildType == GroupChildTypeEnum.User).ToList();
                 ViewData["users"] = users;
                 HttpContext.Session.SetString("Reporting", "active");
                 return PartialView("GDPR");
@@ -423,31 +423,31 @@ namespace Web.Controllers.Administrator
             switch (sortColumn)
             {
                 case SortColumnExecutionLogs.Category:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.CategoryAsc : ReportingSortColumnEnum.CategoryDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCCategory : ReportingSortColumnEnum.DESCCategory;
                     break;
                 case SortColumnExecutionLogs.Name:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.WorkflowNameAsc : ReportingSortColumnEnum.WorkflowNameDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCName : ReportingSortColumnEnum.DESCName;
                     break;
                 case SortColumnExecutionLogs.Version:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.VersionAsc : ReportingSortColumnEnum.VersionDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCVersion : ReportingSortColumnEnum.DESCVersion;
                     break;
                 case SortColumnExecutionLogs.Timestamp:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.TimestampAsc : ReportingSortColumnEnum.TimestampDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCTimestamp : ReportingSortColumnEnum.DESCTimestamp;
                     break;
                 case SortColumnExecutionLogs.User:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.UserAsc : ReportingSortColumnEnum.UserDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCExecBy : ReportingSortColumnEnum.DESCExecBy;
                     break;
                 case SortColumnExecutionLogs.ExecTime:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ExecutionStartAsc : ReportingSortColumnEnum.ExecutionStartDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCExecAt : ReportingSortColumnEnum.DESCExecAt;
                     break;
                 case SortColumnExecutionLogs.ExecDuration:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ExecutionDurationAsc : ReportingSortColumnEnum.ExecutionDurationDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCDuration : ReportingSortColumnEnum.DESCDuration;
                     break;
                 case SortColumnExecutionLogs.Status:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.WorkflowStateAsc : ReportingSortColumnEnum.WorkflowStateDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCStatus : ReportingSortColumnEnum.DESCStatus;
                     break;
                 default:
-                    sort = ReportingSortColumnEnum.Default;
+                    sort = ReportingSortColumnEnum.NoSort;
                     break;
             }
             int workflowReportsCount = 0;
@@ -484,7 +484,7 @@ namespace Web.Controllers.Administrator
                 TrackingValue = options.Tracking,
                 ApprovedByUser = options.ApprovedByUser,
                 ParameterValue = options.InArgumentValue,
-                ReportType = ReportType.NotAvailable,
+                ReportType = ReportType.ExecutionLogs,
                 UserId = HttpContext.Session.GetInt32("userID")
             };
 
@@ -557,25 +557,25 @@ namespace Web.Controllers.Administrator
             switch (sortColumn)
             {
                 case SortColumnPending.Id:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.IdAsc : ReportingPendingSortColumnEnum.IdDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCId : ReportingPendingSortColumnEnum.DESCId;
                     break;
                 case SortColumnPending.Name:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.NameAsc : ReportingPendingSortColumnEnum.NameDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCName : ReportingPendingSortColumnEnum.DESCName;
                     break;
                 case SortColumnPending.Version:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.VersionAsc : ReportingPendingSortColumnEnum.VersionDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCVersion : ReportingPendingSortColumnEnum.DESCVersion;
                     break;
                 case SortColumnPending.SubmittedAt:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.SubmittedAtAsc : ReportingPendingSortColumnEnum.SubmittedAtDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCSubmittedAt : ReportingPendingSortColumnEnum.DESCSubmittedAt;
                     break;
                 case SortColumnPending.RuntimeGroup:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.RuntimeGroupAsc : ReportingPendingSortColumnEnum.RuntimeGroupDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCRuntimeGroup : ReportingPendingSortColumnEnum.DESCRuntimeGroup;
                     break;
                 case SortColumnPending.RuntimeBinding:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.RuntimeBindingAsc : ReportingPendingSortColumnEnum.RuntimeBindingDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCRuntimeBinding : ReportingPendingSortColumnEnum.DESCRuntimeBinding;
                     break;
                 default:
-                    sort = ReportingPendingSortColumnEnum.Default;
+                    sort = ReportingPendingSortColumnEnum.NoSort;
                     break;
             }
             List<PendingReportingDto> pendingWorkflowReports = new List<PendingReportingDto>();
@@ -585,7 +585,7 @@ namespace Web.Controllers.Administrator
                 var filter = new WorkflowPendingFiltersVM()
                 {
                     SortColumn = sort,
-                    ReportType = ReportType.ReportingPending,
+                    ReportType = ReportType.PendingWorkflows,
                     WorkflowName = options.WorkflowName
                 };
                 if (options.FromDate != null && options.ToDate != null)
@@ -632,31 +632,31 @@ namespace Web.Controllers.Administrator
             switch (sortColumn)
             {
                 case SortColumnExecutionLogs.Category:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.CategoryAsc : ReportingSortColumnEnum.CategoryDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCCategory : ReportingSortColumnEnum.DESCCategory;
                     break;
                 case SortColumnExecutionLogs.Name:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.WorkflowNameAsc : ReportingSortColumnEnum.WorkflowNameDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCName : ReportingSortColumnEnum.DESCName;
                     break;
                 case SortColumnExecutionLogs.Version:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.VersionAsc : ReportingSortColumnEnum.VersionDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCVersion : ReportingSortColumnEnum.DESCVersion;
                     break;
                 case SortColumnExecutionLogs.Timestamp:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.TimestampAsc : ReportingSortColumnEnum.TimestampDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCTimestamp : ReportingSortColumnEnum.DESCTimestamp;
                     break;
                 case SortColumnExecutionLogs.User:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.UserAsc : ReportingSortColumnEnum.UserDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCExecBy : ReportingSortColumnEnum.DESCExecBy;
                     break;
                 case SortColumnExecutionLogs.ExecTime:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ExecutionStartAsc : ReportingSortColumnEnum.ExecutionStartDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCExecAt : ReportingSortColumnEnum.DESCExecAt;
                     break;
                 case SortColumnExecutionLogs.ExecDuration:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ExecutionDurationAsc : ReportingSortColumnEnum.ExecutionDurationDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCDuration : ReportingSortColumnEnum.DESCDuration;
                     break;
                 case SortColumnExecutionLogs.Status:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.WorkflowStateAsc : ReportingSortColumnEnum.WorkflowStateDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCStatus : ReportingSortColumnEnum.DESCStatus;
                     break;
                 default:
-                    sort = ReportingSortColumnEnum.Default;
+                    sort = ReportingSortColumnEnum.NoSort;
                     break;
             }
             List<WorkflowReportingDto> workflowReports = new List<WorkflowReportingDto>();
@@ -725,8 +725,8 @@ namespace Web.Controllers.Administrator
             //Get data table configuration for number of columns to display when showing report modal
             string dataTableConfiguration = await _reportingService.GetDataTableConfiguration(
                 userId.GetValueOrDefault(-1),
-                DataTableSection.ExecutionLogsWFDialog,
-                DataTableType.Settings).ConfigureAwait(false);
+                DataTableSection.ExecutionLogs,
+                DataTableType.ColVisibility).ConfigureAwait(false);
             if (!string.IsNullOrWhiteSpace(dataTableConfiguration))
             {
                 DataTableParametersConfiguration dataTableConfigurationObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfiguration);
@@ -831,7 +831,7 @@ namespace Web.Controllers.Administrator
                                 ShowSentValue = paramName.ShowSentValue,
                                 IsVisible = paramName.IsVisible,
                                 IsVirtual = paramName.IsVirtual,
-                                ControlType = paramInfo.ControlType??CustomControlTypeEnum.SystemTextInput
+                                ControlType = paramInfo.ControlType??CustomControlTypeEnum.TextBox
                             };
 
                             reportingParameters.Add(dataTableParameter);
@@ -928,7 +928,7 @@ namespace Web.Controllers.Administrator
                 string dataTableConfiguration = await _reportingService.GetDataTableConfiguration(
                     userId.GetValueOrDefault(-1),
                     DataTableSection.Scheduling,
-                    DataTableType.Settings).ConfigureAwait(false);
+                    DataTableType.ColVisibility).ConfigureAwait(false);
                 if (!string.IsNullOrWhiteSpace(dataTableConfiguration))
                 {
                     DataTableParametersConfiguration dataTableConfigurationObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfiguration);
@@ -986,7 +986,7 @@ namespace Web.Controllers.Administrator
 
             for (int i = 0; i < scheduledWfParameters.Count; i++)
             {
-                if (workflowParameters.Any(workflowParameter => workflowParameter.ControlTypeID == CustomControlTypeEnum.PasswordBoxType && scheduledWfParameters[i].Item1 == workflowParameter.Name))
+                if (workflowParameters.Any(workflowParameter => workflowParameter.ControlTypeID == CustomControlTypeEnum.PasswordBox && scheduledWfParameters[i].Item1 == workflowParameter.Name))
                 {
                     scheduledWfParameters[i] = new Tuple<string, string, string>(scheduledWfParameters[i].Item1, "Encrypted", "Encrypted");
                 }
@@ -1064,7 +1064,7 @@ namespace Web.Controllers.Administrator
 
             ScheduleDataTableOrderIndex dataTableOrderIndex = new ScheduleDataTableOrderIndex();
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string result = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings);
+            string result = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility);
             var dataTableConfig = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(result);
             if (string.IsNullOrWhiteSpace(result) || dataTableConfig == null || (dataTableConfig != null && dataTableConfig.SchedulingColumns == null))
             {
@@ -1152,7 +1152,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> ResetSchedulingColumnsConfiguration()
         {
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings);
+            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility);
             //Deserialize to get last datatable configuration
             DataTableParametersConfiguration dataTableConfigObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfig);
             if (dataTableConfigObject == null)
@@ -1164,14 +1164,14 @@ namespace Web.Controllers.Administrator
             //Serialize new data table configuration
             string serializedObject = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration
-            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings, serializedObject);
+            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility, serializedObject);
             return Json(result);
         }
 
         public async Task<JsonResult> SaveSchedulingColumns(ScheduleDataTableOrderIndex columnsConfiguration)
         {
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings);
+            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility);
             //Deserialize to get last datatable configuration
             DataTableParametersConfiguration dataTableConfigObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfig);
             if (dataTableConfigObject == null)
@@ -1183,7 +1183,7 @@ namespace Web.Controllers.Administrator
             //Serialize new data table configuration
             string data = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration
-            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings, data);
+            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility, data);
             return Json(result);
         }
 
@@ -1191,7 +1191,7 @@ namespace Web.Controllers.Administrator
         {
             ExecutionLogsDataTableOrderIndex dataTableOrderIndex = new ExecutionLogsDataTableOrderIndex();
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string result = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings);
+            string result = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility);
             var dataTableConfig = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(result);
             if (string.IsNullOrWhiteSpace(result) || dataTableConfig == null || (dataTableConfig != null && dataTableConfig.ExecutionLogsColumns == null))
             {
@@ -1247,7 +1247,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> ResetExecutionLogsColumnsConfiguration()
         {
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings);
+            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility);
             //Deserialize to get last datatable configuration
             DataTableParametersConfiguration dataTableConfigObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfig);
             if (dataTableConfigObject == null)
@@ -1260,14 +1260,14 @@ namespace Web.Controllers.Administrator
             //Serialize new data table configuration
             string serializedObject = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration
-            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings, serializedObject);
+            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility, serializedObject);
             return Json(result);
         }
 
         public async Task<JsonResult> SaveExecutionLogsColumns(ExecutionLogsDataTableOrderIndex columnsConfiguration)
         {
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings);
+            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility);
             //Deserialize to get last datatable configuration
             DataTableParametersConfiguration dataTableConfigObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfig);
             if (dataTableConfigObject == null)
@@ -1280,7 +1280,7 @@ namespace Web.Controllers.Administrator
             //Serialize new data table configuration
             string data = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration
-            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings, data);
+            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility, data);
             return Json(result);
         }
 

@@ -98,13 +98,13 @@ namespace Web.Controllers.Administrator
         public async Task<bool> SetPortalUrl(string portalUrl)
         {
             var result = await _taskService.SetSetting(
-                new Tuple<SettingEnum, string>(SettingEnum.Portalurl, portalUrl));
+                new Tuple<SettingEnum, string>(SettingEnum.UserPortalUrl, portalUrl));
             return result;
         }
 
         public async Task<JsonResult> GetPortalUrl()
         {
-            var portalUrl = await _taskService.GetSetting(SettingEnum.Portalurl);
+            var portalUrl = await _taskService.GetSetting(SettingEnum.UserPortalUrl);
             return new JsonResult(portalUrl);
         }
 
@@ -199,7 +199,7 @@ namespace Web.Controllers.Administrator
         {
             TenantDatabaseEnum result = await _instanceService.ValidateNewTenantDatabaseConnection(newTenant);
 
-            if (result == TenantDatabaseEnum.DatabaseConnectionSuccess)
+            if (result == TenantDatabaseEnum.Valid)
             {
                 return new JsonResult(result);
             }
@@ -388,7 +388,7 @@ namespace Web.Controllers.Administrator
 
                 foreach (GroupContainerDto group in allGroups)
                 {
-                    if (group.GroupType == GroupTypeEnum.Basic)
+                    if (group.GroupType == GroupTypeEnum.UserGroup)
                     {
                         continue;
                     }
@@ -417,7 +417,7 @@ namespace Web.Controllers.Administrator
                     if (group is GroupContainerDto)
                     {
                         GroupContainerDto groupContainer = group as GroupContainerDto;
-                        if (groupContainer.GroupType == GroupTypeEnum.Basic)
+                        if (groupContainer.GroupType == GroupTypeEnum.UserGroup)
                         {
                             continue;
                         }
@@ -440,7 +440,7 @@ namespace Web.Controllers.Administrator
                 List<ItemViewModelTree> childrenItems = new List<ItemViewModelTree>();
                 foreach (GroupChildDto child in children.Where(a => a.IdGroups.Contains(id)))
                 {
-                    string prefix = (child.ChildType == GroupChildTypeEnum.ADGroup || child.ChildType == GroupChildTypeEnum.FlowsterGroupContainer)
+                    string prefix = (child.ChildType == GroupChildTypeEnum.Group || child.ChildType == GroupChildTypeEnum.LocalGroup)
                         ? "gr_" : "usr";
 
                     GroupChildTreeItemViewModel childItem = new GroupChildTreeItemViewModel()
@@ -478,7 +478,7 @@ namespace Web.Controllers.Administrator
 
             foreach (GroupContainerDto group in allGroups)
             {
-                if (group.GroupType == GroupTypeEnum.Flowster)
+                if (group.GroupType == GroupTypeEnum.UserGroup)
                 {
                     continue;
                 }
@@ -498,7 +498,7 @@ namespace Web.Controllers.Administrator
                 List<ItemViewModelTree> childrenItems = new List<ItemViewModelTree>();
                 foreach (GroupChildDto child in children)
                 {
-                    if (child.ChildType == GroupChildTypeEnum.Flowster)
+                    if (child.ChildType == GroupChildTypeEnum.LocalUser)
                     {
                         GroupChildTreeItemViewModel childItem = new GroupChildTreeItemViewModel()
                         {
@@ -513,7 +513,7 @@ namespace Web.Controllers.Administrator
                         childrenItems.Add(childItem);
                         await Task.Delay(2);
                     }
-                    else if (child.ChildType == GroupChildTypeEnum.ADGroup)
+                    else if (child.ChildType == GroupChildTypeEnum.Group)
                     {
                         GroupChildTreeItemViewModel childItem = new GroupChildTreeItemViewModel()
                         {

@@ -388,7 +388,7 @@ namespace Web.Controllers.Administrator
                 var shortUserName = HttpContext.Session.GetString("shortUsername");
                 var domain = HttpContext.Session.GetString("domain");
                 var userGroups = await _userService.GetGroupsForUser(shortUserName, true, domain);
-                var adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.Administrator);
+                var adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.AdminGroup);
                 folder.AssignedAdminGroups = folder.AssignedAdminGroups ?? new List<int>();
                 folder.AssignedAdminGroups.Add(adminGroupForUser.Id);
             }
@@ -407,7 +407,7 @@ namespace Web.Controllers.Administrator
                 var shortUserName = HttpContext.Session.GetString("shortUsername");
                 var domain = HttpContext.Session.GetString("domain");
                 var userGroups = await _userService.GetGroupsForUser(shortUserName, true, domain);
-                var adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.Administrator);
+                var adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.AdminGroup);
                 version.AssignedGroupAdmins = version.AssignedGroupAdmins ?? new List<int>();
                 version.AssignedGroupAdmins.Add(adminGroupForUser.Id);
             }
@@ -433,7 +433,7 @@ namespace Web.Controllers.Administrator
         {
             var assignments = await _scriptsService.GetScriptAssignedGroups(id);
             var allGroups = await _userService.GetAllGroups();
-            var allKeysValues = allGroups.Where(a => a.GroupType == GroupTypeEnum.Administrator)
+            var allKeysValues = allGroups.Where(a => a.GroupType == GroupTypeEnum.AdminGroup)
             .Select(a => new KeyValuePair<int, string>(a.Id, a.Name)).ToList();
             var results = allKeysValues.Where(a => assignments.Contains(a.Key));
             return new JsonResult(results);

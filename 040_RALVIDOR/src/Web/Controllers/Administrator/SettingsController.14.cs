@@ -38,7 +38,7 @@ namespace Web.Controllers.Administrator
                     var shortUserName = HttpContext.Session.GetString("shortUsername");
                     string domain = HttpContext.Session.GetString("domain");
                     var userGroups = await _userService.GetGroupsForUser(shortUserName, true, domain);
-                    adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupTypeEnum.GroupAdmins);
+                    adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupTypeEnum.AdminGroup);
                 }
 
                 //Convert file to text
@@ -241,7 +241,7 @@ namespace Web.Controllers.Administrator
                                 { res.Add(false); }
                                 return new JsonResult(res.All(x => x == true));
                             }
-                        case ImportItemType.ScriptVersion:
+                        case ImportItemType.Version:
                             CScriptVersionDto scriptVersion = JsonConvert.DeserializeObject<CScriptVersionDto>(utf8Value);
                             if (adminGroupForUser != null)
                             {
@@ -542,11 +542,11 @@ namespace Web.Controllers.Administrator
             try
             {
                 int userId = 1; // anonymous user fo equal stored themes
-                var hasCustomTheme = await _settingsService.HasCustomThemeStyle(userId, CustomThemeType.LoginForm);
+                var hasCustomTheme = await _settingsService.HasCustomThemeStyle(userId, CustomThemeType.Loginform);
 
                 if (hasCustomTheme)
                 {
-                    var customStyleContent = await _settingsService.GetCustomThemeStyle(userId, CustomThemeType.LoginForm);
+                    var customStyleContent = await _settingsService.GetCustomThemeStyle(userId, CustomThemeType.Loginform);
 
                     if (!string.IsNullOrWhiteSpace(customStyleContent))
                     {

@@ -49,7 +49,7 @@ namespace Web.Controllers.Administrator
                 CustomThemeVM theme = new CustomThemeVM
                 {
                     Style = currentCSSContent,
-                    Type = CustomThemeType.LoginForm
+                    Type = CustomThemeType.Loginform
                 };
 
                 if (themeType.ToLower() == "user")
@@ -59,7 +59,7 @@ namespace Web.Controllers.Administrator
                 }
                 else if (themeType.ToLower() == "tenant")
                 {
-                    await _settingsService.ClearCustomTheme(userId, CustomThemeType.LoginForm);
+                    await _settingsService.ClearCustomTheme(userId, CustomThemeType.Loginform);
                     await _settingsService.SetCustomTheme(theme);
                 }
 
@@ -111,11 +111,11 @@ namespace Web.Controllers.Administrator
             try
             {
                 int? userId = HttpContext.Session.GetInt32("userID");
-                bool hasCustomTheme = await _settingsService.HasCustomThemeStyle(userId, CustomThemeType.ApprovalTheme);
+                bool hasCustomTheme = await _settingsService.HasCustomThemeStyle(userId, CustomThemeType.Approval);
 
                 if (hasCustomTheme)
                 {
-                    string customStyleContent = await _settingsService.GetCustomThemeStyle(userId, CustomThemeType.ApprovalTheme);
+                    string customStyleContent = await _settingsService.GetCustomThemeStyle(userId, CustomThemeType.Approval);
 
                     if (!string.IsNullOrWhiteSpace(customStyleContent)) cssContent = customStyleContent;
                 }
@@ -196,7 +196,7 @@ namespace Web.Controllers.Administrator
                 CustomThemeVM theme = new CustomThemeVM
                 {
                     Style = currentCSSContent,
-                    Type = CustomThemeType.ApprovalTheme
+                    Type = CustomThemeType.Approval
                 };
                 if (themeType.ToLower() == "user")
                 {
@@ -205,7 +205,7 @@ namespace Web.Controllers.Administrator
                 }
                 else if (themeType.ToLower() == "tenant")
                 {
-                    await _settingsService.ClearCustomTheme(userId, CustomThemeType.ApprovalTheme);
+                    await _settingsService.ClearCustomTheme(userId, CustomThemeType.Approval);
                     await _settingsService.SetCustomTheme(theme);
                 }
                 return true;
@@ -233,11 +233,11 @@ namespace Web.Controllers.Administrator
             try
             {
                 int? userId = HttpContext.Session.GetInt32("userID");
-                bool hasCustomTheme = await _settingsService.HasCustomThemeStyle(userId, CustomThemeType.Admin);
+                bool hasCustomTheme = await _settingsService.HasCustomThemeStyle(userId, CustomThemeType.Administrator);
 
                 if (hasCustomTheme)
                 {
-                    string customStyleContent = await _settingsService.GetCustomThemeStyle(userId, CustomThemeType.Admin);
+                    string customStyleContent = await _settingsService.GetCustomThemeStyle(userId, CustomThemeType.Administrator);
 
                     if (!String.IsNullOrWhiteSpace(customStyleContent))
                         cssContent = customStyleContent;
@@ -451,7 +451,7 @@ namespace Web.Controllers.Administrator
                 var customTheme = new CustomThemeVM
                 {
                     Style = content,
-                    Type = CustomThemeType.Admin
+                    Type = CustomThemeType.Administrator
                 };
                 var result = false;
                 int? userId = HttpContext.Session.GetInt32("userID");
@@ -461,7 +461,7 @@ namespace Web.Controllers.Administrator
                 }
                 else
                 {
-                    await _settingsService.ClearCustomTheme(userId, CustomThemeType.Admin);
+                    await _settingsService.ClearCustomTheme(userId, CustomThemeType.Administrator);
                 }
 
                 result = await _settingsService.SetCustomTheme(customTheme);

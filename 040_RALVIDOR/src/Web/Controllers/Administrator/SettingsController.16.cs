@@ -219,7 +219,7 @@ namespace Web.Controllers.Administrator
 
         public async Task<bool> AutoAssignScheduling()
         {
-            var autoAssignSchedule = await _taskService.GetSetting(SettingEnum.AutoAssignTaskSchedule);
+            var autoAssignSchedule = await _taskService.GetSetting(SettingEnum.AutoAssignSchedule);
             if (autoAssignSchedule == "1")
                 return true;
             else
@@ -234,7 +234,7 @@ namespace Web.Controllers.Administrator
             else
                 settingValue = "0";
 
-            bool result = await _taskService.SetSetting(Tuple.Create(SettingEnum.AutoAssignTaskSchedule, settingValue));
+            bool result = await _taskService.SetSetting(Tuple.Create(SettingEnum.AutoAssignSchedule, settingValue));
             return new JsonResult(result);
         }
     }

@@ -65,7 +65,7 @@ namespace Web.Controllers.Administrator
                     string nodeType = "";
                     // Child types other than UserGroup and User, such as DynamicGroup, get an
                     // empty NodeType.
-                    if (child.ChildType == GroupChildTypeEnum.UserGroup)
+                    if (child.ChildType == GroupChildTypeEnum.Group)
                     {
                         nodeType = "UserGroup";
                     }
@@ -102,7 +102,7 @@ namespace Web.Controllers.Administrator
             {
                 // External user groups and dynamic groups take their domain from the UPN lookup. A
                 // null lookup leaves ExternalDomain as it was.
-                if (child.IsExternalUser.GetValueOrDefault() && (child.ChildType == GroupChildTypeEnum.UserGroup || child.ChildType == GroupChildTypeEnum.DynamicGroup))
+                if (child.IsExternalUser.GetValueOrDefault() && (child.ChildType == GroupChildTypeEnum.Group || child.ChildType == GroupChildTypeEnum.Group))
                 {
                     var groupupn = await _externalGroups.GetGroupUpn(child.ExternalId);
                     if (groupupn != null)

@@ -196,8 +196,8 @@ namespace Web.Controllers.Administrator
         {
             var gvs = await _gvService.GetGlobalVariablesByNames(new List<string>() { name });
             // Clear protected
-            gvs.Where(g => g.Type == GlobalVariableType.Protected).ToList().ForEach(x => x.Value = string.Empty);
-            gvs.SelectMany(a => a.Attributes).Where(a => a.Type == GlobalVariableType.Protected).ToList().ForEach(x => x.Value = string.Empty);
+            gvs.Where(g => g.Type == GlobalVariableType.Password).ToList().ForEach(x => x.Value = string.Empty);
+            gvs.SelectMany(a => a.Attributes).Where(a => a.Type == GlobalVariableType.Password).ToList().ForEach(x => x.Value = string.Empty);
 
             var parent = new
             {

@@ -90,7 +90,7 @@ namespace Web.Controllers.Administrator
                     {
                         Loaded = false,
                     };
-                    string prefix = group.GroupType == GroupTypeEnum.LocalUserGroup ? "ugr_" : "gr_";
+                    string prefix = group.GroupType == GroupTypeEnum.UserGroup ? "ugr_" : "gr_";
                     groupMember.Id = prefix + group.Id.ToString();
                     groupMember.NodeType = group.GroupType.ToString();
                     groupMember.NodeDescription = group.Description;
@@ -126,7 +126,7 @@ namespace Web.Controllers.Administrator
                 List<ItemViewModelTree> childrenItems = new List<ItemViewModelTree>();
                 foreach (var child in children.Where(a => a.IdGroups.Contains(id)))
                 {
-                    string prefix = child.ChildType == GroupChildTypeEnum.ActiveDirectoryGroup || child.ChildType == GroupChildTypeEnum.LocalUserGroup ? "gr_" : "U_";
+                    string prefix = child.ChildType == GroupChildTypeEnum.Group || child.ChildType == GroupChildTypeEnum.LocalGroup ? "gr_" : "U_";
                     GroupChildTreeItemViewModel childItem = new GroupChildTreeItemViewModel
                     {
                         State = new JSAttribute

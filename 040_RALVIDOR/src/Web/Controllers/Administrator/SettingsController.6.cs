@@ -133,7 +133,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                if (attribute.Type == GlobalVariableType.LockableScalarValue)
+                if (attribute.Type == GlobalVariableType.Password)
                     attribute.Value = Encrypt.WithAES(attribute.Value, Globals.GetString(Globals.lsb));
                 bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
@@ -163,7 +163,7 @@ namespace Web.Controllers.Administrator
             attribute.IdGlobalVariable = idGlobalVariable;
             attribute.Id = id;
 
-            if (attribute.Type == GlobalVariableType.File)
+            if (attribute.Type == GlobalVariableType.Binary)
             {
                 try
                 {
@@ -193,7 +193,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                if (attribute.Type == GlobalVariableType.LockableScalarValue)
+                if (attribute.Type == GlobalVariableType.Password)
                     attribute.Value = Encrypt.WithAES(attribute.Value, Globals.GetString(Globals.lsb));
                 bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
@@ -332,23 +332,23 @@ namespace Web.Controllers.Administrator
 
                         switch (child.Type)
                         {
-                            case GlobalVariableType.StringValue:
+                            case GlobalVariableType.Text:
                                 childItem.Value = child.Value;
                                 break;
-                            case GlobalVariableType.LockableScalarValue:
+                            case GlobalVariableType.Password:
                                 try
                                 {
                                     childItem.Value = Decrypt.WithAES(child.Value, Globals.GetString(Globals.lsb));
                                 }
                                 catch { }
                                 break;
-                            case GlobalVariableType.File:
+                            case GlobalVariableType.Binary:
                                 childItem.FileName = child.FileName;
                                 break;
-                            case GlobalVariableType.SQLRecord:
+                            case GlobalVariableType.Integer:
                                 childItem.Value = child.Value;
                                 break;
-                            case GlobalVariableType.ActiveDirectory:
+                            case GlobalVariableType.Double:
                                 childItem.Value = child.Value;
                                 break;
                         }

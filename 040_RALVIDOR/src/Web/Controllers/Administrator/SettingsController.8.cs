@@ -56,7 +56,7 @@ namespace Web.Controllers.Administrator
                 {
                     if (item.GetType() == typeof(GroupContainerDto))
                     {
-                        if (item.GroupType == GroupTypeEnum.Admin)
+                        if (item.GroupType == GroupTypeEnum.AdminGroup)
                         {
                             adminGroupsForUserIds.Add(((GroupUserBaseDto)item).Id);
                         }
@@ -178,22 +178,22 @@ namespace Web.Controllers.Administrator
 
         public async Task<IActionResult> Notifications(string domain)
         {
-            ViewData["email_system"] = await _taskService.GetSetting(SettingEnum.SystemEmail);
-            var email_type_send = await _taskService.GetSetting(SettingEnum.EmailSendType);
-            var email_type_read = await _taskService.GetSetting(SettingEnum.EmailReadType);
+            ViewData["email_system"] = await _taskService.GetSetting(SettingEnum.email_system);
+            var email_type_send = await _taskService.GetSetting(SettingEnum.email_type);
+            var email_type_read = await _taskService.GetSetting(SettingEnum.email_type_read);
             ViewData["email_type_send"] = email_type_send;
             ViewData["email_type_read"] = email_type_read;
             if (email_type_send == "0")
             {
-                ViewData["email_fromAddress"] = await _taskService.GetSetting(SettingEnum.EmailFrom);
-                ViewData["email_host"] = await _taskService.GetSetting(SettingEnum.EmailHost);
-                ViewData["email_port"] = await _taskService.GetSetting(SettingEnum.EmailPort);
-                var email_ssl = await _taskService.GetSetting(SettingEnum.EmailSslToggle);
+                ViewData["email_fromAddress"] = await _taskService.GetSetting(SettingEnum.email_fromAddress);
+                ViewData["email_host"] = await _taskService.GetSetting(SettingEnum.email_host);
+                ViewData["email_port"] = await _taskService.GetSetting(SettingEnum.email_port);
+                var email_ssl = await _taskService.GetSetting(SettingEnum.email_ssl);
                 ViewData["email_ssl"] = Boolean.Parse(string.IsNullOrEmpty(email_ssl) ? "false" : email_ssl);
-                ViewData["email_username"] = await _taskService.GetSetting(SettingEnum.EmailUserName);
+                ViewData["email_username"] = await _taskService.GetSetting(SettingEnum.email_username);
                 try
                 {
-                    var valueToDecrypt = await _taskService.GetSetting(SettingEnum.EmailPassword);
+                    var valueToDecrypt = await _taskService.GetSetting(SettingEnum.email_password);
                     if (valueToDecrypt != "")
                         ViewData["email_password"] = AuthHelper.GenerateSHA256String(valueToDecrypt);
                     else
@@ -207,12 +207,12 @@ namespace Web.Controllers.Administrator
             }
             else if (email_type_send == "1")
             {
-                ViewData["email_fromAddress"] = await _taskService.GetSetting(SettingEnum.EmailFrom);
-                ViewData["email_ews_url"] = await _taskService.GetSetting(SettingEnum.EmailEwsUrl);
-                ViewData["email_username"] = await _taskService.GetSetting(SettingEnum.EmailUserName);
+                ViewData["email_fromAddress"] = await _taskService.GetSetting(SettingEnum.email_fromAddress);
+                ViewData["email_ews_url"] = await _taskService.GetSetting(SettingEnum.email_ews_url);
+                ViewData["email_username"] = await _taskService.GetSetting(SettingEnum.email_username);
                 try
                 {
-                    var valueToDecrypt = await _taskService.GetSetting(SettingEnum.EmailPassword);
+                    var valueToDecrypt = await _taskService.GetSetting(SettingEnum.email_password);
                     if (valueToDecrypt != "")
                         ViewData["email_password"] = Decrypt.WithAES(valueToDecrypt, Globals.GetString(Globals.lsb));
                     else
@@ -223,16 +223,16 @@ namespace Web.Controllers.Administrator
                     ViewData["email_password"] = "";
                     throw ex;
                 }
-                ViewData["email_exchange_version_send"] = await _taskService.GetSetting(SettingEnum.EmailExchangeVersionSend);
+                ViewData["email_exchange_version_send"] = await _taskService.GetSetting(SettingEnum.email_exchange_version_send);
             }
             if (email_type_read == "0")
             {
-                ViewData["NotifyAdminEmail"] = await _taskService.GetSetting(SettingEnum.AdminEmail);
-                ViewData["email_ews_url_read"] = await _taskService.GetSetting(SettingEnum.EmailEwsUrlRead);
-                ViewData["email_username_read"] = await _taskService.GetSetting(SettingEnum.EmailUserNameRead);
+                ViewData["NotifyAdminEmail"] = await _taskService.GetSetting(SettingEnum.NotifyAdminEmail);
+                ViewData["email_ews_url_read"] = await _taskService.GetSetting(SettingEnum.email_ews_url_read);
+                ViewData["email_username_read"] = await _taskService.GetSetting(SettingEnum.email_user_read);
                 try
                 {
-                    var valueToDecrypt = await _taskService.GetSetting(SettingEnum.EmailPasswordRead);
+                    var valueToDecrypt = await _taskService.GetSetting(SettingEnum.email_password_read);
                     if (valueToDecrypt != "")
                         ViewData["email_password_read"] = AuthHelper.GenerateSHA256String(valueToDecrypt);
                     else
@@ -243,19 +243,19 @@ namespace Web.Controllers.Administrator
                     ViewData["email_password_read"] = "";
                     throw ex;
                 }
-                ViewData["email_exchange_version_read"] = await _taskService.GetSetting(SettingEnum.EmailExchangeVersionRead);
+                ViewData["email_exchange_version_read"] = await _taskService.GetSetting(SettingEnum.email_exchange_version_read);
             }
             else if (email_type_read == "1")
             {
-                ViewData["NotifyAdminEmail"] = await _taskService.GetSetting(SettingEnum.AdminEmail);
-                ViewData["email_host_imap_read"] = await _taskService.GetSetting(SettingEnum.EmailHostImapRead);
-                ViewData["email_port_imap_read"] = await _taskService.GetSetting(SettingEnum.EmailPortImapRead);
-                var email_ssl_imap_read = await _taskService.GetSetting(SettingEnum.EmailSslImapToggleRead);
+                ViewData["NotifyAdminEmail"] = await _taskService.GetSetting(SettingEnum.NotifyAdminEmail);
+                ViewData["email_host_imap_read"] = await _taskService.GetSetting(SettingEnum.email_host_imap_read);
+                ViewData["email_port_imap_read"] = await _taskService.GetSetting(SettingEnum.email_port_imap_read);
+                var email_ssl_imap_read = await _taskService.GetSetting(SettingEnum.email_ssl_imap_read);
                 ViewData["email_ssl_imap_read"] = Boolean.Parse(string.IsNullOrEmpty(email_ssl_imap_read) ? "false" : email_ssl_imap_read);
-                ViewData["email_username_read"] = await _taskService.GetSetting(SettingEnum.EmailUsernameImapRead);
+                ViewData["email_username_read"] = await _taskService.GetSetting(SettingEnum.email_username_imap_read);
                 try
                 {
-                    var valueToDecrypt = await _taskService.GetSetting(SettingEnum.EmailPasswordImapRead);
+                    var valueToDecrypt = await _taskService.GetSetting(SettingEnum.email_password_imap_read);
                     if (valueToDecrypt != "")
                         ViewData["email_password_read"] = Decrypt.WithAES(valueToDecrypt, Globals.GetString(Globals.lsb));
                     else
@@ -268,11 +268,11 @@ namespace Web.Controllers.Administrator
                 }
             }
 
-            var NotifyWfSuccess = await _taskService.GetSetting(SettingEnum.NotifyWorkflowSuccess);
+            var NotifyWfSuccess = await _taskService.GetSetting(SettingEnum.NotifyWfSuccess);
             ViewData["NotifyWfSuccess"] = Boolean.Parse(string.IsNullOrEmpty(NotifyWfSuccess) ? "false" : NotifyWfSuccess);
-            var NotifyWfFail = await _taskService.GetSetting(SettingEnum.NotifyWorkflowFail);
+            var NotifyWfFail = await _taskService.GetSetting(SettingEnum.NotifyWfFail);
             ViewData["NotifyWfFail"] = Boolean.Parse(string.IsNullOrEmpty(NotifyWfFail) ? "false" : NotifyWfFail);
-            var NotifyWfSchedule = await _taskService.GetSetting(SettingEnum.NotifyWorkflowSchedule);
+            var NotifyWfSchedule = await _taskService.GetSetting(SettingEnum.NotifyWfSchedule);
             ViewData["NotifyWfSchedule"] = Boolean.Parse(string.IsNullOrEmpty(NotifyWfSchedule) ? "false" : NotifyWfSchedule);
             ViewData["RequiredActiveVotesCount"] = await _taskService.GetSetting(SettingEnum.RequiredActiveVotesCount);
 
@@ -297,28 +297,28 @@ namespace Web.Controllers.Administrator
                 var email_password = response["email_password"];
                 var sslEnabled = response["sslEnabled"];
                 
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailExchangeVersionSend, ""));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailEwsUrl, ""));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailSendType, "0"));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailFrom, email_fromAddress.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailHost, email_host.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailPort, email_port.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailUserName, email_username.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_exchange_version_send, ""));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_ews_url, ""));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_type, "0"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_fromAddress, email_fromAddress.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_host, email_host.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_port, email_port.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_username, email_username.ToString()));
                 try
                 {
                     var passwordEncrypted = Encrypt.WithAES(email_password, Globals.GetString(Globals.lsb));
-                    _taskService.SetSetting(Tuple.Create(SettingEnum.EmailPassword, passwordEncrypted));
+                    _taskService.SetSetting(Tuple.Create(SettingEnum.email_password, passwordEncrypted));
                 }
                 catch (Exception ex)
                 {
                 }
                 if (sslEnabled.ToString() == "on")
                 {
-                    _taskService.SetSetting(Tuple.Create(SettingEnum.EmailSslToggle, "true"));
+                    _taskService.SetSetting(Tuple.Create(SettingEnum.email_ssl, "true"));
                 }
                 else
                 {
-                    _taskService.SetSetting(Tuple.Create(SettingEnum.EmailSslToggle, "false"));
+                    _taskService.SetSetting(Tuple.Create(SettingEnum.email_ssl, "false"));
                 }
             }
             else if (email_type_send == "MAPI")
@@ -330,24 +330,24 @@ namespace Web.Controllers.Administrator
                 var sendTypeExchange = response["sendTypeExchange"];
                 
 
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailFrom, email_fromAddress.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailSendType, "1"));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailEwsUrl, email_ews_url.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailUserName, email_username.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_fromAddress, email_fromAddress.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_type, "1"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_ews_url, email_ews_url.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_username, email_username.ToString()));
                 try
                 {
                     var passwordEncrypted = Encrypt.WithAES(email_password, Globals.GetString(Globals.lsb));
-                    _taskService.SetSetting(Tuple.Create(SettingEnum.EmailPassword, passwordEncrypted));
+                    _taskService.SetSetting(Tuple.Create(SettingEnum.email_password, passwordEncrypted));
                 }
                 catch(Exception ex)
                 {
                 }
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailExchangeVersionSend, sendTypeExchange.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_exchange_version_send, sendTypeExchange.ToString()));
             }
             var email_system = response["email_system"];
             if (!string.IsNullOrWhiteSpace(email_system.ToString()))
             {
-                _taskService.SetSetting(Tuple.Create(SettingEnum.SystemEmail, email_system.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_system, email_system.ToString()));
             }
             var readType = response["readType"];
             if (readType == "MAPI")
@@ -358,19 +358,19 @@ namespace Web.Controllers.Administrator
                 var email_password_read = response["email_password_read1"];
                 var readTypeExchange = response["readTypeExchange"];
 
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailReadType, "0"));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.AdminEmail, NotifyAdminEmail.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailEwsUrlRead, email_ews_url_read.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailUserNameRead, email_username_read.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_type_read, "0"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyAdminEmail, NotifyAdminEmail.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_ews_url_read, email_ews_url_read.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_user_read, email_username_read.ToString()));
                 try
                 {
                     var passwordEncrypted = Encrypt.WithAES(email_password_read, Globals.GetString(Globals.lsb));
-                    _taskService.SetSetting(Tuple.Create(SettingEnum.EmailPasswordRead, passwordEncrypted));
+                    _taskService.SetSetting(Tuple.Create(SettingEnum.email_password_read, passwordEncrypted));
                 }
                 catch (Exception ex)
                 {
                 }
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailExchangeVersionRead, readTypeExchange.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_exchange_version_read, readTypeExchange.ToString()));
             }
             else if (readType == "IMAP4")
             {
@@ -381,26 +381,26 @@ namespace Web.Controllers.Administrator
                 var email_password_read = response["email_password_read2"];
                 var sslEnabledRead = response["sslEnabledRead"];
 
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailReadType, "1"));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.AdminEmail, NotifyAdminEmail.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailHostImapRead, email_host_imap_read.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailPortImapRead, email_port_imap_read.ToString()));
-                _taskService.SetSetting(Tuple.Create(SettingEnum.EmailUserNameRead, email_username_read.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_type_read, "1"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyAdminEmail, NotifyAdminEmail.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_host_imap_read, email_host_imap_read.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_port_imap_read, email_port_imap_read.ToString()));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.email_user_read, email_username_read.ToString()));
                 try
                 {
                     var passwordEncrypted = Encrypt.WithAES(email_password_read, Globals.GetString(Globals.lsb));
-                    _taskService.SetSetting(Tuple.Create(SettingEnum.EmailPasswordRead, passwordEncrypted));
+                    _taskService.SetSetting(Tuple.Create(SettingEnum.email_password_read, passwordEncrypted));
                 }
                 catch (Exception ex)
                 {
                 }
                 if (sslEnabledRead.ToString() == "on")
                 {
-                    _taskService.SetSetting(Tuple.Create(SettingEnum.EmailSslToggle, "true"));
+                    _taskService.SetSetting(Tuple.Create(SettingEnum.email_ssl, "true"));
                 }
                 else
                 {
-                    _taskService.SetSetting(Tuple.Create(SettingEnum.EmailSslToggle, "false"));
+                    _taskService.SetSetting(Tuple.Create(SettingEnum.email_ssl, "false"));
                 }
                 
             }
@@ -409,27 +409,27 @@ namespace Web.Controllers.Administrator
             var NotifyWfSchedule = response["NotifyWfSchedule"];
             if (NotifyWfSuccess.ToString() == "on")
             {
-                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWorkflowSuccess, "true"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWfSuccess, "true"));
             }
             else
             {
-                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWorkflowSuccess, "false"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWfSuccess, "false"));
             }
             if (NotifyWfFail.ToString() == "on")
             {
-                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWorkflowFail, "true"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWfFail, "true"));
             }
             else
             {
-                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWorkflowFail, "false"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWfFail, "false"));
             }
             if (NotifyWfSchedule.ToString() == "on")
             {
-                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWorkflowSchedule, "true"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWfSchedule, "true"));
             }
             else
             {
-                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWorkflowSchedule, "false"));
+                _taskService.SetSetting(Tuple.Create(SettingEnum.NotifyWfSchedule, "false"));
             }
             var RequiredActiveVotesCount = response["RequiredActiveVotesCount"];
             _taskService.SetSetting(Tuple.Create(SettingEnum.RequiredActiveVotesCount, (string)RequiredActiveVotesCount));

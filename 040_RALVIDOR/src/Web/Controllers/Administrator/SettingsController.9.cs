@@ -82,7 +82,7 @@ namespace Web.Controllers.Administrator
             List<(int Id, int OrderIndex, RoleAssignmentEnum RoleAssignmentType)> reorderedItems = parameters
                 .Select(x =>
                 {
-                    return (Convert.ToInt32(x.Key.Replace("gr_", "").Replace("usr", "").Split("_")[0]), x.Value, x.Key.Contains("usr") ? RoleAssignmentEnum.UserAssignment : RoleAssignmentEnum.GroupAssignment);
+                    return (Convert.ToInt32(x.Key.Replace("gr_", "").Replace("usr", "").Split("_")[0]), x.Value, x.Key.Contains("usr") ? RoleAssignmentEnum.User : RoleAssignmentEnum.Group);
                 })
                 .ToList();
 
@@ -346,15 +346,15 @@ namespace Web.Controllers.Administrator
         {
             if (selectedOption == "db")
             {
-                await _taskService.SetSetting(new Tuple<SettingEnum, string>(SettingEnum.LoggingIsEnabled, selectedOption));
-                await _taskService.SetSetting(new Tuple<SettingEnum, string>(SettingEnum.LoggingFilePath, ""));
+                await _taskService.SetSetting(new Tuple<SettingEnum, string>(SettingEnum.loggingType, selectedOption));
+                await _taskService.SetSetting(new Tuple<SettingEnum, string>(SettingEnum.loggingPath, ""));
 
                 return new JsonResult(true);
             }
             else if (selectedOption == "network")
             {
-                await _taskService.SetSetting(new Tuple<SettingEnum, string>(SettingEnum.LoggingIsEnabled, selectedOption));
-                await _taskService.SetSetting(new Tuple<SettingEnum, string>(SettingEnum.LoggingFilePath, networkPath));
+                await _taskService.SetSetting(new Tuple<SettingEnum, string>(SettingEnum.loggingType, selectedOption));
+                await _taskService.SetSetting(new Tuple<SettingEnum, string>(SettingEnum.loggingPath, networkPath));
 
                 return new JsonResult(true);
             }
@@ -364,8 +364,8 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> GetLoggingSelection()
         {
-            var selectionOption = await _taskService.GetSetting(SettingEnum.LoggingIsEnabled);
-            var networkPath = await _taskService.GetSetting(SettingEnum.LoggingFilePath);
+            var selectionOption = await _taskService.GetSetting(SettingEnum.loggingType);
+            var networkPath = await _taskService.GetSetting(SettingEnum.loggingPath);
             
 
             return new JsonResult(new System.Collections.Generic.KeyValuePair<string, string>(selectionOption, networkPath));

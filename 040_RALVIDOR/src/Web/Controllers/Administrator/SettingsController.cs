@@ -192,7 +192,7 @@ namespace Web.Controllers.Administrator
                 // The exact type comparison skips any subclass of GroupContainerDto.
                 if (item.GetType() == typeof(GroupContainerDto))
                 {
-                    if (item.GroupType == GroupTypeEnum.Admin)
+                    if (item.GroupType == GroupTypeEnum.AdminGroup)
                     {
                         adminGroupsForUser.Add(item);
                     }
@@ -321,7 +321,7 @@ namespace Web.Controllers.Administrator
                 {
                     if (item.GetType() == typeof(GroupContainerDto))
                     {
-                        if (item.GroupType == GroupTypeEnum.Admin)
+                        if (item.GroupType == GroupTypeEnum.AdminGroup)
                         {
                             adminGroupsForUser.Add(item);
                         }
@@ -474,7 +474,7 @@ namespace Web.Controllers.Administrator
                                 return true;
                             }
                         }
-                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.Person)
+                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.User)
                         {
                             var childPerson = child as GroupChildDto;
                             // Both the child's Identifier and Domain and the passed account and
@@ -484,7 +484,7 @@ namespace Web.Controllers.Administrator
                                 return true;
                             }
                         }
-                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.Email)
+                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalUser)
                         {
                             var childEmail = child as GroupChildDto;
                             if (childEmail.Identifier.ToLower().Equals(sAMAccount.ToLower()) && childEmail.Domain.ToLower().Equals(domain.ToLower()))
@@ -492,7 +492,7 @@ namespace Web.Controllers.Administrator
                                 return true;
                             }
                         }
-                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.UserWithoutDomain)
+                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.LocalUser)
                         {
                             var childUserWithoutDomain = child as GroupChildDto;
                             var isUserWithoudDomainGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, childUserWithoutDomain.Identifier, childUserWithoutDomain.Domain, searchDeep: true)).Result;
@@ -535,8 +535,8 @@ namespace Web.Controllers.Administrator
 
                         switch (type)
                         {
-                            case RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.Person:
-                            case RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalPerson:
+                            case RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.User:
+                            case RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalUser:
                                 var childPerson = child as GroupChildDto;
                                 if (childPerson.ExternalId == externalId)
                                 {
@@ -607,7 +607,7 @@ namespace Web.Controllers.Administrator
                 var users = await _userService.GetAllChildrenAsync();
                 // userDtos holds only Person and Email children, while childDtos holds all
                 // children.
-                ViewData["userDtos"] = users.Where(x => x.ChildType == GroupChildTypeEnum.Person || x.ChildType == GroupChildTypeEnum.Email).ToList();
+                ViewData["userDtos"] = users.Where(x => x.ChildType == GroupChildTypeEnum.User || x.ChildType == GroupChildTypeEnum.ExternalUser).ToList();
                 ViewData["childDtos"] = users;
                 ViewData["workflowDisplayNames"] = await _permissionsService.GetDisplayNames();
                 var userId = HttpContext.Session.GetInt32("userID");

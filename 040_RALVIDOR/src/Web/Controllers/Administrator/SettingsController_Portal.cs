@@ -534,7 +534,7 @@ namespace Web.Controllers.Administrator
                         v_Text = child.Identifier;
                     }
 
-                    if (child.IsExternalUser.GetValueOrDefault() && (child.ChildType == GroupChildTypeEnum.WindowsUser || child.ChildType == GroupChildTypeEnum.AzureUser) && child.ExternalDomain != null)
+                    if (child.IsExternalUser.GetValueOrDefault() && (child.ChildType == GroupChildTypeEnum.User || child.ChildType == GroupChildTypeEnum.ExternalUser) && child.ExternalDomain != null)
                     {
                         v_Text = child.Identifier + " (" + child.Identifier + "@" + child.ExternalDomain + ")";
                     }
@@ -582,7 +582,7 @@ namespace Web.Controllers.Administrator
 
             string groupType = form["radioGroupType"];
 
-            GroupTypeEnum groupTypeValue = groupType == "adminGroup" ? GroupTypeEnum.AdministrationGroup : GroupTypeEnum.WorkflowGroup;
+            GroupTypeEnum groupTypeValue = groupType == "adminGroup" ? GroupTypeEnum.AdminGroup : GroupTypeEnum.UserGroup;
 
             await _userService.CreateGroup(new GroupContainerDto
             {

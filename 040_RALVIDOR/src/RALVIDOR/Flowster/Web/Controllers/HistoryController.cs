@@ -103,18 +103,18 @@ namespace RALVIDOR.Flowster.Web.Controllers
             {
                 case 1:
                     sort = options.SortDirection == "asc"
-                        ? ReportingSortColumnEnum.DisplayNameAsc
-                        : ReportingSortColumnEnum.DisplayNameDsc;
+                        ? ReportingSortColumnEnum.ASCName
+                        : ReportingSortColumnEnum.DESCName;
                     break;
                 case 4:
                     sort = options.SortDirection == "asc"
-                        ? ReportingSortColumnEnum.ExecutionDateAsc
-                        : ReportingSortColumnEnum.ExecutionDateDsc;
+                        ? ReportingSortColumnEnum.ASCExecAt
+                        : ReportingSortColumnEnum.DESCExecAt;
                     break;
                 case 6:
                     sort = options.SortDirection == "asc"
-                        ? ReportingSortColumnEnum.ProcessorNameAsc
-                        : ReportingSortColumnEnum.ProcessorNameDsc;
+                        ? ReportingSortColumnEnum.ASCExecBy
+                        : ReportingSortColumnEnum.DESCExecBy;
                     break;
             }
 
@@ -155,7 +155,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                     TrackingValue = "",
                     ApprovedByUser = "",
                     ParameterValue = "",
-                    ReportType = ReportType.None
+                    ReportType = ReportType.ExecutionLogs
                 };
 
                 var wfSummary = await _reportingService.WorkflowReportingSummaryFiltered(filter);
@@ -197,7 +197,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                 {
                     permissionsForUser.Add(permission);
                 }
-                var ownerGroups = permission.Owners.Where(x => x.ChildType == GroupChildTypeEnum.NamedGroup || x.ChildType == GroupChildTypeEnum.UserGroup).ToList();
+                var ownerGroups = permission.Owners.Where(x => x.ChildType == GroupChildTypeEnum.Group || x.ChildType == GroupChildTypeEnum.Group).ToList();
                 foreach (var group in ownerGroups)
                 {
                     if (await _userService.IsUserInGroup(new UserInGroupVM(HttpContext.Session.GetString("shortUsername").ToLower(), HttpContext.Session.GetString("domain").ToLower(), group.Identifier, group.Domain, true)))
@@ -221,18 +221,18 @@ namespace RALVIDOR.Flowster.Web.Controllers
             {
                 case 1:
                     sort = options.SortDirection == "asc"
-                        ? ReportingSortColumnEnum.DisplayNameAsc
-                        : ReportingSortColumnEnum.DisplayNameDsc;
+                        ? ReportingSortColumnEnum.ASCName
+                        : ReportingSortColumnEnum.DESCName;
                     break;
                 case 4:
                     sort = options.SortDirection == "asc"
-                        ? ReportingSortColumnEnum.ExecutionDateAsc
-                        : ReportingSortColumnEnum.ExecutionDateDsc;
+                        ? ReportingSortColumnEnum.ASCExecAt
+                        : ReportingSortColumnEnum.DESCExecAt;
                     break;
                 case 6:
                     sort = options.SortDirection == "asc"
-                        ? ReportingSortColumnEnum.ProcessorNameAsc
-                        : ReportingSortColumnEnum.ProcessorNameDsc;
+                        ? ReportingSortColumnEnum.ASCExecBy
+                        : ReportingSortColumnEnum.DESCExecBy;
                     break;
             }
 
@@ -266,7 +266,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                         WorkflowStartFilter = fromDate,
                         WorkflowEndFilter = endDate,
                         Status = options.WfStatus,
-                        ReportType = ReportType.None
+                        ReportType = ReportType.ExecutionLogs
                     };
                     var usedIds = new List<int>();
 
@@ -284,7 +284,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                     foreach (var child in assignedUsers)
                     {
                         var perm = permissionsForUser.FirstOrDefault(x => x.Id == child.Value);
-                        if (child.Key.ChildType == GroupChildTypeEnum.LocalUser || child.Key.ChildType == GroupChildTypeEnum.AdUser)
+                        if (child.Key.ChildType == GroupChildTypeEnum.LocalUser || child.Key.ChildType == GroupChildTypeEnum.User)
                         {
                             if (!String.IsNullOrWhiteSpace(options.WfName))
                             {
@@ -305,7 +305,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                         {
                             var allUserChildren = (await _userService.GetAllChildrenAsync()).Where(x =>
                                 x.ChildType == GroupChildTypeEnum.LocalUser ||
-                                x.ChildType == GroupChildTypeEnum.AdUser);
+                                x.ChildType == GroupChildTypeEnum.User);
 
                             foreach (var userChild in allUserChildren)
                             {
@@ -635,7 +635,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                 workflowStart.IsTestModeEnabled = false;
                 workflowStart.WorkflowDisplayName = runningWfTimestamp.Parent.Parent.DisplayName;
                 workflowStart.TimestampId = runningWfTimestamp.Id;
-                workflowStart.RuntimeType = RuntimeTypeEnum.WFRuntime;
+                workflowStart.RuntimeType = RuntimeTypeEnum.Default;
                 workflowStart.IdLinuxRuntimeGroup = runningWfTimestamp.IdLinuxRuntimeGroup;
                 workflowStart.IdRuntimeGroup = runningWfTimestamp.IdRuntimeGroup;
                 workflowStart.IdExecutionAgent = -1;

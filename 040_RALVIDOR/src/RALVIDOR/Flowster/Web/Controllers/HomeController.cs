@@ -334,7 +334,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                 }
                 var theme = new CustomThemeVM();
                 theme.Style=content;
-                theme.Type=CustomThemeType.portal;
+                theme.Type=CustomThemeType.Portal;
                 await _settings.SetCustomTheme(theme);
                 
 

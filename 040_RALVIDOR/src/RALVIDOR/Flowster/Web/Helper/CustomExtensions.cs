@@ -46,7 +46,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             if (param.Value != null)
                                 param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                             break;
-                        case DataSourceTypeEnum.Web:
+                        case DataSourceTypeEnum.None:
                             if (param.Value != null)
                                 param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                             break;
@@ -76,13 +76,13 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 }
                             }
                             break;
-                        case DataSourceTypeEnum.VMPicker:
+                        case DataSourceTypeEnum.VM:
                             param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterVMPickerDataSourceDto>(d.ToString())).ToList<object>();
                             // VM picker values become VMItemDto items rather than strings.
                             if (param.Value != null)
                                 param.Value = JsonConvert.DeserializeObject<List<VMItemDto>>(param.Value.ToString());
                             break;
-                        case DataSourceTypeEnum.PowerShell:
+                        case DataSourceTypeEnum.PS:
                             param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterPowershellDto>(d.ToString())).ToList<object>();
                             if (param.Value != null)
                                 param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
@@ -97,7 +97,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             if (param.Value != null)
                                 param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());
                             break;
-                        case DataSourceTypeEnum.VmWareHost:
+                        case DataSourceTypeEnum.VMwareHostPicker:
                             param.DataSource = ((List<object>)param.DataSource).Select(d => JsonConvert.DeserializeObject<WfParameterVMwareHostPickerDataSourceDto>(d.ToString())).ToList<object>();
                             if (param.Value != null)
                                 param.Value = JsonConvert.DeserializeObject<List<string>>(param.Value.ToString());

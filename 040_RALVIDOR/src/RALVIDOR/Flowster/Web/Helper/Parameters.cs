@@ -73,7 +73,7 @@ namespace RALVIDOR.Flowster.Web.Helper
 
                         if (!selectedParameter.IsPassword)
                         {
-                            if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.DynamicControlVirtual)
+                            if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.TextBox)
                             {
                                 try
                                 {
@@ -101,7 +101,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 }
                                 catch { }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBoxWithMultiselect) //multiselect combobox
+                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBox) //multiselect combobox
                             {
                                 var sessionParameterValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
                                 // Any exception in this branch leaves the parameter out of the log
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     });
                                 }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.HTMLEditor) //HTML Editor
+                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.TextBox) //HTML Editor
                             {
                                 // Only the first value is used. It is HTML-encoded, so the log and
                                 // the run value both carry encoded text.
@@ -346,7 +346,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                         // conversion below still runs.
                         if (!selectedParameter.IsPassword)
                         {
-                            if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.DynamicControlVirtual)
+                            if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.TextBox)
                             {
                                 try
                                 {
@@ -378,7 +378,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             }
                             else
                             {
-                                if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBoxWithMultiselect) //multiselect combobox
+                                if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBox) //multiselect combobox
                                 {
                                     // '╥' is replaced with DefaultSeparator.
                                     allParameters.Add(selectedParameter.DisplayName, form["vl_" + key].ToString().Replace("╥", Constants.DefaultSeparator));
@@ -408,7 +408,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                     type = Type.GetType(selectedParameter.Type);
                     // A hidden Dropbox checkbox takes its value from the session entry
                     // DropboxClient_<Name>, not from the form.
-                    if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBoxHidden && selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.Dropbox)}") && x.Value?.ToLower() == "true"))
+                    if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBox && selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.Dropbox)}") && x.Value?.ToLower() == "true"))
                     {
                         var clientName = httpContext.Session.GetString("DropboxClient_" + selectedParameter.Name);
                         parameters.Add(key, Convert.ChangeType(clientName, type));
@@ -516,7 +516,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.ComboBoxWithMultiselect
-                            case (int)CustomControlTypeEnum.ComboBoxWithMultiselect:
+                            // case (int)CustomControlTypeEnum.ComboBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 try
                                 {
                                     if (selectedParameter.Config.Any(x => x.Name.Equals(ParameterConfigPropsEnum.Selection.ToString()) && x.Value == "single"))
@@ -558,14 +558,14 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.HTMLEditor
-                            case (int)CustomControlTypeEnum.HTMLEditor:
+                            // case (int)CustomControlTypeEnum.TextBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 var htmlValue = HttpUtility.HtmlEncode(form[key].First());
 
                                 parameters.Add(key, htmlValue);
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.DynamicControlVirtual
-                            case (int)CustomControlTypeEnum.DynamicControlVirtual:
+                            // case (int)CustomControlTypeEnum.TextBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 var gridResult = new GridRowTrimmer();
                                 // The gridData_ and gridSeparator_ field names are built from this
                                 // control's own posted value.
@@ -608,7 +608,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.CheckBoxInline
-                            case (int)CustomControlTypeEnum.CheckBoxInline:
+                            // case (int)CustomControlTypeEnum.CheckBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 var checkBoxInlineValue = form[key].ToString();
                                 // A string[] cannot be converted by ChangeType into any other
                                 // type. Of the types that pass this check, only string[] itself

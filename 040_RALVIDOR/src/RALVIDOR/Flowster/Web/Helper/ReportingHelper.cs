@@ -27,7 +27,7 @@ namespace RALVIDOR.Flowster.Web.Helper
             try
             {
                 var userId = context.Session.GetInt32("userID") ?? -1;
-                var currentConfiguration = await reportingService.GetDataTableConfiguration(userId, DataTableSection.Flowster, DataTableType.Parameters);
+                var currentConfiguration = await reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.Parameters);
                 if (!string.IsNullOrWhiteSpace(currentConfiguration))
                 {
                     var currentConfigurationObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(currentConfiguration);
@@ -43,7 +43,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                         {
                             virtualParam.DisplayName = newDisplayName;
                             var updatedValue = JsonConvert.SerializeObject(currentConfigurationObject);
-                            var result = await reportingService.SaveDataTableConfiguration(userId, DataTableSection.Flowster, DataTableType.Parameters, updatedValue);
+                            var result = await reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.Parameters, updatedValue);
                             return result;
                         }
                     }

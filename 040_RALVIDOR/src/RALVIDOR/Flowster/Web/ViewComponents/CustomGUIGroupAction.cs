@@ -41,22 +41,22 @@ namespace RALVIDOR.Flowster.Web.ViewComponents
             get
             {
                 var controlls = new Dictionary<string, string>();
-                controlls.Add(CustomControlTypeEnum.Textbox.ToString(), "Textbox");
-                controlls.Add(CustomControlTypeEnum.Combobox.ToString(), "Combobox");
+                controlls.Add(CustomControlTypeEnum.TextBox.ToString(), "Textbox");
+                controlls.Add(CustomControlTypeEnum.ComboBox.ToString(), "Combobox");
                 controlls.Add(CustomControlTypeEnum.Grid.ToString(), "Grid");
                 controlls.Add(CustomControlTypeEnum.ADPicker.ToString(), "ADPicker");
-                controlls.Add(CustomControlTypeEnum.ADUS.ToString(), "ADUS");
+                controlls.Add(CustomControlTypeEnum.ADUsersSelector.ToString(), "ADUS");
 
                 controlls.Add(CustomControlTypeEnum.CheckBox.ToString(), "CheckBox");
-                controlls.Add(CustomControlTypeEnum.CloudParameter.ToString(), "CloudParameter");
-                controlls.Add(CustomControlTypeEnum.DatePicker.ToString(), "DatePicker");
+                controlls.Add(CustomControlTypeEnum.CloudParam.ToString(), "CloudParameter");
+                controlls.Add(CustomControlTypeEnum.DateTimePicker.ToString(), "DatePicker");
                 controlls.Add(CustomControlTypeEnum.FileBrowser.ToString(), "FileBrowser");
-                controlls.Add(CustomControlTypeEnum.LoggedInUser.ToString(), "LoggedInUser");
+                controlls.Add(CustomControlTypeEnum.LoggedUser.ToString(), "LoggedInUser");
 
                 controlls.Add(CustomControlTypeEnum.PasswordBox.ToString(), "PasswordBox");
 
                 controlls.Add(CustomControlTypeEnum.Slider.ToString(), "Slider");
-                controlls.Add(CustomControlTypeEnum.UserSystemInfo.ToString(), "UserSystemInfo");
+                controlls.Add(CustomControlTypeEnum.SystemInfo.ToString(), "UserSystemInfo");
                 controlls.Add(CustomControlTypeEnum.VMPicker.ToString(), "VMPicker");
                 controlls.Add(CustomControlTypeEnum.VMwareHostPicker.ToString(), "VMwareHostPicker");
                 controlls.Add(CustomControlTypeEnum.TimePicker.ToString(), "TimePicker");
