@@ -132,7 +132,7 @@ namespace Web.Controllers
 
                         if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
                         {
-                            var isComboBox = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.IsComboBox.ToString(), false)?.ToLower() != "true";
+                            var isComboBox = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.IsComboBox.ToString(), false)?.ToLower() != "true";
                             if (isComboBox)
                             {
                                 paramLog.DisplayValue = string.Join(",", this.GetStoredDisplayValues(parameter, HttpContext));
@@ -141,7 +141,7 @@ namespace Web.Controllers
                         else if (parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector)
                         {
                             var storedDisplayValues = this.GetStoredDisplayValues(parameter, HttpContext);
-                            var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.DisplaySentValueSeparator.ToString(), false);
+                            var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString(), false);
                             var displayValues = storedDisplayValues.Select((a) => Parameters.GetDisplaySentValue(a, displaySentValueSeparator))
                                 .ToList();
                             var volindos = displayValues.Where(a => selectedValues.Any(p => a.Value == p));
@@ -220,7 +220,7 @@ namespace Web.Controllers
                         else if (parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector)
                         {
                             var storedDisplayValues = this.GetStoredDisplayValues(parameter, HttpContext);
-                            var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.DisplaySentValueSeparator.ToString(), false);
+                            var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString(), false);
                             var displayValues = storedDisplayValues.Select((a) => Parameters.GetDisplaySentValue(a, displaySentValueSeparator))
                                 .ToList();
 

@@ -204,7 +204,7 @@ namespace Web.Controllers.Administrator
 
             if (result)
             {
-                return Json((int) DataSourceDropDownType.Sql);
+                return Json((int) DataSourceDropDownType.Database);
             }
             else
             {
@@ -225,7 +225,7 @@ namespace Web.Controllers.Administrator
                 IdWfParameter = modal.Id,
                 Name = WfParameterConfigNamesEnum.Selection.ToString()
             };
-            var displaySeparatorvalue =  modal.DataSourceType?.ToLower() == WfParameterOptionEnum.Static.ToString().ToLower() ? modal.DisplaySentValueSeparator ?? "" : modal.DisplaySentValueSeparatorDataSource ?? "";
+            var displaySeparatorvalue =  modal.DataSourceType?.ToLower() == DataSourceDropDownType.Static.ToString().ToLower() ? modal.DisplaySentValueSeparator ?? "" : modal.DisplaySentValueSeparatorDataSource ?? "";
             ParameterHelper.AddNewConfigFromModalParameter(paramADUS, modal.Id, WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString(), displaySeparatorvalue);
             ParameterHelper.AddNewConfigFromModalParameter(paramADUS, modal.Id, WfParameterConfigNamesEnum.KeepSelectedItems.ToString(), (modal.HasKeepSelectedItems.ToString() ?? ""));
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -172,7 +173,7 @@ namespace Web.Controllers.Administrator
         public async Task<IActionResult> Download(string categId)
         {
             List<WorkflowCategoryDto> categoriesWithAccess = new List<WorkflowCategoryDto>();
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             if (isSuperMaster)
             {
                 categoriesWithAccess = null;

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -26,8 +27,8 @@ namespace Web.Controllers.Administrator
     {
         public async Task<JsonResult> GetEditGVFolders()
         {
-            var groupIds = HttpContext.Session.GetObject<string>("AdminGroupsForUser");
-            var isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var groupIds = HttpContext.Session.GetObjectFromJson<string>("AdminGroupsForUser");
+            var isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var gvFolders = await _gvService.GetGVFolders(isSuperMaster, groupIds);
             // Only root folders are returned; deeper levels are fetched through GetGVByFolderId
             // when a node is opened.
@@ -42,8 +43,8 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> GetGVFolders()
         {
-            var groupIds = HttpContext.Session.GetObject<string>("AdminGroupsForUser");
-            var isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var groupIds = HttpContext.Session.GetObjectFromJson<string>("AdminGroupsForUser");
+            var isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             var allFolders = await _gvService.GetGVFolders(isSuperMaster, groupIds);
             // Sends every folder of every level as flat ID and name pairs, not just the roots.
@@ -70,7 +71,7 @@ namespace Web.Controllers.Administrator
             gvVariable.Name = gvEdit.Name;
             gvVariable.Type = gvEdit.Type;
             gvVariable.Value = gvEdit.Value;
-            var isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
 
             var isOk = await _gvService.EditGlobalVariable(gvId, gvVariable, isSuperMaster, groupIds);
@@ -79,8 +80,8 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> GetGVByFolderId(int id, string parentName)
         {
-            var groupIds = HttpContext.Session.GetObject<string>("AdminGroupsForUser");
-            var isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var groupIds = HttpContext.Session.GetObjectFromJson<string>("AdminGroupsForUser");
+            var isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             var gvFolders = await _gvService.GetGVFolders(isSuperMaster, groupIds);
             List<GVBase> gvFolderModels = new List<GVBase>();
@@ -106,7 +107,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> GetGVAttributesById(int id)
         {
             var groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
-            var isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             var attributes = await _gvService.GetGVAttributes(id, isSuperMaster, groupIds);
 

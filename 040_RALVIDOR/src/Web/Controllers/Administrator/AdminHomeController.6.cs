@@ -412,7 +412,7 @@ namespace Web.Controllers.Administrator
 
         private bool HasCategoryPermission(int id)
         {
-            bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (isSuperAdminOrMaster)
             {
@@ -420,7 +420,7 @@ namespace Web.Controllers.Administrator
             }
             else
             {
-                var catList = HttpContext.Session.GetObject<List<int>>("ListCategs");
+                var catList = HttpContext.Session.GetObjectFromJson<List<int>>("ListCategs");
                 if (catList == null)
                     return false;
 
@@ -432,15 +432,15 @@ namespace Web.Controllers.Administrator
         {
             if (id > -1)
             {
-                bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
                 if (!isSuperMaster)
                 {
-                    var categIds = HttpContext.Session.GetObject<List<int>>("ListCategs") ?? new List<int>();
+                    var categIds = HttpContext.Session.GetObjectFromJson<List<int>>("ListCategs") ?? new List<int>();
 
                     categIds.Add(id);
 
-                    HttpContext.Session.SetObject("ListCategs", categIds);
+                    HttpContext.Session.SetObjectAsJson("ListCategs", categIds);
                 }
             }
         }
@@ -453,11 +453,11 @@ namespace Web.Controllers.Administrator
             {
                 return await GetWorkflowsCategoriesTreeUnsafe(id, skipSnippets);
             }
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (!isSuperMaster)
             {
-                var categIds = HttpContext.Session.GetObject<List<int>>("ListCategs");
+                var categIds = HttpContext.Session.GetObjectFromJson<List<int>>("ListCategs");
 
                 if (categIds != null && categIds.Count > 0)
                 {
@@ -474,11 +474,11 @@ namespace Web.Controllers.Administrator
             {
                 return await GetWorkflowsCategoriesTreeNoWheelIconUnsafe(id, skipSnippets);
             }
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (!isSuperMaster)
             {
-                var categIds = HttpContext.Session.GetObject<List<int>>("ListCategs");
+                var categIds = HttpContext.Session.GetObjectFromJson<List<int>>("ListCategs");
 
                 if (categIds != null && categIds.Count > 0)
                 {

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
@@ -350,7 +351,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                ExecutionLogsDataTableOrderIndex tableOrderIndex = HttpContext.Session.GetObject<ExecutionLogsDataTableOrderIndex>("ExecutionLogsSorting");
+                ExecutionLogsDataTableOrderIndex tableOrderIndex = HttpContext.Session.GetObjectFromJson<ExecutionLogsDataTableOrderIndex>("ExecutionLogsSorting");
                 if (tableOrderIndex != null)
                 {
                     PropertyInfo[] properties = tableOrderIndex.GetType().GetProperties();
@@ -1224,7 +1225,7 @@ namespace Web.Controllers.Administrator
 
             }
 
-            HttpContext.Session.SetObject("ExecutionLogsSorting",dataTableOrderIndex);
+            HttpContext.Session.SetObjectAsJson("ExecutionLogsSorting",dataTableOrderIndex);
 
             return Json(new ExecutionLogsDataTable()
             {
@@ -1276,7 +1277,7 @@ namespace Web.Controllers.Administrator
             }
             //Set execution logs columns configuration object
             dataTableConfigObject.ExecutionLogsColumns = columnsConfiguration;
-            HttpContext.Session.SetObject("ExecutionLogsSorting", columnsConfiguration);
+            HttpContext.Session.SetObjectAsJson("ExecutionLogsSorting", columnsConfiguration);
             //Serialize new data table configuration
             string data = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -179,7 +180,7 @@ namespace Web.Controllers.Administrator
             var originalAppSettings = _sessionService.GetValueForKey<AppSettings>("AppSettings") as AppSettings;
             var restApiSvc = await GetStagingGVService(instanceId, tenantId, originalAppSettings, stagingUser);
 
-            bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
 
             bool result = await restApiSvc.EditGVAttribute(matchingGVAttId, new GVAttributeDto()
@@ -211,7 +212,7 @@ namespace Web.Controllers.Administrator
             var originalAppSettings = _sessionService.GetValueForKey<AppSettings>("AppSettings") as AppSettings;
             var restApiSvc = await GetStagingGVService(instanceId, tenantId, originalAppSettings, stagingUser);
 
-            bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
 
             bool result = await restApiSvc.AddGVAttribute(new GVAttributeDto()
@@ -282,7 +283,7 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> GetScriptsFoldersTree(int id = -1, bool showOnlyActive = false, bool onlyFolders = false)
         {
-            var isSuperOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var userId = HttpContext.Session.GetInt32("userID") ?? -1;
             var groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
             var resultList = new List<ScriptBaseJSTreeItem>();
@@ -318,7 +319,7 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> GetScriptsTree(int folderId, int scriptId)
         {
-            var isSuperOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var userId = HttpContext.Session.GetInt32("userID") ?? -1;
             if (isSuperOrMaster)
             {
@@ -381,7 +382,7 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> AddScriptFolder(CScriptFolderDto folder)
         {
-            var isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (!isSuperAdminOrMaster)
             {
@@ -400,7 +401,7 @@ namespace Web.Controllers.Administrator
         }
         public async Task<JsonResult> AddScriptVersion(CScriptVersionDto version)
         {
-            var isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (!isSuperAdminOrMaster)
             {

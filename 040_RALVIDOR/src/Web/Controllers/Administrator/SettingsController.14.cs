@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Administration.DataContracts;
 using RALVIDOR.Flowster.Web.Infrastructure.Enums;
 using RALVIDOR.Flowster.Web.Models;
@@ -31,7 +32,7 @@ namespace Web.Controllers.Administrator
             try
             {
                 //Get Group by Group Type for User
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 GroupContainerDto adminGroupForUser = null;
                 if (!isSuperAdminOrMaster)
                 {

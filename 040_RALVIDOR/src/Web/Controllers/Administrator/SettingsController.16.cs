@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,7 +62,7 @@ namespace Web.Controllers.Administrator
         public async Task<IActionResult> ExportGDPR(int userid)
         {
             GDPRReport report = await _reportingService.CreateGDPRReport(userid);
-            HttpContext.Session.SetObject("GDPR" + userid, report);
+            HttpContext.Session.SetObjectAsJson("GDPR" + userid, report);
             if (report != null)
             {
                 return Ok();
@@ -72,7 +73,7 @@ namespace Web.Controllers.Administrator
 
         public IActionResult ExportGDPRFile(int userid)
         {
-            GDPRReport report = HttpContext.Session.GetObject<GDPRReport>("GDPR" + userid);
+            GDPRReport report = HttpContext.Session.GetObjectFromJson<GDPRReport>("GDPR" + userid);
             if (report != null)
             {
                 string output = JsonConvert.SerializeObject(report, Formatting.Indented);
@@ -87,7 +88,7 @@ namespace Web.Controllers.Administrator
         public async Task<IActionResult> ExportGDPRSpecific(string domainUsername)
         {
             GDPRReport report = await _reportingService.CreateGDPRReportSpecific(domainUsername);
-            HttpContext.Session.SetObject("GDPR" + domainUsername, report);
+            HttpContext.Session.SetObjectAsJson("GDPR" + domainUsername, report);
             if (report != null)
             {
                 return Ok();
@@ -99,7 +100,7 @@ namespace Web.Controllers.Administrator
         [HttpGet]
         public IActionResult ExportGDPRSpecificFile(string domainUsername)
         {
-            GDPRReport report = HttpContext.Session.GetObject<GDPRReport>("GDPR" + domainUsername);
+            GDPRReport report = HttpContext.Session.GetObjectFromJson<GDPRReport>("GDPR" + domainUsername);
             if (report != null)
             {
                 string output = JsonConvert.SerializeObject(report, Formatting.Indented);

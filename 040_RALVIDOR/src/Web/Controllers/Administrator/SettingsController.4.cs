@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -146,7 +147,7 @@ namespace Web.Controllers.Administrator
         {
             string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
 
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var result = await _gvService.ImportStructureAsync(structure, isSuperMaster, groupIds);
             return new JsonResult(result);
         }
@@ -165,7 +166,7 @@ namespace Web.Controllers.Administrator
 
                 return File(Encoding.UTF8.GetBytes(json_data), "application/text", "GVFLD_" + folderName + "_FLOWSTER STUDIO-" + DateTime.Now.ToString("yyyy-MM-dd-hh-mm-ss-tt") + ".dat");
             }
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             var allGVFolders = await _gvService.GetAllAsync(isSuperMaster); // List<CFolderDto>
 
@@ -175,7 +176,7 @@ namespace Web.Controllers.Administrator
 
         public async Task<FileContentResult> ExportAll()
         {
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             int? userId = HttpContext.Session.GetInt32("userID");
             var allGVFolders = await _gvService.GetAllAsync(isSuperMaster); // List<CFolderDto>
 
@@ -223,7 +224,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> Import([FromBody] (CFolderDto, List<string>) structure, int folder)
         {
             string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var result = await _gvService.ImportAsync(structure, folder, isSuperMaster, groupIds);
             return new JsonResult(result);
         }

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,7 +29,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> ShowAdminGroupsGV(string folderName, int id)
         {
             string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var gvs = await _gvService.GetGlobalVariablesForFolderName(folderName, isSuperMaster, groupIds);
             gvs = gvs.Where(a => a.Id == id).ToList();
             var allGroups = await _userService.GetAllGroups();
@@ -46,7 +47,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> ShowAdminGroupsForFolder(int id)
         {
             string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             List<CFolderDto> folders = await _gvService.GetGVFoldersById(id, isSuperMaster, groupIds);
             var allGroups = await _userService.GetAllFlatGroups();
             var allKeysValues = allGroups.Where(a => a.GroupType == GroupTypeEnum.AdminGroup).Select(a => new KeyValuePair<int, string>(a.Id, a.Name)).ToList();
@@ -155,7 +156,7 @@ namespace Web.Controllers.Administrator
             {
                 folder.Description = folder.Description ?? "";
                 folder.AssignedAdminGroups = new List<int>() { };
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 var result = await _gvService.AddGVFolder(folder, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -174,7 +175,7 @@ namespace Web.Controllers.Administrator
                 {
                     gv.Value = Encrypt.WithAES(gv.Value, Globals.GetString(Globals.lsb));
                 }
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 int result = await _gvService.AddGlobalVariable(gv, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -211,7 +212,7 @@ namespace Web.Controllers.Administrator
                         gv.FileName = file.FileName;
                     }
                     gv.Value = System.Text.Encoding.ASCII.GetString(ms.ToArray());
-                    bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                    bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                     string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                     int resultAddGlobal = await _gvService.AddGlobalVariable(gv, isSuperAdminOrMaster, groupIds);
 
@@ -233,7 +234,7 @@ namespace Web.Controllers.Administrator
                     gv.Value = Encrypt.WithAES(gv.Value, Globals.GetString(Globals.lsb));
                 }
                 gv.Id = gvId;
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.EditGlobalVariable(gvId, gv, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -279,7 +280,7 @@ namespace Web.Controllers.Administrator
                     }
                 }
                 catch { }
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.EditGlobalVariable(gvId, gvNew, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -326,7 +327,7 @@ namespace Web.Controllers.Administrator
             try
             {
                 folder.Id = id;
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.EditGVFolder(id, folder, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -369,7 +370,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.DeleteGlobalVariable(id, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -411,7 +412,7 @@ namespace Web.Controllers.Administrator
             try
             {
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 var result = await _gvService.HasListAssignedTimestampsAsync(id, attributeId, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
             }

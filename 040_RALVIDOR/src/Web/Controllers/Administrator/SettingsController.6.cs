@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Classes;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
@@ -73,7 +74,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.HasFolderAssignedTimestampsAsync(id, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -88,7 +89,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.DeleteGVFolder(id, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -103,7 +104,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.DeleteGVAttribute(id, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -118,7 +119,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 List<VariableAttributeDto> result = await _gvService.GetGVAttributes(id, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -135,7 +136,7 @@ namespace Web.Controllers.Administrator
             {
                 if (attribute.Type == GlobalVariableType.Password)
                     attribute.Value = Encrypt.WithAES(attribute.Value, Globals.GetString(Globals.lsb));
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 if (attribute.Id == -1)
                 {
@@ -172,7 +173,7 @@ namespace Web.Controllers.Administrator
                         await file.CopyToAsync(ms);
                         attribute.Value = Encoding.ASCII.GetString(ms.ToArray());
                     }
-                    bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                    bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                     string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                     if (attribute.Id == -1)
                     {
@@ -195,7 +196,7 @@ namespace Web.Controllers.Administrator
             {
                 if (attribute.Type == GlobalVariableType.Password)
                     attribute.Value = Encrypt.WithAES(attribute.Value, Globals.GetString(Globals.lsb));
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.AddGVAttribute(attribute, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -210,7 +211,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
                 bool result = await _gvService.EditGVFolder(id, folder, isSuperAdminOrMaster, groupIds);
                 return new JsonResult(result);
@@ -225,7 +226,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 List<int> result = await _gvService.GetGVFolderRights(id, isSuperMaster);
                 return new JsonResult(result);
             }
@@ -284,7 +285,7 @@ namespace Web.Controllers.Administrator
         }
         public async Task<JsonResult> GetGlobalVariables(string folderId)
         {
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             string groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
             List<CFolderDto> allFolders = new List<CFolderDto>();
             if (folderId != "-1")

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
@@ -41,7 +42,7 @@ namespace Web.Controllers.Administrator
 
         private async Task SetAdminGroupsSession(string domain, List<GroupContainerDto> userGroups = null)
         {
-            var isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             if (!isSuperAdminOrMaster)
             {
                 string shortUserName = HttpContext.Session.GetString("shortUsername");

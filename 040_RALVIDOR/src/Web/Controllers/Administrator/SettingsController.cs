@@ -134,8 +134,8 @@ namespace Web.Controllers.Administrator
                 // matched in this request before either permission method runs.
                 configurations.Clear();
                 var isExternalUser = HttpContext.Session.GetString("IsExternalUser");
-                bool isGoogleUser = HttpContext.Session.GetObject<bool>("IsGoogleUser");
-                bool isOIDC = HttpContext.Session.GetObject<bool>("IsOpenIDUser");
+                bool isGoogleUser = HttpContext.Session.GetObjectFromJson<bool>("IsGoogleUser");
+                bool isOIDC = HttpContext.Session.GetObjectFromJson<bool>("IsOpenIDUser");
                 // The domain path is taken when no IsExternalUser value is in the session, or for
                 // Google and OpenID sign-ins. Every other external sign-in resolves rights through
                 // its external groups.
@@ -288,9 +288,9 @@ namespace Web.Controllers.Administrator
            
             // The flags, the super-admin state and the category ids are written to the session
             // last. The navbar is then rebuilt from that session.
-            HttpContext.Session.SetObject("IsUserSuperAdminOrMaster", _isSuperAdmin);
-            HttpContext.Session.SetObject("Permission", Permission);
-            HttpContext.Session.SetObject("ListCategs", listCategsPermissions);
+            HttpContext.Session.SetObjectAsJson("IsUserSuperAdminOrMaster", _isSuperAdmin);
+            HttpContext.Session.SetObjectAsJson("Permission", Permission);
+            HttpContext.Session.SetObjectAsJson("ListCategs", listCategsPermissions);
             _navbarStyle = new NavbarStyle(HttpContext.Session);
             _navbarStyle.ClearNavbar();
             return true;
@@ -312,7 +312,7 @@ namespace Web.Controllers.Administrator
             List<int> listCategsPermissions = new List<int>();
             // The super-admin flag comes from the session. Group lookup and SetAdminGroupsSession
             // run only when it is false.
-            bool isSuperAdmin = HttpContext.Session.GetObject<bool>("isSuperAdmin");
+            bool isSuperAdmin = HttpContext.Session.GetObjectFromJson<bool>("isSuperAdmin");
             if (!isSuperAdmin)
             {
                 var userGroups = await _userService.GetGroupsForUser(shortUserName, true, domain);
@@ -409,9 +409,9 @@ namespace Web.Controllers.Administrator
                
             }
           
-            HttpContext.Session.SetObject("IsUserSuperAdminOrMaster", _isSuperAdmin);
-            HttpContext.Session.SetObject("Permission", Permission);
-            HttpContext.Session.SetObject("ListCategs", listCategsPermissions);
+            HttpContext.Session.SetObjectAsJson("IsUserSuperAdminOrMaster", _isSuperAdmin);
+            HttpContext.Session.SetObjectAsJson("Permission", Permission);
+            HttpContext.Session.SetObjectAsJson("ListCategs", listCategsPermissions);
             _navbarStyle = new NavbarStyle(HttpContext.Session);
             _navbarStyle.ClearNavbar();
             return true;

@@ -67,8 +67,8 @@ namespace RALVIDOR.Flowster.Web.Helper
                     {
                         // A virtual parameter whose Hidden or RenderingHidden setting is "true"
                         // (case-insensitive) gets no log entry.
-                        if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.Hidden)}") && x.Value?.ToLower() == "true") ||
-                            selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.RenderingHidden)}") && x.Value?.ToLower() == "true"))
+                        if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.Hidden)}") && x.Value?.ToLower() == "true") ||
+                            selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.RenderingHidden)}") && x.Value?.ToLower() == "true"))
                             continue;
 
                         if (!selectedParameter.IsPassword)
@@ -109,7 +109,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 try
                                 {
                                     var sessionType = Type.GetType(selectedParameter.Type);
-                                    if (selectedParameter.Config.Any(x => x.Name.Equals(ParameterConfigurationsEnum.Selection.ToString()) && x.Value == "single"))
+                                    if (selectedParameter.Config.Any(x => x.Name.Equals(WfParameterConfigNamesEnum.Selection.ToString()) && x.Value == "single"))
                                     {
                                         var objSelectorValue = form["vl_" + key].ToString();
                                         if (!string.IsNullOrWhiteSpace(objSelectorValue))
@@ -130,7 +130,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                             // DisplayValue "Berlin". Both parts pass through
                                             // EscapeCharacters before the comparison.
                                             var storedValues = selectedParameter.GetStoredDisplayValues(httpContext);
-                                            var displaySentValueSeparator = selectedParameter.GetValueFromConfig(ParameterConfigPropsEnum.DisplaySentValueSeparator.ToString());
+                                            var displaySentValueSeparator = selectedParameter.GetValueFromConfig(WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString());
                                             var variables = storedValues
                                                 .Select(a => GetDisplaySentValue(a, displaySentValueSeparator))
                                                 .ToList();
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     }
                                     else
                                     {
-                                        var allowDuplicates = selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigDefaultsEnum.AllowDuplicates)}") && x.Value?.ToLower() == "true");
+                                        var allowDuplicates = selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.AllowDuplicates)}") && x.Value?.ToLower() == "true");
                                         var selectedValues = form["vl_" + key].ToString();
                                         // Selections arrive in vl_<key> separated by '╥', and
                                         // duplicates are dropped unless AllowDuplicates is "true".
@@ -159,7 +159,7 @@ namespace RALVIDOR.Flowster.Web.Helper
 
                                             };
                                             var storedValues = selectedParameter.GetStoredDisplayValues(httpContext);
-                                            var displaySentValueSeparator = selectedParameter.GetValueFromConfig(ParameterConfigPropsEnum.DisplaySentValueSeparator.ToString());
+                                            var displaySentValueSeparator = selectedParameter.GetValueFromConfig(WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString());
                                             var variables = storedValues
                                                 .Select(a => GetDisplaySentValue(a, displaySentValueSeparator))
                                                 .ToList();
@@ -220,7 +220,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             {
                                 // True only when an IsComboBox setting exists and is not "true".
                                 // With no setting, the combobox is not in edit mode.
-                                var isInEditMode = selectedParameter.Config.Any(x => x.Name == ParameterConfigPropsEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
+                                var isInEditMode = selectedParameter.Config.Any(x => x.Name == WfParameterConfigNamesEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
                                 var sessionParameterValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
 
                                 if (!isInEditMode)
@@ -242,7 +242,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     if (ids == null)
                                         ids = new List<string>();
                                     //make sure the display values are correct and match the id values. This is because some web services might return a list of duplicate values
-                                    var storeDuplicatedDisplayValues = !(selectedParameter.GetValueFromConfig(ParameterConfigPropsEnum.HasDistinctValues.ToString())?.ToLower() == "true");
+                                    var storeDuplicatedDisplayValues = !(selectedParameter.GetValueFromConfig(WfParameterConfigNamesEnum.HasDistinctValues.ToString())?.ToLower() == "true");
                                     if (storeDuplicatedDisplayValues)
                                     {
                                         var duplicatedIds = form[selectedParameter.Id.ToString() + "_duplicated_values"].ToString();
@@ -408,7 +408,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                     type = Type.GetType(selectedParameter.Type);
                     // A hidden Dropbox checkbox takes its value from the session entry
                     // DropboxClient_<Name>, not from the form.
-                    if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBox && selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.Dropbox)}") && x.Value?.ToLower() == "true"))
+                    if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBox && selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.Dropbox)}") && x.Value?.ToLower() == "true"))
                     {
                         var clientName = httpContext.Session.GetString("DropboxClient_" + selectedParameter.Name);
                         parameters.Add(key, Convert.ChangeType(clientName, type));
@@ -421,7 +421,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             case (int)CustomControlTypeEnum.PasswordBox:
                                 // With IsHidden "true" the password is passed as posted. Otherwise
                                 // it is encrypted with the same AES key used for the log.
-                                if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.IsHidden)}") && x.Value?.ToLower() == "true"))
+                                if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.IsHidden)}") && x.Value?.ToLower() == "true"))
                                 {
                                     parameters.Add(key, Convert.ChangeType(form[key].ToString(), type));
                                 }
@@ -435,7 +435,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             //Check if is combobox and is multiple
                             #region CustomControlTypeEnum.ComboBox
                             case (int)CustomControlTypeEnum.ComboBox:
-                                var isInEditMode = selectedParameter.Config.Any(x => x.Name == ParameterConfigPropsEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
+                                var isInEditMode = selectedParameter.Config.Any(x => x.Name == WfParameterConfigNamesEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
                                 var arrayType = Type.GetType(selectedParameter.Type.Replace("[]", string.Empty));
                                 var comboBoxValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value;
                                 var ids = comboBoxValues?.Select(x => x.Value);
@@ -447,7 +447,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     ids = new List<string>();
 
                                 //make sure the display values are correct and match the id values. This is because some web services might return a list of duplicate values
-                                var storeDuplicatedDisplayValues = !(selectedParameter.GetValueFromConfig(ParameterConfigPropsEnum.HasDistinctValues.ToString())?.ToLower() == "true");
+                                var storeDuplicatedDisplayValues = !(selectedParameter.GetValueFromConfig(WfParameterConfigNamesEnum.HasDistinctValues.ToString())?.ToLower() == "true");
                                 if (storeDuplicatedDisplayValues)
                                 {
                                     var duplicatedIds = form[selectedParameter.Id.ToString() + "_duplicated_values"].ToString();
@@ -519,7 +519,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             // case (int)CustomControlTypeEnum.ComboBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 try
                                 {
-                                    if (selectedParameter.Config.Any(x => x.Name.Equals(ParameterConfigPropsEnum.Selection.ToString()) && x.Value == "single"))
+                                    if (selectedParameter.Config.Any(x => x.Name.Equals(WfParameterConfigNamesEnum.Selection.ToString()) && x.Value == "single"))
                                     {
                                         var objSelectorValue = form["vl_" + key].ToString();
                                         var sendValue = objSelectorValue ?? string.Empty;
@@ -527,7 +527,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     }
                                     else
                                     {
-                                        var allowDuplicates = selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigDefaultsEnum.AllowDuplicates)}") && x.Value?.ToLower() == "true");
+                                        var allowDuplicates = selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.AllowDuplicates)}") && x.Value?.ToLower() == "true");
                                         var selectedValues = form["vl_" + key].ToString();
                                         var objSelectedValues = allowDuplicates ? selectedValues.Split('╥').ToArray() : selectedValues.Split('╥').Distinct().ToArray();
 
@@ -678,7 +678,7 @@ namespace RALVIDOR.Flowster.Web.Helper
         /// </summary>
         public static bool CheckIfParameterHasDistinctValues(this WorkflowParameterDto selectedParameter)
         {
-            var isHidden = selectedParameter.Config?.FirstOrDefault(a => a.Name == ParameterConfigPropsEnum.HasDistinctValues.ToString() && a.Value?.ToLower() == "false") != null;
+            var isHidden = selectedParameter.Config?.FirstOrDefault(a => a.Name == WfParameterConfigNamesEnum.HasDistinctValues.ToString() && a.Value?.ToLower() == "false") != null;
             return !isHidden;
         }
 

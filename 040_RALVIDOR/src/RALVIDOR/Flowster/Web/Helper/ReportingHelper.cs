@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -163,7 +164,7 @@ namespace RALVIDOR.Flowster.Web.Helper
             if (!string.IsNullOrEmpty(options?.UserName))
                 scheduledWfs = scheduledWfs.Where(wf => wf.GroupChildIdentifier.ToLower().Contains(options?.UserName.ToLower())).ToList();
             
-            var isSuperMaster = context.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperMaster = context.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             if (!isSuperMaster)
             {
                 // Runs marked OnlyUserView stay visible only to the user whose id matches

@@ -13,7 +13,7 @@ using RALVIDOR.Flowster.Web.Services.Interfaces;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
-namespace RALVIDOR.Flowster.Web.Controllers.Administrator
+namespace Web.Controllers.Administrator
 {
 	public partial class AdminHomeController : Controller
 	{

@@ -12,7 +12,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.Http;
 
-namespace RALVIDOR.Flowster.Web.Controllers.Administrator
+namespace Web.Controllers.Administrator
 {
     public partial class AdminHomeController : Controller
     {
