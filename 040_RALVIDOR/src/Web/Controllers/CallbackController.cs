@@ -108,7 +108,7 @@ namespace Web.Controllers
                 {
                     AccessToken = username,
                     TenantName = _sessionService.GetValueForKey<string>("TenantName").ToString(),
-                    providerType = ProviderType.OpenId 
+                    providerType = (int)RALVIDOR.Flowster.RestApi.Infrastructure.Models.Authentication.Enums.AuthProviderType.OpenID 
                 }).Result;
                 if (jwtToken != null)
                 {

@@ -288,7 +288,7 @@ namespace Web.Controllers
             try
             {
                 int usedID = HttpContext.Session.GetInt32("userID") ?? -1;
-                bool isSuperAdmin = Administrator.SessionExtensions.GetObject<bool>(HttpContext.Session, "isSuperAdmin");
+                bool isSuperAdmin = HttpContext.Session.GetObjectFromJson<bool>("isSuperAdmin");
                 count = await _tasksService.GetPendingNotifications(usedID, isSuperAdmin, true);
 
             }

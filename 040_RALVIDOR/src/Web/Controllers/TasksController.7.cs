@@ -73,7 +73,7 @@ namespace Web.Controllers
                 var schedId = await _taskScheduledService.ScheduleWorkflow(model.WorkflowStartParams, DateTime.Now);
                 await AddScheduledParameters(model.ParamActionLog, schedId);
                 await AddVirtualScheduledParameters(model.VirtualParams, schedId);
-                return Content(Tasks.NoAgentAvailable);
+                return Content(RALVIDOR.Flowster.Web.Resources.Tasks.NoAgentAvailable);
             }
 
             if (guidOrError != null)

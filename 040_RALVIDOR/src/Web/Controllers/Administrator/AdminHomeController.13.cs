@@ -32,16 +32,16 @@ namespace Web.Controllers.Administrator
             paramVM.Configs = new List<WfParameterConfigDto>();
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.DropDownListContent.ToString(),
-                modal.DropDownListContent, isMandatory: true);
+                modal.DropDownListContent, skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.AllGridData.ToString(),
-                (modal.AllGridData == "on").ToString(), isMandatory: true);
+                (modal.AllGridData == "on").ToString(), skipAddIfIsEmpty: false);
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.AllowAddButton.ToString(),
-                (modal.AllowAddButton == "on").ToString(), isMandatory: true);
+                (modal.AllowAddButton == "on").ToString(), skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id,
-                WfParameterConfigNamesEnum.AllowRemoveButton.ToString(), (modal.AllowRemoveButton == "on").ToString(), isMandatory: true);
+                WfParameterConfigNamesEnum.AllowRemoveButton.ToString(), (modal.AllowRemoveButton == "on").ToString(), skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id,
-                WfParameterConfigNamesEnum.AllowMultipleRowsInOnCell.ToString(), modal.HasMultipleRowsInOneCell.ToString(), isMandatory: true);
+                WfParameterConfigNamesEnum.AllowMultipleRowsInOnCell.ToString(), modal.HasMultipleRowsInOneCell.ToString(), skipAddIfIsEmpty: false);
             var configValueSep = new WfParameterConfigDto()
             {
                 IdWfParameter = modal.Id,
@@ -125,16 +125,16 @@ namespace Web.Controllers.Administrator
             paramVM.DataSourceType = (int) DataSourceTypeEnum.SQL;
             paramVM.Configs = new List<WfParameterConfigDto>();
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.DropDownListContent.ToString(),
-                modal.DropDownListContent, isMandatory: true);
+                modal.DropDownListContent, skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.AllGridData.ToString(),
-                (modal.AllGridData == "on").ToString(), isMandatory: true);
+                (modal.AllGridData == "on").ToString(), skipAddIfIsEmpty: false);
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.AllowAddButton.ToString(),
-                (modal.AllowAddButton == "on").ToString(), isMandatory: true);
+                (modal.AllowAddButton == "on").ToString(), skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id,
-                WfParameterConfigNamesEnum.AllowRemoveButton.ToString(), (modal.AllowRemoveButton == "on").ToString(), isMandatory: true);
+                WfParameterConfigNamesEnum.AllowRemoveButton.ToString(), (modal.AllowRemoveButton == "on").ToString(), skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id,
-                WfParameterConfigNamesEnum.AllowMultipleRowsInOnCell.ToString(), modal.HasMultipleRowsInOneCell.ToString(), isMandatory: true);
+                WfParameterConfigNamesEnum.AllowMultipleRowsInOnCell.ToString(), modal.HasMultipleRowsInOneCell.ToString(), skipAddIfIsEmpty: false);
             var configValueSep = new WfParameterConfigDto()
             {
                 IdWfParameter = modal.Id,

@@ -381,7 +381,7 @@ namespace Web.Controllers.Administrator
                 {
                     ParameterId = parameterId,
                     TimestampId = tId,
-                    Dependencies = string.Join(';', dependencies.Select(a => a.Value).ToList())
+                    Dependencies = string.Join(";", dependencies.Select(a => a.Value).ToList())
                 };
                 var result = await _tasksService.SaveWorkflowParameterDependencies(dependency);
                 return new JsonResult(result);

@@ -1,6 +1,7 @@
 namespace Web.Controllers.Administrator
 {
     using System;
+    using RALVIDOR.Flowster.Web.Services.Extensions;
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
@@ -451,7 +452,7 @@ namespace Web.Controllers.Administrator
         {
             if (forPermissionsPage)
             {
-                return await GetWorkflowsCategoriesTreeUnsafe(id, skipSnippets);
+                return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
             }
             bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
@@ -461,18 +462,18 @@ namespace Web.Controllers.Administrator
 
                 if (categIds != null && categIds.Count > 0)
                 {
-                    return await GetWorkflowsCategoriesTreeUnsafe(safeIds: categIds, parentId: id, skipSnippets: skipSnippets);
+                    return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
                 }
             }
 
-            return await GetWorkflowsCategoriesTreeUnsafe(id, skipSnippets);
+            return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
         }
 
         public async Task<JsonResult> GetWorkflowsCategoriesTreeNoWheelIcon(int id = -1, bool forPermissionsPage = false, bool skipSnippets = false)
         {
             if (forPermissionsPage)
             {
-                return await GetWorkflowsCategoriesTreeNoWheelIconUnsafe(id, skipSnippets);
+                return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
             }
             bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
@@ -482,11 +483,11 @@ namespace Web.Controllers.Administrator
 
                 if (categIds != null && categIds.Count > 0)
                 {
-                    return await GetWorkflowsCategoriesTreeNoWheelIconUnsafe(safeIds: categIds, parentId: id, skipSnippets: skipSnippets);
+                    return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
                 }
             }
 
-            return await GetWorkflowsCategoriesTreeNoWheelIconUnsafe(id, skipSnippets);
+            return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
         }
 
 

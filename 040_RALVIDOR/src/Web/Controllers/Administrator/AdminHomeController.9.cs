@@ -117,7 +117,7 @@ namespace Web.Controllers.Administrator
         {
             var paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.TextBox;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.TextBox;
             var paramconfigRows = new WfParameterConfigDto();
             paramVM.Configs = new List<WfParameterConfigDto>();
 
@@ -194,7 +194,7 @@ namespace Web.Controllers.Administrator
             WorkflowParameterEditVM paramVM = EditTextBoxCommonConfigs(modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.TextBox;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.TextBox;
 
             //parameter config
             WfParameterConfigDto configRows = new WfParameterConfigDto();
@@ -215,7 +215,7 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.TextBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.SQL;
 
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SQL;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.SQL;
 
             paramVM.SQLDataSource = new List<WfParameterSQLDataSourceDto>();
             paramVM.SQLDataSource.Add(dataSourceItem);
@@ -255,7 +255,7 @@ namespace Web.Controllers.Administrator
             paramVM = EditComboConfigs(modal.Id, paramVM, modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
 
             WfParameterSQLDataSourceDto dataSourceItem = new WfParameterSQLDataSourceDto();
             dataSourceItem.Command = modal.Script;
@@ -263,7 +263,7 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.SQL;
 
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SQL;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.SQL;
 
             paramVM.SQLDataSource = new List<WfParameterSQLDataSourceDto>();
             paramVM.SQLDataSource.Add(dataSourceItem);
@@ -293,8 +293,8 @@ namespace Web.Controllers.Administrator
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DisplaySentValueSeparator", modal.DisplaySentValueSeparator, true);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SSH;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.SSH;
 
             WfParameterSSHDto dataSourceItem = new WfParameterSSHDto();
             dataSourceItem.Script = modal.Script;
@@ -345,7 +345,7 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.SSH;
 
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SSH;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.SSH;
 
             paramVM.SSHDataSource = new List<WfParameterSSHDto>();
             paramVM.SSHDataSource.Add(dataSourceItem);
@@ -374,15 +374,15 @@ namespace Web.Controllers.Administrator
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DisplaySentValueSeparator", modal.DisplaySentValueSeparator, true);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.JavaScript;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.JavaScript;
 
             WfParameterJavaScriptDataSourceDto dataSourceItem = new WfParameterJavaScriptDataSourceDto();
             dataSourceItem.Script = modal.Script;
             dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.JavaScript;
 
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.JavaScript;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.JavaScript;
 
             paramVM.JavaScriptDataSource = new List<WfParameterJavaScriptDataSourceDto>();
             paramVM.JavaScriptDataSource.Add(dataSourceItem);
@@ -411,15 +411,15 @@ namespace Web.Controllers.Administrator
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, "DisplaySentValueSeparator", modal.DisplaySentValueSeparator, true);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.Python;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.Python;
 
             WfParameterPythonDataSourceDto dataSourceItem = new WfParameterPythonDataSourceDto();
             dataSourceItem.Script = modal.Script;
             dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.Python;
 
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.Python;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.Python;
 
             paramVM.PythonDataSource = new List<WfParameterPythonDataSourceDto>();
             paramVM.PythonDataSource.Add(dataSourceItem);
@@ -439,8 +439,8 @@ namespace Web.Controllers.Administrator
             paramVM = EditComboConfigs(modal.Id, paramVM, modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.WMI;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.WMI;
 
             WfParameterWMIDataSourceDto dataSourceItem = new WfParameterWMIDataSourceDto();
             // The WMI query text comes from the modal's Script field.
@@ -450,7 +450,7 @@ namespace Web.Controllers.Administrator
             dataSourceItem.Password = modal.Password;
             dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.WMI;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.WMI;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.WMI;
 
             paramVM.WMIDataSource = new List<WfParameterWMIDataSourceDto>();
             paramVM.WMIDataSource.Add(dataSourceItem);
@@ -470,8 +470,8 @@ namespace Web.Controllers.Administrator
             paramVM = EditComboConfigs(modal.Id, paramVM, modal);
 
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int?)CustomControlTypeEnum.ComboBox;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.SSH;
+            paramVM.IdCustomControlType = (int)CustomControlTypeEnum.ComboBox;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.SSH;
 
             var displayValue = new WfParameterConfigDto();
             displayValue.IdWfParameter = modal.Id;
@@ -496,7 +496,7 @@ namespace Web.Controllers.Administrator
             dataSourceItem.ADObjectType = modal.AttributeName;
             dataSourceItem.Custom_Control_Type = CustomControlTypeEnum.ComboBox;
             dataSourceItem.DataSource_Type = DataSourceTypeEnum.AD;
-            paramVM.DataSourceType = (int?)DataSourceTypeEnum.AD;
+            paramVM.DataSourceType = (int)DataSourceTypeEnum.AD;
 
             paramVM.ADDataSource = new List<WfParameterADDatasourceDto>();
             paramVM.ADDataSource.Add(dataSourceItem);
@@ -516,8 +516,8 @@ namespace Web.Controllers.Administrator
             WorkflowParameterEditVM paramVMPicker = new WorkflowParameterEditVM();
 
             paramVMPicker.SelectedParameterId = modal.Id;
-            paramVMPicker.IdCustomControlType = (int?)CustomControlTypeEnum.VMPicker;
-            paramVMPicker.DataSourceType = (int?)DataSourceTypeEnum.VM;
+            paramVMPicker.IdCustomControlType = (int)CustomControlTypeEnum.VMPicker;
+            paramVMPicker.DataSourceType = (int)DataSourceTypeEnum.VM;
 
             // The VM picker saves no configs, but an empty list is still created and sent.
             paramVMPicker.Configs = new List<WfParameterConfigDto>();

@@ -123,12 +123,12 @@ namespace Web.Controllers.Administrator
         [HttpGet]
         public async Task<IActionResult> ManageTenants(string domain)
         {
-            var currentTenantId = HttpContext.Session.GetInt32(nameof(ClaimsExtensions.ClaimExtensions.TenantId));
+            var currentTenantId = HttpContext.Session.GetInt32("TenantId");
 
             List<TenantDto> availableTenants = _instanceService.GetAllTenants().Result;
             var firstTenant = availableTenants.OrderBy(x => x.Id).FirstOrDefault();
 
-            var username = HttpContext.Session.GetString(nameof(ClaimsExtensions.ClaimExtensions.shortUsername));
+            var username = HttpContext.Session.GetString("shortUsername");
             bool isUserMaster = await _taskService.IsUserMasterTenant(username, domain);
 
             ViewData["isUserMaster"] = isUserMaster;
@@ -327,7 +327,7 @@ namespace Web.Controllers.Administrator
         }
         public async Task<JsonResult> AddNewTenant(NewTenantDatabaseVM newTenantDatabase)
         {
-            var userId = HttpContext.Session.GetInt32(nameof(ClaimsExtensions.ClaimExtensions.userID));
+            var userId = HttpContext.Session.GetInt32("userID");
 
             newTenantDatabase.Icon =
                 System.IO.File.ReadAllBytes(_env.WebRootPath + "/images/Administrator/Windows/default.png");
@@ -349,7 +349,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                var userId = HttpContext.Session.GetInt32(nameof(ClaimsExtensions.ClaimExtensions.userID));
+                var userId = HttpContext.Session.GetInt32("userID");
                 var currentStylePath = Path.Combine(_env.WebRootPath, "css");
                 var currentUserTenantStyle = Path.Combine(currentStylePath, "site_" + userId + "_" + tenantId + ".css");
                 if (System.IO.File.Exists(currentUserTenantStyle))

@@ -440,7 +440,7 @@ namespace Web.Controllers.Administrator
             {
                 var strlist = new[] { "-1" };
                 if (item.Item2 != null)
-                    strlist = item.Item2.ToString().Split(',', item.Item2.Count(), StringSplitOptions.RemoveEmptyEntries);
+                    strlist = item.Item2.ToString().Split(new[] { ',' }, item.Item2.Count(), StringSplitOptions.RemoveEmptyEntries);
                 stringList.AddRange(strlist);
             }
 

@@ -1,3 +1,4 @@
+using RALVIDOR.WebApps.Classes;
 using System;
 using System.IO;
 using System.Collections.Generic;

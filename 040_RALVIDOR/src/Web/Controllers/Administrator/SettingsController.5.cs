@@ -294,6 +294,7 @@ namespace Web.Controllers.Administrator
         [HttpPost]
         public async Task<JsonResult> SetClientToken(ClientSecurityVM details)
         {
+#if RESTAPI_ENCRYPTION
             string pass = sha256encrypt(details.Password);
             string salt = sha256encrypt(Decrypt.WithAES(RestAPIEncryption.getGuid(Globals.GetString(Globals.lsb)), Globals.GetString(Globals.lsb)));
             string phrase = salt + pass;
@@ -301,6 +302,11 @@ namespace Web.Controllers.Administrator
             details.Password = phrase;
             var result = await _settingsService.SetClientToken(details);
             return new JsonResult(result);
+#else
+            // RestAPIEncryption (the hidden secret holder the token is salted with) exists nowhere in
+            // the product (as in 132's check of these tokens), so no token is set.
+            return await Task.FromResult(new JsonResult(false));
+#endif
         }
 
         private string sha256encrypt(string phrase)

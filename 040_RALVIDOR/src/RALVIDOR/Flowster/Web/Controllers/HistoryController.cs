@@ -704,7 +704,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                     }
                     
                     res = new Dictionary<int, string>();
-                    res.Add(-1, Tasks.NoAgentAvailable);
+                    res.Add(-1, RALVIDOR.Flowster.Web.Resources.Tasks.NoAgentAvailable);
                     return PartialView("RestartWorkflowResult", res);
                     
                 }

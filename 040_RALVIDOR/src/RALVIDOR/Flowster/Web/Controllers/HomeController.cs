@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using DnsClient;
+using DnsClient.Protocol;
 using Microsoft.AspNetCore.Authorization;
 using RALVIDOR.Flowster.Web.Infrastructure.Models;
 using RALVIDOR.Flowster.Web.Infrastructure.Options;
@@ -64,7 +65,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
         [HttpGet]
         public async Task<IEnumerable<DiscoveryInfo>> DiscoverServicesAsync()
         {
-            var services = await _discoveryService.DiscoverServicesAsync();
+            var services = await _discoveryService.DiscoverServicesAsync(HttpContext.RequestAborted);
 
             return services;
         }
@@ -73,8 +74,8 @@ namespace RALVIDOR.Flowster.Web.Controllers
         {
             try
             {
-                _lookupClient.UseCache = false;
-                var result = await _lookupClient.QueryAsync(dnsRecord, QueryType.SRV);
+                // No cached answers: DnsClient 1.8 takes UseCache per query (below).
+                var result = await _lookupClient.QueryAsync(new DnsQuestion(dnsRecord, QueryType.SRV), new DnsQueryAndServerOptions { UseCache = false });
                 var answers = result.Answers.OfType<SrvRecord>();
                 var endPoints = answers.Select(a => $"https://{a.Target.ToString().TrimEnd('.')}:{a.Port}").ToList();
 
@@ -96,7 +97,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
         {
 
            
-            var services = await _discoveryService.DiscoverServicesAsync();
+            var services = await _discoveryService.DiscoverServicesAsync(HttpContext.RequestAborted);
 
             if (matchGuid)
             {

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Infrastructure.Enums;
 using System;
 using System.IO;
 using System.Threading.Tasks;

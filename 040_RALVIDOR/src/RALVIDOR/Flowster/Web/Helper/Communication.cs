@@ -83,7 +83,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             {
                                 ErrorClassModel errorClassModel = new ErrorClassModel();
                                 string errorFromApi = await responseStatusCode.Content.ReadAsStringAsync();
-                                if (errorFromApi.Contains('\\'))
+                                if (errorFromApi.Contains("\\"))
                                 {
                                     var data = errorFromApi.Split('\\');
                                     errorClassModel.Summarry = data[0];

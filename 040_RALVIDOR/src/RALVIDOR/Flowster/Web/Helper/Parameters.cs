@@ -73,7 +73,7 @@ namespace RALVIDOR.Flowster.Web.Helper
 
                         if (!selectedParameter.IsPassword)
                         {
-                            if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.TextBox)
+                            if (selectedParameter.ControlTypeID == CustomControlTypeEnum.TextBox)
                             {
                                 try
                                 {
@@ -101,7 +101,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 }
                                 catch { }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBox) //multiselect combobox
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.ComboBox) //multiselect combobox
                             {
                                 var sessionParameterValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
                                 // Any exception in this branch leaves the parameter out of the log
@@ -174,7 +174,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 }
                                 catch { }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBox) //checkbox
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.CheckBox) //checkbox
                             {
                                 // Only the first posted value is used, and anything other than
                                 // exactly "on" logs "false".
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     });
                                 }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.TextBox) //HTML Editor
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.TextBox) //HTML Editor
                             {
                                 // Only the first value is used. It is HTML-encoded, so the log and
                                 // the run value both carry encoded text.
@@ -216,7 +216,7 @@ namespace RALVIDOR.Flowster.Web.Helper
 
                                 });
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBox) //combobox
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.ComboBox) //combobox
                             {
                                 // True only when an IsComboBox setting exists and is not "true".
                                 // With no setting, the combobox is not in edit mode.
@@ -346,7 +346,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                         // conversion below still runs.
                         if (!selectedParameter.IsPassword)
                         {
-                            if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.TextBox)
+                            if (selectedParameter.ControlTypeID == CustomControlTypeEnum.TextBox)
                             {
                                 try
                                 {
@@ -360,7 +360,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 }
                                 catch { }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBox) //checkbox
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.CheckBox) //checkbox
                             {
                                 var checkBoxValue = (string)form[key];
                                 // Unlike the checks at the other checkboxes, this tests the
@@ -378,12 +378,12 @@ namespace RALVIDOR.Flowster.Web.Helper
                             }
                             else
                             {
-                                if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBox) //multiselect combobox
+                                if (selectedParameter.ControlTypeID == CustomControlTypeEnum.ComboBox) //multiselect combobox
                                 {
                                     // '╥' is replaced with DefaultSeparator.
                                     allParameters.Add(selectedParameter.DisplayName, form["vl_" + key].ToString().Replace("╥", Constants.DefaultSeparator));
                                 }
-                                else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.DateTimePicker)
+                                else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.DateTimePicker)
                                 {
                                     allParameters.Add(selectedParameter.DisplayName, form[key].ToString());
                                 }
@@ -408,7 +408,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                     type = Type.GetType(selectedParameter.Type);
                     // A hidden Dropbox checkbox takes its value from the session entry
                     // DropboxClient_<Name>, not from the form.
-                    if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBox && selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.Dropbox)}") && x.Value?.ToLower() == "true"))
+                    if (selectedParameter.ControlTypeID == CustomControlTypeEnum.CheckBox && selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.Dropbox)}") && x.Value?.ToLower() == "true"))
                     {
                         var clientName = httpContext.Session.GetString("DropboxClient_" + selectedParameter.Name);
                         parameters.Add(key, Convert.ChangeType(clientName, type));
@@ -418,7 +418,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                         switch (selectedParameter.ControlTypeID)
                         {
                             #region CustomControlTypeEnum.PasswordBox
-                            case (int)CustomControlTypeEnum.PasswordBox:
+                            case CustomControlTypeEnum.PasswordBox:
                                 // With IsHidden "true" the password is passed as posted. Otherwise
                                 // it is encrypted with the same AES key used for the log.
                                 if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.IsHidden)}") && x.Value?.ToLower() == "true"))
@@ -434,7 +434,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             #endregion
                             //Check if is combobox and is multiple
                             #region CustomControlTypeEnum.ComboBox
-                            case (int)CustomControlTypeEnum.ComboBox:
+                            case CustomControlTypeEnum.ComboBox:
                                 var isInEditMode = selectedParameter.Config.Any(x => x.Name == WfParameterConfigNamesEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
                                 var arrayType = Type.GetType(selectedParameter.Type.Replace("[]", string.Empty));
                                 var comboBoxValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value;
@@ -545,7 +545,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.CheckBox
-                            case (int)CustomControlTypeEnum.CheckBox:
+                            case CustomControlTypeEnum.CheckBox:
                                 var checkBoxValue = form[key].First();
                                 if (checkBoxValue == "on")
                                 {
@@ -592,7 +592,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.TextBox
-                            case (int)CustomControlTypeEnum.TextBox:
+                            case CustomControlTypeEnum.TextBox:
 
                                 var textBoxValue = form[key].ToString();
                                 // Passed as a string whatever the declared type is.
@@ -600,7 +600,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.DateTimePicker (Same as default)
-                            case (int)CustomControlTypeEnum.DateTimePicker:
+                            case CustomControlTypeEnum.DateTimePicker:
                                 var dateValue = form[key].ToString();
                                 // Dates from the picker stay strings. Only the default branch
                                 // parses DateTime.

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Infrastructure.Enums;
 using Custom;
 using RALVIDOR.Base;
 using RALVIDOR.Exceptions;

@@ -110,7 +110,7 @@ namespace Web.Controllers.Administrator
 							var infoElements = (await _tasksService.GetInfoElementsForCategory(int.Parse(subCategory.Id?.Split("_").LastOrDefault()))).Select(hj => new WorkflowInfoElementTreeItem
 							{
 								Name = hj.Name,
-								Id = hj.IdWorkflowInfoElement.ToString() ?? "",
+								Id = hj.Id.ToString() ?? "",
 								Text = hj.Name + "(read-only)",
 								ParentId = hj.Parent.ParentId,
 								State = new JSAttribute { Loaded = false },
@@ -145,7 +145,7 @@ namespace Web.Controllers.Administrator
 						var infoElements2 = (await _tasksService.GetInfoElementsForCategory(category.IdCategory)).Select(hj => new WorkflowInfoElementTreeItem
 						{
 							Name = hj.Name,
-							Id = hj.IdWorkflowInfoElement.ToString() ?? "",
+							Id = hj.Id.ToString() ?? "",
 							Text = hj.Name + "(read-only)",
 							ParentId = hj.Parent.ParentId,
 							State = new JSAttribute { Loaded = false },

@@ -121,14 +121,14 @@ namespace Web.Controllers.Administrator
                         // when this query is enumerated by AddRange below.
                         var infoElementTrees = infoElements.Select(a => new WorkflowInfoElementTreeItem
                         {
-                            Id = a.IdInfoElement.ToString(),
+                            Id = a.Id.ToString(),
                             Text = a.Name,
-                            ParentId = a.WorkflowParent.IdWorkflowParent,
+                            ParentId = a.Parent.ParentId,
                             OrderIndex = a.OrderIndex,
-                            ReportType = a.BuiltInReportType,
+                            // ReportType = a.BuiltInReportType, (no report type on WorkflowInfoElementDto or its tree item)
                             Description = a.Description,
                             State = new JSAttribute() { Loaded = false },
-                            InfoElementType = a.InfoElementType
+                            InfoType = a.Type
                         });
                         infoElements = null;
 
@@ -173,14 +173,14 @@ namespace Web.Controllers.Administrator
                     List<WorkflowInfoElementDto> categoryInfoElements = await _tasksService.GetInfoElementsForCategory(category.IdCategory);
                     var categoryInfoElementTrees = categoryInfoElements.Select(a => new WorkflowInfoElementTreeItem
                     {
-                        Id = a.IdInfoElement.ToString(),
+                        Id = a.Id.ToString(),
                         Text = a.Name,
-                        ParentId = a.WorkflowParent.IdWorkflowParent,
+                        ParentId = a.Parent.ParentId,
                         OrderIndex = a.OrderIndex,
-                        ReportType = a.BuiltInReportType,
+                        // ReportType = a.BuiltInReportType, (no report type on WorkflowInfoElementDto or its tree item)
                         Description = a.Description,
                         State = new JSAttribute() { Loaded = false },
-                        InfoElementType = a.InfoElementType
+                        InfoType = a.Type
                     });
                     categoryInfoElements = null;
 
@@ -290,14 +290,14 @@ namespace Web.Controllers.Administrator
                         List<WorkflowInfoElementDto> infoElements = await _tasksService.GetInfoElementsForCategory(Int32.Parse(subCategory.Id.Split("_").LastOrDefault()));
                         var infoElementTrees = infoElements.Select(a => new WorkflowInfoElementTreeItem
                         {
-                            Id = a.IdInfoElement.ToString(),
+                            Id = a.Id.ToString(),
                             Text = a.Name,
                             Name = a.Name,
-                            ParentId = a.WorkflowParent.IdWorkflowParent,
+                            ParentId = a.Parent.ParentId,
                             OrderIndex = a.OrderIndex,
-                            ReportType = a.BuiltInReportType,
+                            // ReportType = a.BuiltInReportType, (no report type on WorkflowInfoElementDto or its tree item)
                             Description = a.Description,
-                            InfoElementType = a.InfoElementType,
+                            InfoType = a.Type,
                             State = new JSAttribute() { Loaded = false }
                         });
                         infoElements = null;
@@ -384,14 +384,14 @@ namespace Web.Controllers.Administrator
                             List<WorkflowInfoElementDto> infoElements = await _tasksService.GetInfoElementsForCategory(Int32.Parse(subCategory.Id.Split("_").LastOrDefault()));
                             var infoElementTrees = infoElements.Select(a => new WorkflowInfoElementTreeItem
                             {
-                                Id = a.IdInfoElement.ToString(),
+                                Id = a.Id.ToString(),
                                 Text = a.Name,
-                                ParentId = a.WorkflowParent.IdWorkflowParent,
+                                ParentId = a.Parent.ParentId,
                                 OrderIndex = a.OrderIndex,
-                                ReportType = a.BuiltInReportType,
+                                // ReportType = a.BuiltInReportType, (no report type on WorkflowInfoElementDto or its tree item)
                                 Description = a.Description,
                                 State = new JSAttribute() { Loaded = false },
-                                InfoElementType = a.InfoElementType
+                                InfoType = a.Type
                             });
                             infoElements = null;
 

@@ -177,7 +177,7 @@ namespace RALVIDOR.Flowster.Web.Controllers.Administrator
                 ID = provider.AdDomainId ?? 0,
                 IsMachineDomain = provider.IsMachineDomain,
                 LDAP = provider.LDAP ?? "",
-                Password = Helpers.Cryptography.Decrypt.WithAES(provider.Password, Globals.GetString(Globals.lsb)),
+                Password = RALVIDOR.Helpers.Cryptography.Decrypt.WithAES(provider.Password, Globals.GetString(Globals.lsb)),
                 ShortName = provider.FQDN ?? "",
                 SiteName = provider.SiteName ?? "",
                 Username = provider.Username ?? "",
