@@ -13,6 +13,8 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.CustomGUI
     {
         public int TimestampId { get; set; }
         public List<CustomGUIGroup> Groups { get; set; } = new List<CustomGUIGroup>();
+        /// <summary>The form's width, in percent of the page (the designer posts it with the layout).</summary>
+        public int ModalWidth { get; set; } = 80;
 
         [JsonExtensionData]
         public IDictionary<string, JToken> Other { get; set; }
@@ -42,6 +44,8 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.CustomGUI
     {
         public int Id { get; set; }
         public int ColumnWidth { get; set; }
+        /// <summary>The column of its row the parameter stands in (from 0).</summary>
+        public int ColOrderIndex { get; set; }
 
         [JsonExtensionData]
         public IDictionary<string, JToken> Other { get; set; }

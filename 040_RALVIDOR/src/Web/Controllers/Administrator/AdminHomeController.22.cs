@@ -60,7 +60,7 @@ namespace Web.Controllers.Administrator
                 var categoryInfoSerialized = JsonConvert.SerializeObject(categoryInfo);
 
                 var fullPath = Path.Combine(categoryPath, fileName);
-                await System.IO.File.WriteAllBytesAsync(fullPath, Encoding.UTF8.GetBytes(categoryInfoSerialized));
+                System.IO.File.WriteAllBytes(fullPath, Encoding.UTF8.GetBytes(categoryInfoSerialized));
 
                 return true;
             }
@@ -249,7 +249,7 @@ namespace Web.Controllers.Administrator
                     await file.CopyToAsync(memoryStream);
                     var memoryBytes = memoryStream.ToArray();
 
-                    await System.IO.File.WriteAllBytesAsync(filePath, memoryBytes);
+                    System.IO.File.WriteAllBytes(filePath, memoryBytes);
                 }
                 return filePath;
             }
@@ -438,7 +438,7 @@ namespace Web.Controllers.Administrator
                         var categoryImageMimeType = await categoryImageInfo.GetMimeType(HttpContext);
                         if (categoryImageMimeType.ToLower().Contains("image"))
                         {
-                            var categoryImageBytes = await System.IO.File.ReadAllBytesAsync(categoryImagePath);
+                            var categoryImageBytes = System.IO.File.ReadAllBytes(categoryImagePath);
                             return categoryImageBytes;
                         }
                     }
@@ -617,7 +617,7 @@ namespace Web.Controllers.Administrator
 
         private async Task<int> CreateTreeCategory(string categoryInfoPath, int parentId = -1, bool isSnippetCategory = false)
         {
-            var contentBytes = await System.IO.File.ReadAllBytesAsync(categoryInfoPath);
+            var contentBytes = System.IO.File.ReadAllBytes(categoryInfoPath);
             var contentInfo = Encoding.UTF8.GetString(contentBytes);
 
             var categoryObject = JsonConvert.DeserializeObject<WorkflowExportInfoCategory>(contentInfo);

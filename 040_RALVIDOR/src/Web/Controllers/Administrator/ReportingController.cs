@@ -24,6 +24,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -1738,7 +1739,7 @@ namespace Web.Controllers.Administrator
                         try
                         {
                             date = DateTime.FromBinary(Convert.ToInt64(lastParam));
-                            if (date < DateTime.UnixEpoch)
+                            if (date < new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))
                             {
                                 //old export format without binary date so set to Now
                                 date = DateTime.Now;

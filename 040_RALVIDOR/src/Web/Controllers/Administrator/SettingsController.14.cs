@@ -423,7 +423,7 @@ namespace Web.Controllers.Administrator
                 if (string.IsNullOrWhiteSpace(cssContent))
                 {
                     string defaultCSSPath = Path.Combine(_env.WebRootPath, "css", "site.css");
-                    cssContent = await System.IO.File.ReadAllTextAsync(defaultCSSPath);
+                    cssContent = System.IO.File.ReadAllText(defaultCSSPath);
                 }
             }
             catch (Exception exception)
@@ -558,7 +558,7 @@ namespace Web.Controllers.Administrator
                 if (string.IsNullOrWhiteSpace(cssContent))
                 {
                     string defaultCSSPath = Path.Combine(_env.WebRootPath, "css", "LoginformAppearance.css");
-                    cssContent = await System.IO.File.ReadAllTextAsync(defaultCSSPath);
+                    cssContent = System.IO.File.ReadAllText(defaultCSSPath);
                 }
             }
             catch (Exception exception)

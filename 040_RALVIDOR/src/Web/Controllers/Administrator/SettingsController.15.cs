@@ -123,7 +123,7 @@ namespace Web.Controllers.Administrator
                 if (string.IsNullOrWhiteSpace(cssContent))
                 {
                     var defaultCSSPath = Path.Combine(_env.WebRootPath, "css", "approval.css");
-                    cssContent = await System.IO.File.ReadAllTextAsync(defaultCSSPath);
+                    cssContent = System.IO.File.ReadAllText(defaultCSSPath);
                 }
             }
             catch (Exception e)
@@ -246,7 +246,7 @@ namespace Web.Controllers.Administrator
                 if (String.IsNullOrWhiteSpace(cssContent))
                 {
                     string defaultTheme = Path.Combine(_env.WebRootPath, "admin", "dist", "css", "skins", "_all-skins.css");
-                    cssContent = await System.IO.File.ReadAllTextAsync(defaultTheme);
+                    cssContent = System.IO.File.ReadAllText(defaultTheme);
                 }
             }
             catch (Exception e)

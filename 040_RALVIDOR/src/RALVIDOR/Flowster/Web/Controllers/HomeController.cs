@@ -193,7 +193,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
 
                     await RemoveReadonly(pageLoaderPath);
 
-                    await System.IO.File.WriteAllBytesAsync(pageLoaderPath!, pageLoaderBytes);
+                    System.IO.File.WriteAllBytes(pageLoaderPath!, pageLoaderBytes);
                     hasPageLoader = true;
                 }
 
@@ -208,7 +208,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                     var parameterLoaderPath = Path.Combine(_env.WebRootPath, "Content", "Images", parameterLoaderName);
 
                     await RemoveReadonly(parameterLoaderPath);
-                    await System.IO.File.WriteAllBytesAsync(parameterLoaderPath!, parameterLoaderBytes);
+                    System.IO.File.WriteAllBytes(parameterLoaderPath!, parameterLoaderBytes);
                     hasParameterLoader = true;
                 }
 
@@ -233,12 +233,12 @@ namespace RALVIDOR.Flowster.Web.Controllers
 
                 if (System.IO.File.Exists(parameterLoaderPath))
                 {
-                    var loaderBytes = await System.IO.File.ReadAllBytesAsync(parameterLoaderPath);
+                    var loaderBytes = System.IO.File.ReadAllBytes(parameterLoaderPath);
                     return new FileContentResult(loaderBytes, "image/gif");
 
                 }
                 var defaultParameterLoader = Path.Combine(_env.WebRootPath, "Content", "Images", "ajax-loader.gif");
-                var loaderBytesDefault = await System.IO.File.ReadAllBytesAsync(defaultParameterLoader);
+                var loaderBytesDefault = System.IO.File.ReadAllBytes(defaultParameterLoader);
                 return new FileContentResult(loaderBytesDefault, "image/gif");
             }
             catch (Exception ex)
@@ -258,12 +258,12 @@ namespace RALVIDOR.Flowster.Web.Controllers
 
                 if(System.IO.File.Exists(pageLoaderPath))
                 {
-                    var loaderBytes = await System.IO.File.ReadAllBytesAsync(pageLoaderPath);
+                    var loaderBytes = System.IO.File.ReadAllBytes(pageLoaderPath);
                     return new FileContentResult(loaderBytes, "image/gif");
                 }
 
                 var defaultPageLoader = Path.Combine(_env.WebRootPath, "Content", "Images", "ajax-loader_gr.gif");
-                var loaderBytesDefault = await System.IO.File.ReadAllBytesAsync(defaultPageLoader);
+                var loaderBytesDefault = System.IO.File.ReadAllBytes(defaultPageLoader);
                 return new FileContentResult(loaderBytesDefault, "image/gif");
             }
             catch (Exception ex)

@@ -33,7 +33,7 @@ namespace RALVIDOR.Flowster.Web.Extensions
 
                     if (!appendBytes)
                     {
-                        await IOFile.WriteAllBytesAsync(filePath, memoryBytes);
+                        IOFile.WriteAllBytes(filePath, memoryBytes);
                     }
                     else
                     {

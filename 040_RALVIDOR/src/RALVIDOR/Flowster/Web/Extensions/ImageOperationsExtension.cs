@@ -161,7 +161,7 @@ namespace RALVIDOR.Flowster.Web.Extensions
                 if (!Path.GetFullPath(fullPath).StartsWith(basePath, StringComparison.Ordinal)) return string.Empty;
 
                 //Creating the file
-                await File.WriteAllBytesAsync(fullPath, imageBytes);
+                File.WriteAllBytes(fullPath, imageBytes);
 
                 return fullPath;
 

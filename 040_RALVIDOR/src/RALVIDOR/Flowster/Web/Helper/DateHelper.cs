@@ -42,7 +42,7 @@ namespace RALVIDOR.Flowster.Web.Helper
 
                         // A failed TryParseExact leaves DateTime.MinValue, which is not after the
                         // Unix epoch, so the binary form is tried next.
-                        if (time > DateTime.UnixEpoch)
+                        if (time > new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))
                         {
                             return time;
                         }
@@ -54,7 +54,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 // creationTime.
                                 var date = DateTime.FromBinary(Convert.ToInt64(name));
 
-                                if (date > DateTime.UnixEpoch)
+                                if (date > new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))
                                 {
                                     return date;
                                 }

@@ -103,7 +103,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             }
                             else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.ComboBox) //multiselect combobox
                             {
-                                var sessionParameterValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
+                                var sessionParameterValues = Models.Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
                                 // Any exception in this branch leaves the parameter out of the log
                                 // without reporting it.
                                 try
@@ -221,7 +221,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 // True only when an IsComboBox setting exists and is not "true".
                                 // With no setting, the combobox is not in edit mode.
                                 var isInEditMode = selectedParameter.Config.Any(x => x.Name == WfParameterConfigNamesEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
-                                var sessionParameterValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
+                                var sessionParameterValues = Models.Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
 
                                 if (!isInEditMode)
                                 {
@@ -437,7 +437,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                             case CustomControlTypeEnum.ComboBox:
                                 var isInEditMode = selectedParameter.Config.Any(x => x.Name == WfParameterConfigNamesEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
                                 var arrayType = Type.GetType(selectedParameter.Type.Replace("[]", string.Empty));
-                                var comboBoxValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value;
+                                var comboBoxValues = Models.Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value;
                                 var ids = comboBoxValues?.Select(x => x.Value);
                                 // All posted values are joined with DefaultSeparator so that they
                                 // can be split back per id.

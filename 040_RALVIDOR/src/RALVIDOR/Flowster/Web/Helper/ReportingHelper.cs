@@ -173,7 +173,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                 var username = context.Session.GetString("shortUsername");
                 var domain = context.Session.GetString("domain");
                 // Snippet categories are left out, so their timestamps grant no access here.
-                var listCategs = (await tasksService.GetCategoriesForUser(userId.Value, username, domain)).Where(x => !x.IsSnippetCategory).ToList();
+                var listCategs = (await tasksService.GetCategoriesForUser(userId.Value, username, domain, context.Session.GetObjectFromJson<bool>("isAdmin"))).Where(x => !x.IsSnippetCategory).ToList();
                 var allTimestampIdsWithRights = new List<int>();
                 var categoryTimestampsIds = new List<int>();
 
@@ -182,7 +182,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                     var categoryTimestamps = await tasksService.GetAllTimestampsForCateg(categ.IdCategory, userId.Value, username, domain);
                     categoryTimestampsIds.AddRange(categoryTimestamps.Select(a => a.Id));
                 }
-                var assignedWfTimestamps = await tasksService.HasRightsOnTimestamp(scheduledWfs.Select(x => x.TimestampId).ToList(), -1, userId.Value, username, domain);
+                var assignedWfTimestamps = await tasksService.HasRightsOnTimestamp(scheduledWfs.Select(x => x.TimestampId).ToList(), -1, userId.Value, username, domain, context.Session.GetObjectFromJson<bool>("isAdmin"));
                 allTimestampIdsWithRights.AddRange(categoryTimestampsIds);
                 allTimestampIdsWithRights.AddRange(assignedWfTimestamps);
 

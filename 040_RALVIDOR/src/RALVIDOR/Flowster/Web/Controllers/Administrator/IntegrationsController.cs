@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.Web.Controllers.Administrator
                     EventId = eventEdit.Id,
                     EventType = eventEdit.IdType,
                     EventGuid = eventEdit.guid,
-                    State = eventEdit.Status.Value
+                    State = eventEdit.Status
                 });
         }
         public async Task<Dictionary<string, object>> GetWorkflowParameters(int wfID)

@@ -119,7 +119,7 @@ namespace RALVIDOR.Flowster.Web.Models.WorkflowTreeModels
     {
         public override WorkflowItemType Type
         {
-            get { return WorkflowItemType.Timestamp; }
+            get { return WorkflowItemType.Version; }
         }
         public override string Id
         {
