@@ -8,6 +8,9 @@ namespace RALVIDOR.Flowster.Web.Infrastructure.Enums
 		PS = 0,
 		SQL = 1,
 		WMI = 2,
-		SSH = 3
+		SSH = 3,
+		// Python scripts and text with no script (the variable search of the start form names both).
+		Python = 4,
+		None = 5
 	}
 }

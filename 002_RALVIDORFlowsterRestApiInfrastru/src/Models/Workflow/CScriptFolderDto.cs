@@ -15,6 +15,8 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow
         public string Description { get; set; }
         public string ParentId { get; set; }
         public List<int> AssignedAdminGroups { get; set; }
+        /// <summary>The assigned administrator groups themselves (the portal clears it with the ids).</summary>
+        public List<Administration.GroupContainerDto> AssignedAdminGroupsObj { get; set; }
         public List<CScriptDto> Scripts { get; set; }
         public List<CScriptFolderDto> SubFolders { get; set; }
 

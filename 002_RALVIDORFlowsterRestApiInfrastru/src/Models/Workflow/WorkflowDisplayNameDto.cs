@@ -31,6 +31,9 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow
         [DataMember]
         public List<WfDisplayNameTranslation> WfDisplayNameTranslations { get; set; }
 
+        [DataMember]
+        public bool? HasLocalLogging { get; set; }
+
         public WorkflowDisplayNameDto()
         {
             WorkflowVersions = new List<WorkflowVersionDto>();
@@ -61,6 +64,7 @@ namespace RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow
             IdWorkflowDisplayName = wfDisplayName.Id;
             DisplayName = wfDisplayName.DisplayName;
             OrderIndex = wfDisplayName.OrderIndex.GetValueOrDefault();
+            HasLocalLogging = wfDisplayName.HasLocalLogging;
             if (loadVersions && wfDisplayName.WfVersion != null)
             {
                 WorkflowVersions = wfDisplayName.WfVersion.Select(x =>

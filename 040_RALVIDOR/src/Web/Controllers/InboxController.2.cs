@@ -60,7 +60,7 @@ namespace Web.Controllers
 
             if (isPersistedUntil || isWaitingForEvent)
             {
-                await _inboxService.ResumeIdleWorkflow(guid);
+                await _inboxService.ResumeIdleWorkflow(guid, null);
 
                 return RedirectToAction("Index");
             }

@@ -99,7 +99,7 @@ namespace Web.Controllers
 
                 Dictionary<string, object> finalParams = new Dictionary<string, object>();
                 byte[] nameValueBinary = await _tasksService.GetRunParametersBinary(wfApproval.Guid);
-                var startedParams = RALVIDOR.Helpers.Serialization.DeserializeObject<System.Collections.Generic.Dictionary<string, object>>(nameValueBinary, compressData: false, decryptString: true);
+                var startedParams = RALVIDOR.Helpers.Serialization.DeserializeObject<System.Collections.Generic.Dictionary<string, object>>(nameValueBinary);
                 foreach (var item in parameters)
                 {
                     finalParams.Add(item.Key, item.Value);

@@ -212,7 +212,7 @@ namespace Web.Controllers
 
             if (parameters != null)
             {
-                var paramsList = await _inboxService.GetParametersFromDB(wfId, false, skipHidden: false);
+                var paramsList = await _inboxService.GetParametersFromDB(wfId, false);
 
                 var displayValues = await _inboxService.GetDisplayValues(wfGuid, true);
                 foreach (var dispVal in displayValues)

@@ -161,7 +161,7 @@ namespace Web.Controllers
                     var selectedDpValue = displayValues.LastOrDefault(x => x.Name == para.Key);
                     if (selectedDpValue == null)
                     {
-                        selectedDpValue = new ParameterLogVM(paramName: para.Key, value: "", displayValue: "", config: "", isRequire: false);
+                        selectedDpValue = new ParameterLogVM(para.Key, "", "");
                     }
                     selectedDpValue.DisplayValue = selectedDpValue.DisplayValue ?? selectedDpValue.Value;
 

@@ -267,7 +267,7 @@ namespace Web.Controllers
                                 .Select(x => new KeyValuePair<string, int>(x.Guid, x.ApprovalId))
                                 .ToList());
 
-                HttpContext.Session.SetObjectAsJson<List<KeyValuePair<string, int>>>("LightApprovalByActivityWF", existingSimpleApprovalWfs);
+                HttpContext.Session.SetObjectAsJson("LightApprovalByActivityWF", existingSimpleApprovalWfs);
 
 
                 List<KeyValuePair<string, int>> existingApproveWithValuesWfs =
@@ -284,7 +284,7 @@ namespace Web.Controllers
                                 .Select(x => new KeyValuePair<string, int>(x.Guid, x.ApprovalId))
                                 .ToList());
 
-                HttpContext.Session.SetObjectAsJson<List<KeyValuePair<string, int>>>("LightApprovalWithValuesWFs", existingApproveWithValuesWfs);
+                HttpContext.Session.SetObjectAsJson("LightApprovalWithValuesWFs", existingApproveWithValuesWfs);
             }
             catch (Exception e)
             {

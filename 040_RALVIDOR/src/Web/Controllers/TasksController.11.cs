@@ -67,7 +67,7 @@ namespace Web.Controllers
                 workflowCategories = HttpContext.Session.GetObjectFromJson<List<WorkflowCategoryDto>>("workflowCategories");
                 if (workflowCategories == null)
                 {
-                    workflowCategories = await _tasksService.GetAdminCategories(userID, withCache: false);
+                    workflowCategories = await _tasksService.GetAdminCategories(userID);
                 }
 
                 List<string> groupsByUser = HttpContext.Session.GetObjectFromJson<List<string>>("groupsByUser");

@@ -103,7 +103,7 @@ namespace Web.Controllers
                 }
 
                 Console.WriteLine(DateTime.Now.ToString() + " GetWfGUID - GetRefreshData " + DateTime.Now.ToString());
-                return await GetRefreshData(guidOrError, false, model.TimestampId);
+                return await GetRefreshData(guidOrError, false, model.TimestampId, false);
             }
             Console.WriteLine(DateTime.Now.ToString() + " GetWfGUID End " + DateTime.Now.ToString());
             return Content("");
@@ -135,12 +135,12 @@ namespace Web.Controllers
                             var isComboBox = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.IsComboBox.ToString(), false)?.ToLower() != "true";
                             if (isComboBox)
                             {
-                                paramLog.DisplayValue = string.Join(",", this.GetStoredDisplayValues(parameter, HttpContext));
+                                paramLog.DisplayValue = string.Join(",", parameter.GetStoredDisplayValues(HttpContext));
                             }
                         }
                         else if (parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector)
                         {
-                            var storedDisplayValues = this.GetStoredDisplayValues(parameter, HttpContext);
+                            var storedDisplayValues = parameter.GetStoredDisplayValues(HttpContext);
                             var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString(), false);
                             var displayValues = storedDisplayValues.Select((a) => Parameters.GetDisplaySentValue(a, displaySentValueSeparator))
                                 .ToList();
@@ -210,7 +210,7 @@ namespace Web.Controllers
 
                         if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
                         {
-                            paramLog.DisplayValue = string.Join(",", this.GetStoredDisplayValues(parameter, HttpContext));
+                            paramLog.DisplayValue = string.Join(",", parameter.GetStoredDisplayValues(HttpContext));
                         }
                         else if (parameter.ControlTypeID == CustomControlTypeEnum.FileBrowser)
                         {
@@ -219,7 +219,7 @@ namespace Web.Controllers
                         }
                         else if (parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector)
                         {
-                            var storedDisplayValues = this.GetStoredDisplayValues(parameter, HttpContext);
+                            var storedDisplayValues = parameter.GetStoredDisplayValues(HttpContext);
                             var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString(), false);
                             var displayValues = storedDisplayValues.Select((a) => Parameters.GetDisplaySentValue(a, displaySentValueSeparator))
                                 .ToList();

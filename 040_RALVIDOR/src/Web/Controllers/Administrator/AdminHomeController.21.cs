@@ -161,8 +161,9 @@ namespace Web.Controllers.Administrator
             {
                 // Role ids carry the timestamp id, and user ids carry both role and timestamp ids,
                 // so the same role or user under different parents gets distinct node ids.
-                var timestampItem = new ItemViewModelTree(expanded: true)
+                var timestampItem = new ItemViewModelTree()
                 {
+                    State = new JSAttribute { Opened = true },
                     Id = $"timestamp_{timestamp.TimestampId}",
                     Text = timestamp.TimestampFullName,
                     NodeType = "timestamp",
@@ -371,7 +372,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                var category = await _tasksService.GetCategoryById(categoryId,languageId:-1);
+                var category = await _tasksService.GetCategoryById(categoryId);
 
                 if (category != null)
                 {

@@ -563,7 +563,7 @@ namespace Web.Controllers.Administrator
 
                 if (loaded < fileSize || fileSize <= maxChunkedSize)
                 {
-                    await workflowsPackage.SaveToFile(uploadsPath, HttpContext, appendMode: true);
+                    await workflowsPackage.SaveToFile(uploadsPath, HttpContext, appendBytes: true);
                 }
                 if(fileSize <= maxChunkedSize || loaded == fileSize)
                 {                    

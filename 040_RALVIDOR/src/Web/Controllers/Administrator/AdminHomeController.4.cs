@@ -37,7 +37,7 @@ namespace Web.Controllers.Administrator
             // Maps parameter Id to its GroupId. A duplicate parameter Id makes Add throw.
             Dictionary<int, int> parametersGroups = new Dictionary<int, int>();
 
-            List<ParameterDisplayModel> groupParameters = this.GetParameters22(workflowId).Result;
+            List<ParameterDisplayModel> groupParameters = this.GetParameters22(workflowId, null).Result;
                 groupParameters.ForEach(param =>
                 {
                     parametersGroups.Add(param.Id, param.GroupId);

@@ -345,7 +345,7 @@ namespace Web.Controllers.Administrator
             else if (!string.IsNullOrWhiteSpace(control) && control == "passwordbox")
             {
                 WorkflowParameterDto passwordBoxParam = await _tasksService.GetParameterValues(parameterId);
-                passwordBoxParam.DefaultValue = Decrypt.WithAES(passwordBoxParam.DefaultValue, Globals.GetString(Globals.lsb));
+                passwordBoxParam.DefaultValue = Decrypt.WithAES(passwordBoxParam.DefaultValue?.ToString(), Globals.GetString(Globals.lsb));
                 result = new JsonResult(new
                 {
                     result = passwordBoxParam.ControlTypeID,

@@ -826,8 +826,8 @@ namespace Web.Controllers.Administrator
                             var dataTableParameter = new ReportingParameter()
                             {
                                 Name = paramInfo.DisplayName, 
-                                SentValue = paramInfo.SentValue??"", 
-                                DisplayValue = string.IsNullOrWhiteSpace(paramInfo.DisplayValue) ? paramInfo.SentValue : paramInfo.DisplayValue,
+                                SentValue = paramInfo.Value??"", 
+                                DisplayValue = paramInfo.Value,
                                 DisplayName = paramName.DisplayName??"",
                                 ShowDisplayValue = paramName.ShowDisplayValue,
                                 ShowSentValue = paramName.ShowSentValue,

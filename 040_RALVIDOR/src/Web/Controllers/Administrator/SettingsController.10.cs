@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Helper;
 using System;
 using System.Collections.Generic;
 using System.IO;

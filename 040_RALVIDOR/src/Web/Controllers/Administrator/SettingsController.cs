@@ -468,7 +468,7 @@ namespace Web.Controllers.Administrator
                         if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.Group)
                         {
                             var currentGroupChild = child as GroupChildDto;
-                            var isUserGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, currentGroupChild.Identifier, currentGroupChild.Domain, searchDeep: true)).Result;
+                            var isUserGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, currentGroupChild.Identifier, currentGroupChild.Domain, firstCall: true)).Result;
                             if (isUserGroup)
                             {
                                 return true;
@@ -495,7 +495,7 @@ namespace Web.Controllers.Administrator
                         else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.LocalUser)
                         {
                             var childUserWithoutDomain = child as GroupChildDto;
-                            var isUserWithoudDomainGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, childUserWithoutDomain.Identifier, childUserWithoutDomain.Domain, searchDeep: true)).Result;
+                            var isUserWithoudDomainGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, childUserWithoutDomain.Identifier, childUserWithoutDomain.Domain, firstCall: true)).Result;
                             if (isUserWithoudDomainGroup)
                             {
                                 return true;

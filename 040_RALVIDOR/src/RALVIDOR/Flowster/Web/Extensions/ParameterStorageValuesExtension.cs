@@ -128,7 +128,7 @@ namespace RALVIDOR.Flowster.Web.Extensions
             return new WorkflowParameterDto();
         }
 
-        public static void ClearStoredValues(HttpContext context)
+        public static void ClearStoredValues(this HttpContext context)
         {
             try
             {

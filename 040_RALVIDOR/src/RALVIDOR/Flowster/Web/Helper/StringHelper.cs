@@ -56,7 +56,7 @@ namespace RALVIDOR.Flowster.Web.Helper
         /// Returns the text between the first startString and the next endString after it, e.g.
         /// ("id=42;x", "id=", ';') gives "42". Returns "" if either is missing.
         /// </summary>
-        public static string ExtractFromString(string text, string startString, char endString)
+        public static string ExtractFromString(this string text, string startString, char endString)
         {
             int index1 = 0, index2 = 0;
             string result = "";
