@@ -24,8 +24,18 @@ namespace RALVIDOR.Flowster.Web.Services.Services
     /// </summary>
     public class InstanceService : HttpClientService, IInstanceService
     {
+        [Microsoft.Extensions.DependencyInjection.ActivatorUtilitiesConstructor]
         public InstanceService(HttpClient httpClient, Microsoft.AspNetCore.Http.IHttpContextAccessor contextAccessor)
             : base(httpClient, contextAccessor.HttpContext.GetAppSettings())
+        {
+        }
+
+        /// <summary>
+        /// A client for another instance: its own settings (the instance's address and hash) in
+        /// place of the session's.
+        /// </summary>
+        public InstanceService(HttpClient httpClient, Microsoft.AspNetCore.Http.IHttpContextAccessor contextAccessor, RALVIDOR.Flowster.Web.Infrastructure.Models.AppSettings appSettings)
+            : base(httpClient, appSettings ?? contextAccessor.HttpContext.GetAppSettings())
         {
         }
 

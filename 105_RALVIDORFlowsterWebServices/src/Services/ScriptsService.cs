@@ -20,8 +20,18 @@ namespace RALVIDOR.Flowster.Web.Services.Services
     /// </summary>
     public class ScriptsService : HttpClientService, IScriptsService
     {
+        [Microsoft.Extensions.DependencyInjection.ActivatorUtilitiesConstructor]
         public ScriptsService(HttpClient httpClient, Microsoft.AspNetCore.Http.IHttpContextAccessor contextAccessor)
             : base(httpClient, contextAccessor.HttpContext.GetAppSettings())
+        {
+        }
+
+        /// <summary>
+        /// A client for another instance: its own settings (the instance's address and hash) in
+        /// place of the session's.
+        /// </summary>
+        public ScriptsService(HttpClient httpClient, Microsoft.AspNetCore.Http.IHttpContextAccessor contextAccessor, RALVIDOR.Flowster.Web.Infrastructure.Models.AppSettings appSettings)
+            : base(httpClient, appSettings ?? contextAccessor.HttpContext.GetAppSettings())
         {
         }
 
