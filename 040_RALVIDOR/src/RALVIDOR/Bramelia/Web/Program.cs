@@ -77,17 +77,20 @@ namespace RALVIDOR.Flowster.Web
                 var uri = new Uri(listen);
 
                 var listenOn = uri.AbsoluteUri.Replace(uri.AbsolutePath, "/");
-                var host = WebHost.CreateDefaultBuilder(args)
+                var builder = WebHost.CreateDefaultBuilder(args)
                 .UseContentRoot(pathToContentRoot)
-                .UseConfiguration(config)
-                .UseHttpSys(options => {
+                .UseConfiguration(config);
+                // HTTP.sys is Windows-only: elsewhere Kestrel serves the same Kestrel:EndPoints:Http:Url.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                builder = builder.UseHttpSys(options => {
                     // HTTP.sys listens on both the configured Kestrel URL and the root of
                     // LocalhostListener.
                     options.UrlPrefixes.Add(config.GetSection("Kestrel").GetSection("EndPoints").GetSection("Http").GetSection("Url").Value);
                     options.UrlPrefixes.Add(listenOn);
                     // Null removes the request body size limit in forms mode.
                     options.MaxRequestBodySize = null;
-                })
+                });
+                var host = builder
                 .UseStartup<Startup>()
                 .ConfigureLogging((context, logging) =>
                 {
@@ -102,10 +105,12 @@ namespace RALVIDOR.Flowster.Web
                 var uri = new Uri(listen);
 
                 var listenOn = uri.AbsoluteUri.Replace(uri.AbsolutePath, "/");
-                var host = WebHost.CreateDefaultBuilder(args)
+                var builder = WebHost.CreateDefaultBuilder(args)
                 .UseContentRoot(pathToContentRoot)
-                .UseConfiguration(config)
-                .UseHttpSys(options =>
+                .UseConfiguration(config);
+                // HTTP.sys is Windows-only: elsewhere Kestrel serves the same Kestrel:EndPoints:Http:Url.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                builder = builder.UseHttpSys(options =>
                 {
                     // HTTP.sys rejects unauthenticated requests before they reach the app.
                     options.Authentication.Schemes = AuthenticationSchemes.NTLM | AuthenticationSchemes.Negotiate;
@@ -116,7 +121,8 @@ namespace RALVIDOR.Flowster.Web
                     options.MaxRequestBodySize = 30000000;
                     options.UrlPrefixes.Add(config.GetSection("Kestrel").GetSection("EndPoints").GetSection("Http").GetSection("Url").Value);
                     options.UrlPrefixes.Add(listenOn);
-                })
+                });
+                var host = builder
                 .UseStartup<Startup>()
                 .ConfigureLogging((context, logging) =>
                 {
