@@ -67,9 +67,9 @@ namespace RALVIDOR.Flowster.Web
 
         public void Configure(IApplicationBuilder app, IHostingEnvironment env)
         {
-            app.UseErrorHandling();
             app.UseStaticFiles();
             app.UseSession();
+            app.UseErrorHandling();
             app.UseMiddleware<ExpiredTokenMIddleware>();
             app.UseAuthentication();
             app.UseCors();
