@@ -2,6 +2,7 @@ using System;
 using DnsClient;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.ApplicationParts;
 using Microsoft.AspNetCore.Mvc.Razor.Compilation;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -62,7 +63,12 @@ namespace RALVIDOR.Flowster.Web
             services.AddCors(options => options.AddPolicy("AnyGET", policy => policy.AllowAnyOrigin().WithMethods("GET")));
             services.AddMvc(options => options.ModelBinderProviders.Insert(0, new DateTimeModelBinderProvider()))
                 .AddViewLocalization()
-                .ConfigureApplicationPartManager(manager => manager.FeatureProviders.Add(new ReferencesMetadataReferenceFeatureProvider()));
+                .ConfigureApplicationPartManager(manager =>
+                {
+                    manager.FeatureProviders.Add(new ReferencesMetadataReferenceFeatureProvider());
+                    // The portal's own compiled views (Views_*.cs) beside those of the views assembly.
+                    manager.ApplicationParts.Add(new CompiledRazorAssemblyPart(typeof(Startup).Assembly));
+                });
         }
 
         public void Configure(IApplicationBuilder app, IHostingEnvironment env)
