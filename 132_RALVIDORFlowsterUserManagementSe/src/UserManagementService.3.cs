@@ -114,7 +114,7 @@ namespace RALVIDOR.Flowster.UserManagementService
                 // Lower-cased so that Contains matches the lower-cased "domain\group" keys built
                 // below.
                 groupsByUser = groupsByUser.ConvertAll(d => d.ToLower());
-                foreach (ServicePortalUser child in userRights)
+                foreach (ServicePortalUser child in await userRights.ToListAsync()) // read first: PostgreSQL runs one command at a time on a connection
                 {
                     var item = await _flowsterContext.GroupChild.Include(g => g.GroupChildType).FirstOrDefaultAsync(gc => gc.Id == child.IdGroupChild);
 
@@ -156,7 +156,7 @@ namespace RALVIDOR.Flowster.UserManagementService
 
                 #endregion
                 #region GroupSubModuleRights
-                foreach (ServicePortalGroup rights in groupRights) {
+                foreach (ServicePortalGroup rights in await groupRights.ToListAsync()) { // read first, as above
 
                     _items.Clear();
                     // The rights group is expanded with its users and all nested groups before
