@@ -166,7 +166,10 @@ namespace RALVIDOR.Flowster.RestApi
             services.AddCors(options => options.AddPolicy("AnyGET", builder => builder.AllowAnyOrigin().WithMethods("GET").AllowAnyHeader()));
             services.AddScoped<ValidationFilterAttribute>();
             services.AddMvc(options => options.Filters.Add(new FlowsterExceptionFilter()))
-                .SetCompatibilityVersion(CompatibilityVersion.Version_2_2);
+                .SetCompatibilityVersion(CompatibilityVersion.Version_2_2)
+                // Dates as the portal's and the designer's clients write and read them (their
+                // HttpClientService); ISO dates are still read.
+                .AddJsonOptions(options => options.SerializerSettings.DateFormatString = "dd/MM/yyyy HH:mm:ss");
 
             services.AddSwaggerGen(options =>
             {

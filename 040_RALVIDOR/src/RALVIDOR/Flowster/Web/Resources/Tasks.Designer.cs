@@ -50,12 +50,18 @@ namespace RALVIDOR.Flowster.Web.Resources {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to No execution agent took the workflow; it was scheduled to run when one is available.
+        /// </summary>
         public static string NoAgentAvailable {
             get {
                 return ResourceManager.GetString("NoAgentAvailable", resourceCulture);
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to The workflow was scheduled successfully.
+        /// </summary>
         public static string WorkflowScheduledSuccessfully {
             get {
                 return ResourceManager.GetString("WorkflowScheduledSuccessfully", resourceCulture);
