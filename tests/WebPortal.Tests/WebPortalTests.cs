@@ -39,6 +39,15 @@ namespace WebPortal.Tests
                 var signedIn = await PortalHost.PostForm(browser, "Account", ("Username", RestApiHost.UserName), ("Password", RestApiHost.Password));
                 Assert.True(signedIn.StatusCode == HttpStatusCode.Redirect, signedIn.StatusCode + await signedIn.Content.ReadAsStringAsync() + _portal.Output);
                 Assert.Equal("/Inbox", signedIn.Headers.Location.OriginalString);
+
+                // The landing page: the inbox, whose entries the page asks for.
+                var inbox = await browser.GetAsync("Inbox");
+                var inboxPage = await inbox.Content.ReadAsStringAsync();
+                Assert.True(inbox.StatusCode == HttpStatusCode.OK, inbox.StatusCode + inboxPage + _portal.Output);
+                Assert.Contains("Ann Miller", inboxPage);
+                Assert.NotEmpty(PortalHost.FormToken(inboxPage));
+                var entries = await browser.PostAsync("Inbox/InboxInfoPaginated", new StringContent("{}", System.Text.Encoding.UTF8, "application/json"));
+                Assert.Contains("No workflows are waiting for you.", await entries.Content.ReadAsStringAsync());
             }
         }
     
