@@ -8,6 +8,7 @@ using RALVIDOR;
 using RALVIDOR.Flowster.LicenseManagementService;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Helpers;
 using RestApi.Tests;
 using Xunit;
@@ -90,6 +91,45 @@ namespace WebPortal.Tests
                 Assert.Equal(-1, row.RuntimeGroupId);
                 // No agent took it within the wait: the portal withdraws the row and schedules the start.
                 Assert.StartsWith("No execution agent took the workflow", body);
+            }
+        }
+
+        [Fact]
+        public async Task An_approval_waiting_in_the_inbox_is_approved_by_its_role_member()
+        {
+            var wfGuid = Guid.NewGuid().ToString();
+            int detailId;
+            using (var tenant = _portal.Api.Tenant())
+            {
+                // As the runtime leaves a workflow at an approval activity: its log entry waits for
+                // approval, and the approval names the role the user is in.
+                var role = new Role { Name = "Approvers" };
+                tenant.Role.Add(role);
+                tenant.SaveChanges();
+                tenant.RoleUser.Add(new RoleUser { IdRole = role.Id, IdGroupChild = _portal.Api.UserId });
+                tenant.WfLog.Add(new WfLog { WfGuid = wfGuid, IdWfTimestamp = _portal.Api.TimestampId, IdGroupChild = _portal.Api.UserId, IdInstance = 1, StartTimestamp = DateTime.Now, Type = "action", Data = "", Comments = "", ErrorMessage = "", WorkflowStatusId = WorkflowStateEnum.WaitingForApproval });
+                var detail = new ActivityApprovalDetail { WfGuid = wfGuid, IdRole = role.Id, Status = "toBeApproved", ActivityType = ActivityType.Approval, SubmitterEmail = "ann@corp", SubmittedAt = DateTime.UtcNow, DaysValid = 7, IdGroupChildSubmittedBy = _portal.Api.UserId, ActivityDisplayName = "Approve restart" };
+                tenant.ActivityApprovalDetail.Add(detail);
+                tenant.SaveChanges();
+                detailId = detail.Id;
+            }
+
+            using (var browser = await SignedIn())
+            {
+                var page = await browser.GetStringAsync("Inbox");
+                var entries = await (await browser.PostAsync("Inbox/InboxInfoPaginated", new StringContent("{}", System.Text.Encoding.UTF8, "application/json"))).Content.ReadAsStringAsync();
+                Assert.True(entries.Contains("Restart service") && entries.Contains("name=\"id\" value=\"" + detailId + "\""), entries + _portal.Output + _portal.Api.Output + string.Join("\n", _portal.Api.Logged));
+
+                var vote = await PortalHost.PostForm(browser, "Inbox/ActivityApproval", ("__RequestVerificationToken", PortalHost.FormToken(page)),
+                    ("id", detailId.ToString()), ("vote", "yes"), ("comment", "fine"));
+                Assert.True(vote.StatusCode == HttpStatusCode.Redirect, vote.StatusCode + await vote.Content.ReadAsStringAsync() + _portal.Output);
+                using (var tenant = _portal.Api.Tenant())
+                {
+                    var cast = tenant.ActivityApprovalVote.SingleOrDefault(v => v.IdActivityApprovalDetail == detailId);
+                    Assert.True(cast != null, _portal.Output.ToString() + _portal.Api.Output + string.Join("\n", _portal.Api.Logged));
+                    Assert.Equal("yes", cast.Voted);
+                    Assert.Equal("approved", tenant.ActivityApprovalDetail.Single(d => d.Id == detailId).Status);
+                }
             }
         }
     }

@@ -1,6 +1,6 @@
 // The inbox, the portal's landing page (Views/Inbox/Index.cshtml), written as the Razor generator
 // writes a compiled view: the entries come from Inbox/InboxInfoPaginated (the
-// WorkflowsTableEntries partial), each approval with the vote form Inbox/Approval takes.
+// WorkflowsTableEntries partial), each approval with the vote form Inbox/ActivityApproval takes.
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc.Razor.Internal;
 using Microsoft.AspNetCore.Mvc.Rendering;

@@ -1,6 +1,6 @@
 // The inbox's entries (Views/Inbox/WorkflowsTableEntries.cshtml, a partial), written as the Razor
 // generator writes a compiled view: one row per workflow of ViewData["InboxInfo"]; an approval the
-// user may vote on carries the Inbox/Approval form (approve or deny, with a comment).
+// user may vote on carries the Inbox/ActivityApproval form (approve or deny, with a comment).
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc.Razor.Internal;
 using Microsoft.AspNetCore.Mvc.Rendering;
@@ -33,7 +33,7 @@ namespace AspNetCore
                 WriteLiteral("</td><td>");
                 if (workflow.ApprovalId > 0 && workflow.ApprovalUserCanVote)
                 {
-                    WriteLiteral("<form method=\"post\" action=\"/Inbox/Approval\">");
+                    WriteLiteral("<form method=\"post\" action=\"/Inbox/ActivityApproval\">");
                     Write(Html.AntiForgeryToken());
                     WriteLiteral("<input type=\"hidden\" name=\"id\" value=\"");
                     Write(workflow.ApprovalId);
