@@ -95,7 +95,7 @@ namespace WebPortal.Tests
         }
 
         [Fact]
-        public async Task An_approval_waiting_in_the_inbox_is_approved_by_its_role_member()
+        public async Task An_approval_waiting_in_the_inbox_is_approved_by_its_role_member_and_the_execution_log_lists_it()
         {
             var wfGuid = Guid.NewGuid().ToString();
             int detailId;
@@ -130,6 +130,13 @@ namespace WebPortal.Tests
                     Assert.Equal("yes", cast.Voted);
                     Assert.Equal("approved", tenant.ActivityApprovalDetail.Single(d => d.Id == detailId).Status);
                 }
+
+                // The execution log lists the workflow.
+                var logPage = await browser.GetAsync("Reporting/ExecutionLogs?isAdmin=true");
+                Assert.Contains("executionLogs", await logPage.Content.ReadAsStringAsync());
+                var logs = await PortalHost.PostForm(browser, "Reporting/GetAllWorkflowReportingSummary", ("DisplayStart", "0"), ("DisplayLength", "50"));
+                var logsJson = await logs.Content.ReadAsStringAsync();
+                Assert.True(logsJson.Contains(wfGuid), logsJson + _portal.Output + _portal.Api.Output + string.Join("\n", _portal.Api.Logged));
             }
         }
     }
