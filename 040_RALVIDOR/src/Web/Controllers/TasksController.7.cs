@@ -73,7 +73,7 @@ namespace Web.Controllers
                 var schedId = await _taskScheduledService.ScheduleWorkflow(model.WorkflowStartParams, DateTime.Now);
                 await AddScheduledParameters(model.ParamActionLog, schedId);
                 await AddVirtualScheduledParameters(model.VirtualParams, schedId);
-                return Content(Tasks.NoAgentAvailable);
+                return Content(RALVIDOR.Flowster.Web.Resources.Tasks.NoAgentAvailable);
             }
 
             if (guidOrError != null)
@@ -103,7 +103,7 @@ namespace Web.Controllers
                 }
 
                 Console.WriteLine(DateTime.Now.ToString() + " GetWfGUID - GetRefreshData " + DateTime.Now.ToString());
-                return await GetRefreshData(guidOrError, false, model.TimestampId);
+                return await GetRefreshData(guidOrError, false, model.TimestampId, false);
             }
             Console.WriteLine(DateTime.Now.ToString() + " GetWfGUID End " + DateTime.Now.ToString());
             return Content("");
@@ -120,7 +120,7 @@ namespace Web.Controllers
                     if (item.Value.GetType() == typeof(string[]))
                     {
                         var selectedValues = item.Value as string[];
-                        var matrixSeparator = parameter.ControlTypeID == CustomControlTypeEnum.ListSearch || parameter.ControlTypeID == CustomControlTypeEnum.UserOrGroupPicker ? Constants.DefaultSeparator : ",";
+                        var matrixSeparator = parameter.ControlTypeID == CustomControlTypeEnum.ComboBox || parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector ? Constants.DefaultSeparator : ",";
                         var paramLog = new ParameterLogVM()
                         {
                             Name = item.Key,
@@ -130,18 +130,18 @@ namespace Web.Controllers
 
                         paramLog.DisplayValue = string.Join(",", existingValues.Where(x => selectedValues.Any(s => s == x.Value)).Select(x => x.DisplayValue));
 
-                        if (parameter.ControlTypeID == CustomControlTypeEnum.DropDownList)
+                        if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
                         {
-                            var isComboBox = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.IsComboBox.ToString(), false)?.ToLower() != "true";
+                            var isComboBox = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.IsComboBox.ToString(), false)?.ToLower() != "true";
                             if (isComboBox)
                             {
-                                paramLog.DisplayValue = string.Join(",", this.GetStoredDisplayValues(parameter, HttpContext));
+                                paramLog.DisplayValue = string.Join(",", parameter.GetStoredDisplayValues(HttpContext));
                             }
                         }
-                        else if (parameter.ControlTypeID == CustomControlTypeEnum.UserOrGroupPicker)
+                        else if (parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector)
                         {
-                            var storedDisplayValues = this.GetStoredDisplayValues(parameter, HttpContext);
-                            var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.DisplaySentValueSeparator.ToString(), false);
+                            var storedDisplayValues = parameter.GetStoredDisplayValues(HttpContext);
+                            var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString(), false);
                             var displayValues = storedDisplayValues.Select((a) => Parameters.GetDisplaySentValue(a, displaySentValueSeparator))
                                 .ToList();
                             var volindos = displayValues.Where(a => selectedValues.Any(p => a.Value == p));
@@ -208,26 +208,26 @@ namespace Web.Controllers
                             }
                         }
 
-                        if (parameter.ControlTypeID == CustomControlTypeEnum.DropDownList)
+                        if (parameter.ControlTypeID == CustomControlTypeEnum.ComboBox)
                         {
-                            paramLog.DisplayValue = string.Join(",", this.GetStoredDisplayValues(parameter, HttpContext));
+                            paramLog.DisplayValue = string.Join(",", parameter.GetStoredDisplayValues(HttpContext));
                         }
                         else if (parameter.ControlTypeID == CustomControlTypeEnum.FileBrowser)
                         {
                             // Display file or folder name path for repository parameters
                             paramLog.DisplayValue = Path.GetFileName(paramLog.Value);
                         }
-                        else if (parameter.ControlTypeID == CustomControlTypeEnum.UserOrGroupPicker)
+                        else if (parameter.ControlTypeID == CustomControlTypeEnum.ADUsersSelector)
                         {
-                            var storedDisplayValues = this.GetStoredDisplayValues(parameter, HttpContext);
-                            var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, TextParameterStorageEnum.DisplaySentValueSeparator.ToString(), false);
+                            var storedDisplayValues = parameter.GetStoredDisplayValues(HttpContext);
+                            var displaySentValueSeparator = ParameterHelper.GetValueFromConfig(parameter, WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString(), false);
                             var displayValues = storedDisplayValues.Select((a) => Parameters.GetDisplaySentValue(a, displaySentValueSeparator))
                                 .ToList();
 
                             var displayStoredValue = displayValues.FirstOrDefault(a => a.Value == item.Value.ToString());
                             paramLog.DisplayValue = displayStoredValue.Key;
                         }
-                        else if (parameter.ControlTypeID != CustomControlTypeEnum.PasswordTxtBox)
+                        else if (parameter.ControlTypeID != CustomControlTypeEnum.PasswordBox)
                         {
                             paramLog.DisplayValue = existingValues.FirstOrDefault(x => x.Value == paramLog.Value)?.DisplayValue;
                         }

@@ -27,21 +27,21 @@ namespace Web.Controllers.Administrator
         {
             var paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int) CustomControlTypeEnum.DataGrid;
+            paramVM.IdCustomControlType = (int) CustomControlTypeEnum.Grid;
             paramVM.DataSourceType = (int) DataSourceTypeEnum.Python;
             paramVM.Configs = new List<WfParameterConfigDto>();
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.DropDownListContent.ToString(),
-                modal.DropDownListContent, isMandatory: true);
+                modal.DropDownListContent, skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.AllGridData.ToString(),
-                (modal.AllGridData == "on").ToString(), isMandatory: true);
+                (modal.AllGridData == "on").ToString(), skipAddIfIsEmpty: false);
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.AllowAddButton.ToString(),
-                (modal.AllowAddButton == "on").ToString(), isMandatory: true);
+                (modal.AllowAddButton == "on").ToString(), skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id,
-                WfParameterConfigNamesEnum.AllowRemoveButton.ToString(), (modal.AllowRemoveButton == "on").ToString(), isMandatory: true);
+                WfParameterConfigNamesEnum.AllowRemoveButton.ToString(), (modal.AllowRemoveButton == "on").ToString(), skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id,
-                WfParameterConfigNamesEnum.AllowMultipleRowsInOnCell.ToString(), modal.HasMultipleRowsInOneCell.ToString(), isMandatory: true);
+                WfParameterConfigNamesEnum.AllowMultipleRowsInOnCell.ToString(), modal.HasMultipleRowsInOneCell.ToString(), skipAddIfIsEmpty: false);
             var configValueSep = new WfParameterConfigDto()
             {
                 IdWfParameter = modal.Id,
@@ -98,7 +98,7 @@ namespace Web.Controllers.Administrator
 
             var paramPythonScript = new WfParameterPythonDataSourceDto()
             {
-                Custom_Control_Type = CustomControlTypeEnum.DataGrid,
+                Custom_Control_Type = CustomControlTypeEnum.Grid,
                 DataSource_Type = DataSourceTypeEnum.Python,
                 Script = modal.Script
             };
@@ -121,20 +121,20 @@ namespace Web.Controllers.Administrator
         {
             var paramVM = new WorkflowParameterEditVM();
             paramVM.SelectedParameterId = modal.Id;
-            paramVM.IdCustomControlType = (int) CustomControlTypeEnum.DataGrid;
-            paramVM.DataSourceType = (int) DataSourceTypeEnum.Sql;
+            paramVM.IdCustomControlType = (int) CustomControlTypeEnum.Grid;
+            paramVM.DataSourceType = (int) DataSourceTypeEnum.SQL;
             paramVM.Configs = new List<WfParameterConfigDto>();
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.DropDownListContent.ToString(),
-                modal.DropDownListContent, isMandatory: true);
+                modal.DropDownListContent, skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.AllGridData.ToString(),
-                (modal.AllGridData == "on").ToString(), isMandatory: true);
+                (modal.AllGridData == "on").ToString(), skipAddIfIsEmpty: false);
 
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id, WfParameterConfigNamesEnum.AllowAddButton.ToString(),
-                (modal.AllowAddButton == "on").ToString(), isMandatory: true);
+                (modal.AllowAddButton == "on").ToString(), skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id,
-                WfParameterConfigNamesEnum.AllowRemoveButton.ToString(), (modal.AllowRemoveButton == "on").ToString(), isMandatory: true);
+                WfParameterConfigNamesEnum.AllowRemoveButton.ToString(), (modal.AllowRemoveButton == "on").ToString(), skipAddIfIsEmpty: false);
             ParameterHelper.AddNewConfigFromModalParameter(paramVM, modal.Id,
-                WfParameterConfigNamesEnum.AllowMultipleRowsInOnCell.ToString(), modal.HasMultipleRowsInOneCell.ToString(), isMandatory: true);
+                WfParameterConfigNamesEnum.AllowMultipleRowsInOnCell.ToString(), modal.HasMultipleRowsInOneCell.ToString(), skipAddIfIsEmpty: false);
             var configValueSep = new WfParameterConfigDto()
             {
                 IdWfParameter = modal.Id,
@@ -193,18 +193,18 @@ namespace Web.Controllers.Administrator
             {
                 Command = modal.Command,
                 ConnectionString = modal.ConnectionString,
-                Custom_Control_Type = CustomControlTypeEnum.DataGrid,
-                DataSource_Type = DataSourceTypeEnum.Sql
+                Custom_Control_Type = CustomControlTypeEnum.Grid,
+                DataSource_Type = DataSourceTypeEnum.SQL
             };
 
-            paramVM.DataSourceType = (int) DataSourceTypeEnum.Sql;
+            paramVM.DataSourceType = (int) DataSourceTypeEnum.SQL;
             paramVM.SQLDataSource = new List<WfParameterSQLDataSourceDto>() {paramSQL};
 
             var result = await _tasksService.SaveWorkflowParameterValues(paramVM);
 
             if (result)
             {
-                return Json((int) DataSourceDropDownType.Sql);
+                return Json((int) DataSourceDropDownType.Database);
             }
             else
             {
@@ -217,15 +217,15 @@ namespace Web.Controllers.Administrator
             var paramADUS = new WorkflowParameterEditVM();
             paramADUS.Values = new List<WfParameterValueDto>();
             paramADUS.SelectedParameterId = modal.Id;
-            paramADUS.IdCustomControlType = (int) CustomControlTypeEnum.ObjectSelector;
-            paramADUS.DataSourceType = (int) DataSourceTypeEnum.Static;
+            paramADUS.IdCustomControlType = (int) CustomControlTypeEnum.ComboBox;
+            paramADUS.DataSourceType = (int) DataSourceTypeEnum.None;
             paramADUS.Configs = new List<WfParameterConfigDto>();
             var configSelection = new WfParameterConfigDto()
             {
                 IdWfParameter = modal.Id,
                 Name = WfParameterConfigNamesEnum.Selection.ToString()
             };
-            var displaySeparatorvalue =  modal.DataSourceType?.ToLower() == WfParameterOptionEnum.Static.ToString().ToLower() ? modal.DisplaySentValueSeparator ?? "" : modal.DisplaySentValueSeparatorDataSource ?? "";
+            var displaySeparatorvalue =  modal.DataSourceType?.ToLower() == DataSourceDropDownType.Static.ToString().ToLower() ? modal.DisplaySentValueSeparator ?? "" : modal.DisplaySentValueSeparatorDataSource ?? "";
             ParameterHelper.AddNewConfigFromModalParameter(paramADUS, modal.Id, WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString(), displaySeparatorvalue);
             ParameterHelper.AddNewConfigFromModalParameter(paramADUS, modal.Id, WfParameterConfigNamesEnum.KeepSelectedItems.ToString(), (modal.HasKeepSelectedItems.ToString() ?? ""));
 
@@ -351,9 +351,9 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> SaveTermsOfUse(TermsOfUseVM modal)
         {
             var paramTermsOfUse = new WorkflowParameterEditVM();
-            paramTermsOfUse.IdCustomControlType = (int) CustomControlTypeEnum.TermsOfCondition;
+            paramTermsOfUse.IdCustomControlType = (int) CustomControlTypeEnum.TermsOfUse;
             paramTermsOfUse.SelectedParameterId = modal.Id;
-            paramTermsOfUse.DataSourceType = (int) DataSourceTypeEnum.Static;
+            paramTermsOfUse.DataSourceType = (int) DataSourceTypeEnum.None;
 
             paramTermsOfUse.Configs = new List<WfParameterConfigDto>();
 

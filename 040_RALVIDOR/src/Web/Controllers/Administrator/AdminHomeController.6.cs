@@ -1,6 +1,7 @@
 namespace Web.Controllers.Administrator
 {
     using System;
+    using RALVIDOR.Flowster.Web.Services.Extensions;
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
@@ -412,7 +413,7 @@ namespace Web.Controllers.Administrator
 
         private bool HasCategoryPermission(int id)
         {
-            bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (isSuperAdminOrMaster)
             {
@@ -420,7 +421,7 @@ namespace Web.Controllers.Administrator
             }
             else
             {
-                var catList = HttpContext.Session.GetObject<List<int>>("ListCategs");
+                var catList = HttpContext.Session.GetObjectFromJson<List<int>>("ListCategs");
                 if (catList == null)
                     return false;
 
@@ -432,15 +433,15 @@ namespace Web.Controllers.Administrator
         {
             if (id > -1)
             {
-                bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
                 if (!isSuperMaster)
                 {
-                    var categIds = HttpContext.Session.GetObject<List<int>>("ListCategs") ?? new List<int>();
+                    var categIds = HttpContext.Session.GetObjectFromJson<List<int>>("ListCategs") ?? new List<int>();
 
                     categIds.Add(id);
 
-                    HttpContext.Session.SetObject("ListCategs", categIds);
+                    HttpContext.Session.SetObjectAsJson("ListCategs", categIds);
                 }
             }
         }
@@ -451,42 +452,42 @@ namespace Web.Controllers.Administrator
         {
             if (forPermissionsPage)
             {
-                return await GetWorkflowsCategoriesTreeUnsafe(id, skipSnippets);
+                return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
             }
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (!isSuperMaster)
             {
-                var categIds = HttpContext.Session.GetObject<List<int>>("ListCategs");
+                var categIds = HttpContext.Session.GetObjectFromJson<List<int>>("ListCategs");
 
                 if (categIds != null && categIds.Count > 0)
                 {
-                    return await GetWorkflowsCategoriesTreeUnsafe(safeIds: categIds, parentId: id, skipSnippets: skipSnippets);
+                    return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
                 }
             }
 
-            return await GetWorkflowsCategoriesTreeUnsafe(id, skipSnippets);
+            return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
         }
 
         public async Task<JsonResult> GetWorkflowsCategoriesTreeNoWheelIcon(int id = -1, bool forPermissionsPage = false, bool skipSnippets = false)
         {
             if (forPermissionsPage)
             {
-                return await GetWorkflowsCategoriesTreeNoWheelIconUnsafe(id, skipSnippets);
+                return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
             }
-            bool isSuperMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (!isSuperMaster)
             {
-                var categIds = HttpContext.Session.GetObject<List<int>>("ListCategs");
+                var categIds = HttpContext.Session.GetObjectFromJson<List<int>>("ListCategs");
 
                 if (categIds != null && categIds.Count > 0)
                 {
-                    return await GetWorkflowsCategoriesTreeNoWheelIconUnsafe(safeIds: categIds, parentId: id, skipSnippets: skipSnippets);
+                    return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
                 }
             }
 
-            return await GetWorkflowsCategoriesTreeNoWheelIconUnsafe(id, skipSnippets);
+            return await GetWorkflowsTree(forPermissionsPage, skipSnippets, id);
         }
 
 
@@ -537,7 +538,7 @@ namespace Web.Controllers.Administrator
 
             visibility.CustomRegexMessage = customRegexMessageDeserialized[0][0];
 
-            var configTranslations = await CreateParameterConfigTranslations(customRegexMessageDeserialized, TranslationFieldTypes.RegexCustomErrorMessage);
+            var configTranslations = await CreateParameterConfigTranslations(customRegexMessageDeserialized, TranslationFieldTypes.CustomRegexMessage);
 
             visibility.WfParameterConfigTranslations = configTranslations;
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
 using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
@@ -23,6 +24,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -288,7 +290,7 @@ namespace Web.Controllers.Administrator
 
             if (currentApp == "newAdministrator" || isAdmin)
             {
-                var users = (await _userService.GetAllChildrenAsync()).Where(x => x.ChildType == GroupChildTypeEnum.User || x.ChildType == GroupChildTypeEnum.Member).ToList();
+                var users = (await _userService.GetAllChildrenAsync()).Where(x => x.ChildType == GroupChildTypeEnum.User || x.ChildType == GroupChildTypeEnum.User).ToList();
                 ViewData["users"] = users;
                 HttpContext.Session.SetString("Reporting", "active");
                 return PartialView("GDPR");
@@ -350,7 +352,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                ExecutionLogsDataTableOrderIndex tableOrderIndex = HttpContext.Session.GetObject<ExecutionLogsDataTableOrderIndex>("ExecutionLogsSorting");
+                ExecutionLogsDataTableOrderIndex tableOrderIndex = HttpContext.Session.GetObjectFromJson<ExecutionLogsDataTableOrderIndex>("ExecutionLogsSorting");
                 if (tableOrderIndex != null)
                 {
                     PropertyInfo[] properties = tableOrderIndex.GetType().GetProperties();
@@ -423,31 +425,31 @@ namespace Web.Controllers.Administrator
             switch (sortColumn)
             {
                 case SortColumnExecutionLogs.Category:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.CategoryAsc : ReportingSortColumnEnum.CategoryDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCCategory : ReportingSortColumnEnum.DESCCategory;
                     break;
                 case SortColumnExecutionLogs.Name:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.WorkflowNameAsc : ReportingSortColumnEnum.WorkflowNameDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCName : ReportingSortColumnEnum.DESCName;
                     break;
                 case SortColumnExecutionLogs.Version:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.VersionAsc : ReportingSortColumnEnum.VersionDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCVersion : ReportingSortColumnEnum.DESCVersion;
                     break;
                 case SortColumnExecutionLogs.Timestamp:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.TimestampAsc : ReportingSortColumnEnum.TimestampDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCTimestamp : ReportingSortColumnEnum.DESCTimestamp;
                     break;
                 case SortColumnExecutionLogs.User:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.UserAsc : ReportingSortColumnEnum.UserDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCExecBy : ReportingSortColumnEnum.DESCExecBy;
                     break;
                 case SortColumnExecutionLogs.ExecTime:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ExecutionStartAsc : ReportingSortColumnEnum.ExecutionStartDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCExecAt : ReportingSortColumnEnum.DESCExecAt;
                     break;
                 case SortColumnExecutionLogs.ExecDuration:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ExecutionDurationAsc : ReportingSortColumnEnum.ExecutionDurationDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCDuration : ReportingSortColumnEnum.DESCDuration;
                     break;
                 case SortColumnExecutionLogs.Status:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.WorkflowStateAsc : ReportingSortColumnEnum.WorkflowStateDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCStatus : ReportingSortColumnEnum.DESCStatus;
                     break;
                 default:
-                    sort = ReportingSortColumnEnum.Default;
+                    sort = ReportingSortColumnEnum.NoSort;
                     break;
             }
             int workflowReportsCount = 0;
@@ -484,7 +486,7 @@ namespace Web.Controllers.Administrator
                 TrackingValue = options.Tracking,
                 ApprovedByUser = options.ApprovedByUser,
                 ParameterValue = options.InArgumentValue,
-                ReportType = ReportType.NotAvailable,
+                ReportType = ReportType.ExecutionLogs,
                 UserId = HttpContext.Session.GetInt32("userID")
             };
 
@@ -557,25 +559,25 @@ namespace Web.Controllers.Administrator
             switch (sortColumn)
             {
                 case SortColumnPending.Id:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.IdAsc : ReportingPendingSortColumnEnum.IdDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCId : ReportingPendingSortColumnEnum.DESCId;
                     break;
                 case SortColumnPending.Name:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.NameAsc : ReportingPendingSortColumnEnum.NameDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCName : ReportingPendingSortColumnEnum.DESCName;
                     break;
                 case SortColumnPending.Version:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.VersionAsc : ReportingPendingSortColumnEnum.VersionDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCVersion : ReportingPendingSortColumnEnum.DESCVersion;
                     break;
                 case SortColumnPending.SubmittedAt:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.SubmittedAtAsc : ReportingPendingSortColumnEnum.SubmittedAtDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCSubmittedAt : ReportingPendingSortColumnEnum.DESCSubmittedAt;
                     break;
                 case SortColumnPending.RuntimeGroup:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.RuntimeGroupAsc : ReportingPendingSortColumnEnum.RuntimeGroupDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCRuntimeGroup : ReportingPendingSortColumnEnum.DESCRuntimeGroup;
                     break;
                 case SortColumnPending.RuntimeBinding:
-                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.RuntimeBindingAsc : ReportingPendingSortColumnEnum.RuntimeBindingDesc;
+                    sort = options.SortDirection == "asc" ? ReportingPendingSortColumnEnum.ASCRuntimeBinding : ReportingPendingSortColumnEnum.DESCRuntimeBinding;
                     break;
                 default:
-                    sort = ReportingPendingSortColumnEnum.Default;
+                    sort = ReportingPendingSortColumnEnum.NoSort;
                     break;
             }
             List<PendingReportingDto> pendingWorkflowReports = new List<PendingReportingDto>();
@@ -585,7 +587,7 @@ namespace Web.Controllers.Administrator
                 var filter = new WorkflowPendingFiltersVM()
                 {
                     SortColumn = sort,
-                    ReportType = ReportType.ReportingPending,
+                    ReportType = ReportType.PendingWorkflows,
                     WorkflowName = options.WorkflowName
                 };
                 if (options.FromDate != null && options.ToDate != null)
@@ -632,31 +634,31 @@ namespace Web.Controllers.Administrator
             switch (sortColumn)
             {
                 case SortColumnExecutionLogs.Category:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.CategoryAsc : ReportingSortColumnEnum.CategoryDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCCategory : ReportingSortColumnEnum.DESCCategory;
                     break;
                 case SortColumnExecutionLogs.Name:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.WorkflowNameAsc : ReportingSortColumnEnum.WorkflowNameDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCName : ReportingSortColumnEnum.DESCName;
                     break;
                 case SortColumnExecutionLogs.Version:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.VersionAsc : ReportingSortColumnEnum.VersionDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCVersion : ReportingSortColumnEnum.DESCVersion;
                     break;
                 case SortColumnExecutionLogs.Timestamp:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.TimestampAsc : ReportingSortColumnEnum.TimestampDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCTimestamp : ReportingSortColumnEnum.DESCTimestamp;
                     break;
                 case SortColumnExecutionLogs.User:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.UserAsc : ReportingSortColumnEnum.UserDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCExecBy : ReportingSortColumnEnum.DESCExecBy;
                     break;
                 case SortColumnExecutionLogs.ExecTime:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ExecutionStartAsc : ReportingSortColumnEnum.ExecutionStartDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCExecAt : ReportingSortColumnEnum.DESCExecAt;
                     break;
                 case SortColumnExecutionLogs.ExecDuration:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ExecutionDurationAsc : ReportingSortColumnEnum.ExecutionDurationDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCDuration : ReportingSortColumnEnum.DESCDuration;
                     break;
                 case SortColumnExecutionLogs.Status:
-                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.WorkflowStateAsc : ReportingSortColumnEnum.WorkflowStateDesc;
+                    sort = options.SortDirection == "asc" ? ReportingSortColumnEnum.ASCStatus : ReportingSortColumnEnum.DESCStatus;
                     break;
                 default:
-                    sort = ReportingSortColumnEnum.Default;
+                    sort = ReportingSortColumnEnum.NoSort;
                     break;
             }
             List<WorkflowReportingDto> workflowReports = new List<WorkflowReportingDto>();
@@ -725,8 +727,8 @@ namespace Web.Controllers.Administrator
             //Get data table configuration for number of columns to display when showing report modal
             string dataTableConfiguration = await _reportingService.GetDataTableConfiguration(
                 userId.GetValueOrDefault(-1),
-                DataTableSection.ExecutionLogsWFDialog,
-                DataTableType.Settings).ConfigureAwait(false);
+                DataTableSection.ExecutionLogs,
+                DataTableType.ColVisibility).ConfigureAwait(false);
             if (!string.IsNullOrWhiteSpace(dataTableConfiguration))
             {
                 DataTableParametersConfiguration dataTableConfigurationObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfiguration);
@@ -824,14 +826,14 @@ namespace Web.Controllers.Administrator
                             var dataTableParameter = new ReportingParameter()
                             {
                                 Name = paramInfo.DisplayName, 
-                                SentValue = paramInfo.SentValue??"", 
-                                DisplayValue = string.IsNullOrWhiteSpace(paramInfo.DisplayValue) ? paramInfo.SentValue : paramInfo.DisplayValue,
+                                SentValue = paramInfo.Value??"", 
+                                DisplayValue = paramInfo.Value,
                                 DisplayName = paramName.DisplayName??"",
                                 ShowDisplayValue = paramName.ShowDisplayValue,
                                 ShowSentValue = paramName.ShowSentValue,
                                 IsVisible = paramName.IsVisible,
                                 IsVirtual = paramName.IsVirtual,
-                                ControlType = paramInfo.ControlType??CustomControlTypeEnum.SystemTextInput
+                                ControlType = paramInfo.ControlType??CustomControlTypeEnum.TextBox
                             };
 
                             reportingParameters.Add(dataTableParameter);
@@ -928,7 +930,7 @@ namespace Web.Controllers.Administrator
                 string dataTableConfiguration = await _reportingService.GetDataTableConfiguration(
                     userId.GetValueOrDefault(-1),
                     DataTableSection.Scheduling,
-                    DataTableType.Settings).ConfigureAwait(false);
+                    DataTableType.ColVisibility).ConfigureAwait(false);
                 if (!string.IsNullOrWhiteSpace(dataTableConfiguration))
                 {
                     DataTableParametersConfiguration dataTableConfigurationObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfiguration);
@@ -986,7 +988,7 @@ namespace Web.Controllers.Administrator
 
             for (int i = 0; i < scheduledWfParameters.Count; i++)
             {
-                if (workflowParameters.Any(workflowParameter => workflowParameter.ControlTypeID == CustomControlTypeEnum.PasswordBoxType && scheduledWfParameters[i].Item1 == workflowParameter.Name))
+                if (workflowParameters.Any(workflowParameter => workflowParameter.ControlTypeID == CustomControlTypeEnum.PasswordBox && scheduledWfParameters[i].Item1 == workflowParameter.Name))
                 {
                     scheduledWfParameters[i] = new Tuple<string, string, string>(scheduledWfParameters[i].Item1, "Encrypted", "Encrypted");
                 }
@@ -1064,7 +1066,7 @@ namespace Web.Controllers.Administrator
 
             ScheduleDataTableOrderIndex dataTableOrderIndex = new ScheduleDataTableOrderIndex();
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string result = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings);
+            string result = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility);
             var dataTableConfig = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(result);
             if (string.IsNullOrWhiteSpace(result) || dataTableConfig == null || (dataTableConfig != null && dataTableConfig.SchedulingColumns == null))
             {
@@ -1152,7 +1154,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> ResetSchedulingColumnsConfiguration()
         {
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings);
+            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility);
             //Deserialize to get last datatable configuration
             DataTableParametersConfiguration dataTableConfigObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfig);
             if (dataTableConfigObject == null)
@@ -1164,14 +1166,14 @@ namespace Web.Controllers.Administrator
             //Serialize new data table configuration
             string serializedObject = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration
-            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings, serializedObject);
+            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility, serializedObject);
             return Json(result);
         }
 
         public async Task<JsonResult> SaveSchedulingColumns(ScheduleDataTableOrderIndex columnsConfiguration)
         {
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings);
+            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility);
             //Deserialize to get last datatable configuration
             DataTableParametersConfiguration dataTableConfigObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfig);
             if (dataTableConfigObject == null)
@@ -1183,7 +1185,7 @@ namespace Web.Controllers.Administrator
             //Serialize new data table configuration
             string data = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration
-            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.Settings, data);
+            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.Scheduling, DataTableType.ColVisibility, data);
             return Json(result);
         }
 
@@ -1191,7 +1193,7 @@ namespace Web.Controllers.Administrator
         {
             ExecutionLogsDataTableOrderIndex dataTableOrderIndex = new ExecutionLogsDataTableOrderIndex();
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string result = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings);
+            string result = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility);
             var dataTableConfig = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(result);
             if (string.IsNullOrWhiteSpace(result) || dataTableConfig == null || (dataTableConfig != null && dataTableConfig.ExecutionLogsColumns == null))
             {
@@ -1224,7 +1226,7 @@ namespace Web.Controllers.Administrator
 
             }
 
-            HttpContext.Session.SetObject("ExecutionLogsSorting",dataTableOrderIndex);
+            HttpContext.Session.SetObjectAsJson("ExecutionLogsSorting",dataTableOrderIndex);
 
             return Json(new ExecutionLogsDataTable()
             {
@@ -1247,7 +1249,7 @@ namespace Web.Controllers.Administrator
         public async Task<JsonResult> ResetExecutionLogsColumnsConfiguration()
         {
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings);
+            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility);
             //Deserialize to get last datatable configuration
             DataTableParametersConfiguration dataTableConfigObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfig);
             if (dataTableConfigObject == null)
@@ -1260,14 +1262,14 @@ namespace Web.Controllers.Administrator
             //Serialize new data table configuration
             string serializedObject = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration
-            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings, serializedObject);
+            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility, serializedObject);
             return Json(result);
         }
 
         public async Task<JsonResult> SaveExecutionLogsColumns(ExecutionLogsDataTableOrderIndex columnsConfiguration)
         {
             int userId = HttpContext.Session.GetInt32("userID").GetValueOrDefault(-1);
-            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings);
+            string dataTableConfig = await _reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility);
             //Deserialize to get last datatable configuration
             DataTableParametersConfiguration dataTableConfigObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(dataTableConfig);
             if (dataTableConfigObject == null)
@@ -1276,11 +1278,11 @@ namespace Web.Controllers.Administrator
             }
             //Set execution logs columns configuration object
             dataTableConfigObject.ExecutionLogsColumns = columnsConfiguration;
-            HttpContext.Session.SetObject("ExecutionLogsSorting", columnsConfiguration);
+            HttpContext.Session.SetObjectAsJson("ExecutionLogsSorting", columnsConfiguration);
             //Serialize new data table configuration
             string data = JsonConvert.SerializeObject(dataTableConfigObject);
             //Save the new data table configuration
-            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogsWFDialog, DataTableType.Settings, data);
+            bool result = await _reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.ColVisibility, data);
             return Json(result);
         }
 
@@ -1737,7 +1739,7 @@ namespace Web.Controllers.Administrator
                         try
                         {
                             date = DateTime.FromBinary(Convert.ToInt64(lastParam));
-                            if (date < DateTime.UnixEpoch)
+                            if (date < new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))
                             {
                                 //old export format without binary date so set to Now
                                 date = DateTime.Now;

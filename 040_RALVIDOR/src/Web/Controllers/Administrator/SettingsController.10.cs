@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Helper;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -98,13 +99,13 @@ namespace Web.Controllers.Administrator
         public async Task<bool> SetPortalUrl(string portalUrl)
         {
             var result = await _taskService.SetSetting(
-                new Tuple<SettingEnum, string>(SettingEnum.Portalurl, portalUrl));
+                new Tuple<SettingEnum, string>(SettingEnum.UserPortalUrl, portalUrl));
             return result;
         }
 
         public async Task<JsonResult> GetPortalUrl()
         {
-            var portalUrl = await _taskService.GetSetting(SettingEnum.Portalurl);
+            var portalUrl = await _taskService.GetSetting(SettingEnum.UserPortalUrl);
             return new JsonResult(portalUrl);
         }
 
@@ -123,12 +124,12 @@ namespace Web.Controllers.Administrator
         [HttpGet]
         public async Task<IActionResult> ManageTenants(string domain)
         {
-            var currentTenantId = HttpContext.Session.GetInt32(nameof(ClaimsExtensions.ClaimExtensions.TenantId));
+            var currentTenantId = HttpContext.Session.GetInt32("TenantId");
 
             List<TenantDto> availableTenants = _instanceService.GetAllTenants().Result;
             var firstTenant = availableTenants.OrderBy(x => x.Id).FirstOrDefault();
 
-            var username = HttpContext.Session.GetString(nameof(ClaimsExtensions.ClaimExtensions.shortUsername));
+            var username = HttpContext.Session.GetString("shortUsername");
             bool isUserMaster = await _taskService.IsUserMasterTenant(username, domain);
 
             ViewData["isUserMaster"] = isUserMaster;
@@ -199,7 +200,7 @@ namespace Web.Controllers.Administrator
         {
             TenantDatabaseEnum result = await _instanceService.ValidateNewTenantDatabaseConnection(newTenant);
 
-            if (result == TenantDatabaseEnum.DatabaseConnectionSuccess)
+            if (result == TenantDatabaseEnum.Valid)
             {
                 return new JsonResult(result);
             }
@@ -327,7 +328,7 @@ namespace Web.Controllers.Administrator
         }
         public async Task<JsonResult> AddNewTenant(NewTenantDatabaseVM newTenantDatabase)
         {
-            var userId = HttpContext.Session.GetInt32(nameof(ClaimsExtensions.ClaimExtensions.userID));
+            var userId = HttpContext.Session.GetInt32("userID");
 
             newTenantDatabase.Icon =
                 System.IO.File.ReadAllBytes(_env.WebRootPath + "/images/Administrator/Windows/default.png");
@@ -349,7 +350,7 @@ namespace Web.Controllers.Administrator
         {
             try
             {
-                var userId = HttpContext.Session.GetInt32(nameof(ClaimsExtensions.ClaimExtensions.userID));
+                var userId = HttpContext.Session.GetInt32("userID");
                 var currentStylePath = Path.Combine(_env.WebRootPath, "css");
                 var currentUserTenantStyle = Path.Combine(currentStylePath, "site_" + userId + "_" + tenantId + ".css");
                 if (System.IO.File.Exists(currentUserTenantStyle))
@@ -388,7 +389,7 @@ namespace Web.Controllers.Administrator
 
                 foreach (GroupContainerDto group in allGroups)
                 {
-                    if (group.GroupType == GroupTypeEnum.Basic)
+                    if (group.GroupType == GroupTypeEnum.UserGroup)
                     {
                         continue;
                     }
@@ -417,7 +418,7 @@ namespace Web.Controllers.Administrator
                     if (group is GroupContainerDto)
                     {
                         GroupContainerDto groupContainer = group as GroupContainerDto;
-                        if (groupContainer.GroupType == GroupTypeEnum.Basic)
+                        if (groupContainer.GroupType == GroupTypeEnum.UserGroup)
                         {
                             continue;
                         }
@@ -440,7 +441,7 @@ namespace Web.Controllers.Administrator
                 List<ItemViewModelTree> childrenItems = new List<ItemViewModelTree>();
                 foreach (GroupChildDto child in children.Where(a => a.IdGroups.Contains(id)))
                 {
-                    string prefix = (child.ChildType == GroupChildTypeEnum.ADGroup || child.ChildType == GroupChildTypeEnum.FlowsterGroupContainer)
+                    string prefix = (child.ChildType == GroupChildTypeEnum.Group || child.ChildType == GroupChildTypeEnum.LocalGroup)
                         ? "gr_" : "usr";
 
                     GroupChildTreeItemViewModel childItem = new GroupChildTreeItemViewModel()
@@ -478,7 +479,7 @@ namespace Web.Controllers.Administrator
 
             foreach (GroupContainerDto group in allGroups)
             {
-                if (group.GroupType == GroupTypeEnum.Flowster)
+                if (group.GroupType == GroupTypeEnum.UserGroup)
                 {
                     continue;
                 }
@@ -498,7 +499,7 @@ namespace Web.Controllers.Administrator
                 List<ItemViewModelTree> childrenItems = new List<ItemViewModelTree>();
                 foreach (GroupChildDto child in children)
                 {
-                    if (child.ChildType == GroupChildTypeEnum.Flowster)
+                    if (child.ChildType == GroupChildTypeEnum.LocalUser)
                     {
                         GroupChildTreeItemViewModel childItem = new GroupChildTreeItemViewModel()
                         {
@@ -513,7 +514,7 @@ namespace Web.Controllers.Administrator
                         childrenItems.Add(childItem);
                         await Task.Delay(2);
                     }
-                    else if (child.ChildType == GroupChildTypeEnum.ADGroup)
+                    else if (child.ChildType == GroupChildTypeEnum.Group)
                     {
                         GroupChildTreeItemViewModel childItem = new GroupChildTreeItemViewModel()
                         {

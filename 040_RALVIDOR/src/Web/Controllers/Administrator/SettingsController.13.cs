@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -179,7 +180,7 @@ namespace Web.Controllers.Administrator
             var originalAppSettings = _sessionService.GetValueForKey<AppSettings>("AppSettings") as AppSettings;
             var restApiSvc = await GetStagingGVService(instanceId, tenantId, originalAppSettings, stagingUser);
 
-            bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
 
             bool result = await restApiSvc.EditGVAttribute(matchingGVAttId, new GVAttributeDto()
@@ -211,7 +212,7 @@ namespace Web.Controllers.Administrator
             var originalAppSettings = _sessionService.GetValueForKey<AppSettings>("AppSettings") as AppSettings;
             var restApiSvc = await GetStagingGVService(instanceId, tenantId, originalAppSettings, stagingUser);
 
-            bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
 
             bool result = await restApiSvc.AddGVAttribute(new GVAttributeDto()
@@ -282,7 +283,7 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> GetScriptsFoldersTree(int id = -1, bool showOnlyActive = false, bool onlyFolders = false)
         {
-            var isSuperOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var userId = HttpContext.Session.GetInt32("userID") ?? -1;
             var groupIds = HttpContext.Session.GetString("AdminGroupsForUser");
             var resultList = new List<ScriptBaseJSTreeItem>();
@@ -318,7 +319,7 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> GetScriptsTree(int folderId, int scriptId)
         {
-            var isSuperOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             var userId = HttpContext.Session.GetInt32("userID") ?? -1;
             if (isSuperOrMaster)
             {
@@ -381,14 +382,14 @@ namespace Web.Controllers.Administrator
 
         public async Task<JsonResult> AddScriptFolder(CScriptFolderDto folder)
         {
-            var isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (!isSuperAdminOrMaster)
             {
                 var shortUserName = HttpContext.Session.GetString("shortUsername");
                 var domain = HttpContext.Session.GetString("domain");
                 var userGroups = await _userService.GetGroupsForUser(shortUserName, true, domain);
-                var adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.Administrator);
+                var adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.AdminGroup);
                 folder.AssignedAdminGroups = folder.AssignedAdminGroups ?? new List<int>();
                 folder.AssignedAdminGroups.Add(adminGroupForUser.Id);
             }
@@ -400,14 +401,14 @@ namespace Web.Controllers.Administrator
         }
         public async Task<JsonResult> AddScriptVersion(CScriptVersionDto version)
         {
-            var isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
 
             if (!isSuperAdminOrMaster)
             {
                 var shortUserName = HttpContext.Session.GetString("shortUsername");
                 var domain = HttpContext.Session.GetString("domain");
                 var userGroups = await _userService.GetGroupsForUser(shortUserName, true, domain);
-                var adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.Administrator);
+                var adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == GroupTypeEnum.AdminGroup);
                 version.AssignedGroupAdmins = version.AssignedGroupAdmins ?? new List<int>();
                 version.AssignedGroupAdmins.Add(adminGroupForUser.Id);
             }
@@ -433,7 +434,7 @@ namespace Web.Controllers.Administrator
         {
             var assignments = await _scriptsService.GetScriptAssignedGroups(id);
             var allGroups = await _userService.GetAllGroups();
-            var allKeysValues = allGroups.Where(a => a.GroupType == GroupTypeEnum.Administrator)
+            var allKeysValues = allGroups.Where(a => a.GroupType == GroupTypeEnum.AdminGroup)
             .Select(a => new KeyValuePair<int, string>(a.Id, a.Name)).ToList();
             var results = allKeysValues.Where(a => assignments.Contains(a.Key));
             return new JsonResult(results);

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using RALVIDOR.Flowster.Administration.DataContracts;
 using RALVIDOR.Flowster.Web.Infrastructure.Enums;
 using RALVIDOR.Flowster.Web.Models;
@@ -31,14 +32,14 @@ namespace Web.Controllers.Administrator
             try
             {
                 //Get Group by Group Type for User
-                bool isSuperAdminOrMaster = HttpContext.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+                bool isSuperAdminOrMaster = HttpContext.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
                 GroupContainerDto adminGroupForUser = null;
                 if (!isSuperAdminOrMaster)
                 {
                     var shortUserName = HttpContext.Session.GetString("shortUsername");
                     string domain = HttpContext.Session.GetString("domain");
                     var userGroups = await _userService.GetGroupsForUser(shortUserName, true, domain);
-                    adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupTypeEnum.GroupAdmins);
+                    adminGroupForUser = userGroups.FirstOrDefault(x => x.GroupType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupTypeEnum.AdminGroup);
                 }
 
                 //Convert file to text
@@ -241,7 +242,7 @@ namespace Web.Controllers.Administrator
                                 { res.Add(false); }
                                 return new JsonResult(res.All(x => x == true));
                             }
-                        case ImportItemType.ScriptVersion:
+                        case ImportItemType.Version:
                             CScriptVersionDto scriptVersion = JsonConvert.DeserializeObject<CScriptVersionDto>(utf8Value);
                             if (adminGroupForUser != null)
                             {
@@ -422,7 +423,7 @@ namespace Web.Controllers.Administrator
                 if (string.IsNullOrWhiteSpace(cssContent))
                 {
                     string defaultCSSPath = Path.Combine(_env.WebRootPath, "css", "site.css");
-                    cssContent = await System.IO.File.ReadAllTextAsync(defaultCSSPath);
+                    cssContent = System.IO.File.ReadAllText(defaultCSSPath);
                 }
             }
             catch (Exception exception)
@@ -542,11 +543,11 @@ namespace Web.Controllers.Administrator
             try
             {
                 int userId = 1; // anonymous user fo equal stored themes
-                var hasCustomTheme = await _settingsService.HasCustomThemeStyle(userId, CustomThemeType.LoginForm);
+                var hasCustomTheme = await _settingsService.HasCustomThemeStyle(userId, CustomThemeType.Loginform);
 
                 if (hasCustomTheme)
                 {
-                    var customStyleContent = await _settingsService.GetCustomThemeStyle(userId, CustomThemeType.LoginForm);
+                    var customStyleContent = await _settingsService.GetCustomThemeStyle(userId, CustomThemeType.Loginform);
 
                     if (!string.IsNullOrWhiteSpace(customStyleContent))
                     {
@@ -557,7 +558,7 @@ namespace Web.Controllers.Administrator
                 if (string.IsNullOrWhiteSpace(cssContent))
                 {
                     string defaultCSSPath = Path.Combine(_env.WebRootPath, "css", "LoginformAppearance.css");
-                    cssContent = await System.IO.File.ReadAllTextAsync(defaultCSSPath);
+                    cssContent = System.IO.File.ReadAllText(defaultCSSPath);
                 }
             }
             catch (Exception exception)

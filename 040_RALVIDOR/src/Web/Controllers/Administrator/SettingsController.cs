@@ -134,8 +134,8 @@ namespace Web.Controllers.Administrator
                 // matched in this request before either permission method runs.
                 configurations.Clear();
                 var isExternalUser = HttpContext.Session.GetString("IsExternalUser");
-                bool isGoogleUser = HttpContext.Session.GetObject<bool>("IsGoogleUser");
-                bool isOIDC = HttpContext.Session.GetObject<bool>("IsOpenIDUser");
+                bool isGoogleUser = HttpContext.Session.GetObjectFromJson<bool>("IsGoogleUser");
+                bool isOIDC = HttpContext.Session.GetObjectFromJson<bool>("IsOpenIDUser");
                 // The domain path is taken when no IsExternalUser value is in the session, or for
                 // Google and OpenID sign-ins. Every other external sign-in resolves rights through
                 // its external groups.
@@ -192,7 +192,7 @@ namespace Web.Controllers.Administrator
                 // The exact type comparison skips any subclass of GroupContainerDto.
                 if (item.GetType() == typeof(GroupContainerDto))
                 {
-                    if (item.GroupType == GroupTypeEnum.Admin)
+                    if (item.GroupType == GroupTypeEnum.AdminGroup)
                     {
                         adminGroupsForUser.Add(item);
                     }
@@ -288,9 +288,9 @@ namespace Web.Controllers.Administrator
            
             // The flags, the super-admin state and the category ids are written to the session
             // last. The navbar is then rebuilt from that session.
-            HttpContext.Session.SetObject("IsUserSuperAdminOrMaster", _isSuperAdmin);
-            HttpContext.Session.SetObject("Permission", Permission);
-            HttpContext.Session.SetObject("ListCategs", listCategsPermissions);
+            HttpContext.Session.SetObjectAsJson("IsUserSuperAdminOrMaster", _isSuperAdmin);
+            HttpContext.Session.SetObjectAsJson("Permission", Permission);
+            HttpContext.Session.SetObjectAsJson("ListCategs", listCategsPermissions);
             _navbarStyle = new NavbarStyle(HttpContext.Session);
             _navbarStyle.ClearNavbar();
             return true;
@@ -312,7 +312,7 @@ namespace Web.Controllers.Administrator
             List<int> listCategsPermissions = new List<int>();
             // The super-admin flag comes from the session. Group lookup and SetAdminGroupsSession
             // run only when it is false.
-            bool isSuperAdmin = HttpContext.Session.GetObject<bool>("isSuperAdmin");
+            bool isSuperAdmin = HttpContext.Session.GetObjectFromJson<bool>("isSuperAdmin");
             if (!isSuperAdmin)
             {
                 var userGroups = await _userService.GetGroupsForUser(shortUserName, true, domain);
@@ -321,7 +321,7 @@ namespace Web.Controllers.Administrator
                 {
                     if (item.GetType() == typeof(GroupContainerDto))
                     {
-                        if (item.GroupType == GroupTypeEnum.Admin)
+                        if (item.GroupType == GroupTypeEnum.AdminGroup)
                         {
                             adminGroupsForUser.Add(item);
                         }
@@ -409,9 +409,9 @@ namespace Web.Controllers.Administrator
                
             }
           
-            HttpContext.Session.SetObject("IsUserSuperAdminOrMaster", _isSuperAdmin);
-            HttpContext.Session.SetObject("Permission", Permission);
-            HttpContext.Session.SetObject("ListCategs", listCategsPermissions);
+            HttpContext.Session.SetObjectAsJson("IsUserSuperAdminOrMaster", _isSuperAdmin);
+            HttpContext.Session.SetObjectAsJson("Permission", Permission);
+            HttpContext.Session.SetObjectAsJson("ListCategs", listCategsPermissions);
             _navbarStyle = new NavbarStyle(HttpContext.Session);
             _navbarStyle.ClearNavbar();
             return true;
@@ -468,13 +468,13 @@ namespace Web.Controllers.Administrator
                         if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.Group)
                         {
                             var currentGroupChild = child as GroupChildDto;
-                            var isUserGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, currentGroupChild.Identifier, currentGroupChild.Domain, searchDeep: true)).Result;
+                            var isUserGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, currentGroupChild.Identifier, currentGroupChild.Domain, firstCall: true)).Result;
                             if (isUserGroup)
                             {
                                 return true;
                             }
                         }
-                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.Person)
+                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.User)
                         {
                             var childPerson = child as GroupChildDto;
                             // Both the child's Identifier and Domain and the passed account and
@@ -484,7 +484,7 @@ namespace Web.Controllers.Administrator
                                 return true;
                             }
                         }
-                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.Email)
+                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalUser)
                         {
                             var childEmail = child as GroupChildDto;
                             if (childEmail.Identifier.ToLower().Equals(sAMAccount.ToLower()) && childEmail.Domain.ToLower().Equals(domain.ToLower()))
@@ -492,10 +492,10 @@ namespace Web.Controllers.Administrator
                                 return true;
                             }
                         }
-                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.UserWithoutDomain)
+                        else if ((child as GroupChildDto).ChildType == RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.LocalUser)
                         {
                             var childUserWithoutDomain = child as GroupChildDto;
-                            var isUserWithoudDomainGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, childUserWithoutDomain.Identifier, childUserWithoutDomain.Domain, searchDeep: true)).Result;
+                            var isUserWithoudDomainGroup = _userService.IsUserInGroup(new UserInGroupVM(sAMAccount, domain, childUserWithoutDomain.Identifier, childUserWithoutDomain.Domain, firstCall: true)).Result;
                             if (isUserWithoudDomainGroup)
                             {
                                 return true;
@@ -535,8 +535,8 @@ namespace Web.Controllers.Administrator
 
                         switch (type)
                         {
-                            case RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.Person:
-                            case RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalPerson:
+                            case RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.User:
+                            case RALVIDOR.Flowster.RestApi.Infrastructure.Enums.GroupChildTypeEnum.ExternalUser:
                                 var childPerson = child as GroupChildDto;
                                 if (childPerson.ExternalId == externalId)
                                 {
@@ -607,7 +607,7 @@ namespace Web.Controllers.Administrator
                 var users = await _userService.GetAllChildrenAsync();
                 // userDtos holds only Person and Email children, while childDtos holds all
                 // children.
-                ViewData["userDtos"] = users.Where(x => x.ChildType == GroupChildTypeEnum.Person || x.ChildType == GroupChildTypeEnum.Email).ToList();
+                ViewData["userDtos"] = users.Where(x => x.ChildType == GroupChildTypeEnum.User || x.ChildType == GroupChildTypeEnum.ExternalUser).ToList();
                 ViewData["childDtos"] = users;
                 ViewData["workflowDisplayNames"] = await _permissionsService.GetDisplayNames();
                 var userId = HttpContext.Session.GetInt32("userID");

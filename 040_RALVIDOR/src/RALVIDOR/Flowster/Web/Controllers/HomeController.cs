@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using DnsClient;
+using DnsClient.Protocol;
 using Microsoft.AspNetCore.Authorization;
 using RALVIDOR.Flowster.Web.Infrastructure.Models;
 using RALVIDOR.Flowster.Web.Infrastructure.Options;
@@ -64,7 +65,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
         [HttpGet]
         public async Task<IEnumerable<DiscoveryInfo>> DiscoverServicesAsync()
         {
-            var services = await _discoveryService.DiscoverServicesAsync();
+            var services = await _discoveryService.DiscoverServicesAsync(HttpContext.RequestAborted);
 
             return services;
         }
@@ -73,8 +74,8 @@ namespace RALVIDOR.Flowster.Web.Controllers
         {
             try
             {
-                _lookupClient.UseCache = false;
-                var result = await _lookupClient.QueryAsync(dnsRecord, QueryType.SRV);
+                // No cached answers: DnsClient 1.8 takes UseCache per query (below).
+                var result = await _lookupClient.QueryAsync(new DnsQuestion(dnsRecord, QueryType.SRV), new DnsQueryAndServerOptions { UseCache = false });
                 var answers = result.Answers.OfType<SrvRecord>();
                 var endPoints = answers.Select(a => $"https://{a.Target.ToString().TrimEnd('.')}:{a.Port}").ToList();
 
@@ -96,7 +97,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
         {
 
            
-            var services = await _discoveryService.DiscoverServicesAsync();
+            var services = await _discoveryService.DiscoverServicesAsync(HttpContext.RequestAborted);
 
             if (matchGuid)
             {
@@ -192,7 +193,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
 
                     await RemoveReadonly(pageLoaderPath);
 
-                    await System.IO.File.WriteAllBytesAsync(pageLoaderPath!, pageLoaderBytes);
+                    System.IO.File.WriteAllBytes(pageLoaderPath!, pageLoaderBytes);
                     hasPageLoader = true;
                 }
 
@@ -207,7 +208,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                     var parameterLoaderPath = Path.Combine(_env.WebRootPath, "Content", "Images", parameterLoaderName);
 
                     await RemoveReadonly(parameterLoaderPath);
-                    await System.IO.File.WriteAllBytesAsync(parameterLoaderPath!, parameterLoaderBytes);
+                    System.IO.File.WriteAllBytes(parameterLoaderPath!, parameterLoaderBytes);
                     hasParameterLoader = true;
                 }
 
@@ -232,12 +233,12 @@ namespace RALVIDOR.Flowster.Web.Controllers
 
                 if (System.IO.File.Exists(parameterLoaderPath))
                 {
-                    var loaderBytes = await System.IO.File.ReadAllBytesAsync(parameterLoaderPath);
+                    var loaderBytes = System.IO.File.ReadAllBytes(parameterLoaderPath);
                     return new FileContentResult(loaderBytes, "image/gif");
 
                 }
                 var defaultParameterLoader = Path.Combine(_env.WebRootPath, "Content", "Images", "ajax-loader.gif");
-                var loaderBytesDefault = await System.IO.File.ReadAllBytesAsync(defaultParameterLoader);
+                var loaderBytesDefault = System.IO.File.ReadAllBytes(defaultParameterLoader);
                 return new FileContentResult(loaderBytesDefault, "image/gif");
             }
             catch (Exception ex)
@@ -257,12 +258,12 @@ namespace RALVIDOR.Flowster.Web.Controllers
 
                 if(System.IO.File.Exists(pageLoaderPath))
                 {
-                    var loaderBytes = await System.IO.File.ReadAllBytesAsync(pageLoaderPath);
+                    var loaderBytes = System.IO.File.ReadAllBytes(pageLoaderPath);
                     return new FileContentResult(loaderBytes, "image/gif");
                 }
 
                 var defaultPageLoader = Path.Combine(_env.WebRootPath, "Content", "Images", "ajax-loader_gr.gif");
-                var loaderBytesDefault = await System.IO.File.ReadAllBytesAsync(defaultPageLoader);
+                var loaderBytesDefault = System.IO.File.ReadAllBytes(defaultPageLoader);
                 return new FileContentResult(loaderBytesDefault, "image/gif");
             }
             catch (Exception ex)
@@ -334,7 +335,7 @@ namespace RALVIDOR.Flowster.Web.Controllers
                 }
                 var theme = new CustomThemeVM();
                 theme.Style=content;
-                theme.Type=CustomThemeType.portal;
+                theme.Type=CustomThemeType.Portal;
                 await _settings.SetCustomTheme(theme);
                 
 

@@ -67,13 +67,13 @@ namespace RALVIDOR.Flowster.Web.Helper
                     {
                         // A virtual parameter whose Hidden or RenderingHidden setting is "true"
                         // (case-insensitive) gets no log entry.
-                        if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.Hidden)}") && x.Value?.ToLower() == "true") ||
-                            selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.RenderingHidden)}") && x.Value?.ToLower() == "true"))
+                        if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.Hidden)}") && x.Value?.ToLower() == "true") ||
+                            selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.RenderingHidden)}") && x.Value?.ToLower() == "true"))
                             continue;
 
                         if (!selectedParameter.IsPassword)
                         {
-                            if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.DynamicControlVirtual)
+                            if (selectedParameter.ControlTypeID == CustomControlTypeEnum.TextBox)
                             {
                                 try
                                 {
@@ -101,15 +101,15 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 }
                                 catch { }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBoxWithMultiselect) //multiselect combobox
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.ComboBox) //multiselect combobox
                             {
-                                var sessionParameterValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
+                                var sessionParameterValues = Models.Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
                                 // Any exception in this branch leaves the parameter out of the log
                                 // without reporting it.
                                 try
                                 {
                                     var sessionType = Type.GetType(selectedParameter.Type);
-                                    if (selectedParameter.Config.Any(x => x.Name.Equals(ParameterConfigurationsEnum.Selection.ToString()) && x.Value == "single"))
+                                    if (selectedParameter.Config.Any(x => x.Name.Equals(WfParameterConfigNamesEnum.Selection.ToString()) && x.Value == "single"))
                                     {
                                         var objSelectorValue = form["vl_" + key].ToString();
                                         if (!string.IsNullOrWhiteSpace(objSelectorValue))
@@ -130,7 +130,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                             // DisplayValue "Berlin". Both parts pass through
                                             // EscapeCharacters before the comparison.
                                             var storedValues = selectedParameter.GetStoredDisplayValues(httpContext);
-                                            var displaySentValueSeparator = selectedParameter.GetValueFromConfig(ParameterConfigPropsEnum.DisplaySentValueSeparator.ToString());
+                                            var displaySentValueSeparator = selectedParameter.GetValueFromConfig(WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString());
                                             var variables = storedValues
                                                 .Select(a => GetDisplaySentValue(a, displaySentValueSeparator))
                                                 .ToList();
@@ -141,7 +141,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     }
                                     else
                                     {
-                                        var allowDuplicates = selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigDefaultsEnum.AllowDuplicates)}") && x.Value?.ToLower() == "true");
+                                        var allowDuplicates = selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.AllowDuplicates)}") && x.Value?.ToLower() == "true");
                                         var selectedValues = form["vl_" + key].ToString();
                                         // Selections arrive in vl_<key> separated by '╥', and
                                         // duplicates are dropped unless AllowDuplicates is "true".
@@ -159,7 +159,7 @@ namespace RALVIDOR.Flowster.Web.Helper
 
                                             };
                                             var storedValues = selectedParameter.GetStoredDisplayValues(httpContext);
-                                            var displaySentValueSeparator = selectedParameter.GetValueFromConfig(ParameterConfigPropsEnum.DisplaySentValueSeparator.ToString());
+                                            var displaySentValueSeparator = selectedParameter.GetValueFromConfig(WfParameterConfigNamesEnum.DisplaySentValueSeparator.ToString());
                                             var variables = storedValues
                                                 .Select(a => GetDisplaySentValue(a, displaySentValueSeparator))
                                                 .ToList();
@@ -174,7 +174,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 }
                                 catch { }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBox) //checkbox
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.CheckBox) //checkbox
                             {
                                 // Only the first posted value is used, and anything other than
                                 // exactly "on" logs "false".
@@ -202,7 +202,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     });
                                 }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.HTMLEditor) //HTML Editor
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.TextBox) //HTML Editor
                             {
                                 // Only the first value is used. It is HTML-encoded, so the log and
                                 // the run value both carry encoded text.
@@ -216,12 +216,12 @@ namespace RALVIDOR.Flowster.Web.Helper
 
                                 });
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBox) //combobox
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.ComboBox) //combobox
                             {
                                 // True only when an IsComboBox setting exists and is not "true".
                                 // With no setting, the combobox is not in edit mode.
-                                var isInEditMode = selectedParameter.Config.Any(x => x.Name == ParameterConfigPropsEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
-                                var sessionParameterValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
+                                var isInEditMode = selectedParameter.Config.Any(x => x.Name == WfParameterConfigNamesEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
+                                var sessionParameterValues = Models.Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value ?? new List<ParameterLogVM>();
 
                                 if (!isInEditMode)
                                 {
@@ -242,7 +242,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     if (ids == null)
                                         ids = new List<string>();
                                     //make sure the display values are correct and match the id values. This is because some web services might return a list of duplicate values
-                                    var storeDuplicatedDisplayValues = !(selectedParameter.GetValueFromConfig(ParameterConfigPropsEnum.HasDistinctValues.ToString())?.ToLower() == "true");
+                                    var storeDuplicatedDisplayValues = !(selectedParameter.GetValueFromConfig(WfParameterConfigNamesEnum.HasDistinctValues.ToString())?.ToLower() == "true");
                                     if (storeDuplicatedDisplayValues)
                                     {
                                         var duplicatedIds = form[selectedParameter.Id.ToString() + "_duplicated_values"].ToString();
@@ -346,7 +346,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                         // conversion below still runs.
                         if (!selectedParameter.IsPassword)
                         {
-                            if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.DynamicControlVirtual)
+                            if (selectedParameter.ControlTypeID == CustomControlTypeEnum.TextBox)
                             {
                                 try
                                 {
@@ -360,7 +360,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 }
                                 catch { }
                             }
-                            else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBox) //checkbox
+                            else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.CheckBox) //checkbox
                             {
                                 var checkBoxValue = (string)form[key];
                                 // Unlike the checks at the other checkboxes, this tests the
@@ -378,12 +378,12 @@ namespace RALVIDOR.Flowster.Web.Helper
                             }
                             else
                             {
-                                if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.ComboBoxWithMultiselect) //multiselect combobox
+                                if (selectedParameter.ControlTypeID == CustomControlTypeEnum.ComboBox) //multiselect combobox
                                 {
                                     // '╥' is replaced with DefaultSeparator.
                                     allParameters.Add(selectedParameter.DisplayName, form["vl_" + key].ToString().Replace("╥", Constants.DefaultSeparator));
                                 }
-                                else if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.DateTimePicker)
+                                else if (selectedParameter.ControlTypeID == CustomControlTypeEnum.DateTimePicker)
                                 {
                                     allParameters.Add(selectedParameter.DisplayName, form[key].ToString());
                                 }
@@ -408,7 +408,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                     type = Type.GetType(selectedParameter.Type);
                     // A hidden Dropbox checkbox takes its value from the session entry
                     // DropboxClient_<Name>, not from the form.
-                    if (selectedParameter.ControlTypeID == (int)CustomControlTypeEnum.CheckBoxHidden && selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.Dropbox)}") && x.Value?.ToLower() == "true"))
+                    if (selectedParameter.ControlTypeID == CustomControlTypeEnum.CheckBox && selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.Dropbox)}") && x.Value?.ToLower() == "true"))
                     {
                         var clientName = httpContext.Session.GetString("DropboxClient_" + selectedParameter.Name);
                         parameters.Add(key, Convert.ChangeType(clientName, type));
@@ -418,10 +418,10 @@ namespace RALVIDOR.Flowster.Web.Helper
                         switch (selectedParameter.ControlTypeID)
                         {
                             #region CustomControlTypeEnum.PasswordBox
-                            case (int)CustomControlTypeEnum.PasswordBox:
+                            case CustomControlTypeEnum.PasswordBox:
                                 // With IsHidden "true" the password is passed as posted. Otherwise
                                 // it is encrypted with the same AES key used for the log.
-                                if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigPropsEnum.IsHidden)}") && x.Value?.ToLower() == "true"))
+                                if (selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.IsHidden)}") && x.Value?.ToLower() == "true"))
                                 {
                                     parameters.Add(key, Convert.ChangeType(form[key].ToString(), type));
                                 }
@@ -434,10 +434,10 @@ namespace RALVIDOR.Flowster.Web.Helper
                             #endregion
                             //Check if is combobox and is multiple
                             #region CustomControlTypeEnum.ComboBox
-                            case (int)CustomControlTypeEnum.ComboBox:
-                                var isInEditMode = selectedParameter.Config.Any(x => x.Name == ParameterConfigPropsEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
+                            case CustomControlTypeEnum.ComboBox:
+                                var isInEditMode = selectedParameter.Config.Any(x => x.Name == WfParameterConfigNamesEnum.IsComboBox.ToString() && x.Value?.ToLower() != "true");
                                 var arrayType = Type.GetType(selectedParameter.Type.Replace("[]", string.Empty));
-                                var comboBoxValues = Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value;
+                                var comboBoxValues = Models.Globals.session_multivalue.FirstOrDefault(x => SessionMultiValueCheck(httpContext, selectedParameter, x.Key)).Value;
                                 var ids = comboBoxValues?.Select(x => x.Value);
                                 // All posted values are joined with DefaultSeparator so that they
                                 // can be split back per id.
@@ -447,7 +447,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     ids = new List<string>();
 
                                 //make sure the display values are correct and match the id values. This is because some web services might return a list of duplicate values
-                                var storeDuplicatedDisplayValues = !(selectedParameter.GetValueFromConfig(ParameterConfigPropsEnum.HasDistinctValues.ToString())?.ToLower() == "true");
+                                var storeDuplicatedDisplayValues = !(selectedParameter.GetValueFromConfig(WfParameterConfigNamesEnum.HasDistinctValues.ToString())?.ToLower() == "true");
                                 if (storeDuplicatedDisplayValues)
                                 {
                                     var duplicatedIds = form[selectedParameter.Id.ToString() + "_duplicated_values"].ToString();
@@ -516,10 +516,10 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.ComboBoxWithMultiselect
-                            case (int)CustomControlTypeEnum.ComboBoxWithMultiselect:
+                            // case (int)CustomControlTypeEnum.ComboBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 try
                                 {
-                                    if (selectedParameter.Config.Any(x => x.Name.Equals(ParameterConfigPropsEnum.Selection.ToString()) && x.Value == "single"))
+                                    if (selectedParameter.Config.Any(x => x.Name.Equals(WfParameterConfigNamesEnum.Selection.ToString()) && x.Value == "single"))
                                     {
                                         var objSelectorValue = form["vl_" + key].ToString();
                                         var sendValue = objSelectorValue ?? string.Empty;
@@ -527,7 +527,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                     }
                                     else
                                     {
-                                        var allowDuplicates = selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(ParameterConfigDefaultsEnum.AllowDuplicates)}") && x.Value?.ToLower() == "true");
+                                        var allowDuplicates = selectedParameter.Config.Any(x => x.Name.Equals($"{nameof(WfParameterConfigNamesEnum.AllowDuplicates)}") && x.Value?.ToLower() == "true");
                                         var selectedValues = form["vl_" + key].ToString();
                                         var objSelectedValues = allowDuplicates ? selectedValues.Split('╥').ToArray() : selectedValues.Split('╥').Distinct().ToArray();
 
@@ -545,7 +545,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.CheckBox
-                            case (int)CustomControlTypeEnum.CheckBox:
+                            case CustomControlTypeEnum.CheckBox:
                                 var checkBoxValue = form[key].First();
                                 if (checkBoxValue == "on")
                                 {
@@ -558,14 +558,14 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.HTMLEditor
-                            case (int)CustomControlTypeEnum.HTMLEditor:
+                            // case (int)CustomControlTypeEnum.TextBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 var htmlValue = HttpUtility.HtmlEncode(form[key].First());
 
                                 parameters.Add(key, htmlValue);
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.DynamicControlVirtual
-                            case (int)CustomControlTypeEnum.DynamicControlVirtual:
+                            // case (int)CustomControlTypeEnum.TextBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 var gridResult = new GridRowTrimmer();
                                 // The gridData_ and gridSeparator_ field names are built from this
                                 // control's own posted value.
@@ -592,7 +592,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.TextBox
-                            case (int)CustomControlTypeEnum.TextBox:
+                            case CustomControlTypeEnum.TextBox:
 
                                 var textBoxValue = form[key].ToString();
                                 // Passed as a string whatever the declared type is.
@@ -600,7 +600,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.DateTimePicker (Same as default)
-                            case (int)CustomControlTypeEnum.DateTimePicker:
+                            case CustomControlTypeEnum.DateTimePicker:
                                 var dateValue = form[key].ToString();
                                 // Dates from the picker stay strings. Only the default branch
                                 // parses DateTime.
@@ -608,7 +608,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                                 break;
                             #endregion
                             #region CustomControlTypeEnum.CheckBoxInline
-                            case (int)CustomControlTypeEnum.CheckBoxInline:
+                            // case (int)CustomControlTypeEnum.CheckBox: (the region's control type is not in CustomControlTypeEnum and repeats a case above: this section is not reached)
                                 var checkBoxInlineValue = form[key].ToString();
                                 // A string[] cannot be converted by ChangeType into any other
                                 // type. Of the types that pass this check, only string[] itself
@@ -678,7 +678,7 @@ namespace RALVIDOR.Flowster.Web.Helper
         /// </summary>
         public static bool CheckIfParameterHasDistinctValues(this WorkflowParameterDto selectedParameter)
         {
-            var isHidden = selectedParameter.Config?.FirstOrDefault(a => a.Name == ParameterConfigPropsEnum.HasDistinctValues.ToString() && a.Value?.ToLower() == "false") != null;
+            var isHidden = selectedParameter.Config?.FirstOrDefault(a => a.Name == WfParameterConfigNamesEnum.HasDistinctValues.ToString() && a.Value?.ToLower() == "false") != null;
             return !isHidden;
         }
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +28,7 @@ namespace RALVIDOR.Flowster.Web.Helper
             try
             {
                 var userId = context.Session.GetInt32("userID") ?? -1;
-                var currentConfiguration = await reportingService.GetDataTableConfiguration(userId, DataTableSection.Flowster, DataTableType.Parameters);
+                var currentConfiguration = await reportingService.GetDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.Parameters);
                 if (!string.IsNullOrWhiteSpace(currentConfiguration))
                 {
                     var currentConfigurationObject = JsonConvert.DeserializeObject<DataTableParametersConfiguration>(currentConfiguration);
@@ -43,7 +44,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                         {
                             virtualParam.DisplayName = newDisplayName;
                             var updatedValue = JsonConvert.SerializeObject(currentConfigurationObject);
-                            var result = await reportingService.SaveDataTableConfiguration(userId, DataTableSection.Flowster, DataTableType.Parameters, updatedValue);
+                            var result = await reportingService.SaveDataTableConfiguration(userId, DataTableSection.ExecutionLogs, DataTableType.Parameters, updatedValue);
                             return result;
                         }
                     }
@@ -163,7 +164,7 @@ namespace RALVIDOR.Flowster.Web.Helper
             if (!string.IsNullOrEmpty(options?.UserName))
                 scheduledWfs = scheduledWfs.Where(wf => wf.GroupChildIdentifier.ToLower().Contains(options?.UserName.ToLower())).ToList();
             
-            var isSuperMaster = context.Session.GetObject<bool>("IsUserSuperAdminOrMaster");
+            var isSuperMaster = context.Session.GetObjectFromJson<bool>("IsUserSuperAdminOrMaster");
             if (!isSuperMaster)
             {
                 // Runs marked OnlyUserView stay visible only to the user whose id matches
@@ -172,7 +173,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                 var username = context.Session.GetString("shortUsername");
                 var domain = context.Session.GetString("domain");
                 // Snippet categories are left out, so their timestamps grant no access here.
-                var listCategs = (await tasksService.GetCategoriesForUser(userId.Value, username, domain)).Where(x => !x.IsSnippetCategory).ToList();
+                var listCategs = (await tasksService.GetCategoriesForUser(userId.Value, username, domain, context.Session.GetObjectFromJson<bool>("isAdmin"))).Where(x => !x.IsSnippetCategory).ToList();
                 var allTimestampIdsWithRights = new List<int>();
                 var categoryTimestampsIds = new List<int>();
 
@@ -181,7 +182,7 @@ namespace RALVIDOR.Flowster.Web.Helper
                     var categoryTimestamps = await tasksService.GetAllTimestampsForCateg(categ.IdCategory, userId.Value, username, domain);
                     categoryTimestampsIds.AddRange(categoryTimestamps.Select(a => a.Id));
                 }
-                var assignedWfTimestamps = await tasksService.HasRightsOnTimestamp(scheduledWfs.Select(x => x.TimestampId).ToList(), -1, userId.Value, username, domain);
+                var assignedWfTimestamps = await tasksService.HasRightsOnTimestamp(scheduledWfs.Select(x => x.TimestampId).ToList(), -1, userId.Value, username, domain, context.Session.GetObjectFromJson<bool>("isAdmin"));
                 allTimestampIdsWithRights.AddRange(categoryTimestampsIds);
                 allTimestampIdsWithRights.AddRange(assignedWfTimestamps);
 
