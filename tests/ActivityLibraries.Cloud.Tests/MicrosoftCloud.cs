@@ -9,10 +9,10 @@ namespace ActivityLibraries.Cloud.Tests
 {
     /// <summary>
     /// The cloud endpoints that the cloud activities fix in their code (Microsoft's sign-in,
-    /// management, Graph, blob and Outlook hosts, Live, Dropbox, Google and seven.io), answered on
-    /// this machine: the process's HTTPS proxy settings (https_proxy, read by HttpClient, and the
-    /// default proxy of HttpWebRequest) point at a local service that answers the requests
-    /// tunnelled to it.
+    /// management, Graph, blob and Outlook hosts, Live, Dropbox, Google, seven.io and Have I Been
+    /// Pwned), answered on this machine: the process's HTTPS proxy settings (https_proxy, read by
+    /// HttpClient, and the default proxy of HttpWebRequest) point at a local service that answers
+    /// the requests tunnelled to it.
     /// </summary>
     public sealed class MicrosoftCloud : IDisposable
     {
@@ -25,7 +25,8 @@ namespace ActivityLibraries.Cloud.Tests
         public MicrosoftCloud()
         {
             certificate = RestService.TrustedCertificate(true, "login.microsoftonline.com", "management.azure.com", "graph.microsoft.com", BlobHost,
-                "outlook.office365.com", "apis.live.net", "api.dropboxapi.com", "content.dropboxapi.com", "accounts.google.com", "www.googleapis.com", "gateway.seven.io");
+                "outlook.office365.com", "apis.live.net", "api.dropboxapi.com", "content.dropboxapi.com", "accounts.google.com", "www.googleapis.com", "gateway.seven.io",
+                "haveibeenpwned.com", "api.pwnedpasswords.com");
             Service = new RestService(Answer, certificate, proxy: true);
             Environment.SetEnvironmentVariable("https_proxy", Service.Url);
             WebRequest.DefaultWebProxy = new WebProxy(Service.Url);
