@@ -20,8 +20,8 @@ namespace RALVIDOR.Flowster.ActivityLibrary.Haveibeenpwned.Classes
 
         #region Helper Properties
 
-        internal static readonly byte[] lsb = System.Text.Encoding.Unicode.GetBytes("LSB_KEY_PLACEHOLDER");
-        internal static readonly byte[] msb = System.Text.Encoding.Unicode.GetBytes("MSB_KEY_PLACEHOLDER");
+        internal static readonly byte[] lsb = { 67, 0, 72, 0, 65, 0, 78, 0, 71, 0, 69, 0, 95, 0, 77, 0, 69, 0 };
+        internal static readonly byte[] msb = { 67, 0, 72, 0, 65, 0, 78, 0, 71, 0, 69, 0, 95, 0, 77, 0, 69, 0, 50, 0 };
         #endregion
     }
 }
