@@ -89,7 +89,7 @@ namespace Web.Controllers
                 exception = e;
             }
 
-            if (!string.IsNullOrEmpty(openIDResponse))
+            if (exception == null && !string.IsNullOrEmpty(openIDResponse))
             {
                 string username = "";
                 JWTToken flowsterResponse;
