@@ -4,6 +4,4 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using RALVIDOR.Flowster.Web;
 using RALVIDOR.Flowster.Web.Infrastructure;
 using RALVIDOR.Flowster.Web.Models;
-using RALVIDOR.Flowster.Web.ViewModels;
 using RALVIDOR.Flowster.Web.Services;
-using RALVIDOR.Flowster.Web.Models.System;

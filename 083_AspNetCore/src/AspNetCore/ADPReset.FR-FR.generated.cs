@@ -24,17 +24,14 @@ using RALVIDOR.Flowster.Web.Models;
 #line default
 #line hidden
     #line 3 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Models.ApiClientViewModels;
 
 #line default
 #line hidden
     #line 4 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Models.AccountViewModels;
 
 #line default
 #line hidden
     #line 5 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Models.TaskViewModels;
 
 #line default
 #line hidden
@@ -44,27 +41,22 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 #line default
 #line hidden
     #line 7 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Task;
 
 #line default
 #line hidden
     #line 8 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.DtoLibrary;
 
 #line default
 #line hidden
     #line 9 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.AuditLog;
 
 #line default
 #line hidden
     #line 10 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.TaskLog;
 
 #line default
 #line hidden
     #line 11 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Workflow;
 
 #line default
 #line hidden
@@ -74,17 +66,14 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
 #line default
 #line hidden
     #line 13 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using Web.Infrastructure.Generic.Paging;
 
 #line default
 #line hidden
     #line 14 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using Web.Infrastructure.AuditLog;
 
 #line default
 #line hidden
     #line 15 "E:\root\web-dev\FlowsterRepo\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.ViewComponents.Pager;
 
 #line default
 #line hidden

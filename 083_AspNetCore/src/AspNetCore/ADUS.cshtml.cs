@@ -83,14 +83,12 @@ using Microsoft.Extensions.Identity;
 #nullable disable
 #nullable restore
 #line 6 "E:\P3\Flowster\RALVIDOR.Flowster.Web\_ViewImports.AllReferences.cshtml"
-using RestApi.Infrastructure;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 7 "E:\P3\Flowster\RALVIDOR.Flowster.Web\_ViewImports.AllReferences.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
@@ -132,7 +130,6 @@ using RALVIDOR.Flowster.Web.Extensions;
 #nullable disable
 #nullable restore
 #line 13 "E:\P3\Flowster\RALVIDOR.Flowster.Web\_ViewImports.AllReferences.cshtml"
-using Web.Infrastructure;
 
 #line default
 #line hidden
@@ -146,7 +143,6 @@ using Web.Services;
 #nullable disable
 #nullable restore
 #line 15 "E:\P3\Flowster\RALVIDOR.Flowster.Web\_ViewImports.AllReferences.cshtml"
-using Web.Services.Session;
 
 #line default
 #line hidden

@@ -11,22 +11,7 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Localization;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.Account;
-    using RALVIDOR.Flowster.Web.Models.DocumentViewer;
-    using RALVIDOR.Flowster.Web.Models.Home;
-    using RALVIDOR.Flowster.Web.Models.Inbox;
-    using RALVIDOR.Flowster.Web.Models.Manage;
-    using RALVIDOR.Flowster.Web.Models.Metadata;
-    using RALVIDOR.Flowster.Web.Models.note_Maker;
-    using RALVIDOR.Flowster.Web.Models.note_Maker.NoteMaker;
-    using RALVIDOR.Flowster.Web.Models.Organization_Roles;
-    using RALVIDOR.Flowster.Web.Models.Reports;
-    using RALVIDOR.Flowster.Web.Models.ReportsViewModels;
-    using RALVIDOR.Flowster.Web.Models.Roles;
-    using RALVIDOR.Flowster.Web.Models.Workflows;
-    using RALVIDOR.Flowster.Web.Resources.Account;
     #line 1 "/Views/Shared/ApprovalLog.cshtml"
-    using RALVIDOR.Flowster.BLL;
 
     #line default
     #line hidden

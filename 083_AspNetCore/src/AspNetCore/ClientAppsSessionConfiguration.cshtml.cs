@@ -9,8 +9,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Localization;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.AccountViewModels;
-    using RALVIDOR.Flowster.Web.Models.ManageViewModels;
     using RALVIDOR.Flowster.Web.Services;
     using RALVIDOR.Flowster.Web.Resources;
     using RALVIDOR.Flowster.RestApi.Infrastructure;

@@ -3,7 +3,6 @@
 namespace AspNetCore
 {
     #line 8 "C:\Inetpub\Flowster_New_dev\clients\web\Views\Tasks\Parameters\Combobox.cshtml"
-    using RALVIDOR.Flowster.Web.Models.Workflow;
 
     #line default
     #line hidden
@@ -28,13 +27,11 @@ namespace AspNetCore
     using Microsoft.Extensions.Localization;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.Workflow;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
     using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
     using RALVIDOR.Helpers;
     #line 2 "C:\Inetpub\Flowster_New_dev\clients\web\Views\_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Filters;
 
     #line default
     #line hidden

@@ -16,14 +16,7 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Extensions;
-    using RALVIDOR.Flowster.Web.Views;
-    using RALVIDOR.Flowster.Web.ViewModels.Account;
-    using RALVIDOR.Flowster.Web.ViewModels.Admin;
-    using RALVIDOR.Flowster.Web.ViewModels.Manage;
-    using RestApi.Infrastructure.Models.Json;
-    using DAL.DtoLibrary.Dto;
     #line 1 "/Views/_ViewImports.cshtml"
-    using Web.Infrastructure.HelperClasses;
     
     #line default
     #line hidden

@@ -14,7 +14,6 @@ namespace AspNetCore
 
 #nullable restore
 #line 8 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using DAL.DtoLibrary.Parameters.Types.Enums;
 
 #line default
 #line hidden
@@ -22,7 +21,6 @@ using DAL.DtoLibrary.Parameters.Types.Enums;
 
 #nullable restore
 #line 9 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using DAL.DtoLibrary.Workflow.Common.Enums;
 
 #line default
 #line hidden
@@ -62,7 +60,6 @@ using Web.Services
 
 #nullable restore
 #line 14 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks
 
 #line default
 #line hidden
@@ -70,7 +67,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks
 
 #nullable restore
 #line 15 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                        ;
 
 #line default
 #line hidden
@@ -78,7 +74,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks
 
 #nullable restore
 #line 16 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters
 
 #line default
 #line hidden
@@ -86,7 +81,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters
 
 #nullable restore
 #line 17 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                  ;
 
 #line default
 #line hidden
@@ -94,7 +88,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters
 
 #nullable restore
 #line 18 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters.Types
 
 #line default
 #line hidden
@@ -102,7 +95,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters.Types
 
 #nullable restore
 #line 19 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                             ;
 
 #line default
 #line hidden
@@ -110,7 +102,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters.Types
 
 #nullable restore
 #line 20 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters.Types.Forms
 
 #line default
 #line hidden
@@ -118,7 +109,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters.Types.Forms
 
 #nullable restore
 #line 21 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                                    ;
 
 #line default
 #line hidden
@@ -126,7 +116,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Tasks.Parameters.Types.Forms
 
 #nullable restore
 #line 22 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.Grid
 
 #line default
 #line hidden
@@ -134,7 +123,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.Grid
 
 #nullable restore
 #line 23 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                  ;
 
 #line default
 #line hidden
@@ -206,7 +194,6 @@ using System.Web
 
 #nullable restore
 #line 32 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RestApi.Infrastructure.Models.Workflow
 
 #line default
 #line hidden
@@ -214,7 +201,6 @@ using RestApi.Infrastructure.Models.Workflow
 
 #nullable restore
 #line 33 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                            ;
 
 #line default
 #line hidden
@@ -222,7 +208,6 @@ using RestApi.Infrastructure.Models.Workflow
 
 #nullable restore
 #line 34 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using TalveNix.Constants
 
 #line default
 #line hidden
@@ -230,7 +215,6 @@ using TalveNix.Constants
 
 #nullable restore
 #line 35 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                               ;
 
 #line default
 #line hidden
@@ -238,7 +222,6 @@ using TalveNix.Constants
 
 #nullable restore
 #line 36 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls
 
 #line default
 #line hidden
@@ -246,7 +229,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls
 
 #nullable restore
 #line 37 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                                  ;
 
 #line default
 #line hidden
@@ -254,7 +236,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls
 
 #nullable restore
 #line 38 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls.ControlsExtensions
 
 #line default
 #line hidden
@@ -262,7 +243,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls.Controls
 
 #nullable restore
 #line 39 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                                                       ;
 
 #line default
 #line hidden
@@ -270,7 +250,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls.Controls
 
 #nullable restore
 #line 40 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using DAL.DtoLibrary.Parameters.Common.Enums
 
 #line default
 #line hidden
@@ -278,7 +257,6 @@ using DAL.DtoLibrary.Parameters.Common.Enums
 
 #nullable restore
 #line 41 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                          ;
 
 #line default
 #line hidden
@@ -286,7 +264,6 @@ using DAL.DtoLibrary.Parameters.Common.Enums
 
 #nullable restore
 #line 42 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls.Configs
 
 #line default
 #line hidden
@@ -294,7 +271,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls.Configs
 
 #nullable restore
 #line 43 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                                          ;
 
 #line default
 #line hidden
@@ -302,7 +278,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls.Configs
 
 #nullable restore
 #line 44 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Shared
 
 #line default
 #line hidden
@@ -310,7 +285,6 @@ using RALVIDOR.Flowster.Shared
 
 #nullable restore
 #line 45 "/Views/Tasks/Parameters/DatePicker.cshtml"
-              ;
 
 #line default
 #line hidden
@@ -318,7 +292,6 @@ using RALVIDOR.Flowster.Shared
 
 #nullable restore
 #line 46 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Shared.Parameters
 
 #line default
 #line hidden
@@ -326,7 +299,6 @@ using RALVIDOR.Flowster.Shared.Parameters
 
 #nullable restore
 #line 47 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                    ;
 
 #line default
 #line hidden
@@ -334,7 +306,6 @@ using RALVIDOR.Flowster.Shared.Parameters
 
 #nullable restore
 #line 48 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Shared.Parameters.AdditionalSettings
 
 #line default
 #line hidden
@@ -342,7 +313,6 @@ using RALVIDOR.Flowster.Shared.Parameters.AdditionalSettings
 
 #nullable restore
 #line 49 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                      ;
 
 #line default
 #line hidden
@@ -382,7 +352,6 @@ using Microsoft.Extensions.Options
 
 #nullable restore
 #line 54 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Shared.Parameters.Settings
 
 #line default
 #line hidden
@@ -390,7 +359,6 @@ using RALVIDOR.Flowster.Shared.Parameters.Settings
 
 #nullable restore
 #line 55 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                              ;
 
 #line default
 #line hidden
@@ -398,7 +366,6 @@ using RALVIDOR.Flowster.Shared.Parameters.Settings
 
 #nullable restore
 #line 56 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.DAL.GridRequestParser
 
 #line default
 #line hidden
@@ -406,7 +373,6 @@ using RALVIDOR.Flowster.DAL.GridRequestParser
 
 #nullable restore
 #line 57 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                        ;
 
 #line default
 #line hidden
@@ -414,7 +380,6 @@ using RALVIDOR.Flowster.DAL.GridRequestParser
 
 #nullable restore
 #line 58 "/Views/Tasks/Parameters/DatePicker.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls.Utility
 
 #line default
 #line hidden
@@ -422,7 +387,6 @@ using RALVIDOR.Flowster.Web.ViewModels.Admin.Common.FormDynamicControls.Utility
 
 #nullable restore
 #line 59 "/Views/Tasks/Parameters/DatePicker.cshtml"
-                                                                        ;
 
 #line default
 #line hidden
@@ -481,7 +445,6 @@ using RALVIDOR.Flowster.Web;
 #nullable disable
 #nullable restore
 #line 9 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Views;
 
 #line default
 #line hidden
@@ -495,12 +458,10 @@ using Microsoft.AspNetCore.Identity;
 #nullable disable
 #nullable restore
 #line 11 "/Views/_ViewImports.cshtml"
-using TalveNix
 
 #line default
 #line hidden
 #nullable disable
-    ;
     public partial class Views_Tasks_Parameters_DatePicker : Microsoft.AspNetCore.Mvc.Razor.RazorPage<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>
     {
     }

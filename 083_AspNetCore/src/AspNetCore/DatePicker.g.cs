@@ -10,16 +10,6 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Infrastructure.Models;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.Employees;
-    using RALVIDOR.Flowster.Web.Models.Exceptions;
-    using RALVIDOR.Flowster.Web.Models.Metadata.Attributes;
-    using RALVIDOR.Flowster.Web.Models.Metadata.Collections;
-    using RALVIDOR.Flowster.Web.Models.Metadata.Entities;
-    using RALVIDOR.Flowster.Web.Models.Metadata.Enums;
-    using RALVIDOR.Flowster.Web.Models.Navigation;
-    using RALVIDOR.Flowster.Web.Models.Workflows;
-    using DAL.DtoLibrary.Metadata.Entities;
-    using DAL.DtoLibrary.Metadata.EnumAttributes;
     #line default
     using RALVIDOR.Flowster.Web.Resources;
 

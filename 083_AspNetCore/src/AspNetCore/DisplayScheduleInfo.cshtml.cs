@@ -11,33 +11,15 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.Localization;
     using RALVIDOR.Flowster.Web;
-    using RALVIDOR.Flowster.Web.Models.TenantViewModels;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.SubscriptionManagementViewModels;
-    using RALVIDOR.Flowster.Web.Models.TaskListsViewModels;
-    using RALVIDOR.Flowster.Web.Models.ExecutedWorkflowModels;
-    using RALVIDOR.Flowster.Web.Models.ExecutedWorkflowViewModels;
-    using RALVIDOR.Flowster.Web.Models.ConfigurationViewModels;
-    using RALVIDOR.Flowster.Web.Models.ManageViewModels;
-    using RestApi.Infrastructure.Models;
-    using DAL.DtoLibrary.Tenant;
-    using DAL.DtoLibrary.Common;
-    using DAL.DtoLibrary.WfParameter;
-    using DAL.DtoLibrary;
-    using DAL.DtoLibrary.License;
-    using DAL.DtoLibrary.Workflow;
-    using RALVIDOR.Flowster.Web.Models.User;
     using Web.Services;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-    using Web.Infrastructure;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Enums;
     using Microsoft.AspNetCore.Hosting;
     using Microsoft.AspNetCore.Http.Extensions;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Identity;
     #line hidden
     using System.Resources;
-    using Web.Infrastructure.HelperMethods;
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"2ece3b455022a861b695837aecffc8a529a3da069dde4515f4f67acef65f91f9", @"/Views/TaskScheduled/DisplayScheduleInfo.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
     public class Views_TaskScheduled_DisplayScheduleInfo : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<WorkflowScheduleDto>

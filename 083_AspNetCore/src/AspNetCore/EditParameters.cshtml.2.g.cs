@@ -9,7 +9,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Helpers;
-    using RALVIDOR.Flowster.Web.Models.AdminHomeViewModels;
     using RALVIDOR.Flowster.Web.Models;
     using Microsoft.AspNetCore.Builder;
     using Microsoft.AspNetCore.Hosting;
@@ -18,9 +17,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Http.Authentication;
     using Microsoft.AspNetCore.Http.Features.Authentication;
     using Microsoft.AspNetCore.Routing;
-    using RestApi.Infrastructure;
-    using DAL.DtoLibrary.Enums;
-    using DAL.DtoLibrary.Constants;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"e327d05e040a70c47b534694b1e1c5bb65eaff0a1ac60248bc2dbcbb8f6eff2f", @"/Views/AdminHome/EditParameters.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]

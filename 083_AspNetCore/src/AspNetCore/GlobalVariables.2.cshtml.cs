@@ -19,11 +19,9 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 6 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.TagHelpers;
     #line default
     #line hidden
     #line 7 "/Views/_ViewImports.cshtml"
-    using TalveNix;
     #line default
     #line hidden
     #line 8 "/Views/_ViewImports.cshtml"

@@ -19,22 +19,18 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 3 "/Views/_ViewImports.cshtml"
-    using Web.Infrastructure.Abstract;
 
 #line default
 #line hidden
 #line 4 "/Views/_ViewImports.cshtml"
-    using Web.Infrastructure.DataAbstract;
 
 #line default
 #line hidden
 #line 5 "/Views/_ViewImports.cshtml"
-    using TalveNix.FlowsterUI.Helpers;
 
 #line default
 #line hidden
 #line 6 "/Views/_ViewImports.cshtml"
-    using TalveNix;
 
 #line default
 #line hidden

@@ -2,7 +2,6 @@
 
 namespace AspNetCore
 {
-    using DAL.DtoLibrary;
 
     #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bd02d7208d63a570a004816f39b20b4be1ccad4cbb094ca66dfcd6e568bf388e", @"/Views/Settings/GlobalVariables.cshtml")]

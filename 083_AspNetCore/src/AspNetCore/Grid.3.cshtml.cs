@@ -4,10 +4,8 @@ namespace AspNetCore
     using System;
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using RALVIDOR.Flowster.Web.Models.Workflow;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
-    using TalveNix;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Helpers;
     

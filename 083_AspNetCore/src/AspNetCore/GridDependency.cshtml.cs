@@ -11,8 +11,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Html;
     using Microsoft.AspNetCore.Identity;
     using Microsoft.AspNetCore.Mvc.Localization;
-    using Web.Services.Localization;
-    using AppLocalizationServices = Web.Services.Localization.LocalizationService;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Helpers;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;

@@ -9,14 +9,12 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #nullable restore
 #line 1 "/Views/Tasks/Addons/IDM/IDM_ChangeUser.cshtml"
-using RestApi.Infrastructure.Models.Tasks;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 2 "/Views/Tasks/Addons/IDM/IDM_ChangeUser.cshtml"
-using RALVIDOR.Flowster.DAL.Enums;
 
 #line default
 #line hidden

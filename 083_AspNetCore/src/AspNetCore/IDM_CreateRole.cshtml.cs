@@ -17,31 +17,21 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Localization;
     using Microsoft.AspNetCore.Routing;
     using Microsoft.AspNetCore.Identity;
-    using TalveNix;
-    using RALVIDOR.Flowster.Web.Helpers.DtoService;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CompanyModels;
     using Microsoft.Extensions.Localization;
     using RALVIDOR.Flowster.Web.Models;
     using Microsoft.Extensions.Options;
     using RALVIDOR.Flowster.Web.Resources;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Constant;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
     using RALVIDOR.Flowster.Web.Controllers;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
-    using TalveNix.MvcExtensions;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-    using RALVIDOR.Flowster.Web.Helpers.Organizations;
-    using WebInfrastructure.Security;
 #nullable restore
 #line 2 "Views/Tasks/Addons/IDM/IDM_CreateRole.cshtml"
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Constant;
 
 #line default
 #line hidden
 #nullable disable
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"cec9cd57f5f945cefb46ebc17b0bcbe2ad84fdfe0303b7560099a80392833445", @"/Views/Tasks/Addons/IDM/IDM_CreateRole.cshtml")]
-    public class Views_Tasks_Addons_IDM_IDM_CreateRole : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<List<WorkflowParameterDto>>
+    public partial class Views_Tasks_Addons_IDM_IDM_CreateRole : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<List<WorkflowParameterDto>>
     {
         #line hidden
         #pragma warning disable 1998

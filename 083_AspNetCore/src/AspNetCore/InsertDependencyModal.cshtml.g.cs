@@ -17,7 +17,6 @@ namespace AspNetCore
     using Microsoft.Extensions.Localization;
     using Microsoft.Extensions.Options;
     using RALVIDOR.Flowster.Web;
-    using RALVIDOR.Flowster.Web.Linq;
     using System.Web;
     using System.Resources;
 

@@ -20,12 +20,8 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.Razor;
     using Microsoft.AspNetCore.Razor.TagHelpers;
-    using TalveNix;
-    using RestApi.Infrastructure;
     using RALVIDOR.Flowster.Web;
-    using DAL.DtoLibrary;
     using Web.Services;
-    using Web.Infrastructure;
     using RALVIDOR.Flowster.Web.Models;
     using RALVIDOR.Flowster.Web.Resources;
 

@@ -13,7 +13,6 @@ namespace AspNetCore
     #line default
     #line hidden
 #line 1 "Views/_ViewImports.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
@@ -28,17 +27,14 @@ using Microsoft.AspNetCore.Http.Features;
 #line default
 #line hidden
 #line 4 "Views/_ViewImports.cshtml"
-using RestApi.Infrastructure;
 
 #line default
 #line hidden
 #line 5 "Views/_ViewImports.cshtml"
-using RALVIDOR.Extensions.Bootstrap;
 
 #line default
 #line hidden
 #line 6 "Views/_ViewImports.cshtml"
-using TalveNix;
 
 #line default
 #line hidden
@@ -48,7 +44,6 @@ using System.Web;
 #line default
 #line hidden
 #line 8 "Views/_ViewImports.cshtml"
-using System.Web.Http;
 
 #line default
 #line hidden
@@ -63,7 +58,6 @@ using System.Threading.Tasks;
 #line default
 #line hidden
 #line 11 "Views/_ViewImports.cshtml"
-using RALVIDOR.Utilities;
 
 #line default
 #line hidden
@@ -78,7 +72,6 @@ using Microsoft.Extensions.Identity.Core;
 #line default
 #line hidden
 #line 14 "Views/_ViewImports.cshtml"
-using Microsoft.Extensions.Identity.Stores;
 
 #line default
 #line hidden
@@ -92,7 +85,6 @@ using Microsoft.AspNetCore.Http.Extensions;
 #line default
 #line hidden
 #line 17 "Views/_ViewImports.cshtml"
-using Microsoft.AspNetCore.Identity.UI.Services;
 
 #line default
 #line hidden
@@ -107,7 +99,6 @@ using Microsoft.AspNetCore.Mvc.Localization;
 #line default
 #line hidden
 #line 20 "Views/_ViewImports.cshtml"
-using Microsoft.AspNetCore.SignalR;
 
 #line default
 #line hidden
@@ -117,7 +108,6 @@ using Web.Services;
 #line default
 #line hidden
 #line 22 "Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.Infra;
 
 #line default
 #line hidden
@@ -132,7 +122,6 @@ using Microsoft.EntityFrameworkCore;
 #line default
 #line hidden
 #line 25 "Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.Policy;
 
 #line default
 #line hidden
@@ -142,7 +131,6 @@ using Microsoft.AspNetCore.Authorization;
 #line default
 #line hidden
 #line 27 "Views/_ViewImports.cshtml"
-using ReflectionIT.Mvc.Paging;
 
 #line default
 #line hidden
@@ -152,7 +140,6 @@ using Microsoft.Extensions.Options;
 #line default
 #line hidden
 #line 2 "RALVIDOR.Flowster.Web.Views/Settings/ManageTenants.cshtml"
-using RALVIDOR.Flowster.Web.Options;
 
 #line default
 #line hidden

@@ -21,7 +21,6 @@ using Microsoft.AspNetCore.Razor;
 using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
 using RALVIDOR.Flowster.Web;
 #line 1 "/Views/Shared/CustomDesign/DesignModals/ModalContainer.cshtml"
-using RALVIDOR.Flowster.Web.Elements.TaskParameterRenderer;
 
 #line default
 #line hidden

@@ -40,7 +40,6 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 3 "src/Flowster/Flowster/Flowster.Web.Views/Views/TaskScheduled/ModalScheduled.cshtml"
-    using Web.Infrastructure.Helpers;
 
 #line default
 #line hidden

@@ -34,7 +34,6 @@ using RALVIDOR.Flowster.Web;
 #line default
 #line hidden
     #line 2 "E:\LifeCycleClient\_new_BPM_FlowsterAPI\RALVIDOR.Flowster.Web.Views\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.ViewModels;
 
 #line default
 #line hidden
@@ -62,7 +61,6 @@ using Microsoft.Net.Http.Headers;
 #line default
 #line hidden
     #line 11 "E:\LifeCycleClient\_new_BPM_FlowsterAPI\RALVIDOR.Flowster.Web.Views\Views\_ViewImports.cshtml"
-using RestApi.Infrastructure;
 
 #line default
 #line hidden

@@ -9,20 +9,16 @@ namespace AspNetCore
     using System.Security.Claims;
     using System.Text.Encodings.Web;
     using System.Threading.Tasks;
-    using RALVIDOR.Flowster.Web.Services.Context;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.ModelBinding;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.Routing;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.Extensions.Localization;
-    using DAL.DtoLibrary;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 #line 7 "/Views/TaskScheduled/ModalScheduled.cshtml"
-    using RALVIDOR.Flowster.Web.Services.Context;
 
 #line 7 "/Views/TaskScheduled/ModalScheduled.cshtml"
-    using RALVIDOR.Flowster.Web.Services.ProIR;
 
 
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"3d251c846f6a10d14a786169ddefa06944483a76ff0497b254533b09847f7555", @"/Views/TaskScheduled/ModalScheduled.cshtml")]

@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma checksum "/Views/Shared/CustomDesign/DesignModals/Navbar.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "22817516d1d7bbe3aa8b04555f5e4883c909a895ce2968ff26f287ea65ab8d13"
 namespace AspNetCore
 {

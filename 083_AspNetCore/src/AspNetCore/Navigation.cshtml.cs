@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma checksum "/Views/Shared/CustomDesign/DesignModals/Navigation.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "b3ffd843d83e74aad47a9e834081ef9f4703f86643dca6a8e4f6b98fb83acc03"
 namespace AspNetCore
 {

@@ -6,8 +6,6 @@ namespace AspNetCore {
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using RALVIDOR.Flowster.Web;
-    using RALVIDOR.Flowster.Models;
-    using RALVIDOR.Flowster.Web.Common;
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Razor.Hosting;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
@@ -29,17 +27,14 @@ namespace AspNetCore {
     #line default
     #line hidden
     #line 2 "/Views/Settings/Notifications.cshtml"
-    using Web.Common;
 
     #line default
     #line hidden
     #line 3 "/Views/Settings/Notifications.cshtml"
-    using RALVIDOR.Flowster.Web.Utils;
 
     #line default
     #line hidden
     #line 4 "/Views/Settings/Notifications.cshtml"
-    using Models = RALVIDOR.Flowster.Web.Models.Settings;
 
     #line default
     #line hidden

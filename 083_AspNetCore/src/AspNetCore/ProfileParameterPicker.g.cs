@@ -33,12 +33,10 @@ using Microsoft.Extensions.Configuration;
 #line default
 #line hidden
 #line 6 "C:\ProgettiRALVIDOR\SVN_RALVIDOR_FLOWSTER\Flowster.Web\Views\AdminHome\ProfileParameterPicker.cshtml"
-using RALVIDOR.Flowster.Web.Services.Mod;
 
 #line default
 #line hidden
 #line 7 "C:\ProgettiRALVIDOR\SVN_RALVIDOR_FLOWSTER\Flowster.Web\Views\AdminHome\ProfileParameterPicker.cshtml"
-using Web.Infrastructure.Security;
 
 #line default
 #line hidden

@@ -17,7 +17,6 @@ using RALVIDOR.Flowster.Web;
 #line default
 #line hidden
 #line 2 "C:\GitHub\Version102-production\RALVIDOR.Flowster.Internet\Views\_ViewImports.cshtml"
-using TalveNix;
 
 #line default
 #line hidden
@@ -85,12 +84,10 @@ using Newtonsoft.Json.Linq;
 #line default
 #line hidden
 #line 17 "C:\GitHub\Version102-production\RALVIDOR.Flowster.Internet\Views\_ViewImports.cshtml"
-using Infrastructure;
 
 #line default
 #line hidden
 #line 18 "C:\GitHub\Version102-production\RALVIDOR.Flowster.Internet\Views\_ViewImports.cshtml"
-using Infrastructure.Utilities;
 
 #line default
 #line hidden
@@ -100,7 +97,6 @@ using CoreLib = RALVIDOR.Flowster.Web.Helpers;
 #line default
 #line hidden
 #line 20 "C:\GitHub\Version102-production\RALVIDOR.Flowster.Internet\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Repositories;
 
 #line default
 #line hidden
@@ -115,7 +111,6 @@ using System.Net.Mail;
 #line default
 #line hidden
 #line 23 "C:\GitHub\Version102-production\RALVIDOR.Flowster.Internet\Views\_ViewImports.cshtml"
-using coreComponent = RALVIDOR.Flowster.Web.Models.coreComponent;
 
 #line default
 #line hidden
@@ -129,7 +124,6 @@ using RALVIDOR.Flowster.Web.Services;
 #line default
 #line hidden
 #line 26 "C:\GitHub\Version102-production\RALVIDOR.Flowster.Internet\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
@@ -188,7 +182,6 @@ using Microsoft.Extensions.Identity.Core;
 #line default
 #line hidden
 #line 39 "C:\GitHub\Version102-production\RALVIDOR.Flowster.Internet\Views\_ViewImports.cshtml"
-using RestApi.Infrastructure;
 
 #line default
 #line hidden

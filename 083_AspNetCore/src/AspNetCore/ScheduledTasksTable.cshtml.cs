@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma checksum "c:\Users\devuser\Desktop\RALVIDORFlowsterV1\Release\Code\RALVIDORFlowster\RALVIDOR.Flowster.Web\Views\TaskScheduled\ScheduledTasksTable.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "3c11662cfe25f6e58442b51467b9c7f52264b58e042ebf907edc3f2d8841e366"
 namespace AspNetCore
 {

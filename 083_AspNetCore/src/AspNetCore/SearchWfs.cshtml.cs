@@ -19,11 +19,9 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 4 "/Views/Tasks/SearchWfs.cshtml"
-    using DAL.DtoLibrary;
 
 #line default
 #line hidden
-    using RestApi.Infrastructure;
 #line 7 "/Views/Tasks/SearchWfs.cshtml"
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 

@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 namespace AspNetCore
 {
     using System;

@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma warning disable 1591
 
 namespace AspNetCore
@@ -21,12 +22,10 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 4 "/Views/_ViewImports.cshtml"
-    using PeldeLor.Components.Html;
 
     #line default
     #line hidden
     #line 5 "/Views/_ViewImports.cshtml"
-    using PeldeLor.Utilities;
 
     #line default
     #line hidden
@@ -36,7 +35,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 8 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.DAL.Dto;
 
     #line default
     #line hidden
@@ -46,7 +44,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 10 "/Views/_ViewImports.cshtml"
-    using Microsoft.Extensions.Identity.Stores;
 
     #line default
     #line hidden
@@ -66,7 +63,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 14 "/Views/_ViewImports.cshtml"
-    using RestApi.Web;
 
     #line default
     #line hidden
@@ -84,7 +80,6 @@ using RALVIDOR.Flowster.Web.Resources;
 #nullable disable
 #nullable restore
 #line 2 "/Views/AdminHome/StageToInstanceModal.cshtml"
-using TalveNix;
 
 #line default
 #line hidden

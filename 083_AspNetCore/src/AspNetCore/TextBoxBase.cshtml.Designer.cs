@@ -12,10 +12,6 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Resources;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.WorkflowStencil;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.WorkflowTree;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.ApplicationConfig;
-    using RALVIDOR.Flowster.DAL.DtoLibrary.WorkflowModel;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
     #line 5 "D:\_RALVIDOR\_Git\GitHub\LowCodeApp\Views\_ViewImports.cshtml"
 using RALVIDOR.Flowster.RestApi.Infrastructure;

@@ -13,14 +13,9 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Models;
     using RALVIDOR.Flowster.Web.Helpers;
-    using DAL.DtoLibrary;
-    using RestApi.Infrastructure;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-    using RALVIDOR.Flowster.Web.Views.Shared.Components.DateTimePicker;
-    using RALVIDOR.Flowster.Web.Views.Shared.Components.FileUpload;
     using System.Text.Encodings.Web;
 #line 1 "/Views/Tasks/Dependencies/TextBox/TextBoxFromJavaScriptDependency.cshtml"
-using RALVIDOR.Flowster.Web.Views.Shared.Components.FileUpload;
 
 #line default
 #line hidden
@@ -44,7 +39,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 #line default
 #line hidden
 #line 6 "/Views/Tasks/Dependencies/TextBox/TextBoxFromJavaScriptDependency.cshtml"
-using RALVIDOR.Flowster.Web.Models.DataModels.Parameters;
 
 #line default
 #line hidden

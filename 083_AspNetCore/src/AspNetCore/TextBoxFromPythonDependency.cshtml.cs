@@ -14,15 +14,10 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web.Helpers;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Helpers;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-    using RALVIDOR.Flowster.DAL.DtoLibrary.Authorization;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-    using DAL.DtoLibrary;
-    using RestApi.Infrastructure;
     using Web.Services;
     using Microsoft.Extensions.Localization;
-    using RALVIDOR.Flowster.Web.Constants;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.ViewStructs;
     using System.Runtime.CompilerServices;
     using Microsoft.AspNetCore.Html;
     

@@ -23,7 +23,6 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 10 "/Views/_ViewImports.cshtml"
-    using TalveNix.Resources;
 
 #line default
 #line hidden
@@ -33,22 +32,18 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 12 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Services.Profile.Models;
 
 #line default
 #line hidden
 #line 13 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Services.Profile;
 
 #line default
 #line hidden
 #line 14 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Services.Security;
 
 #line default
 #line hidden
 #line 15 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Services.Common;
 
 #line default
 #line hidden
@@ -57,12 +52,10 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 17 "/Views/_ViewImports.cshtml"
-    using RestApi.Infrastructure.Models.Routine;
 
 #line default
 #line hidden
 #line 18 "/Views/_ViewImports.cshtml"
-    using RestApi.Infrastructure.Models.Email;
 
 #line default
 #line hidden
@@ -72,7 +65,6 @@ namespace AspNetCore
 #line default
 #line hidden
 #line 3 "/Views/Tasks/Dependencies/TextBox/TextBoxFromSQLDependency.cshtml"
-    using Web.Infrastructure.Models.Settings;
 
 #line default
 #line hidden

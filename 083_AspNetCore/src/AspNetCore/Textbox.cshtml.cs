@@ -19,7 +19,6 @@ using RALVIDOR.Flowster.Web;
 #line default
 #line hidden
 #line 1 "D:\Users\devuser\source\repos\RALVIDOR\Flowster\Flowster.Web\Views\Tasks\Parameters\Textbox.cshtml"
-using RALVIDOR.Flowster.RestApi.Client.Engine;
 
 #line default
 #line hidden

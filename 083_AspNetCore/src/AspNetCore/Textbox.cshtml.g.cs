@@ -6,9 +6,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-using RALVIDOR.Flowster.Web.Models.TasksModels.Parameters;
-using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
-using RALVIDOR.Flowster.Web.Helpers.Constants;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"4ba9908b7de331e765da0161aac7d6336995bc145c21d8b77d497e35aae26aeb", @"/Views/Tasks/Parameters/Textbox.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]

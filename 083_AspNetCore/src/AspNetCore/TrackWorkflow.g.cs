@@ -1,8 +1,7 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma warning disable 1591
 
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Tasks_TrackWorkflow), @"mvc.1.0.view", @"/Views/Tasks/TrackWorkflow.cshtml")]
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"b7a73a39d365e5d272297fda330f2ab2559eb72fbb4df3ca2a8144a1fe6f79cf", @"/Views/Tasks/TrackWorkflow.cshtml")]
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
 namespace AspNetCore
 {
     #line hidden

@@ -1,8 +1,7 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma warning disable 1591
 
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Tasks_TrackWorkflowPending), @"mvc.1.0.view", @"/Views/Tasks/TrackWorkflowPending.cshtml")]
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"a9b2254047e7c6f187579c8465f2b367cc24c0ae8aab35b70aca21ac9c2b79d5", @"/Views/Tasks/TrackWorkflowPending.cshtml")]
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
 namespace AspNetCore
 {
     #line hidden

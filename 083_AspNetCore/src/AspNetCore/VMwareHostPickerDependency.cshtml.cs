@@ -32,7 +32,6 @@ using System.Security.Claims;
 #line default
 #line hidden
 #line 4 "C:\E4-Proj\E4SecureWebService\Web\Views\Tasks\Dependencies\VMwareHostPickerDependency.cshtml"
-using Web.ExtensionsMethods;
 
 #line default
 #line hidden

@@ -10,11 +10,9 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Localization;
     
     #line 1 "C:\Workshop\L2\develop (1)\InvoiceRecognition\InvoiceRecognition.WorkflowValidation.Web\Views\_ViewImports.cshtml"
-    using InvoiceRecognition.WorkflowValidation.Web;
     
     #line default
     #line hidden
-    using InvoiceRecognition.WorkflowValidation.Web.Models;
     
     #line 2 "C:\Workshop\L2\develop (1)\InvoiceRecognition\InvoiceRecognition.WorkflowValidation.Web\Views\_ViewImports.cshtml"
     using Microsoft.AspNetCore.Http.Extensions;
@@ -70,16 +68,8 @@ namespace AspNetCore
     #line default
     #line hidden
     using RALVIDOR.Flowster.Web.Controllers;
-    using DAL.DtoLibrary;
-    using RestApi.Infrastructure;
     using Web.Services;
-    using RestApi.Infrastructure.Helptools;
-    using Web.Infrastructure;
-    using drarizo.ralvidor.bl.FileTools;
     using Newtonsoft.Json;
-    using TalveNix.Api;
-    using TalveNix;
-    using TalveNix.Config;
     
     #line default
     #line hidden

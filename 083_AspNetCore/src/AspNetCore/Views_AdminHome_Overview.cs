@@ -11,15 +11,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Localization;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.AccountViewModels;
-    using RALVIDOR.Flowster.Web.Models.AdminHomeViewModels;
-    using RALVIDOR.Flowster.Web.Models.DocumentsViewModels;
-    using RALVIDOR.Flowster.Web.Models.HomeViewModels;
-    using RALVIDOR.Flowster.Web.Models.ManageViewModels;
-    using RALVIDOR.Flowster.Web.Models.ProcessManagementViewModels;
-    using RALVIDOR.Flowster.Web.Models.ReportsViewModels;
-    using RALVIDOR.Flowster.Web.Models.SignInOutModels;
-    using RALVIDOR.Flowster.Web.Models.StorageViewModels;
 #line 1 "SELDELOR/Scorecard/RALVIDOR.Flowster.Web.Views/AdminHome/Overview.cshtml"
 using RALVIDOR.Flowster.Web.Resources;
 
@@ -42,7 +33,6 @@ using RALVIDOR.Flowster.Web;
 #line default
 #line hidden
 #line 4 "SELDELOR/Scorecard/RALVIDOR.Flowster.Web.Views/_ViewImports.cshtml"
-using Web.Infrastructure;
 
 #line default
 #line hidden

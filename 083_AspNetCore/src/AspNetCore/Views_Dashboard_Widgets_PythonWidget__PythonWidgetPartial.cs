@@ -68,7 +68,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 13 "/Views/_ViewImports.cshtml"
-    using Web.Infrastructure;
     
     #line default
     #line hidden
@@ -78,7 +77,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 15 "/Views/_ViewImports.cshtml"
-    using TalveNix;
     
     #line default
     #line hidden
@@ -88,12 +86,10 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 17 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Cluster;
     
     #line default
     #line hidden
     #line 18 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Nas;
     
     #line default
     #line hidden

@@ -65,27 +65,22 @@ using Newtonsoft.Json.Linq;
 #line default
 #line hidden
 #line 12 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
 #line 13 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary.Entities;
 
 #line default
 #line hidden
 #line 14 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary.Entities.Application;
 
 #line default
 #line hidden
 #line 15 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary.Entities.Identity;
 
 #line default
 #line hidden
 #line 16 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary.Entities.WorkflowSystemLogs;
 
 #line default
 #line hidden
@@ -95,27 +90,22 @@ using FluentValidation;
 #line default
 #line hidden
 #line 18 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using TalveNix;
 
 #line default
 #line hidden
 #line 19 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using RestApi.Infrastructure;
 
 #line default
 #line hidden
 #line 20 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using RestApi.Infrastructure.ViewModels;
 
 #line default
 #line hidden
 #line 21 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using Web.Infrastructure;
 
 #line default
 #line hidden
 #line 22 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Common;
 
 #line default
 #line hidden
@@ -135,12 +125,10 @@ using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Dashboard;
 #line default
 #line hidden
 #line 26 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Areas.Administration.ViewModels;
 
 #line default
 #line hidden
 #line 27 "C:\Work\Found\Flowster.Web\Views\_ViewImports.cshtml"
-using WorkflowEngine;
 
 #line default
 #line hidden

@@ -55,17 +55,14 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 4 "A:\Xamarin\git\RALVIDOR.Flowster\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-    using Microsoft.AspNetCore.Identity.UI.Pages;
 
     #line default
     #line hidden
     #line 3 "A:\Xamarin\git\RALVIDOR.Flowster\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-    using Microsoft.AspNetCore.Identity.UI.Services;
 
     #line default
     #line hidden
     #line 6 "A:\Xamarin\git\RALVIDOR.Flowster\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-    using TalveNix;
 
     #line default
     #line hidden

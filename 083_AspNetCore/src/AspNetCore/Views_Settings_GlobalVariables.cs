@@ -8,7 +8,6 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web;
 
 #line 1 "/Views/Settings/GlobalVariables.cshtml"
-    using TalveNix;
 
 #line default
 #line hidden

@@ -15,10 +15,8 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Identity;
     using Microsoft.Extensions.Localization;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
-    using RALVIDOR.Flowster.RestApi.Domain.Permissions.Models;
     using Microsoft.AspNetCore.Http.Features;
 #line 1 "C:\Users\builduser\Documents\GitHub\FOUNDATION_ASP_NET_MAIN\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Utilities;
 
 #line default
 #line hidden

@@ -42,22 +42,18 @@ using RALVIDOR.Flowster.Web.Services;
 #line default
 #line hidden
 #line 8 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using TalveNix.Flowster;
 
 #line default
 #line hidden
 #line 9 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary.ApiRequests;
 
 #line default
 #line hidden
 #line 10 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary.ApiResponses;
 
 #line default
 #line hidden
 #line 11 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.EF;
 
 #line default
 #line hidden
@@ -72,17 +68,14 @@ using Microsoft.AspNetCore.Mvc.Localization;
 #line default
 #line hidden
 #line 14 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using RestApi.Infrastructure.Collaboration;
 
 #line default
 #line hidden
 #line 15 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using Web.Infrastructure;
 
 #line default
 #line hidden
 #line 16 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using Web.Infrastructure.DTO.FileSystem;
 
 #line default
 #line hidden
@@ -102,17 +95,14 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #line default
 #line hidden
 #line 20 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using Microsoft.AspNetCore.Mvc.IdentityUI.ManageViewModels;
 
 #line default
 #line hidden
 #line 21 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using Microsoft.AspNetCore.Mvc.IdentityUI.Models.AccountViewModels;
 
 #line default
 #line hidden
 #line 22 "C:\TFS_Source\Teams\Trunk\CYNOTEC.TPS\CYNOTEC.TPS\Views\_ViewImports.cshtml"
-using static Microsoft.AspNetCore.Mvc.IdentityUI.Models.AccountViewModels.Tables;
 
 #line default
 #line hidden

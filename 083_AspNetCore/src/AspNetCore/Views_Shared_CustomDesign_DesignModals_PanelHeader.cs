@@ -14,7 +14,6 @@ namespace AspNetCore
     using Microsoft.Extensions.Options;
     #line 2 ""
     using System.Web;
-    using DAL.DtoLibrary;
 
     #line default
     #line hidden

@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 namespace AspNetCore
 {
     #line hidden
@@ -11,7 +12,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.TagHelpers;
 #nullable restore
 #line 2 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.DAL.CoreDto;
 
 #line default
 #line hidden
@@ -19,13 +19,11 @@ using RALVIDOR.Flowster.DAL.CoreDto;
     using global::RALVIDOR.Flowster.Web;
 #nullable restore
 #line 4 "/Views/_ViewImports.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
 #nullable restore
 #line 5 "/Views/_ViewImports.cshtml"
-using RestApi.Infrastructure.Activiti;
 
 #line default
 #line hidden
@@ -43,7 +41,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary;
 #line hidden
 #nullable restore
 #line 8 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Utils;
 
 #line default
 #line hidden
@@ -81,7 +78,6 @@ using Microsoft.Extensions.Logging;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #nullable restore
 #line 6 "/Views/Shared/CustomDesign/Utils/LoadersConfiguration.cshtml"
-using RALVIDOR.Flowster.LoaderConfiguration;
 
 #line default
 #line hidden

@@ -18,27 +18,22 @@ using Microsoft.AspNetCore.Http;
 #line default
 #line hidden
 #line 2 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Cms.Web.Models;
 
 #line default
 #line hidden
 #line 3 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Cms.Web.Providers;
 
 #line default
 #line hidden
 #line 4 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Cms.Web.Parameters;
 
 #line default
 #line hidden
 #line 5 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Cms.Web.Domains.Infrastructure;
 
 #line default
 #line hidden
 #line 6 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Cms.Web.Domains;
 
 #line default
 #line hidden
@@ -78,12 +73,10 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #line default
 #line hidden
 #line 16 "/Views/_ViewImports.cshtml"
-using Kendo.Mvc.Extensions;
 
 #line default
 #line hidden
 #line 17 "/Views/_ViewImports.cshtml"
-using Kendo.Mvc.UI;
 
 #line default
 #line hidden
@@ -108,12 +101,10 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #line default
 #line hidden
 #line 22 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Cms.Web.Parameters;
 
 #line default
 #line hidden
 #line 23 "/Views/_ViewImports.cshtml"
-using TalveNix;
 
 #line default
 #line hidden
@@ -123,7 +114,6 @@ using Microsoft.AspNetCore.Mvc.Localization;
 #line default
 #line hidden
 #line 25 "/Views/_ViewImports.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
@@ -133,12 +123,10 @@ using RALVIDOR.Flowster.Web.Models;
 #line default
 #line hidden
 #line 27 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Providers;
 
 #line default
 #line hidden
 #line 28 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.Providers;
 
 #line default
 #line hidden
@@ -152,12 +140,10 @@ using RALVIDOR.Flowster.Web.Services;
 #line default
 #line hidden
 #line 31 "/Views/_ViewImports.cshtml"
-using Kendo.Mvc.UI.Fluent;
 
 #line default
 #line hidden
 #line 32 "/Views/_ViewImports.cshtml"
-using RestApi.Infrastructure;
 
 #line default
 #line hidden
@@ -167,7 +153,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 #line default
 #line hidden
 #line 34 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.ModelsFactory.Workflow;
 
 #line default
 #line hidden
@@ -176,12 +161,10 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.ModelsFactory.Workflow;
 #line default
 #line hidden
 #line 36 "/Views/_ViewImports.cshtml"
-using Kendo.Mvc.UI.Fluent;
 
 #line default
 #line hidden
 #line 37 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Integration;
 
 #line default
 #line hidden
@@ -191,17 +174,14 @@ using DocumentFormat.OpenXml.Spreadsheet;
 #line default
 #line hidden
 #line 39 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Integration.IDM;
 
 #line default
 #line hidden
 #line 40 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.ModelsFactory.Integration.IDM;
 
 #line default
 #line hidden
 #line 41 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.ModelsFactory.Integration;
 
 #line default
 #line hidden
@@ -211,7 +191,6 @@ using System.Reflection.Metadata;
 #line default
 #line hidden
 #line 43 "/Views/_ViewImports.cshtml"
-using DAL.Models;
 
 #line default
 #line hidden

@@ -14,19 +14,35 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.RestApi.Infrastructure;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Add;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Flowster.DAL.DtoLibrary;
     using RALVIDOR.Flowster.Web.Helpers;
     using RALVIDOR.Flowster.Web.Services;
-    using TalveNix;
-    using TalveNix.Services.Localization;
-    using RALVIDOR.Flowster.Web.Services.Workflow;
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"c4455fe06b73768b4534804a8017082dbf0267dc6cc968d11e4feac72be3848f", @"/Views/Tasks/Addons/IDM/SetBuIDMToolPermissions.cshtml")]
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
     public class Views_Tasks_Addons_IDM_SetBuIDMToolPermissions : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<List<WorkflowParameterDto>>
     {
         #pragma warning disable 1998
+        // Written from Views/Tasks/Addons/IDM/SetBuIDMToolPermissions.cshtml (its generated body is missing).
+        public async override global::System.Threading.Tasks.Task ExecuteAsync()
+        {
+    var wfDispName = "",
+        wfDescription = "";
+
+    //Localize Strings
+    var langSelectOption = "Select Option";
+    var langClose = "Close";
+    var langPrevious = "Previous";
+    var langNext = "Next";
+    var langLoading = "Loading...";
+    var langStartWorkflow = "Start Workflow";
+            for (int i = 0; i < 6; i++)
+            {
+                WriteLiteral("\r\n<select>\r\n    <option value=\"\">");
+                Write(langSelectOption);
+                WriteLiteral("</option>\r\n</select>\r\n");
+            }
+        }
         #pragma warning restore 1998
     }
 }

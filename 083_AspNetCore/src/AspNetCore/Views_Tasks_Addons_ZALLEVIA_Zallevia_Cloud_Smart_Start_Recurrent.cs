@@ -16,7 +16,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure;
 #line default
 #line hidden
 #line 2 "/Views/_ViewImports.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
@@ -26,7 +25,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 #line default
 #line hidden
 #line 4 "/Views/_ViewImports.cshtml"
-using Ralvidor.Flowster.Infrastructure;
 
 #line default
 #line hidden

@@ -2,19 +2,11 @@
 namespace AspNetCore
 {
     #line hidden
-    using RALVIDOR.Flowster.Infrastructure.Web.Services;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Constants;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Contracts;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Task;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.Parameters;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Services.Task;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Services;
-    using RALVIDOR.Flowster.Web.Views.Tasks;
-    using RALVIDOR.Flowster.Web.Views.Tasks.Dependencies;
-    using RALVIDOR.Flowster.Web.Views.Tasks.Parameters;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -29,12 +21,10 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 2 "/Users/builder/WebProjects/DALTELIX.Flowster/DALTELIX.Flowster.Web/Views/Tasks/Dependencies/ADPickerDependency.cshtml"
-    using RALVIDOR.Flowster.Web.Views.Tasks.Parameters;
 
     #line default
     #line hidden
     #line 1 "/Users/builder/WebProjects/DALTELIX.Flowster/DALTELIX.Flowster.Web/Views/Tasks/Dependencies/ADPickerDependency.cshtml"
-    using RALVIDOR.Flowster.Web.Views.Tasks.Dependencies;
 
     #line default
     #line hidden

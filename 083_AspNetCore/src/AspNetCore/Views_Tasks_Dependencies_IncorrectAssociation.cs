@@ -16,33 +16,16 @@ namespace AspNetCore {
     using Microsoft.AspNetCore.Mvc.Razor;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewComponents;
-    using RALVIDOR.TalveNix.WebUtilities;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Resources;
     using RALVIDOR.Flowster.DAL.DtoLibrary;
     using RALVIDOR.Flowster.Web.Services;
     using RALVIDOR.Flowster.Web.Services.Interfaces;
     using Microsoft.Extensions.Localization;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Data.Field;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using Microsoft.AspNetCore.Identity;
-    using RALVIDOR.Flowster.Web.Data;
     using RALVIDOR.Flowster.Web;
-    using RALVIDOR.TalveNix.Membership.Contract.Dtos;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.API_Error_Code;
-    using RALVIDOR.TalveNix.Membership.Contract.Constant;
     using Microsoft.AspNetCore.Http;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.Repository;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.FilesManagementLib;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.Data.Dtos.Workflow;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.Data.Dtos;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.Auth.ApiKeyAuth;
-    using RALVIDOR.TalveNix.Membership.Contract.Api;
-    using RALVIDOR.TalveNix.Membership.Contract.Api.Models;
-    using RALVIDOR.TalveNix.Membership.Contract.Constant.ClientType;
-    using RALVIDOR.TalveNix.WebUtilities.Exceptions;
-    using RALVIDOR.TalveNix.WebUtilities.Http;
     #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"23460adf37587a8ad7031ecb62d15a553579becc03d1553c0f1002b479d0ddd8", @"/Views/Tasks/Dependencies/IncorrectAssociation.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]

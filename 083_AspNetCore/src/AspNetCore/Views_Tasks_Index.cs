@@ -10,21 +10,14 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Localization;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Controllers;
-    using RALVIDOR.Flowster.Web.HtmlHelpers;
-    using RestApi.Infrastructure;
-    using DAL.DtoLibrary;
     using Microsoft.AspNetCore.Http;
-    using Web.Infrastructure;
     using Microsoft.AspNetCore.Html;
     using RALVIDOR.Flowster.Web.Services;
     using Microsoft.AspNetCore.Hosting;
-    using TalveNix;
     using Microsoft.AspNetCore.Http.Features;
     using Microsoft.AspNetCore.Identity;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
-    using DAL.DtoLibrary.Models;
     using Microsoft.Extensions.Options;
     #line 1 "D:\Docs\1. flowster\Git.FlowsterNet\FlowsterBackend\RALVIDOR.Flowster.Web\Views\_ViewImports.cs"
 
@@ -76,7 +69,6 @@ using System.Threading.Tasks;
     #line default
     #line hidden
 #line 3 "D:\Docs\1. flowster\Git.FlowsterNet\FlowsterBackend\RALVIDOR.Flowster.Web\Views\Tasks\Index.cshtml"
-using DAL.DtoLibrary;
 
     #line default
     #line hidden

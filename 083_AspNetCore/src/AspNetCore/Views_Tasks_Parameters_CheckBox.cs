@@ -9,7 +9,6 @@ namespace AspNetCore
     using Microsoft.Extensions.Options;
     using Newtonsoft.Json.Linq;
     using Newtonsoft.Json;
-    using BPMNDesigner.Settings;
     using Microsoft.AspNetCore.Hosting;
     using global::System.Linq;
     using global::System.Collections.Generic;

@@ -9,7 +9,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using DAL.DtoLibrary;
     using Microsoft.AspNetCore.Identity;
 #line 1 "/Views/_ViewImports.cshtml"
 using Microsoft.AspNetCore.Mvc.Localization;
@@ -17,27 +16,22 @@ using Microsoft.AspNetCore.Mvc.Localization;
 #line default
 #line hidden
 #line 2 "/Views/_ViewImports.cshtml"
-using Web.Infrastructure.Models.Widgets;
 
 #line default
 #line hidden
 #line 3 "/Views/_ViewImports.cshtml"
-using Web.Infrastructure.Models.Widgets.CustomerLine;
 
 #line default
 #line hidden
 #line 4 "/Views/_ViewImports.cshtml"
-using Web.Infrastructure.Models.Widgets.Menus;
 
 #line default
 #line hidden
 #line 5 "/Views/_ViewImports.cshtml"
-using Web.Infrastructure.Models.Widgets.Pages;
 
 #line default
 #line hidden
 #line 6 "/Views/_ViewImports.cshtml"
-using Web.Infrastructure.Models.Widgets.Pages.Screen;
 
 #line default
 #line hidden
@@ -47,17 +41,14 @@ using Web.Services.Services;
 #line default
 #line hidden
 #line 8 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Common;
 
 #line default
 #line hidden
 #line 9 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Infrastructure.Context;
 
 #line default
 #line hidden
 #line 10 "/Views/_ViewImports.cshtml"
-using TalveNix.Infrastructure.Context;
 
 #line default
 #line hidden
@@ -82,7 +73,6 @@ using Microsoft.AspNetCore.Mvc.TagHelpers;
 #line default
 #line hidden
 #line 15 "/Views/_ViewImports.cshtml"
-using Microsoft.Extensions.Identity.Stores;
 
 #line default
 #line hidden

@@ -3,9 +3,6 @@ namespace AspNetCore
 {
     #line hidden
     using System.Text.Encodings.Web;
-    using static Utils.EnumExtensions;
-    using Web.Infrastructure;
-    using RALVIDOR.Flowster.Web.Protectors;
     using Microsoft.AspNetCore.Html;
     using Microsoft.AspNetCore.Identity;
     using Microsoft.AspNetCore.Mvc;
@@ -14,16 +11,10 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Routing;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.Extensions.Localization;
-    using Helpers;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Helpers;
-    using DAL.DtoLibrary;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.PropertyPage;
-    using Web.Services.Localization;
-    using AppLocalizationServices = Web.Services.Localization.LocalizationService;
     using RALVIDOR.Flowster.Web.Resources;
-    using RALVIDOR.Helpers.Workflow;
     
     #line default
     #line hidden

@@ -14,33 +14,16 @@ namespace AspNetCore {
     using Microsoft.AspNetCore.Mvc.Razor;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewComponents;
-    using RALVIDOR.TalveNix.WebUtilities;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Resources;
     using RALVIDOR.Flowster.DAL.DtoLibrary;
     using RALVIDOR.Flowster.Web.Services;
     using RALVIDOR.Flowster.Web.Services.Interfaces;
     using Microsoft.Extensions.Localization;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Dtos;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Data.Field;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using Microsoft.AspNetCore.Identity;
-    using RALVIDOR.Flowster.Web.Data;
     using RALVIDOR.Flowster.Web;
-    using RALVIDOR.TalveNix.Membership.Contract.Dtos;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.API_Error_Code;
-    using RALVIDOR.TalveNix.Membership.Contract.Constant;
     using Microsoft.AspNetCore.Http;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.Repository;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.FilesManagementLib;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.Data.Dtos.Workflow;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.Data.Dtos;
-    using RALVIDOR.Flowster.WebApi.Infrastructure.Auth.ApiKeyAuth;
-    using RALVIDOR.TalveNix.Membership.Contract.Api;
-    using RALVIDOR.TalveNix.Membership.Contract.Api.Models;
-    using RALVIDOR.TalveNix.Membership.Contract.Constant.ClientType;
-    using RALVIDOR.TalveNix.WebUtilities.Exceptions;
-    using RALVIDOR.TalveNix.WebUtilities.Http;
     #line hidden
     // Page for the Views folder imports. It carries the namespaces and the static imports of the
     // Shared and Tasks resource classes. The same imports appear at the top of

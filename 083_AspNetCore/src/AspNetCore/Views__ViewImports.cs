@@ -10,9 +10,6 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Localization;
     using Microsoft.AspNetCore.Mvc.Razor;
     using Microsoft.Extensions.Localization;
-    using TalveNix;
-    using Microsoft.AspNetCore.Identity.UI.Pages;
-    using Microsoft.AspNetCore.Identity.UI.Services;
     using System.Security.Claims;
     using Microsoft.AspNetCore.Identity;
     using System.Web;

@@ -14,11 +14,9 @@ namespace AspNetCore
 
     #line default
     #line hidden
-    using TalveNix;
 
     #line default
     #line hidden
-    using RestApi.Infrastructure;
 
     #line default
     #line hidden
@@ -30,11 +28,9 @@ namespace AspNetCore
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.Permissions;
 
     #line default
     #line hidden
-    using DAL.DtoLibrary;
 
     #line default
     #line hidden
@@ -50,11 +46,9 @@ namespace AspNetCore
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.Views.Helpers;
 
     #line default
     #line hidden
-    using Kendo.Mvc.UI;
 
     #line default
     #line hidden
@@ -62,7 +56,6 @@ namespace AspNetCore
 
     #line default
     #line hidden
-    using Web.Infrastructure.SystemManagement;
 
     #line default
     #line hidden
@@ -78,39 +71,30 @@ namespace AspNetCore
 
     #line default
     #line hidden
-    using Kendo.Mvc;
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.DataSourceFactories.FileBrowser;
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.DataSourceFactories;
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.Services.FileBrowser;
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.DataSourceFactories.Queue;
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.Functions;
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.Services.Permissions;
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.Support;
 
     #line default
     #line hidden
-    using RALVIDOR.Flowster.Web.Models.Home;
 
     #line default
     #line hidden

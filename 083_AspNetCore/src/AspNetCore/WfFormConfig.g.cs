@@ -65,22 +65,18 @@ using Web.Controllers.Administrator;
 #line default
 #line hidden
 #line 2 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using Web.ViewModels;
 
 #line default
 #line hidden
 #line 3 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using Web.Settings;
 
 #line default
 #line hidden
 #line 4 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using Web.Settings.Master;
 
 #line default
 #line hidden
 #line 5 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using Web.ViewComponents;
 
 #line default
 #line hidden
@@ -135,12 +131,10 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #line default
 #line hidden
 #line 7 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
-using Web.Helpers;
 
 #line default
 #line hidden
 #line 8 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
-using Web.ViewModels;
 
 #line default
 #line hidden
@@ -150,12 +144,10 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #line default
 #line hidden
 #line 10 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
-using Web.Data.Entities;
 
 #line default
 #line hidden
 #line 1 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using Web.Infrastructure;
 
 #line default
 #line hidden
@@ -200,17 +192,14 @@ using System.Security.Claims;
 #line default
 #line hidden
 #line 19 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using RALVIDOR.Flowster.Web.Resources.Administrator;
 
 #line default
 #line hidden
 #line 20 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using Web.Settings;
 
 #line default
 #line hidden
 #line 21 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using Web.Settings.Master;
 
 #line default
 #line hidden
@@ -219,7 +208,6 @@ using Web.Settings.Master;
 #line default
 #line hidden
 #line 23 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
-using Web.ViewComponents;
 
 #line default
 #line hidden
@@ -229,7 +217,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 #line default
 #line hidden
 #line 3 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
-using Web.Data.Entities.Enums;
 
 #line default
 #line hidden
@@ -244,12 +231,10 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 #line default
 #line hidden
 #line 28 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Services.Workflow;
 
 #line default
 #line hidden
 #line 32 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Controllers.Workflow;
 
 #line default
 #line hidden
@@ -263,7 +248,6 @@ using RALVIDOR.Flowster.Web.Infrastructure;
 #line default
 #line hidden
 #line 36 "K:\Flowster\web\Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Services.ExcelImport;
 
 #line default
 #line hidden

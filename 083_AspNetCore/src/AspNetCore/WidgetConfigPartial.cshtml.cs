@@ -17,7 +17,6 @@ namespace AspNetCore
 #nullable disable
     
     #line 4 "/Views/Dashboard/Widgets/WidgetConfigPartial.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Tickets;
     
     #line default
     #line hidden
@@ -38,28 +37,24 @@ namespace AspNetCore
 #nullable disable
     
     #line 6 "/Views/_ViewImports.cshtml"
-    using RestApi.Infrastructure.Enums;
     
     #line default
     #line hidden
 #nullable disable
     
     #line 7 "/Views/_ViewImports.cshtml"
-    using DAL.DtoLibrary.Calls;
     
     #line default
     #line hidden
 #nullable disable
     
     #line 8 "/Views/_ViewImports.cshtml"
-    using DAL.DtoLibrary.Security;
     
     #line default
     #line hidden
 #nullable disable
     
     #line 9 "/Views/_ViewImports.cshtml"
-    using Web.Infrastructure.OptionsModels;
     
     #line default
     #line hidden
@@ -80,7 +75,6 @@ namespace AspNetCore
 #nullable disable
     
     #line 12 "/Views/_ViewImports.cshtml"
-    using Web.Services.Security;
     
     #line default
     #line hidden
@@ -94,42 +88,36 @@ namespace AspNetCore
 #nullable disable
     
     #line 14 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.ManageViewModels;
     
     #line default
     #line hidden
 #nullable disable
     
     #line 15 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.StatisticsViewModels;
     
     #line default
     #line hidden
 #nullable disable
     
     #line 16 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.TicketViewModels;
     
     #line default
     #line hidden
 #nullable disable
     
     #line 17 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.TicketViewModels.Concrete;
     
     #line default
     #line hidden
 #nullable disable
     
     #line 18 "/Views/_ViewImports.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.OrderViewModels;
     
     #line default
     #line hidden
 #nullable disable
     
     #line 65 "/Views/Dashboard/Widgets/WidgetConfigPartial.cshtml"
-    using Web.Services.Security;
     
     #line default
     #line hidden
@@ -143,7 +131,6 @@ namespace AspNetCore
 #nullable disable
     
     #line 67 "/Views/Dashboard/Widgets/WidgetConfigPartial.cshtml"
-    using RALVIDOR.Flowster.Web.Infrastructure.ViewModels.Manager;
     
     #line default
     #line hidden
@@ -157,7 +144,6 @@ namespace AspNetCore
 #nullable disable
     
     #line 69 "/Views/Dashboard/Widgets/WidgetConfigPartial.cshtml"
-    using DAL.DtoLibrary;
     
     #line default
     #line hidden

@@ -21,7 +21,6 @@ namespace AspNetCore
     using Newtonsoft.Json;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.AccountViewModels;
 #nullable restore
 #line 1 "C:\sources_jenkins\Flowster.Versions\Flowster.6.5.6826\Source\Web\Views\_ViewImports.cshtml"
 
@@ -46,14 +45,6 @@ namespace AspNetCore
     using Newtonsoft.Json;
     using RALVIDOR.Flowster.Web.Models;
     using Microsoft.AspNetCore.Mvc.Localization;
-    using PeldeLor.Security;
-    using PeldeLorMessaging;
-    using BasicWindowsExecutionEngine;
-    using PeldeLor.Flowster.Activities;
-    using RestApi.Infrastructure;
-    using DAL.DtoLibrary;
-    using DAL.DtoLibrary.Users;
-    using RALVIDOR.Flowster.Web.Infrastructure.QueryExtensions;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Permissions;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Http.Features;
@@ -65,7 +56,6 @@ namespace AspNetCore
     using Microsoft.Extensions.Localization;
     using Microsoft.Extensions.Logging;
     using System.Net.Mail;
-    using Microsoft.AspNetCore.SignalR;
     using Web.Controllers.Administrator;
 #nullable restore
 #line 2 "C:\sources_jenkins\Flowster.Versions\Flowster.6.5.6826\Source\Web\Views\AdminHome\OverviewTabs\WorkflowDetails.cshtml"

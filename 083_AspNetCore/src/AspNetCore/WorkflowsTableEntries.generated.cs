@@ -13,7 +13,6 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web.Services;
     using Microsoft.AspNetCore.Identity;
     using Microsoft.AspNetCore.Html;
-    using TalveNix;
     #line 1 "C:\Nautilus\Flowster\Source\Web\Views\_ViewImports.cshtml"
 
     #line default
@@ -91,7 +90,6 @@ using System.Text.Encodings.Web;
     #line default
     #line hidden
     #line 17 "C:\Nautilus\Flowster\Source\Web\Views\_ViewImports.cshtml"
-using Microsoft.AspNetCore.SignalR;
 
     #line default
     #line hidden
@@ -302,7 +300,6 @@ using Microsoft.AspNetCore.Http;
 #line default
 #line hidden
 #line 4 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using Web.Infrastructure;
 
 #line default
 #line hidden
@@ -332,7 +329,6 @@ using System.Net.Http;
 #line default
 #line hidden
 #line 10 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RestApi.Infrastructure;
 
 #line default
 #line hidden
@@ -342,42 +338,34 @@ using Web.Services;
 #line default
 #line hidden
 #line 12 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.DAL.DtoLibrary.Exceptions;
 
 #line default
 #line hidden
 #line 13 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Accounts;
 
 #line default
 #line hidden
 #line 14 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Activities;
 
 #line default
 #line hidden
 #line 15 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Api;
 
 #line default
 #line hidden
 #line 16 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.AuthenticationToken;
 
 #line default
 #line hidden
 #line 17 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Categories;
 
 #line default
 #line hidden
 #line 18 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.EventTypes;
 
 #line default
 #line hidden
 #line 19 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.PersistedStates;
 
 #line default
 #line hidden
@@ -387,7 +375,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Reporting;
 #line default
 #line hidden
 #line 21 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Wait;
 
 #line default
 #line hidden
@@ -397,7 +384,6 @@ using RALVIDOR.Flowster.Web.Resources;
 #line default
 #line hidden
 #line 23 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflows;
 
 #line default
 #line hidden
@@ -407,37 +393,30 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Inbox;
 #line default
 #line hidden
 #line 25 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowState;
 
 #line default
 #line hidden
 #line 26 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.UserAccess;
 
 #line default
 #line hidden
 #line 27 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.WorkflowDefinitions;
 
 #line default
 #line hidden
 #line 28 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using Kendo.Mvc.UI;
 
 #line default
 #line hidden
 #line 29 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using Kendo.Mvc.UI.Fluent;
 
 #line default
 #line hidden
 #line 30 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using Kendo.Mvc.UI.Html;
 
 #line default
 #line hidden
 #line 31 "C:\Nautilus\Flowster\Source\Web\Views\Inbox\WorkflowsTableEntries.cshtml"
-using Kendo.Mvc.UI.TagHelpers;
 
 #line default
 #line hidden

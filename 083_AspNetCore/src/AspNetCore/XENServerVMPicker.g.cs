@@ -15,7 +15,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 #line default
 #line hidden
 #line 2 "/Views/AdminHome/EditParametersModals/XENServerVMPicker.cshtml"
-using RALVIDOR.Flowster.Web.Helper.HtmlHelpers;
 
 #line default
 #line hidden

@@ -7,18 +7,13 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
-    using Microsoft.AspNetCore.Mvc.ViewFeatures.Buffers;
     using Microsoft.AspNetCore.Mvc.Localization;
     using RALVIDOR.Flowster.Web;
-    using Web.Infrastructure;
     using Microsoft.AspNetCore.Http;
     using Web.Services;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     using System.Web;
-    using TalveNix;
-    using DAL.DtoLibrary;
     using Microsoft.AspNetCore.Identity;
-    using RestApi.Infrastructure;
     #line 1 "C:\Project\RALVIDOR.Flowster\RALVIDOR.Flowster.Web\Views\Tasks\Addons\ZALLEVIA\Zallevia_Cloud_Smart_Start_Recurrent.cshtml"
     using Newtonsoft.Json;
 
@@ -34,17 +29,14 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 4 "C:\Project\RALVIDOR.Flowster\RALVIDOR.Flowster.Web\Views\Tasks\Addons\ZALLEVIA\Zallevia_Cloud_Smart_Start_Recurrent.cshtml"
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Shared;
 
     #line default
     #line hidden
     #line 5 "C:\Project\RALVIDOR.Flowster\RALVIDOR.Flowster.Web\Views\Tasks\Addons\ZALLEVIA\Zallevia_Cloud_Smart_Start_Recurrent.cshtml"
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.ExpressionHelpers;
 
     #line default
     #line hidden
     #line 6 "C:\Project\RALVIDOR.Flowster\RALVIDOR.Flowster.Web\Views\Tasks\Addons\ZALLEVIA\Zallevia_Cloud_Smart_Start_Recurrent.cshtml"
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Search;
 
     #line default
     #line hidden

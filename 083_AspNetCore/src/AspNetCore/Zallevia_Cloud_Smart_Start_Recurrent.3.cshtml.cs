@@ -4,7 +4,6 @@
 namespace AspNetCore
 {
     #line hidden
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Enums;
 #line 5 "/Views/Tasks/Addons/ZALLEVIA/Zallevia_Cloud_Smart_Start_Recurrent.cshtml"
 using Parameters = System.Collections.Generic.List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>;
 
@@ -40,7 +39,6 @@ using Web.Services;
 #nullable disable
 #nullable restore
 #line 4 "/Views/_ViewImports.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
@@ -68,7 +66,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 #nullable disable
 #nullable restore
 #line 9 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Sponsor;
 
 #line default
 #line hidden
@@ -82,35 +79,30 @@ using Microsoft.AspNetCore.Mvc.Localization;
 #nullable disable
 #nullable restore
 #line 11 "/Views/_ViewImports.cshtml"
-using ViewModels;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 12 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ProductSpecification;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 13 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Milestone;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 14 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 15 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Exceptions;
 
 #line default
 #line hidden
@@ -413,7 +405,7 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Exceptions;
             WriteLiteral(");\r\n    });\r\n</script>\r\n");
         }
         #pragma warning restore 1998
-[global::Microsoft.AspNetCore.Mvc.RazorInjectAttribute]
+[global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public global::Microsoft.AspNetCore.Mvc.ViewFeatures.IModelExpressionProvider ModelExpressionProvider { get; private set; }
         public global::Microsoft.AspNetCore.Mvc.IViewComponentHelper Component { get; private set; }
         public global::Microsoft.AspNetCore.Mvc.IUrlHelper Url { get; private set; }

@@ -16,16 +16,10 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
     using RALVIDOR.Flowster.Web;
-    using RALVIDOR.Flowster.Web.Code;
     using RALVIDOR.Flowster.Web.Models;
     using RALVIDOR.Flowster.RestApi.Infrastructure;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Merge;
-    using TalveNix;
-    using RALVIDOR.Flowster.Web.Consts;
     using RALVIDOR.Flowster.DAL.DtoLibrary;
-    using RestApi.Infrastructure;
-    using Web.Infrastructure;
     using Web.Services;
     using Microsoft.AspNetCore.Http;
     #line 1 "/Views/_ViewImports.cshtml"

@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma warning disable 1591
 
 namespace AspNetCore
@@ -16,12 +17,10 @@ using RALVIDOR.Flowster.Web;
 #line default
 #line hidden
 #line 3 "D:\Currents\Flowster_v3.0\Web\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Web.Security;
 
 #line default
 #line hidden
 #line 4 "D:\Currents\Flowster_v3.0\Web\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-using RALVIDOR.Flowster.Domain.Enums;
 
 #line default
 #line hidden

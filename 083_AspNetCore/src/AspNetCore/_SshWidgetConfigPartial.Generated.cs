@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma warning disable 1591
 
 namespace AspNetCore

@@ -34,7 +34,6 @@ using Web.Services;
 #nullable disable
 #nullable restore
 #line 4 "/Views/_ViewImports.cshtml"
-using DAL.DtoLibrary;
 
 #line default
 #line hidden
@@ -48,7 +47,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models;
 #nullable disable
 #nullable restore
 #line 6 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Enums;
 
 #line default
 #line hidden
@@ -69,7 +67,6 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
 #nullable disable
 #nullable restore
 #line 9 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Sponsor;
 
 #line default
 #line hidden
@@ -83,35 +80,30 @@ using Microsoft.AspNetCore.Mvc.Localization;
 #nullable disable
 #nullable restore
 #line 11 "/Views/_ViewImports.cshtml"
-using ViewModels;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 12 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.ProductSpecification;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 13 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Milestone;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 14 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Asset;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 15 "/Views/_ViewImports.cshtml"
-using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Exceptions;
 
 #line default
 #line hidden
@@ -124,7 +116,7 @@ using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Exceptions;
         {
         }
         #pragma warning restore 1998
-[global::Microsoft.AspNetCore.Mvc.RazorInjectAttribute]
+[global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
         public global::Microsoft.AspNetCore.Mvc.ViewFeatures.IModelExpressionProvider ModelExpressionProvider { get; private set; }
         public global::Microsoft.AspNetCore.Mvc.IViewComponentHelper Component { get; private set; }
         public global::Microsoft.AspNetCore.Mvc.IUrlHelper Url { get; private set; }

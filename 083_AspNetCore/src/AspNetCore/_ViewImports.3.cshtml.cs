@@ -12,27 +12,22 @@ namespace AspNetCore
     #line hidden
     using Microsoft.AspNetCore.Razor.Hosting;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
-    using TalveNix;
     #nullable restore
-    using RALVIDOR.Flowster.Web.Models.Shared;
     
     #line default
     #line hidden
     #nullable disable
     #nullable restore
-    using RALVIDOR.Flowster.HelperLibrary;
     
     #line default
     #line hidden
     #nullable disable
     #nullable restore
-    using RALVIDOR.Flowster.Web.Configuration;
     
     #line default
     #line hidden
     #nullable disable
     #nullable restore
-    using RALVIDOR.Flowster.Web.Models.Workflow;
     
     #line default
     #line hidden
@@ -61,19 +56,16 @@ namespace AspNetCore
     #line hidden
     #nullable disable
     #nullable restore
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.TenantSettings;
     
     #line default
     #line hidden
     #nullable disable
     #nullable restore
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Tasks;
     
     #line default
     #line hidden
     #nullable disable
     #nullable restore
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Acls;
     
     #line default
     #line hidden
@@ -85,7 +77,6 @@ namespace AspNetCore
     #line hidden
     #nullable disable
     #nullable restore
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Publisher;
     
     #line default
     #line hidden

@@ -35,7 +35,6 @@ using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 #line default
 #line hidden
 #line 6 "C:\src\Flowster\Web\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-   using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Account;
 
 #line default
 #line hidden

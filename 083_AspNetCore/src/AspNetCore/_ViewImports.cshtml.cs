@@ -8,7 +8,6 @@ namespace AspNetCore
     using System.Net.Http.Headers;
     using System.Security.Claims;
     using System.Text.Encodings.Web;
-    using RALVIDOR.Flowster.Web.Services.Context;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.ModelBinding;
     using Microsoft.AspNetCore.Mvc.Rendering;
@@ -19,14 +18,11 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web.Models;
     using RestApi = RALVIDOR.Flowster.RestApi.Infrastructure.Models;
     using Web.Services;
-    using Web.Services.SystemLib;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Identity;
-    using RestApi.Infrastructure;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Converters;
     using Newtonsoft.Json.Serialization;
-    using DAL.DtoLibrary;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
     #line default
 }

@@ -5,26 +5,11 @@ namespace AspNetCore
     #line hidden
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc.Razor;
-    using Web.Infrastructure;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Models;
-    using RALVIDOR.Flowster.Web.Models.AccountViewModels;
-    using RALVIDOR.Flowster.Web.Models.ManageViewModels;
-    using RALVIDOR.Flowster.Web.Models.AdminViewModels;
     using RALVIDOR.Flowster.Web.Services;
-    using RALVIDOR.Flowster.Web.Models.UserViewModels;
-    using RestApi.Infrastructure;
-    using RALVIDOR.Flowster.Web.Authorize;
-    using RALVIDOR.Flowster.Web.Models.DataSourceViewModels;
-    using RALVIDOR.Flowster.Generator;
-    using DAL.DtoLibrary;
-    using RALVIDOR.Flowster.Web.Models.VariableViewModels;
     using Microsoft.AspNetCore.Html;
-    using static Web.Services.ConnectionHelper;
-    using static ConnStringParser.Helpers;
-    using static ConnStringParser.Enums;
     using Web.Services;
-    using Web.Enums;
     using RALVIDOR.Flowster.Web.Resources;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Rendering;

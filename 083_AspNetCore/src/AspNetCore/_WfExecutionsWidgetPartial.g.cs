@@ -15,13 +15,8 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Http;
     using Microsoft.AspNetCore.Http.Extensions;
-    using BLL.Infrastructure.Authentication;
-    using BLL.Infrastructure.Entities.Authorization;
-    using TalveNix;
     using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels;
     using System.Web;
-    using DAL.DtoLibrary;
-    using Web.Infrastructure;
     using Web.Services;
 #line 1 "C:\inetpub\wwwroot\Flowster\Dev\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
 using Microsoft.AspNetCore.Http
@@ -36,23 +31,17 @@ using Microsoft.AspNetCore.Http.Extensions
 #line hidden
     ;
 #line 3 "C:\inetpub\wwwroot\Flowster\Dev\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-using BLL.Infrastructure.Authentication
 
 #line default
 #line hidden
-    ;
 #line 4 "C:\inetpub\wwwroot\Flowster\Dev\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-using BLL.Infrastructure.Entities.Authorization
 
 #line default
 #line hidden
-    ;
 #line 5 "C:\inetpub\wwwroot\Flowster\Dev\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-using TalveNix
 
 #line default
 #line hidden
-    ;
 #line 6 "C:\inetpub\wwwroot\Flowster\Dev\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
 using RALVIDOR.Flowster.RestApi.Infrastructure.ViewModels
 
@@ -66,17 +55,13 @@ using System.Web
 #line hidden
     ;
 #line 8 "C:\inetpub\wwwroot\Flowster\Dev\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-using DAL.DtoLibrary
 
 #line default
 #line hidden
-    ;
 #line 9 "C:\inetpub\wwwroot\Flowster\Dev\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
-using Web.Infrastructure
 
 #line default
 #line hidden
-    ;
 #line 10 "C:\inetpub\wwwroot\Flowster\Dev\RALVIDOR.Flowster.Web\Views\_ViewImports.cshtml"
 using Web.Services
 

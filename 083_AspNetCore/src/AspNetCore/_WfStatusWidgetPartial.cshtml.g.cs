@@ -15,7 +15,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 1 "D:\Projects\Xperience\Flowster.Web\Views\_ViewImports.cshtml"
-    using TalveNix;
 
     #line default
     #line hidden
@@ -25,7 +24,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 3 "D:\Projects\Xperience\Flowster.Web\Views\_ViewImports.cshtml"
-    using RALVIDOR.Flowster.BLL;
 
     #line default
     #line hidden
@@ -54,7 +52,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 9 "D:\Projects\Xperience\Flowster.Web\Views\_ViewImports.cshtml"
-    using RestApi.Infrastructure;
 
     #line default
     #line hidden
@@ -64,22 +61,18 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 11 "D:\Projects\Xperience\Flowster.Web\Views\_ViewImports.cshtml"
-    using DAL.DtoLibrary;
 
     #line default
     #line hidden
     #line 12 "D:\Projects\Xperience\Flowster.Web\Views\_ViewImports.cshtml"
-    using Web.Services.Models;
 
     #line default
     #line hidden
     #line 13 "D:\Projects\Xperience\Flowster.Web\Views\_ViewImports.cshtml"
-    using Web.Services.Ado.Models;
 
     #line default
     #line hidden
     #line 14 "D:\Projects\Xperience\Flowster.Web\Views\_ViewImports.cshtml"
-    using Web.Infrastructure;
 
     #line default
     #line hidden

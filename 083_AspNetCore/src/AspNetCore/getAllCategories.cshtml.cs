@@ -6,17 +6,11 @@ namespace AspNetCore
     using System;
     using System.Collections.Generic;
     using System.Threading.Tasks;
-    using DAL.DtoLibrary.HelperModels;
-    using DAL.DtoLibrary.HelperModels.Permissions;
-    using DAL.DtoLibrary.HelperModels.Tables;
-    using DAL.DtoLibrary.HelperModels.Tables.Settings;
-    using DAL.DtoLibrary.HelperModels.Tables.System;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Localization;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
     
     #line 1 "E:\Workspace\Full Copy 1.4\Flowster Backup- melvavex new\Flowster\RALVIDOR.Flowster.Web.Views\Views\_ViewImports.cshtml"
     using Microsoft.AspNetCore.Mvc.Localization;

@@ -5,12 +5,6 @@ namespace AspNetCore
     #line hidden
     using System.Collections.Generic;
     using System.Threading.Tasks;
-    using DAL.DtoLibrary.HelperModels;
-    using DAL.DtoLibrary.HelperModels.Permissions;
-    using DAL.DtoLibrary.HelperModels.System;
-    using DAL.DtoLibrary.HelperModels.Tables;
-    using DAL.DtoLibrary.HelperModels.Tables.Settings;
-    using DAL.DtoLibrary.HelperModels.Tables.System;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.AspNetCore.Mvc.Localization;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;

@@ -2,7 +2,6 @@
 namespace AspNetCore
 {
     using global::Microsoft.AspNetCore.Mvc;
-    using global::Microsoft.AspNetCore.Mvc.Buffers;
     using global::Microsoft.AspNetCore.Mvc.Rendering;
     using global::Microsoft.AspNetCore.Mvc.ViewComponents;
     using global::Microsoft.AspNetCore.Mvc.ViewFeatures;
