@@ -41,7 +41,7 @@ namespace AspNetCore
     // Each label is looked up by the same section, "Addon.CommonTranslations", plus a key and the
     // request language. The string cast turns the dynamic result into a typed local.
     var langSelectOption = (string)ViewBag.trnsHelper.GetTranslation("Addon.CommonTranslations", "SelectOption", (string)ViewBag.Language);
-    var immediateDeletion = Model.FirstOrDefault(p => p.KeyName == "isImmediateDeletion");
+    var immediateDeletion = Model.FirstOrDefault(p => p.Name == "isImmediateDeletion");
     var langClose = (string)ViewBag.trnsHelper.GetTranslation("Addon.CommonTranslations", "CloseDialog", (string)ViewBag.Language);
     var langPrevious = (string)ViewBag.trnsHelper.GetTranslation("Addon.CommonTranslations", "Previous", (string)ViewBag.Language);
     var langNext = (string)ViewBag.trnsHelper.GetTranslation("Addon.CommonTranslations", "Next", (string)ViewBag.Language);

@@ -29,6 +29,16 @@ namespace AspNetCore
         /// </summary>
         public async override global::System.Threading.Tasks.Task ExecuteAsync()
         {
+            // The labels this piece writes, declared as in the view's opening block (ModalScheduled.2);
+            // that block is missing from this piece.
+            var langRepeatEvery = "Repeat every";
+            var langRepeatDays = "day(s)";
+            var langRepeatWeeks = "week(s)";
+            var langStartTime = "Start on";
+            var langNever = "Never";
+            var langOnDate = "On date";
+            var langAfter = "After";
+            var langSave = "Save";
             BeginContext(63084, 257, true);
             WriteLiteral("\r\n                        <div class=\"well\">\r\n                            <div class=\"form-inline\">\r\n\r\n                                <div class=\"input-group\" style=\"width:300px\">\r\n                                    <span class=\"input-group-addon add-on\">");
             EndContext();

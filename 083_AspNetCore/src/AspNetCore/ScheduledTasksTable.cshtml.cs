@@ -712,7 +712,7 @@ WriteAttributeValue("", 11430, displayUser.ToLower(), 11430, 15, false);
                              // A null ScheduleWfState compares as the enum's zero value. Only the
                              // Deactive state shows the Deactivated label; every other state shows
                              // the schedule time.
-                             if (sWf.ScheduleWfState.GetValueOrDefault() == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ScheduleWfState.Deactive)
+                             if (sWf.ScheduleWfState.GetValueOrDefault() == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ScheduleWfState.Deactivated)
                             {
 
 #line default
@@ -753,7 +753,7 @@ WriteAttributeValue("", 11430, displayUser.ToLower(), 11430, 15, false);
                                  // text always matches the state shown. Both buttons share the
                                  // btn-schedule-active class and differ only in the function they
                                  // call.
-                                 if (sWf.ScheduleWfState.GetValueOrDefault() == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ScheduleWfState.Deactive)
+                                 if (sWf.ScheduleWfState.GetValueOrDefault() == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ScheduleWfState.Deactivated)
                                 {
 
 #line default

@@ -757,7 +757,7 @@ WriteAttributeValue("", 11670, (scheduledTask.Domain + @"\" + scheduledTask.Iden
             WriteLiteral("\r\n                        <td>\r\n");
             EndContext();
 #line 405 "C:\src\Flowster\Web\RALVIDOR.Flowster.Web\Views\TaskScheduled\ScheduledTasksTableRepetitive.cshtml"
-                             if (scheduledTask.ScheduleWfState.GetValueOrDefault() == ScheduleWfState.Deactivate)
+                             if (scheduledTask.ScheduleWfState.GetValueOrDefault() == ScheduleWfState.Deactivated)
                             {
 
 #line default
@@ -1536,7 +1536,7 @@ WriteAttributeValue("", 11670, (scheduledTask.Domain + @"\" + scheduledTask.Iden
             WriteLiteral("                        <td>\r\n                            <div style=\"text-align: center; float: left\">\r\n");
             EndContext();
 #line 519 "C:\src\Flowster\Web\RALVIDOR.Flowster.Web\Views\TaskScheduled\ScheduledTasksTableRepetitive.cshtml"
-                                 if (scheduledTask.ScheduleWfState.GetValueOrDefault() == ScheduleWfState.Deactivate)
+                                 if (scheduledTask.ScheduleWfState.GetValueOrDefault() == ScheduleWfState.Deactivated)
                                 {
 
 #line default

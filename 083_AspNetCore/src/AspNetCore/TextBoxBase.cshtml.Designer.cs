@@ -68,25 +68,25 @@ using RALVIDOR.Flowster.RestApi.Infrastructure;
 
         switch (Model.DataSourceType)
         {
-            case DataSourceTypeEnum.SQLServer:
+            case DataSourceTypeEnum.SQL:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromSQLDependency", Model);
                 break;
-            case DataSourceTypeEnum.ActiveDirectory:
+            case DataSourceTypeEnum.AD:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromADDependency", Model);
                 break;
-            case DataSourceTypeEnum.PowerShell:
+            case DataSourceTypeEnum.PS:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromPSDependency", Model);
                 break;
             case DataSourceTypeEnum.WMI:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromWMIDependency", Model);
                 break;
-            case DataSourceTypeEnum.SSHServer:
+            case DataSourceTypeEnum.SSH:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromSSHDependency", Model);
                 break;
             case DataSourceTypeEnum.JavaScript:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromJavaScriptDependency", Model);
                 break;
-            case DataSourceTypeEnum.PythonScript:
+            case DataSourceTypeEnum.Python:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromPythonDependency", Model);
                 break;
             default:

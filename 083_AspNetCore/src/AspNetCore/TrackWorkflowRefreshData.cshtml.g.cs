@@ -46,7 +46,7 @@ namespace AspNetCore
     var wfid = Model.Item4;
     var trackingDataVM = Model.Item5;
 
-    var paramsType = trackModel.ParameterVisibility ?? RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.All;
+    var paramsType = trackModel.ParameterVisibility ?? RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.DisplayAndSentValues;
 
             BeginContext(1179, 88, true);
             WriteLiteral("\r\n<div>\r\n\r\n    <div class=\"row\" id=\"row_OverallStatus\">\r\n        <span class=\"col-md-2\">");
@@ -83,7 +83,7 @@ namespace AspNetCore
                     EndContext();
                     break;
 
-                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.PersistedApproval:
+                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WaitingForApproval:
                     BeginContext(1756, 60, true);
                     WriteLiteral("                    <span class=\"status-waitingForApproval\">");
                     EndContext();
@@ -95,7 +95,7 @@ namespace AspNetCore
                     EndContext();
                     break;
 
-                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.PersistedWaitingForInput:
+                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WaitingForMoreInput:
                     BeginContext(1944, 61, true);
                     WriteLiteral("                    <span class=\"status-waitingForMoreInput\">");
                     EndContext();
@@ -131,7 +131,7 @@ namespace AspNetCore
                     EndContext();
                     break;
 
-                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WaitingForSignal:
+                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.WaitingForEvent:
                     BeginContext(2463, 57, true);
                     WriteLiteral("                    <span class=\"status-waitingForEvent\">");
                     EndContext();
@@ -179,7 +179,7 @@ namespace AspNetCore
                     EndContext();
                     break;
 
-                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.Error:
+                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.WorkflowStateEnum.RuntimeError:
                     BeginContext(3125, 60, true);
                     WriteLiteral("                    <span class=\"status-unhandledException\">");
                     EndContext();
@@ -338,7 +338,7 @@ namespace AspNetCore
             EndContext();
                              switch (paramsType)
                             {
-                                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.All:
+                                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.DisplayAndSentValues:
             BeginContext(5796, 44, true);
             WriteLiteral("                                        <td>");
             EndContext();
@@ -355,7 +355,7 @@ namespace AspNetCore
             WriteLiteral("</td>\r\n");
             EndContext();
                                     break;
-                                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.OnlyFormattedValues:
+                                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.DisplayValues:
             BeginContext(6072, 44, true);
             WriteLiteral("                                        <td>");
             EndContext();
@@ -366,7 +366,7 @@ namespace AspNetCore
             WriteLiteral("</td>\r\n");
             EndContext();
                                     break;
-                                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.OnlyRawValues:
+                                case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.SentValues:
             BeginContext(6276, 44, true);
             WriteLiteral("                                        <td>");
             EndContext();
@@ -397,7 +397,7 @@ namespace AspNetCore
             EndContext();
                                switch (paramsType)
                                 {
-                                    case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.All:
+                                    case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.DisplayAndSentValues:
             BeginContext(7761, 113, true);
             WriteLiteral("                                                <td style=\"word-wrap: break-word;padding:5px;vertical-align:top\">");
             EndContext();
@@ -414,7 +414,7 @@ namespace AspNetCore
             WriteLiteral("</td>\r\n");
             EndContext();
                                         break;
-                                    case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.OnlyFormattedValues:
+                                    case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.DisplayValues:
             BeginContext(8316, 113, true);
             WriteLiteral("                                                <td style=\"word-wrap: break-word;padding:5px;vertical-align:top\">");
             EndContext();
@@ -425,7 +425,7 @@ namespace AspNetCore
             WriteLiteral("</td>\r\n");
             EndContext();
                                         break;
-                                    case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.OnlyRawValues:
+                                    case RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ParameterVisibilityType.SentValues:
             BeginContext(8674, 113, true);
             WriteLiteral("                                                <td style=\"word-wrap: break-word;padding:5px;vertical-align:top\">");
             EndContext();

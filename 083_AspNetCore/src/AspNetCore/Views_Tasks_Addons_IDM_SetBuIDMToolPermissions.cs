@@ -26,7 +26,7 @@ namespace AspNetCore
         // Written from Views/Tasks/Addons/IDM/SetBuIDMToolPermissions.cshtml (its generated body is missing).
         public async override global::System.Threading.Tasks.Task ExecuteAsync()
         {
-    var wfDispName = "",
+    string wfDispName = "",
         wfDescription = "";
 
     //Localize Strings

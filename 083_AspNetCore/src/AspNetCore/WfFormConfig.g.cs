@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 #pragma warning disable 1591
 namespace AspNetCore
 {
@@ -284,7 +285,7 @@ using Microsoft.AspNetCore.Mvc;
 #line 25 "K:\Flowster\web\Web\Views\AdminHome\OverviewTabs\WfFormConfig.cshtml"
   
     var context = HttpContextAccessor.HttpContext;
-    var userPermissions = context.Session.GetObject<PermissionDto>("Permission") ?? new PermissionDto();
+    var userPermissions = context.Session.GetObjectFromJson<PermissionDto>("Permission") ?? new PermissionDto();
 
 #line default
 #line hidden

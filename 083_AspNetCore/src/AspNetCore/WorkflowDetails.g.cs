@@ -1,3 +1,4 @@
+using RALVIDOR.Flowster.Web.Services.Extensions;
 #pragma warning disable 1591
 
 namespace AspNetCore
@@ -111,7 +112,7 @@ using Microsoft.AspNetCore.Http;
     var httpContext = HttpContextAccessor.HttpContext;
 
 
-PermissionDto permission = httpContext.Session.GetObject<PermissionDto>("Permission") ?? new PermissionDto();
+PermissionDto permission = httpContext.Session.GetObjectFromJson<PermissionDto>("Permission") ?? new PermissionDto();
 
 #line default
 #line hidden

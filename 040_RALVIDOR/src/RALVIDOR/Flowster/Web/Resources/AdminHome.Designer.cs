@@ -2941,5 +2941,17 @@ namespace RALVIDOR.Flowster.Web.Resources {
                 return ResourceManager.GetString("WorkflowVersion", resourceCulture);
             }
         }
+        
+        public static string ApprovalMappingTitle {
+            get {
+                return ResourceManager.GetString("ApprovalMappingTitle", resourceCulture);
+            }
+        }
+        
+        public static string TaskPropertiesTitle {
+            get {
+                return ResourceManager.GetString("TaskPropertiesTitle", resourceCulture);
+            }
+        }
     }
 }

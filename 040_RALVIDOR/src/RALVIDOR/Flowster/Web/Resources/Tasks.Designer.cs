@@ -61,5 +61,311 @@ namespace RALVIDOR.Flowster.Web.Resources {
                 return ResourceManager.GetString("WorkflowScheduledSuccessfully", resourceCulture);
             }
         }
+        
+        public static string Activate {
+            get {
+                return ResourceManager.GetString("Activate", resourceCulture);
+            }
+        }
+        
+        public static string After {
+            get {
+                return ResourceManager.GetString("After", resourceCulture);
+            }
+        }
+        
+        public static string AreYouSureYouWantToCancelTheUpload {
+            get {
+                return ResourceManager.GetString("AreYouSureYouWantToCancelTheUpload", resourceCulture);
+            }
+        }
+        
+        public static string CancelUpload {
+            get {
+                return ResourceManager.GetString("CancelUpload", resourceCulture);
+            }
+        }
+        
+        public static string ChooseFile {
+            get {
+                return ResourceManager.GetString("ChooseFile", resourceCulture);
+            }
+        }
+        
+        public static string Daily {
+            get {
+                return ResourceManager.GetString("Daily", resourceCulture);
+            }
+        }
+        
+        public static string Days {
+            get {
+                return ResourceManager.GetString("Days", resourceCulture);
+            }
+        }
+        
+        public static string Deactivate {
+            get {
+                return ResourceManager.GetString("Deactivate", resourceCulture);
+            }
+        }
+        
+        public static string Deactivated {
+            get {
+                return ResourceManager.GetString("Deactivated", resourceCulture);
+            }
+        }
+        
+        public static string Errors {
+            get {
+                return ResourceManager.GetString("Errors", resourceCulture);
+            }
+        }
+        
+        public static string ExecutionAt {
+            get {
+                return ResourceManager.GetString("ExecutionAt", resourceCulture);
+            }
+        }
+        
+        public static string FileUploadFail {
+            get {
+                return ResourceManager.GetString("FileUploadFail", resourceCulture);
+            }
+        }
+        
+        public static string FileUploaded {
+            get {
+                return ResourceManager.GetString("FileUploaded", resourceCulture);
+            }
+        }
+        
+        public static string GetAttributes {
+            get {
+                return ResourceManager.GetString("GetAttributes", resourceCulture);
+            }
+        }
+        
+        public static string Go {
+            get {
+                return ResourceManager.GetString("Go", resourceCulture);
+            }
+        }
+        
+        public static string Hourly {
+            get {
+                return ResourceManager.GetString("Hourly", resourceCulture);
+            }
+        }
+        
+        public static string Hours {
+            get {
+                return ResourceManager.GetString("Hours", resourceCulture);
+            }
+        }
+        
+        public static string Loading {
+            get {
+                return ResourceManager.GetString("Loading", resourceCulture);
+            }
+        }
+        
+        public static string Minutely {
+            get {
+                return ResourceManager.GetString("Minutely", resourceCulture);
+            }
+        }
+        
+        public static string Minutes {
+            get {
+                return ResourceManager.GetString("Minutes", resourceCulture);
+            }
+        }
+        
+        public static string Monthly {
+            get {
+                return ResourceManager.GetString("Monthly", resourceCulture);
+            }
+        }
+        
+        public static string Months {
+            get {
+                return ResourceManager.GetString("Months", resourceCulture);
+            }
+        }
+        
+        public static string Never {
+            get {
+                return ResourceManager.GetString("Never", resourceCulture);
+            }
+        }
+        
+        public static string Occurrences {
+            get {
+                return ResourceManager.GetString("Occurrences", resourceCulture);
+            }
+        }
+        
+        public static string OpenForm {
+            get {
+                return ResourceManager.GetString("OpenForm", resourceCulture);
+            }
+        }
+        
+        public static string Optional {
+            get {
+                return ResourceManager.GetString("Optional", resourceCulture);
+            }
+        }
+        
+        public static string PasswordConfirm {
+            get {
+                return ResourceManager.GetString("PasswordConfirm", resourceCulture);
+            }
+        }
+        
+        public static string PasswordsDoNotMatch {
+            get {
+                return ResourceManager.GetString("PasswordsDoNotMatch", resourceCulture);
+            }
+        }
+        
+        public static string RepeatEvery {
+            get {
+                return ResourceManager.GetString("RepeatEvery", resourceCulture);
+            }
+        }
+        
+        public static string ScheduleOnce {
+            get {
+                return ResourceManager.GetString("ScheduleOnce", resourceCulture);
+            }
+        }
+        
+        public static string ScheduleRecurrent {
+            get {
+                return ResourceManager.GetString("ScheduleRecurrent", resourceCulture);
+            }
+        }
+        
+        public static string ScheduleTitle {
+            get {
+                return ResourceManager.GetString("ScheduleTitle", resourceCulture);
+            }
+        }
+        
+        public static string ScheduleType {
+            get {
+                return ResourceManager.GetString("ScheduleType", resourceCulture);
+            }
+        }
+        
+        public static string Scheduletime {
+            get {
+                return ResourceManager.GetString("Scheduletime", resourceCulture);
+            }
+        }
+        
+        public static string Search {
+            get {
+                return ResourceManager.GetString("Search", resourceCulture);
+            }
+        }
+        
+        public static string Seconds {
+            get {
+                return ResourceManager.GetString("Seconds", resourceCulture);
+            }
+        }
+        
+        public static string Start {
+            get {
+                return ResourceManager.GetString("Start", resourceCulture);
+            }
+        }
+        
+        public static string StartTime {
+            get {
+                return ResourceManager.GetString("StartTime", resourceCulture);
+            }
+        }
+        
+        public static string Stop {
+            get {
+                return ResourceManager.GetString("Stop", resourceCulture);
+            }
+        }
+        
+        public static string StopOn {
+            get {
+                return ResourceManager.GetString("StopOn", resourceCulture);
+            }
+        }
+        
+        public static string TheUploadedFileNameWillHaveATimestamp {
+            get {
+                return ResourceManager.GetString("TheUploadedFileNameWillHaveATimestamp", resourceCulture);
+            }
+        }
+        
+        public static string TimeRemaining {
+            get {
+                return ResourceManager.GetString("TimeRemaining", resourceCulture);
+            }
+        }
+        
+        public static string TodayValidationMsgOnlyForAlerts {
+            get {
+                return ResourceManager.GetString("TodayValidationMsgOnlyForAlerts", resourceCulture);
+            }
+        }
+        
+        public static string UpdateWorkflowlist {
+            get {
+                return ResourceManager.GetString("UpdateWorkflowlist", resourceCulture);
+            }
+        }
+        
+        public static string UploadFile {
+            get {
+                return ResourceManager.GetString("UploadFile", resourceCulture);
+            }
+        }
+        
+        public static string ViewByAllUsers {
+            get {
+                return ResourceManager.GetString("ViewByAllUsers", resourceCulture);
+            }
+        }
+        
+        public static string Weekly {
+            get {
+                return ResourceManager.GetString("Weekly", resourceCulture);
+            }
+        }
+        
+        public static string Weeks {
+            get {
+                return ResourceManager.GetString("Weeks", resourceCulture);
+            }
+        }
+        
+        public static string WorkflowPending {
+            get {
+                return ResourceManager.GetString("WorkflowPending", resourceCulture);
+            }
+        }
+        
+        public static string Yearly {
+            get {
+                return ResourceManager.GetString("Yearly", resourceCulture);
+            }
+        }
+        
+        public static string Years {
+            get {
+                return ResourceManager.GetString("Years", resourceCulture);
+            }
+        }
     }
 }
