@@ -1,6 +1,6 @@
 // The execution log page of Reporting/ExecutionLogs in its plainest working form (its generated
-// ExecuteAsync is missing; only the column chooser and a label survive): the log table, filled
-// from Reporting/WorkflowReportingSummary, and the column chooser.
+// ExecuteAsync is missing; only the column chooser and a label survive, and their resource strings
+// have no .resx): the log table, filled from Reporting/WorkflowReportingSummary.
 #pragma warning disable 1591
 namespace AspNetCore
 {
@@ -12,21 +12,10 @@ namespace AspNetCore
             ViewData["Title"] = "Execution logs";
             WriteLiteral("<h2>Execution logs</h2>\r\n<table id=\"executionLogsTable\" class=\"table\" data-show-persist-state=\"");
             Write(ViewData["showPersistState"]);
-            WriteLiteral("\">\r\n<thead><tr><th>");
-            Write(RALVIDOR.Flowster.Web.Resources.AdminHome.Category);
-            WriteLiteral("</th><th>");
-            Write(RALVIDOR.Flowster.Web.Resources.Shared.WorkflowName);
-            WriteLiteral("</th><th>");
-            Write(RALVIDOR.Flowster.Web.Resources.Reporting.Version);
-            WriteLiteral("</th><th>");
-            Write(RALVIDOR.Flowster.Web.Resources.Shared.ExecutedBy);
-            WriteLiteral("</th><th>");
-            Write(RALVIDOR.Flowster.Web.Resources.Shared.ExecutedAt);
-            WriteLiteral("</th><th>");
-            Write(RALVIDOR.Flowster.Web.Resources.Shared.Status);
-            WriteLiteral("</th></tr></thead>\r\n<tbody></tbody>\r\n</table>\r\n<details id=\"columnChooser\"><summary>Columns</summary>\r\n");
-            await RenderColumnChooserContentAsync();
-            WriteLiteral(@"</details>
+            WriteLiteral(@""">
+<thead><tr><th>Category</th><th>Workflow</th><th>Version</th><th>Executed by</th><th>Executed at</th><th>Status</th></tr></thead>
+<tbody></tbody>
+</table>
 <script>
 (function () {
     var body = new URLSearchParams({ DisplayStart: '0', DisplayLength: '50', SortColumn: '0', SortDirection: 'desc' });
@@ -37,7 +26,8 @@ namespace AspNetCore
             var tbody = document.querySelector('#executionLogsTable tbody');
             rows.forEach(function (row) {
                 var tr = document.createElement('tr');
-                [row.category, row.name, row.version, row.executedBy, row.executedAt, row.status].forEach(function (v) {
+                ['category', 'name', 'version', 'user', 'execTime', 'execStatus'].forEach(function (key) {
+                    var v = row[key] !== undefined ? row[key] : row[key.charAt(0).toUpperCase() + key.slice(1)];
                     var td = document.createElement('td');
                     td.textContent = v == null ? '' : v;
                     tr.appendChild(td);
