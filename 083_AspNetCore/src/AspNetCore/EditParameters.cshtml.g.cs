@@ -5,7 +5,7 @@
 namespace AspNetCore
 {
     #line hidden
-    public partial class Views_AdminHome_EditParameters : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<object>
+    public partial class Views_AdminHome_EditParameters : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<dynamic>
     {
         private async System.Threading.Tasks.Task WriteCheckBoxOption() {
                 BeginContext(31810, 8, true);

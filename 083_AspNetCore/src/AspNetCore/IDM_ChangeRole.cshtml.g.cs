@@ -27,10 +27,10 @@ using RALVIDOR.Flowster.Web.Helpers;
 #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"42ba24c9ed05a24916cd26e045f7a44e90710c14d50e42db21f423444c4e22be", @"/Views/Tasks/Addons/IDM/IDM_ChangeRole.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
-    public partial class Views_Tasks_Addons_IDM_IDM_ChangeRole : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<System.Collections.Generic.List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>>
+    public class Views_Tasks_Addons_IDM_IDM_ChangeRole : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<System.Collections.Generic.List<RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow.WorkflowParameterDto>>
     {
         #pragma warning disable 1998
-        public override async Task ExecuteAsync()
+        protected override async Task ExecuteAsync()
         {
  foreach (var p in Model) { 
 #line 7 "C:\Data\Projects\Produktai\FLOWSTER\src\FlowsterWeb\Views\Tasks\Addons\IDM\IDM_ChangeRole.cshtml"

@@ -31,7 +31,7 @@ namespace AspNetCore
 #nullable disable
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"cec9cd57f5f945cefb46ebc17b0bcbe2ad84fdfe0303b7560099a80392833445", @"/Views/Tasks/Addons/IDM/IDM_CreateRole.cshtml")]
-    public partial class Views_Tasks_Addons_IDM_IDM_CreateRole : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<List<WorkflowParameterDto>>
+    public class Views_Tasks_Addons_IDM_IDM_CreateRole : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<List<WorkflowParameterDto>>
     {
         #line hidden
         #pragma warning disable 1998

@@ -4,7 +4,7 @@ namespace AspNetCore
 {
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"af5381b9e3e2da294830ac1bd5f5eed197f114f60e94fb06bfcac43d7e1a0de5", @"/Views/AdminHome/Overview.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"Sha256", @"bfe644860a5938836acf617a2ec23d8e184d3413d439bb2e49accb48deec538e", @"/Views/_ViewImports.cshtml")]
-    public partial class Views_AdminHome_Overview : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<object>
+    public partial class Views_AdminHome_Overview : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<dynamic>
     {
         #pragma warning disable 1998
         /// <summary>

@@ -405,7 +405,7 @@ using Microsoft.AspNetCore.Mvc.Localization;
             WriteLiteral(");\r\n    });\r\n</script>\r\n");
         }
         #pragma warning restore 1998
-[global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+[global::Microsoft.AspNetCore.Mvc.RazorInjectAttribute]
         public global::Microsoft.AspNetCore.Mvc.ViewFeatures.IModelExpressionProvider ModelExpressionProvider { get; private set; }
         public global::Microsoft.AspNetCore.Mvc.IViewComponentHelper Component { get; private set; }
         public global::Microsoft.AspNetCore.Mvc.IUrlHelper Url { get; private set; }
