@@ -37,7 +37,6 @@
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Inbox_WorkflowsTable), @"mvc.1.0.view", @"/Views/Inbox/WorkflowsTable.cshtml")]
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Integrations_ChartPartialView), @"mvc.1.0.view", @"/Views/Integrations/ChartPartialView.cshtml")]
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Integrations_ChartWidgetPartial), @"mvc.1.0.view", @"/Views/Integrations/ChartWidgetPartial.cshtml")]
-[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Reporting_ExecutionLogs), @"mvc.1.0.view", @"/Views/Reporting/ExecutionLogs.cshtml")]
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Settings_ClientAppsSessionConfiguration), @"mvc.1.0.view", @"/Views/Settings/ClientAppsSessionConfiguration.cshtml")]
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Shared_ApprovalLog), @"mvc.1.0.view", @"/Views/Shared/ApprovalLog.cshtml")]
 [assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_Shared_CustomDesign_DesignModals_CardCategory), @"mvc.1.0.view", @"/Views/Shared/CustomDesign/DesignModals/CardCategory.cshtml")]
