@@ -9,14 +9,12 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #nullable restore
 #line 1 "/Views/Tasks/Addons/IDM/IDM_ChangeUser.cshtml"
-using RestApi.Infrastructure.Models.Tasks;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 2 "/Views/Tasks/Addons/IDM/IDM_ChangeUser.cshtml"
-using RALVIDOR.Flowster.DAL.Enums;
 
 #line default
 #line hidden
@@ -43,7 +41,7 @@ using RALVIDOR.Flowster.DAL.Enums;
     // Each label is looked up by the same section, "Addon.CommonTranslations", plus a key and the
     // request language. The string cast turns the dynamic result into a typed local.
     var langSelectOption = (string)ViewBag.trnsHelper.GetTranslation("Addon.CommonTranslations", "SelectOption", (string)ViewBag.Language);
-    var immediateDeletion = Model.FirstOrDefault(p => p.KeyName == "isImmediateDeletion");
+    var immediateDeletion = Model.FirstOrDefault(p => p.Name == "isImmediateDeletion");
     var langClose = (string)ViewBag.trnsHelper.GetTranslation("Addon.CommonTranslations", "CloseDialog", (string)ViewBag.Language);
     var langPrevious = (string)ViewBag.trnsHelper.GetTranslation("Addon.CommonTranslations", "Previous", (string)ViewBag.Language);
     var langNext = (string)ViewBag.trnsHelper.GetTranslation("Addon.CommonTranslations", "Next", (string)ViewBag.Language);

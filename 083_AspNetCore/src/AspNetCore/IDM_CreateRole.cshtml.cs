@@ -17,24 +17,14 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Localization;
     using Microsoft.AspNetCore.Routing;
     using Microsoft.AspNetCore.Identity;
-    using TalveNix;
-    using RALVIDOR.Flowster.Web.Helpers.DtoService;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.CompanyModels;
     using Microsoft.Extensions.Localization;
     using RALVIDOR.Flowster.Web.Models;
     using Microsoft.Extensions.Options;
     using RALVIDOR.Flowster.Web.Resources;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Constant;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.User;
     using RALVIDOR.Flowster.Web.Controllers;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Common;
-    using TalveNix.MvcExtensions;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-    using RALVIDOR.Flowster.Web.Helpers.Organizations;
-    using WebInfrastructure.Security;
 #nullable restore
 #line 2 "Views/Tasks/Addons/IDM/IDM_CreateRole.cshtml"
-    using RALVIDOR.Flowster.RestApi.Infrastructure.Constant;
 
 #line default
 #line hidden

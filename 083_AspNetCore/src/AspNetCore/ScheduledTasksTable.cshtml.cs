@@ -1,3 +1,4 @@
+using Resources = RALVIDOR.Flowster.Web.Resources;
 #pragma checksum "c:\Users\devuser\Desktop\RALVIDORFlowsterV1\Release\Code\RALVIDORFlowster\RALVIDOR.Flowster.Web\Views\TaskScheduled\ScheduledTasksTable.cshtml" "{ff1816ec-aa5e-4d10-87f7-6f4963833460}" "3c11662cfe25f6e58442b51467b9c7f52264b58e042ebf907edc3f2d8841e366"
 namespace AspNetCore
 {
@@ -711,7 +712,7 @@ WriteAttributeValue("", 11430, displayUser.ToLower(), 11430, 15, false);
                              // A null ScheduleWfState compares as the enum's zero value. Only the
                              // Deactive state shows the Deactivated label; every other state shows
                              // the schedule time.
-                             if (sWf.ScheduleWfState.GetValueOrDefault() == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ScheduleWfState.Deactive)
+                             if (sWf.ScheduleWfState.GetValueOrDefault() == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ScheduleWfState.Deactivated)
                             {
 
 #line default
@@ -752,7 +753,7 @@ WriteAttributeValue("", 11430, displayUser.ToLower(), 11430, 15, false);
                                  // text always matches the state shown. Both buttons share the
                                  // btn-schedule-active class and differ only in the function they
                                  // call.
-                                 if (sWf.ScheduleWfState.GetValueOrDefault() == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ScheduleWfState.Deactive)
+                                 if (sWf.ScheduleWfState.GetValueOrDefault() == RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums.ScheduleWfState.Deactivated)
                                 {
 
 #line default

@@ -12,10 +12,6 @@ namespace AspNetCore
     using RALVIDOR.Flowster.Web;
     using RALVIDOR.Flowster.Web.Resources;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Models.Workflow;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.WorkflowStencil;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.WorkflowTree;
-    using RALVIDOR.Flowster.RestApi.Infrastructure.ApplicationConfig;
-    using RALVIDOR.Flowster.DAL.DtoLibrary.WorkflowModel;
     using RALVIDOR.Flowster.RestApi.Infrastructure.Enums;
     #line 5 "D:\_RALVIDOR\_Git\GitHub\LowCodeApp\Views\_ViewImports.cshtml"
 using RALVIDOR.Flowster.RestApi.Infrastructure;
@@ -72,25 +68,25 @@ using RALVIDOR.Flowster.RestApi.Infrastructure;
 
         switch (Model.DataSourceType)
         {
-            case DataSourceTypeEnum.SQLServer:
+            case DataSourceTypeEnum.SQL:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromSQLDependency", Model);
                 break;
-            case DataSourceTypeEnum.ActiveDirectory:
+            case DataSourceTypeEnum.AD:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromADDependency", Model);
                 break;
-            case DataSourceTypeEnum.PowerShell:
+            case DataSourceTypeEnum.PS:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromPSDependency", Model);
                 break;
             case DataSourceTypeEnum.WMI:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromWMIDependency", Model);
                 break;
-            case DataSourceTypeEnum.SSHServer:
+            case DataSourceTypeEnum.SSH:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromSSHDependency", Model);
                 break;
             case DataSourceTypeEnum.JavaScript:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromJavaScriptDependency", Model);
                 break;
-            case DataSourceTypeEnum.PythonScript:
+            case DataSourceTypeEnum.Python:
                 await Html.RenderPartialAsync("Dependencies/TextBox/TextBoxFromPythonDependency", Model);
                 break;
             default:
