@@ -15,14 +15,31 @@ namespace Designer.Tests
     // The Designer's REST client (AuthService, HttpClientService, WfManagementService, UsersService)
     // against the REST API started for the class, called as its login dialog, workflow tree,
     // check-in (DesignerCommunication) and "Run on agent" (WorkflowExecutionAgent) call it.
-    public class DesignerRestClientTests : IClassFixture<RestApiHost>
+    public class DesignerRestClientTests : IClassFixture<DesignerHosts>
     {
         readonly RestApiHost _api;
         readonly WfManagementService _workflows = new WfManagementService();
 
-        public DesignerRestClientTests(RestApiHost api)
+        public DesignerRestClientTests(DesignerHosts hosts)
         {
-            _api = api;
+            _api = hosts.Api;
+        }
+
+        /// <summary>A workflow with an input argument (default "srv01") and an output argument.</summary>
+        static string WorkflowWithArguments(string name) =>
+            "<Activity x:Class=\"" + name + "\" this:" + name + ".ServerName=\"srv01\" xmlns=\"http://schemas.microsoft.com/netfx/2009/xaml/activities\" "
+            + "xmlns:this=\"clr-namespace:\" xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\"><x:Members>"
+            + "<x:Property Name=\"ServerName\" Type=\"InArgument(x:String)\" /><x:Property Name=\"Result\" Type=\"OutArgument(x:String)\" />"
+            + "</x:Members><Sequence DisplayName=\"" + name + "\" /></Activity>";
+
+        /// <summary>The parameters the REST API stored for the timestamp (from 149's reading of its XAML arguments).</summary>
+        static async Task AssertStoredParameters(int timestampId)
+        {
+            var parameters = await new ParametersService().GetParametersFromDB(timestampId);
+            var parameter = Assert.Single(parameters);
+            Assert.Equal("ServerName", parameter.Name);
+            Assert.Equal("System.String", parameter.Type);
+            Assert.Equal("srv01", parameter.DefaultValue?.ToString());
         }
 
         /// <summary>The login dialog's sign-in: token, then the user's id (Login), user and domain (App).</summary>
@@ -136,6 +153,57 @@ namespace Designer.Tests
                 Assert.Equal(_api.RuntimeGroupId, row.RuntimeGroupId);
                 Assert.True(row.FromDesigner == true);
             }
+        }
+
+        [Fact]
+        public async Task Checks_in_an_existing_workflow_as_a_new_timestamp_under_the_chosen_version()
+        {
+            await SignIn();
+            // DesignerCommunication.CheckinWorkflow for an existing workflow: the edited source
+            // encrypted, the version picked in the save-as dialog, a new timestamp returned.
+            int checkoutId = await _workflows.AddCheckoutFlag(_api.TimestampId);
+            var timestamp = await _workflows.GetWorkflowTimestamp(_api.TimestampId);
+            var source = new XmlDocument { PreserveWhitespace = true };
+            source.LoadXml(WorkflowWithArguments("Restart"));
+            Globals.RijndaelSymetricKeyEncrypt(source, Globals.GetString(Globals.msb));
+            timestamp.Source = XElement.Load(new XmlNodeReader(source)).ToString();
+            timestamp.Timestamp = DateTime.Now;
+            timestamp.Comment = "Arguments added";
+            Assert.True(await _workflows.RemoveCheckoutFlag(checkoutId));
+
+            int id = await _workflows.CheckinWorkflow(timestamp, false);
+
+            Assert.True(id > _api.TimestampId, _api.Output.ToString());
+            var saved = await _workflows.GetWorkflowTimestamp(id);
+            Assert.Equal("Arguments added", saved.Comment);
+            Assert.Equal(timestamp.Parent.IdWorkflowVersion, saved.Parent.IdWorkflowVersion);
+            await AssertStoredParameters(id);
+        }
+
+        [Fact]
+        public async Task Creates_a_new_workflow_as_the_new_workflow_dialog_fills_it()
+        {
+            await SignIn();
+            // WorkflowsToolbox checks the licensed workflow limit first (no licence here: refused);
+            // a snippet category is exempt, so the new workflow goes into one (made as dlgCategory makes it).
+            Assert.False(await _workflows.CheckWorkflowLimit());
+            var category = new WorkflowCategoryDto { Name = "Snippets", Description = "", IsSnippetCategory = true, ParentId = -1 };
+            category.IdCategory = await _workflows.CreateWorkflowCategory(category);
+            // dlgNewWorkflow's timestamp under a new display name and version of the chosen category.
+            var timestamp = new WorkflowTimestampDto
+            {
+                Comment = "Workflow Created", Description = "Stop a host", Filename = "StopHost", IsDefault = false,
+                Source = WorkflowWithArguments("StopHost"), Timestamp = DateTime.Now, Type = "action",
+                IdRuntimeGroup = -1, IdLinuxRuntimeGroup = -1, IsEnabled = true, IsSnippet = category.IsSnippetCategory,
+                Parent = new WorkflowVersionDto { VersionName = "1.0", Parent = new WorkflowDisplayNameDto { DisplayName = "Stop host", OrderIndex = 0, Parent = category } },
+            };
+
+            int id = await _workflows.CreateWorkflowTimestamp(timestamp, false);
+
+            Assert.True(id > 0, _api.Output.ToString());
+            Assert.Contains(await _workflows.GetDisplayNamesForCategName("Snippets", -1), w => w.DisplayName == "Stop host");
+            Assert.Equal("StopHost", (await _workflows.GetWorkflowTimestamp(id)).Filename);
+            await AssertStoredParameters(id);
         }
     }
 }

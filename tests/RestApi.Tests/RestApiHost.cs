@@ -51,7 +51,12 @@ namespace RestApi.Tests
         /// <summary>What the API posted to the logging service.</summary>
         public readonly System.Collections.Concurrent.ConcurrentQueue<string> Logged = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
-        public RestApiHost()
+        public RestApiHost() : this("")
+        {
+        }
+
+        /// <summary>Starts it with more command-line settings (e.g. another service's address).</summary>
+        internal RestApiHost(string arguments)
         {
             var suffix = Guid.NewGuid().ToString("N").Substring(0, 12);
             var server = new NpgsqlConnectionStringBuilder(ServerConnection);
@@ -128,6 +133,7 @@ namespace RestApi.Tests
                     + " --Kestrel:EndPoints:Http:Url=" + address
                     + " \"--ConnectionStrings:DefaultConnection=" + master + "\""
                     + " --BaseAddresses:LoggingServiceBaseAddress=" + LoggingAddress
+                    + " " + arguments
                     // Last: a switch without a value takes the next argument as its value.
                     + " --console")
                 {
