@@ -97,7 +97,7 @@ namespace RestApi.Tests
                 tenant.RuntimeGroup.Add(group);
                 var timestamp = new WfTimestamp
                 {
-                    WfVersion = new WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new WfDisplayName { DisplayName = "Restart service", IsDeleted = false, Category = new Category { Name = "IT", OrderIndex = 1 } } },
+                    WfVersion = new WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new WfDisplayName { DisplayName = "Restart service", IsDeleted = false, Category = new Category { Name = "IT", ParentId = -1, OrderIndex = 1 } } },
                     Timestamp = new DateTime(2026, 1, 2), Filename = "Restart.xaml", Type = "action", Description = "Restart a service", Source = "<Activity />", CleanedSource = "<Activity />", IsDefault = true, IdRuntimeGroup = -1, IdLinuxRuntimeGroup = -1
                 };
                 tenant.WfTimestamp.Add(timestamp);
