@@ -12,9 +12,10 @@ using Xunit;
 
 namespace Designer.Tests
 {
-    // The Designer's REST client (AuthService, HttpClientService, WfManagementService, UsersService)
-    // against the REST API started for the class, called as its login dialog, workflow tree,
-    // check-in (DesignerCommunication) and "Run on agent" (WorkflowExecutionAgent) call it.
+    // The Designer's REST client (AuthService, HttpClientService, WfManagementService, UsersService,
+    // ParametersService) against the REST API (and the compatibility service behind it) started for
+    // the class, called as its login dialog, workflow tree, new-workflow dialog, check-in
+    // (DesignerCommunication) and "Run on agent" (WorkflowExecutionAgent) call it.
     public class DesignerRestClientTests : IClassFixture<DesignerHosts>
     {
         readonly RestApiHost _api;
