@@ -51,7 +51,12 @@ namespace RestApi.Tests
         /// <summary>What the API posted to the logging service.</summary>
         public readonly System.Collections.Concurrent.ConcurrentQueue<string> Logged = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
-        public RestApiHost()
+        public RestApiHost() : this("")
+        {
+        }
+
+        /// <summary>Starts it with more command-line settings (e.g. another service's address).</summary>
+        internal RestApiHost(string arguments)
         {
             var suffix = Guid.NewGuid().ToString("N").Substring(0, 12);
             var server = new NpgsqlConnectionStringBuilder(ServerConnection);
@@ -92,7 +97,7 @@ namespace RestApi.Tests
                 tenant.RuntimeGroup.Add(group);
                 var timestamp = new WfTimestamp
                 {
-                    WfVersion = new WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new WfDisplayName { DisplayName = "Restart service", IsDeleted = false, Category = new Category { Name = "IT", OrderIndex = 1 } } },
+                    WfVersion = new WfVersion { Name = "1.0", IsDeleted = false, WfDisplayName = new WfDisplayName { DisplayName = "Restart service", IsDeleted = false, Category = new Category { Name = "IT", ParentId = -1, OrderIndex = 1 } } },
                     Timestamp = new DateTime(2026, 1, 2), Filename = "Restart.xaml", Type = "action", Description = "Restart a service", Source = "<Activity />", CleanedSource = "<Activity />", IsDefault = true, IdRuntimeGroup = -1, IdLinuxRuntimeGroup = -1
                 };
                 tenant.WfTimestamp.Add(timestamp);
@@ -128,6 +133,7 @@ namespace RestApi.Tests
                     + " --Kestrel:EndPoints:Http:Url=" + address
                     + " \"--ConnectionStrings:DefaultConnection=" + master + "\""
                     + " --BaseAddresses:LoggingServiceBaseAddress=" + LoggingAddress
+                    + " " + arguments
                     // Last: a switch without a value takes the next argument as its value.
                     + " --console")
                 {
