@@ -50,15 +50,20 @@ namespace ActivityLibraries.Rest.Tests
                     while (true)
                     {
                         TcpClient client = listener.AcceptTcpClient();
-                        try
+                        // Each connection on its own thread: Mono's HttpWebRequest may send a further
+                        // request on a tunnel it keeps open despite "Connection: close".
+                        new Thread(() =>
                         {
-                            Serve(client, answer, certificate);
-                        }
-                        catch (IOException)
-                        {
-                            // The client gave up on the connection.
-                        }
-                        client.Close();
+                            try
+                            {
+                                Serve(client, answer, certificate);
+                            }
+                            catch (IOException)
+                            {
+                                // The client closed or gave up on the connection.
+                            }
+                            client.Close();
+                        }) { IsBackground = true }.Start();
                     }
                 }
                 catch (Exception)
@@ -85,6 +90,12 @@ namespace ActivityLibraries.Rest.Tests
                 tls.AuthenticateAsServer(certificate);
                 stream = tls;
             }
+            while (true)
+                Answer(stream, answer);
+        }
+
+        private void Answer(Stream stream, Func<Received, Tuple<int, string>> answer)
+        {
             string[] line = ReadLine(stream).Split(' ');
             Uri url = new Uri("http://127.0.0.1" + line[1]);
             Received request = new Received { Method = line[0], Path = Uri.UnescapeDataString(url.AbsolutePath), Query = url.Query, Headers = new NameValueCollection() };
