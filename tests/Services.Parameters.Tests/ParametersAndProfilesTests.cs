@@ -131,7 +131,7 @@ namespace Services.Parameters.Tests
         }
 
         [Fact]
-        public async Task A_profile_saved_from_a_workflow_version_loads_back_with_its_parameters()
+        public async Task A_profile_saved_from_a_workflow_version_loads_back_with_its_parameters_and_applies()
         {
             using (var context = new FlowsterContext(_database))
             {
@@ -149,13 +149,21 @@ namespace Services.Parameters.Tests
 
                 var loaded = await service.GetProfileById(listed.Id);
                 var saved = JObject.Parse(loaded.SerializedXML);
-                var parameters = saved["Parameters"].ToDictionary(p => (string)p["Name"], p => p);
+                var parameters = saved["Parameters"]["$values"].ToDictionary(p => (string)p["Name"], p => p);
                 Assert.Equal("spooler", (string)parameters["ServiceName"]["DefaultValue"]);
                 Assert.Equal("Target", (string)parameters["ServiceName"]["ParameterGroup"]["Name"]);
                 Assert.Equal("true", (string)parameters["Restart"]["DefaultValue"]);
-                Assert.Equal(new[] { "Options", "Target" }, saved["ParameterGroups"].Select(g => (string)g["Name"]));
+                Assert.Equal(new[] { "Options", "Target" }, saved["ParameterGroups"]["$values"].Select(g => (string)g["Name"]));
                 Assert.True((bool)saved["TriggerOnEmpty"]);
+
+                // Applied to the version after a change: the profile's value comes back.
+                context.WfParameter.Single(p => p.Name == "Restart").DefaultValue = "false";
+                context.SaveChanges();
+                loaded.TimestampId = _timestampId;
+                Assert.True(await Parameters(context).ApplyProfile(loaded));
             }
+            using (var context = new FlowsterContext(_database))
+                Assert.Equal("true", context.WfParameter.Single(p => p.Name == "Restart").DefaultValue);
         }
 
         [Fact]

@@ -6,15 +6,20 @@ using RALVIDOR.Exceptions;
 namespace RALVIDOR.Helpers
 {
     /// <summary>
-    /// Objects to and from byte[] as UTF-8 JSON, the form CommonSerializers also writes. No type
-    /// names are written: the value of an object-typed entry comes back as its JSON value (a number
-    /// as long, an object as JObject), which callers convert to the type they expect.
+    /// Objects to and from byte[] as UTF-8 JSON, the form CommonSerializers also writes. Type names
+    /// are written where the declared type does not say it (a Dictionary&lt;string, object&gt; of
+    /// profile entries or workflow parameters keeps the types of its values, as callers cast them).
     /// </summary>
     public static class Serialization
     {
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings
+        {
+            TypeNameHandling = TypeNameHandling.Auto,
+            TypeNameAssemblyFormatHandling = TypeNameAssemblyFormatHandling.Simple
+        };
         public static byte[] SerializeObject<T>(T value, bool indented = false)
         {
-            string json = JsonConvert.SerializeObject(value, indented ? Formatting.Indented : Formatting.None);
+            string json = JsonConvert.SerializeObject(value, typeof(T), indented ? Formatting.Indented : Formatting.None, settings);
             return Encoding.UTF8.GetBytes(json);
         }
 
@@ -34,7 +39,7 @@ namespace RALVIDOR.Helpers
                 json = json.Replace("\r", string.Empty).Replace("\n", string.Empty);
             try
             {
-                return JsonConvert.DeserializeObject<T>(json);
+                return JsonConvert.DeserializeObject<T>(json, settings);
             }
             catch (JsonReaderException ex)
             {
