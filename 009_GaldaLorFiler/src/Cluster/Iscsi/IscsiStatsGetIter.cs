@@ -21,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         /// <summary>
         /// MaxRecords marks itself as specified on any assignment, null included.
         /// </summary>
-        [XmlElement(ElementName = "max-records", IsNullable=false)]
+        [XmlElement(ElementName = "max-records")]
         public global::System.Nullable<long> MaxRecords { get { return this.MaxRecordsField; } set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true; } }
 
         [XmlElement(ElementName = "query", IsNullable=false)]
@@ -46,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Iscsi {
         [XmlElement(ElementName = "next-tag", DataType="string", IsNullable=false)]
         public string NextTag { get { return this.NextTagField; } set { this.NextTagField = value; } }
 
-        [XmlElement(ElementName = "num-records", IsNullable=false)]
+        [XmlElement(ElementName = "num-records")]
         public global::System.Nullable<long> NumRecords { get { return this.NumRecordsField; } set { this.NumRecordsField = value; } }
     }
 }

@@ -21,7 +21,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// <summary>
         /// Any assignment to MaxRecords, including null, sets MaxRecordsSpecified to true.
         /// </summary>
-        [XmlElement(ElementName = "max-records", IsNullable=false)]
+        [XmlElement(ElementName = "max-records")]
         public global::System.Nullable<long> MaxRecords { get { return this.MaxRecordsField; } set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true; } }
 
         [XmlElement(ElementName = "query", IsNullable=false)]
@@ -46,7 +46,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// <summary>
         /// NumRecords sets no Specified flag. Only MaxRecords on the request does.
         /// </summary>
-        [XmlElement(ElementName = "num-records", IsNullable=false)]
+        [XmlElement(ElementName = "num-records")]
         public global::System.Nullable<long> NumRecords { get { return this.NumRecordsField; } set { this.NumRecordsField = value; } }
     }
 }

@@ -45,7 +45,7 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// <summary>
         /// Assigning ReturnRecord, even null, sets ReturnRecordSpecified to true.
         /// </summary>
-        [XmlElement(ElementName = "return-record", DataType="boolean", IsNullable=false)]
+        [XmlElement(ElementName = "return-record", DataType="boolean")]
         public global::System.Nullable<bool> ReturnRecord { get { return this.ReturnRecordField; } set { this.ReturnRecordField = value; this.ReturnRecordSpecified = true; } }
     }
 

@@ -22,13 +22,13 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// The failure-handling and return-list switches mark themselves as specified whenever they
         /// are assigned, null included.
         /// </summary>
-        [XmlElement(ElementName = "continue-on-failure", DataType="boolean", IsNullable=false)]
+        [XmlElement(ElementName = "continue-on-failure", DataType="boolean")]
         public global::System.Nullable<bool> ContinueOnFailure { get { return this.ContinueOnFailureField; } set { this.ContinueOnFailureField = value; this.ContinueOnFailureSpecified = true; } }
 
-        [XmlElement(ElementName = "max-failure-count", IsNullable=false)]
+        [XmlElement(ElementName = "max-failure-count")]
         public global::System.Nullable<long> MaxFailureCount { get { return this.MaxFailureCountField; } set { this.MaxFailureCountField = value; this.MaxFailureCountSpecified = true; } }
 
-        [XmlElement(ElementName = "max-records", IsNullable=false)]
+        [XmlElement(ElementName = "max-records")]
         public global::System.Nullable<long> MaxRecords { get { return this.MaxRecordsField; } set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true; } }
 
         /// <summary>
@@ -38,10 +38,10 @@ namespace GaldaLor.Filer.Cluster.Job {
         [XmlElement(ElementName = "query", IsNullable=false)]
         public JobScheduleIntervalInfo Query { get { return this.QueryField; } set { this.QueryField = value; } }
 
-        [XmlElement(ElementName = "return-failure-list", DataType="boolean", IsNullable=false)]
+        [XmlElement(ElementName = "return-failure-list", DataType="boolean")]
         public global::System.Nullable<bool> ReturnFailureList { get { return this.ReturnFailureListField; } set { this.ReturnFailureListField = value; this.ReturnFailureListSpecified = true; } }
 
-        [XmlElement(ElementName = "return-success-list", DataType="boolean", IsNullable=false)]
+        [XmlElement(ElementName = "return-success-list", DataType="boolean")]
         public global::System.Nullable<bool> ReturnSuccessList { get { return this.ReturnSuccessListField; } set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = true; } }
 
         [XmlElement(ElementName = "tag", DataType="string", IsNullable=false)]
@@ -72,10 +72,10 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// The counts and the lists are read independently, and no check here links NumFailed to
         /// the length of FailureList.
         /// </summary>
-        [XmlElement(ElementName = "num-failed", IsNullable=false)]
+        [XmlElement(ElementName = "num-failed")]
         public global::System.Nullable<long> NumFailed { get { return this.NumFailedField; } set { this.NumFailedField = value; this.NumFailedSpecified = true; } }
 
-        [XmlElement(ElementName = "num-succeeded", IsNullable=false)]
+        [XmlElement(ElementName = "num-succeeded")]
         public global::System.Nullable<long> NumSucceeded { get { return this.NumSucceededField; } set { this.NumSucceededField = value; this.NumSucceededSpecified = true; } }
 
         [XmlArray("success-list")]

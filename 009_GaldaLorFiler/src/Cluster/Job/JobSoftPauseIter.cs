@@ -22,13 +22,13 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// ContinueOnFailure, MaxFailureCount and both return-list switches each flag themselves as
         /// specified on any assignment, including null, and nothing here resets those flags.
         /// </summary>
-        [XmlElement(ElementName = "continue-on-failure", DataType="boolean", IsNullable=false)]
+        [XmlElement(ElementName = "continue-on-failure", DataType="boolean")]
         public global::System.Nullable<bool> ContinueOnFailure { get { return this.ContinueOnFailureField; } set { this.ContinueOnFailureField = value; this.ContinueOnFailureSpecified = true; } }
 
-        [XmlElement(ElementName = "max-failure-count", IsNullable=false)]
+        [XmlElement(ElementName = "max-failure-count")]
         public global::System.Nullable<long> MaxFailureCount { get { return this.MaxFailureCountField; } set { this.MaxFailureCountField = value; this.MaxFailureCountSpecified = true; } }
 
-        [XmlElement(ElementName = "max-records", IsNullable=false)]
+        [XmlElement(ElementName = "max-records")]
         public global::System.Nullable<long> MaxRecords { get { return this.MaxRecordsField; } set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true; } }
 
         /// <summary>
@@ -37,10 +37,10 @@ namespace GaldaLor.Filer.Cluster.Job {
         [XmlElement(ElementName = "query", IsNullable=false)]
         public JobInfo Query { get { return this.QueryField; } set { this.QueryField = value; } }
 
-        [XmlElement(ElementName = "return-failure-list", DataType="boolean", IsNullable=false)]
+        [XmlElement(ElementName = "return-failure-list", DataType="boolean")]
         public global::System.Nullable<bool> ReturnFailureList { get { return this.ReturnFailureListField; } set { this.ReturnFailureListField = value; this.ReturnFailureListSpecified = true; } }
 
-        [XmlElement(ElementName = "return-success-list", DataType="boolean", IsNullable=false)]
+        [XmlElement(ElementName = "return-success-list", DataType="boolean")]
         public global::System.Nullable<bool> ReturnSuccessList { get { return this.ReturnSuccessListField; } set { this.ReturnSuccessListField = value; this.ReturnSuccessListSpecified = true; } }
 
         [XmlElement(ElementName = "tag", DataType="string", IsNullable=false)]
@@ -71,10 +71,10 @@ namespace GaldaLor.Filer.Cluster.Job {
         /// NumFailed and NumSucceeded are separate counts. Nothing here checks them against the
         /// list lengths, and a list is null when its wrapper is absent.
         /// </summary>
-        [XmlElement(ElementName = "num-failed", IsNullable=false)]
+        [XmlElement(ElementName = "num-failed")]
         public global::System.Nullable<long> NumFailed { get { return this.NumFailedField; } set { this.NumFailedField = value; this.NumFailedSpecified = true; } }
 
-        [XmlElement(ElementName = "num-succeeded", IsNullable=false)]
+        [XmlElement(ElementName = "num-succeeded")]
         public global::System.Nullable<long> NumSucceeded { get { return this.NumSucceededField; } set { this.NumSucceededField = value; this.NumSucceededSpecified = true; } }
 
         [XmlArray("success-list")]

@@ -22,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Assigning MaxRecords marks MaxRecordsSpecified true, even for null, and the flag is
         /// never cleared here.
         /// </summary>
-        [XmlElement(ElementName = "max-records", IsNullable=false)]
+        [XmlElement(ElementName = "max-records")]
         public global::System.Nullable<long> MaxRecords { get { return this.MaxRecordsField; } set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true; } }
 
         [XmlElement(ElementName = "query", IsNullable=false)]
@@ -47,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// NumRecords sets no Specified flag when assigned, unlike the request's MaxRecords.
         /// </summary>
-        [XmlElement(ElementName = "num-records", IsNullable=false)]
+        [XmlElement(ElementName = "num-records")]
         public global::System.Nullable<long> NumRecords { get { return this.NumRecordsField; } set { this.NumRecordsField = value; } }
     }
 }

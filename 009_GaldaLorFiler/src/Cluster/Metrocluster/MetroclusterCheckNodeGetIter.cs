@@ -22,7 +22,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// Any assignment to MaxRecords, including null, sets MaxRecordsSpecified to true. Nothing
         /// here sets it back.
         /// </summary>
-        [XmlElement(ElementName = "max-records", IsNullable=false)]
+        [XmlElement(ElementName = "max-records")]
         public global::System.Nullable<long> MaxRecords { get { return this.MaxRecordsField; } set { this.MaxRecordsField = value; this.MaxRecordsSpecified = true; } }
 
         [XmlElement(ElementName = "query", IsNullable=false)]
@@ -47,7 +47,7 @@ namespace GaldaLor.Filer.Cluster.Metrocluster {
         /// <summary>
         /// Setting NumRecords touches no Specified flag, unlike MaxRecords on the request.
         /// </summary>
-        [XmlElement(ElementName = "num-records", IsNullable=false)]
+        [XmlElement(ElementName = "num-records")]
         public global::System.Nullable<long> NumRecords { get { return this.NumRecordsField; } set { this.NumRecordsField = value; } }
     }
 }

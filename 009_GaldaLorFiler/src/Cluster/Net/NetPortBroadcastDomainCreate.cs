@@ -23,7 +23,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	        set { this.IpspaceField = value; }
 	    }
 	
-	    [XmlElement(ElementName="mtu", IsNullable=false)]
+	    [XmlElement(ElementName="mtu")]
 	    public long? Mtu {
 	        get { return this.MtuField; }
 	        set { this.MtuField = value; }

@@ -34,7 +34,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	    /// Request for one IPv6 traceroute, and every option is optional. Nullable setters raise a
 	    /// Specified flag, and string members are left out while null.
 	    /// </summary>
-	    [XmlElement(ElementName="debug-mode", IsNullable=false)]
+	    [XmlElement(ElementName="debug-mode")]
 	    public bool? DebugMode {
 	        get { return this.DebugModeField; }
 	        set {
@@ -56,7 +56,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	    /// FirstHop is 64-bit while HopLimit is 32-bit, and no relation between the two is enforced
 	    /// here.
 	    /// </summary>
-	    [XmlElement(ElementName="first-hop", IsNullable=false)]
+	    [XmlElement(ElementName="first-hop")]
 	    public long? FirstHop {
 	        get { return this.FirstHopField; }
 	        set {
@@ -71,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	        set { this.GatewayField = value; }
 	    }
 	
-	    [XmlElement(ElementName="hop-limit", IsNullable=false)]
+	    [XmlElement(ElementName="hop-limit")]
 	    public int? HopLimit {
 	        get { return this.HopLimitField; }
 	        set {
@@ -98,7 +98,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	        set { this.NodeField = value; }
 	    }
 	
-	    [XmlElement(ElementName="nqueries", IsNullable=false)]
+	    [XmlElement(ElementName="nqueries")]
 	    public long? Nqueries {
 	        get { return this.NqueriesField; }
 	        set {
@@ -107,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="numeric", IsNullable=false)]
+	    [XmlElement(ElementName="numeric")]
 	    public bool? Numeric {
 	        get { return this.NumericField; }
 	        set {
@@ -116,7 +116,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="packet-size", IsNullable=false)]
+	    [XmlElement(ElementName="packet-size")]
 	    public long? PacketSize {
 	        get { return this.PacketSizeField; }
 	        set {
@@ -128,7 +128,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	    /// <summary>
 	    /// Port is a 64-bit number here, unlike the string port name used by the ifgrp request.
 	    /// </summary>
-	    [XmlElement(ElementName="port", IsNullable=false)]
+	    [XmlElement(ElementName="port")]
 	    public long? Port {
 	        get { return this.PortField; }
 	        set {
@@ -141,7 +141,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	    /// UseIcmp6 and UseUdp are independent flags. Setting one does not clear the other, so a
 	    /// caller that sets both sends both.
 	    /// </summary>
-	    [XmlElement(ElementName="use-icmp6", IsNullable=false)]
+	    [XmlElement(ElementName="use-icmp6")]
 	    public bool? UseIcmp6 {
 	        get { return this.UseIcmp6Field; }
 	        set {
@@ -150,7 +150,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="use-udp", IsNullable=false)]
+	    [XmlElement(ElementName="use-udp")]
 	    public bool? UseUdp {
 	        get { return this.UseUdpField; }
 	        set {
@@ -159,7 +159,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="verbose", IsNullable=false)]
+	    [XmlElement(ElementName="verbose")]
 	    public bool? Verbose {
 	        get { return this.VerboseField; }
 	        set {
@@ -171,7 +171,7 @@ namespace GaldaLor.Filer.Cluster.Net {
 	    /// <summary>
 	    /// Wait time is 32-bit, so values beyond int range cannot be expressed.
 	    /// </summary>
-	    [XmlElement(ElementName="wait-time", IsNullable=false)]
+	    [XmlElement(ElementName="wait-time")]
 	    public int? WaitTime {
 	        get { return this.WaitTimeField; }
 	        set {

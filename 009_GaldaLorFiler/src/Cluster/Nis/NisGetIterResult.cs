@@ -26,7 +26,7 @@ namespace GaldaLor.Filer.Cluster.Nis {
 	        set { this.NextTagField = value; }
 	    }
 	
-	    [XmlElement(ElementName="num-records", IsNullable=false)]
+	    [XmlElement(ElementName="num-records")]
 	    public long? NumRecords {
 	        get { return this.NumRecordsField; }
 	        set { this.NumRecordsField = value; }

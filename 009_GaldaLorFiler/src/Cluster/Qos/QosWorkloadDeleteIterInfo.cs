@@ -11,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Qos {
 	    /// Per-record outcome of a bulk QoS workload delete. The key names the workload, the code
 	    /// and message carry its error, and setting the code raises its Specified flag.
 	    /// </summary>
-	    [XmlElement(ElementName="error-code", IsNullable=false)]
+	    [XmlElement(ElementName="error-code")]
 	    public long? ErrorCode {
 	        get { return this.ErrorCodeField; }
 	        set {

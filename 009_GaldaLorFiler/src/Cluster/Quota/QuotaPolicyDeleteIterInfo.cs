@@ -11,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
 	    /// Per-record outcome of a bulk quota policy delete. The key names the policy and the code
 	    /// and message describe its error.
 	    /// </summary>
-	    [XmlElement(ElementName="error-code", IsNullable=false)]
+	    [XmlElement(ElementName="error-code")]
 	    public long? ErrorCode {
 	        get { return this.ErrorCodeField; }
 	        set {

@@ -18,7 +18,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
 	        set { this.DesiredAttributesField = value; }
 	    }
 	
-	    [XmlElement(ElementName="max-records", IsNullable=false)]
+	    [XmlElement(ElementName="max-records")]
 	    public long? MaxRecords {
 	        get { return this.MaxRecordsField; }
 	        set {

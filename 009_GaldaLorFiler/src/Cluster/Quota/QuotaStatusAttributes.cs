@@ -15,7 +15,7 @@ namespace GaldaLor.Filer.Cluster.Quota {
 	    /// A 64-bit nullable, so an absent value (null) and zero stay distinct. Setting it marks it
 	    /// specified.
 	    /// </summary>
-	    [XmlElement(ElementName="percent-complete", IsNullable=false)]
+	    [XmlElement(ElementName="percent-complete")]
 	    public long? PercentComplete {
 	        get { return this.PercentCompleteField; }
 	        set {

@@ -25,7 +25,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        set { this.NextTagField = value; }
 	    }
 	
-	    [XmlElement(ElementName="num-records", IsNullable=false)]
+	    [XmlElement(ElementName="num-records")]
 	    public long? NumRecords {
 	        get { return this.NumRecordsField; }
 	        set { this.NumRecordsField = value; }

@@ -31,7 +31,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	    /// role-config requests. Each nullable setter also raises its Specified flag. Assigning any
 	    /// value, even null, marks that element as set, and nothing here lowers the flag again.
 	    /// </summary>
-	    [XmlElement(ElementName="change-password-duration-in-days", IsNullable=false)]
+	    [XmlElement(ElementName="change-password-duration-in-days")]
 	    public int? ChangePasswordDurationInDays {
 	        get { return this.ChangePasswordDurationInDaysField; }
 	        set {
@@ -40,7 +40,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="last-passwords-disallowed-count", IsNullable=false)]
+	    [XmlElement(ElementName="last-passwords-disallowed-count")]
 	    public int? LastPasswordsDisallowedCount {
 	        get { return this.LastPasswordsDisallowedCountField; }
 	        set {
@@ -53,7 +53,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	    /// Lockout duration and the failed-attempt limit are 64-bit, unlike the 32-bit counts
 	    /// around them, so keep the wider type when copying them.
 	    /// </summary>
-	    [XmlElement(ElementName="lockout-duration", IsNullable=false)]
+	    [XmlElement(ElementName="lockout-duration")]
 	    public long? LockoutDuration {
 	        get { return this.LockoutDurationField; }
 	        set {
@@ -62,7 +62,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="max-failed-login-attempts", IsNullable=false)]
+	    [XmlElement(ElementName="max-failed-login-attempts")]
 	    public long? MaxFailedLoginAttempts {
 	        get { return this.MaxFailedLoginAttemptsField; }
 	        set {
@@ -71,7 +71,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="min-passwd-specialchar", IsNullable=false)]
+	    [XmlElement(ElementName="min-passwd-specialchar")]
 	    public int? MinPasswdSpecialchar {
 	        get { return this.MinPasswdSpecialcharField; }
 	        set {
@@ -80,7 +80,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="min-password-size", IsNullable=false)]
+	    [XmlElement(ElementName="min-password-size")]
 	    public int? MinPasswordSize {
 	        get { return this.MinPasswordSizeField; }
 	        set {
@@ -89,7 +89,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="min-username-size", IsNullable=false)]
+	    [XmlElement(ElementName="min-username-size")]
 	    public int? MinUsernameSize {
 	        get { return this.MinUsernameSizeField; }
 	        set {
@@ -108,7 +108,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        set { this.PasswordExpirationDurationField = value; }
 	    }
 	
-	    [XmlElement(ElementName="require-initial-password-update", IsNullable=false)]
+	    [XmlElement(ElementName="require-initial-password-update")]
 	    public bool? RequireInitialPasswordUpdate {
 	        get { return this.RequireInitialPasswordUpdateField; }
 	        set {
@@ -117,7 +117,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="require-password-alpha-numeric", IsNullable=false)]
+	    [XmlElement(ElementName="require-password-alpha-numeric")]
 	    public bool? RequirePasswordAlphaNumeric {
 	        get { return this.RequirePasswordAlphaNumericField; }
 	        set {
@@ -126,7 +126,7 @@ namespace GaldaLor.Filer.Cluster.Security {
 	        }
 	    }
 	
-	    [XmlElement(ElementName="require-username-alpha-numeric", IsNullable=false)]
+	    [XmlElement(ElementName="require-username-alpha-numeric")]
 	    public bool? RequireUsernameAlphaNumeric {
 	        get { return this.RequireUsernameAlphaNumericField; }
 	        set {

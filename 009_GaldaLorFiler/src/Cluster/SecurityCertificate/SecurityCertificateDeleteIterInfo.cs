@@ -11,7 +11,7 @@ namespace GaldaLor.Filer.Cluster.SecurityCertificate {
 	    /// Per-record outcome of a bulk certificate delete. The key names the certificate and the
 	    /// code and message carry its error. Setting ErrorCode raises its Specified flag.
 	    /// </summary>
-	    [XmlElement(ElementName="error-code", IsNullable=false)]
+	    [XmlElement(ElementName="error-code")]
 	    public long? ErrorCode {
 	        get { return this.ErrorCodeField; }
 	        set {
