@@ -1737,21 +1737,21 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                     {
                         // The result keeps tenant-wide portal themes, those with a null user id,
                         // and removes every portal theme bound to a user.
-                        if (_tenantDbContext.CustomTheme.Any(x => x.Type == CustomThemeType.Portal && x.UserId == null))
+                        if (_context.CustomTheme.Any(x => x.Type == CustomThemeType.Portal && x.UserId == null))
                         {
-                            _tenantDbContext.CustomTheme.RemoveRange(_tenantDbContext.CustomTheme.Where(x => x.Type == CustomThemeType.Portal && x.UserId != null));
-                            _tenantDbContext.SaveChanges();
+                            _context.CustomTheme.RemoveRange(_context.CustomTheme.Where(x => x.Type == CustomThemeType.Portal && x.UserId != null));
+                            _context.SaveChanges();
                         }
                         else
                         {
                             // With no tenant-wide portal theme, the first portal theme is turned
                             // into one before the user-bound ones are removed. With no portal
                             // theme at all this throws.
-                            _tenantDbContext.CustomTheme.Where(x => x.Type == CustomThemeType.Portal).FirstOrDefault().UserId = default;
-                            _tenantDbContext.SaveChanges();
+                            _context.CustomTheme.Where(x => x.Type == CustomThemeType.Portal).FirstOrDefault().UserId = default;
+                            _context.SaveChanges();
 
-                            _tenantDbContext.CustomTheme.RemoveRange(_tenantDbContext.CustomTheme.Where(x => x.Type == CustomThemeType.Portal && x.UserId != null));
-                            _tenantDbContext.SaveChanges();
+                            _context.CustomTheme.RemoveRange(_context.CustomTheme.Where(x => x.Type == CustomThemeType.Portal && x.UserId != null));
+                            _context.SaveChanges();
                         }
 
                         success = true;
@@ -2069,7 +2069,7 @@ namespace RALVIDOR.Flowster.InstallerUtilsService
                 {
                     if (line.Contains("ServicePortalGroup") && line.TrimEnd().TrimEnd(':').Split(':').Count() > 1)
                     {
-                        groupSettings = line.TrimEnd().TrimEnd(':').Split(':')[1].TrimEnd(',').Split(',').ToList();
+                        groupSettings = line.TrimEnd().TrimEnd(':').Split(':')[1].TrimEnd(';').Split(';').ToList();
                     }
 
                     if (line.Contains("ServicePortalUsers") && line.TrimEnd().TrimEnd(':').Split(':').Count() > 1)

@@ -1,8 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Options;
 using RALVIDOR;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Contexts;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database;
 using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using RALVIDOR.Flowster.InstallerUtilsService;
@@ -172,6 +174,70 @@ namespace Services.Small.Tests
             Assert.True(Installer().CMP_WebPortal_UpdatePortalTypeCssTemplate());
             using (var tenant = _dbs.Tenant())
                 Assert.Equal(upgraded, tenant.CustomTheme.Single(t => t.Type == CustomThemeType.Portal).Style);
+        }
+
+        [Fact]
+        public void A_portals_group_access_saved_before_an_upgrade_is_restored_after_it()
+        {
+            int portalId = Installer().InsertNewWebPortal("Flowster Portal", "Self-service portal", "hash", "web01", "8080", @"\\share\uploads", "http",
+                "web01.corp.local", "127.0.0.1", "platform-1", "https://portal.example.test/", "insert");
+            using (var tenant = _dbs.Tenant())
+            {
+                tenant.Group.Add(new Group { Id = 2, Name = "Operators", Type = "Group" });
+                tenant.ServicePortalGroup.Add(new ServicePortalGroup { IdServicePortal = portalId, IdGroup = 1 });
+                tenant.ServicePortalGroup.Add(new ServicePortalGroup { IdServicePortal = portalId, IdGroup = 2 });
+                tenant.SaveChanges();
+            }
+            // The installer's data folder (CommonApplicationData, Windows layout in one name).
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Flowster Solutions\Flowster Studio"));
+
+            Assert.True(Installer().CMP_Upgrade_SaveServicePortalSettingsToFile(portalId, "web01", "portal"));
+            using (var tenant = _dbs.Tenant())
+            {
+                tenant.ServicePortalGroup.RemoveRange(tenant.ServicePortalGroup);
+                tenant.SaveChanges();
+            }
+            Assert.True(Installer().CMP_Upgrade_RestoreServicePortalSettingsFromFile("web01", "portal"));
+
+            using (var tenant = _dbs.Tenant())
+                Assert.Equal(new[] { 1, 2 }, tenant.ServicePortalGroup.Where(g => g.IdServicePortal == portalId).Select(g => g.IdGroup).OrderBy(g => g));
+        }
+
+        [Fact]
+        public void The_portal_type_upgrade_leaves_every_tenant_one_tenant_wide_portal_theme()
+        {
+            var second = new TenantDatabase.Database
+            {
+                ServerName = _dbs.TenantDatabase.ServerName, SqlInstance = _dbs.TenantDatabase.SqlInstance, DbName = _dbs.TenantDatabase.DbName + "_2",
+                SQLAuthUser = _dbs.TenantDatabase.SQLAuthUser, SqlAuthPassword = _dbs.TenantDatabase.SqlAuthPassword
+            };
+            using (var master = _dbs.Master())
+            {
+                master.MappingTenantDatabase.Add(new TenantDatabase.MappingTenantDatabase { Tenant = new TenantDatabase.Tenant { Name = "Second" }, Database = second });
+                master.SaveChanges();
+            }
+            try
+            {
+                foreach (var database in new[] { _dbs.TenantDatabase, second })
+                    using (var tenant = new FlowsterContext(database))
+                    {
+                        tenant.Database.EnsureCreated();
+                        tenant.CustomTheme.Add(new CustomTheme { Type = CustomThemeType.Portal, UserId = 5, Style = "a" });
+                        tenant.CustomTheme.Add(new CustomTheme { Type = CustomThemeType.Portal, UserId = 6, Style = "b" });
+                        tenant.SaveChanges();
+                    }
+
+                Assert.True(Installer().CMP_WebPortal_UpdatePortalType_RemoveNotNullUserId());
+
+                foreach (var database in new[] { _dbs.TenantDatabase, second })
+                    using (var tenant = new FlowsterContext(database))
+                        Assert.Null(tenant.CustomTheme.Single(t => t.Type == CustomThemeType.Portal).UserId);
+            }
+            finally
+            {
+                using (var tenant = new FlowsterContext(second))
+                    tenant.Database.EnsureDeleted();
+            }
         }
 
         [Fact]
