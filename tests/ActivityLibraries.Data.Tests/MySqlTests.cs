@@ -66,6 +66,7 @@ namespace ActivityLibraries.Data.Tests
             return Workflow.Run(new MySQLSession
             {
                 serverName = Servers.MySql.Server,
+                Port = (int?)Servers.MySql.Port,
                 database = db.Name,
                 username = Servers.MySql.UserID,
                 Password = Servers.Encrypted(Servers.MySql.Password),

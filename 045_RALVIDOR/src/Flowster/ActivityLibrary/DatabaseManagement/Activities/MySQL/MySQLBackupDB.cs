@@ -159,12 +159,10 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
                             throw new Exception("Please select a valid MySQL Dump Exe File");
                         }
 
-                        // The MySQL connection string is parsed with the SQL Server builder. Only
-                        // the user and data source values are read, and a keyword that builder
-                        // doesn't know throws ArgumentException.
-                        var connBuilder = new SqlConnectionStringBuilder(Connection.ConnectionString);
+                        // Only the user and server values of the session's connection string are read.
+                        var connBuilder = new MySqlConnectionStringBuilder(Connection.ConnectionString);
                         string user = connBuilder.UserID;
-                        string host = connBuilder.DataSource;
+                        string host = connBuilder.Server;
                         // The file name is used exactly as entered, so it must carry its own .sql
                         // extension.
                         string backupFilePath = Path.Combine(directory.FullName, fileName.Get(context));

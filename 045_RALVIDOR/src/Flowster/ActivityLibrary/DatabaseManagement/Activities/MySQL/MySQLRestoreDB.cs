@@ -137,12 +137,12 @@ namespace RALVIDOR.Flowster.ActivityLibrary.DatabaseManagement.Activities.MySQL
                         throw new Exception("Please specify a valid 'mysql.exe' path");
                     }
 
-                    // The User ID and Data Source keys of the session's connection string become
+                    // The user and server keys of the session's connection string become
                     // the -u and -h values.
-                    SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(currentSession.ConnectionString);
+                    MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder(currentSession.ConnectionString);
                     
                     string userId = builder.UserID;
-                    string dataSource = builder.DataSource;
+                    string dataSource = builder.Server;
 
                     // The whole backup file is read into memory and written to mysql in one piece.
                     StreamReader reader = new StreamReader(info.FullName);
