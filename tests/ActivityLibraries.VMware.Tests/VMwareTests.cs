@@ -159,6 +159,8 @@ namespace ActivityLibraries.VMware.Tests
                 MemoryMB = new InArgument<long>(4096),
                 numCPUs = new InArgument<int>(4),
                 cpuReservation = new InArgument<long>(500),
+                cpuSharesLevel = "low",
+                memorySharesLevel = "high",
                 syncTimeWithHost = "true",
             });
 
@@ -166,6 +168,8 @@ namespace ActivityLibraries.VMware.Tests
             Assert.Equal(4096, vcenter[web01, "config.hardware.memoryMB"]);
             Assert.Equal(4, vcenter[web01, "config.hardware.numCPU"]);
             Assert.Equal(500L, vcenter[web01, "config.cpuAllocation.reservation"]);
+            Assert.Equal(SharesLevel.low, vcenter[web01, "config.cpuAllocation.shares.level"]);
+            Assert.Equal(SharesLevel.high, vcenter[web01, "config.memoryAllocation.shares.level"]);
             Assert.Equal(true, vcenter[web01, "config.tools.syncTimeWithHost"]);
             Assert.Equal("192", Assert.Single((OptionValue[])vcenter[web01, "config.extraConfig"]).value);
         }

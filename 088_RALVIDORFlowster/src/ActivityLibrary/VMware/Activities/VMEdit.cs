@@ -412,7 +412,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                         SharesInfo cpuShares_Info = new SharesInfo();
                         //CPU Share Lavel
-                        cpuShares_Info.level = cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? SharesLevel.custom : cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.normal.ToString()) ? SharesLevel.high : cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? SharesLevel.low : SharesLevel.normal;
+                        cpuShares_Info.level = cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? SharesLevel.low : cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.normal.ToString()) ? SharesLevel.normal : cpuSharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? SharesLevel.high : SharesLevel.custom;
                         //CPU Shares
                         if ((object)cpuShares.Expression != null)
                         {
@@ -448,7 +448,7 @@ namespace RALVIDOR.Flowster.ActivityLibrary.VMware.Activities
 
                         SharesInfo memoryShares_Info = new SharesInfo();
                         //Memory Share Lavel
-                        memoryShares_Info.level = memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? SharesLevel.custom : memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.normal.ToString()) ? SharesLevel.high : memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? SharesLevel.low : SharesLevel.normal;
+                        memoryShares_Info.level = memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.low.ToString()) ? SharesLevel.low : memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.normal.ToString()) ? SharesLevel.normal : memorySharesLevel.Equals(VMSharesLevelEditor.SharesLevel.high.ToString()) ? SharesLevel.high : SharesLevel.custom;
                         //Memory Shares
                         if ((object)memoryShares.Expression != null)
                         {
