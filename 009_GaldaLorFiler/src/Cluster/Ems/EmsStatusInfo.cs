@@ -16,14 +16,14 @@ namespace GaldaLor.Filer.Cluster.Ems
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IndicationsSpecified;
         private bool? IsChatterField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool IsChatterSpecified;
-        private long? LastDayHistogramField;
+        private long[] LastDayHistogramField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastDayHistogramSpecified;
-        private long? LastHourHistogramField;
+        private long[] LastHourHistogramField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastHourHistogramSpecified;
         private int LastTimeDroppedField;
         private int LastTimeOccurredField;
         private int LastTimeProcessedField;
-        private long? LastWeekHistogramField;
+        private long[] LastWeekHistogramField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastWeekHistogramSpecified;
         private string MessageNameField;
         private string NodeField;
@@ -78,11 +78,11 @@ namespace GaldaLor.Filer.Cluster.Ems
                 set { IsChatterField = value; IsChatterSpecified = true; } }
 
         [XmlArray( "last-day-histogram" ), XmlArrayItem( "integer" )]
-            public long? LastDayHistogram { get { return LastDayHistogramField; }
+            public long[] LastDayHistogram { get { return LastDayHistogramField; }
                 set { LastDayHistogramField = value; LastDayHistogramSpecified = true; } }
 
         [XmlArray( "last-hour-histogram" ), XmlArrayItem( "integer" )]
-            public long? LastHourHistogram { get { return LastHourHistogramField; }
+            public long[] LastHourHistogram { get { return LastHourHistogramField; }
                 set { LastHourHistogramField = value; LastHourHistogramSpecified = true; } }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace GaldaLor.Filer.Cluster.Ems
             { get { return LastTimeProcessedField; } set { LastTimeProcessedField = value; } }
 
         [XmlArray( "last-week-histogram" ), XmlArrayItem( "integer" )]
-            public long? LastWeekHistogram { get { return LastWeekHistogramField; }
+            public long[] LastWeekHistogram { get { return LastWeekHistogramField; }
                 set { LastWeekHistogramField = value; LastWeekHistogramSpecified = true; } }
 
         [XmlElement( "message-name" )]

@@ -59,7 +59,7 @@ private string RemoteNodeField;
 ///</summary>
 [XmlArray("seqlist")]
 [XmlArrayItem("integer")]
-public System.Nullable<long> Seqlist
+public long[] Seqlist
 {
 get { return this.SeqlistField;}
 set { this.SeqlistField = value; this.SeqlistSpecified = true;}
@@ -67,7 +67,7 @@ set { this.SeqlistField = value; this.SeqlistSpecified = true;}
 /// <summary>
 /// Provides storage for the <see cref="Seqlist" /> property.
 /// </summary>
-private System.Nullable<long> SeqlistField;
+private long[] SeqlistField;
 
 /// <summary>
 /// Specifies whether the <see cref="Seqlist" property specified.

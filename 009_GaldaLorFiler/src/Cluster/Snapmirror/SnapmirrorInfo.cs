@@ -566,7 +566,7 @@ private string LastTransferErrorField;
 ///</summary>
 [XmlArray("last-transfer-error-codes")]
 [XmlArrayItem("integer")]
-public System.Nullable<long> LastTransferErrorCodes
+public long[] LastTransferErrorCodes
 {
 get { return this.LastTransferErrorCodesField;}
 set { this.LastTransferErrorCodesField = value; this.LastTransferErrorCodesSpecified = true;}
@@ -574,7 +574,7 @@ set { this.LastTransferErrorCodesField = value; this.LastTransferErrorCodesSpeci
 /// <summary>
 /// Provides storage for the <see cref="LastTransferErrorCodes" /> property.
 /// </summary>
-private System.Nullable<long> LastTransferErrorCodesField;
+private long[] LastTransferErrorCodesField;
 
 /// <summary>
 /// Specifies whether the <see cref="LastTransferErrorCodes" property specified.

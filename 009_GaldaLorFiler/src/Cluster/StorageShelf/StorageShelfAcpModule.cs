@@ -14,7 +14,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool AcpaIdSpecified;
         private string AdapterNameField;
         private string[] CorrectiveActionField;
-        private long? ErrorIdField;
+        private long[] ErrorIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool ErrorIdSpecified;
         private string[] ErrorSeverityField;
         private string[] ErrorTextField;
@@ -82,7 +82,7 @@ namespace GaldaLor.Filer.Cluster.StorageShelf {
         /// </summary>
         [XmlArrayItem("integer")]
         [XmlArray("error-id")]
-        public long? ErrorId {
+        public long[] ErrorId {
             get {
                 return this.ErrorIdField;
             }

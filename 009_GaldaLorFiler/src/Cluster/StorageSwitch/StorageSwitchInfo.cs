@@ -15,7 +15,7 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
     ///</summary>
     [XmlRoot("storage-switch-info")]
     public partial class StorageSwitchInfo : NaSerializable {
-        private long? BladesField;
+        private long[] BladesField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool BladesSpecified;
         private long? DomainIdField;
         [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool DomainIdSpecified;
@@ -51,7 +51,7 @@ namespace GaldaLor.Filer.Cluster.StorageSwitch {
         ///</summary>
         [XmlArrayItem("integer")]
         [XmlArray("blades")]
-        public long? Blades {
+        public long[] Blades {
             get {
                 return this.BladesField;
             }

@@ -54,7 +54,7 @@ public partial class SnapmirrorInfo : NaSerializable {
     private int? LastTransferEndTimestampField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferEndTimestampSpecified;
     private string LastTransferErrorField;
-    private long? LastTransferErrorCodesField;
+    private long[] LastTransferErrorCodesField;
     [global::System.Xml.Serialization.XmlIgnoreAttribute()] public bool LastTransferErrorCodesSpecified;
     private string LastTransferFromField;
     private string LastTransferNetworkCompressionRatioField;
@@ -428,7 +428,7 @@ public partial class SnapmirrorInfo : NaSerializable {
     /// <code>is-last-transfer-error-codes</code> is <code>true</code>.
     /// </summary>
     [XmlArray("last-transfer-error-codes"), XmlArrayItem("integer")]
-    public long? LastTransferErrorCodes {
+    public long[] LastTransferErrorCodes {
         get {return this.LastTransferErrorCodesField;}
         set { this.LastTransferErrorCodesField = value; LastTransferErrorCodesSpecified=true;}
     }

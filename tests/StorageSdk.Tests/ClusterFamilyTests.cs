@@ -1,11 +1,12 @@
 using System;
 using System.Xml;
 using GaldaLor.Filer.Cluster.Quota;
+using GaldaLor.Filer.Cluster.Snapmirror;
 using Xunit;
 
 namespace StorageSdk.Tests
 {
-    public class QuotaPolicyGetIterTests
+    public class ClusterFamilyTests
     {
         // A Cluster-family iterator with a page size: the request carries max-records and the
         // reply's policies and record count come back in the result.
@@ -31,6 +32,26 @@ namespace StorageSdk.Tests
             Assert.Equal(2L, result.NumRecords);
             Assert.Equal("page2", result.NextTag);
             Assert.Equal(new[] { "default", "tight" }, Array.ConvertAll(result.AttributesList, p => p.PolicyName));
+        }
+
+        // A relationship's list of last-transfer error codes is read as a list.
+        [Fact]
+        public void Cluster_snapmirror_relationships_are_read_with_their_error_codes()
+        {
+            string reply = FakeFiler.Envelope("<results status=\"passed\"><attributes-list><snapmirror-info>"
+                + "<source-location>vs1:vol1</source-location><mirror-state>snapmirrored</mirror-state>"
+                + "<last-transfer-error-codes><integer>13</integer><integer>42</integer></last-transfer-error-codes>"
+                + "</snapmirror-info></attributes-list><num-records>1</num-records></results>");
+            SnapmirrorGetIterResult result;
+            using (var filer = new FakeFiler(200, reply))
+            {
+                result = new SnapmirrorGetIter().Invoke(FakeFiler.Server(filer.Port));
+            }
+
+            SnapmirrorInfo relationship = Assert.Single(result.AttributesList);
+            Assert.Equal("vs1:vol1", relationship.SourceLocation);
+            Assert.Equal("snapmirrored", relationship.MirrorState);
+            Assert.Equal("13 42", string.Join(" ", relationship.LastTransferErrorCodes));
         }
     }
 }
