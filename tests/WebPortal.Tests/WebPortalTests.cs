@@ -62,6 +62,37 @@ namespace WebPortal.Tests
         }
 
         [Fact]
+        public async Task A_signed_in_user_sees_the_workflow_they_were_given_the_right_to_start()
+        {
+            int categoryId;
+            using (var tenant = _portal.Api.Tenant())
+                categoryId = tenant.Category.Single(c => c.Name == "IT").Id;
+            using (var browser = await SignedIn())
+                Assert.DoesNotContain("Restart service", await browser.GetStringAsync("Tasks/List?catID=" + categoryId));
+
+            // The right given through the REST API, as the Administrator gives it.
+            var rights = new HttpRequestMessage(HttpMethod.Post, "api/User/SaveWorkflowUserRights/" + _portal.Api.TimestampId)
+            {
+                Content = new StringContent("[{\"Item1\":" + _portal.Api.UserId + ",\"Item2\":false}]", System.Text.Encoding.UTF8, "application/json")
+            };
+            rights.Headers.Add("Authorization", "Bearer " + await _portal.Api.Token());
+            Assert.Equal(HttpStatusCode.OK, (await _portal.Api.Client.SendAsync(rights)).StatusCode);
+
+            using (var browser = await SignedIn())
+            {
+                var index = await browser.GetAsync("Tasks");
+                Assert.True(index.StatusCode == HttpStatusCode.OK, index.StatusCode + await index.Content.ReadAsStringAsync() + _portal.Output);
+                // The page asks for its category tiles, then for the list of the chosen category.
+                var tiles = await browser.GetAsync("Tasks/GetAllCategories");
+                var tilesPage = await tiles.Content.ReadAsStringAsync();
+                Assert.True(tilesPage.Contains("data-category-id=\"" + categoryId + "\""), tiles.StatusCode + tilesPage + _portal.Output + string.Join("\n", _portal.Api.Logged));
+                var list = await browser.GetAsync("Tasks/List?catID=" + categoryId);
+                var listPage = await list.Content.ReadAsStringAsync();
+                Assert.True(listPage.Contains("Restart service"), list.StatusCode + listPage + _portal.Output + _portal.Api.Output);
+            }
+        }
+
+        [Fact]
         public async Task A_signed_in_user_starts_a_workflow_and_its_PendingWorkflows_row_appears()
         {
             // In the trial month (counted from the settings' SyncTime) the licence lets a start through.

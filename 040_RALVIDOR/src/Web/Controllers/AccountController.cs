@@ -109,6 +109,9 @@ namespace Web.Controllers
             bool isSuperAdmin = await _userService.IsUserSuperAdmin(token.UserName, token.Domain);
             HttpContext.Session.SetObjectAsJson("isSuperAdmin", isSuperAdmin);
             HttpContext.Session.SetObjectAsJson("IsUserSuperAdminOrMaster", isSuperAdmin);
+            // The user's groups (with their parents) and directory group names, which the task pages match rights against.
+            HttpContext.Session.SetObjectAsJson("userGroups", await _userService.GetGroupsForUser(token.UserName, true, token.Domain));
+            HttpContext.Session.SetObjectAsJson("groupsByUser", await _userService.GetADGroupsByUsername(token.UserName, token.Domain));
 
             var claims = new List<Claim>
             {

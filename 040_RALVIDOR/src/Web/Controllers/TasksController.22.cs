@@ -331,5 +331,26 @@ namespace Web.Controllers
 
             return PartialView("getAllCategories");
         }
+
+        /// <summary>
+        /// Adds the primary category to bag_catsList when one of its workflows is assigned to the
+        /// user, matched as GetAllCategories matches the other categories: by the user's id, by one
+        /// of the user's group names, or by one of the user's groups.
+        /// </summary>
+        private async Task AllCategoryTask(WorkflowCategoryDto cat, int userID, string username, string domain, bool isAdmin, List<string> groupsByUser,
+            List<GroupContainerDto> userGroups, ConcurrentBag<WorkflowTimestampDto> bag_wfts_assigned_to_me, ConcurrentBag<WorkflowCategoryDto> bag_catsList)
+        {
+            bool assigned = false;
+            foreach (var wf in await _tasksService.GetTimestampsForCateg(cat.IdCategory, userID, username, domain, isAdmin, groupsByUser))
+            {
+                if (wf.Users.Any(user => user.Id == userID || groupsByUser.Any(groupName => groupName.ToLower().Contains(user.Identifier.ToLower())))
+                    || userGroups.Any(g => wf.Groups.Any(wg => wg.Id == g.Id)))
+                {
+                    bag_wfts_assigned_to_me.Add(wf);
+                    assigned = true;
+                }
+            }
+            if (assigned) bag_catsList.Add(cat);
+        }
     }
 }
