@@ -168,6 +168,10 @@ namespace WebPortal.Tests
                 var logs = await PortalHost.PostForm(browser, "Reporting/GetAllWorkflowReportingSummary", ("DisplayStart", "0"), ("DisplayLength", "50"));
                 var logsJson = await logs.Content.ReadAsStringAsync();
                 Assert.True(logsJson.Contains(wfGuid), logsJson + _portal.Output + _portal.Api.Output + string.Join("\n", _portal.Api.Logged));
+                // The run's tracking page (its labels read from the area resources).
+                var tracking = await PortalHost.PostForm(browser, "Tasks/GetRefreshData", ("guid", wfGuid), ("approval", "false"), ("wfTimestampId", _portal.Api.TimestampId.ToString()), ("isRefresh", "false"));
+                var trackingPage = await tracking.Content.ReadAsStringAsync();
+                Assert.True(trackingPage.Contains("row_OverallStatus"), tracking.StatusCode + trackingPage + _portal.Output);
             }
         }
     }

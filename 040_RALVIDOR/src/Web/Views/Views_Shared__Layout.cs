@@ -13,7 +13,7 @@ namespace AspNetCore
         {
             WriteLiteral("<!DOCTYPE html>\r\n<html>\r\n<head>\r\n    <meta charset=\"utf-8\" />\r\n    <title>");
             Write(ViewData["Title"]);
-            WriteLiteral(" - Flowster</title>\r\n    <style>body{font-family:sans-serif;margin:0}header{background:#2d5f8b;color:#fff;padding:.6em 1em}header a{color:#fff}main{padding:1em}table{border-collapse:collapse}td,th{border:1px solid #ccc;padding:.3em .6em}label{display:block;margin:.4em 0}.validation{color:#b00}</style>\r\n</head>\r\n<body>\r\n<header><strong>Flowster</strong>");
+            WriteLiteral(" - Flowster</title>\r\n    <style>body{font-family:sans-serif;margin:0}header{background:#2d5f8b;color:#fff;padding:.6em 1em}header a{color:#fff}main{padding:1em}table{border-collapse:collapse}td,th{border:1px solid #ccc;padding:.3em .6em}label{display:block;margin:.4em 0}.validation{color:#b00}</style>\r\n    <script src=\"/lib/jquery/jquery.min.js\"></script>\r\n</head>\r\n<body>\r\n<header><strong>Flowster</strong>");
             if (Context.Session.GetString("UserHeader") != null)
             {
                 WriteLiteral(" | <a href=\"/Tasks\">Workflows</a> | <a href=\"/Inbox\">Inbox</a> | <a href=\"/Reporting/ExecutionLogs\">Execution log</a> | ");
