@@ -81,7 +81,7 @@ namespace RALVIDOR.Flowster.Web.Services.Services
         /// </summary>
         public async Task<ReportingDataDto> GetReportingDataForHistory(string wfGuid, bool isApproval = false, int idWfTimestamp = -1, bool skipTracking = false, bool skipHiddenCheck = false, bool skipVisibilityExpressionCheck = true)
         {
-            var route = string.Format("{0}/GetReportingDataForHistory?wfGuid={1}&approval={2}&idWfTimestamp={3}&skipTracking={4}&skipHiddenCheck={5}&skipVisibilityExpressionCheck={6}", _reportingControllerRoute, wfGuid, isApproval, idWfTimestamp, skipTracking, skipHiddenCheck, skipVisibilityExpressionCheck);
+            var route = string.Format("{0}/GetReportingDataForHistory?wfGuid={1}&isApproval={2}&idWfTimestamp={3}&skipTracking={4}&skipHiddenCheck={5}&skipVisibilityExpressionCheck={6}", _reportingControllerRoute, wfGuid, isApproval, idWfTimestamp, skipTracking, skipHiddenCheck, skipVisibilityExpressionCheck);
             var result = await GetAsync<ReportingDataDto>(route);
 
             return result;
