@@ -98,6 +98,30 @@ namespace ExecutionAgent.Tests
         }
 
         [Fact]
+        public void Workflow_persisted_until_a_time_is_resumed_by_the_agent_api_once_it_has_passed()
+        {
+            var until = System.DateTime.Now.AddSeconds(20);
+            var pendingId = _agent.Submit("Greet at", Workflow("<w:PersistWorkflowStateUntil DisplayName=\"Until\" inputDate=\"" +
+                until.ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "\" TrackOutputs=\"Yes\" />"));
+
+            var instance = _agent.WaitFor("instance persisted until", c =>
+            {
+                var guid = c.PendingWorkflows.AsNoTracking().Where(x => x.Id == pendingId).Select(x => x.WfGuid).FirstOrDefault();
+                System.Guid id;
+                return System.Guid.TryParse(guid, out id) ? c.InstancesTable.AsNoTracking().FirstOrDefault(x => x.Id == id) : null;
+            });
+            Assert.Equal("RALVIDORPersistUntil{" + until.ToUniversalTime().ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "}", instance.BlockingBookmarks);
+
+            // Nothing marks it for resume: the agent API hands it back once the time has passed.
+            var log = Finished(pendingId);
+            Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
+            Assert.True(System.DateTime.Now >= until);
+            var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Completed") ? Tracking(c, log.WfGuid) : null);
+            Assert.Contains(tracking, x => x.Contains("Resuming Workflow"));
+            Assert.Contains("ReplaceResult Hello Flowster", tracking);
+        }
+
+        [Fact]
         public void Workflow_whose_activity_throws_ends_aborted_with_the_error_logged()
         {
             var pendingId = _agent.Submit("Greet wrongly", Workflow("<s:StringRemove DisplayName=\"Cut\" Source=\"Hello\" StartPosition=\"10\" />"));

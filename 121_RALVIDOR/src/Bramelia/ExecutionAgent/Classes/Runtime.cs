@@ -331,6 +331,12 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
 
                 workflowApplication.PersistableIdle = (e) =>
                 {
+                    // As a resumed run's pause does (LoadAndCompleteInstance, and the unused Run()):
+                    // the approval or wait the run parks on is registered before it is unloaded.
+                    _wfguid = e.InstanceId;
+                    bool requestComplete = false, requestAbort = false;
+                    WorkflowStateEnum pausedState = WorkflowStateEnum.Persisted;
+                    handlePersistedSpecialOperations(parameters, tenantId, e, workflowApplication, ref requestComplete, ref requestAbort, ref pausedState);
                     return PersistableIdleAction.Unload;
                 };
 

@@ -702,6 +702,13 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
                             roleId = Communication.CallAsync<int>("/api/Agent/InsertApprovalActivityRole", MethodEnum.POST, new Tuple<List<string>, List<string>, bool?, bool?, int, bool>(approvalUsers, escalationUsers, approvalBehavior == 1, approvalBehavior == 2, roleId, continueExecution)).Result;
                             if (roleId != -1 && approvalUsers.Any())
                             {
+                                // The approval itself (its detail row under the activity role, the
+                                // parameters shown to the approvers and the pending log) is
+                                // registered with what was read above.
+                                ApprovalOperationApprovalValues(Communication.CallAsync<string>("/api/Agent/GetEmailForAccount", MethodEnum.POST, new KeyValuePair<string, int>(timestamp.GroupChildIdentifier, timestamp.IdGroupChild)), approvalWithValuesBookmark, parameters, timestamp,
+                                    days, emailNotificationText, activityDisplayName, notifyUserText, approvedMsgText, deniedMsgText, expiredMsgText, notificationText, sendDefaultMails,
+                                    customEscalationText, escalationDays, notificationEmailSubject, approvedEmailSubject, deniedEmailSubject, expiredEmailSubject, notificationSubject, paramActionLog,
+                                    approvalBehavior, continueExecution, roleId).Wait();
                                 // The bulk insert runs in a continuation after the submitter's
                                 // email is fetched. It is not awaited, so this method returns true
                                 // before the approvals are inserted.
