@@ -50,7 +50,7 @@ namespace System.Activities.Hosting
 
         public abstract Guid Id { get; }
 
-        public Activity WorkflowDefinition { get; private set; }
+        public Activity WorkflowDefinition { get; internal set; }
 
         public SynchronizationContext SynchronizationContext { get; set; }
     }
@@ -305,6 +305,9 @@ namespace System.Activities
                 throw new InstancePersistenceException(string.Format("The workflow instance {0} can't be loaded: the stand-in runtime keeps unloaded instances in the memory of the process that ran them.", instanceId));
             }
             executor = earlier.executor;
+            // It goes on running the activities it ran before (kept in memory), so they are its
+            // definition: the host finds the activities that own its bookmarks there.
+            WorkflowDefinition = executor.Root;
             loopThread = earlier.loopThread;
             started = 1;
             earlier.successor = this;

@@ -100,7 +100,12 @@ namespace System.Activities
             {
                 throw new ArgumentNullException("rootActivity");
             }
-            ActivityExecutor.CacheMetadata(rootActivity, true);
+            // A tree already cached (run or inspected) is left as it is, as the real one leaves it:
+            // caching it again would give its running activities new runtime arguments.
+            if (rootActivity.Id == null)
+            {
+                ActivityExecutor.CacheMetadata(rootActivity, true);
+            }
         }
 
         // The activities the given one holds (children, implementation, argument expressions and

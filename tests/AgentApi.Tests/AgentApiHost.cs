@@ -29,6 +29,7 @@ namespace AgentApi.Tests
             ?? "Host=localhost;Port=5432;Username=postgres;Password=postgres";
 
         readonly DbContextOptions<FlowsterMasterContext> _masterOptions;
+        readonly bool _ownsDatabases;
         readonly string _folder;
         readonly Process _process;
         readonly StringBuilder _output = new StringBuilder();
@@ -37,13 +38,31 @@ namespace AgentApi.Tests
         public int TenantId { get; }
         public HttpClient Client { get; }
 
-        public AgentApiHost()
+        public AgentApiHost() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// Over an existing master database (and its first tenant), made and dropped by another
+        /// host (the REST API's), when one is given.
+        /// </summary>
+        internal AgentApiHost(string existingMaster)
         {
             var suffix = Guid.NewGuid().ToString("N").Substring(0, 12);
             var server = new NpgsqlConnectionStringBuilder(ServerConnection);
-            var master = new NpgsqlConnectionStringBuilder(ServerConnection) { Database = "flowster_master_" + suffix }.ConnectionString;
+            var master = existingMaster ?? new NpgsqlConnectionStringBuilder(ServerConnection) { Database = "flowster_master_" + suffix }.ConnectionString;
             _masterOptions = new DbContextOptionsBuilder<FlowsterMasterContext>().UseNpgsql(master).Options;
-            using (var masterContext = new FlowsterMasterContext(_masterOptions))
+            _ownsDatabases = existingMaster == null;
+            if (!_ownsDatabases)
+            {
+                using (var masterContext = new FlowsterMasterContext(_masterOptions))
+                {
+                    var mapping = masterContext.MappingTenantDatabase.Include(x => x.Database).OrderBy(x => x.Id).First();
+                    TenantId = mapping.IdTenant;
+                    TenantDatabase = mapping.Database;
+                }
+            }
+            else using (var masterContext = new FlowsterMasterContext(_masterOptions))
             {
                 ((DbContext)masterContext).Database.EnsureCreated();
                 var mapping = new TenantDatabase.MappingTenantDatabase
@@ -63,8 +82,9 @@ namespace AgentApi.Tests
                 TenantId = mapping.Tenant.Id;
                 TenantDatabase = mapping.Database;
             }
-            using (var context = new FlowsterContext(TenantDatabase))
-                context.Database.EnsureCreated();
+            if (_ownsDatabases)
+                using (var context = new FlowsterContext(TenantDatabase))
+                    context.Database.EnsureCreated();
 
             // The program's output folder sits beside this one: <root>/066_RALVIDOR/bin/<Configuration>/net48.
             var binDir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
@@ -146,10 +166,13 @@ namespace AgentApi.Tests
             if (!_process.HasExited)
                 _process.Kill();
             _process.WaitForExit(10000);
-            using (var context = Tenant())
-                context.Database.EnsureDeleted();
-            using (var masterContext = Master())
-                ((DbContext)masterContext).Database.EnsureDeleted();
+            if (_ownsDatabases)
+            {
+                using (var context = Tenant())
+                    context.Database.EnsureDeleted();
+                using (var masterContext = Master())
+                    ((DbContext)masterContext).Database.EnsureDeleted();
+            }
             try { Directory.Delete(_folder, true); } catch (IOException) { }
         }
     }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using Microsoft.EntityFrameworkCore;
+using RALVIDOR.Flowster.DAL.DtoLibrary.Database.Enums;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -25,28 +28,35 @@ namespace ExecutionAgent.Tests
         readonly string _folder;
         readonly StringBuilder _output = new StringBuilder();
 
-        public AgentApiHost Api { get; } = new AgentApiHost();
+        public AgentApiHost Api { get; }
         public RuntimeBinding Binding { get; }
         public int UserId { get; }
 
-        public RunningAgent()
+        public RunningAgent() : this(new AgentApiHost(), 0)
         {
+        }
+
+        /// <summary>Over the given agent API; userId 0 adds a user who submits.</summary>
+        internal RunningAgent(AgentApiHost api, int userId, params string[] activityLibraries)
+        {
+            Api = api;
             var endpoint = "http://" + Environment.MachineName + ":8000/" + Guid.NewGuid().ToString("N");
             using (var context = Api.Tenant())
             {
                 Binding = new RuntimeBinding { Endpoint = endpoint, RuntimeGroup = new RuntimeGroup { GroupName = "Agents" }, RuntimeType = new RuntimeType { Name = "Windows" } };
                 context.RuntimeBinding.Add(Binding);
                 var user = new GroupChild { Identifier = "runner", Domain = "local", DisplayName = "Runner" };
-                context.GroupChild.Add(user);
+                if (userId == 0)
+                    context.GroupChild.Add(user);
                 context.SaveChanges();
-                UserId = user.Id;
+                UserId = userId == 0 ? user.Id : userId;
             }
             using (var master = Api.Master())
             {
                 master.MappingTenantAgent.Add(new MappingTenantAgent { IdTenant = Api.TenantId, Agents = new Agents { AgentName = Environment.MachineName, Endpoint = endpoint } });
                 master.SaveChanges();
             }
-            _agent = AgentProcess.Start(Api, _output, out _folder, "095_RALVIDORFlowsterActivityLibraryS", "096_RALVIDOR");
+            _agent = AgentProcess.Start(Api, _output, out _folder, new[] { "095_RALVIDORFlowsterActivityLibraryS", "096_RALVIDOR" }.Concat(activityLibraries).ToArray());
         }
 
         public string Output { get { lock (_output) return _output.ToString() + "\n--- agent API:\n" + Api.Output; } }
@@ -99,6 +109,20 @@ namespace ExecutionAgent.Tests
                 Thread.Sleep(1000);
             }
         }
+
+        // The run's first log once it has ended (completed with its outputs, or failed).
+        public WfLog Finished(int pendingId)
+        {
+            var log = WaitFor("finished run", c =>
+            {
+                var guid = c.WfLog.AsNoTracking().Where(x => x.PendingWfId == pendingId).Select(x => x.WfGuid).FirstOrDefault();
+                return c.WfLog.AsNoTracking().OrderBy(x => x.Id).FirstOrDefault(x => x.WfGuid == guid && (x.WfOutputs != null || x.WorkflowStatusId == WorkflowStateEnum.RuntimeError || x.WorkflowStatusId == WorkflowStateEnum.Aborted));
+            });
+            return log;
+        }
+
+        public static List<string> Tracking(RALVIDOR.Flowster.DAL.DtoLibrary.Contexts.FlowsterContext context, string guid) =>
+            context.WfTrackingItem.AsNoTracking().Where(x => x.WfGuid == guid).SelectMany(x => x.WfTrackingItemValue).OrderBy(x => x.Timestamp).Select(x => x.Value).ToList();
 
         public void Dispose()
         {

@@ -23,39 +23,26 @@ namespace ExecutionAgent.Tests
 
         // A Designer-saved workflow: the string library's Replace writes its result to the workflow's
         // out argument Greeting, after the given steps.
-        static string Workflow(string steps) =>
+        internal static string Workflow(string steps, string members = "") =>
             "<Activity x:Class=\"Greet\" xmlns=\"http://schemas.microsoft.com/netfx/2009/xaml/activities\" xmlns:x=\"http://schemas.microsoft.com/winfx/2006/xaml\"" +
             " xmlns:s=\"clr-namespace:RALVIDOR.Flowster.ActivityLibrary.StringOperations.Activities;assembly=RALVIDOR.Flowster.ActivityLibrary.StringOperations\"" +
-            " xmlns:w=\"clr-namespace:RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities;assembly=RALVIDOR.Flowster.ActivityLibrary.Workflow\">" +
-            "<x:Members><x:Property Name=\"Greeting\" Type=\"OutArgument(x:String)\" /></x:Members>" +
+            " xmlns:w=\"clr-namespace:RALVIDOR.Flowster.ActivityLibrary.Workflow.Activities;assembly=RALVIDOR.Flowster.ActivityLibrary.Workflow\"" +
+            " xmlns:a=\"clr-namespace:RALVIDOR.Flowster.ActivityLibrary.ApprovalBPM.Activities;assembly=RALVIDOR.Flowster.ActivityLibrary.ApprovalBPM\">" +
+            "<x:Members><x:Property Name=\"Greeting\" Type=\"OutArgument(x:String)\" />" + members + "</x:Members>" +
             "<Sequence DisplayName=\"Greet\">" + steps +
             "<s:StringReplace DisplayName=\"Replace\" Source=\"Hello agent\" OldText=\"agent\" NewText=\"Flowster\" Output=\"[Greeting]\" TrackOutputs=\"Yes\" />" +
             "</Sequence></Activity>";
-
-        // The run's first log once it has ended (completed with its outputs, or failed).
-        WfLog Finished(int pendingId)
-        {
-            var log = _agent.WaitFor("finished run", c =>
-            {
-                var guid = c.WfLog.AsNoTracking().Where(x => x.PendingWfId == pendingId).Select(x => x.WfGuid).FirstOrDefault();
-                return c.WfLog.AsNoTracking().OrderBy(x => x.Id).FirstOrDefault(x => x.WfGuid == guid && (x.WfOutputs != null || x.WorkflowStatusId == WorkflowStateEnum.RuntimeError || x.WorkflowStatusId == WorkflowStateEnum.Aborted));
-            });
-            return log;
-        }
-
-        static List<string> Tracking(RALVIDOR.Flowster.DAL.DtoLibrary.Contexts.FlowsterContext context, string guid) =>
-            context.WfTrackingItem.AsNoTracking().Where(x => x.WfGuid == guid).SelectMany(x => x.WfTrackingItemValue).OrderBy(x => x.Timestamp).Select(x => x.Value).ToList();
 
         [Fact]
         public void Pending_workflow_is_pulled_run_and_completed_with_its_outputs_and_tracking()
         {
             var pendingId = _agent.Submit("Greet", Workflow(""));
 
-            var log = Finished(pendingId);
+            var log = _agent.Finished(pendingId);
             Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
             var outputs = Serialization.DeserializeObject<List<KeyValuePair<string, object>>>(log.WfOutputs);
             Assert.Equal("Hello Flowster", outputs.Single(x => x.Key == "Greeting").Value);
-            var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Completed") ? Tracking(c, log.WfGuid) : null);
+            var tracking = _agent.WaitFor("tracking", c => RunningAgent.Tracking(c, log.WfGuid).Contains("Completed") ? RunningAgent.Tracking(c, log.WfGuid) : null);
             Assert.Contains("ReplaceResult Hello Flowster", tracking);
             using (var context = _agent.Api.Tenant())
                 Assert.False(context.PendingWorkflows.Any(x => x.Id == pendingId), "the pending row stays:\n" + _agent.Output);
@@ -87,12 +74,12 @@ namespace ExecutionAgent.Tests
                 context.SaveChanges();
             }
 
-            var log = Finished(pendingId);
+            var log = _agent.Finished(pendingId);
             Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
             Assert.Equal(instance.Id.ToString(), log.WfGuid);
             var outputs = Serialization.DeserializeObject<List<KeyValuePair<string, object>>>(log.WfOutputs);
             Assert.Equal("Hello Flowster", outputs.Single(x => x.Key == "Greeting").Value);
-            var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Completed") ? Tracking(c, log.WfGuid) : null);
+            var tracking = _agent.WaitFor("tracking", c => RunningAgent.Tracking(c, log.WfGuid).Contains("Completed") ? RunningAgent.Tracking(c, log.WfGuid) : null);
             Assert.Contains("Unloaded", tracking);
             Assert.Contains("Resumed", tracking);
         }
@@ -113,10 +100,10 @@ namespace ExecutionAgent.Tests
             Assert.Equal("RALVIDORPersistUntil{" + until.ToUniversalTime().ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "}", instance.BlockingBookmarks);
 
             // Nothing marks it for resume: the agent API hands it back once the time has passed.
-            var log = Finished(pendingId);
+            var log = _agent.Finished(pendingId);
             Assert.True(log.WorkflowStatusId == WorkflowStateEnum.Completed, log.WorkflowStatusId + " " + log.ErrorMessage + "\n" + _agent.Output);
             Assert.True(System.DateTime.Now >= until);
-            var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Completed") ? Tracking(c, log.WfGuid) : null);
+            var tracking = _agent.WaitFor("tracking", c => RunningAgent.Tracking(c, log.WfGuid).Contains("Completed") ? RunningAgent.Tracking(c, log.WfGuid) : null);
             Assert.Contains(tracking, x => x.Contains("Resuming Workflow"));
             Assert.Contains("ReplaceResult Hello Flowster", tracking);
         }
@@ -126,10 +113,10 @@ namespace ExecutionAgent.Tests
         {
             var pendingId = _agent.Submit("Greet wrongly", Workflow("<s:StringRemove DisplayName=\"Cut\" Source=\"Hello\" StartPosition=\"10\" />"));
 
-            var log = Finished(pendingId);
+            var log = _agent.Finished(pendingId);
             Assert.Equal(WorkflowStateEnum.Aborted, log.WorkflowStatusId);
             Assert.Contains("An error has occurred", log.ErrorMessage);
-            var tracking = _agent.WaitFor("tracking", c => Tracking(c, log.WfGuid).Contains("Terminated") ? Tracking(c, log.WfGuid) : null);
+            var tracking = _agent.WaitFor("tracking", c => RunningAgent.Tracking(c, log.WfGuid).Contains("Terminated") ? RunningAgent.Tracking(c, log.WfGuid) : null);
             Assert.Contains(tracking, x => x.StartsWith("An error has occurred"));
         }
     }

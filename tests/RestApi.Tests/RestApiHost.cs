@@ -42,6 +42,8 @@ namespace RestApi.Tests
         readonly Process _process;
         public readonly string LoggingAddress = "http://127.0.0.1:" + FreePort() + "/";
         public TenantDatabase.Database TenantDatabase { get; }
+        /// <summary>The master database's connection string (Npgsql keys).</summary>
+        public string MasterConnection { get; }
         public int TenantId { get; }
         public int UserId { get; }
         public int TimestampId { get; }
@@ -56,6 +58,7 @@ namespace RestApi.Tests
             var suffix = Guid.NewGuid().ToString("N").Substring(0, 12);
             var server = new NpgsqlConnectionStringBuilder(ServerConnection);
             var master = new NpgsqlConnectionStringBuilder(ServerConnection) { Database = "flowster_master_" + suffix }.ConnectionString;
+            MasterConnection = master;
             _masterOptions = new DbContextOptionsBuilder<FlowsterMasterContext>().UseNpgsql(master).Options;
             using (var masterContext = Master())
             {

@@ -85,10 +85,11 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                             // WorkflowDisplayName is read in the user's language.
                             wl.WfTimestamp = timestamps.FirstOrDefault();
                         }
-                        // When several details match, the last one is used. In this branch a
+                        // When several details match, the last one (by Id: EF Core 3 translates a last row
+                        // only after an order) is used. In this branch a
                         // missing detail yields null. The other branches tolerate it and leave the
                         // message fields null.
-                        var td = await _flowsterContext.ActivityApprovalDetail.LastOrDefaultAsync(x => x.WfGuid == item.Id.ToString());
+                        var td = await _flowsterContext.ActivityApprovalDetail.OrderBy(x => x.Id).LastOrDefaultAsync(x => x.WfGuid == item.Id.ToString());
                         return td != null ? new Workflow
                         {
                             Guid = wl.WfGuid,
@@ -128,7 +129,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                             var timestamps = await _userManagementService.TranslateTimestamps(new List<dto.WfTimestamp> { wl.WfTimestamp }, langId.Value, true, false);
                             wl.WfTimestamp = timestamps.FirstOrDefault();
                         }
-                        var td = await _flowsterContext.ActivityApprovalDetail.LastOrDefaultAsync(x => x.WfGuid == item.Id.ToString());
+                        var td = await _flowsterContext.ActivityApprovalDetail.OrderBy(x => x.Id).LastOrDefaultAsync(x => x.WfGuid == item.Id.ToString());
                         return new Workflow
                         {
                             Guid = wl.WfGuid,
@@ -169,7 +170,7 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                                 var timestamps = await _userManagementService.TranslateTimestamps(new List<dto.WfTimestamp> { wlPrincipal.WfTimestamp }, langId.Value, true, false);
                                 wlPrincipal.WfTimestamp = timestamps.FirstOrDefault();
                             }
-                            var td = await _flowsterContext.ActivityApprovalDetail.LastOrDefaultAsync(x => x.WfGuid == wfPrincipalGuid);
+                            var td = await _flowsterContext.ActivityApprovalDetail.OrderBy(x => x.Id).LastOrDefaultAsync(x => x.WfGuid == wfPrincipalGuid);
                             return new Workflow
                             {
                                 Guid = wlPrincipal.WfGuid,

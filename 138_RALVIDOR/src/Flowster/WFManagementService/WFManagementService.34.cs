@@ -154,7 +154,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                         // ActivityApprovalRole row. For a role approval above, it comes from the
                         // persisted workflow.
                         var appRole = await _flowsterContext.ActivityApprovalRole.FirstOrDefaultAsync(x => x.Id == details.IdActivityApprovalRole);
-                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.Approval, details.WfGuid)).FirstOrDefault();
+                        var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null, WorkflowTypeEnum.ApprovalWithValues, details.WfGuid)).FirstOrDefault();
                         if (appRole.ContinueExecution)
                         {
                             votingDetails.ResumeWf = true;
@@ -180,7 +180,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                     // The persisted workflow type follows whether the approval is role-based. The
                     // first match or null is passed on to SendApprovalVoteWithBookmark.
                     var activityDetails = (await _approvalManagementService.GetSpecialPersistedWorkflows(null, null,
-                        details.IdRole != null ? WorkflowTypeEnum.Approval : WorkflowTypeEnum.Approval,
+                        details.IdRole != null ? WorkflowTypeEnum.Approval : WorkflowTypeEnum.ApprovalWithValues,
                         details.WfGuid)).FirstOrDefault();
 
                     // While more votes are needed, the status stays as it is and no mails go out.
