@@ -293,7 +293,7 @@ namespace RALVIDOR.Flowster.WFManagementService
                 await _flowsterContext.SaveChangesAsync();
 
                 ////ako je workflow pending - zavrsavamo activityApproval
-                var appDetail = await _flowsterContext.ActivityApprovalDetail.Where(x => x.WfGuid == guid).LastOrDefaultAsync();
+                var appDetail = await _flowsterContext.ActivityApprovalDetail.Where(x => x.WfGuid == guid).OrderBy(x => x.Id).LastOrDefaultAsync();
                 if (appDetail != null)
                 {
                     // Only approvals of type Pending are dismantled, and other approvals are left
