@@ -85,10 +85,10 @@ namespace RALVIDOR.Flowster.ApprovalManagementService
                             // WorkflowDisplayName is read in the user's language.
                             wl.WfTimestamp = timestamps.FirstOrDefault();
                         }
-                        // When several details match, the last one (by Id: EF Core 3 translates a last row
-                        // only after an order) is used. In this branch a
-                        // missing detail yields null. The other branches tolerate it and leave the
-                        // message fields null.
+                        // When several details match, the last one by Id is used (EF Core 3
+                        // translates a last row only after an order). In this branch a missing
+                        // detail yields null. The other branches tolerate it and leave the message
+                        // fields null.
                         var td = await _flowsterContext.ActivityApprovalDetail.OrderBy(x => x.Id).LastOrDefaultAsync(x => x.WfGuid == item.Id.ToString());
                         return td != null ? new Workflow
                         {
