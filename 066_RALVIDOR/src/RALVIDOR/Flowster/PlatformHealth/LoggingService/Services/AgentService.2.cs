@@ -354,8 +354,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
         }
 
         /// <summary>
-        /// Item1 is matched against the stored bookmark name. Item3 becomes the resume value under
-        /// the key "Event".
+        /// Item1 is the event's keyword: the agent stored the bookmark 096's activity made from it,
+        /// "RALVIDORWaitingForEvent{keyword}". Item3 becomes the resume value under the key "Event".
         /// </summary>
         public async Task<bool> ResumePendingWorkflowBookmark(Tuple<string, string, string> data)
         {
@@ -363,8 +363,9 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
             {
                 // The whole table is loaded and filtered in memory.
                 var list = await _flowsterContext.PendingWorkflows.ToListAsync();
-                // Only persisted workflows with group -1 that still require a resume are updated.
-                var wf = list.Where(x => x.RequiresResume == true && x.Status == "persisted" && x.BlockingBookmarkName == data.Item1 && x.RuntimeGroupId == -1).ToList();
+                // Only persisted workflows that left their agent (binding -1, as
+                // UpdatePendingWorkflowBookmark sets it) and still require a resume are updated.
+                var wf = list.Where(x => x.RequiresResume == true && x.Status == "persisted" && x.BlockingBookmarkName == "RALVIDORWaitingForEvent{" + data.Item1 + "}" && x.RuntimeBindingId == -1).ToList();
 
                 if (wf != null)
                 {
@@ -374,6 +375,8 @@ namespace RALVIDOR.Flowster.PlatformHealth.LoggingService.Services
                         dic.Add("Event", data.Item3);
                         resume.ResumeValue = Serialization.SerializeObject(dic, false);
                         resume.RequiresResume = true;
+                        // Handed to an agent by GetPendingResumeWorkflowTask, as the REST API's resumes mark it.
+                        resume.Status = "handled";
                     }
 
 
