@@ -47,7 +47,9 @@ namespace RALVIDOR.Flowster.ExecutionAgent.Classes
         /// </summary>
         public async Task LoadAndAbortInstance(string wfguid, int wfID, WorkflowStartParametersDto parameters, int tenantId, SystemInstancesTable restorePoint, int? pendingWfId = null)
         {
-            var currentWorkflowState = WorkflowStateEnum.RuntimeError;
+            // The loaded instance is a persisted one; the handlers below log only while the state
+            // isn't RuntimeError (which they set), so it can't start as RuntimeError.
+            var currentWorkflowState = WorkflowStateEnum.Persisted;
             var source = "";
             // The identifier has to be known before any mail is sent. Both notification paths skip
             // sending when it is empty.
