@@ -34,6 +34,7 @@ namespace ExecutionAgent.Tests
             var instance = agent.WaitFor("held instance", c => c.InstancesTable.AsNoTracking().FirstOrDefault(x => x.Id == Guid.Parse(guid)));
             Assert.Equal("DelayBookmark", instance.BlockingBookmarks);
             agent.WaitFor("started log", c => c.WfLog.AsNoTracking().FirstOrDefault(x => x.WfGuid == guid && x.Data == "Hold started"));
+            agent.WaitFor("unloaded", c => RunningAgent.Tracking(c, guid).Contains("Unloaded") ? "unloaded" : null);
 
             var request = new HttpRequestMessage(HttpMethod.Get, "api/Inbox/StopRunning/" + guid);
             request.Headers.Add("Authorization", "Bearer " + _hosts.Rest.Token().Result);

@@ -26,7 +26,9 @@ namespace RALVIDOR.Flowster.WFManagementService
             try
             {
                 var runningWf =await _flowsterContext.PendingWorkflows.FirstOrDefaultAsync(x => x.WfGuid == guid);
-                var wfLog = await _flowsterContext.WfLog.FirstOrDefaultAsync(x => x.WfGuid == guid);
+                // The run's first log (lowest Id): unordered, PostgreSQL may return a later one, such as
+                // the parked run's "Workflow is idle and persisted".
+                var wfLog = await _flowsterContext.WfLog.OrderBy(x => x.Id).FirstOrDefaultAsync(x => x.WfGuid == guid);
                 if (runningWf != null)
                 {
                     runningWf.Status = "stoprequired";
